@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace ESRI.ArcGIS.Carto
+{
+	/// <summary>
+	/// Interface IMapLayers
+	///
+	/// Guid: 76DA57E7-6A92-4090-8CA9-F5D9ECA78353
+	/// </summary>
+	[ComImport()]
+	[System.Runtime.InteropServices.GuidAttribute("76DA57E7-6A92-4090-8CA9-F5D9ECA78353")]
+	[System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
+	[TypeIdentifier()]
+	public interface IMapLayers
+	{
+		#region IMapLayers Methods
+
+		/// <summary>
+		/// Takes a layer and returns a bool visibility result.
+		/// </summary>
+		bool IsLayerVisible([In()][MarshalAs(UnmanagedType.Interface)]ESRI.ArcGIS.Carto.ILayer Layer);
+
+		#endregion
+	}
+}

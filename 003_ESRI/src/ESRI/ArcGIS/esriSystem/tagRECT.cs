@@ -1,0 +1,21 @@
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace ESRI.ArcGIS.esriSystem
+{
+	/// <summary>
+	/// Structure tagRECT.
+	/// </summary>
+	[TypeIdentifier("5e1f7bc3-67c5-4aee-8ec6-c4b73aac42ed", "ESRI.ArcGIS.esriSystem.tagRECT")]
+	[StructLayout(LayoutKind.Sequential, Pack=4)]
+	public struct tagRECT
+	{
+		/// <summary>
+		/// Sequential layout with Pack 4 keeps this struct the same size as a native RECT.
+		/// </summary>
+		public int left;
+		public int top;
+		public int right;
+		public int bottom;
+	}
+}

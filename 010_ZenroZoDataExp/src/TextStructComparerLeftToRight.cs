@@ -1,0 +1,24 @@
+namespace ZenroZo.DataExp
+{
+    class TextStructComparerLeftToRight : System.Collections.Generic.IComparer<ExpFather.TextStruct>
+    {
+        //排序从左到右
+        public int Compare(ExpFather.TextStruct obj1, ExpFather.TextStruct obj2)
+        {
+            // Smaller X sorts first, giving left-to-right order; labels with equal X compare as
+            // equal and may come out in any order.
+            if (obj1.TheX > obj2.TheX)
+            {
+                return 1;
+            }
+            else if (obj1.TheX < obj2.TheX)
+            {
+                return -1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using ESRI.ArcGIS.ADF.BaseClasses;
+using ESRI.ArcGIS.ADF.CATIDs;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.SystemUI;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geometry;
+using DevExpress.XtraEditors;
+using MELVATIAWindows;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraBars;
+using DevExpress.XtraNavBar;
+using DevExpress.XtraTabbedMdi;
+using ZenroZo.Utility;
+using ZenroZo.FrameWork;
+
+namespace ZenroZo.AlveZa
+{ 
+    /// <summary>
+    /// Summary description for AreaStatisticClass.
+    /// </summary>
+    [Guid("1b385d6c-a246-481b-9d3a-5763cf20b164")]
+    [ClassInterface(ClassInterfaceType.None)]
+    [ProgId("AlveZa.AreaStatisticClass")]
+    public class TFStatisticCommand : BaseCommand
+    {
+        //从窗体获取查询几何体和反映用户是否点击了"统计"按钮键的标识
+
+        private MELVATIAWindows.Form_TFQuery frm;
+
+        /// <summary>
+        /// The command name here differs from the class name.
+        /// </summary>
+        public TFStatisticCommand()
+        {
+            base.m_name = "AreaStatisticClass"; //localizable text
+        }
+
+        #region Overridden Class Methods
+
+        /// <summary>
+        /// Occurs when this command is clicked
+        /// </summary>
+        public override void OnClick()
+        {
+            
+            Global.OutputMessage(this, "图幅统计：统计所选图幅内的所有数据");
+
+            // Each click opens a new sheet form with its own handler.
+            frm = new Form_TFQuery(m_MapControl);
+            frm.OkButtonName = "统计(&T)";
+            frm.Owner = (Form)Global.SysMainFrm;
+            frm.SelectMessage += new MELVATIAWindows.Form_TFQuery.OKEventHandler(frmTF_SelectMessage);
+            frm.Show();
+        }
+        #endregion
+        /// <summary>
+        /// This handler runs on the form's OK event, stores the sheet geometry for redraw, and then
+        /// runs the statistics.
+        /// </summary>
+        private void frmTF_SelectMessage()
+        {
+            //获得查询的图形
+            Global.QueryGeometry = frm.ResultGeometry;
+            
+            m_MapControl.FlashShape(Global.QueryGeometry, 3, 300, null);
+            Global.DrawSymbol(Global.QueryGeometry);//驱动绘制矩形框
+            m_MapControl.ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeoSelection, null, m_MapControl.ActiveView.Extent);
+            
+            SQLStatics pSQLStatic = new SQLStatics();
+
+            //进行查询
+            pSQLStatic.StatisticRecords(frm.ResultGeometry, m_MapControl, "图幅统计");
+        }
+        /// <summary>
+        /// This handler redraws the sheet outline after the selection has been drawn.
+        /// </summary>
+        private void pAVEvent_AfterDraw(IDisplay Display, esriViewDrawPhase phase)
+        {
+            if (phase == esriViewDrawPhase.esriViewGeoSelection && Global.QueryGeometry != null)
+            {
+                Global.DrawSymbol(Global.QueryGeometry);//驱动绘制矩形框
+            }
+
+        }
+
+    }
+}

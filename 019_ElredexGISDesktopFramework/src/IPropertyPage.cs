@@ -1,0 +1,24 @@
+namespace Elredex.GIS.Desktop.Framework
+{
+    public delegate void OnApplyEventHandler();
+    /// <summary>
+    /// A settings page: Apply commits the edits, Cancel drops them, and IsPageDirty shows unsaved
+    /// changes.
+    /// </summary>
+    public interface IPropertyPage
+    {
+        void Apply();
+        void Cancel();
+        void Hide();
+        /// <summary>
+        /// Hand the page its target object before it is shown or applied.
+        /// </summary>
+        void SetObjects(object @object);
+        object GetObjects { get; }
+
+        int PageWidth { get;}
+        int PageHeight { get;}
+        bool IsPageDirty { get; }
+        string Title { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using ESRI.ArcGIS.Controls;
+
+namespace Elredex.GIS.Desktop.Framework
+{
+    public interface ITocDisplayView
+    {
+        object TocDisplay { get; }
+    }
+}

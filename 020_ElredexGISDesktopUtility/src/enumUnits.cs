@@ -1,0 +1,11 @@
+namespace Elredex.GIS.Desktop.Utility
+{
+    /// <summary>
+    /// Distance units used by the application.
+    /// </summary>
+    public enum enumUnits
+    {
+        Meters,
+        Kilometers
+    }
+}

@@ -1,0 +1,30 @@
+using ESRI.ArcGIS.Controls;
+using System.Windows.Forms;
+using ZenroZo.FrameWork;
+using ESRI.ArcGIS.ADF.BaseClasses;
+
+namespace ZenroZo.PipeTools
+{
+    public partial class NetAnalyseSetCommand : BaseCommand
+    {
+        public NetAnalyseSetCommand()
+        {
+            m_pMapControl = null;
+        }
+
+        public override void OnCreate(object hook)
+        {
+            m_pMapControl = hook as IMapControlDefault;
+        }
+
+        public override void OnClick()
+        {
+            Global.OutputMessage(this, "网络分析设置：设置网络分析参数");
+            frmNetAnalyseSet dlg = new frmNetAnalyseSet();
+            dlg.Owner = Global.SysMainFrm;
+            // Modal; any saving happens inside the dialog, so the result is not checked here.
+            dlg.ShowDialog();
+        }
+
+    }
+}
