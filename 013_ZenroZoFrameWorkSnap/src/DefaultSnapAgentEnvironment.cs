@@ -66,7 +66,7 @@ namespace ZenroZo.FrameWork.Snap
         }
 
         /// <summary>
-        /// 将捕捉容差转换为显示坐标系下的容差数目
+        /// 将捕捉容差(显示单位:点)转换为地图单位下的容差,供HitTest使用
         /// </summary>
         /// <param name="tolerance">捕捉容差</param>
         /// <returns>转换后的捕捉容差</returns>
@@ -79,7 +79,7 @@ namespace ZenroZo.FrameWork.Snap
             }
             else
             {
-                ret = m_activeView.ScreenDisplay.DisplayTransformation.ToPoints(tolerance);
+                ret = m_activeView.ScreenDisplay.DisplayTransformation.FromPoints(tolerance);
             }
             return ret;
         }

@@ -23,6 +23,10 @@ namespace ZenroZo.FrameWork.Snap
         private IDCISnapBaseDataManage mSnapDataM;
         private IPoint mSnapedPt;
         private IMarkerSymbol pSimpleFillSym;
+        /// <summary>
+        /// Marker size as set, before scaling; UpdateSnapedSymbol scales it again on each extent change.
+        /// </summary>
+        private double mSnapSymbolSize;
         private IEnvelope ev;
         private bool bNeedSKeyDown;
         private bool bSnapEnable = false;
@@ -94,6 +98,10 @@ namespace ZenroZo.FrameWork.Snap
                     }
                     mSAE.MapControl = mSnapDataM.MapCtl;
                     mSnapDataM.MapCtl.OnExtentUpdated += new IMapControlEvents2_Ax_OnExtentUpdatedEventHandler(MapCtl_OnExtentUpdated);
+                    mSnapDataM.MapCtl.OnMouseDown += new IMapControlEvents2_Ax_OnMouseDownEventHandler(MapCtl_OnMouseDown);
+                    mSnapDataM.MapCtl.OnMouseMove += new IMapControlEvents2_Ax_OnMouseMoveEventHandler(MapCtl_OnMouseMove);
+                    mSnapDataM.MapCtl.OnKeyDown += new IMapControlEvents2_Ax_OnKeyDownEventHandler(MapCtl_OnKeyDown);
+                    mSnapDataM.MapCtl.OnKeyUp += new IMapControlEvents2_Ax_OnKeyUpEventHandler(MapCtl_OnKeyUp);
                 }
             }
         }
@@ -592,6 +600,7 @@ namespace ZenroZo.FrameWork.Snap
             // Each call builds a new symbol, replacing the previous colour and size.
             pSimpleFillSym = new SimpleMarkerSymbolClass();
             pSimpleFillSym.Color = rgbColor;
+            mSnapSymbolSize = Size;
             pSimpleFillSym.Size = mSAE.ConversionSize(Size);
         }
         /// <summary>
@@ -603,7 +612,7 @@ namespace ZenroZo.FrameWork.Snap
             {
                 // The exception is swallowed because the symbol is null until ReInitializeAgents
                 // has built it. Extent updates can arrive before then.
-                pSimpleFillSym.Size = mSAE.ConversionSize(pSimpleFillSym.Size);
+                pSimpleFillSym.Size = mSAE.ConversionSize(mSnapSymbolSize);
             }
             catch
             {

@@ -93,9 +93,9 @@ namespace ZenroZo.FrameWork
                 xlApp.Workbooks.Close();
                 xlApp.Application.Quit(); 
                 xlApp.Quit(); 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet0); 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlBook0); 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlApp);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlSheet0); 
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlBook0); 
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlApp);
                 xlSheet0 = null; 
                 xlBook0 = null; 
                 xlApp = null;
@@ -182,9 +182,9 @@ namespace ZenroZo.FrameWork
                 xlApp.Workbooks.Close();
                 xlApp.Application.Quit(); 
                 xlApp.Quit(); 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet0); 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlBook0); 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlApp);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlSheet0); 
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlBook0); 
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlApp);
                 xlSheet0 = null; 
                 xlBook0 = null; 
                 xlApp = null;

@@ -128,7 +128,7 @@ namespace ZenroZo.FrameWork
             }
         }
 
-        public static DCISnapEnvironment DCISnapObj = new DCISnapEnvironment();//信息吸附的引擎
+        public static MELVATIASnapEnvironment DCISnapObj = new MELVATIASnapEnvironment();//信息吸附的引擎
 
         private static ESRI.ArcGIS.Controls.IPageLayoutControlDefault m_pPageLayoutControl = null;
         private static double m_leng;

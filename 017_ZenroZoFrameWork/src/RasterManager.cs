@@ -10,15 +10,16 @@ namespace ZenroZo.FrameWork
     public class RasterManager
     {
         /// <summary>
-        /// Used only when Initialize is given no names; the constructor replaces these with
-        /// whatever array it receives.
+        /// Used only when Initialize is given no names; the constructor replaces these with the
+        /// array it receives, when it receives one.
         /// </summary>
         private readonly string[] defaultRasterCatalogNames = new string[] { "sde.slraster", "sde.slcraster" };
         private RasterData rasterData = new RasterData();
 
         public RasterManager(string[] pdefaultRasterCatalogNames)
         {
-            defaultRasterCatalogNames = pdefaultRasterCatalogNames;
+            if (pdefaultRasterCatalogNames != null)
+                defaultRasterCatalogNames = pdefaultRasterCatalogNames;
         }
 
         public RasterData RasterData

@@ -7,7 +7,6 @@ using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.SystemUI;
 using System.Drawing;
 using Elredex.Framework;
-using Elredex.Framework.Win.Controls;
 using System.Windows.Forms;
 
 

@@ -130,7 +130,7 @@ namespace Elredex.GIS.Desktop.Framework
                     }
                 }
                 //获取缺省panel
-                DevExpress.XtraBars.Docking.DockPanel panel = (dockManager as DevExpress.XtraBars.Docking.DockManager).AddPanel(this.ShowHint);
+                DevExpress.XtraBars.Docking.DockPanel panel = (dockManager as DevExpress.XtraBars.Docking.DockManager).AddPanel((DevExpress.XtraBars.Docking.DockingStyle)this.ShowHint);
                 panel.Text = this.DockCaption;
 
                 panel.FloatSize = this.Size;

@@ -60,7 +60,7 @@ namespace Elredex.GIS.Desktop.Framework
                 }
             }
             ///如果这个UI窗口还没有被保存，则停靠并且被数组保存。
-            DevExpress.XtraBars.Docking.DockPanel pDockContent = (m_pDockManager as DevExpress.XtraBars.Docking.DockManager).AddPanel((pDockableWindow as DockControl).ShowHint);
+            DevExpress.XtraBars.Docking.DockPanel pDockContent = (m_pDockManager as DevExpress.XtraBars.Docking.DockManager).AddPanel((DevExpress.XtraBars.Docking.DockingStyle)(pDockableWindow as DockControl).ShowHint);
             (pDockableWindow as DockControl).DockPanel = pDockContent;
 
             pDockContent.Text = pDockableWindow.Caption;
@@ -98,7 +98,7 @@ namespace Elredex.GIS.Desktop.Framework
                 }
             }
             ///如果这个UI窗口还没有被保存。
-            DevExpress.XtraBars.Docking.DockPanel pDockContent = (m_pDockManager as DevExpress.XtraBars.Docking.DockManager).AddPanel((pDockableWindow as Elredex.Windows.Docking.DockContent).ShowHint);
+            DevExpress.XtraBars.Docking.DockPanel pDockContent = (m_pDockManager as DevExpress.XtraBars.Docking.DockManager).AddPanel((DevExpress.XtraBars.Docking.DockingStyle)(pDockableWindow as DockControl).ShowHint);
             pDockContent.Text = pDockableWindow.Caption;
             pDockContent.FloatSize = (pDockableWindow as DockControl).Size;
             if (ShowHintStyle.Float == (pDockableWindow as DockControl).ShowHint)

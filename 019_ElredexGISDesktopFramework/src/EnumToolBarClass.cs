@@ -3,8 +3,6 @@ using ESRI.ArcGIS.SystemUI;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using System.Collections;
-using Elredex.Controls;
-using Elredex.Framework.UI;
 using Elredex.Framework;
 
 

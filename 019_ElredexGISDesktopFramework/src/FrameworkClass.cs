@@ -324,6 +324,23 @@ namespace Elredex.GIS.Desktop.Framework
             {
                 return m_pHook;
             }
+            set
+            {
+                m_pHook = value;
+                m_pApplication.Hook = value;
+                if (value is IMapControlEvents2_Event)
+                {
+                    IMapControlEvents2_Event pMapControlEvents = value as IMapControlEvents2_Event;
+                    pMapControlEvents.OnMouseDown += new IMapControlEvents2_OnMouseDownEventHandler(MapControl_OnMouseDown);
+                    pMapControlEvents.OnMouseMove += new IMapControlEvents2_OnMouseMoveEventHandler(MapControl_OnMouseMove);
+                    pMapControlEvents.OnMouseUp += new IMapControlEvents2_OnMouseUpEventHandler(MapControl_OnMouseUp);
+                    pMapControlEvents.OnAfterDraw += new IMapControlEvents2_OnAfterDrawEventHandler(MapControl_OnAfterDraw);
+                    pMapControlEvents.OnExtentUpdated += new IMapControlEvents2_OnExtentUpdatedEventHandler(FrameworkClass_OnExtentUpdated);
+                    pMapControlEvents.OnFullExtentUpdated += new IMapControlEvents2_OnFullExtentUpdatedEventHandler(FrameworkClass_OnFullExtentUpdated);
+                    pMapControlEvents.OnMapReplaced += new IMapControlEvents2_OnMapReplacedEventHandler(FrameworkClass_OnMapReplaced);
+                    pMapControlEvents.OnSelectionChanged += new IMapControlEvents2_OnSelectionChangedEventHandler(FrameworkClass_OnSelectionChanged);
+                }
+            }
         }
 
         /// <summary>
@@ -721,9 +738,6 @@ namespace Elredex.GIS.Desktop.Framework
                 UpdateContent();
                 if (m_pCurrentTool != null)
                 {
-                    // The type check is for IToolDifferentContextMenu, but the call casts to
-                    // IToolContextMenu. The tool must implement both interfaces, or Init throws on
-                    // a null cast.
                     if (m_pCurrentTool is IToolDifferentContextMenu)
                     {
                         m_pBarManager.SetCustomPopupContextMenu(m_pActiveMapControl);

@@ -107,24 +107,4 @@ namespace Elredex.GIS.Desktop.Framework
         #endregion
     }
 
-    #region 枚举类型
-    ///<summary>The type of notification message to appear on the MainForm statusbar.</summary>
-    public enum enumMessageType
-    {
-        ///<summary>Pushes messageText to the first pane of the statusbar for display.</summary>
-        eStatusMessage,
-        ///<summary>Pushes messageText to the 2nd pane of the statusbar for display.</summary>
-        eGenericMessage,
-        ///<summary>Pushes messageText to the 4th pane of the statusbar for display.</summary>
-        eExtentMessage,
-        ///<summary>Pushes messageText to the 5th pane of the statusbar for display.</summary>
-        eSelectionMessage,
-        ///<summary>Pushes messageText to the 6th pane of the statusbar for display.</summary>
-        eDatasourceMessage,
-        ///<summary>Emptys all messages from the statusbar - same as specifying an empty string</summary>
-        eEmptyMessage,
-        ///<summary>Pushes messageText to the 3nd pane of the statusbar for display.</summary>
-        ePositionMessage
-    };
-    #endregion
 }

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.XtraBars;
 using System.Windows.Forms;
-using Elredex.Controls;
 using ESRI.ArcGIS.SystemUI;
 
 namespace Elredex.GIS.Desktop.Framework
@@ -17,13 +16,6 @@ namespace Elredex.GIS.Desktop.Framework
         eItemEnable,
         eItemDisable
     }
-    #endregion
-
-    #region Delegate declaration
-    ///<summary>Handler for events raised when the MainForm toolbar item has been clicked.</summary>
-    public delegate void OnItemClickEventHandler(
-                                object sender,
-                                ItemClickEventArgs e);
     #endregion
 
     /// <summary>

@@ -1,8 +1,7 @@
 namespace Elredex.GIS.Desktop.Framework
 {
     /// <summary>
-    /// Handlers return bool; with several subscribers only the last result reaches the raiser.
-    /// StepChanging passes only the step.
+    /// Handlers get the command line, the current step and whether a tool raised it (Delegates.cs).
     /// </summary>
     public interface ICommandLineEvents
     {

@@ -1,6 +1,5 @@
 namespace Elredex.GIS.Desktop.Framework
 {
-    public delegate void OnApplyEventHandler();
     /// <summary>
     /// A settings page: Apply commits the edits, Cancel drops them, and IsPageDirty shows unsaved
     /// changes.

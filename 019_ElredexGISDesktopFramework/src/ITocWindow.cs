@@ -9,8 +9,7 @@ namespace Elredex.GIS.Desktop.Framework
         IContentsViewManager ContentsViewManager { get; set; }
 
         //显示内容视图
-        bool get_Visible();
-        void set_Visible(bool visible);
+        bool Visible { get; set; }
 
         object Toc { set; }
 

@@ -27,11 +27,4 @@ namespace Elredex.GIS.Desktop.Framework
         void SetDefaultPopupContextMenu(System.Windows.Forms.Control pControl);
         void RegisterControlWithPopupContext(IControlContextMenu pControlContextMenu);
     }
-
-
-    public enum ToolbarStyle
-    {
-        Xtra = 0,
-        Ribbon = 1
-    }
 }

@@ -1,6 +1,5 @@
 namespace Elredex.GIS.Desktop.Framework
 {
-    using Elredex.Framework.Win.Controls;
     using System;
     using System.ComponentModel;
     using System.Drawing;

@@ -794,7 +794,7 @@ namespace Elredex.GIS.Desktop.Framework
                 barItem = new BarStaticItem();
                 try
                 {
-                    barItem.Border = (pCommand as IBarStaticItem).BorderStyle;
+                    barItem.Border = (DevExpress.XtraEditors.Controls.BorderStyles)(pCommand as IBarStaticItem).BorderStyle;
                 }
                 catch (Exception ex)
                 {

@@ -133,7 +133,7 @@ namespace Elredex.GIS.Desktop.Utility
             finally
             {
                 // The cursor is released on every exit path, including an early false return.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
             }
 
 

@@ -22,7 +22,7 @@ namespace Elredex.Pipe.BaseBusiness
         public static int GetMaxID(string FieldName, string TableName)
 		{
 			string strsql="select max("+FieldName+")+1 from "+TableName;
-			object obj = DbHelperSQL.GetSingle(strsql);
+			object obj = GetSingle(strsql, PubConstant.ConnectionString);
 			if (obj == null)
 			{
 				return 1;
@@ -34,7 +34,7 @@ namespace Elredex.Pipe.BaseBusiness
 		}
 		public static bool Exists(string strSql)
 		{
-			object obj = DbHelperSQL.GetSingle(strSql);
+			object obj = GetSingle(strSql, PubConstant.ConnectionString);
 			int cmdresult;
 			if ((Object.Equals(obj, null)) || (Object.Equals(obj, System.DBNull.Value)))
 			{

@@ -1,6 +1,5 @@
 using Elredex.Framework;
 using Elredex.Framework.Modules;
-using Elredex.Framework.Modules.BLL;
 using Elredex.Framework.Modules.DAL;
 using Elredex.Framework.Modules.Domain;
 using System;

@@ -89,10 +89,10 @@ namespace Elredex.Pipe.BaseBusiness
                 // so the hidden Excel process can exit.
                 excelDocs.Close();
                 excelApp.Quit();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelDoc);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelDocs);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlSheet);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(excelDoc);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(excelDocs);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(excelApp);
                 // Forces collection of COM wrappers that were created implicitly by chained calls
                 // such as Cells and Rows.
                 GC.Collect();
@@ -150,10 +150,10 @@ namespace Elredex.Pipe.BaseBusiness
             {
                 excelDocs.Close();
                 excelApp.Quit();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelDoc);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelDocs);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlSheet);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(excelDoc);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(excelDocs);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(excelApp);
                 GC.Collect();
             }
         }  

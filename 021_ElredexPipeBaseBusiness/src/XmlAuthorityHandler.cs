@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using Elredex.Framework.Business.Utility;
-using Elredex.Framework.Business.Entity;
-using Elredex.Framework.Business.Service;
-using Elredex.Framework.Business.Expression;
 using System.Data;
 using System.Windows.Forms;
 using Elredex.Framework.Modules.Domain;
-using Elredex.Framework.Modules.Util;
 
 namespace Elredex.Pipe.BaseBusiness
 {

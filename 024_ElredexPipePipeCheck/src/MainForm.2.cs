@@ -413,8 +413,8 @@ namespace Elredex.Pipe.PipeCheck
                 // Hashtable.Add throws on a duplicate key, and the catch then leaves the table
                 // partly filled.
                 string sql1 = "Select * from 成图字段映射表";
-                System.Data.OleDb.OleDbCommand ocmd = new System.Data.OleDb.OleDbCommand(sql1, SystemHandler.Instance.SysDB.Connection);
-                System.Data.OleDb.OleDbDataReader odr = ocmd.ExecuteReader();
+                OleDbCommand ocmd = new OleDbCommand(sql1, SystemHandler.Instance.SysDB.Connection);
+                OleDbDataReader odr = ocmd.ExecuteReader();
                 while (odr.Read())
                 {
                     hash.Add(odr["源"].ToString().Trim(), odr["值"].ToString().Trim());
@@ -519,8 +519,8 @@ namespace Elredex.Pipe.PipeCheck
                 try
                 {
                     string sql1 = "Select * from 成图字段映射表";
-                    System.Data.OleDb.OleDbCommand ocmd = new System.Data.OleDb.OleDbCommand(sql1, SystemHandler.Instance.SysDB.Connection);
-                    System.Data.OleDb.OleDbDataReader odr = ocmd.ExecuteReader();
+                    OleDbCommand ocmd = new OleDbCommand(sql1, SystemHandler.Instance.SysDB.Connection);
+                    OleDbDataReader odr = ocmd.ExecuteReader();
                     while (odr.Read())
                     {
                         hash.Add(odr["源"].ToString().Trim(), odr["值"].ToString().Trim());

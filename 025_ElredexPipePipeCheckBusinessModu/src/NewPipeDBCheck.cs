@@ -56,7 +56,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             string PointID = PipeParamConfig.GetInstance.GetBaseIDName("Point", "管点标识");
             string LineID = PipeParamConfig.GetInstance.GetBaseIDName("Line", "管线标识");
             string PAnnexeID = PipeParamConfig.GetInstance.GetBaseIDName("PAnnexe", "管点辅助点");
-            string LAnnexeID = PipeParamConfig.GetInstance.GetBaseIDName("LAnnexe", "管点辅助线");
+            string LAnnexeID = PipeParamConfig.GetInstance.GetBaseIDName("LAnnexe", "管线辅助线");
             string PointText = PipeParamConfig.GetInstance.GetBaseIDName("PointText", "管点注记");
             string LineText = PipeParamConfig.GetInstance.GetBaseIDName("LineText", "管线注记");
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Elredex.Pipe.PipeCheck.Interface;
 
 namespace Elredex.Pipe.PipeCheck.BusinessModules
 {
@@ -42,8 +41,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
         /// <summary>
         /// Selected starts equal to Executed, so only rules that take part are ticked at first.
-        /// HelpInfo, LinkIDs, the parameter description and Type are not set here and keep their
-        /// previous values.
+        /// HelpInfo, LinkIDs, the parameter description and Type are set through their properties.
         /// </summary>
         public void SetValues(int ID, string PipeType, string Fields, string RuleCode, string Parameter, string TypeValue, bool Executed, string Description)
         {
@@ -94,6 +92,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         public string HelpInfo
         {
             get { return m_HelpInfo; }
+            set { m_HelpInfo = value; }
         }
 
         public int ID
@@ -104,6 +103,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         public string LinkIDs
         {
             get { return m_LinkIDs; }
+            set { m_LinkIDs = value; }
         }
 
         /// <summary>
@@ -140,6 +140,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         public RuleExecuteType Type
         {
             get { return m_Type; }
+            set { m_Type = value; }
         }
 
         public string TypeValue
@@ -158,7 +159,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         /// <summary>
         /// 数据库连接对象
         /// </summary>
-        private System.Data.OleDb.OleDbConnection oledb;
+        private OleDbConnection oledb;
 
         /// <summary>
         /// Built once from GlobalParamClass.RulesCheckFileDB when the instance is created, so later
@@ -183,7 +184,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             if (!db_open()) return false;
             try
             {
-                System.Data.OleDb.OleDbCommand cmdTodo = new System.Data.OleDb.OleDbCommand(SQLString, this.oledb);
+                OleDbCommand cmdTodo = new OleDbCommand(SQLString, this.oledb);
                 cmdTodo.CommandType = System.Data.CommandType.Text;
                 cmdTodo.ExecuteNonQuery();
                 // The connection is closed only on success. When the command throws, it is left
@@ -208,7 +209,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         {
             try
             {
-                this.oledb = new System.Data.OleDb.OleDbConnection(conn_string);
+                this.oledb = new OleDbConnection(conn_string);
                 oledb.Open();
                 return true;
             }
@@ -228,7 +229,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         public System.Data.DataTable Get_Data(string SQLString)
         {
             if (!db_open()) return null;
-            System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(SQLString, oledb);
+            OleDbDataAdapter da = new OleDbDataAdapter(SQLString, oledb);
             DataTable dt = new DataTable();
             try
             {

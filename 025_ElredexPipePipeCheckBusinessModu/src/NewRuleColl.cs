@@ -26,7 +26,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         /// 从数据库中将数据填充到列表中
         /// </summary>
         /// <param name="Conn">数据库连接</param>
-        public void Fill(System.Data.OleDb.OleDbConnection Conn)
+        public void Fill(OleDbConnection Conn)
         {
              // Reads every rule row; filtering by pipe type or code happens in memory afterwards.
              string str ="Select * from CheckRuleTest";
@@ -46,6 +46,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     Reader["规则参数"].ToString(), Reader["成果类型"].ToString(),
                     bool.Parse (Reader["有效性"].ToString())
                    , Reader["规则描述"].ToString() );
+                Item.LinkIDs = Reader["关联规则"].ToString();
+                Item.HelpInfo = Reader["帮助信息"].ToString();
+                Item.Type = (RuleExecuteType)int.Parse(Reader["类型"].ToString());
                 this.Add(Item);
             }
             // Close happens only on success; an exception above leaves the reader open on the

@@ -1,14 +1,12 @@
 using System;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.AxControls;
 using ESRI.ArcGIS.Geometry ;
 using ESRI.ArcGIS.Display ;
 using ESRI.ArcGIS.Controls ;
 using System.Data.OleDb;
 using System.Data ;
 using DevExpress.XtraEditors;
-using DevExpress.XtraSplashScreen;
 namespace Elredex.Pipe.PipeCheck.BusinessModules
 {
     /// <summary>

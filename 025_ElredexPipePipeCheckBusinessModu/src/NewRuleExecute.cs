@@ -22,9 +22,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         #region 字段属性
 
         //系统数据库连接
-        private System.Data.OleDb.OleDbConnection m_SysConn;
+        private OleDbConnection m_SysConn;
         //管线数据库连接
-        private System.Data.OleDb.OleDbConnection m_PipeConn;
+        private OleDbConnection m_PipeConn;
         //结果记录集
         private NewResultRecordSet m_RecordSet;
 
@@ -85,9 +85,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         //数据库工具
         private DbUtil pDbUtil;
         //查询命令
-        private System.Data.OleDb.OleDbCommand pCmd;
+        private OleDbCommand pCmd;
         //查询结果读取器
-        private System.Data.OleDb.OleDbDataReader pReader;
+        private OleDbDataReader pReader;
         //查询语句
         private string strSql;
 
@@ -98,7 +98,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         /// </summary>
         /// <param name="SysConn">系统数据库连接</param>
         /// <param name="PipeConn">管线数据库连接</param>
-        public NewRuleExecute(System.Data.OleDb.OleDbConnection SysConn, System.Data.OleDb.OleDbConnection PipeConn)
+        public NewRuleExecute(OleDbConnection SysConn, OleDbConnection PipeConn)
         {
             // The constructor resolves every field name once from PipeParamConfig. The check
             // methods below then read these cached names.
@@ -516,7 +516,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         /// </summary>  
         private void CheckCableCountByUseage()
         {
-            DCIUtility.Util pFun = new DCIUtility.Util();
+            Util pFun = new Util();
 
             try
             {

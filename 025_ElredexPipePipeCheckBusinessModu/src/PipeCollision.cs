@@ -8,7 +8,6 @@ using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.esriSystem;
-using Elredex.ArcEngine.AppGIS;
 using ZenroZo.Utility;
 
 namespace Elredex.Pipe.PipeCheck.BusinessModules

@@ -10,9 +10,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 
-using DCIUtility;
 
-using Elredex.Pipe.PipeCheck.PipeDBLib;
 
 namespace Elredex.Pipe.PipeCheck.BusinessModules
 {

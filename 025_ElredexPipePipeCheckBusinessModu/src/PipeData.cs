@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Linq;
 using DevExpress.XtraEditors;
-using Elredex.ArcEngine.AppGIS;
 using System.Windows.Forms;
 
 namespace Elredex.Pipe.PipeCheck.BusinessModules

@@ -831,8 +831,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 IFeatureCursor pCursor = pFeatLayer.Search(pFilter, false);
                 IFeature pFeature = pCursor.NextFeature();
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFilter);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                ComReleaser.ReleaseCOMObject(pFilter);
+                ComReleaser.ReleaseCOMObject(pCursor);
 
                 return pFeature;
             }
@@ -1431,7 +1431,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
 
                     pFeature.Store();
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeature);
+                    ComReleaser.ReleaseCOMObject(pFeature);
                 }
             }
             catch (Exception e)
@@ -1495,7 +1495,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
 
                 pFeature.Store();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeature);
+                ComReleaser.ReleaseCOMObject(pFeature);
             }
             catch (Exception e)
             {
@@ -1546,7 +1546,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
 
                     pFeature.Store();
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeature);
+                    ComReleaser.ReleaseCOMObject(pFeature);
                 }
             }
             catch (Exception e)
@@ -1618,7 +1618,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
 
                     pFeature.Store();
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeature);
+                    ComReleaser.ReleaseCOMObject(pFeature);
                     impID pImpInfo = new impID();
                     try
                     {

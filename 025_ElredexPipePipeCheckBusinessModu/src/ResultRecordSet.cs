@@ -58,9 +58,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 this.Clear();
         }
 
-        private bool IsExistTable(string tbName, System.Data.OleDb.OleDbConnection m_Conn)
+        private bool IsExistTable(string tbName, OleDbConnection m_Conn)
         {
-            System.Data.OleDb.OleDbCommand Cmd = new System.Data.OleDb.OleDbCommand("select * from " + tbName, m_Conn);
+            OleDbCommand Cmd = new OleDbCommand("select * from " + tbName, m_Conn);
             try
             {
                 Cmd.ExecuteNonQuery();

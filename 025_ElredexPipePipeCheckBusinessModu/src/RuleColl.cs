@@ -25,7 +25,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             /// 填充数据对象
             /// </summary>
             /// <param name="Conn"></param>
-            public void Fill(System.Data.OleDb.OleDbConnection Conn)
+            public void Fill(OleDbConnection Conn)
             {
                 // Appends to the current contents without clearing them, so calling Fill twice
                 // yields every rule twice.
@@ -35,10 +35,10 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 // Only rows flagged valid are loaded, so a rule switched off in the table never
                 // reaches the collection.
                 string strSql = "Select * from 检查规则表 where 有效性 = True";
-                System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(strSql, Conn);
+                OleDbCommand cmd = new OleDbCommand(strSql, Conn);
                 // The reader is closed only on the normal path; a parse exception inside the loop
                 // leaves it open on the shared connection.
-                System.Data.OleDb.OleDbDataReader dataReader = cmd.ExecuteReader();
+                OleDbDataReader dataReader = cmd.ExecuteReader();
                 while (dataReader.Read())
                 {
                     //一个规则可以检查多类管线

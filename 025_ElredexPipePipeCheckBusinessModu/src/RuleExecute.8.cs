@@ -9,14 +9,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.Controls ;
 
-using Elredex.Pipe.PipeCheck.PipeDBLib;
-using Elredex.Pipe.PipeCheck.DatabaseExt;
-using Elredex.Pipe.PipeCheck.DockWindow;
-using Elredex.Pipe.PipeCheck.Base;
-using Elredex.Pipe.PipeCheck.GISUtility;
 
-using DCIUtility;
-using FrameWork.Controls;
 
 
 namespace Elredex.Pipe.PipeCheck.BusinessModules

@@ -10,7 +10,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
     {
 
         private System.ComponentModel.Container components = null; 
-        public System.Data.OleDb.OleDbConnection m_Conn = null;
+        public OleDbConnection m_Conn = null;
         private DevExpress.XtraGrid.GridControl gridDetail;
         private DevExpress.XtraGrid.GridControl gridMain;
 
@@ -44,8 +44,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
         public void FillDataByPipe(string strStart, string strEnd, string PipeName)
         {
-            System.Data.OleDb.OleDbDataAdapter objDataAdapter1 = null;
-            System.Data.OleDb.OleDbDataAdapter objDataAdapter2 = null;
+            OleDbDataAdapter objDataAdapter1 = null;
+            OleDbDataAdapter objDataAdapter2 = null;
             textBox1.Text = PipeName;
             this.Text = PipeName + "L(" + strStart + "-" + strEnd + ")";
             DataSet objDataSet = new DataSet("temp");
@@ -58,25 +58,25 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 strTableName = PipeName + PipeParamConfig.GetInstance.GetBaseIDName("Point","管点标识");
                 strSQL = "Select * from " + strTableName + " WHERE "+PipeParamConfig.GetInstance.GetBaseIDName("管点编号","管点编号")+"=? OR "+PipeParamConfig.GetInstance.GetBaseIDName("管点编号","管点编号")+"=?";
 
-                objDataAdapter1 = new System.Data.OleDb.OleDbDataAdapter(strSQL, m_Conn);
+                objDataAdapter1 = new OleDbDataAdapter(strSQL, m_Conn);
                 objDataAdapter1.SelectCommand.Parameters.AddWithValue("@p1", strStart ?? "");
                 objDataAdapter1.SelectCommand.Parameters.AddWithValue("@p2", strEnd ?? "");
                 objDataAdapter1.Fill(objDataSet, strTableName);
-                gridDetail.DataSource = objDataSet;
-                gridDetail.DataMember = strTableName;
+                gridMain.DataSource = objDataSet;
+                gridMain.DataMember = strTableName;
 
 
-                strTableName = PipeName + PipeParamConfig.GetInstance.GetBaseIDName("Line1","管线标识");
+                strTableName = PipeName + PipeParamConfig.GetInstance.GetBaseIDName("Line","管线标识");
                 strSQL = "Select * from " + strTableName + " WHERE "+PipeParamConfig.GetInstance.GetBaseIDName("起点点号","起点点号")+"=? and "+PipeParamConfig.GetInstance.GetBaseIDName("终点点号","终点点号")+"=?";
 
-                objDataAdapter2 = new System.Data.OleDb.OleDbDataAdapter(strSQL, m_Conn);
+                objDataAdapter2 = new OleDbDataAdapter(strSQL, m_Conn);
                 objDataAdapter2.SelectCommand.Parameters.AddWithValue("@p1", strStart ?? "");
                 objDataAdapter2.SelectCommand.Parameters.AddWithValue("@p2", strEnd ?? "");
                 objDataAdapter2.Fill(objDataSet, strTableName);
-                gridMain.DataSource = objDataSet;
-                gridMain.DataMember = strTableName;
+                gridDetail.DataSource = objDataSet;
+                gridDetail.DataMember = strTableName;
             }
-            catch (System.Data.OleDb.OleDbException e)
+            catch (OleDbException e)
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show(e.Message, "浏览管线数据", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -91,8 +91,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         public void FillDataByPoint(string m_ExpNO, string PipeName)
         {
 
-            System.Data.OleDb.OleDbDataAdapter objDataAdapter1 = null;
-            System.Data.OleDb.OleDbDataAdapter objDataAdapter2 = null;
+            OleDbDataAdapter objDataAdapter1 = null;
+            OleDbDataAdapter objDataAdapter2 = null;
             this.Text = PipeName.Substring(0,2) + "(" + m_ExpNO + ")";
             textBox1.Text = PipeName.Substring(0,2);
             DataSet objDataSet = new DataSet("temp");
@@ -104,7 +104,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 strTableName = PipeName.Substring(PipeName.LastIndexOf("(") + 1, 2) + PipeParamConfig.GetInstance.GetBaseIDName("Line","管线标识");
                 strSQL = "Select * from " + strTableName + " WHERE "+PipeParamConfig.GetInstance.GetBaseIDName("起点点号","起点点号")+"=? OR "+PipeParamConfig.GetInstance.GetBaseIDName("终点点号","终点点号")+"=?";
 
-                objDataAdapter1 = new System.Data.OleDb.OleDbDataAdapter(strSQL, m_Conn);
+                objDataAdapter1 = new OleDbDataAdapter(strSQL, m_Conn);
                 objDataAdapter1.SelectCommand.Parameters.AddWithValue("@p1", m_ExpNO ?? "");
                 objDataAdapter1.SelectCommand.Parameters.AddWithValue("@p2", m_ExpNO ?? "");
                 objDataAdapter1.Fill(objDataSet, strTableName);
@@ -114,13 +114,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 strTableName = PipeName.Substring(PipeName.LastIndexOf("(") + 1, 2) + PipeParamConfig.GetInstance.GetBaseIDName("Point","管点标识");
                 strSQL = "Select * from " + strTableName + " WHERE "+PipeParamConfig.GetInstance.GetBaseIDName("管点编号","管点编号")+"=?";
 
-                objDataAdapter2 = new System.Data.OleDb.OleDbDataAdapter(strSQL, m_Conn);
+                objDataAdapter2 = new OleDbDataAdapter(strSQL, m_Conn);
                 objDataAdapter2.SelectCommand.Parameters.AddWithValue("@p1", m_ExpNO ?? "");
                 objDataAdapter2.Fill(objDataSet, strTableName);
                 gridMain.DataSource = objDataSet;
                 gridMain.DataMember = strTableName;
             }
-            catch (System.Data.OleDb.OleDbException e)
+            catch (OleDbException e)
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show(e.Message, "浏览管点数据", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

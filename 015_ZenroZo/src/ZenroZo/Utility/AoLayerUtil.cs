@@ -33,7 +33,7 @@ namespace ZenroZo.Utility
             // nesting is not searched.
             for (int i = 0; i < m_pMapControl.LayerCount; i++)
             {
-                ILayer pLayer = m_pMapControl[i];
+                ILayer pLayer = m_pMapControl.get_Layer(i);
                 if (pLayer is IFeatureLayer)
                 {
 
@@ -48,7 +48,7 @@ namespace ZenroZo.Utility
                     ICompositeLayer pGroup = (ICompositeLayer)pLayer;
                     for (int j = 0; j < pGroup.Count; j++)
                     {
-                        ILayer pSubLayer = pGroup[j];
+                        ILayer pSubLayer = pGroup.get_Layer(j);
                         if (pSubLayer is IFeatureLayer)
                         {
                             IFeatureLayer pFeatCls = (IFeatureLayer)pSubLayer;
@@ -81,7 +81,7 @@ namespace ZenroZo.Utility
                 // enumeration yields feature layers only.
                 uid.Value = "{40A9E885-5533-11D0-98BE-00805F7CED21}";
                 // The true argument makes the enumeration descend into group layers.
-                IEnumLayer pEnumLayer = m_pMapControl.Map[uid, true];
+                IEnumLayer pEnumLayer = m_pMapControl.Map.get_Layers(uid, true);
                 IFeatureLayer pFeatLayer = pEnumLayer.Next() as IFeatureLayer;
                 while (pFeatLayer != null)
                 {
@@ -109,7 +109,7 @@ namespace ZenroZo.Utility
         {
             UID uid = new UIDClass();
             uid.Value = "{40A9E885-5533-11D0-98BE-00805F7CED21}";
-            IEnumLayer pEnumLayer = m_pMapControl.Map[uid, true];
+            IEnumLayer pEnumLayer = m_pMapControl.Map.get_Layers(uid, true);
             IFeatureLayer pFeatLayer = pEnumLayer.Next() as IFeatureLayer;
             while (pFeatLayer != null)
             {
@@ -144,7 +144,7 @@ namespace ZenroZo.Utility
                 {
                     return null;
                 }
-                IEnumLayer pEnumLayer = m_pMapControl.Map[uid, true];
+                IEnumLayer pEnumLayer = m_pMapControl.Map.get_Layers(uid, true);
                 IFeatureLayer pFeatLayer = pEnumLayer.Next() as IFeatureLayer;
                 while (pFeatLayer != null)
                 {

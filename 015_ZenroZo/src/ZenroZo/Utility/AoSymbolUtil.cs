@@ -153,9 +153,9 @@ namespace ZenroZo.Utility
             {
                 // A composite layer is not itself compared by name, so asking for a group layer's
                 // own name finds only a child with that name, never the group.
-                if (pMap[i] is ICompositeLayer)
+                if (pMap.get_Layer(i) is ICompositeLayer)
                 {
-                    ICompositeLayer pComposite = (ICompositeLayer)pMap[i];
+                    ICompositeLayer pComposite = (ICompositeLayer)pMap.get_Layer(i);
                     // Sublayers nested inside a child group are not searched; only the direct
                     // children of a top-level group are checked.
                     for (int j = 0; j < pComposite.Count; j++)

@@ -9,7 +9,7 @@ namespace ZenroZo.Utility
     /// Thin wrapper over the Win32 private-profile API. Every call goes to the file named in the
     /// constructor, and each read or write opens that file again.
     /// </summary>
-    public class IniFile
+    public partial class IniFile
     {
         private string m_FileName;
         public struct SectionCollection
@@ -18,21 +18,8 @@ namespace ZenroZo.Utility
             public string Value;
         }
 
-        [DllImport("kernel32", EntryPoint = "GetPrivateProfileInt")]
-        private static extern int GetPrivateProfileInt(string lpAppName, string lpKeyName, int nDefault, string lpFileName);
-
-        [DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
-        private static extern int GetPrivateProfileString(string lpAppName, string lpKeyName, string lpDefault, StringBuilder lpReturnedString, int nSize, string lpFileName);
-
-        /// <summary>
-        /// The ANSI entry point is bound explicitly, so the section comes back as single-byte text.
-        /// ReadSection decodes it as ASCII for that reason.
-        /// </summary>
-        [DllImport("kernel32.dll", EntryPoint = "GetPrivateProfileSectionA")]
-        private static extern int GetPrivateProfileSection(string lpAppName, [MarshalAs(UnmanagedType.LPArray)] byte[] lpReturnedString, int nSize, string lpFileName);
-
-        [DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
-        private static extern bool WritePrivateProfileString(string lpAppName, string lpKeyName, string lpString, string lpFileName);
+        // The Win32 profile calls (GetPrivateProfileInt/String/Section, WritePrivateProfileString)
+        // are in IniFile.Profile.cs: kernel32 does not exist under Mono.
 
         public IniFile(string FileName)
         {
@@ -92,8 +79,9 @@ namespace ZenroZo.Utility
                 SectionCollection[] aCollection  =    new SectionCollection[length];
 
                 // Key and value are returned with &, ", < and > escaped, ready for XML output.
-                strKey   = XMLEncode(GetToken(strSection, itemDelimiter2, 0));
+                strKey   = GetToken(strSection, itemDelimiter2, 0);
                 strValue = XMLEncode(strSection.Substring(strKey.Length + 1));
+                strKey   = XMLEncode(strKey);
 
                 aCollection[length - 1].Name = strKey;
                 aCollection[length - 1].Value = strValue;

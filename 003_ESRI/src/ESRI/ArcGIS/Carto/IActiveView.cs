@@ -12,7 +12,6 @@ namespace ESRI.ArcGIS.Carto
 	[ComImport()]
 	[System.Runtime.InteropServices.GuidAttribute("DD94D76B-836D-11D0-87EC-080009EC732A")]
 	[System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
-	[TypeIdentifier()]
 	public interface IActiveView
 	{
 		#region IActiveView Properties
@@ -36,6 +35,28 @@ namespace ESRI.ArcGIS.Carto
 		/// bounds struct is passed by reference.
 		/// </summary>
 		void Output([In()] int hDC, [In()] int Dpi, [In()] ref ESRI.ArcGIS.esriSystem.tagRECT pixelBounds, [In()][MarshalAs(UnmanagedType.Interface)]ESRI.ArcGIS.Geometry.IEnvelope VisibleBounds, [In()][MarshalAs(UnmanagedType.Interface)]ESRI.ArcGIS.esriSystem.ITrackCancel TrackCancel);
+
+		ESRI.ArcGIS.Geometry.IEnvelope Extent { get; set; }
+
+		ESRI.ArcGIS.Geometry.IEnvelope FullExtent { get; set; }
+
+		IMap FocusMap { get; set; }
+
+		IGraphicsContainer GraphicsContainer { get; }
+
+		bool IsActive();
+
+		void Activate([In()] int hWnd);
+
+		void Deactivate();
+
+		void Refresh();
+
+		void PartialRefresh([In()] esriViewDrawPhase phase, [In()] object Data, [In()] ESRI.ArcGIS.Geometry.IEnvelope envelope);
+
+		bool ShowScrollBars { get; set; }
+
+		IMap HitTestMap([In()] ESRI.ArcGIS.Geometry.IPoint Location);
 
 		#endregion
 	}

@@ -12,7 +12,6 @@ namespace ESRI.ArcGIS.Carto
 	[ComImport()]
 	[System.Runtime.InteropServices.GuidAttribute("95D967B0-4EEA-11D0-98BE-00805F7CED21")]
 	[System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
-	[TypeIdentifier()]
 	public interface IEnumLayer
 	{
 		#region IEnumLayer method declarations

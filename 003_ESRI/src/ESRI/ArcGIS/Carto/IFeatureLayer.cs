@@ -13,7 +13,6 @@ namespace ESRI.ArcGIS.Carto
 	[ComImport()]
 	[System.Runtime.InteropServices.GuidAttribute("40A9E885-5533-11D0-98BE-00805F7CED21")]
 	[System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
-	[TypeIdentifier()]
 	public interface IFeatureLayer : ILayer
 	{
 		#region IFeatureLayer Properties

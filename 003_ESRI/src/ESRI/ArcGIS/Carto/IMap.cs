@@ -13,7 +13,6 @@ namespace ESRI.ArcGIS.Carto
 	[ComImport()]
 	[System.Runtime.InteropServices.GuidAttribute("E6BDAA75-4D35-11D0-98BE-00805F7CED21")]
 	[System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
-	[TypeIdentifier()]
 	public interface IMap
 	{
 		#region IMap Properties

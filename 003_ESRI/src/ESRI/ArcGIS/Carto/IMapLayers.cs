@@ -12,7 +12,6 @@ namespace ESRI.ArcGIS.Carto
 	[ComImport()]
 	[System.Runtime.InteropServices.GuidAttribute("76DA57E7-6A92-4090-8CA9-F5D9ECA78353")]
 	[System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
-	[TypeIdentifier()]
 	public interface IMapLayers
 	{
 		#region IMapLayers Methods

@@ -14,7 +14,6 @@ namespace ESRI.ArcGIS.Controls
 	[ComImport()]
 	[System.Runtime.InteropServices.GuidAttribute("C864E7B1-C5BA-42BB-9C2F-D311F218C55B")]
 	[System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIDispatch)]
-	[TypeIdentifier()]
 	public interface IMapControlDefault
 	{
 		#region IMapControlDefault Properties

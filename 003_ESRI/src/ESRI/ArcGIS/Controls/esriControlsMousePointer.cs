@@ -8,7 +8,6 @@ namespace ESRI.ArcGIS.Controls
 	///
 	/// Guid: D2D5643D-CC1D-41AF-BDE9-CFE364737FC6
 	/// </summary>
-	[TypeIdentifier("033364ca-47f9-4251-98a5-c88cd8d3c808", "ESRI.ArcGIS.Controls.esriControlsMousePointer")]
 	[System.Runtime.InteropServices.GuidAttribute("D2D5643D-CC1D-41AF-BDE9-CFE364737FC6")]
 	public enum esriControlsMousePointer : int
 	{

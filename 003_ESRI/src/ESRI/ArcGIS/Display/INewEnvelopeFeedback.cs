@@ -13,7 +13,6 @@ namespace ESRI.ArcGIS.Display
 	[ComImport()]
 	[System.Runtime.InteropServices.GuidAttribute("9BF56F82-4F36-11D1-B6CD-080009B996CC")]
 	[System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
-	[TypeIdentifier()]
 	public interface INewEnvelopeFeedback : IDisplayFeedback
 	{
 		#region INewEnvelopeFeedback Properties

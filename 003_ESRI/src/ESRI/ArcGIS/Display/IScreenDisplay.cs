@@ -12,7 +12,6 @@ namespace ESRI.ArcGIS.Display
 	[ComImport()]
 	[System.Runtime.InteropServices.GuidAttribute("E6BDB004-4D35-11D0-98BE-00805F7CED21")]
 	[System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
-	[TypeIdentifier()]
 	public interface IScreenDisplay : IDisplay
 	{
 		#region IScreenDisplay Properties
@@ -28,6 +27,28 @@ namespace ESRI.ArcGIS.Display
 			[param: MarshalAs(UnmanagedType.Interface)]
 			set;
 		}
+
+		int hWnd { get; }
+
+		#endregion
+
+		#region IScreenDisplay Methods
+
+		void Invalidate([In()] ESRI.ArcGIS.Geometry.IEnvelope rect, [In()] bool erase, [In()] short cacheID);
+
+		void UpdateWindow();
+
+		void RefreshCaches();
+
+		void StartRecording();
+
+		void StopRecording();
+
+		void PanStart([In()] ESRI.ArcGIS.Geometry.IPoint mousePt);
+
+		void PanMoveTo([In()] ESRI.ArcGIS.Geometry.IPoint mousePt);
+
+		ESRI.ArcGIS.Geometry.IEnvelope PanStop();
 
 		#endregion
 	}

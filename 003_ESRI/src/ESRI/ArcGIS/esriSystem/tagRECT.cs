@@ -6,7 +6,6 @@ namespace ESRI.ArcGIS.esriSystem
 	/// <summary>
 	/// Structure tagRECT.
 	/// </summary>
-	[TypeIdentifier("5e1f7bc3-67c5-4aee-8ec6-c4b73aac42ed", "ESRI.ArcGIS.esriSystem.tagRECT")]
 	[StructLayout(LayoutKind.Sequential, Pack=4)]
 	public struct tagRECT
 	{

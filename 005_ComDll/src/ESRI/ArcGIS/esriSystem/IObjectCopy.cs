@@ -8,7 +8,6 @@ namespace ESRI.ArcGIS.esriSystem
     /// to succeed.
     /// </summary>
     [ComImport()]
-    [TypeIdentifier()]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     [Guid("9C3673EA-BC0A-11D5-A9DF-00104BB6FC1C")]
     public interface IObjectCopy

@@ -2,10 +2,8 @@ namespace ESRI.ArcGIS.GISClient {
     
     
     /// <summary>
-    /// Embedded interop type: TypeIdentifier plus ComImport let the runtime match it to the
-    /// platform's own type by this GUID, so the GUID and member order must stay as they are.
+    /// Interface declaration, compiled once in the ArcGIS Engine stand-in (stubs/ESRI.ArcGIS).
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("253C9134-0D0F-45C7-BFDC-D230D0F8CE35")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
@@ -19,7 +17,6 @@ namespace ESRI.ArcGIS.GISClient {
         ESRI.ArcGIS.GISClient.IWMSConnection Open([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] ESRI.ArcGIS.esriSystem.IPropertySet pConnectionProperties, [System.Runtime.InteropServices.InAttribute()] int hWnd, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] ESRI.ArcGIS.esriSystem.ITrackCancel pTrackCancel);
     }
     
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("67BC7DE0-0A6D-4BA6-9D26-437C44DBDDF3")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
@@ -42,7 +39,6 @@ namespace ESRI.ArcGIS.GISClient {
     /// Members are called through an IUnknown vtable by position, so adding, removing or reordering
     /// a member here breaks every call made after it.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("6047C9FC-2D91-420A-A5A2-EB36B7E2FEA2")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
@@ -56,7 +52,6 @@ namespace ESRI.ArcGIS.GISClient {
         ESRI.ArcGIS.GISClient.IAGSServerConnection Open([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] ESRI.ArcGIS.esriSystem.IPropertySet pConnectionProperties, [System.Runtime.InteropServices.InAttribute()] int hWnd);
     }
     
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("657F65FD-9795-40B4-B1CE-E235EF08614C")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
@@ -72,7 +67,6 @@ namespace ESRI.ArcGIS.GISClient {
         }
     }
 
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("436BD37C-FE61-4A2E-9D74-1AE6FC8D654D")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]

@@ -4,7 +4,6 @@ namespace ESRI.ArcGIS.SystemUI {
     /// <summary>
     /// Toolbar command contract; the host reads these getters to draw and enable the button.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("36B06538-4437-11D1-B970-080009EE4E51")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]

@@ -1,7 +1,6 @@
 namespace ESRI.ArcGIS.esriSystem {
     
     
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("4BA33331-D55F-11D1-8882-0000F877762D")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]

@@ -6,13 +6,11 @@ using ESRI.ArcGIS.Carto;
 namespace ESRI.ArcGIS.Carto
 {
     /// <summary>
-    /// Local COM interface declarations. TypeIdentifier marks them as equivalent to the ArcGIS
-    /// types with the same GUID. Calls map to slots in declaration order, so members must not be
-    /// reordered.
+    /// Local COM interface declarations, compiled once in the ArcGIS Engine stand-in
+    /// (stubs/ESRI.ArcGIS), which implements them.
     /// </summary>
     [ComImport()]
     [Guid("BA119BC4-939A-11D2-A2F4-080009B6F22B")]
-    [TypeIdentifier()]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface ICompositeLayer
     {
@@ -24,8 +22,8 @@ namespace ESRI.ArcGIS.Carto
         /// <summary>
         /// Index runs from 0 to Count - 1.
         /// </summary>
-        [IndexerName("Layer")]
-        ILayer this[[In()] int Index] { [return: MarshalAs(UnmanagedType.Interface)] get; }
+        [return: MarshalAs(UnmanagedType.Interface)]
+        ILayer get_Layer([In()] int Index);
     }
 
     /// <summary>
@@ -33,7 +31,6 @@ namespace ESRI.ArcGIS.Carto
     /// </summary>
     [ComImport()]
     [Guid("95D967B0-4EEA-11D0-98BE-00805F7CED21")]
-    [TypeIdentifier()]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IEnumLayer
     {
@@ -42,6 +39,8 @@ namespace ESRI.ArcGIS.Carto
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
         ILayer Next();
+
+        void Reset();
     }
 
     /// <summary>
@@ -49,7 +48,6 @@ namespace ESRI.ArcGIS.Carto
     /// </summary>
     [ComImport()]
     [Guid("40A9E885-5533-11D0-98BE-00805F7CED21")]
-    [TypeIdentifier()]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IFeatureLayer : ILayer
     {
@@ -68,6 +66,10 @@ namespace ESRI.ArcGIS.Carto
         /// Returns a display label, compared as text in AoLayerUtil, including a Chinese variant.
         /// </summary>
         string DataSourceType { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In()][param: MarshalAs(UnmanagedType.BStr)] set; }
+        bool Selectable { get; set; }
+        bool ScaleSymbols { get; set; }
+        string DisplayField { get; set; }
+        ESRI.ArcGIS.Geodatabase.IFeatureCursor Search(ESRI.ArcGIS.Geodatabase.IQueryFilter QueryFilter, bool Recycling);
 
     }
 
@@ -76,13 +78,20 @@ namespace ESRI.ArcGIS.Carto
     /// </summary>
     [ComImport()]
     [Guid("34C20002-4D3C-11D0-92D8-00805F7C28B0")]
-    [TypeIdentifier()]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface ILayer
     {
         string Name { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In()][param: MarshalAs(UnmanagedType.BStr)] set; }
         bool Valid { get; }
         bool Visible { get; [param: In()] set; }
+        double MinimumScale { get; set; }
+        double MaximumScale { get; set; }
+        bool Cached { get; set; }
+        bool ShowTips { get; set; }
+        ESRI.ArcGIS.Geometry.IEnvelope AreaOfInterest { get; }
+        ESRI.ArcGIS.Geometry.ISpatialReference SpatialReference { set; }
+        string get_TipText(double X, double Y, double Tolerance);
+        void Draw(ESRI.ArcGIS.esriSystem.esriDrawPhase DrawPhase, ESRI.ArcGIS.Display.IDisplay Display, ESRI.ArcGIS.esriSystem.ITrackCancel TrackCancel);
 
     }
 
@@ -91,7 +100,6 @@ namespace ESRI.ArcGIS.Carto
     /// </summary>
     [ComImport()]
     [Guid("E6BDAA75-4D35-11D0-98BE-00805F7CED21")]
-    [TypeIdentifier()]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IMap
     {
@@ -103,8 +111,30 @@ namespace ESRI.ArcGIS.Carto
         /// Passing uid narrows the enumeration to layers that implement that interface. Passing
         /// recursive as true includes layers inside groups.
         /// </summary>
-        [IndexerName("Layers")]
-        IEnumLayer this[[In(), MarshalAs(UnmanagedType.Interface)] ESRI.ArcGIS.esriSystem.UID uid = null, [In()] bool recursive = true] { [return: MarshalAs(UnmanagedType.Interface)] get; }
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IEnumLayer get_Layers([In(), MarshalAs(UnmanagedType.Interface)] ESRI.ArcGIS.esriSystem.UID uid = null, [In()] bool recursive = true);
+        string Name { get; set; }
+        ILayer get_Layer(int Index);
+        void AddLayer(ILayer Layer);
+        void AddLayers(IEnumLayer Layers, bool autoArrange);
+        void DeleteLayer(ILayer Layer);
+        void ClearLayers();
+        void MoveLayer(ILayer Layer, int toIndex);
+        ESRI.ArcGIS.Geometry.ISpatialReference SpatialReference { get; set; }
+        ESRI.ArcGIS.esriSystem.esriUnits MapUnits { get; set; }
+        ESRI.ArcGIS.esriSystem.esriUnits DistanceUnits { get; set; }
+        double MapScale { get; set; }
+        double ReferenceScale { get; set; }
+        string Description { get; set; }
+        bool Expanded { get; set; }
+        ESRI.ArcGIS.Geometry.IEnvelope AreaOfInterest { get; }
+        void ClearSelection();
+        void SelectFeature(ILayer Layer, ESRI.ArcGIS.Geodatabase.IFeature Feature);
+        void SelectByShape(ESRI.ArcGIS.Geometry.IGeometry Shape, ISelectionEnvironment env, bool justOne);
+        ISelection FeatureSelection { get; set; }
+        int SelectionCount { get; }
+        IGraphicsContainer BasicGraphicsLayer { get; }
+        ILayer ActiveGraphicsLayer { get; set; }
     }
 
 }
@@ -117,9 +147,8 @@ namespace ESRI.ArcGIS.Controls
     /// </summary>
     [ComImport()]
     [Guid("C864E7B1-C5BA-42BB-9C2F-D311F218C55B")]
-    [TypeIdentifier()]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IMapControlDefault
+    public interface IMapControlDefault : IMapControl3
     {
     
         #region 属性
@@ -138,8 +167,8 @@ namespace ESRI.ArcGIS.Controls
         /// Layer (ILayer) 
         /// </summary>
         [DispId(4)]
-        [IndexerName("Layer")]
-        ESRI.ArcGIS.Carto.ILayer this[[In()] int index] { [return: MarshalAs(UnmanagedType.Interface)][MethodImpl(MethodImplOptions.PreserveSig)] get; }
+        [return: MarshalAs(UnmanagedType.Interface)]
+        ESRI.ArcGIS.Carto.ILayer get_Layer([In()] int index);
         
 
 

@@ -1,0 +1,25 @@
+-- Sample survey database (a 给水 JS point table and line table), for tries and the tests of part 025.
+-- Planted faults, as the system database's rules (sysdata/CheckRules.sql) and the structure template
+-- (sysdata/点线表标准模版.mdb.sql) find them:
+--   attributes: point J3 has no 特征 (rule 1); point number J2 occurs twice (rule 2); line J2-J3 is of
+--     material 木头, not in 材质代码表 (rule 3); line J2-J1 repeats J1-J2 (rule 4); line J3-J4 is 200 m long
+--     (rule 5, limit 100); line J3-J4 has no 管径, whose rule 6 is switched off (so it is not listed).
+--   structure: JSPOINT lacks 备注 and has 地面高程 as INTEGER (template: DOUBLE); JSLINE has an extra field
+--     临时; table TEMP is not in the template.
+CREATE TABLE JSPOINT (管点编号 TEXT(20), 物探点号 TEXT(20), 特征 TEXT(20), X坐标 DOUBLE, Y坐标 DOUBLE, 地面高程 INTEGER);
+INSERT INTO JSPOINT VALUES ('J1', 'JS1', '直通', 1000, 1000, 10);
+INSERT INTO JSPOINT VALUES ('J2', 'JS2', '三通', 1030, 1000, 10);
+INSERT INTO JSPOINT VALUES ('J3', 'JS3', '', 1060, 1000, 10);
+INSERT INTO JSPOINT VALUES ('J4', 'JS4', '直通', 1060, 1200, 10);
+INSERT INTO JSPOINT VALUES ('J2', 'JS5', '直通', 1030, 1010, 10);
+
+CREATE TABLE JSLINE (起点点号 TEXT(20), 终点点号 TEXT(20), 材质 TEXT(20), 管径 TEXT(20), 起点埋深 DOUBLE, 终点埋深 DOUBLE, 临时 TEXT(20));
+INSERT INTO JSLINE VALUES ('J1', 'J2', '铸铁', '200', 1.2, 1.2, '');
+INSERT INTO JSLINE VALUES ('J2', 'J3', '木头', '200', 1.2, 1.2, '');
+INSERT INTO JSLINE VALUES ('J3', 'J4', '铸铁', '', 1.2, 1.2, '');
+INSERT INTO JSLINE VALUES ('J2', 'J1', '铸铁', '200', 1.2, 1.2, '');
+
+CREATE TABLE AREA (Area_No TEXT(20), Sur_Date TEXT(20), Db_Date TEXT(20), E_Code TEXT(20));
+INSERT INTO AREA VALUES ('A001', '2024-05-01', '2024-05-20', 'E01');
+
+CREATE TABLE TEMP (说明 TEXT(50));

@@ -1,0 +1,28 @@
+// Table: SYS_ADMIN (ACCOUNT, PASSWORD, SCOPE) of the security database (see DAL/SecurityDb.cs).
+using System;
+using System.Data.OracleClient;
+using Elredex.Framework.Modules.DAL;
+
+namespace Elredex.Framework.Modules
+{
+    /// <summary>The administrators of the security database.</summary>
+    public static class AdminProxy
+    {
+        /// <summary>The account's administrator scope; null when the account is no administrator.</summary>
+        public static string GetAdminScope(string account)
+        {
+            object scope = SecurityDb.ExecuteScalar("SELECT SCOPE FROM SYS_ADMIN WHERE ACCOUNT = :account",
+                new OracleParameter(":account", account));
+            return scope == null || scope == DBNull.Value ? null : scope.ToString();
+        }
+
+        public static bool LoginInfoValidation(string account, string password, string scope)
+        {
+            object count = SecurityDb.ExecuteScalar("SELECT COUNT(*) FROM SYS_ADMIN WHERE ACCOUNT = :account AND PASSWORD = :password AND SCOPE = :scope",
+                new OracleParameter(":account", account),
+                new OracleParameter(":password", password),
+                new OracleParameter(":scope", scope));
+            return Convert.ToInt32(count) > 0;
+        }
+    }
+}

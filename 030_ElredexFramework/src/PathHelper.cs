@@ -1,0 +1,16 @@
+using System.IO;
+using System.Windows.Forms;
+
+namespace Elredex.Framework
+{
+    public static class PathHelper
+    {
+        /// <summary>A path relative to the program folder made absolute; an absolute path is returned as is.</summary>
+        public static string GetAbsolutePath(string path)
+        {
+            if (Path.IsPathRooted(path))
+                return path;
+            return Path.Combine(Application.StartupPath, path);
+        }
+    }
+}

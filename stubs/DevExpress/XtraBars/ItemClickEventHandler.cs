@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms (DevExpress.XtraBars.ItemClickEventHandler).
+namespace DevExpress.XtraBars
+{
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+}

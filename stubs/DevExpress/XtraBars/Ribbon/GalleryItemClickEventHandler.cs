@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms (DevExpress.XtraBars.Ribbon.GalleryItemClickEventHandler).
+namespace DevExpress.XtraBars.Ribbon
+{
+    public delegate void GalleryItemClickEventHandler(object sender, GalleryItemClickEventArgs e);
+}

@@ -1,0 +1,32 @@
+// Stand-in for DevExpress WinForms (DevExpress.XtraEditors.DateEdit): a WinForms date picker whose EditValue and DateTime are its value.
+using System;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors
+{
+    public class DateEdit : DateTimePicker
+    {
+        public DateEdit()
+        {
+            ValueChanged += (s, e) => EditValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private readonly DevExpress.XtraEditors.Repository.RepositoryItemDateEdit properties = new DevExpress.XtraEditors.Repository.RepositoryItemDateEdit();
+
+        public DevExpress.XtraEditors.Repository.RepositoryItemDateEdit Properties { get { return properties; } }
+
+        public DateTime DateTime
+        {
+            get { return Value; }
+            set { Value = value; }
+        }
+
+        public object EditValue
+        {
+            get { return Value; }
+            set { if (value != null) Value = Convert.ToDateTime(value); }
+        }
+
+        public event EventHandler EditValueChanged;
+    }
+}

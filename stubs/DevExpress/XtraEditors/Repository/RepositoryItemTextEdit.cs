@@ -1,0 +1,9 @@
+// Stand-in for DevExpress WinForms (DevExpress.XtraEditors.Repository.RepositoryItemTextEdit): settings of a text editor.
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItemTextEdit : RepositoryItem
+    {
+        public int MaxLength { get; set; }
+        public char PasswordChar { get; set; }
+    }
+}

@@ -1,0 +1,238 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto.FeatureLayerClass): a layer showing a feature class: draws
+// its features with the renderer's symbols, keeps a selection set of its features.
+using System;
+using System.Drawing;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+
+namespace ESRI.ArcGIS.Carto
+{
+    public class FeatureLayerClass : LayerBase, IFeatureLayer, IGeoFeatureLayer, IFeatureSelection
+    {
+        private IFeatureClass m_featureClass;
+        private ISelectionSet m_selection;
+
+        public FeatureLayerClass()
+        {
+            Selectable = true;
+            SelectionColor = ColorUtil.FromColor(Color.Cyan);
+        }
+
+        public override bool Valid
+        {
+            get { return m_featureClass != null; }
+        }
+
+        public IFeatureClass FeatureClass
+        {
+            get { return m_featureClass; }
+            set
+            {
+                m_featureClass = value;
+                m_selection = null;
+                if (value != null && string.IsNullOrEmpty(Name))
+                {
+                    IDataset ds = value as IDataset;
+                    Name = ds != null ? ds.Name : value.AliasName;
+                }
+                if (value != null && Renderer == null)
+                {
+                    SimpleRendererClass r = new SimpleRendererClass();
+                    r.Symbol = DefaultSymbol(value.ShapeType, Color.FromArgb(80, 120, 200));
+                    Renderer = r;
+                }
+            }
+        }
+
+        public string DataSourceType { get; set; }
+        public bool Selectable { get; set; }
+        public bool ScaleSymbols { get; set; }
+        public string DisplayField { get; set; }
+        public IFeatureRenderer Renderer { get; set; }
+        public bool DisplayAnnotation { get; set; }
+
+        public IFeatureClass DisplayFeatureClass
+        {
+            get { return m_featureClass; }
+        }
+
+        public override IEnvelope AreaOfInterest
+        {
+            get
+            {
+                IGeoDataset gds = m_featureClass as IGeoDataset;
+                return gds == null ? null : gds.Extent;
+            }
+        }
+
+        public IFeatureCursor Search(IQueryFilter QueryFilter, bool Recycling)
+        {
+            return m_featureClass == null ? null : m_featureClass.Search(QueryFilter, Recycling);
+        }
+
+        internal static ISymbol DefaultSymbol(esriGeometryType shapeType, Color color)
+        {
+            switch (shapeType)
+            {
+                case esriGeometryType.esriGeometryPoint:
+                case esriGeometryType.esriGeometryMultipoint:
+                    ISimpleMarkerSymbol m = new SimpleMarkerSymbolClass();
+                    m.Color = ColorUtil.FromColor(color);
+                    m.Size = 5;
+                    return (ISymbol)m;
+                case esriGeometryType.esriGeometryPolygon:
+                case esriGeometryType.esriGeometryEnvelope:
+                    ISimpleFillSymbol f = new SimpleFillSymbolClass();
+                    f.Color = ColorUtil.FromColor(Color.FromArgb(color.R / 2 + 127, color.G / 2 + 127, color.B / 2 + 127));
+                    ISimpleLineSymbol o = new SimpleLineSymbolClass();
+                    o.Color = ColorUtil.FromColor(color);
+                    f.Outline = o;
+                    return (ISymbol)f;
+                default:
+                    ISimpleLineSymbol l = new SimpleLineSymbolClass();
+                    l.Color = ColorUtil.FromColor(color);
+                    l.Width = 1;
+                    return (ISymbol)l;
+            }
+        }
+
+        public override void Draw(esriDrawPhase DrawPhase, IDisplay Display, ITrackCancel TrackCancel)
+        {
+            if (!Visible || m_featureClass == null || Display == null)
+                return;
+            if (DrawPhase == esriDrawPhase.esriDPGeography)
+            {
+                IFeatureCursor cursor = m_featureClass.Search(VisibleFilter(Display), false);
+                DrawFeatures(cursor, Display, TrackCancel, null);
+            }
+            else if (DrawPhase == esriDrawPhase.esriDPSelection && m_selection != null && m_selection.Count > 0)
+            {
+                ICursor cursor;
+                m_selection.Search(null, false, out cursor);
+                ISymbol sym = SetSelectionSymbol && SelectionSymbol != null ? SelectionSymbol : DefaultSymbol(m_featureClass.ShapeType, ColorUtil.ToColor(SelectionColor, Color.Cyan));
+                DrawFeatures(cursor as IFeatureCursor, Display, TrackCancel, sym);
+            }
+        }
+
+        private IQueryFilter VisibleFilter(IDisplay display)
+        {
+            IDisplayTransformation t = display.DisplayTransformation;
+            IEnvelope visible = t == null ? null : t.FittedBounds;
+            if (visible == null || visible.IsEmpty || string.IsNullOrEmpty(m_featureClass.ShapeFieldName))
+                return null;
+            ISpatialFilter f = new SpatialFilterClass();
+            f.Geometry = visible;
+            f.GeometryField = m_featureClass.ShapeFieldName;
+            f.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+            return f;
+        }
+
+        private void DrawFeatures(IFeatureCursor cursor, IDisplay display, ITrackCancel cancel, ISymbol fixedSymbol)
+        {
+            if (cursor == null)
+                return;
+            IFeature feature;
+            while ((feature = cursor.NextFeature()) != null)
+            {
+                if (cancel != null && !cancel.Continue())
+                    break;
+                IGeometry shape = feature.Shape;
+                if (shape == null || shape.IsEmpty)
+                    continue;
+                ISymbol sym = fixedSymbol ?? (Renderer != null ? Renderer.get_SymbolByFeature(feature) : null) ?? DefaultSymbol(shape.GeometryType, Color.Gray);
+                display.SetSymbol(sym);
+                switch (shape.GeometryType)
+                {
+                    case esriGeometryType.esriGeometryPoint:
+                        display.DrawPoint(shape);
+                        break;
+                    case esriGeometryType.esriGeometryMultipoint:
+                        display.DrawMultipoint(shape);
+                        break;
+                    case esriGeometryType.esriGeometryPolygon:
+                    case esriGeometryType.esriGeometryEnvelope:
+                        display.DrawPolygon(shape);
+                        break;
+                    default:
+                        display.DrawPolyline(shape);
+                        break;
+                }
+            }
+        }
+
+        // IFeatureSelection
+
+        private ISelectionSet EmptySet()
+        {
+            return m_featureClass.Select(null, esriSelectionType.esriSelectionTypeHybrid, esriSelectionOption.esriSelectionOptionEmpty, null);
+        }
+
+        public ISelectionSet SelectionSet
+        {
+            get
+            {
+                if (m_selection == null && m_featureClass != null)
+                    m_selection = EmptySet();
+                return m_selection;
+            }
+            set { m_selection = value; }
+        }
+
+        public void SelectFeatures(IQueryFilter Filter, esriSelectionResultEnum Method, bool justOne)
+        {
+            if (m_featureClass == null)
+                return;
+            ISelectionSet found = m_featureClass.Select(Filter, esriSelectionType.esriSelectionTypeHybrid,
+                justOne ? esriSelectionOption.esriSelectionOptionOnlyOne : esriSelectionOption.esriSelectionOptionNormal, null);
+            ISelectionSet old = SelectionSet;
+            ISelectionSet result;
+            switch (Method)
+            {
+                case esriSelectionResultEnum.esriSelectionResultAdd:
+                    old.Combine(found, esriSetOperation.esriSetUnion, out result);
+                    break;
+                case esriSelectionResultEnum.esriSelectionResultSubtract:
+                    old.Combine(found, esriSetOperation.esriSetDifference, out result);
+                    break;
+                case esriSelectionResultEnum.esriSelectionResultAnd:
+                    old.Combine(found, esriSetOperation.esriSetIntersection, out result);
+                    break;
+                case esriSelectionResultEnum.esriSelectionResultXOR:
+                    old.Combine(found, esriSetOperation.esriSetSymDifference, out result);
+                    break;
+                default:
+                    result = found;
+                    break;
+            }
+            m_selection = result;
+        }
+
+        public void Clear()
+        {
+            m_selection = m_featureClass == null ? null : EmptySet();
+        }
+
+        public void Add(IFeature Feature)
+        {
+            if (Feature != null && SelectionSet != null)
+                m_selection.Add(Feature.OID);
+        }
+
+        /// <summary>Raised by SelectionChanged, for the map that holds the layer.</summary>
+        internal event EventHandler SelectionChangedEvent;
+
+        public void SelectionChanged()
+        {
+            if (SelectionChangedEvent != null)
+                SelectionChangedEvent(this, EventArgs.Empty);
+        }
+
+        public IColor SelectionColor { get; set; }
+        public ISymbol SelectionSymbol { get; set; }
+        public bool SetSelectionSymbol { get; set; }
+        public double BufferDistance { get; set; }
+        public esriSelectionResultEnum CombinationMethod { get; set; }
+    }
+}

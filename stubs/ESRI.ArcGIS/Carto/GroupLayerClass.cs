@@ -1,0 +1,72 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto.GroupLayerClass): a layer holding other layers, drawn
+// bottom (last) to top (first) while it is visible.
+using System.Collections.Generic;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.Geometry;
+
+namespace ESRI.ArcGIS.Carto
+{
+    public class GroupLayerClass : LayerBase, IGroupLayer, ICompositeLayer
+    {
+        private readonly List<ILayer> m_layers = new List<ILayer>();
+
+        public void Add(ILayer Layer)
+        {
+            if (Layer != null && !m_layers.Contains(Layer))
+                m_layers.Add(Layer);
+        }
+
+        public void Clear()
+        {
+            m_layers.Clear();
+        }
+
+        public void Delete(ILayer Layer)
+        {
+            m_layers.Remove(Layer);
+        }
+
+        public bool Expanded { get; set; }
+
+        public int Count
+        {
+            get { return m_layers.Count; }
+        }
+
+        public ILayer get_Layer(int Index)
+        {
+            return m_layers[Index];
+        }
+
+        public override IEnvelope AreaOfInterest
+        {
+            get
+            {
+                IEnvelope all = null;
+                foreach (ILayer l in m_layers)
+                {
+                    IEnvelope e = l.AreaOfInterest;
+                    if (e == null || e.IsEmpty)
+                        continue;
+                    if (all == null)
+                    {
+                        all = new EnvelopeClass();
+                        all.PutCoords(e.XMin, e.YMin, e.XMax, e.YMax);
+                    }
+                    else
+                        all.Union(e);
+                }
+                return all;
+            }
+        }
+
+        public override void Draw(esriDrawPhase DrawPhase, IDisplay Display, ITrackCancel TrackCancel)
+        {
+            if (!Visible)
+                return;
+            for (int i = m_layers.Count - 1; i >= 0; i--)
+                m_layers[i].Draw(DrawPhase, Display, TrackCancel);
+        }
+    }
+}

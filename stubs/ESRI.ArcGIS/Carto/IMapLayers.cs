@@ -1,0 +1,2 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto.IMapLayers): declared in the first commit's
+// 003_ESRI/src/ESRI/ArcGIS/Carto/IMapLayers.cs, which this project compiles; add members there.

@@ -1,0 +1,79 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto.IUniqueValueRenderer / UniqueValueRendererClass): a symbol
+// per value of a field (values compared as text), the default symbol for the rest.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Geodatabase;
+
+namespace ESRI.ArcGIS.Carto
+{
+    [ComImport, Guid("C6D9D7D3-2D5C-11D2-9F1E-00C04F8ED1D7"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IUniqueValueRenderer
+    {
+        int FieldCount { get; set; }
+        string get_Field(int index);
+        void set_Field(int index, string Field);
+        ISymbol DefaultSymbol { get; set; }
+        bool UseDefaultSymbol { get; set; }
+        string DefaultLabel { get; set; }
+        void AddValue(string Value, string Heading, ISymbol Symbol);
+        int ValueCount { get; }
+        string get_Value(int index);
+        ISymbol get_Symbol(string Value);
+    }
+
+    public class UniqueValueRendererClass : IUniqueValueRenderer, IFeatureRenderer
+    {
+        private string[] m_fields = new string[0];
+        private readonly List<string> m_values = new List<string>();
+        private readonly Dictionary<string, ISymbol> m_symbols = new Dictionary<string, ISymbol>();
+
+        public int FieldCount
+        {
+            get { return m_fields.Length; }
+            set { Array.Resize(ref m_fields, value); }
+        }
+
+        public string get_Field(int index) { return m_fields[index]; }
+        public void set_Field(int index, string Field) { m_fields[index] = Field; }
+        public ISymbol DefaultSymbol { get; set; }
+        public bool UseDefaultSymbol { get; set; }
+        public string DefaultLabel { get; set; }
+
+        public void AddValue(string Value, string Heading, ISymbol Symbol)
+        {
+            if (!m_symbols.ContainsKey(Value))
+                m_values.Add(Value);
+            m_symbols[Value] = Symbol;
+        }
+
+        public int ValueCount { get { return m_values.Count; } }
+        public string get_Value(int index) { return m_values[index]; }
+
+        public ISymbol get_Symbol(string Value)
+        {
+            ISymbol s;
+            return Value != null && m_symbols.TryGetValue(Value, out s) ? s : null;
+        }
+
+        /// <summary>The symbol of the feature's value (the fields' texts joined by "|" when there are several).</summary>
+        public ISymbol get_SymbolByFeature(IFeature Feature)
+        {
+            List<string> parts = new List<string>();
+            foreach (string f in m_fields)
+            {
+                int i = f == null ? -1 : Feature.Fields.FindField(f);
+                object v = i < 0 ? null : Feature.get_Value(i);
+                parts.Add(v == null || v is DBNull ? "" : v.ToString());
+            }
+            ISymbol s = get_Symbol(string.Join("|", parts));
+            return s ?? (UseDefaultSymbol ? DefaultSymbol : null);
+        }
+
+        public bool CanRender(IFeatureClass featClass, IDisplay Display)
+        {
+            return featClass != null;
+        }
+    }
+}

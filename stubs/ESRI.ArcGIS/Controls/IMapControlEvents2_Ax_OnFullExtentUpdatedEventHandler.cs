@@ -1,0 +1,5 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Controls.IMapControlEvents2_Ax_OnFullExtentUpdatedEventHandler): handler of the map control event of that name.
+namespace ESRI.ArcGIS.Controls
+{
+    public delegate void IMapControlEvents2_Ax_OnFullExtentUpdatedEventHandler(object sender, IMapControlEvents2_OnFullExtentUpdatedEvent e);
+}

@@ -1,0 +1,13 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Controls.IMapControlEvents2_OnMouseUpEvent): arguments of the map control event of that name.
+namespace ESRI.ArcGIS.Controls
+{
+    public class IMapControlEvents2_OnMouseUpEvent
+    {
+        public int button, shift, x, y;
+        public double mapX, mapY;
+        public IMapControlEvents2_OnMouseUpEvent(int button, int shift, int x, int y, double mapX, double mapY)
+        {
+            this.button = button; this.shift = shift; this.x = x; this.y = y; this.mapX = mapX; this.mapY = mapY;
+        }
+    }
+}

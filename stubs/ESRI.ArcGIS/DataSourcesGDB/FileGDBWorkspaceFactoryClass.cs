@@ -1,0 +1,15 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.DataSourcesGDB.FileGDBWorkspaceFactoryClass): File Geodatabase workspaces kept in memory by path for the life of the process.
+using System.IO;
+using ESRI.ArcGIS.Geodatabase;
+
+namespace ESRI.ArcGIS.DataSourcesGDB
+{
+    public class FileGDBWorkspaceFactoryClass : MemoryWorkspaceFactory
+    {
+        internal override string Kind { get { return "FileGDB"; } }
+        internal override string Category { get { return "File Geodatabase"; } }
+        public override esriWorkspaceType WorkspaceType { get { return esriWorkspaceType.esriLocalDatabaseWorkspace; } }
+        // A file geodatabase is made as a folder on disk.
+        internal override void MakeOnDisk(string path) { Directory.CreateDirectory(path); }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Excel interop (Microsoft.Office.Interop.Excel.XlFileFormat): file format of SaveAs.
+namespace Microsoft.Office.Interop.Excel
+{
+    public enum XlFileFormat
+    {
+        xlExcel5 = 39
+    }
+}

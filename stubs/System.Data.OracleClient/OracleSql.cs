@@ -1,0 +1,79 @@
+// Stand-in for Oracle's client: turns the Oracle SQL forms this program sends into SQLite SQL.
+// - `:name` parameter marks become `@name` (bound by name);
+// - `sysdate` is the local date and time; `from dual` is dropped (SQLite selects without a table);
+// - to_char(value, format) and to_date(text, format) are functions (see OracleFunctions).
+// String literals '...' and "quoted names" pass unchanged.
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace System.Data.OracleClient
+{
+    internal static class OracleSql
+    {
+        internal static string Translate(string sql)
+        {
+            if (sql == null) return "";
+            StringBuilder sb = new StringBuilder(sql.Length + 16);
+            int i = 0;
+            while (i < sql.Length)
+            {
+                char c = sql[i];
+                if (c == '\'' || c == '"')
+                {
+                    int j = i + 1;
+                    while (j < sql.Length)
+                    {
+                        if (sql[j] == c)
+                        {
+                            if (j + 1 < sql.Length && sql[j + 1] == c) { j += 2; continue; }
+                            break;
+                        }
+                        j++;
+                    }
+                    int end = Math.Min(j + 1, sql.Length);
+                    sb.Append(sql, i, end - i);
+                    i = end;
+                }
+                else if (c == ':' && i + 1 < sql.Length && IsWordChar(sql[i + 1]))
+                {
+                    int j = i + 1;
+                    while (j < sql.Length && IsWordChar(sql[j])) j++;
+                    sb.Append('@').Append(sql, i + 1, j - i - 1);
+                    i = j;
+                }
+                else if (IsWordChar(c))
+                {
+                    int j = i;
+                    while (j < sql.Length && IsWordChar(sql[j])) j++;
+                    string word = sql.Substring(i, j - i);
+                    string lower = word.ToLowerInvariant();
+                    Match dual = lower == "from" ? Regex.Match(sql.Substring(j), @"^\s+dual\b", RegexOptions.IgnoreCase) : Match.Empty;
+                    if (dual.Success)
+                    {
+                        j += dual.Length;
+                    }
+                    else if (lower == "sysdate" && (i == 0 || sql[i - 1] != '.'))
+                    {
+                        sb.Append("datetime('now','localtime')");
+                    }
+                    else
+                    {
+                        sb.Append(word);
+                    }
+                    i = j;
+                }
+                else
+                {
+                    sb.Append(c);
+                    i++;
+                }
+            }
+            return sb.ToString();
+        }
+
+        private static bool IsWordChar(char c)
+        {
+            return char.IsLetterOrDigit(c) || c == '_' || c == '$' || c == '#';
+        }
+    }
+}

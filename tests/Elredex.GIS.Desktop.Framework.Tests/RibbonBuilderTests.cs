@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Xml;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using Elredex.Framework;
+using Elredex.GIS.Desktop.Framework;
+using Xunit;
+
+namespace Elredex.GIS.Desktop.Framework.Tests
+{
+    public class RibbonBuilderTests
+    {
+        /// <summary>The framework wired as the main form's PreLoad does it, over a ribbon.</summary>
+        internal static FrameworkClass CreateFramework(RibbonControl ribbon)
+        {
+            ToolbarFactories.CreateFactory(ToolbarStyle.Ribbon);
+            FrameworkClass fw = new FrameworkClass();
+            BarManagerClass bm = new BarManagerClass();
+            bm.ToolbarContainer = ribbon;
+            fw.BarManager = bm;
+            return fw;
+        }
+
+        internal static XmlDocument Xml(string text)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(text);
+            return doc;
+        }
+
+        // 分组="true" closes a group holding every item piled up before it; a Menu takes its nested
+        // 工具; items after the last 分组 are dropped. Each item names a missing plug-in, so each
+        // created command is logged to the error log file instead.
+        [Fact]
+        public void GroupsCloseOnFenZuMenusNestAndTrailingItemsAreDropped()
+        {
+            string tag = Guid.NewGuid().ToString("N");
+            RibbonControl ribbon = new RibbonControl();
+            FrameworkClass fw = CreateFramework(ribbon);
+
+            fw.BarManager.CreateToolBar(Xml(
+                "<界面>" +
+                "<工具栏 名称=\"页1\" 显示=\"true\">" +
+                "<工具 名称=\"A\" 标题=\"A\" 按钮类型=\"Button\" 路径=\"A" + tag + ".dll\" 类名=\"X.A\"/>" +
+                "<工具 名称=\"B\" 标题=\"B\" 按钮类型=\"Menu\">" +
+                "<工具 名称=\"C\" 标题=\"C\" 按钮类型=\"Button\" 路径=\"C" + tag + ".dll\" 类名=\"X.C\"/>" +
+                "</工具>" +
+                "<工具 名称=\"D\" 标题=\"D\" 按钮类型=\"Button\" 分组=\"true\" 组名=\"组1\" 路径=\"D" + tag + ".dll\" 类名=\"X.D\"/>" +
+                "<工具 名称=\"E\" 标题=\"E\" 按钮类型=\"Button\" 路径=\"E" + tag + ".dll\" 类名=\"X.E\"/>" +
+                "</工具栏>" +
+                "<工具栏 名称=\"页2\" 显示=\"true\">" +
+                "<工具 名称=\"F\" 标题=\"F\" 按钮类型=\"Button\" 路径=\"F" + tag + ".dll\" 类名=\"X.F\"/>" +
+                "</工具栏>" +
+                "</界面>"));
+
+            Assert.Equal(1, ribbon.Pages.Count);
+            RibbonPage page = ribbon.Pages[0];
+            Assert.Equal("页1", page.Text);
+            Assert.Equal(1, page.Groups.Count);
+            Assert.Equal("组1", page.Groups[0].Text);
+            Assert.Equal(3, page.Groups[0].ItemLinks.Count);
+            BarSubItem menu = page.Groups[0].ItemLinks[1].Item as BarSubItem;
+            Assert.NotNull(menu);
+            Assert.Equal(1, menu.ItemLinks.Count);
+
+            string log = File.ReadAllText(ErrorLog.LogFile);
+            Assert.Contains("A" + tag + ".dll文件不存在!", log);
+            Assert.Contains("C" + tag + ".dll文件不存在!", log);
+            Assert.Contains("D" + tag + ".dll文件不存在!", log);
+            Assert.DoesNotContain("E" + tag + ".dll", log);
+            Assert.DoesNotContain("F" + tag + ".dll", log);
+        }
+    }
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.OleDb;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using Elredex.Pipe.PipeCheck.BusinessModules;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
+{
+    /// <summary>
+    /// The jobs of part 025 on the sample survey database (bin/sample/Survey.mdb, made by the build from
+    /// 024_ElredexPipePipeCheck/data/sample/Survey.sql) and the system database bin/sysdata/CheckSystem.mdb.
+    /// Planted faults: point J3 without 特征; point number J2 twice; line J2-J3 of material 木头; line J3-J4
+    /// 200 m long; line J2-J1 repeating J1-J2; line J3-J4 without 管径 (its rule is switched off).
+    /// </summary>
+    public class SurveyJobsTests
+    {
+        private static string Bin { get { return AppDomain.CurrentDomain.BaseDirectory; } }
+
+        private static SystemDB OpenSystemDB()
+        {
+            SystemDB sys = new SystemDB();
+            sys.Open();
+            Assert.True(sys.Ready);
+            return sys;
+        }
+
+        // A fresh copy of the sample survey database, opened the way OpenPipeDatabaseCommand opens it.
+        private static PipeDB OpenSurvey(GridControl grid, SystemDB sys, out PipeCatalogColl catalogs)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "Survey" + Guid.NewGuid().ToString("N") + ".mdb");
+            File.Copy(Path.Combine(Bin, "sample", "Survey.mdb"), file);
+            PipeDB db = new PipeDB(file, grid);
+            db.Open();
+            Assert.True(db.CheckReady);
+            catalogs = new PipeCatalogColl();
+            catalogs.Fill(db.Connection, sys.Connection);
+            return db;
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void OpenSurveyDatabase_ListsCatalogsInTree()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+
+            Assert.Equal(new[] { "JSLINE_GX" }, catalogs.Cast<PipeCatalog>().Select(c => c.Name).ToArray());
+            TreeView tree = new TreeView();
+            new Util().LoadPipeTree(tree, catalogs);
+            Assert.Equal("测区", tree.Nodes[0].Text);
+            TreeNode catalogNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            Assert.Equal("给水", catalogNode.Text);
+            Assert.Same(catalogs[0], catalogNode.Tag);
+            Assert.Equal("A001", db.GetSurveyAreaInfo("AREA").AreaNO);
+        }
+
+        [Fact]
+        public void BrowsePointTable_ShowsItsRows()
+        {
+            SystemDB sys = OpenSystemDB();
+            GridControl grid = new GridControl();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(grid, sys, out catalogs);
+
+            // As the main window's tree selection does before browsing.
+            SysConfig.LastMarkStr = PipeParamConfig.GetInstance.GetMarkName("2");
+            db.BrowsePipeData(catalogs[0].Name, 1);
+
+            Assert.Equal("JSPOINT", grid.DataMember);
+            DataTable points = ((DataSet)grid.DataSource).Tables["JSPOINT"];
+            Assert.Equal(new[] { "J1", "J2", "J3", "J4", "J2" }, points.Rows.Cast<DataRow>().Select(r => r["管点编号"].ToString()).ToArray());
+        }
+
+        [Fact]
+        public void AttributeCheck_ListsExactlyThePlantedFaults()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            NewRuleColl rules = new NewRuleColl();
+            rules.Fill(sys.Connection);
+
+            new NewPipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+
+            DataTable result = new DataTable();
+            new OleDbDataAdapter("Select 规则编码,起始点号,终止点号,成果类型,错误信息 from 检查结果表", sys.Connection).Fill(result);
+            string[] found = result.Rows.Cast<DataRow>()
+                .Select(r => string.Join("|", r.ItemArray.Select(v => v.ToString().Trim())))
+                .OrderBy(s => s).ToArray();
+            Assert.Equal(new[]
+            {
+                "1|J3||1|含空值",
+                "2|J2||1|J2  已存在",
+                "3|J2|J3|2|木头  非法;",
+                "4|J2|J1|2|可能存在重复管线段",
+                "5|J3|J4|2|200  大于限定值",
+            }, found);
+        }
+
+        [Fact]
+        public void TableStructureCheck_ListsThePlantedDifferences()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+
+            DataTable dt = new NewPipeDBCheck(sys.Connection, db.Connection).CheckTableSchema(new frmProgressBar());
+
+            string[] found = dt.Rows.Cast<DataRow>().Select(r => r[1] + "|" + r[2] + "|" + r[3]).OrderBy(s => s).ToArray();
+            Assert.Equal(new[]
+            {
+                "JSLINE|临时|字段多余",
+                "JSPOINT|备注|缺少字段",
+                "JSPOINT|地面高程|字段类型错误",
+                "TEMP||表多余",
+            }, found);
+        }
+
+        [Fact]
+        public void Statistics_CountsPointsAndLineLengths()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            frmStatis form = new frmStatis("", "");
+            form.Init(catalogs, db.Connection);
+            form.Show();
+
+            Find<Button>(form, "simpleButton1").PerformClick();
+
+            string lengths = Find<RichTextBox>(form, "txtStat").Text;
+            string counts = Find<RichTextBox>(form, "txtStat2").Text;
+            form.Close();
+            Assert.Contains("给水".PadRight(25) + "290", lengths);
+            Assert.Contains("给水".PadRight(25) + "5", counts);
+        }
+
+        [Fact]
+        public void RelatedPointsOfALine_ShowAndLocateTheLine()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            frmPoints form = new frmPoints();
+            form.m_Conn = db.Connection;
+            string located = null;
+            form.ExecLocationEvent += (s, lyr, filter) => located = lyr + ":" + filter;
+
+            form.FillDataByPipe("J1", "J2", catalogs[0].Type);
+            form.Show();
+            GridControl points = Find<GridControl>(form, "gridMain");
+            GridControl line = Find<GridControl>(form, "gridDetail");
+            Assert.Equal(3, ((DataSet)points.DataSource).Tables[points.DataMember].Rows.Count);
+            Assert.Equal("JSLINE", line.DataMember);
+            typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(line, new object[] { EventArgs.Empty });
+            form.Close();
+
+            Assert.Equal("JSLINE:起点点号='J1' and 终点点号='J2'", located);
+        }
+
+        [Fact]
+        public void FindInBrowsedGrid_FocusesTheMatchingRow()
+        {
+            SystemDB sys = OpenSystemDB();
+            GridControl grid = new GridControl();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(grid, sys, out catalogs);
+            SysConfig.LastMarkStr = PipeParamConfig.GetInstance.GetMarkName("2");
+            db.BrowsePipeData(catalogs[0].Name, 1);
+            frmFind form = new frmFind();
+            form.Init(grid);
+
+            Find<ComboBox>(form, "cboDirect").SelectedIndex = 2;
+            Find<CheckBox>(form, "chkComplete").Checked = true;
+            Find<ComboBox>(form, "cboContent").Text = "J3";
+            Find<Button>(form, "cmdFind").PerformClick();
+            form.Close();
+
+            Assert.Equal(2, ((GridView)grid.MainView).FocusedRowHandle);
+        }
+    }
+}
