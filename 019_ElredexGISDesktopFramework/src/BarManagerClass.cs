@@ -408,10 +408,9 @@ namespace Elredex.GIS.Desktop.Framework
             ICommand pCommand = null;
             if (m_pFramework != null)
             {
-                // A second character ':' marks an absolute drive path; anything else is taken
-                // relative to the startup folder. An assembly path shorter than two characters
-                // throws.
-                if (assemblyFile[1] != ':')
+                // An absolute path is taken as is; anything else is taken relative to the startup
+                // folder.
+                if (!Path.IsPathRooted(assemblyFile))
                 {
                     assemblyFile = System.Windows.Forms.Application.StartupPath + "\\" + assemblyFile;
                 }

@@ -152,9 +152,10 @@ namespace Elredex.Pipe.BaseBusiness
                 foreach (System.Xml.XmlNode pXmlNode in pxmlDocument.ChildNodes.Cast<System.Xml.XmlNode>().ToList())
                 {
                     isremove = false;
-                    // The XML declaration has no attributes; every other node must carry 编号, or
-                    // this throws NullReferenceException.
-                    if (pXmlNode.NodeType == XmlNodeType.XmlDeclaration)
+                    // Nodes other than elements (the XML declaration, comments) have no attributes
+                    // and are skipped; every element must carry 编号, or this throws
+                    // NullReferenceException.
+                    if (pXmlNode.NodeType != XmlNodeType.Element)
                         continue;
                     if (pFuncList.ToList().Find(f => f.Id == pXmlNode.Attributes["编号"].Value) == null)
                     {

@@ -469,7 +469,7 @@ namespace Elredex.Pipe.PipeCheck
                 IFeature pFeature = pCursor.NextFeature();
                 // Only the first matching feature is used, so the cursor is released right after
                 // it is read.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                 if (pFeature != null)
                 {
 
@@ -515,8 +515,8 @@ namespace Elredex.Pipe.PipeCheck
                 // Clone copies only the schema. That lets the coordinate columns change type
                 // before any rows exist, which DataTable requires.
                 DataTable newDT = dtResult.Clone();
-                newDT.Columns["XZB"].DataType = typeof(Double);
-                newDT.Columns["YZB"].DataType = typeof(Double);
+                newDT.Columns["XZB"].DataType = typeof(String);
+                newDT.Columns["YZB"].DataType = typeof(String);
 
                 foreach (DataRow oldDR in dtResult.Rows)
                 {

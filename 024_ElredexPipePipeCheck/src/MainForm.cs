@@ -376,7 +376,7 @@ namespace Elredex.Pipe.PipeCheck
 
 		/// <summary>
 		/// Returns the first row of the pipe table whose start and end point fields equal the given
-		/// values. The table name is the pipe name followed by "LINE1".
+		/// values. The table name is the pipe name followed by "LINE".
 		/// </summary>
 		public DataRow GetPipeLineData(string strStart, string strEnd, string PipeName, string S_Point, string E_Point)
 		{
@@ -384,7 +384,7 @@ namespace Elredex.Pipe.PipeCheck
 			DataTable table = new DataTable();
 			try
 			{
-				string tabel = PipeName + "LINE1";
+				string tabel = PipeName + "LINE";
 				// The table and field names are joined into the SQL text, and only the two values
 				// go in as positional parameters. OLE DB binds "?" by order, so the start value
 				// must be added before the end value.
@@ -535,7 +535,7 @@ namespace Elredex.Pipe.PipeCheck
 			IFeature fe = feCursor.NextFeature();
 			// The cursor is released as soon as the first feature is read, so only the first match
 			// is used.
-			System.Runtime.InteropServices.Marshal.ReleaseComObject(feCursor);
+			ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(feCursor);
 			if (fe == null)
 			{
 				return;

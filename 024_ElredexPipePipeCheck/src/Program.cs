@@ -82,7 +82,12 @@ namespace Elredex.Pipe.PipeCheck
                         string userID = (context.Tag as string[])[1].ToString();
                         string userPassword = (context.Tag as string[])[2].ToString();
                         //登录验证
-                        GlobalBusinessHandler.Instance.LoginInfoValidation(dataSource, userID, userPassword);
+                        if (!GlobalBusinessHandler.Instance.LoginInfoValidation(dataSource, userID, userPassword))
+                        {
+                            //登录失败（提示已由验证给出），不打开主界面
+                            Application.Exit();
+                            return;
+                        }
                         //界面预处理
                         form.PreLoad();
                         context.MainForm.Show();

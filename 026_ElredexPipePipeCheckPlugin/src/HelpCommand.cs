@@ -149,7 +149,7 @@ namespace Elredex.Pipe.PipeCheck.Plugin
             string strHelpDocPath = Application.StartupPath + @"\入库检查.chm";
             if (System.IO.File.Exists(strHelpDocPath))
             { 
-                
+                Process.Start(strHelpDocPath);
             }
             else
             {

@@ -29,6 +29,7 @@ namespace Elredex.Pipe.PipeCheck.Plugin
     public class IdentifyTool : BaseTool
     {
         private Cursor m_SelectCur = null;
+        private IMapControlDefault m_pMapControl;
         public frmIdentify m_frmIdentify = null;
         private System.Collections.IList m_List;
         private ISimpleFillSymbol m_SimpleFillSymbol;
@@ -83,7 +84,7 @@ namespace Elredex.Pipe.PipeCheck.Plugin
             m_SimpleMarkerSymbol.Color = pRgbColor as IColor;
             m_SimpleMarkerSymbol.Size = 10;
             m_SimpleMarkerSymbol.Style = esriSimpleMarkerStyle.esriSMSCircle;
-            Marshal.ReleaseComObject(pRgbColor);
+            ComReleaser.ReleaseCOMObject(pRgbColor);
 
             #endregion
 
@@ -233,8 +234,8 @@ namespace Elredex.Pipe.PipeCheck.Plugin
 
                 // The cursor is released at once so its COM reference does not wait for the
                 // garbage collector.
-                Marshal.ReleaseComObject(pSpatialFilter);
-                Marshal.ReleaseComObject(pFeaCursor);
+                ComReleaser.ReleaseCOMObject(pSpatialFilter);
+                ComReleaser.ReleaseCOMObject(pFeaCursor);
             }
             catch (Exception excep)
             {
@@ -243,9 +244,9 @@ namespace Elredex.Pipe.PipeCheck.Plugin
             finally
             {
                 if (pPointColl1 != null)
-                    Marshal.ReleaseComObject(pPointColl1);
+                    ComReleaser.ReleaseCOMObject(pPointColl1);
                 if (pPointColl != null)
-                    Marshal.ReleaseComObject(pPointColl);
+                    ComReleaser.ReleaseCOMObject(pPointColl);
             }
             #endregion
         }

@@ -9,7 +9,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Carto;
-using DCIUtility;
 using Elredex.Pipe.PipeCheck.BusinessModules;
 
 namespace Elredex.Pipe.PipeCheck.Plugin

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
-using System.Windows.Forms;
 
 namespace Elredex.Framework
 {
@@ -14,10 +13,10 @@ namespace Elredex.Framework
     {
         private static readonly object m_Lock = new object();
 
-        /// <summary>Full path of the error log file (StartupPath\ErrorLog.txt).</summary>
+        /// <summary>Full path of the error log file (ErrorLog.txt in the program folder).</summary>
         public static string LogFile
         {
-            get { return Path.Combine(Application.StartupPath, "ErrorLog.txt"); }
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ErrorLog.txt"); }
         }
 
         /// <summary>Appends one entry; <paramref name="ex"/> may be null when only a message is logged.</summary>

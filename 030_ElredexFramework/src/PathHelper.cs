@@ -1,5 +1,5 @@
+using System;
 using System.IO;
-using System.Windows.Forms;
 
 namespace Elredex.Framework
 {
@@ -10,7 +10,7 @@ namespace Elredex.Framework
         {
             if (Path.IsPathRooted(path))
                 return path;
-            return Path.Combine(Application.StartupPath, path);
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
         }
     }
 }

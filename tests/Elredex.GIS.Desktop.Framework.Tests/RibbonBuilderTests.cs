@@ -5,6 +5,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using Elredex.Framework;
 using Elredex.GIS.Desktop.Framework;
+using ESRI.ArcGIS.Controls;
 using Xunit;
 
 namespace Elredex.GIS.Desktop.Framework.Tests
@@ -27,6 +28,29 @@ namespace Elredex.GIS.Desktop.Framework.Tests
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(text);
             return doc;
+        }
+
+        // The main form's job: the ribbon built from the XML loads 026's IdentifyTool by 路径/类名 with
+        // the map control as its hook, and a click on its item makes it the map's current tool. (路径 is
+        // absolute here: under the test host the startup folder is not the program folder.)
+        [Fact]
+        public void ClickOnARibbonItemRunsTheCommandLoadedByPathAndClassName()
+        {
+            RibbonControl ribbon = new RibbonControl();
+            AxMapControl map = new AxMapControl();
+            FrameworkClass fw = CreateFramework(ribbon);
+            fw.Hook = map.Object;
+            fw.ActiveMapControl = map;
+
+            fw.BarManager.CreateToolBar(Xml(
+                "<主界面><工具栏 名称=\"管线检查\" 显示=\"true\">" +
+                "<工具 名称=\"IdentifyTool\" 标题=\"圆选\" 按钮类型=\"Check\" 按钮名称=\"true\" 分组=\"true\" 组名=\"地图浏览\" " +
+                "路径=\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Elredex.Pipe.PipeCheck.Plugin.dll") + "\" 类名=\"Elredex.Pipe.PipeCheck.Plugin.IdentifyTool\" />" +
+                "</工具栏></主界面>"));
+            ribbon.Items["IdentifyTool"].PerformClick();
+
+            Assert.Equal("Elredex.Pipe.PipeCheck.Plugin.IdentifyTool", fw.CurrentTool.GetType().FullName);
+            Assert.Same(fw.CurrentTool, ((IMapControl2)map.Object).CurrentTool);
         }
 
         // 分组="true" closes a group holding every item piled up before it; a Menu takes its nested

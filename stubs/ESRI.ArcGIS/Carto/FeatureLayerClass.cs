@@ -9,7 +9,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public class FeatureLayerClass : LayerBase, IFeatureLayer, IGeoFeatureLayer, IFeatureSelection
+    public class FeatureLayerClass : LayerBase, IFeatureLayer, IGeoFeatureLayer, IFeatureSelection, FeatureLayer, ITableDefinition, IFeatureLayerDefinition, IIdentify, IIdentify2, IDataset
     {
         private IFeatureClass m_featureClass;
         private ISelectionSet m_selection;
@@ -18,6 +18,40 @@ namespace ESRI.ArcGIS.Carto
         {
             Selectable = true;
             SelectionColor = ColorUtil.FromColor(Color.Cyan);
+            // A new layer has one label class, labelling every feature.
+            AnnotationProperties = new AnnotateLayerPropertiesCollectionClass();
+            AnnotationProperties.Add(new LabelEngineLayerPropertiesClass());
+        }
+
+        public IAnnotateLayerPropertiesCollection AnnotationProperties { get; set; }
+
+        /// <summary>The definition query: only rows meeting it are drawn, searched and selected.</summary>
+        public string DefinitionExpression { get; set; }
+
+        /// <summary>The filter with the definition query joined to its where clause (a copy; the caller's filter is left as it is).</summary>
+        private IQueryFilter Defined(IQueryFilter filter)
+        {
+            if (string.IsNullOrEmpty(DefinitionExpression))
+                return filter;
+            IQueryFilter result;
+            ISpatialFilter sf = filter as ISpatialFilter;
+            if (sf != null)
+            {
+                ISpatialFilter copy = new SpatialFilterClass();
+                copy.Geometry = sf.Geometry;
+                copy.GeometryField = sf.GeometryField;
+                copy.SpatialRel = sf.SpatialRel;
+                copy.SpatialRelDescription = sf.SpatialRelDescription;
+                copy.SearchOrder = sf.SearchOrder;
+                result = copy;
+            }
+            else
+                result = new QueryFilterClass();
+            string where = filter == null ? null : filter.WhereClause;
+            if (filter != null)
+                result.SubFields = filter.SubFields;
+            result.WhereClause = string.IsNullOrEmpty(where) ? DefinitionExpression : "(" + DefinitionExpression + ") AND (" + where + ")";
+            return result;
         }
 
         public override bool Valid
@@ -69,7 +103,7 @@ namespace ESRI.ArcGIS.Carto
 
         public IFeatureCursor Search(IQueryFilter QueryFilter, bool Recycling)
         {
-            return m_featureClass == null ? null : m_featureClass.Search(QueryFilter, Recycling);
+            return m_featureClass == null ? null : m_featureClass.Search(Defined(QueryFilter), Recycling);
         }
 
         internal static ISymbol DefaultSymbol(esriGeometryType shapeType, Color color)
@@ -104,7 +138,7 @@ namespace ESRI.ArcGIS.Carto
                 return;
             if (DrawPhase == esriDrawPhase.esriDPGeography)
             {
-                IFeatureCursor cursor = m_featureClass.Search(VisibleFilter(Display), false);
+                IFeatureCursor cursor = m_featureClass.Search(Defined(VisibleFilter(Display)), false);
                 DrawFeatures(cursor, Display, TrackCancel, null);
             }
             else if (DrawPhase == esriDrawPhase.esriDPSelection && m_selection != null && m_selection.Count > 0)
@@ -162,6 +196,33 @@ namespace ESRI.ArcGIS.Carto
             }
         }
 
+        // IIdentify: the features (within the definition query) meeting the geometry.
+
+        public IArray Identify(IGeometry pGeom)
+        {
+            return Identify(pGeom, null);
+        }
+
+        public IArray Identify(IGeometry pGeom, ITrackCancel pTrackCancel)
+        {
+            if (m_featureClass == null || pGeom == null || pGeom.IsEmpty)
+                return null;
+            ISpatialFilter f = new SpatialFilterClass();
+            f.Geometry = pGeom;
+            f.GeometryField = m_featureClass.ShapeFieldName;
+            f.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+            IFeatureCursor cursor = Search(f, false);
+            IArray found = new ArrayClass();
+            IFeature feature;
+            while ((feature = cursor.NextFeature()) != null)
+            {
+                if (pTrackCancel != null && !pTrackCancel.Continue())
+                    break;
+                found.Add(new FeatureIdentifyObjectClass(this, feature));
+            }
+            return found.Count == 0 ? null : found;
+        }
+
         // IFeatureSelection
 
         private ISelectionSet EmptySet()
@@ -184,7 +245,7 @@ namespace ESRI.ArcGIS.Carto
         {
             if (m_featureClass == null)
                 return;
-            ISelectionSet found = m_featureClass.Select(Filter, esriSelectionType.esriSelectionTypeHybrid,
+            ISelectionSet found = m_featureClass.Select(Defined(Filter), esriSelectionType.esriSelectionTypeHybrid,
                 justOne ? esriSelectionOption.esriSelectionOptionOnlyOne : esriSelectionOption.esriSelectionOptionNormal, null);
             ISelectionSet old = SelectionSet;
             ISelectionSet result;
@@ -234,5 +295,22 @@ namespace ESRI.ArcGIS.Carto
         public bool SetSelectionSymbol { get; set; }
         public double BufferDistance { get; set; }
         public esriSelectionResultEnum CombinationMethod { get; set; }
+
+        // IDataset: the dataset of the layer's feature class.
+        private IDataset Source { get { return m_featureClass as IDataset; } }
+        string IDataset.Name { get { return Source == null ? null : Source.Name; } }
+        IName IDataset.FullName { get { return Source == null ? null : Source.FullName; } }
+        string IDataset.BrowseName { get { return Source == null ? null : Source.BrowseName; } set { if (Source != null) Source.BrowseName = value; } }
+        esriDatasetType IDataset.Type { get { return Source == null ? esriDatasetType.esriDTAny : Source.Type; } }
+        string IDataset.Category { get { return Source == null ? null : Source.Category; } }
+        IEnumDataset IDataset.Subsets { get { return Source == null ? null : Source.Subsets; } }
+        IWorkspace IDataset.Workspace { get { return Source == null ? null : Source.Workspace; } }
+        IPropertySet IDataset.PropertySet { get { return Source == null ? null : Source.PropertySet; } }
+        bool IDataset.CanCopy() { return false; }
+        IDataset IDataset.Copy(string copyName, IWorkspace copyWorkspace) { return Source.Copy(copyName, copyWorkspace); }
+        bool IDataset.CanDelete() { return false; }
+        void IDataset.Delete() { Source.Delete(); }
+        bool IDataset.CanRename() { return false; }
+        void IDataset.Rename(string Name) { Source.Rename(Name); }
     }
 }

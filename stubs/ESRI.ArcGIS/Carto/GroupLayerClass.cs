@@ -7,7 +7,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public class GroupLayerClass : LayerBase, IGroupLayer, ICompositeLayer
+    public class GroupLayerClass : LayerBase, IGroupLayer, ICompositeLayer, IIdentify, IIdentify2
     {
         private readonly List<ILayer> m_layers = new List<ILayer>();
 
@@ -59,6 +59,25 @@ namespace ESRI.ArcGIS.Carto
                 }
                 return all;
             }
+        }
+
+        /// <summary>What the member layers find at the geometry, top layer first; null when none finds anything.</summary>
+        public IArray Identify(IGeometry pGeom)
+        {
+            return Identify(pGeom, null);
+        }
+
+        public IArray Identify(IGeometry pGeom, ITrackCancel pTrackCancel)
+        {
+            IArray all = new ArrayClass();
+            foreach (ILayer l in m_layers)
+            {
+                IIdentify2 id = l as IIdentify2;
+                IArray found = id == null ? null : id.Identify(pGeom, pTrackCancel);
+                for (int i = 0; found != null && i < found.Count; i++)
+                    all.Add(found.get_Element(i));
+            }
+            return all.Count == 0 ? null : all;
         }
 
         public override void Draw(esriDrawPhase DrawPhase, IDisplay Display, ITrackCancel TrackCancel)

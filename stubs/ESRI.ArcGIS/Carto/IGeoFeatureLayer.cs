@@ -9,5 +9,6 @@ namespace ESRI.ArcGIS.Carto
         IFeatureRenderer Renderer { get; set; }
         bool DisplayAnnotation { get; set; }
         ESRI.ArcGIS.Geodatabase.IFeatureClass DisplayFeatureClass { get; }
+        IAnnotateLayerPropertiesCollection AnnotationProperties { get; set; }
     }
 }

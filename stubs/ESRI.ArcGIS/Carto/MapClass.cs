@@ -11,7 +11,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public class MapClass : IMap, IActiveView, IGraphicsContainer, IGraphicsContainerSelect, IMapLayers, IBasicMap
+    public class MapClass : IMap, IActiveView, IGraphicsContainer, IGraphicsContainerSelect, IMapLayers, IBasicMap, ISelectionEvents
     {
         private readonly List<ILayer> m_layers = new List<ILayer>();
         private readonly GraphicsList m_graphics = new GraphicsList();
@@ -93,6 +93,11 @@ namespace ESRI.ArcGIS.Carto
         {
             if (SelectionChanged != null)
                 SelectionChanged(this, EventArgs.Empty);
+        }
+
+        void ISelectionEvents.SelectionChanged()
+        {
+            OnLayerSelectionChanged(this, EventArgs.Empty);
         }
 
         public void AddLayers(IEnumLayer Layers, bool autoArrange)
@@ -340,6 +345,26 @@ namespace ESRI.ArcGIS.Carto
         public void PartialRefresh(esriViewDrawPhase phase, object Data, IEnvelope envelope)
         {
             m_display.Invalidate(envelope, true, (short)esriScreenCache.esriAllScreenCaches);
+        }
+
+        private readonly IExtentStack m_extentStack = new ExtentStackClass();
+
+        public IExtentStack ExtentStack
+        {
+            get { return m_extentStack; }
+        }
+
+        /// <summary>The contents changed: the view is drawn again.</summary>
+        public void ContentsChanged()
+        {
+            Refresh();
+        }
+
+        /// <summary>Adds the layer and moves it to index pos (0 is on top).</summary>
+        public void InsertLayer(ILayer Layer, bool autoArrange, int pos)
+        {
+            AddLayer(Layer);
+            MoveLayer(Layer, pos);
         }
 
         public bool ShowScrollBars { get; set; }

@@ -115,7 +115,7 @@ namespace ESRI.ArcGIS.Carto
             return string.IsNullOrEmpty(s) ? 0 : double.Parse(s, CultureInfo.InvariantCulture);
         }
 
-        private static ILayer ReadLayer(XmlElement l)
+        private ILayer ReadLayer(XmlElement l)
         {
             LayerBase layer;
             if (l.GetAttribute("type") == "GroupLayer")
@@ -146,7 +146,7 @@ namespace ESRI.ArcGIS.Carto
             return layer;
         }
 
-        private static IFeatureClass OpenSource(string factory, string workspace, string featureClass)
+        private IFeatureClass OpenSource(string factory, string workspace, string featureClass)
         {
             if (string.IsNullOrEmpty(factory) || string.IsNullOrEmpty(featureClass))
                 return null;
@@ -156,6 +156,10 @@ namespace ESRI.ArcGIS.Carto
                 IWorkspaceFactory wf = t == null ? null : (IWorkspaceFactory)Activator.CreateInstance(t);
                 if (wf == null)
                     return null;
+                // A relative workspace path is relative to the document's folder.
+                string doc = Path.DirectorySeparatorChar == '/' ? m_path.Replace('\\', '/') : m_path;
+                if (!string.IsNullOrEmpty(workspace) && !Path.IsPathRooted(Path.DirectorySeparatorChar == '/' ? workspace.Replace('\\', '/') : workspace))
+                    workspace = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(doc)), workspace);
                 IFeatureWorkspace fw = wf.OpenFromFile(workspace, 0) as IFeatureWorkspace;
                 return fw == null ? null : fw.OpenFeatureClass(featureClass);
             }

@@ -81,6 +81,19 @@ namespace ESRI.ArcGIS.Carto
             Refresh();
         }
 
+        private readonly IExtentStack m_extentStack = new ExtentStackClass();
+
+        public IExtentStack ExtentStack
+        {
+            get { return m_extentStack; }
+        }
+
+        /// <summary>The contents changed: the page is drawn again.</summary>
+        public void ContentsChanged()
+        {
+            Refresh();
+        }
+
         public void Output(int hDC, int Dpi, ref tagRECT pixelBounds, IEnvelope VisibleBounds, ITrackCancel TrackCancel)
         {
             ((IActiveView)m_focusMap).Output(hDC, Dpi, ref pixelBounds, VisibleBounds, TrackCancel);

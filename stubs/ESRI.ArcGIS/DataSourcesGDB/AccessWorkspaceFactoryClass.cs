@@ -1,5 +1,7 @@
-// Stand-in for ArcGIS Engine (ESRI.ArcGIS.DataSourcesGDB.AccessWorkspaceFactoryClass): Personal Geodatabase workspaces kept in memory by path for the life of the process.
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.DataSourcesGDB.AccessWorkspaceFactoryClass): Personal Geodatabase workspaces kept in
+// their .mdb files (SQLite files, see AccessWorkspace); a file opened again in this process gives the same workspace.
 using System.IO;
+using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 
 namespace ESRI.ArcGIS.DataSourcesGDB
@@ -9,6 +11,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
         internal override string Kind { get { return "Access"; } }
         internal override string Category { get { return "Personal Geodatabase"; } }
         public override esriWorkspaceType WorkspaceType { get { return esriWorkspaceType.esriLocalDatabaseWorkspace; } }
+        internal override MemoryWorkspace NewWorkspace(string path, IPropertySet props) { return new AccessWorkspace(this, path, props); }
         // An Access database is made as a file on disk.
         internal override void MakeOnDisk(string path) { if (!File.Exists(path)) File.WriteAllBytes(path, new byte[0]); }
     }

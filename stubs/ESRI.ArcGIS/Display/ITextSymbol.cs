@@ -17,7 +17,7 @@ namespace ESRI.ArcGIS.Display
         bool RightToLeft { get; set; }
     }
 
-    public class TextSymbolClass : SymbolBase, ITextSymbol
+    public class TextSymbolClass : SymbolBase, ITextSymbol, IFormattedTextSymbol
     {
         private double m_size = 10;
 
@@ -41,6 +41,7 @@ namespace ESRI.ArcGIS.Display
         public esriTextHorizontalAlignment HorizontalAlignment { get; set; } = esriTextHorizontalAlignment.esriTHACenter;
         public esriTextVerticalAlignment VerticalAlignment { get; set; } = esriTextVerticalAlignment.esriTVACenter;
         public bool RightToLeft { get; set; }
+        public ITextBackground Background { get; set; }
 
         protected override SymbolBase CloneSymbol()
         {

@@ -43,6 +43,11 @@ namespace ESRI.ArcGIS.Geodatabase
         internal virtual void Inserted(MemoryTable t) { }
         internal virtual void DeleteTable(MemoryTable t) { Tables.Remove(t); }
         internal virtual void RenameTable(MemoryTable t, string newName) { }
+        // A workspace kept in a file: whether the file changed on disk since it was read or written; Dropped when it is
+        // read again into a new workspace. EditsSaved: after StopEditing(true).
+        internal virtual bool Stale { get { return false; } }
+        internal virtual void Dropped() { }
+        internal virtual void EditsSaved() { }
 
         // IFeatureWorkspace
         public ITable OpenTable(string Name)
@@ -121,6 +126,7 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             if (!saveEdits && sessionCopy != null) Restore(sessionCopy);
             sessionCopy = null; operationCopy = null; edited = false;
+            if (saveEdits) EditsSaved();
         }
         public bool IsBeingEdited() { return sessionCopy != null; }
         public void StartEditOperation() { operationCopy = Snapshot(); }

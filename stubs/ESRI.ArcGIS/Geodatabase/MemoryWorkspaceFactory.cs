@@ -35,8 +35,13 @@ namespace ESRI.ArcGIS.Geodatabase
             lock (workspaces)
             {
                 MemoryWorkspace ws;
-                if (workspaces.TryGetValue(Key(path), out ws)) return ws;
-                if (!create) return null;
+                if (workspaces.TryGetValue(Key(path), out ws))
+                {
+                    // A workspace whose file was replaced on disk (copied over, say) is read again.
+                    if (!ws.Stale) return ws;
+                    ws.Dropped();
+                }
+                else if (!create) return null;
                 ws = NewWorkspace(Normalize(path), props);
                 workspaces[Key(path)] = ws;
                 return ws;

@@ -58,6 +58,10 @@ namespace ESRI.ArcGIS.Carto
 
 		IMap HitTestMap([In()] ESRI.ArcGIS.Geometry.IPoint Location);
 
+		IExtentStack ExtentStack { get; }
+
+		void ContentsChanged();
+
 		#endregion
 	}
 }

@@ -21,6 +21,8 @@ namespace ESRI.ArcGIS.Carto
 		/// </summary>
 		bool IsLayerVisible([In()][MarshalAs(UnmanagedType.Interface)]ESRI.ArcGIS.Carto.ILayer Layer);
 
+		void InsertLayer([In()][MarshalAs(UnmanagedType.Interface)]ESRI.ArcGIS.Carto.ILayer Layer, [In()] bool autoArrange, [In()] int pos);
+
 		#endregion
 	}
 }

@@ -169,6 +169,11 @@ namespace ESRI.ArcGIS.Controls
         [DispId(4)]
         [return: MarshalAs(UnmanagedType.Interface)]
         ESRI.ArcGIS.Carto.ILayer get_Layer([In()] int index);
+
+        /// <summary>
+        /// The layer at index, as callers index the control (pMap[i]); the same as get_Layer.
+        /// </summary>
+        ESRI.ArcGIS.Carto.ILayer this[int index] { get; }
         
 
 

@@ -1,0 +1,9 @@
+#!/usr/bin/env bash
+# Setup step (README): writes the settings that the program reads from the registry,
+# HKLM\SOFTWARE\DCIGX\SysSetting (Mono keeps it under /etc/mono/registry). The database names are
+# the Oracle data sources that App.config maps to SQLite files (stubs/System.Data.OracleClient).
+set -euo pipefail
+csharp -e 'var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DCIGX\SysSetting");
+foreach (var p in "DBname=PIPECHECK;DBUser=pipe;DBPWD=pipe;SecurityDB=Security;SecuriryUser=admin;securityPWD=admin".Split((char)59))
+  k.SetValue(p.Split((char)61)[0], p.Split((char)61)[1]);
+k.Close();'

@@ -1,0 +1,8 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto.IMapFrame): the page layout element that shows a map.
+namespace ESRI.ArcGIS.Carto
+{
+    public interface IMapFrame
+    {
+        IMap Map { get; }
+    }
+}

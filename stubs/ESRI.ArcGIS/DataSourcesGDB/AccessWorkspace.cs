@@ -1,0 +1,352 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.DataSourcesGDB personal geodatabase workspaces): a personal geodatabase (.mdb)
+// kept in its file, which (like every .mdb of this program, see stubs/OleDb) is an SQLite file: each table or feature class
+// is an SQLite table of its attribute columns, the OID column (INTEGER PRIMARY KEY, or the rowid when there is none) and,
+// for a feature class, a geometry column of WKB blobs; the table GDB_GeomColumns names each feature class's geometry
+// column, its shape type (esriGeometryType) and whether it has Z. The file is read when the workspace is opened; changes
+// are written back at once, or inside an edit session when it is stopped with saving.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using Mono.Data.Sqlite;
+using NetTopologySuite.IO;
+
+namespace ESRI.ArcGIS.DataSourcesGDB
+{
+    public class AccessWorkspace : MemoryWorkspace
+    {
+        const string Meta = "GDB_GeomColumns";
+        static readonly HashSet<AccessWorkspace> pending = new HashSet<AccessWorkspace>();
+        readonly HashSet<MemoryTable> dirty = new HashSet<MemoryTable>();
+        // Per table as the file holds it: its name, OID column, column layout and OIDs.
+        readonly Dictionary<MemoryTable, string> fileName = new Dictionary<MemoryTable, string>();
+        readonly Dictionary<MemoryTable, string> oidColumn = new Dictionary<MemoryTable, string>();
+        readonly Dictionary<MemoryTable, string> layout = new Dictionary<MemoryTable, string>();
+        readonly Dictionary<MemoryTable, HashSet<int>> savedOids = new Dictionary<MemoryTable, HashSet<int>>();
+        DateTime stamp;
+        long length = -1;
+        bool dropped;
+
+        static AccessWorkspace()
+        {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { lock (pending) foreach (var ws in pending.ToList()) ws.SaveAll(); };
+        }
+
+        internal AccessWorkspace(MemoryWorkspaceFactory factory, string path, IPropertySet props) : base(factory, path, props)
+        {
+            Load();
+        }
+
+        SqliteConnection Connect()
+        {
+            var b = new DbConnectionStringBuilder();
+            b["Data Source"] = Path;
+            b["Synchronous"] = "Off";
+            var c = new SqliteConnection(b.ConnectionString);
+            c.Open();
+            return c;
+        }
+
+        static string Q(string name) { return "\"" + name.Replace("\"", "\"\"") + "\""; }
+
+        static SqliteCommand Command(SqliteConnection c, string sql, params object[] values)
+        {
+            var cmd = c.CreateCommand();
+            cmd.CommandText = sql;
+            foreach (var v in values) cmd.Parameters.Add(new SqliteParameter { Value = v });
+            return cmd;
+        }
+
+        static void Exec(SqliteConnection c, string sql, params object[] values)
+        {
+            using (var cmd = Command(c, sql, values)) cmd.ExecuteNonQuery();
+        }
+
+        void Stamp()
+        {
+            var fi = new FileInfo(Path);
+            fi.Refresh();
+            stamp = fi.Exists ? fi.LastWriteTimeUtc : DateTime.MinValue;
+            length = fi.Exists ? fi.Length : -1;
+        }
+
+        internal override bool Stale
+        {
+            get
+            {
+                var fi = new FileInfo(Path);
+                return fi.Exists && (fi.LastWriteTimeUtc != stamp || fi.Length != length);
+            }
+        }
+
+        internal override void Dropped()
+        {
+            dropped = true;
+            lock (pending) pending.Remove(this);
+        }
+
+        // Reads every table and feature class of the file.
+        void Load()
+        {
+            if (!File.Exists(Path) || new FileInfo(Path).Length == 0) { Stamp(); return; }
+            try
+            {
+                using (var c = Connect())
+                {
+                    var geo = new Dictionary<string, Tuple<string, esriGeometryType, bool>>(StringComparer.OrdinalIgnoreCase);
+                    var names = new List<string>();
+                    using (var cmd = Command(c, "SELECT name FROM sqlite_master WHERE type='table' AND name NOT LIKE 'sqlite_%'"))
+                    using (var r = cmd.ExecuteReader())
+                        while (r.Read()) names.Add(r.GetString(0));
+                    if (names.Any(n => string.Equals(n, Meta, StringComparison.OrdinalIgnoreCase)))
+                    {
+                        using (var cmd = Command(c, "SELECT TableName, FieldName, ShapeType, HasZ FROM " + Meta))
+                        using (var r = cmd.ExecuteReader())
+                            while (r.Read())
+                                geo[Convert.ToString(r.GetValue(0))] = Tuple.Create(Convert.ToString(r.GetValue(1)), (esriGeometryType)Convert.ToInt32(r.GetValue(2)),
+                                    !(r.GetValue(3) is DBNull) && Convert.ToInt32(r.GetValue(3)) != 0);
+                    }
+                    foreach (var n in names.Where(n => !string.Equals(n, Meta, StringComparison.OrdinalIgnoreCase)))
+                    {
+                        Tuple<string, esriGeometryType, bool> g;
+                        Tables.Add(LoadTable(c, n, geo.TryGetValue(n, out g) ? g : null));
+                    }
+                }
+            }
+            catch (SqliteException e)
+            {
+                throw new COMException("The personal geodatabase " + Path + " cannot be opened: " + e.Message);
+            }
+            Stamp();
+        }
+
+        static esriFieldType TypeOf(string declared, out int length)
+        {
+            length = 0;
+            string d = (declared ?? "").ToUpperInvariant();
+            int p = d.IndexOf('(');
+            if (p >= 0)
+            {
+                int.TryParse(new string(d.Substring(p + 1).TakeWhile(char.IsDigit).ToArray()), out length);
+                d = d.Substring(0, p).Trim();
+            }
+            if (d.Contains("SMALLINT") || d.Contains("BIT") || d.Contains("BOOL") || d == "BYTE") return esriFieldType.esriFieldTypeSmallInteger;
+            if (d.Contains("INT") || d == "COUNTER" || d == "LONG") return esriFieldType.esriFieldTypeInteger;
+            if (d.Contains("CHAR") || d.Contains("TEXT") || d.Contains("CLOB") || d == "MEMO" || d == "") { if (length == 0) length = 255; return esriFieldType.esriFieldTypeString; }
+            if (d == "FLOAT" || d == "SINGLE") return esriFieldType.esriFieldTypeSingle;
+            if (d.Contains("REAL") || d.Contains("DOUB") || d.Contains("NUMERIC") || d.Contains("DECIMAL") || d.Contains("CURRENCY")) return esriFieldType.esriFieldTypeDouble;
+            if (d.Contains("DATE") || d.Contains("TIME")) return esriFieldType.esriFieldTypeDate;
+            if (d.Contains("GUID")) return esriFieldType.esriFieldTypeGUID;
+            return esriFieldType.esriFieldTypeBlob;
+        }
+
+        static string Declared(IField f)
+        {
+            switch (f.Type)
+            {
+                case esriFieldType.esriFieldTypeOID: return "INTEGER PRIMARY KEY";
+                case esriFieldType.esriFieldTypeSmallInteger: return "SMALLINT";
+                case esriFieldType.esriFieldTypeInteger: return "INTEGER";
+                case esriFieldType.esriFieldTypeSingle: return "FLOAT";
+                case esriFieldType.esriFieldTypeDouble: return "DOUBLE";
+                case esriFieldType.esriFieldTypeDate: return "DATETIME";
+                case esriFieldType.esriFieldTypeString:
+                case esriFieldType.esriFieldTypeXML: return "TEXT(" + (f.Length > 0 ? f.Length : 255) + ")";
+                case esriFieldType.esriFieldTypeGUID:
+                case esriFieldType.esriFieldTypeGlobalID: return "GUID";
+                default: return "BLOB";
+            }
+        }
+
+        MemoryTable LoadTable(SqliteConnection c, string name, Tuple<string, esriGeometryType, bool> geo)
+        {
+            var fields = new FieldsClass();
+            string oidCol = null;
+            var columns = new List<string>();
+            using (var cmd = Command(c, "PRAGMA table_info(" + Q(name) + ")"))
+            using (var r = cmd.ExecuteReader())
+                while (r.Read())
+                {
+                    string col = Convert.ToString(r["name"]), decl = Convert.ToString(r["type"]);
+                    int len;
+                    var type = TypeOf(decl, out len);
+                    var f = new FieldClass(); f.Name_2 = col; f.Length_2 = len;
+                    if (geo != null && string.Equals(col, geo.Item1, StringComparison.OrdinalIgnoreCase))
+                    {
+                        var def = new GeometryDefClass(); def.GeometryType_2 = geo.Item2; def.HasZ_2 = geo.Item3;
+                        f.Type_2 = esriFieldType.esriFieldTypeGeometry; f.GeometryDef_2 = def;
+                    }
+                    else if (oidCol == null && Convert.ToInt32(r["pk"]) == 1 && decl.ToUpperInvariant() == "INTEGER")
+                    {
+                        f.Type_2 = esriFieldType.esriFieldTypeOID; oidCol = col;
+                    }
+                    else f.Type_2 = type;
+                    fields.AddField(f);
+                    columns.Add(col);
+                }
+            if (oidCol == null)
+            {
+                // No INTEGER PRIMARY KEY column: the rowid serves as the OID.
+                var oid = new FieldClass(); oid.Name_2 = "OBJECTID"; oid.Type_2 = esriFieldType.esriFieldTypeOID;
+                fields.List.Insert(0, oid);
+                columns.Insert(0, "rowid");
+                oidCol = "rowid";
+            }
+            var t = new MemoryTable(this, name, fields, geo == null ? null : geo.Item1, esriFeatureType.esriFTSimple);
+            int si = t.ShapeIndex, oi = t.OidIndex;
+            var wkb = new WKBReader();
+            using (var cmd = Command(c, "SELECT " + string.Join(", ", columns.Select(Q)) + " FROM " + Q(name)))
+            using (var r = cmd.ExecuteReader())
+                while (r.Read())
+                {
+                    var dr = t.Data.NewRow();
+                    for (int i = 0; i < columns.Count; i++)
+                    {
+                        object v = r.IsDBNull(i) ? DBNull.Value : r.GetValue(i);
+                        if (i == si)
+                            dr[i] = v is byte[] ? (object)(GeometryBase)NtsConvert.FromNts(wkb.Read((byte[])v), geo.Item2) : DBNull.Value;
+                        else if (i == oi)
+                            dr[i] = Convert.ToInt32(v);
+                        else
+                            dr[i] = t.ToColumn(i, v);
+                    }
+                    t.Data.Rows.Add(dr);
+                    t.NextOid = Math.Max(t.NextOid, (int)dr[oi] + 1);
+                }
+            t.Data.AcceptChanges();
+            fileName[t] = name;
+            oidColumn[t] = oidCol;
+            layout[t] = Layout(t);
+            savedOids[t] = new HashSet<int>(t.Data.Rows.Cast<DataRow>().Select(d => (int)d[oi]));
+            return t;
+        }
+
+        // The columns of a table as the file keeps them (a table whose fields changed is written anew).
+        static string Layout(MemoryTable t)
+        {
+            return string.Join("|", t.FieldList.List.Select(f => f.Name + ":" + Declared(f)));
+        }
+
+        // Schema changes are written at once; row changes at once outside an edit session, else when it is stopped with
+        // saving (or when the process ends, for rows an insert cursor added and never flushed).
+        internal override void Created(MemoryTable t) { Save(t); }
+        internal override void Changed(MemoryTable t)
+        {
+            dirty.Add(t);
+            if (!IsBeingEdited()) Save(t);
+        }
+        internal override void Inserted(MemoryTable t) { dirty.Add(t); lock (pending) pending.Add(this); }
+        internal override void EditsSaved() { SaveAll(); }
+
+        void SaveAll()
+        {
+            if (dropped || IsBeingEdited()) return;
+            foreach (var t in dirty.ToList()) Save(t);
+        }
+
+        internal override void DeleteTable(MemoryTable t)
+        {
+            base.DeleteTable(t);
+            dirty.Remove(t);
+            string n;
+            if (!fileName.TryGetValue(t, out n)) return;
+            using (var c = Connect())
+            {
+                Exec(c, "DROP TABLE IF EXISTS " + Q(n));
+                DropMeta(c, n);
+            }
+            fileName.Remove(t); layout.Remove(t); savedOids.Remove(t); oidColumn.Remove(t);
+            Stamp();
+        }
+
+        internal override void RenameTable(MemoryTable t, string newName)
+        {
+            string n;
+            if (!fileName.TryGetValue(t, out n)) return;
+            using (var c = Connect())
+            {
+                Exec(c, "ALTER TABLE " + Q(n) + " RENAME TO " + Q(newName));
+                if (HasMeta(c)) Exec(c, "UPDATE " + Meta + " SET TableName = ? WHERE TableName = ?", newName, n);
+            }
+            fileName[t] = newName;
+            Stamp();
+        }
+
+        static bool HasMeta(SqliteConnection c)
+        {
+            using (var cmd = Command(c, "SELECT COUNT(*) FROM sqlite_master WHERE type='table' AND name=?", Meta)) return Convert.ToInt32(cmd.ExecuteScalar()) > 0;
+        }
+
+        static void DropMeta(SqliteConnection c, string table)
+        {
+            if (HasMeta(c)) Exec(c, "DELETE FROM " + Meta + " WHERE TableName = ?", table);
+        }
+
+        object FileValue(MemoryTable t, int i, object v)
+        {
+            if (v == null || v is DBNull) return DBNull.Value;
+            if (i == t.ShapeIndex)
+            {
+                var def = t.FieldList.get_Field(i).GeometryDef;
+                return new WKBWriter(ByteOrder.LittleEndian, false, def != null && def.HasZ).Write(((GeometryBase)v).ToNts());
+            }
+            return v;
+        }
+
+        void Save(MemoryTable t)
+        {
+            if (dropped) return;
+            dirty.Remove(t);
+            int oi = t.OidIndex;
+            string name = t.Name, lay = Layout(t), old;
+            bool anew = !layout.TryGetValue(t, out old) || old != lay;
+            using (var c = Connect())
+            using (var tx = c.BeginTransaction())
+            {
+                if (anew)
+                {
+                    string was;
+                    if (fileName.TryGetValue(t, out was)) { Exec(c, "DROP TABLE IF EXISTS " + Q(was)); DropMeta(c, was); }
+                    Exec(c, "DROP TABLE IF EXISTS " + Q(name));
+                    Exec(c, "CREATE TABLE " + Q(name) + " (" + string.Join(", ", t.FieldList.List.Select(f => Q(f.Name) + " " + Declared(f))) + ")");
+                    DropMeta(c, name);
+                    if (t.IsFeatureClass)
+                    {
+                        Exec(c, "CREATE TABLE IF NOT EXISTS " + Meta + " (TableName TEXT(255), FieldName TEXT(255), ShapeType INTEGER, HasZ INTEGER)");
+                        var def = t.FieldList.get_Field(t.ShapeIndex).GeometryDef;
+                        Exec(c, "INSERT INTO " + Meta + " (TableName, FieldName, ShapeType, HasZ) VALUES (?, ?, ?, ?)", name, t.ShapeFieldName,
+                            (int)t.ShapeType, def != null && def.HasZ ? 1 : 0);
+                    }
+                    fileName[t] = name;
+                    oidColumn[t] = t.OIDFieldName;
+                    savedOids[t] = new HashSet<int>();
+                }
+                var saved = savedOids[t];
+                var cols = t.FieldList.List.Select((f, i) => i == oi ? oidColumn[t] : f.Name).ToList();
+                string insert = "INSERT OR REPLACE INTO " + Q(name) + " (" + string.Join(", ", cols.Select(Q)) + ") VALUES (" + string.Join(", ", cols.Select(x => "?")) + ")";
+                var now = new HashSet<int>();
+                foreach (DataRow dr in t.Data.Rows)
+                {
+                    int oid = (int)dr[oi];
+                    now.Add(oid);
+                    if (anew || dr.RowState != DataRowState.Unchanged || !saved.Contains(oid))
+                        Exec(c, insert, cols.Select((x, i) => FileValue(t, i, dr[i])).ToArray());
+                }
+                foreach (var gone in saved.Where(o => !now.Contains(o)))
+                    Exec(c, "DELETE FROM " + Q(name) + " WHERE " + Q(oidColumn[t]) + " = ?", gone);
+                tx.Commit();
+                t.Data.AcceptChanges();
+                savedOids[t] = now;
+                layout[t] = lay;
+            }
+            Stamp();
+        }
+    }
+}

@@ -1,0 +1,334 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.OleDb;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
+using Elredex.Pipe.BaseBusiness;
+using Elredex.Pipe.PipeCheck.BusinessModules;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Elredex.Pipe.PipeCheck.Tests
+{
+    /// <summary>
+    /// The jobs of the main window (issue 2 item 6) on a copy of the sample survey database bin/sample/Survey.mdb:
+    /// the window is made and wired as Program does it (new MainForm, PreLoad, Show), 026's commands are the ones
+    /// the framework loaded from Config\RibbonMainFormUI.xml and are clicked on the ribbon, the window's handlers
+    /// are those its designer attaches. Modal dialogs are answered the way a user answers them.
+    /// </summary>
+    public class MainWindowJobsTests : IDisposable
+    {
+        private readonly MainForm form;
+        private readonly string survey;
+        private readonly string dir;
+
+        public MainWindowJobsTests()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "pipecheck" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            survey = Path.Combine(dir, "Survey.mdb");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample", "Survey.mdb"), survey);
+            // As Program.Main does with the configured ToolbarStyle (Ribbon), then OnAppIdle without a login.
+            Elredex.GIS.Desktop.Framework.ToolbarFactories.CreateFactory(Elredex.GIS.Desktop.Framework.ToolbarStyle.Ribbon);
+            form = new MainForm();
+            form.PreLoad();
+            form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            // One main window per test: the next one subscribes to the tab events afresh.
+            foreach (string e in new[] { "OnTabPageIndexChanged", "OnTabPageIndexChangedDown" })
+                typeof(SystemHandler).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SystemHandler.Instance, null);
+            form.Dispose();
+        }
+
+        private T F<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private void Call(string handler)
+        {
+            typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private void ClickRibbon(string item)
+        {
+            F<RibbonControl>("ribbon").Items[item].PerformClick();
+            Application.DoEvents();
+        }
+
+        private static IEnumerable<Control> All(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control d in All(child)) yield return d;
+            }
+        }
+
+        /// <summary>Answers the next modal window that <paramref name="answer"/> accepts (it returns true when done).</summary>
+        private static void WhenShown(Func<Form, bool> answer)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.Visible && answer(f))
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Types a file name into the next open/save file dialog and presses its Open/Save button.</summary>
+        private static void AnswerFileDialog(string path)
+        {
+            WhenShown(f =>
+            {
+                ComboBox name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                Button ok = All(f).OfType<Button>().FirstOrDefault(b => b.Text == "Open" || b.Text == "Save" || b.Text == "打开" || b.Text == "保存");
+                if (name == null || ok == null) return false;
+                name.Text = path;
+                ok.PerformClick();
+                return true;
+            });
+        }
+
+        private void OpenSurvey()
+        {
+            AnswerFileDialog(survey);
+            ClickRibbon("OpenPipeDatabaseCommand");
+        }
+
+        private void SelectCatalog()
+        {
+            TreeView tree = F<TreeView>("trvPipe");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            Application.DoEvents();
+        }
+
+        private void CheckTab(int index)
+        {
+            F<XtraTabControl>("xtraTabControl2").SelectedTabPageIndex = index;
+            Application.DoEvents();
+        }
+
+        private object Scalar(string sql)
+        {
+            using (OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + survey))
+            {
+                conn.Open();
+                return new OleDbCommand(sql, conn).ExecuteScalar();
+            }
+        }
+
+        [Fact]
+        public void Start_RibbonHolds026CommandsWithTheMapAsHook()
+        {
+            RibbonControl ribbon = F<RibbonControl>("ribbon");
+            foreach (string name in new[] { "OpenPipeDatabaseCommand", "PropertyCheckCommand", "StateStaticCommand", "PipeMapCommand", "IdentifyTool", "HelpCommand" })
+                Assert.NotNull(ribbon.Items[name].Tag);
+            Assert.True(((ESRI.ArcGIS.SystemUI.ICommand)ribbon.Items["IdentifyTool"].Tag).Enabled);
+            Assert.Same(F<GridControl>("grdBrowse"), SystemHandler.Instance.GridBrowse);
+            Assert.Same(form, ZenroZo.FrameWork.Global.SysMainFrm);
+        }
+
+        [Fact]
+        public void OpenSurveyDatabase_FillsCatalogTreeAndStructureCheck()
+        {
+            OpenSurvey();
+
+            TreeView tree = F<TreeView>("trvPipe");
+            Assert.Equal("测区_A001", tree.Nodes[0].Text);
+            Assert.Equal("给水", tree.Nodes[0].Nodes[0].Nodes[0].Text);
+            Assert.Equal(4, F<GridView>("gridViewStruct").RowCount);
+        }
+
+        [Fact]
+        public void BrowseCatalog_ShowsLineThenPointTable()
+        {
+            OpenSurvey();
+            SelectCatalog();
+            GridView view = F<GridView>("gridView1");
+            Assert.Equal(4, view.RowCount);
+            Assert.Equal("J1", view.GetRowCellValue(0, "起点点号"));
+
+            Call("menuItemPoint_Click");
+            Assert.Equal(5, view.RowCount);
+            Assert.Equal("JS1", view.GetRowCellValue(0, "物探点号"));
+        }
+
+        [Fact]
+        public void EditBrowsedRecord_WritesTheFieldBack()
+        {
+            OpenSurvey();
+            SelectCatalog();
+            F<GridView>("gridView1").FocusedRowHandle = 1;
+            WhenShown(f =>
+            {
+                if (!(f is frmErrEdit)) return false;
+                GridView fields = (GridView)((GridControl)f.Controls.Find("gridControl1", true)[0]).MainView;
+                fields.SetRowCellValue(2, "字段值", "PE");
+                ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                return true;
+            });
+
+            Call("menuItemModifyPipePoint_Click");
+
+            Assert.Equal("PE", Scalar("select 材质 from JSLINE where 起点点号='J2' and 终点点号='J3'"));
+            Assert.Equal("PE", F<GridView>("gridView1").GetRowCellValue(1, "材质"));
+        }
+
+        [Fact]
+        public void RelatedPoints_OfABrowsedLine()
+        {
+            OpenSurvey();
+            SelectCatalog();
+            F<GridView>("gridView1").FocusedRowHandle = 2;
+
+            Call("menuItemPointRelation_Click");
+
+            Form points = Application.OpenForms.Cast<Form>().Single(f => f is frmPoints);
+            GridControl main = (GridControl)points.Controls.Find("gridMain", true)[0];
+            Assert.Equal(2, ((GridView)main.MainView).RowCount);
+            points.Close();
+        }
+
+        [Fact]
+        public void FindInGrid_OpensFindOnTheBrowseGrid()
+        {
+            OpenSurvey();
+            SelectCatalog();
+
+            Call("menuItemFind_Click");
+
+            Form find = Application.OpenForms.Cast<Form>().Single(f => f is frmFind);
+            Assert.True(find.Visible);
+            find.Close();
+        }
+
+        [Fact]
+        public void ExportBrowseGrid_WritesTheRowsToXls()
+        {
+            OpenSurvey();
+            SelectCatalog();
+            string xls = Path.Combine(dir, "JSLINE.xls");
+            AnswerFileDialog(xls);
+
+            Call("menuItemExcel_Click");
+
+            Assert.Equal(4, ExcelHandler.ExcelToDataTable(xls, "JSLINE").Rows.Count);
+        }
+
+        [Fact]
+        public void PropertyCheck_ThenDeleteALineResult()
+        {
+            OpenSurvey();
+            ClickRibbon("PropertyCheckCommand");
+            CheckTab(2);
+            GridView lines = F<GridView>("gridViewLine");
+            Assert.Equal(3, lines.RowCount);
+            lines.FocusedRowHandle = 0;
+
+            Call("menuItemDelRecord_Click");
+
+            Assert.Equal(2, lines.RowCount);
+            using (OleDbCommand cmd = new OleDbCommand("select count(*) from 检查结果表 where 成果类型='2'", SystemHandler.Instance.SysDB.Connection))
+                Assert.Equal(2, Convert.ToInt32(cmd.ExecuteScalar()));
+        }
+
+        [Fact]
+        public void ExportThenImportErrors_RefillsThePointResultGrid()
+        {
+            OpenSurvey();
+            ClickRibbon("PropertyCheckCommand");
+            CheckTab(1);
+            string xls = Path.Combine(dir, "errors.xls");
+            AnswerFileDialog(xls);
+            Call("menuItem2_Click");
+            GridControl grid = F<GridControl>("gridCheckPoint");
+            grid.DataSource = null;
+
+            AnswerFileDialog(xls);
+            Call("mnuImportError_Click");
+
+            Assert.Equal(2, F<GridView>("gridViewPoint").RowCount);
+        }
+
+        [Fact]
+        public void ExportThenImportTopologyErrors_FillsTopoGrid()
+        {
+            OpenSurvey();
+            CheckTab(7);
+            GridControl topo = F<GridControl>("gridCheckTopo");
+            topo.DataSource = new List<TopoCheckItem> { new TopoCheckItem { LayerName = "JSPOINT", GDBH = "J3", XZB = "1060", YZB = "1000", ErrorType = "孤立点" } };
+            string xls = Path.Combine(dir, "topo.xls");
+            AnswerFileDialog(xls);
+            Call("mnuTopoExport_Click");
+            topo.DataSource = null;
+
+            AnswerFileDialog(xls);
+            Call("mnuTopoImport_Click");
+
+            TopoCheckItem item = Assert.Single((List<TopoCheckItem>)topo.DataSource);
+            Assert.Equal("J3", item.GDBH);
+            Assert.Equal("1060", item.XZB);
+        }
+
+        [Fact]
+        public void LocateBrowsedPointAndTopologyError_SelectTheFeatureOnTheMap()
+        {
+            OpenSurvey();
+            ClickRibbon("PipeMapCommand");
+            IMap map = ZenroZo.FrameWork.Global.MapControl.Map;
+            SelectCatalog();
+            Call("menuItemPoint_Click");
+            F<GridView>("gridView1").FocusedRowHandle = 2;
+
+            Call("menuItemLocation_Click");
+
+            Assert.Equal(1, map.SelectionCount);
+            Assert.Equal(1, F<XtraTabControl>("xtraTabControl1").SelectedTabPageIndex);
+
+            map.ClearSelection();
+            CheckTab(7);
+            F<GridControl>("gridCheckTopo").DataSource = new List<TopoCheckItem> { new TopoCheckItem { LayerName = "JSPOINT", GDBH = "J3" } };
+            Call("mnuTopLocation_Click");
+            Assert.Equal(1, map.SelectionCount);
+        }
+
+        [Fact]
+        public void TabSwitching_ShowsMapGroupAndResultMenus()
+        {
+            RibbonPageGroup group = F<RibbonControl>("ribbon").Pages.Cast<RibbonPage>().SelectMany(p => p.Groups.Cast<RibbonPageGroup>()).Single(g => g.Text == "地图浏览");
+            SystemHandler.Instance.ChangeSelectedTabPage(1);
+            Assert.True(group.Visible);
+            SystemHandler.Instance.ChangeSelectedTabPage(0);
+            Assert.False(group.Visible);
+
+            SystemHandler.Instance.ChangeSelectedTabPageDown(1);
+            Assert.True(F<MenuItem>("menuItemDelRecord").Visible);
+            SystemHandler.Instance.ChangeSelectedTabPageDown(0);
+            Assert.False(F<MenuItem>("menuItemDelRecord").Visible);
+        }
+    }
+}
