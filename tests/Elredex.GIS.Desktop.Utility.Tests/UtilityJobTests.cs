@@ -93,6 +93,35 @@ namespace Elredex.GIS.Desktop.Utility.Tests
         }
 
         [Fact]
+        public void ShapefileOpenedByPath_IsALayerWhoseFeaturesTheQueriesFind()
+        {
+            // A shapefile on disk, written by another program (here NetTopologySuite's writer).
+            string dir = Path.Combine(Path.GetTempPath(), "shp020_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string shp = Path.Combine(dir, "YS_POINT.shp");
+            var features = new System.Collections.Generic.List<NetTopologySuite.Features.IFeature>();
+            string[] ids = { "Y1", "Y2", "Y3" };
+            for (int i = 0; i < ids.Length; i++)
+            {
+                var attributes = new NetTopologySuite.Features.AttributesTable();
+                attributes.Add("GDBH", ids[i]);
+                attributes.Add("DEPTH", 1.0 + i);
+                features.Add(new NetTopologySuite.Features.Feature(new NetTopologySuite.Geometries.Point(10 * i, 5), attributes));
+            }
+            NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures(features, shp);
+
+            // As the commands open a data file: its workspace by the file's path, its class as a layer.
+            IWorkspace ws = AoUtility.OpenLocalWorkSpace(shp);
+            IFeatureLayer layer = new FeatureLayerClass();
+            layer.FeatureClass = FeatureClassHelper.GetFeatureClassFromWorkSpace("YS_POINT", ws);
+            var hits = FeatureHelper.GetFeatureListFromFeatureLayer(layer, "DEPTH >= 2");
+
+            Assert.Equal(2, hits.Count);
+            Assert.Equal("Y2", FeatureHelper.GetFieldValue(hits[0], "GDBH"));
+            Assert.Equal(20.0, ((IPoint)hits[1].Shape).X, 6);
+        }
+
+        [Fact]
         public void FieldCalculation_EvaluatesExpressionOverFeatureValues()
         {
             IFeatureClass fc = MakePointClass();
