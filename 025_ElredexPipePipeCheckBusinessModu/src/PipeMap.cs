@@ -792,8 +792,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 XtraMessageBox.Show("管线成图完成");
                 logWrite.Close();
-                // The log is closed before Notepad opens it so every line is flushed to disk.
-                System.Diagnostics.Process.Start("Notepad.exe", System.Windows.Forms.Application.StartupPath + "\\" + date.Trim());
+                // The log is closed before it is opened in the system's viewer, so every line is flushed to disk.
+                System.Diagnostics.Process.Start(System.Windows.Forms.Application.StartupPath + "\\" + date.Trim());
                 #endregion
             }
             catch

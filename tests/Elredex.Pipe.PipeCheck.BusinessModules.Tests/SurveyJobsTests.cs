@@ -7,6 +7,9 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geometry;
 using Elredex.Pipe.PipeCheck.BusinessModules;
 using Xunit;
 
@@ -23,6 +26,15 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
     public class SurveyJobsTests
     {
         private static string Bin { get { return AppDomain.CurrentDomain.BaseDirectory; } }
+
+        // The code reads its data under Application.StartupPath (the program's folder, bin/). Under dotnet test that
+        // is the test host's own folder, so the program's sysdata is linked there.
+        static SurveyJobsTests()
+        {
+            string link = Path.Combine(Application.StartupPath, "sysdata");
+            // -fn replaces a link left by a run from another checkout.
+            System.Diagnostics.Process.Start("ln", "-sfn \"" + Path.Combine(Bin, "sysdata") + "\" \"" + link + "\"").WaitForExit();
+        }
 
         private static SystemDB OpenSystemDB()
         {
@@ -99,7 +111,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             new OleDbDataAdapter("Select 规则编码,起始点号,终止点号,成果类型,错误信息 from 检查结果表", sys.Connection).Fill(result);
             string[] found = result.Rows.Cast<DataRow>()
                 .Select(r => string.Join("|", r.ItemArray.Select(v => v.ToString().Trim())))
-                .OrderBy(s => s).ToArray();
+                .OrderBy(s => s, StringComparer.Ordinal).ToArray();
             Assert.Equal(new[]
             {
                 "1|J3||1|含空值",
@@ -107,7 +119,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
                 "3|J2|J3|2|木头  非法;",
                 "4|J2|J1|2|可能存在重复管线段",
                 "5|J3|J4|2|200  大于限定值",
-            }, found);
+            }.OrderBy(s => s, StringComparer.Ordinal), found);
         }
 
         [Fact]
@@ -119,14 +131,14 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
 
             DataTable dt = new NewPipeDBCheck(sys.Connection, db.Connection).CheckTableSchema(new frmProgressBar());
 
-            string[] found = dt.Rows.Cast<DataRow>().Select(r => r[1] + "|" + r[2] + "|" + r[3]).OrderBy(s => s).ToArray();
+            string[] found = dt.Rows.Cast<DataRow>().Select(r => r[1] + "|" + r[2] + "|" + r[3]).OrderBy(s => s, StringComparer.Ordinal).ToArray();
             Assert.Equal(new[]
             {
                 "JSLINE|临时|字段多余",
                 "JSPOINT|备注|缺少字段",
                 "JSPOINT|地面高程|字段类型错误",
                 "TEMP||表多余",
-            }, found);
+            }.OrderBy(s => s, StringComparer.Ordinal), found);
         }
 
         [Fact]
@@ -191,6 +203,40 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             form.Close();
 
             Assert.Equal(2, ((GridView)grid.MainView).FocusedRowHandle);
+        }
+
+        [Fact]
+        public void MapMaking_ShowsPointsAndLines_AndLocatingAResultCentresTheMap()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            AxMapControl map = new AxMapControl();
+            Form host = new Form();
+            host.Controls.Add(map);
+            host.Show();
+            string target = Path.Combine(Path.GetTempPath(), "Map" + Guid.NewGuid().ToString("N") + ".mdb");
+            PipeMap pipeMap;
+            using (Dialogs dialogs = new Dialogs(target))
+            {
+                // As the map-making command does (026 PipeMapCommand).
+                pipeMap = new PipeMap(map, sys.Connection, db.DatabasePath, new frmProgressBar());
+                pipeMap.ExportTableToMap();
+                Assert.Contains("管线成图完成", dialogs.Messages);
+            }
+
+            IFeatureLayer points = (IFeatureLayer)((ICompositeLayer)map.get_Layer(0)).get_Layer(0);
+            IFeatureLayer lines = (IFeatureLayer)((ICompositeLayer)map.get_Layer(0)).get_Layer(1);
+            Assert.Equal("JSPOINT", points.Name);
+            Assert.Equal(5, points.FeatureClass.FeatureCount(null));
+            Assert.Equal(4, lines.FeatureClass.FeatureCount(null));
+
+            // Locating a point of the check results (the main window's locate menu on the point result grid).
+            pipeMap.LocationPipePoint("J4", catalogs[0].Code + PipeParamConfig.GetInstance.GetBaseIDName("Point", "管点标识"));
+            IEnvelope extent = map.Extent;
+            host.Close();
+            Assert.Equal(1060, (extent.XMin + extent.XMax) / 2, 3);
+            Assert.Equal(1200, (extent.YMin + extent.YMax) / 2, 3);
         }
     }
 }
