@@ -39,7 +39,7 @@ public class BalloonCalloutClass1 : BaseTool
         if (pPolyPoints.PointCount >= 2)
         {
             //创建一个新的IBalloonCallout对象
-            IBalloonCallout pBalloonCallout = new BalloonCalloutClass();
+            IBalloonCallout pBalloonCallout = new ESRI.ArcGIS.Display.BalloonCalloutClass();
             pBalloonCallout.AnchorPoint = pPolyPoints.get_Point(0);
             // A tolerance of zero always draws the leader, however close the text is.
             pBalloonCallout.LeaderTolerance = 0;

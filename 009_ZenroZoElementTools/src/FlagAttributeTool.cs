@@ -59,8 +59,10 @@ namespace ZenroZo.ElementTools
         /// <param name="Y"></param>
         public override void OnMouseDown(int Button, int Shift, int X, int Y)
         {
-            // Without configured fields there is nothing to label, so clicks are ignored. This
-            // throws if the tool was never clicked, because the table is then still null.
+            // Without configured fields there is nothing to label, so clicks are ignored. The host
+            // makes the tool current without clicking it, so the first press does OnClick's setup.
+            if (m_FieldDt == null)
+                OnClick();
             if (m_FieldDt.Rows.Count == 0)
                 return;
             // Three clicks make one flag: the first and second define the selection line, and the
@@ -291,13 +293,12 @@ namespace ZenroZo.ElementTools
                         string field = row["FIELD"].ToString();
                         int colIndex = m_FeatureList[i].Fields.FindField(field); //查找字段所在
 
-                        // The test is greater than zero, so a field found at index 0 is treated as
-                        // missing and shown as a blank cell.
-                        if (colIndex > 0)
+                        // A field the feature lacks (-1) is shown as a blank cell.
+                        if (colIndex >= 0)
                         {
-                            // Reads the single character that follows "FIELD" and one separator in
-                            // the layer's FIELDINFO string.
-                            fieldSplit = fieldInfo.Substring(fieldInfo.IndexOf(field) + field.Length + 1, 1); //type类型
+                            // Reads the type that follows "FIELD" and one separator in the layer's
+                            // FIELDINFO string ("FIELD,TYPE,LENGTH;..."), up to the next comma.
+                            fieldSplit = fieldInfo.Substring(fieldInfo.IndexOf(field) + field.Length + 1).Split(',')[0]; //type类型
                             if (fieldSplit == "DB" || fieldSplit == "F") //如果该字段为数值型，则按小数点两位显示
                             {
                                  value = string.Format("{0:F}", Convert.ToDouble(m_FeatureList[i].get_Value(colIndex)));

@@ -242,8 +242,9 @@ namespace ZenroZo.ElementTools
             else if (pEle is ILineElement)
             {
                 ILineElement pLineElement = pEle as ILineElement;
-                // Symbol is created in OnClick, so this tool must be activated by click before a
-                // line can be edited.
+                // Symbol is created in OnClick; the host makes the tool current without clicking it.
+                if (Symbol == null)
+                    Symbol = new SymbolSelector();
                 Symbol.pLineElement = pLineElement;
                 if (pStyleGallery == null)
                 {

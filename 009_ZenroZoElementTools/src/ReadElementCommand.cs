@@ -51,7 +51,7 @@ namespace ZenroZo.ElementTools
                         gc.AddElement(ele, 0);
                     }
 
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pMemBS);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pMemBS);
                     // Refreshes over the full extent because loaded elements may lie outside the
                     // current view.
                     m_MapControl.Refresh(esriViewDrawPhase.esriViewGraphics, null, m_MapControl.ActiveView.FullExtent);

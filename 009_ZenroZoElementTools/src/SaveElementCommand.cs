@@ -131,7 +131,7 @@ namespace ZenroZo.ElementTools
                     pBStream.SaveToFile(strFilePath);
                     // Releases the COM stream right away instead of waiting for the garbage
                     // collector, so the file is not held open.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pBStream);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pBStream);
 
 
                     XtraMessageBox.Show("保存成功！");

@@ -590,7 +590,7 @@ namespace Elredex.Framework.Win
                 //面板的图标
                 if (sReserved[10] != null)
                 {
-                    String sFileName = FileDirectoryUtility.GetAbsolutePath(sReserved[10]);
+                    String sFileName = PathHelper.GetAbsolutePath(sReserved[10]);
                     if (File.Exists(sFileName))
                     {
                         Bitmap pBmp = new Bitmap(sFileName);
@@ -867,7 +867,7 @@ namespace Elredex.Framework.Win
                                     }
                                     // An item with no image resolves the empty path. It gets an
                                     // icon only if that resolved file exists.
-                                    String sFileName = FileDirectoryUtility.GetAbsolutePath(item.IconPath);
+                                    String sFileName = PathHelper.GetAbsolutePath(item.IconPath);
                                     if (File.Exists(sFileName))
                                     {
                                         Bitmap pBmp = new Bitmap(sFileName);

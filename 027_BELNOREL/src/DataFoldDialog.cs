@@ -454,10 +454,10 @@ namespace BELNOREL
 			{
 				#region MyRegion
 				string itemType="";
-				// Any path whose first '.' comes after the first character is handled as a file.
-				// Only .dwg, .dxf, .mdb and .sde files are opened; for any other extension the
+				// A path naming a file (not a folder, even one whose name holds a '.') is opened as
+				// data. Only .dwg, .dxf, .mdb and .sde files are opened; for any other extension the
 				// method returns with the list already cleared.
-				if(strPath.IndexOf(".")>0)//如果文件为一个文件
+				if(File.Exists(strPath))//如果文件为一个文件
 				{
 					FileInfo fFile=new FileInfo(strPath);
 					string f_lcEx=fFile.Extension.ToLower();

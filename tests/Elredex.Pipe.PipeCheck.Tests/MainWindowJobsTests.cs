@@ -32,6 +32,14 @@ namespace Elredex.Pipe.PipeCheck.Tests
         private readonly string survey;
         private readonly string dir;
 
+        // The program reads its system database, ribbon XML and plug-ins under Application.StartupPath (bin/). Under
+        // dotnet test that is the test host's own folder, so these are linked there from bin/.
+        static MainWindowJobsTests()
+        {
+            foreach (string name in new[] { "sysdata", "Config", "Elredex.Pipe.PipeCheck.Plugin.dll" })
+                System.Diagnostics.Process.Start("ln", "-sfn \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name) + "\" \"" + Path.Combine(Application.StartupPath, name) + "\"").WaitForExit();
+        }
+
         public MainWindowJobsTests()
         {
             dir = Path.Combine(Path.GetTempPath(), "pipecheck" + Guid.NewGuid().ToString("N"));

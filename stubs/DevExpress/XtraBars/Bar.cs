@@ -36,7 +36,7 @@ namespace DevExpress.XtraBars
         public int Offset { get; set; }
         public BarOptions OptionsBar { get { return optionsBar; } }
         public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
-        public BarManager Manager { get; internal set; }
+        public BarManager Manager { get; set; }
 
         public string Text
         {

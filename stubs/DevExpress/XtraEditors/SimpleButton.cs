@@ -13,5 +13,14 @@ namespace DevExpress.XtraEditors
         }
 
         public DevExpress.Utils.AppearanceObject Appearance { get { return appearance; } }
+
+        private System.Windows.Forms.ToolTip toolTip;
+
+        /// <summary>Hint shown while the mouse rests on the button.</summary>
+        public string ToolTip
+        {
+            get { return toolTip == null ? "" : toolTip.GetToolTip(this); }
+            set { if (toolTip == null) toolTip = new System.Windows.Forms.ToolTip(); toolTip.SetToolTip(this, value); }
+        }
     }
 }

@@ -5,5 +5,16 @@ namespace DevExpress.XtraNavBar
 {
     public class NavBarLinkEventArgs : EventArgs
     {
+        public NavBarLinkEventArgs()
+        {
+        }
+
+        public NavBarLinkEventArgs(NavBarItemLink link)
+        {
+            Link = link;
+        }
+
+        /// <summary>The clicked link (its Item is the navigation item).</summary>
+        public NavBarItemLink Link { get; private set; }
     }
 }

@@ -1,12 +1,12 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto): the stand-in's own base of its graphic elements: the
-// geometry, the properties, and drawing through the element's symbol.
+// geometry, the properties, drawing through the element's symbol, and moving, rotating or scaling its geometry.
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public abstract class ElementBase : IElement, IElementProperties
+    public abstract class ElementBase : IElement, IElementProperties, ITransform2D
     {
         public virtual IGeometry Geometry { get; set; }
         public bool Locked { get; set; }
@@ -69,6 +69,25 @@ namespace ESRI.ArcGIS.Carto
 
         public void Deactivate()
         {
+        }
+
+        // ITransform2D: the element takes a transformed copy of its geometry.
+        private void Transform(System.Action<ITransform2D> change)
+        {
+            if (Geometry == null)
+                return;
+            IGeometry g = ((IClone)Geometry).Clone() as IGeometry;
+            change((ITransform2D)g);
+            Geometry = g;
+        }
+
+        public void Move(double dx, double dy) { Transform(t => t.Move(dx, dy)); }
+        public void Rotate(IPoint origin, double rotationAngle) { Transform(t => t.Rotate(origin, rotationAngle)); }
+        public void Scale(IPoint origin, double sx, double sy) { Transform(t => t.Scale(origin, sx, sy)); }
+
+        public ITracker SelectionTracker
+        {
+            get { return new ShapeTracker(Geometry); }
         }
     }
 }

@@ -21,6 +21,10 @@ namespace ESRI.ArcGIS.Carto
 
         public void DeleteElement(IElement Element)
         {
+            // An element deleted during a Reset/Next walk does not make the walk skip the one after it.
+            int i = m_elements.IndexOf(Element);
+            if (i >= 0 && i < m_next)
+                m_next--;
             m_elements.Remove(Element);
             m_selected.Remove(Element);
         }

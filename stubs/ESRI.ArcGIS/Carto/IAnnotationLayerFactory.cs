@@ -9,13 +9,18 @@ namespace ESRI.ArcGIS.Carto
         IAnnotationLayer OpenAnnotationLayer(IFeatureWorkspace pWorkspace, IFeatureDataset pFeatureDataset, string annoFeatureClassName);
     }
 
-    public class FDOGraphicsLayerFactoryClass : IAnnotationLayerFactory
+    public class FDOGraphicsLayerFactoryClass : IAnnotationLayerFactory, IFDOGraphicsLayerFactory
     {
         public IAnnotationLayer OpenAnnotationLayer(IFeatureWorkspace pWorkspace, IFeatureDataset pFeatureDataset, string annoFeatureClassName)
         {
             FDOGraphicsLayerClass layer = new FDOGraphicsLayerClass();
             layer.FeatureClass = pWorkspace.OpenFeatureClass(annoFeatureClassName);
             return layer;
+        }
+
+        public ILayer OpenGraphicsLayer(IFeatureWorkspace pWorkspace, IFeatureDataset pFeatureDataset, string annoFeatureClassName)
+        {
+            return (ILayer)OpenAnnotationLayer(pWorkspace, pFeatureDataset, annoFeatureClassName);
         }
     }
 }

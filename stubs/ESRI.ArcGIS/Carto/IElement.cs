@@ -17,5 +17,6 @@ namespace ESRI.ArcGIS.Carto
         bool HitTest(double X, double Y, double Tolerance);
         void Activate(IDisplay Display);
         void Deactivate();
+        ITracker SelectionTracker { get; }
     }
 }

@@ -17,7 +17,7 @@ namespace ESRI.ArcGIS.Display
         bool RightToLeft { get; set; }
     }
 
-    public class TextSymbolClass : SymbolBase, ITextSymbol, IFormattedTextSymbol
+    public class TextSymbolClass : SymbolBase, ITextSymbol, IFormattedTextSymbol, ISimpleTextSymbol
     {
         private double m_size = 10;
 

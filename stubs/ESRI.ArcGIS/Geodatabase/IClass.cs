@@ -9,5 +9,6 @@ namespace ESRI.ArcGIS.Geodatabase
         string OIDFieldName { get; }
         void AddField(IField Field);
         void DeleteField(IField Field);
+        object Extension { get; }
     }
 }

@@ -287,6 +287,8 @@ namespace ESRI.ArcGIS.Geodatabase
         string alias;
         public string AliasName { get { return alias ?? name; } }
         public void AlterAliasName(string aliasName) { alias = aliasName; }
+        // The class extension: the stand-in keeps none, so every class is a plain one.
+        public object Extension { get { return null; } }
         // No relationship classes are kept in these workspaces.
         public IEnumRelationshipClass get_RelationshipClasses(esriRelRole role) { return new EnumRelationshipClassClass(new IRelationshipClass[0]); }
 

@@ -22,9 +22,9 @@ namespace ESRI.ArcGIS.esriSystem
     [ComImport, Guid("F0DE1F8B-7A3A-11D1-9EE6-0000F8780A0F"), CoClass(typeof(PropertySetClass))]
     public interface PropertySet : IPropertySet { }
 
-    public class PropertySetClass : PropertySet, IPropertySet
+    public class PropertySetClass : PropertySet, IPropertySet, IPersistStream
     {
-        private readonly List<KeyValuePair<string, object>> m_items = new List<KeyValuePair<string, object>>();
+        private List<KeyValuePair<string, object>> m_items = new List<KeyValuePair<string, object>>();
 
         private int IndexOf(string name)
         {
@@ -96,6 +96,18 @@ namespace ESRI.ArcGIS.esriSystem
             int i = IndexOf(Name);
             if (i >= 0)
                 m_items.RemoveAt(i);
+        }
+
+        public void Save(IStream pstm, int fClearDirty)
+        {
+            ObjectStreamer.Write(((MemoryBlobStreamClass)pstm).Data, m_items);
+        }
+
+        public void Load(IStream pstm)
+        {
+            MemoryBlobStreamClass blob = (MemoryBlobStreamClass)pstm;
+            blob.Data.Position = 0;
+            m_items = (List<KeyValuePair<string, object>>)ObjectStreamer.Read(blob.Data);
         }
 
         public bool IsEqual(IPropertySet PropertySet)

@@ -20,7 +20,7 @@ namespace stdole
     [ComImport, Guid("BEF6E003-A874-101A-8BBA-00AA00300CAC"), CoClass(typeof(StdFontClass))]
     public interface StdFont : IFontDisp { }
 
-    public class StdFontClass : StdFont, IFontDisp
+    public class StdFontClass : StdFont, IFontDisp, IFont
     {
         private bool m_bold;
 
