@@ -239,12 +239,12 @@ namespace Elredex.Pipe.PipeCheck.Tests
         {
             OpenSurvey();
             SelectCatalog();
-            string xls = Path.Combine(dir, "JSLINE.xls");
+            string xls = Path.Combine(dir, "Sheet1.xls");
             AnswerFileDialog(xls);
 
             Call("menuItemExcel_Click");
 
-            Assert.Equal(4, ExcelHandler.ExcelToDataTable(xls, "JSLINE").Rows.Count);
+            Assert.Equal(4, ExcelHandler.ExcelToDataTable(xls, "Sheet1").Rows.Count);
         }
 
         [Fact]
@@ -270,7 +270,8 @@ namespace Elredex.Pipe.PipeCheck.Tests
             OpenSurvey();
             ClickRibbon("PropertyCheckCommand");
             CheckTab(1);
-            string xls = Path.Combine(dir, "errors.xls");
+            // The import reads the sheet named as the file; the export names its sheet Sheet1.
+            string xls = Path.Combine(dir, "Sheet1.xls");
             AnswerFileDialog(xls);
             Call("menuItem2_Click");
             GridControl grid = F<GridControl>("gridCheckPoint");
@@ -289,7 +290,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
             CheckTab(7);
             GridControl topo = F<GridControl>("gridCheckTopo");
             topo.DataSource = new List<TopoCheckItem> { new TopoCheckItem { LayerName = "JSPOINT", GDBH = "J3", XZB = "1060", YZB = "1000", ErrorType = "孤立点" } };
-            string xls = Path.Combine(dir, "topo.xls");
+            string xls = Path.Combine(dir, "Sheet1.xls");
             AnswerFileDialog(xls);
             Call("mnuTopoExport_Click");
             topo.DataSource = null;
@@ -306,6 +307,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
         public void LocateBrowsedPointAndTopologyError_SelectTheFeatureOnTheMap()
         {
             OpenSurvey();
+            AnswerFileDialog(Path.Combine(dir, "map.mdb"));
             ClickRibbon("PipeMapCommand");
             IMap map = ZenroZo.FrameWork.Global.MapControl.Map;
             SelectCatalog();
