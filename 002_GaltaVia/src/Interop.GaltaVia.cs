@@ -289,5 +289,7 @@ namespace GaltaVia
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(26)]
 		public virtual extern void AddHouse([In] [MarshalAs(UnmanagedType.BStr)] string LayerName, [In] int ObjectID, [In] [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0, SizeConst = 3)] float[] color, [In] [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0, SizeConst = 256)] float[] X, [In] [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0, SizeConst = 256)] float[] Y, [In] short size, [In] float z0, [In] float height, [In] bool visible);
+
+		public virtual extern event _IDCISceneEvents_SelectObjectEventHandler SelectObject;
 	}
 }

@@ -1075,6 +1075,7 @@ namespace AlsaRel
             NewRight.LinkObject = "FWQX";
             NewRight.RightType = System.Convert.ToInt32(PublicModul.enumRightType.Region);
             NewRight.RightEnableFlag = 1;
+            NewRight.DataBaseId = Global.PipeDataBaseId;
             try
             {
                 if (NewRight.CreateRight())
@@ -1106,7 +1107,7 @@ namespace AlsaRel
         {
             try
             {
-                string strsql = "delete from SECURITY_REGION_RIGHT where REGIONRIGHT_ID = " + RightID;
+                string strsql = "delete from SECURITY_REGIONRIGHT where RIGHT_ID = " + RightID;
                 DbUtil.GetInstance.ExecuteSql(strsql);
                 strsql = "delete from SECURITY_USER_RIGHT where RIGHT_ID = " + RightID;
                 DbUtil.GetInstance.ExecuteSql(strsql);

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using System.Collections;
 using ZenroZo.Utility;
-using DCIUtility;
 using ZenroZo.Security;
 using ZenroZo.FrameWork;
 using AlsaRel.PublicModul;

@@ -15,6 +15,13 @@ namespace ZenroZo.AlveZa
 {
     public partial class AreaYSStatisticClass : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
         private SQLStatics pSQLStatic;
         private Cursor m_SelectCur;
 

@@ -7,6 +7,8 @@ namespace ZenroZo.AlveZa
 {
 	public partial class ClearQueryCommand : BaseCommand
 	{
+		private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+
 		public override void OnCreate(object hook)
 		{
 			base.m_name="ClearQueryCommand";

@@ -13,6 +13,8 @@ namespace ZenroZo.AlveZa
     /// </summary>
     public class FieldInqueryCommand : BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+
         private FormInportField frm;
 
         public override void OnCreate(object hook)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ZenroZo.FrameWork;
-using ZenroZo.TreeWinControl;
 using DevExpress.XtraEditors;
 using ZenroZo.Utility;
 using ComStructEnumLib;

@@ -1,5 +1,4 @@
 using ESRI.ArcGIS.ADF.CATIDs;
-using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.ADF.BaseClasses;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Carto;
@@ -19,6 +18,8 @@ namespace ZenroZo.AlveZa
     /// </summary>
     public class FullExtentStatic : BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+
         private string m_Name;
 
         public FullExtentStatic(string name)

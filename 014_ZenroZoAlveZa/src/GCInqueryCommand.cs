@@ -10,14 +10,13 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using DevExpress.XtraEditors;
-using MELVATIAWindows;
+using DCIWindows;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraTabbedMdi;
 using ZenroZo.Utility;
 using ZenroZo.FrameWork;
 

@@ -6,6 +6,8 @@ namespace ZenroZo.AlveZa
 {
 	public partial class MHQueryCommand : BaseCommand
 	{
+		private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+
 		private MHQueryForm mtForm;
 		public override void OnCreate(object hook)
 		{

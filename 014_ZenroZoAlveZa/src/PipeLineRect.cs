@@ -9,6 +9,15 @@ namespace ZenroZo.AlveZa
 {
 	public partial class PipeLineRect : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
 	{
+		private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+		private ESRI.ArcGIS.Carto.IFeatureLayer pLayer;
+		private ESRI.ArcGIS.Geometry.IGeometry pGeometry;
+		public override void OnCreate(object hook)
+		{
+			if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+				m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+		}
+
 		//成员变量
 		///////////////////////////////////////////////////////////////////////
 		private bool isAllLayers;
@@ -53,11 +62,11 @@ namespace ZenroZo.AlveZa
 		{
 			Global.OutputMessage(this, "矩形选择查询 ：  在需要查询的地图范围画矩形查询");
 			// Any option other than these two leaves the previous mode and layer in place.
-			if (Global.g_SelectOption==melvatiaSelectOption.AllLayers)
+			if (Global.g_SelectOption==dciSelectOption.AllLayers)
 			{
 				isAllLayers = true;
 			}
-			else if (Global.g_SelectOption==melvatiaSelectOption.SingleLayer)
+			else if (Global.g_SelectOption==dciSelectOption.CurrentLayerOnly)
 			{
 				isAllLayers = false;
 				// The layer is captured at click time; changing the current layer afterwards has

@@ -13,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraTabbedMdi;
 using System.Reflection;
 using Elredex.GIS.Desktop.Utility;
 using ESRI.ArcGIS.esriSystem;
@@ -29,6 +28,14 @@ namespace ZenroZo.AlveZa
     [ProgId("AlveZa.IdentifyTool")]
     public class PipeLineRect2 : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        private IFeatureLayer pLayer;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
         /// <summary>
         /// True queries every layer; false queries only the layer saved from
         /// Global.CurrentFeatureLayer in OnClick.
@@ -84,11 +91,11 @@ namespace ZenroZo.AlveZa
             Global.CheckButtonName = "PipeLineRect2";
             // The choice between all layers and one layer is read only when the tool is clicked,
             // so a later change to the selection option takes effect only on the next click.
-            if (Global.g_SelectOption == melvatiaSelectOption.melvatiaSelectAll)
+            if (Global.g_SelectOption == dciSelectOption.AllLayers)
             {
                 isAllLayers = true;
             }
-            else if (Global.g_SelectOption == melvatiaSelectOption.melvatiaSelectSingle)
+            else if (Global.g_SelectOption == dciSelectOption.CurrentLayerOnly)
             {
                 isAllLayers = false;
                 pLayer = Global.CurrentFeatureLayer;

@@ -13,7 +13,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Carto;
-using MELVATIAElementTools;
 using Steema.TeeChart.Styles;
 using DevExpress.XtraGrid.Columns;
 namespace ZenroZo.AlveZa

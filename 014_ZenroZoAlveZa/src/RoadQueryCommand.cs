@@ -10,14 +10,13 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using DevExpress.XtraEditors;
-using MELVATIAWindows;
+using DCIWindows;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraTabbedMdi;
 using ZenroZo.Utility;
 using ZenroZo.FrameWork;
 
@@ -31,9 +30,16 @@ namespace ZenroZo.AlveZa
     [ProgId("AlveZa.RoadQueryCommand")]
     public class RoadQueryCommand : BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
         //从窗体获取查询几何体和反映用户是否点击了"应用"按钮键的标识
 
-        private MELVATIAWindows.Form_RoadQuery frm;
+        private DCIWindows.Form_RoadQuery frm;
 
         public RoadQueryCommand()
         {
@@ -56,7 +62,7 @@ namespace ZenroZo.AlveZa
             frm.KeyFieldName = Chi2EngConversion.GetInstance.GetIndexManageField("路名索引定位", Global.PipeDataBaseId);
             frm.RoadLayerName = Chi2EngConversion.GetInstance.GetIndexManageLayer("路名索引定位", Global.PipeDataBaseId);
             frm.CaptionLabel = "道路查询";
-            frm.SelectMessage += new MELVATIAWindows.Form_RoadQuery.OKEventHandler(frmTF_SelectMessage);
+            frm.SelectMessage += new DCIWindows.Form_RoadQuery.OKEventHandler(frmTF_SelectMessage);
             frm.Owner = (Form)Global.SysMainFrm;
             frm.Show();
         }

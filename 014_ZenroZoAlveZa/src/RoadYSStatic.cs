@@ -1,5 +1,4 @@
 using ESRI.ArcGIS.ADF.CATIDs;
-using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.ADF.BaseClasses;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Carto;
@@ -10,12 +9,19 @@ using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.DataSourcesFile;
 using ZenroZo.Utility;
 using ZenroZo.FrameWork;
-using MELVATIAWindows;
+using DCIWindows;
 
 namespace ZenroZo.AlveZa
 {
     public class RoadYSStatic : BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
         private Form_RoadQuery frm = null;
      
         public RoadYSStatic()

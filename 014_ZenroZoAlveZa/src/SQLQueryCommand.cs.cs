@@ -7,7 +7,7 @@ using System.Data.OracleClient;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.SystemUI;
 using ESRI.ArcGIS.Controls;
-using MELVATIAWindows;
+using DCIWindows;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -15,7 +15,6 @@ using System;
 using ComStructEnumLib;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using DevExpress.XtraTabbedMdi;
 using DevExpress.XtraEditors;
 using ZenroZo.Utility;
 using Elredex.Pipe.PipeCheck.BusinessModules;
@@ -33,6 +32,8 @@ namespace ZenroZo.AlveZa
     [ProgId("AlveZa.SQLQueryCommand")]
     public class SQLQueryCommand : BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+
         /// <summary>
         /// Only one query window is kept open at a time; OnClick checks this field before creating
         /// a new one.

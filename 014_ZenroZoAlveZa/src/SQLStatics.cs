@@ -21,6 +21,8 @@ namespace ZenroZo.AlveZa
     /// </summary>
     public class SelectionQueryCommand : ESRI.ArcGIS.ADF.BaseClasses.BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+
         private SQLStatics pSQLStatic;
 
         //构造函数
@@ -64,6 +66,14 @@ namespace ZenroZo.AlveZa
     /// </summary>
     public class PipeLinePolygon : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        private IFeatureLayer pLayer;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
 
         private bool isAllLayers;
 
@@ -101,11 +111,11 @@ namespace ZenroZo.AlveZa
             Global.CheckButtonName = "PipeLinePolygon";
             // The layer scope is read from the global select option on each click, so changing
             // that option takes effect the next time the tool is chosen.
-            if (Global.g_SelectOption == melvatiaSelectOption.AllLayer)   //对所有图层有效
+            if (Global.g_SelectOption == dciSelectOption.AllLayers)   //对所有图层有效
             {
                 isAllLayers = true;
             }
-            else if (Global.g_SelectOption == melvatiaSelectOption.ActivatedLayer)   //对当前图层进行操作
+            else if (Global.g_SelectOption == dciSelectOption.CurrentLayerOnly)   //对当前图层进行操作
             {
                 isAllLayers = false;
                 // In active-layer mode the layer is taken at click time and is not refreshed if
@@ -182,6 +192,14 @@ namespace ZenroZo.AlveZa
     /// </summary>
     public class PipeLineBufferSearch : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        private IFeatureLayer pLayer;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
         private bool isAllLayers;
 
         private SQLStatics pSQLStatic;
@@ -215,7 +233,7 @@ namespace ZenroZo.AlveZa
         {
             Global.OutputMessage(this, "线缓冲查询 ： 在需要查询的区域画线查询");
 
-            if (Global.g_SelectOption == melvatiaSelectOption.AllLayer)   //对所有图层有效
+            if (Global.g_SelectOption == dciSelectOption.AllLayers)   //对所有图层有效
             {
                 isAllLayers = true;
             }
@@ -295,6 +313,8 @@ namespace ZenroZo.AlveZa
     /// </summary>
     public class FullExtentStaticNew : ESRI.ArcGIS.ADF.BaseClasses.BaseCommand, ESRI.ArcGIS.SystemUI.ICommandSubType
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+
         private string m_Name;
         public FullExtentStaticNew()
         {
@@ -367,7 +387,14 @@ namespace ZenroZo.AlveZa
 
     public class UnitYSStaticCommand : ESRI.ArcGIS.ADF.BaseClasses.BaseCommand
     {
-        private MELVATIAWindows.Form_UnitQuery frm;
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
+        private Form_UnitQuery frm;
 
         //构造函数
         public UnitYSStaticCommand()
@@ -383,14 +410,14 @@ namespace ZenroZo.AlveZa
         public override void OnClick()
         {
             Global.OutputMessage(this, "单位统计： 统计单位附近一定半径内的管线附属设施（支持拼音首字母查询，回车确定）");
-            frm = new MELVATIAWindows.Form_UnitQuery(m_pMapControl);
+            frm = new Form_UnitQuery(m_pMapControl);
             // The key field and layer are looked up from index configuration under the same index
             // name for the current pipe database, so both must be configured for that database.
             frm.KeyFieldName = Chi2EngConversion.GetInstance.GetIndexManageField("单位索引定位", Global.PipeDataBaseId);
             frm.LayerName = Chi2EngConversion.GetInstance.GetIndexManageLayer("单位索引定位", Global.PipeDataBaseId);
             frm.CaptionLabel = "单位统计";
             // Statistics run only when the form raises its select event, not when it closes.
-            frm.SelectMessage += new MELVATIAWindows.Form_UnitQuery.OKEventHandler(frmTF_SelectMessage);
+            frm.SelectMessage += new Form_UnitQuery.OKEventHandler(frmTF_SelectMessage);
             frm.Owner = Global.SysMainFrm;
             frm.Show();
 

@@ -10,14 +10,13 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using DevExpress.XtraEditors;
-using MELVATIAWindows;
+using DCIWindows;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraTabbedMdi;
 using ZenroZo.Utility;
 using ZenroZo.FrameWork;
 
@@ -31,9 +30,16 @@ namespace ZenroZo.AlveZa
     [ProgId("AlveZa.TFYSStaticCommand")]
     public class TFYSStaticCommand : BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_MapControl;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_MapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
         //从窗体获取查询几何体和反映用户是否点击了"统计"按钮键的标识
 
-        private MELVATIAWindows.Form_TFQuery frm;
+        private DCIWindows.Form_TFQuery frm;
 
         /// <summary>
         /// This command uses the same sheet form as TFStatisticCommand, but it sends the result to
@@ -56,7 +62,7 @@ namespace ZenroZo.AlveZa
             frm = new Form_TFQuery(m_MapControl);
             frm.Owner = (Form)Global.SysMainFrm;
             frm.OkButtonName = "统计(&T)";
-            frm.SelectMessage += new MELVATIAWindows.Form_TFQuery.OKEventHandler(frmTF_SelectMessage);
+            frm.SelectMessage += new DCIWindows.Form_TFQuery.OKEventHandler(frmTF_SelectMessage);
             frm.Show();
         }
         #endregion

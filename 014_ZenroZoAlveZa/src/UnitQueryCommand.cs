@@ -4,7 +4,7 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.ADF.BaseClasses;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Carto;
-using MELVATIAWindows;
+using DCIWindows;
 using ZenroZo.FrameWork;
 using ZenroZo.Utility;
 
@@ -15,6 +15,13 @@ namespace ZenroZo.AlveZa
     /// </summary>
     public class UnitQueryCommand : BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
         private Form_UnitQuery frm = null;
 
         public UnitQueryCommand()

@@ -1,4 +1,4 @@
-using MELVATIAWindows;
+using DCIWindows;
 using ESRI.ArcGIS.ADF.BaseClasses;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Display;
@@ -13,6 +13,13 @@ namespace ZenroZo.AlveZa
     /// </summary>
     public class UnitStaticCommand : BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
         private Form_UnitQuery frm;
 
         public UnitStaticCommand()
@@ -23,7 +30,7 @@ namespace ZenroZo.AlveZa
         public override void OnClick()
         {
             FrameWork.Global.OutputMessage(this, "单位统计： 统计单位附近一定半径内的数据数量（支持拼音首字母查询，回车确定）");
-            this.frm = new Form_UnitQuery((IMapControlDefault)base.m_pMapControl);
+            this.frm = new Form_UnitQuery((IMapControlDefault)this.m_pMapControl);
             frm.KeyFieldName = Utility.Chi2EngConversion.GetInstance.GetIndexManageField("单位索引定位", ZenroZo.FrameWork.Global.PipeDataBaseId);
             frm.LayerName = Utility.Chi2EngConversion.GetInstance.GetIndexManageLayer("单位索引定位", ZenroZo.FrameWork.Global.PipeDataBaseId);
             frm.CaptionLabel = "单位统计";
@@ -38,7 +45,7 @@ namespace ZenroZo.AlveZa
             // QueryGeometry is kept globally so later redraws can repaint it after this handler
             // returns.
             ZenroZo.FrameWork.Global.QueryGeometry = (IGeometry)this.frm.ResultGeometry;
-            base.m_pMapControl.FlashShape(ZenroZo.FrameWork.Global.QueryGeometry, 3, 300, null);
+            this.m_pMapControl.FlashShape(ZenroZo.FrameWork.Global.QueryGeometry, 3, 300, null);
             ZenroZo.FrameWork.Global.DrawSymbol(ZenroZo.FrameWork.Global.QueryGeometry);
 
             // Only the geo-selection phase is redrawn; the AfterDraw handler paints QueryGeometry

@@ -3,13 +3,20 @@ using ESRI.ArcGIS.ADF.CATIDs;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
-using MELVATIAWindows;
+using DCIWindows;
 using ZenroZo.Utility;
 using ZenroZo.FrameWork;
 namespace ZenroZo.AlveZa
 {
 	public partial class XMQueryCommand : BaseCommand
 	{
+		private ESRI.ArcGIS.Controls.IMapControlDefault m_MapControl;
+		public override void OnCreate(object hook)
+		{
+			if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+				m_MapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+		}
+
         private Form_XMQuery frm = null;
 
 		public XMQueryCommand()
@@ -30,7 +37,7 @@ namespace ZenroZo.AlveZa
             frm.FeatureClassName = Chi2EngConversion.GetInstance.GetIndexManageLayer("更新范围索引定位", Global.PipeDataBaseId);
  			frm.FormName = "项目查询";
             frm.Owner = Global.SysMainFrm; 
-            frm.SelectMessage += new MELVATIAWindows.Form_XMQuery.OKEventHandler(frmTF_SelectMessage);
+            frm.SelectMessage += new DCIWindows.Form_XMQuery.OKEventHandler(frmTF_SelectMessage);
             frm.Show();
         }
         /// <summary>

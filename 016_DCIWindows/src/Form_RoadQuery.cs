@@ -224,11 +224,70 @@ namespace DCIWindows
 					return;
 				}
 
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor) ;
+				ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor) ;
 			}
 			catch(Exception ex)
 			{
 				XtraMessageBox.Show(ex.Message,"查询路名");
+			}
+		}
+
+		//选中道路：定位该道路，并列出与之相交的道路（同名道路合并为一项）
+		private void listView_QueryResult_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			ListViewItem item = this.listView_QueryResult.GetItemAt(e.X,e.Y);
+			if(item == null)
+				return;
+			try
+			{
+				m_RoadGeometry = item.Tag as IGeometry;
+				m_JCKGeometry = null;
+				if(checkEdit_Move.Checked)
+				{
+					m_pMapControl.Extent = m_RoadGeometry.Envelope;
+					System.Windows.Forms.Application.DoEvents();
+				}
+				m_pMapControl.FlashShape(m_RoadGeometry,3,300,pLineSymbol);
+
+				// A crossing road is one within 2 map units of the chosen road, the same tolerance
+				// the junction is computed with.
+				listView_JCK.Items.Clear();
+				ISpatialFilter pFilter = new SpatialFilterClass();
+				pFilter.Geometry = (m_RoadGeometry as ITopologicalOperator).Buffer(2);
+				pFilter.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+				pFilter.WhereClause = ZenroZo.FrameWork.Global.CurVersionWhereClause;
+				IFeatureCursor pFeatureCursor = m_RoadFeatureClass.Search(pFilter, false);
+				int FieldIndex = m_RoadFeatureClass.FindField(m_KeyFieldName);
+				IFeature pFeature = pFeatureCursor.NextFeature();
+				while(pFeature != null)
+				{
+					string strFieldValue = pFeature.get_Value(FieldIndex).ToString().Trim();
+					if(strFieldValue != "" && strFieldValue != item.Text.Trim())
+					{
+						ListViewItem jckItem = null;
+						foreach(ListViewItem aItem in listView_JCK.Items)
+						{
+							if(aItem.Text == strFieldValue)
+								jckItem = aItem;
+						}
+						if(jckItem == null)
+						{
+							jckItem = new ListViewItem(strFieldValue);
+							jckItem.Tag = pFeature.ShapeCopy;
+							listView_JCK.Items.Add(jckItem);
+						}
+						else
+						{
+							jckItem.Tag = (jckItem.Tag as ITopologicalOperator).Union(pFeature.ShapeCopy);
+						}
+					}
+					pFeature = pFeatureCursor.NextFeature();
+				}
+				ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
+			}
+			catch(Exception ex)
+			{
+				XtraMessageBox.Show(ex.Message);
 			}
 		}
 

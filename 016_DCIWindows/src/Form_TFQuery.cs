@@ -82,6 +82,18 @@ namespace DCIWindows
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The map is kept for Locate and the two pick buttons; its mouse-down goes to
+        /// pMapEvents_OnMouseDown, which tracks the shape while a pick button is active.
+        /// </summary>
+        public Form_TFQuery(IMapControlDefault pMapControl)
+            : this()
+        {
+            m_pMapControl = pMapControl;
+            pMapEvents = pMapControl as IMapControlEvents2_Event;
+            pMapEvents.OnMouseDown += new IMapControlEvents2_OnMouseDownEventHandler(pMapEvents_OnMouseDown);
+        }
+
         #endregion
 
         #region 窗体事件
@@ -329,6 +341,50 @@ namespace DCIWindows
         }
 
         /// <summary>
+        /// Puts the key values of current sheets that intersect the drawn shape into the text box
+        /// as a comma list, replacing any earlier text.
+        /// </summary>
+        private void GetIndexByMouseDown(IGeometry bufply)//选择查询
+        {
+            if (comboBoxEdit_DataBase.SelectedIndex == -1)
+            {
+                XtraMessageBox.Show("请先选择图层,在进行选择!");
+                return;
+            }
+
+            string buglist = "";
+            arrayList = new System.Collections.ArrayList();
+
+            if (bufply != null)
+            {
+                ISpatialFilter SF = new SpatialFilterClass();
+                SF.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+                SF.Geometry = bufply;
+                SF.WhereClause = ComClass.p_endtime + "='99999999999999'";
+                SF.SearchOrder = esriSearchOrder.esriSearchOrderSpatial;
+                try
+                {
+                    IFeatureCursor pFeatCur = m_FeatureClass.Search(SF, false); //搜索制定的feature
+                    IFeature pFeature = pFeatCur.NextFeature();
+                    while (pFeature != null)
+                    {
+                        arrayList.Add(pFeature.get_Value(pFeature.Fields.FindField(m_KeyField)).ToString());
+                        pFeature = pFeatCur.NextFeature();
+                    }
+                }
+                catch
+                {
+                }
+                for (int i = 0; i < arrayList.Count; i++)
+                {
+                    buglist = buglist + arrayList[i].ToString() + ",";
+                }
+                this.textBox_TF.Text = buglist.TrimEnd(',');
+                m_pMapControl.ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeoSelection, null, null);
+            }
+        }
+
+        /// <summary>
         /// Returns the feature id for one sheet number among rows whose end time is
         /// '99999999999999' or null, or -1 when there is no such row. Only the first matching row
         /// is read.
@@ -380,8 +436,7 @@ namespace DCIWindows
         /// Merges the outlines of the chosen sheets into one geometry. In typed mode the text is
         /// split on commas; in list mode the ticked items are used. A name that has no current
         /// feature is added to buglist as one line and otherwise skipped. The result is null when
-        /// nothing was found or no input was given. In list mode, if the first ticked sheet is
-        /// missing, the rest are never looked up.
+        /// nothing was found or no input was given.
         /// </summary>
         private IGeometry get_Union(ref string buglist)
         {
@@ -429,28 +484,25 @@ namespace DCIWindows
             {
                 if (checkedList_TF.CheckedItems.Count > 0)
                 {
-                    TUFU = checkedList_TF.CheckedItems[0].ToString();
-                    LineNum = get_featureid(TUFU);
-                    if (LineNum > -1)
+                    for (int i = 0; i < checkedList_TF.CheckedItems.Count; i++)
                     {
-                        tempGeometry = m_FeatureClass.GetFeature(LineNum).ShapeCopy;
-                        for (int i = 1; i < checkedList_TF.CheckedItems.Count; i++)
+                        TUFU = checkedList_TF.CheckedItems[i].ToString();
+                        LineNum = get_featureid(TUFU);
+                        if (LineNum > -1)
                         {
-                            TUFU = checkedList_TF.CheckedItems[i].ToString();
-                            LineNum = get_featureid(TUFU);
-                            if (LineNum > -1)
+                            if (tempGeometry == null)
                             {
-                                tempGeometry = (tempGeometry as ITopologicalOperator).Union(m_FeatureClass.GetFeature(LineNum).ShapeCopy);
+                                tempGeometry = m_FeatureClass.GetFeature(LineNum).ShapeCopy;
                             }
                             else
                             {
-                                buglist = buglist + "图幅 " + checkedList_TF.CheckedItems[i].ToString() + " 不存在\r\n";
+                                tempGeometry = (tempGeometry as ITopologicalOperator).Union(m_FeatureClass.GetFeature(LineNum).ShapeCopy);
                             }
                         }
-                    }
-                    else
-                    {
-                        buglist = buglist + "图幅 " + checkedList_TF.CheckedItems[0].ToString() + " 不存在\r\n";
+                        else
+                        {
+                            buglist = buglist + "图幅 " + checkedList_TF.CheckedItems[i].ToString() + " 不存在\r\n";
+                        }
                     }
                 }
                 else

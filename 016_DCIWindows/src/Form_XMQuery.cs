@@ -275,7 +275,7 @@ namespace DCIWindows
                     }
                     
                 }
-                // When nothing matched, the method returns before ReleaseComObject, so the cursor
+                // When nothing matched, the method returns before ReleaseCOMObject, so the cursor
                 // is released only when there are hits.
                 if (lItems.Count > 0)
                 {
@@ -285,7 +285,7 @@ namespace DCIWindows
                 }
                 else
                     return;
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
             catch (System.Exception ex)
             {               
@@ -406,9 +406,10 @@ namespace DCIWindows
             // FormName is applied as the caption at load, so it must be set before Show, or the
             // caption is set to that unset value.
             this.Text = m_FormName;
-            // FeatureClassName must be set before the form loads. The cast assumes GetSDELayer
-            // returns an IFeatureLayer.
-            pFeatureClass = ((IFeatureLayer)ZenroZo.FrameWork.Global.GetSDELayer(m_FeatureName)).FeatureClass;
+            // FeatureClassName must be set before the form loads. A layer that is not loaded
+            // leaves no feature class.
+            IFeatureLayer pFeatureLayer = ZenroZo.FrameWork.Global.GetSDELayer(m_FeatureName);
+            pFeatureClass = pFeatureLayer == null ? null : pFeatureLayer.FeatureClass;
             if (pFeatureClass == null)
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show("请加载相应的图层，以作分析！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -777,7 +777,7 @@ namespace ZenroZo.FrameWork
         /// <param name="pOutLineWidth">边线宽度</param>
         /// <param name="pOutLineRgbColor">边线颜色</param>
         /// <returns></returns>
-        public static IElement AddPolygonElement(IPolygon pPolygon, string pElementName, int Transparency, IRgbColor pFillRgbColor,double pOutLineWidth, IRgbColor pOutLineRgbColor)
+        public static IElement AddPolygonElement(IPolygon pPolygon, string pElementName, int Transparency, IRgbColor pFillRgbColor,double pOutLineWidth = 1, IRgbColor pOutLineRgbColor = null)
         {
             IElement pEle = new PolygonElementClass();  //具体的
             pEle.Geometry = pPolygon;
@@ -831,7 +831,7 @@ namespace ZenroZo.FrameWork
         /// <param name="pAngle">旋转角度</param>
         /// <param name="pScale">是否可以缩放</param>
         /// <returns></returns>
-        public static IElement AddTextElement(IPoint pPoint, string text, string pElementName, double pSize, IRgbColor pRgbColor, esriTextHorizontalAlignment Align, double pAngle, bool pScale)
+        public static IElement AddTextElement(IPoint pPoint, string text, string pElementName, double pSize, IRgbColor pRgbColor, esriTextHorizontalAlignment Align, double pAngle = 0, bool pScale = true)
         {
 
             if (pRgbColor == null)

@@ -219,7 +219,7 @@ namespace MarkerLib
 
                 // A Graphics is wrapped round the ArcObjects device context for this call only and
                 // disposed after drawing; coordinates are in pixels.
-                Graphics m_Graph = Graphics.FromHdc(new IntPtr(m_hDC));
+                Graphics m_Graph = DeviceContexts.Get(m_hDC);
                 if (m_Graph != null)
                     m_Graph.PageUnit = GraphicsUnit.Pixel;
                 m_Paint.Graph = m_Graph;

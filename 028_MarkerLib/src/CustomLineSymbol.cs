@@ -148,9 +148,9 @@ namespace MarkerLib
                 {
                     System.Console.Write("【{0}】类必须重载GetGraphParts方法", this.m_SymbolProperty.GetType().FullName);
                 }
-                // The Graphics wraps the device context ArcGIS passed in, so it is disposed here
-                // but the HDC itself is not released.
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromHdc((System.IntPtr)m_hDC);
+                // The Graphics of the device context passed in is disposed here, but the HDC
+                // itself is not released.
+                System.Drawing.Graphics g = ESRI.ArcGIS.Display.DeviceContexts.Get(m_hDC);
                 if (g != null)
                     g.PageUnit = System.Drawing.GraphicsUnit.Pixel;
                 m_Paint.Graph = g;
@@ -177,7 +177,7 @@ namespace MarkerLib
                 // 1.5 pt. A narrow hit area like this does not cover the start glyph or the
                 // arrowhead.
                 double dbPaintWidth = Common.GetMapLength(displayTransform, 3.0) / 4.0;
-                MarkerLib.Classes.ArcgisCalculate.GetPolygon(Geometry as IPolyline, 2 * dbPaintWidth, ref boundary);
+                MarkerLib.ArcgisCalculate.GetPolygon(Geometry as IPolyline, 2 * dbPaintWidth, ref boundary);
 
             }
         }

@@ -196,7 +196,7 @@ namespace MarkerLib
 
                 // Draw uses the device context stored by SetupDC, so it must be called between
                 // SetupDC and ResetDC. The geometry argument is not used.
-                m_Paint.Graph = Graphics.FromHdc((IntPtr)m_hDC);
+                m_Paint.Graph = DeviceContexts.Get(m_hDC);
                 if (m_Paint.Graph != null)
                     m_Paint.Graph.PageUnit = GraphicsUnit.Pixel;
                 m_Paint.DrawSymbol();

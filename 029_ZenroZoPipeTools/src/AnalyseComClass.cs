@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using ESRI.ArcGIS.NetworkAnalysis;
 using ZenroZo.Utility;
 using ESRI.ArcGIS.esriSystem;
 using ZenroZo.FrameWork;

@@ -6,7 +6,6 @@ using ESRI.ArcGIS.SystemUI;
 using DevExpress.XtraEditors;
 using ZenroZo.Utility;
 using ZenroZo.FrameWork;
-using MELVATIAEdit.Classes;
 using ESRI.ArcGIS.ADF.BaseClasses;
 #endregion
 
@@ -17,6 +16,8 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class CZGJGFCommand : BaseCommand
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_MapControl;
         public CZGJGFCommand() {
             m_MapControl = null;
         }

@@ -24,6 +24,10 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class CZJJTool : BaseTool
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        private ESRI.ArcGIS.Geodatabase.IFeature m_FirstFeature;
+        private System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature> m_ListFeature;
         // 定义保存首个管线对象name的全局变量
         private string m_FirstLayerName;
 

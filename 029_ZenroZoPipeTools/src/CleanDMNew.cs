@@ -21,6 +21,8 @@ namespace ZenroZo.PipeTools
     [ProgId("DCIPipe.CleanDMNew")]
     public partial class CleanDMNew : BaseCommand, ICommandSubType
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_MapControl;
         private string m_ElementName;
 
         public CleanDMNew()

@@ -16,6 +16,9 @@ namespace ZenroZo.PipeTools
 {
     public partial class FTSDTool : BaseTool
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        private System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature> m_ListRoad;
         /// <summary>
         /// One result form is reused across clicks and recreated only after the user closes it.
         /// </summary>

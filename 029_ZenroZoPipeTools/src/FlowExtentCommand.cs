@@ -6,6 +6,8 @@ namespace ZenroZo.PipeTools
 {
     public partial class FlowExtentCommand : BaseCommand
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         /// <summary>
         /// This command analyses flow direction only for drainage pipes within the map extent
         /// visible when it is clicked.

@@ -16,6 +16,8 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class FlowFullExtentCommand : BaseCommand
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         public FlowFullExtentCommand()
         {
             m_pMapControl = null;

@@ -12,7 +12,6 @@ using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Display;
-using ESRI.ArcGIS.NetworkAnalysis;
 using ESRI.ArcGIS.SystemUI;
 using System.Drawing;
 
@@ -30,6 +29,8 @@ namespace ZenroZo.PipeTools
     [ProgId("PipeTools.HDMTool")]
     public partial class HDMTool : BaseTool
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault clMapControl;
         /// <summary>
         /// Set while building the pipe list, and passed to HDMElement.
         /// </summary>

@@ -8,6 +8,8 @@ namespace ZenroZo.PipeTools
 {
     public partial class InitNetCommand : BaseCommand
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         public InitNetCommand()
         {
             m_pMapControl = null;

@@ -7,6 +7,8 @@ namespace ZenroZo.PipeTools
 {
     public class PWFXTool : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
 
         public PWFXTool()
         {

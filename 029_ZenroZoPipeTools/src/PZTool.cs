@@ -9,8 +9,6 @@ using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.DataSourcesGDB;
 using ComStructEnumLib;
-using ESRI.ArcGIS.NetworkAnalysis;
-using ESRI.ArcGIS.GeoDatabaseDistributed;
 using ZenroZo.FrameWork;
 using ZenroZo.Utility;
 
@@ -21,6 +19,10 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class PZTool : BaseTool
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        private ESRI.ArcGIS.Geodatabase.IFeature m_FirstFeature;
+        private System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature> m_ListFeature;
         public PZTool()
         {
             m_pMapControl = null;

@@ -18,13 +18,16 @@ using ZenroZo.Utility;
 using DevExpress.XtraEditors;
 using System.Runtime.InteropServices;
 using System.Data.OleDb;
-using ZenroZo.PipeTools.frmView;
 using stdole;
 
 namespace ZenroZo.PipeTools
 {
     public partial class PZToolNew : BaseTool
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
+        private System.Collections.Generic.List<NameAndFeature> m_ListFeature;
+        private System.Collections.Generic.Dictionary<ESRI.ArcGIS.Geodatabase.IFeature, System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature>> FeatureGroup;
         Dictionary<int, List<pipenode>> ListPipeNode;
         private string m_LayerName = "";
 

@@ -6,6 +6,8 @@ namespace ZenroZo.PipeTools
 {
     public partial class SPGJGFUPDATECommand : BaseCommand
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_MapControl;
         /// <summary>
         /// This command opens the editor for the horizontal clearance standards.
         /// </summary>

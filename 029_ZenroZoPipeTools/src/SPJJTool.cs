@@ -18,6 +18,9 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class SPJJTool : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Geodatabase.IFeature m_FirstFeature;
+        private ESRI.ArcGIS.Geodatabase.IFeature m_SecondFeature;
         ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl = null;
         /// <summary>
         /// 创建 SPJJTool实例，并对变量m_pMapControl赋值

@@ -16,6 +16,9 @@ namespace ZenroZo.PipeTools
 {
     public partial class ZDMTool : BaseTool
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault clMapControl;
+        private System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature> m_ListFeature;
         /// <summary>
         /// NewOrOld is compared with "ZdmNew": that value draws the section on the map as graphics,
         /// any other value opens it in a separate viewer form. It is also the key checked against

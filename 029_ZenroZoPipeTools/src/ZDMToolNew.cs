@@ -21,6 +21,9 @@ namespace ZenroZo.PipeTools
 {
     public partial class ZDMToolNew : ESRI.ArcGIS.ADF.BaseClasses.BaseTool, ESRI.ArcGIS.SystemUI.ICommandSubType
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private ESRI.ArcGIS.Controls.IMapControlDefault clMapControl;
+        private System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature> m_ListFeature;
         /// <summary>
         /// Layer of the first picked pipe; later Ctrl-clicks only search this layer, and GetResult
         /// runs only while it is non-null.

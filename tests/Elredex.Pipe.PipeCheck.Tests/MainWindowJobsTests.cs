@@ -121,6 +121,20 @@ namespace Elredex.Pipe.PipeCheck.Tests
             });
         }
 
+        /// <summary>Presses OK on the next <paramref name="count"/> message boxes.</summary>
+        private static void AnswerMessages(int count)
+        {
+            Form last = null;
+            WhenShown(f =>
+            {
+                Button ok = All(f).OfType<Button>().FirstOrDefault(b => b.Text == "OK" || b.Text == "确定");
+                if (ok == null || f == last) return false;
+                last = f;
+                ok.PerformClick();
+                return --count == 0;
+            });
+        }
+
         private void OpenSurvey()
         {
             AnswerFileDialog(survey);
@@ -308,6 +322,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
         {
             OpenSurvey();
             AnswerFileDialog(Path.Combine(dir, "map.mdb"));
+            AnswerMessages(2); // 管线成图完成; the log it then opens has no viewer here (请重新打开点线表)
             ClickRibbon("PipeMapCommand");
             IMap map = ZenroZo.FrameWork.Global.MapControl.Map;
             SelectCatalog();

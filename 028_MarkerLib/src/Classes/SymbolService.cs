@@ -199,7 +199,7 @@ namespace MarkerLib.Classes
 
                         lp.OutLineColor = Converter.FromRGBColor(outline.Color as IRgbColor);
                         lp.OutLineWidth = (int)outline.Width;
-                        lp.OutLineStyle = (esriSimpleLineStyle)outline.Style;
+                        lp.OutLineStyle = (LineStyle)outline.Style;
                     }
 
                     if (line.get_Layer(i) is IMarkerLineSymbol)
@@ -241,7 +241,7 @@ namespace MarkerLib.Classes
                 if (outline != null)
                 {
                     fp.OutLineWidth = outline.Width;
-                    fp.OutLineStyle = (esriSimpleLineStyle)outline.Style;
+                    fp.OutLineStyle = (LineStyle)outline.Style;
                     fp.OutLineColor = Converter.FromRGBColor(outline.Color as IRgbColor);
                 }
 
@@ -344,7 +344,7 @@ namespace MarkerLib.Classes
                     outline.Color = Converter.ToRGBColor(lsp.OutLineColor);
                     // Widths are truncated to integers here, for example 1.5 becomes 1.
                     outline.Width = (int)lsp.OutLineWidth;
-                    outline.Style = lsp.OutLineStyle;
+                    outline.Style = (esriSimpleLineStyle)lsp.OutLineStyle;
 
                     if (line.get_Layer(1) is ISimpleLineSymbol)
                     {
@@ -352,7 +352,7 @@ namespace MarkerLib.Classes
 
                         newline.Color = Converter.ToRGBColor(lsp.Color);
                         newline.Width = (int)lsp.Width;
-                        newline.Style = lsp.Style;
+                        newline.Style = (esriSimpleLineStyle)lsp.Style;
 
                         line.ClearLayers();
                         line.AddLayer(outline as ILineSymbol);
@@ -377,7 +377,7 @@ namespace MarkerLib.Classes
 
                     newline.Color = Converter.ToRGBColor(lsp.OutLineColor);
                     newline.Width = (int)lsp.OutLineWidth;
-                    newline.Style = lsp.OutLineStyle;
+                    newline.Style = (esriSimpleLineStyle)lsp.OutLineStyle;
 
                     IMarkerLineSymbol outline = line.get_Layer(0) as IMarkerLineSymbol;
 
@@ -409,7 +409,7 @@ namespace MarkerLib.Classes
                 ISimpleLineSymbol outline = fill.Outline as ISimpleLineSymbol;
 
                 outline.Width = fsp.OutLineWidth;
-                outline.Style = fsp.OutLineStyle;
+                outline.Style = (esriSimpleLineStyle)fsp.OutLineStyle;
                 outline.Color = Converter.ToRGBColor(fsp.OutLineColor);
 
                 fill.Color = Converter.ToRGBColor(fsp.Color);
@@ -508,24 +508,21 @@ namespace MarkerLib.Classes
             // Symbols of an unsupported type produce no geometry and return a blank image.
             if (geo != null)
             {
-                // ArcObjects drawing needs a GDI device context. The Graphics object must not be
-                // used between GetHdc and ReleaseHdc.
-                IntPtr hdc = g.GetHdc();
+                // ArcObjects drawing needs a device context: the image's Graphics is registered as one.
+                IntPtr hdc = (IntPtr)DeviceContexts.Register(g);
                 ITransformation transform = CreateTranformationFromHDC(hdc, width, height);
 
-                // The HDC is passed as a 32-bit value, so SetupDC truncates it in a 64-bit
-                // process.
                 sym.SetupDC(hdc.ToInt32(), transform);
                 sym.Draw(geo);
                 // ResetDC must follow Draw before the HDC is released. Otherwise the symbol keeps
                 // a stale device context.
                 sym.ResetDC();
 
-                g.ReleaseHdc(hdc);
+                DeviceContexts.Release(hdc.ToInt32());
                 Application.DoEvents();
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(env);
+            ComReleaser.ReleaseCOMObject(env);
 
             g.Dispose();
 
@@ -547,18 +544,18 @@ namespace MarkerLib.Classes
             IGeometry geo = CreateGeometryFromSymbol(sym, env);
             if (geo != null)
             {
-                IntPtr hdc = g.GetHdc();
+                IntPtr hdc = (IntPtr)DeviceContexts.Register(g);
                 ITransformation transform = CreateTranformationFromHDC(hdc, width, height);
 
                 sym.SetupDC(hdc.ToInt32(), transform);
                 sym.Draw(geo);
                 sym.ResetDC();
 
-                g.ReleaseHdc(hdc);
+                DeviceContexts.Release(hdc.ToInt32());
                 Application.DoEvents();
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(env);
+            ComReleaser.ReleaseCOMObject(env);
 
             g.Dispose();
 
@@ -696,7 +693,7 @@ namespace MarkerLib.Classes
                 // The layer must support IGeoFeatureLayer, otherwise the cast throws and the error
                 // is shown.
                 IGeoFeatureLayer pGeoFeatureLayer = (IGeoFeatureLayer)pFeatureLayer;
-                pGeoFeatureLayer.Renderer = pSimpleRenderer;
+                pGeoFeatureLayer.Renderer = (IFeatureRenderer)pSimpleRenderer;
                 Console.WriteLine("符号化：" + pFeatureLayer.Name + "End Symbol:" + DateTime.Now.ToString());
                 return true;
             }
@@ -759,7 +756,7 @@ namespace MarkerLib.Classes
                 //3.6设置要素图层的Renderer
                 IGeoFeatureLayer pGeoFeatureLayer = (IGeoFeatureLayer)pFeatureLayer;
 
-                pGeoFeatureLayer.Renderer = pUniqueValueRenderer;
+                pGeoFeatureLayer.Renderer = (IFeatureRenderer)pUniqueValueRenderer;
 
 
             }
@@ -986,7 +983,7 @@ namespace MarkerLib.Classes
                 pStyleGallery.Clear();
                 //释放外部符号库
                 ComReleaser.ReleaseCOMObject(pEnumStyleGalleryItem);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pEnumStyleGalleryItem);
+                ComReleaser.ReleaseCOMObject(pEnumStyleGalleryItem);
                 return pSymbol;
 
                 #endregion
@@ -1060,7 +1057,7 @@ namespace MarkerLib.Classes
 
                 //释放外部符号库
                 ComReleaser.ReleaseCOMObject(pEnumStyleGalleryItem);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pEnumStyleGalleryItem);
+                ComReleaser.ReleaseCOMObject(pEnumStyleGalleryItem);
                 return pSymbol;
 
                 #endregion
@@ -1144,7 +1141,7 @@ namespace MarkerLib.Classes
                 pStyleGallery.Clear();
                 //释放外部符号库
                 ComReleaser.ReleaseCOMObject(pEnumStyleGalleryItem);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pEnumStyleGalleryItem);
+                ComReleaser.ReleaseCOMObject(pEnumStyleGalleryItem);
                 return pSymbol;
 
                 #endregion
@@ -1192,8 +1189,8 @@ namespace MarkerLib.Classes
 
                             pSimFSym = new SimpleFillSymbolClass();
                             pSimFSym.Color = pColor;
-                            pDefaultFillSymbol = pSimFSym;
-                            pSymbol = pSimFSym;
+                            pDefaultFillSymbol = (ISymbol)pSimFSym;
+                            pSymbol = (ISymbol)pSimFSym;
                         }
                         break;
                     case "Line Symbols":
@@ -1208,8 +1205,8 @@ namespace MarkerLib.Classes
 
                             pSimLSym = new SimpleLineSymbolClass();
                             pSimLSym.Color = pColor;
-                            pDefaultLineSymbol = pSimLSym;
-                            pSymbol = pSimLSym;
+                            pDefaultLineSymbol = (ISymbol)pSimLSym;
+                            pSymbol = (ISymbol)pSimLSym;
                         }
                         break;
                     case "Marker Symbols":
@@ -1224,8 +1221,8 @@ namespace MarkerLib.Classes
 
                             pSimMSym = new SimpleMarkerSymbolClass();
                             pSimMSym.Color = pColor;
-                            pDefaultMarkerSymbol = pSimMSym;
-                            pSymbol = pSimMSym;
+                            pDefaultMarkerSymbol = (ISymbol)pSimMSym;
+                            pSymbol = (ISymbol)pSimMSym;
                         }
                         break;
                     default:
@@ -1507,7 +1504,7 @@ namespace MarkerLib.Classes
             pfont.Name = "宋体";
             pTextSymbol.Font = pfont as stdole.IFontDisp;
 
-            pSymbol = pSimTxtSym;
+            pSymbol = (ISymbol)pSimTxtSym;
             return pSymbol;
         }
         #endregion

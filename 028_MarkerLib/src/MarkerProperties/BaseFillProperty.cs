@@ -165,7 +165,7 @@ namespace MarkerLib.MarkerProperties
 		/// 填充样式
 		/// </summary>
 		[Category("填充属性"), DisplayName("样式"), Description("获取或设置样式")]
-		public ESRI.ArcGIS.Display.FillStyle Style
+		public FillStyle Style
 		{
 			get
 			{
@@ -227,7 +227,7 @@ namespace MarkerLib.MarkerProperties
 		/// </summary>
 		[Category("填充属性"), DisplayName("边线样式"), Description("获取或设置边线样式")]
 		[Browsable(false)]
-		public ESRI.ArcGIS.Display.LineStyle OutLineStyle
+		public LineStyle OutLineStyle
 		{
 			get
 			{

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ESRI.ArcGIS.Display;
-using MarkerLib.ColorHelperItem;
 
 namespace MarkerLib.MarkerProperties
 {

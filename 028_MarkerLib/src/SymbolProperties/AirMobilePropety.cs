@@ -23,7 +23,7 @@ namespace MarkerLib.SymbolProperties
             if (controlPoints.PointCount == 1)
             {
                 IPoint fromPoint = new PointClass();
-                fromPoint = controlPoints.Point[0];
+                fromPoint = controlPoints.get_Point(0);
                 geometry = new PolylineClass();
                 geometry.FromPoint = fromPoint;
                 geometry.ToPoint = mouseMovePoint;

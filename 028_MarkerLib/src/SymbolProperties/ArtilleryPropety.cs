@@ -1,5 +1,4 @@
 using System;
-using MarkerLib.Classes.Symbol;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 using ESRI.ArcGIS.Geometry;
@@ -194,12 +193,12 @@ namespace MarkerLib.SymbolProperties
             crossPath.CloseFigure();
 
             //将每个GraphicPath加入gPartCol
-            MarkerLib.Classes.Symbol.GraphPart graph = new MarkerLib.Classes.Symbol.GraphPart();
+            MarkerLib.GraphPart graph = new MarkerLib.GraphPart();
             graph.GPath = crossPath;
             graph.GType = enumGraphType.Line;
             gPartCol.Add(graph);
 
-            graph = new MarkerLib.Classes.Symbol.GraphPart();
+            graph = new MarkerLib.GraphPart();
             graph.GPath = mainPath;
             graph.GType = enumGraphType.Line;
             gPartCol.Add(graph);
@@ -226,7 +225,7 @@ namespace MarkerLib.SymbolProperties
 
             }
 
-            MarkerLib.Classes.Symbol.GraphPart arrowGp = MapCalculate.DrawArrow(pCurve, pDispTrans, actualPointW, arrowRadio);
+            MarkerLib.GraphPart arrowGp = MapCalculate.DrawArrow(pCurve, pDispTrans, actualPointW, arrowRadio);
             gPartCol.Add(arrowGp);
             return gPartCol;
         }

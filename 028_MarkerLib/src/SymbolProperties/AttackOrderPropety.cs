@@ -7,7 +7,6 @@ using MarkerLib.Classes;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Carto;
 using MarkerLib.SymbolProperties;
-using MarkerLib.LayoutProperties;
 
 /**===================================
  * 建议进攻方向相关属性和方法

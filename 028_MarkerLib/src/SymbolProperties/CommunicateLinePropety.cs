@@ -27,7 +27,7 @@ namespace MarkerLib.SymbolProperties
             if (controlPoints.PointCount == 1)
             {
                 IPoint fromPoint = new PointClass();
-                fromPoint = controlPoints.Point[0];
+                fromPoint = controlPoints.get_Point(0);
                 geometry = new PolylineClass();
                 geometry.FromPoint = fromPoint;
                 geometry.ToPoint = mouseMovePoint;
@@ -90,7 +90,7 @@ namespace MarkerLib.SymbolProperties
                 // pixels vertically of the midpoint; other segments are drawn plain.
                 for (int i = 0; i < points.SegmentCount; i++)
                 {
-                    segment = points.Segment[i];
+                    segment = points.get_Segment(i);
                     fromPoint = segment.FromPoint;
                     toPoint = segment.ToPoint;
                     transformation.FromMapPoint(fromPoint, out fromX, out fromY);

@@ -1,5 +1,4 @@
 using System;
-using MarkerLib.Classes.Symbol;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -80,7 +79,7 @@ namespace MarkerLib.SymbolProperties
             // curves, only their vertices are used here, so the screen shape is straight-edged.
             PointF[] ptfArray = new PointF[pPointCol.PointCount];
             int x, y;
-            MarkerLib.Classes.Symbol.GraphPart graph = new MarkerLib.Classes.Symbol.GraphPart();
+            MarkerLib.GraphPart graph = new MarkerLib.GraphPart();
             graph.GType = enumGraphType.Fill;
             for (int i = 0; i < pPointCol.PointCount; i++)
             {

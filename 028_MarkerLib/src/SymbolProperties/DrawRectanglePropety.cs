@@ -1,5 +1,4 @@
 using System;
-using MarkerLib.Classes.Symbol;
 
 namespace MarkerLib.SymbolProperties
 {

@@ -105,10 +105,10 @@ namespace MarkerLib.SymbolProperties
         /// <param name="trans"></param>
         /// <param name="ratio"></param>
         /// <returns></returns>
-        public override MarkerLib.Classes.Symbol.GraphPartCollections GetGraphParts(ESRI.ArcGIS.Geometry.IGeometry geometry, ESRI.ArcGIS.Geometry.ITransformation trans, float ratio)
+        public override MarkerLib.GraphPartCollections GetGraphParts(ESRI.ArcGIS.Geometry.IGeometry geometry, ESRI.ArcGIS.Geometry.ITransformation trans, float ratio)
         {
             ESRI.ArcGIS.Display.IDisplayTransformation pDispTrans = trans as ESRI.ArcGIS.Display.IDisplayTransformation;
-            MarkerLib.Classes.Symbol.GraphPartCollections gPartCol = new MarkerLib.Classes.Symbol.GraphPartCollections();
+            MarkerLib.GraphPartCollections gPartCol = new MarkerLib.GraphPartCollections();
 
             int x, y;
             ESRI.ArcGIS.Geometry.IPolygon pPolygon = geometry as ESRI.ArcGIS.Geometry.IPolygon;
@@ -150,9 +150,9 @@ namespace MarkerLib.SymbolProperties
             rotateMatrix.RotateAt((float)(rotationAngle), oFrom, MatrixOrder.Append);
             pPath.Transform(rotateMatrix);
 
-            MarkerLib.Classes.Symbol.GraphPart graph = new MarkerLib.Classes.Symbol.GraphPart();
+            MarkerLib.GraphPart graph = new MarkerLib.GraphPart();
             graph.GPath = (GraphicsPath)pPath;
-            graph.GType = MarkerLib.Classes.Symbol.enumGraphType.Fill;
+            graph.GType = MarkerLib.enumGraphType.Fill;
             gPartCol.Add(graph);
             return gPartCol;
         }

@@ -7,7 +7,6 @@ using System.Drawing;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Carto;
 using MarkerLib.SymbolProperties;
-using MarkerLib.LayoutProperties;
 
 /**===================================
  * 直升机输送相关属性和方法

@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Carto;
 using MarkerLib.SymbolProperties;
-using MarkerLib.LayoutProperties;
 
 /**===================================
  * 自行车行军相关属性和方法

@@ -214,7 +214,7 @@ namespace MarkerLib.SymbolProperties
             {
                 val = 0.97;
             }
-            GraphPart part3 = MapCalculate.DrawArrow(curve as IGeometry ,displayTransformation , halfLineWidth ,val );
+            GraphPart part3 = MapCalculate.DrawArrow(curve ,displayTransformation , halfLineWidth ,val );
 
             collection.Add(part3);
 

@@ -3,6 +3,7 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Carto;
 using MarkerLib.Classes;
 using ESRI.ArcGIS.Display;
+using System.Drawing;
 using System.Drawing.Drawing2D;
 namespace MarkerLib.SymbolProperties
 {

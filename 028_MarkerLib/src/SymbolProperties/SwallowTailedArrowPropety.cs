@@ -7,7 +7,6 @@ using System.Drawing;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Carto;
 using System.Drawing.Imaging;
-using MarkerLib.LayoutProperties;
 
 namespace MarkerLib.SymbolProperties
 {

@@ -1,5 +1,4 @@
 using System;
-using MarkerLib.Classes.Symbol;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 using ESRI.ArcGIS.Geometry;
@@ -137,12 +136,12 @@ namespace MarkerLib.SymbolProperties
             secondPath.AddLine(pTempPoint, pTempPoint2);
             secondPath.CloseFigure();
 
-            MarkerLib.Classes.Symbol.GraphPart graph = new MarkerLib.Classes.Symbol.GraphPart();
+            MarkerLib.GraphPart graph = new MarkerLib.GraphPart();
             graph.GPath = mainPath;
             graph.GType = enumGraphType.Line;
             gPartCol.Add(graph);
 
-            graph = new MarkerLib.Classes.Symbol.GraphPart();
+            graph = new MarkerLib.GraphPart();
             // The dash path has no GType set, so it keeps GraphPart's default type.
             graph.GPath = secondPath;
             gPartCol.Add(graph);

@@ -10,6 +10,7 @@ namespace DevExpress.Utils
         private Color backColor = Color.Empty;
         private Color foreColor = Color.Empty;
         private Font font;
+        private readonly AppearanceOptions options = new AppearanceOptions();
 
         public AppearanceObject()
         {
@@ -19,6 +20,8 @@ namespace DevExpress.Utils
         {
             this.owner = owner;
         }
+
+        public AppearanceOptions Options { get { return options; } }
 
         public Color BackColor
         {

@@ -35,6 +35,20 @@ namespace DevExpress.XtraBars
         public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
         public BarItemVisibility Visibility { get { return visibility; } set { visibility = value; OnChanged(); } }
 
+        /// <summary>Every link made to this item, held or not.</summary>
+        internal readonly System.Collections.Generic.List<BarItemLink> AllLinks = new System.Collections.Generic.List<BarItemLink>();
+
+        /// <summary>The links that bars, ribbon groups and menus hold to this item.</summary>
+        public BarItemLinkCollection Links
+        {
+            get
+            {
+                BarItemLinkCollection shown = new BarItemLinkCollection();
+                foreach (BarItemLink l in AllLinks) if (l.Owner != null && l.Owner.Holds(l)) shown.AddShown(l);
+                return shown;
+            }
+        }
+
         public event ItemClickEventHandler ItemClick;
 
         /// <summary>Raised when something shown by the links changes (caption, glyph, state...).</summary>

@@ -10,11 +10,14 @@ namespace DevExpress.XtraBars
         public BarItemLink(BarItem item)
         {
             Item = item;
+            if (item != null) item.AllLinks.Add(this);
         }
 
         public BarItem Item { get; private set; }
         public object Data { get; set; }
         internal BarItemLinkCollection Owner { get; set; }
+        /// <summary>The link collection (bar, ribbon group, menu) that holds this link.</summary>
+        public object LinkedObject { get { return Owner; } }
 
         public bool BeginGroup
         {

@@ -21,6 +21,17 @@ namespace DevExpress.XtraBars
         internal BarItem OwnerItem { get; set; }
 
         public int Count { get { return links.Count; } }
+
+        internal bool Holds(BarItemLink link)
+        {
+            return links.Contains(link);
+        }
+
+        /// <summary>Lists a link without taking it from its owner (BarItem.Links).</summary>
+        internal void AddShown(BarItemLink link)
+        {
+            links.Add(link);
+        }
         public BarItemLink this[int index] { get { return links[index]; } }
 
         public BarItemLink Add(BarItem item)

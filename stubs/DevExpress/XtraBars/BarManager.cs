@@ -38,6 +38,8 @@ namespace DevExpress.XtraBars
         public object Images { get; set; }
         public object LargeImages { get; set; }
         public DevExpress.XtraBars.Docking.DockManager DockManager { get; set; }
+        /// <summary>The strips of the form where bars dock (kept as set: the stand-in docks its bars as ToolStrips).</summary>
+        public List<BarDockControl> DockControls { get; } = new List<BarDockControl>();
 
         /// <summary>The form the bars dock on.</summary>
         public Control Form

@@ -12,6 +12,7 @@ namespace DevExpress.XtraEditors
         public TextEdit()
         {
             TextChanged += (s, e) => EditValueChanged?.Invoke(this, EventArgs.Empty);
+            KeyPress += (s, e) => { if (properties.Mask.MaskType == DevExpress.XtraEditors.Mask.MaskType.Numeric && !char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && e.KeyChar != '.' && e.KeyChar != '-') e.Handled = true; };
         }
 
         public RepositoryItemTextEdit Properties { get { return properties; } }

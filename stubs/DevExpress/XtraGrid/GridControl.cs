@@ -104,6 +104,8 @@ namespace DevExpress.XtraGrid
             DataSet set = source as DataSet;
             if (set != null && string.IsNullOrEmpty(member))
                 return set.Tables.Count > 0 ? set.Tables[0].DefaultView : null;
+            // A data member naming no table of the set (one left from an earlier binding) shows no rows.
+            if (set != null && member.IndexOf('.') < 0 && !set.Tables.Contains(member)) return null;
             return ListBindingHelper.GetList(source, member) as IList;
         }
 

@@ -20,6 +20,13 @@ namespace DevExpress.XtraTab
             set { SelectedIndex = value; }
         }
 
+        /// <summary>The side the page headers show on.</summary>
+        public TabHeaderLocation HeaderLocation
+        {
+            get { return (TabHeaderLocation)Alignment; }
+            set { Alignment = (TabAlignment)value; }
+        }
+
         public event TabPageChangedEventHandler SelectedPageChanged;
 
         public void BeginInit()

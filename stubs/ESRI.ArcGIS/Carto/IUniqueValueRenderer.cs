@@ -21,6 +21,12 @@ namespace ESRI.ArcGIS.Carto
         int ValueCount { get; }
         string get_Value(int index);
         ISymbol get_Symbol(string Value);
+        void set_Symbol(string Value, ISymbol Symbol);
+        string get_Label(string Value);
+        void set_Label(string Value, string Label);
+        string ColorScheme { get; set; }
+        bool get_FieldType(int index);
+        void set_FieldType(int index, bool isString);
     }
 
     public class UniqueValueRendererClass : IUniqueValueRenderer, IFeatureRenderer
@@ -49,6 +55,18 @@ namespace ESRI.ArcGIS.Carto
         }
 
         public int ValueCount { get { return m_values.Count; } }
+
+        private readonly Dictionary<string, string> m_labels = new Dictionary<string, string>();
+        private readonly Dictionary<int, bool> m_fieldIsString = new Dictionary<int, bool>();
+
+        /// <summary>Sets the symbol of a value, adding the value when it is new.</summary>
+        public void set_Symbol(string Value, ISymbol Symbol) { AddValue(Value, null, Symbol); }
+        public string get_Label(string Value) { string l; return Value != null && m_labels.TryGetValue(Value, out l) ? l : null; }
+        public void set_Label(string Value, string Label) { m_labels[Value] = Label; }
+        public string ColorScheme { get; set; }
+        /// <summary>Whether a field's values are text (true unless set).</summary>
+        public bool get_FieldType(int index) { bool b; return !m_fieldIsString.TryGetValue(index, out b) || b; }
+        public void set_FieldType(int index, bool isString) { m_fieldIsString[index] = isString; }
         public string get_Value(int index) { return m_values[index]; }
 
         public ISymbol get_Symbol(string Value)

@@ -1,16 +1,17 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.Display): the stand-in's own table of device-context handles:
-// an int "hDC" (as the code passes it) names a System.Drawing.Graphics being drawn on.
+// an int "hDC" (as the code passes it) names a System.Drawing.Graphics being drawn on. Public so that
+// the code's own symbols (ISymbol.Draw after SetupDC(hDC)) get the Graphics of the hDC they are given.
 using System.Collections.Generic;
 using System.Drawing;
 
 namespace ESRI.ArcGIS.Display
 {
-    internal static class DeviceContexts
+    public static class DeviceContexts
     {
         private static readonly Dictionary<int, Graphics> s_targets = new Dictionary<int, Graphics>();
         private static int s_next = 0x1000;
 
-        internal static int Register(Graphics g)
+        public static int Register(Graphics g)
         {
             lock (s_targets)
             {
@@ -20,7 +21,7 @@ namespace ESRI.ArcGIS.Display
             }
         }
 
-        internal static Graphics Get(int hDC)
+        public static Graphics Get(int hDC)
         {
             lock (s_targets)
             {
@@ -29,7 +30,7 @@ namespace ESRI.ArcGIS.Display
             }
         }
 
-        internal static void Release(int hDC)
+        public static void Release(int hDC)
         {
             lock (s_targets)
             {

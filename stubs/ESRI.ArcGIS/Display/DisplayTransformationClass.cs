@@ -196,6 +196,9 @@ namespace ESRI.ArcGIS.Display
             }
         }
 
+        /// <summary>The scale (1:n) at which symbols are drawn at their own size; 0 when none is set.</summary>
+        public double ReferenceScale { get; set; }
+
         public esriUnits Units { get; set; }
         public double Rotation { get; set; }
         public ISpatialReference SpatialReference { get; set; }

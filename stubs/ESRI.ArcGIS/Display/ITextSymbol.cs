@@ -43,6 +43,22 @@ namespace ESRI.ArcGIS.Display
         public bool RightToLeft { get; set; }
         public ITextBackground Background { get; set; }
 
+        /// <summary>The text's width and height in this symbol's font and size, in map units of the transformation (points without one).</summary>
+        public void GetTextSize(int hDC, ESRI.ArcGIS.Geometry.ITransformation Transformation, string Text, out double xSize, out double ySize)
+        {
+            System.Drawing.FontStyle style = (Font != null && Font.Bold ? System.Drawing.FontStyle.Bold : 0) | (Font != null && Font.Italic ? System.Drawing.FontStyle.Italic : 0);
+            using (System.Drawing.Font f = new System.Drawing.Font(Font == null ? "Arial" : Font.Name, (float)(Size > 0 ? Size : 1), style, System.Drawing.GraphicsUnit.Point))
+            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(1, 1))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
+            {
+                g.PageUnit = System.Drawing.GraphicsUnit.Point;
+                System.Drawing.SizeF sz = g.MeasureString(Text ?? "", f);
+                IDisplayTransformation t = Transformation as IDisplayTransformation;
+                xSize = t == null ? sz.Width : t.FromPoints(sz.Width);
+                ySize = t == null ? sz.Height : t.FromPoints(sz.Height);
+            }
+        }
+
         protected override SymbolBase CloneSymbol()
         {
             return (SymbolBase)MemberwiseClone();

@@ -88,7 +88,39 @@ namespace ESRI.ArcGIS.Display
             Graphics g = DeviceContexts.Get(m_hDC);
             if (g == null || geom == null)
                 return;
+            if (m_symbol != null && !(m_symbol is SymbolBase))
+            {
+                DrawForeign(g, geom, m_symbol);
+                return;
+            }
             GeometryPainter.Paint(g, m_transformation, geom, m_symbol ?? fallback);
+        }
+
+        /// <summary>
+        /// A symbol of the code's own (not one of the stand-in's) draws itself through SetupDC/Draw/ResetDC
+        /// on a device context of its own, an overlay of the device frame (it may dispose the Graphics it
+        /// gets for it), which is then drawn on the display.
+        /// </summary>
+        private void DrawForeign(Graphics g, IGeometry geom, ISymbol sym)
+        {
+            ESRI.ArcGIS.esriSystem.tagRECT f = m_transformation.DeviceFrame;
+            using (Bitmap overlay = new Bitmap(Math.Max(1, f.right - f.left), Math.Max(1, f.bottom - f.top)))
+            {
+                Graphics og = Graphics.FromImage(overlay);
+                int h = DeviceContexts.Register(og);
+                try
+                {
+                    sym.SetupDC(h, m_transformation);
+                    sym.Draw(geom);
+                    sym.ResetDC();
+                }
+                finally
+                {
+                    DeviceContexts.Release(h);
+                    og.Dispose();
+                }
+                g.DrawImageUnscaled(overlay, f.left, f.top);
+            }
         }
 
         public void DrawPoint(IGeometry Point) { Draw(Point, new SimpleMarkerSymbolClass()); }

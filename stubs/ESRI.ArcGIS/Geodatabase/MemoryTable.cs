@@ -198,7 +198,7 @@ namespace ESRI.ArcGIS.Geodatabase
             }
         }
 
-        // A where clause in the form DataTable.Select reads: "quoted" field names become [bracketed] ones.
+        // A where clause in the form DataTable.Select reads: "quoted" field names become [bracketed] ones, length() becomes LEN().
         internal static string Translate(string where)
         {
             if (string.IsNullOrEmpty(where)) return "";
@@ -214,6 +214,12 @@ namespace ESRI.ArcGIS.Geodatabase
                     if (end < 0) { sb.Append(c); continue; }
                     sb.Append('[').Append(where, i + 1, end - i - 1).Append(']');
                     i = end;
+                }
+                else if (!inString && string.Compare(where, i, "length(", 0, 7, StringComparison.OrdinalIgnoreCase) == 0 && (i == 0 || !(char.IsLetterOrDigit(where[i - 1]) || where[i - 1] == '_')))
+                {
+                    // SQL's length() is LEN() in DataTable expressions.
+                    sb.Append("LEN(");
+                    i += 6;
                 }
                 else sb.Append(c);
             }

@@ -156,6 +156,21 @@ namespace ESRI.ArcGIS.Geometry
                 for (int i = 1; i < p.Count; i++) { yield return Tuple.Create(p[i - 1], p[i], d); d += Dist(p[i - 1], p[i]); }
         }
 
+        /// <summary>The line of the given length from the point at that distance along the curve, at right
+        /// angles to the curve there, to its left (the direction of travel turned anticlockwise).</summary>
+        public void QueryNormal(esriSegmentExtension extension, double distanceAlongCurve, bool asRatio, double length, ILine normal)
+        {
+            double len = Length, d = asRatio ? distanceAlongCurve * len : distanceAlongCurve, step = len * 1e-6;
+            IPoint p = new PointClass(), q = new PointClass();
+            QueryPoint(extension, d, false, p);
+            bool atEnd = d + step > len;
+            QueryPoint(extension, atEnd ? d - step : d + step, false, q);
+            double dx = atEnd ? p.X - q.X : q.X - p.X, dy = atEnd ? p.Y - q.Y : q.Y - p.Y, n = Math.Sqrt(dx * dx + dy * dy);
+            IPoint to = new PointClass();
+            to.PutCoords(n == 0 ? p.X : p.X - dy / n * length, n == 0 ? p.Y : p.Y + dx / n * length);
+            normal.PutCoords(p, to);
+        }
+
         public void QueryPoint(esriSegmentExtension extension, double distanceAlongCurve, bool asRatio, IPoint outPoint)
         {
             double len = Length, d = asRatio ? distanceAlongCurve * len : distanceAlongCurve;

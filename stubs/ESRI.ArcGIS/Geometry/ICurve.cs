@@ -13,5 +13,6 @@ namespace ESRI.ArcGIS.Geometry
         void QueryPoint(esriSegmentExtension extension, double distanceAlongCurve, bool asRatio, IPoint outPoint);
         void QueryPointAndDistance(esriSegmentExtension extension, IPoint inPoint, bool asRatio, IPoint outPoint, ref double distanceAlongCurve, ref double distanceFromCurve, ref bool bRightSide);
         void GetSubcurve(double fromDistance, double toDistance, bool asRatio, out ICurve outSubcurve);
+        void QueryNormal(esriSegmentExtension extension, double distanceAlongCurve, bool asRatio, double length, ILine normal);
     }
 }

@@ -5,5 +5,6 @@ namespace ESRI.ArcGIS.Geometry
     {
         void Densify(double maxSegmentLength, double maxDeviation);
         void Generalize(double maxAllowableOffset);
+        void Smooth(double maxAllowableOffset);
     }
 }

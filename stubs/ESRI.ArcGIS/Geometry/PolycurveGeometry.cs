@@ -78,6 +78,35 @@ namespace ESRI.ArcGIS.Geometry
                 part.Points.Clear(); part.Points.AddRange(pts);
             }
         }
+        /// <summary>Replaces each part by a smooth curve through its vertices (a Catmull-Rom spline, 8 points
+        /// per segment; a closed part stays closed).</summary>
+        public void Smooth(double maxAllowableOffset)
+        {
+            foreach (var part in PartList)
+            {
+                var v = part.Points;
+                if (v.Count < 3) continue;
+                bool closed = v[0].SameXY(v[v.Count - 1]);
+                int n = closed ? v.Count - 1 : v.Count;
+                System.Func<int, PointClass> at = i => closed ? v[((i % n) + n) % n] : v[Math.Max(0, Math.Min(n - 1, i))];
+                var pts = new List<PointClass>();
+                int segs = closed ? n : n - 1;
+                for (int i = 0; i < segs; i++)
+                {
+                    PointClass p0 = at(i - 1), p1 = at(i), p2 = at(i + 1), p3 = at(i + 2);
+                    for (int k = 0; k < 8; k++)
+                    {
+                        double t = k / 8.0, t2 = t * t, t3 = t2 * t;
+                        var p = new PointClass();
+                        p.PutCoords(0.5 * (2 * p1.X + (p2.X - p0.X) * t + (2 * p0.X - 5 * p1.X + 4 * p2.X - p3.X) * t2 + (3 * p1.X - p0.X - 3 * p2.X + p3.X) * t3),
+                                    0.5 * (2 * p1.Y + (p2.Y - p0.Y) * t + (2 * p0.Y - 5 * p1.Y + 4 * p2.Y - p3.Y) * t2 + (3 * p1.Y - p0.Y - 3 * p2.Y + p3.Y) * t3));
+                        pts.Add(p);
+                    }
+                }
+                pts.Add(closed ? v[0].CopyPoint() : v[n - 1].CopyPoint());
+                part.Points.Clear(); part.Points.AddRange(pts);
+            }
+        }
         public void Generalize(double maxAllowableOffset)
         {
             foreach (var part in PartList)

@@ -74,10 +74,7 @@ namespace ZenroZo.Pipe3D
             // a click without a drag never starts a rectangle.
             if (m_feedbackEnv == null && Button == 1)
             {
-                // The COM class is created by CLSID and cast to INewEnvelopeFeedback. The cast
-                // fails if that class is not registered.
-                Type classType = Type.GetTypeFromCLSID(new Guid("D2C13E54-4BEA-11D1-B6CC-080009B996CC"));
-                m_feedbackEnv = (INewEnvelopeFeedback)Activator.CreateInstance(classType);
+                m_feedbackEnv = new NewEnvelopeFeedbackClass();
                 m_feedbackEnv.Display = m_pMapControl.ActiveView.ScreenDisplay;
                 // Start must run before any MoveTo, and it uses the anchor from OnMouseDown, not
                 // the current point.

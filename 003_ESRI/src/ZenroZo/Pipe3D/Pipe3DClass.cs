@@ -15,7 +15,7 @@ namespace ZenroZo.Pipe3D
         /// </summary>
         public static void Show3D(ESRI.ArcGIS.Controls.IMapControlDefault pMapControl, ESRI.ArcGIS.Geometry.IGeometry pGeometry, bool bDrawCutLine, System.Collections.ArrayList arrLayers)
         {
-            var f = new frmPipeScene();
+            var f = new frmPipeScene2();
             f.MapControl = pMapControl;
             f.Extent = pGeometry;
             f.DrawLayersArray = arrLayers;
@@ -29,7 +29,7 @@ namespace ZenroZo.Pipe3D
         /// </summary>
         public static void Show3D2(IMapControlDefault pMapControl, string strLyrName, System.Collections.ArrayList arrFeatures)
         {
-            var f = new frmPipeScene();
+            var f = new frmPipeScene2();
             f.MapControl = pMapControl;
             f.ShowFeatures3DView(strLyrName, arrFeatures);
         }
@@ -39,7 +39,7 @@ namespace ZenroZo.Pipe3D
         /// </summary>
         public static void Show3D3(IMapControlDefault pMapControl, System.Collections.ArrayList arrFeatures)
         {
-            var f = new frmPipeScene();
+            var f = new frmPipeScene2();
             f.MapControl = pMapControl;
             f.ShowFeatures3DView(arrFeatures);
         }

@@ -1,9 +1,6 @@
 namespace ZenroZo.Pipe3D {
     using DevExpress.Data;
-    using DevExpress.Data.Filtering;
     using DevExpress.Utils;
-    using DevExpress.Utils.Drawing;
-    using DevExpress.Utils.Menu;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Base;

@@ -11,7 +11,6 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.esriSystem;
 
-using DevExpress.Utils.Menu;
 
 using ZenroZo.Utility;
 using ESRI.ArcGIS.Carto;
@@ -368,7 +367,7 @@ namespace ZenroZo.Pipe3D
 							else
 								AddPointElement(LayerName,objId,PointID,pt, (float)(dDs*1.3),clr,true);
 						}
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(pFCursor);
+						ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFCursor);
 						return true;
 					}
 				}
@@ -669,7 +668,7 @@ namespace ZenroZo.Pipe3D
 							}
 							pFeature = pFeatureCursor.NextFeature();
 						}
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+						ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
 					}
 					else if(sLayerName.IndexOf("道路红线")!=-1)
 					{
@@ -703,7 +702,7 @@ namespace ZenroZo.Pipe3D
 							}
 							pFeature = pFeatureCursor.NextFeature();
 						}
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+						ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
 					}
 					else if(sLayerName.IndexOf("道路中心线")!=-1)
 					{
@@ -753,7 +752,7 @@ namespace ZenroZo.Pipe3D
 							}
 							pFeature = pFeatureCursor.NextFeature();
 						}
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+						ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
 					}
 					else if( sLayerName.IndexOf("管线")>0 && pFeatureClass.ShapeType==esriGeometryType.esriGeometryPolyline)
 					{
@@ -861,7 +860,7 @@ namespace ZenroZo.Pipe3D
 									// pipes.
 									if(pFeature.Class.AliasName.IndexOf("热力")>0)
 										pipeHeight = 0;
-									AddPipeElement(strTableName,pFeature.OID,sPointFeaClassName,spt,ept,(float)dWidth, (float)pipeHeight,color,true);
+									AddPipeElement(sLayerName,pFeature.OID,sPointFeaClassName,spt,ept,(float)dWidth, (float)pipeHeight,color,true);
 								}
 							}
 							catch(Exception exp)
@@ -871,7 +870,7 @@ namespace ZenroZo.Pipe3D
 
 							pFeature = pFeatureCursor.NextFeature();
 						}
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+						ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
 					}
 					pFeatureLayer = pEnumLayer.Next() as IFeatureLayer;  
 				}

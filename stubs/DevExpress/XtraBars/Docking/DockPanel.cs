@@ -26,6 +26,7 @@ namespace DevExpress.XtraBars.Docking
         public Size FloatSize { get; set; } = new Size(250, 300);
         public Point FloatLocation { get; set; }
         public int Index { get; set; }
+        public DockPanelOptions Options { get; } = new DockPanelOptions();
 
         /// <summary>The first ControlContainer child: where the panel's content goes.</summary>
         public ControlContainer ControlContainer

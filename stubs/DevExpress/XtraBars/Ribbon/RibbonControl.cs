@@ -11,6 +11,7 @@ namespace DevExpress.XtraBars.Ribbon
     {
         private readonly BarItems items;
         private readonly RibbonPageCollection pages;
+        private readonly RibbonPageCategoryCollection pageCategories;
         private readonly RepositoryItemCollection repositoryItems = new RepositoryItemCollection();
         private readonly RibbonQuickAccessToolbar toolbar = new RibbonQuickAccessToolbar();
         private readonly BarItemLinkCollection pageHeaderItemLinks = new BarItemLinkCollection();
@@ -30,6 +31,7 @@ namespace DevExpress.XtraBars.Ribbon
         {
             items = new BarItems(item => { item.Ribbon = this; if (item.Id == 0) item.Id = ++MaxItemId; });
             pages = new RibbonPageCollection(this);
+            pageCategories = new RibbonPageCategoryCollection(new RibbonPageCategory(pages));
 
             foreach (ToolStrip s in new[] { appStrip, quickStrip, pageHeaderStrip })
             {
@@ -80,6 +82,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         public BarItems Items { get { return items; } }
         public RibbonPageCollection Pages { get { return pages; } }
+        public RibbonPageCategoryCollection PageCategories { get { return pageCategories; } }
         public RepositoryItemCollection RepositoryItems { get { return repositoryItems; } }
         public RibbonQuickAccessToolbar Toolbar { get { return toolbar; } }
         public BarItemLinkCollection PageHeaderItemLinks { get { return pageHeaderItemLinks; } }

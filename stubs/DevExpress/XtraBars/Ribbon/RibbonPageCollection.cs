@@ -14,6 +14,11 @@ namespace DevExpress.XtraBars.Ribbon
             this.ribbon = ribbon;
         }
 
+        private void ShowPages()
+        {
+            if (ribbon != null) ribbon.ShowPages();
+        }
+
         public int Count { get { return pages.Count; } }
         public RibbonPage this[int index] { get { return pages[index]; } }
         public RibbonPage this[string text] { get { return pages.Find(p => p.Text == text); } }
@@ -21,31 +26,31 @@ namespace DevExpress.XtraBars.Ribbon
         public void Add(RibbonPage page)
         {
             pages.Add(page);
-            ribbon.ShowPages();
+            ShowPages();
         }
 
         public void AddRange(RibbonPage[] newPages)
         {
             pages.AddRange(newPages);
-            ribbon.ShowPages();
+            ShowPages();
         }
 
         public void Insert(int index, RibbonPage page)
         {
             pages.Insert(index, page);
-            ribbon.ShowPages();
+            ShowPages();
         }
 
         public void Remove(RibbonPage page)
         {
             pages.Remove(page);
-            ribbon.ShowPages();
+            ShowPages();
         }
 
         public void Clear()
         {
             pages.Clear();
-            ribbon.ShowPages();
+            ShowPages();
         }
 
         public int IndexOf(RibbonPage page)

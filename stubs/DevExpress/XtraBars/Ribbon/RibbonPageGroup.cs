@@ -7,7 +7,7 @@ namespace DevExpress.XtraBars.Ribbon
 {
     public class RibbonPageGroup : Component
     {
-        private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
+        private readonly RibbonPageGroupItemLinkCollection itemLinks;
         private readonly GroupBox view = new GroupBox();
         private readonly ToolStrip strip = new ToolStrip();
         private string text = "";
@@ -15,6 +15,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         public RibbonPageGroup()
         {
+            itemLinks = new RibbonPageGroupItemLinkCollection(this);
             view.AutoSize = true;
             view.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             view.Padding = new Padding(3, 3, 3, 3);
@@ -39,7 +40,7 @@ namespace DevExpress.XtraBars.Ribbon
         public string Name { get; set; }
         public object Tag { get; set; }
         public Image Glyph { get; set; }
-        public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
+        public RibbonPageGroupItemLinkCollection ItemLinks { get { return itemLinks; } }
         public RibbonPage Page { get; internal set; }
         public RibbonControl Ribbon { get { return Page == null ? null : Page.Ribbon; } }
 

@@ -5,5 +5,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public int MaxLength { get; set; }
         public char PasswordChar { get; set; }
+        public DevExpress.XtraEditors.Mask.MaskProperties Mask { get; } = new DevExpress.XtraEditors.Mask.MaskProperties();
     }
 }

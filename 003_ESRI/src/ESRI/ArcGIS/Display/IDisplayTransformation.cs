@@ -41,6 +41,8 @@ namespace ESRI.ArcGIS.Display
 
 		double ScaleRatio { get; set; }
 
+		double ReferenceScale { get; set; }
+
 		ESRI.ArcGIS.esriSystem.esriUnits Units { get; set; }
 
 		double Rotation { get; set; }

@@ -16,6 +16,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             set { view.Editable = value; }
         }
 
+        /// <summary>Kept as set (the stand-in shows no groups).</summary>
+        public bool AutoExpandAllGroups { get; set; }
+
         public bool ReadOnly
         {
             get { return !view.Editable; }

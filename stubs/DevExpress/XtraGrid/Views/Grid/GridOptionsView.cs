@@ -20,5 +20,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
+        public DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
     }
 }

@@ -34,6 +34,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsMenu OptionsMenu { get { return optionsMenu; } }
         public GridOptionsSelection OptionsSelection { get { return optionsSelection; } }
         public string GroupPanelText { get; set; } = "";
+        /// <summary>Grouping and sorting as set (kept: the stand-in's grid shows rows in data source order, ungrouped).</summary>
+        public int GroupCount { get; set; }
+        public string GroupFormat { get; set; }
+        public System.Collections.Generic.List<GridColumnSortInfo> SortInfo { get; } = new System.Collections.Generic.List<GridColumnSortInfo>();
 
         /// <summary>What lies under a point of the grid control: a row cell, a column header or nothing.</summary>
         public GridHitInfo CalcHitInfo(Point point)

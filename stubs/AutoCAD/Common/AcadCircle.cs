@@ -1,0 +1,9 @@
+// Stand-in for AutoCAD's COM automation (Autodesk.AutoCAD.Interop.Common.AcadCircle): a circle.
+namespace Autodesk.AutoCAD.Interop.Common
+{
+    public class AcadCircle : AcadEntity
+    {
+        public double[] Center { get; set; }
+        public double Radius { get; set; }
+    }
+}

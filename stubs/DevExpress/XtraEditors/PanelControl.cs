@@ -1,0 +1,17 @@
+// Stand-in for DevExpress WinForms (DevExpress.XtraEditors.PanelControl): a WinForms panel.
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors
+{
+    public class PanelControl : Panel, ISupportInitialize
+    {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+}

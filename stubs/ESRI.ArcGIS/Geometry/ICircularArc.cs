@@ -1,0 +1,12 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Geometry.ICircularArc): a circular arc segment: its centre, radius and angles (radians).
+namespace ESRI.ArcGIS.Geometry
+{
+    public interface ICircularArc : ISegment
+    {
+        IPoint CenterPoint { get; }
+        double Radius { get; }
+        double CentralAngle { get; }
+        double FromAngle { get; }
+        double ToAngle { get; }
+    }
+}

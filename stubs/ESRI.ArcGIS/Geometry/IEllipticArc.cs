@@ -1,0 +1,10 @@
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Geometry.IEllipticArc): an elliptic arc segment: its centre and axes.
+namespace ESRI.ArcGIS.Geometry
+{
+    public interface IEllipticArc : ISegment
+    {
+        IPoint CenterPoint { get; }
+        void GetAxes(ref double semiMajor, ref double semiMinor, ref double minorMajorRatio);
+        void PutCoordsByAngle(bool ellipseStd, IPoint CenterPoint, double FromAngle, double CentralAngle, double rotationAngle, double semiMajor, double minorMajorRatio);
+    }
+}

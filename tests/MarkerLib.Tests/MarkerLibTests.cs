@@ -1,0 +1,108 @@
+using System.Drawing;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Geometry;
+using MarkerLib.Classes;
+using MarkerLib.MarkerProperties;
+using MarkerLib.SymbolProperties;
+using MarkerLib.UC;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MarkerLib.Tests
+{
+    /// <summary>
+    /// The symbols as a host uses them: UCSymbol builds the symbol and its property class for a code, the
+    /// clicked points go to the property's ControlPoints, Calculate gives the geometry, and an element with
+    /// that geometry and symbol is drawn by the map control (the map shows 0..100 on 400 x 400 pixels).
+    /// </summary>
+    public class MarkerLibTests
+    {
+        private readonly AxMapControl map = new AxMapControl();
+
+        public MarkerLibTests()
+        {
+            map.Size = new Size(400, 400);
+            IEnvelope extent = new EnvelopeClass();
+            extent.PutCoords(0, 0, 100, 100);
+            map.Extent = extent;
+        }
+
+        private static IPoint Point(double x, double y)
+        {
+            IPoint p = new PointClass();
+            p.PutCoords(x, y);
+            return p;
+        }
+
+        private IGeometry Digitise(BaseProperty prop, params double[] xy)
+        {
+            object missing = System.Type.Missing;
+            IPointCollection clicks = new MultipointClass();
+            for (int i = 0; i < xy.Length; i += 2)
+                clicks.AddPoint(Point(xy[i], xy[i + 1]), ref missing, ref missing);
+            prop.ControlPoints = clicks;
+            return prop.Calculate(map.ActiveView, null);
+        }
+
+        private Bitmap DrawMap()
+        {
+            Bitmap bmp = new Bitmap(400, 400);
+            map.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 400));
+            return bmp;
+        }
+
+        private static bool Reddish(Color c)
+        {
+            return c.R > 200 && c.G < 80 && c.B < 80;
+        }
+
+        [Fact]
+        public void PolylineSymbolS001IsDrawnRedAlongTheDigitisedLineOnTheMap()
+        {
+            UCSymbol uc = new UCSymbol();
+            BaseProperty prop = null;
+            BaseSymbolProperty symProp = null;
+            ISymbol sym = uc.SetSymbolType("S001", "多点折线", ref prop, ref symProp);
+            Assert.IsType<CustomLineSymbol>(sym);
+            IGeometry line = Digitise(prop, 10, 50, 90, 50);
+            Assert.Equal(esriGeometryType.esriGeometryPolyline, line.GeometryType);
+
+            ILineElement element = new LineElementClass();
+            element.Symbol = (ILineSymbol)sym;
+            ((IElement)element).Geometry = line;
+            map.ActiveView.GraphicsContainer.AddElement((IElement)element, 0);
+            map.ActiveView.Refresh();
+
+            using (Bitmap bmp = DrawMap())
+            {
+                int px, py;
+                map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(Point(50, 50), out px, out py);
+                Assert.True(Reddish(bmp.GetPixel(px, py)), "the line's middle is drawn in the default red");
+                Assert.False(Reddish(bmp.GetPixel(px, py - 40)), "nothing is drawn 10 map units above it");
+            }
+        }
+
+        [Fact]
+        public void ThumbnailOfTheSingleArrowC001IsDrawnOnAWhiteImage()
+        {
+            UCSymbol uc = new UCSymbol();
+            BaseProperty prop = null;
+            BaseSymbolProperty symProp = null;
+            ISymbol sym = uc.SetSymbolType("C001", "单箭头", ref prop, ref symProp);
+            Assert.IsType<CustomFillSymbol>(sym);
+
+            using (Bitmap img = (Bitmap)SymbolService.ConvertWhiteImage(sym, 32, 32))
+            {
+                int coloured = 0;
+                for (int x = 0; x < 32; x++)
+                    for (int y = 0; y < 32; y++)
+                        if (img.GetPixel(x, y).ToArgb() != Color.White.ToArgb())
+                            coloured++;
+                Assert.True(coloured > 0, "the arrow is drawn on the thumbnail");
+            }
+        }
+    }
+}
