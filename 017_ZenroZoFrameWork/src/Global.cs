@@ -278,6 +278,12 @@ namespace ZenroZo.FrameWork
                 mOutputMessageEvent(sender, strMsg);
         }
 
+        //输出鼠标点的坐标（作为消息输出）
+        public static void OutputCoordinate(object sender, ESRI.ArcGIS.Geometry.IPoint pPoint)
+        {
+            OutputMessage(sender, "X:" + pPoint.X.ToString("0.000") + "  Y:" + pPoint.Y.ToString("0.000"));
+        }
+
         /// <summary>
         /// 获取当前正编辑地图
         /// </summary>

@@ -22,6 +22,9 @@ namespace DevExpress.Utils
         }
 
         public AppearanceOptions Options { get { return options; } }
+        public Color BorderColor { get; set; } = Color.Empty;
+        public Color BackColor2 { get; set; } = Color.Empty;
+        public TextOptions TextOptions { get; } = new TextOptions();
 
         public Color BackColor
         {

@@ -4,5 +4,9 @@ namespace DevExpress.Utils
     public class AppearanceOptions
     {
         public bool UseFont { get; set; }
+        public bool UseBackColor { get; set; }
+        public bool UseBorderColor { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseTextOptions { get; set; }
     }
 }

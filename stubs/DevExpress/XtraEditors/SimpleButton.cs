@@ -22,5 +22,15 @@ namespace DevExpress.XtraEditors
             get { return toolTip == null ? "" : toolTip.GetToolTip(this); }
             set { if (toolTip == null) toolTip = new System.Windows.Forms.ToolTip(); toolTip.SetToolTip(this, value); }
         }
+
+        /// <summary>Title of the hint.</summary>
+        public string ToolTipTitle
+        {
+            get { return toolTip == null ? "" : toolTip.ToolTipTitle; }
+            set { if (toolTip == null) toolTip = new System.Windows.Forms.ToolTip(); toolTip.ToolTipTitle = value; }
+        }
+
+        /// <summary>The button's border kind (drawn as a plain WinForms button).</summary>
+        public DevExpress.XtraEditors.Controls.BorderStyles ButtonStyle { get; set; }
     }
 }

@@ -9,6 +9,11 @@ namespace DevExpress.XtraEditors
 
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
 
+        private DevExpress.Utils.AppearanceObject appearance;
+
+        /// <summary>The form's colours and font (set on the form itself).</summary>
+        public DevExpress.Utils.AppearanceObject Appearance { get { return appearance ?? (appearance = new DevExpress.Utils.AppearanceObject(this)); } }
+
         /// <summary>The layout of the form's background image.</summary>
         public ImageLayout BackgroundImageLayoutStore
         {

@@ -33,6 +33,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsCustomization OptionsCustomization { get { return optionsCustomization; } }
         public GridOptionsMenu OptionsMenu { get { return optionsMenu; } }
         public GridOptionsSelection OptionsSelection { get { return optionsSelection; } }
+        public GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public string GroupPanelText { get; set; } = "";
         /// <summary>Grouping and sorting as set (kept: the stand-in's grid shows rows in data source order, ungrouped).</summary>
         public int GroupCount { get; set; }
