@@ -30,6 +30,13 @@ namespace ZenroZo.AlveZa
     [ProgId("AlveZa.AreaFSWStatics")]
     public class AreaFSWStatics : BaseCommand
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault m_MapControl;
+        public override void OnCreate(object hook)
+        {
+            if (hook is ESRI.ArcGIS.Controls.IMapControlDefault)
+                m_MapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
+        }
+
         StaticAreaFrm frm = null;
 
         public AreaFSWStatics()

@@ -36,7 +36,12 @@ namespace Elredex.Pipe.PipeCheck.Tests
         // dotnet test that is the test host's own folder, so these are linked there from bin/.
         static MainWindowJobsTests()
         {
-            foreach (string name in new[] { "sysdata", "Config", "Elredex.Pipe.PipeCheck.Plugin.dll" })
+            var names = new System.Collections.Generic.List<string> { "sysdata", "Config" };
+            var ribbon = new System.Xml.XmlDocument();
+            ribbon.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "RibbonMainFormUI.xml"));
+            foreach (System.Xml.XmlAttribute plugin in ribbon.SelectNodes("//@路径"))
+                if (!names.Contains(plugin.Value)) names.Add(plugin.Value);
+            foreach (string name in names)
                 System.Diagnostics.Process.Start("ln", "-sfn \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name) + "\" \"" + Path.Combine(Application.StartupPath, name) + "\"").WaitForExit();
         }
 

@@ -7,6 +7,12 @@ namespace DevExpress.XtraTab
     public class XtraTabControl : TabControl, System.ComponentModel.ISupportInitialize
     {
         private XtraTabPage shownPage;
+        private XtraTabPageCollection pages;
+
+        public new XtraTabPageCollection TabPages
+        {
+            get { return pages ?? (pages = new XtraTabPageCollection(this)); }
+        }
 
         public XtraTabPage SelectedTabPage
         {
