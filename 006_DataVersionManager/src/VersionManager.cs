@@ -1104,9 +1104,9 @@ namespace DataVersionManager
                             // open until COM finalization.
                             pInsertCursor.Flush();
                             if (pInsertCursor != null)
-                                Marshal.ReleaseComObject(pInsertCursor);
+                                ComReleaser.ReleaseCOMObject(pInsertCursor);
                             if (pSearchCursor != null)
-                                Marshal.ReleaseComObject(pSearchCursor);
+                                ComReleaser.ReleaseCOMObject(pSearchCursor);
                         }
 
                         //裁切历史库中的图层（历史中已删除的数据不在里面，因为其删除时间属性小于回溯时间）

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DCIUtility;
 using System.Data;
 using ZenroZo.FrameWork;
 

@@ -92,6 +92,7 @@ namespace ZenroZo.CydeTix
             }
             TreeNode node = treeView1.SelectedNode;
             string tmp_Result = "insert into version_time (time,p_id,databaseid,history,username,USERCOMPUTER,ip) values('" + m_Version_T + "','" + node.Name + "','" + m_DataBaseID + "','否','" + Global.CurUser.UserName + "','','')";
+            DbUtil.GetInstance.ExecuteSql(tmp_Result);
             // Must be set before Close, or FormClosing cancels the close.
             m_Success = true;
             this.Close();

@@ -15,24 +15,14 @@ using ESRI.ArcGIS.SystemUI;
 
 using DevExpress.XtraEditors;
 
-using MELVATIAWindows;
-using MELVATIAWindows.DQTopWindows;
-using MELVATIAWindows.ToolWindows;
 
 using Elredex.GIS.Desktop.Utility;
 
-using MELVATIAMapLoad;
 
 
 using ZenroZo.Utility;
 using ZenroZo.FrameWork;
-using ZenroZo.Info;
-using ZenroZo.Action;
-using ZenroZo.QueryStatistics;
-using ZenroZo.SymbolMng;
-using ZenroZo.CheckCheck;
 
-using ControlLibrary;
 using ComStructEnumLib;
 using System.Windows.Forms;
 

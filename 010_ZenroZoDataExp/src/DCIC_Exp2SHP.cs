@@ -868,49 +868,49 @@ esriGeometryType inGeometryType, IFields pFields)
                             if (System.Text.Encoding.GetEncoding("gb2312").GetBytes(Strings.Left(pFields.get_Field(l).Name, 1)).Length == 2
                                 && pFields.get_Field(l).Name.Trim().Length > 5)
                             {
-                                pfe.Name = (Strings.Left(pFields.get_Field(l).Name.Trim(), 5));
+                                pfe.Name_2 = (Strings.Left(pFields.get_Field(l).Name.Trim(), 5));
                             }
                             else if (pFields.get_Field(l).Name.Contains("."))
                             {
                                 // Qualified names such as owner.table.field keep only the text
                                 // after the last dot, so the field matches the lookup
                                 // TrimFeatureClass makes for dotted names.
-                                pfe.Name = (pFields.get_Field(l).Name.Trim().Substring(pFields.get_Field(l).Name.Trim().LastIndexOf(".") + 1));
+                                pfe.Name_2 = (pFields.get_Field(l).Name.Trim().Substring(pFields.get_Field(l).Name.Trim().LastIndexOf(".") + 1));
                             }
                             else
                             {
                                 // All other names keep at most their last 10 characters, the dBASE
                                 // field name limit.
-                                pfe.Name = (Strings.Right(pFields.get_Field(l).Name.Trim(), 10));
+                                pfe.Name_2 = (Strings.Right(pFields.get_Field(l).Name.Trim(), 10));
                             }
-                            pfe.Type = pFields.get_Field(l).Type;
+                            pfe.Type_2 = pFields.get_Field(l).Type;
                             pfExits.AddField(pf);
                         }
                     }
                     IGeometryDef pNewGeomentryDef = new GeometryDefClass();
                     IGeometryDefEdit pnNewGeomentryDefEdit;
                     pnNewGeomentryDefEdit = (IGeometryDefEdit)pNewGeomentryDef;
-                    pnNewGeomentryDefEdit.AvgNumPoints = (5);
-                    pnNewGeomentryDefEdit.GeometryType = inGeometryType;
-                    pnNewGeomentryDefEdit.GridCount = (1);
+                    pnNewGeomentryDefEdit.AvgNumPoints_2 = (5);
+                    pnNewGeomentryDefEdit.GeometryType_2 = inGeometryType;
+                    pnNewGeomentryDefEdit.GridCount_2 = (1);
                     pnNewGeomentryDefEdit.set_GridSize(0, 0.0);
                     // Z and M are off, which is why TrimFeatureClass clears ZAware on every
                     // geometry before inserting it.
-                    pnNewGeomentryDefEdit.HasM = (false);
-                    pnNewGeomentryDefEdit.HasZ = (false);
+                    pnNewGeomentryDefEdit.HasM_2 = (false);
+                    pnNewGeomentryDefEdit.HasZ_2 = (false);
                     // The new class takes the map's spatial reference, not the source class's.
                     // When the map has none, none is set.
                     if (m_Map.SpatialReference != null)
                     {
-                        pnNewGeomentryDefEdit.SpatialReference = (m_Map.SpatialReference);
+                        pnNewGeomentryDefEdit.SpatialReference_2 = (m_Map.SpatialReference);
                     }
                     //添加Shape字段
                     pf = new FieldClass();
                     pfe = (IFieldEdit)pf;
-                    pfe.Name = ("SHAPE");
-                    pfe.Type = esriFieldType.esriFieldTypeGeometry;
-                    pfe.IsNullable = (true);
-                    pfe.GeometryDef = (pNewGeomentryDef);
+                    pfe.Name_2 = ("SHAPE");
+                    pfe.Type_2 = esriFieldType.esriFieldTypeGeometry;
+                    pfe.IsNullable_2 = (true);
+                    pfe.GeometryDef_2 = (pNewGeomentryDef);
                     pfExits.AddField(pf);
                     pFeatureClass = (pWorkspace.CreateFeatureClass(strFeaturClassName, pFs, null, null,
 esriFeatureType.esriFTSimple, "SHAPE", ""));

@@ -12,7 +12,6 @@ using ZenroZo.FrameWork;
 using ZenroZo.Utility;
 using AlsaRel;
 using ComStructEnumLib;
-using AutoCAD;
 
 using ESRI.ArcGIS.Carto;
 

@@ -12,8 +12,6 @@ namespace ZenroZo.DataExp
 
     internal partial class Exp2DwgClass1 : ExpFather
     {
-        private AcadDocument m_tAcadDoc;
-        private double m_DwgScale;
 
         private void ExpDataLaber()
         {

@@ -11,9 +11,6 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geodatabase;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
-using ComStructEnum;
-using DataExport;
-using AlsaRelLib;
 using ZenroZo.FrameWork;
 
 
@@ -22,7 +19,6 @@ namespace ZenroZo.DataExp
 {
     partial class Exp2DwgClass1: ExpFather
     {
-        private AcadDocument m_tAcadDoc = null;
 
         #region 图框加框内注记信息
        

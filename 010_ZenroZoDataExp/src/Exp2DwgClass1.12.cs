@@ -10,22 +10,14 @@ using ESRI.ArcGIS.Display;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
 
-using MELVATIAWindows;
 using ZenroZo.Utility;
-using ZenroZo.SymbolMng;
 using ZenroZo.FrameWork;
-using ControlLibrary;
 using ComStructEnumLib;
-using ZenroZo.Info;
 
 namespace ZenroZo.DataExp
 {
     partial class Exp2DwgClass1:ExpFather
     {
-        /// <summary>
-        /// Target drawing for the Do_ methods below; it must be set before any of them runs.
-        /// </summary>
-        private AcadDocument m_tAcadDoc;
         private double PAI = 3.14159;
         private string databaseid = null;
         private ISelection pFeatureSelection = null;

@@ -13,14 +13,11 @@ using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.SystemUI;
 
-using ADOX;
 
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
-using ZenroZo.SDE;
 using ZenroZo.FrameWork;
 using ComStructEnumLib;
-using ZenroZo.Forms;
 
 
 namespace ZenroZo.DataExp

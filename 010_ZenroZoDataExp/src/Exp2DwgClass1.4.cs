@@ -18,7 +18,6 @@ using ESRI.ArcGIS.Controls;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
 using ZenroZo.FrameWork;
-using ZenroZo.MapLoad;
 using ZenroZo.Utility;
 
 

@@ -25,23 +25,6 @@ namespace ZenroZo.DataExp
 {
     partial class Exp2DwgClass1 : ExpFather
     {
-        string m_MainFieldName; //管点编号字段名，管段编号字段名，编码字段名
-        string m_DataBaseID;
-        string m_CodeValue;
-        AcadApplication m_clAcadApp;
-        AcadDocument m_tAcadDoc;
-        private List<string> m_BugList = null;
-
-        double m_DwgScale;
-        double m_scale;
-        double m_Lwidth;
-
-        string LayerFullName;
-        Dictionary<string, List<string>> m_PointFields = null;
-        Dictionary<string, List<string>> m_LineFields = null;
-        frmProgress m_frmProgress;
-        string m_UpdateAreaName;
-        string m_LayerChiName;
         public override void ExportGH2CADData(List<IFeatureLayer> LayerList, string expfilePath, string expression)
         {
 

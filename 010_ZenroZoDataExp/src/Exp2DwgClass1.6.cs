@@ -16,18 +16,11 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.GeoDatabaseDistributed;
 
 namespace ZenroZo.DataExp
 {
     partial class Exp2DwgClass1 : ExpFather
     {
-        private string m_MainFieldName;
-        private string m_DataBaseID;
-        private string m_CodeValue;
-        private AcadDocument m_tAcadDoc;
-        private string LayerFullName;
-        private ZenroZo.Utility.frmProgress m_frmProgress;
         
         #region 输出点要素
         /// <summary>

@@ -7,14 +7,12 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.esriSystem;
-using ESRI.ArcGIS.GeoDatabaseDistributed;
 using ESRI.ArcGIS.Display;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using DCIWindows.ComplexDockingWnd;
 using DCIWindows;
 using System.Runtime;
 using Elredex.GIS.Desktop.Utility;
@@ -23,16 +21,6 @@ namespace ZenroZo.DataExp
     //Dwg Document
     partial class Exp2DwgClass1 : ExpFather
     {
-        AcadApplication m_clAcadApp;//CAD应用程序
-        AcadDocument m_tAcadDoc;
-        List<string> m_BugList;//记录的是转出文档中的bug
-        double m_DwgScale;
-    
-
-        string LayerFullName;
-
-        private string m_UpdateAreaName;
-        private string m_LayerChiName;
         /// <summary>
         /// 调用CAD
         /// </summary>

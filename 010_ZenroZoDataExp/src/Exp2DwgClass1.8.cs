@@ -14,10 +14,6 @@ namespace ZenroZo.DataExp
 {
     partial class Exp2DwgClass1 : ExpFather
     {
-        private AcadDocument m_tAcadDoc;
-        private List<string> m_BugList;
-        private double m_Lwidth;
-        private string m_LayerChiName;
 
         /// <summary>
         /// Exports one annotation feature. "TEXT" produces single-line text, or multi-line text

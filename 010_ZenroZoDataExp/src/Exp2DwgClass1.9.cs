@@ -21,12 +21,6 @@ namespace ZenroZo.DataExp
 {
     partial class Exp2DwgClass1 : ExpFather
     {
-        private Autodesk.AutoCAD.Interop.AcadDocument m_tAcadDoc;
-        private List<string> m_BugList;
-        private string LayerFullName;
-        private Dictionary<string, List<string>> m_PointFields;
-        private Dictionary<string, List<string>> m_LineFields;
-        private string m_LayerChiName;
 
 
 

@@ -24,6 +24,7 @@ namespace ZenroZo.DataExp
     [ProgId("ZenroZo.DataExp.Exp2DwgTool")]
     public sealed class Exp2DwgTool : BaseTool
     {
+        private IMapControlDefault m_pMapControl;
         private IHookHelper m_hookHelper;
 
         #region Component Category Registration

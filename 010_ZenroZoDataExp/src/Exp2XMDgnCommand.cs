@@ -3,14 +3,12 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.ADF;
 using ESRI.ArcGIS.ADF.BaseClasses;
 using ESRI.ArcGIS.Controls;
-using MELVATIAWindows;
+using DCIWindows;
 using ESRI.ArcGIS.Geometry;
 using System.Collections;
-using MELVATIAUtility;
 using ZenroZo.Utility;
 using AlsaRel;
 using ZenroZo.FrameWork;
-using ZenroZo.DataLoad;
 
 namespace ZenroZo.DataExp
 {
@@ -20,6 +18,7 @@ namespace ZenroZo.DataExp
     /// </summary>
     public class Exp2XMDgnCommand : BaseCommand
     {
+        private IMapControlDefault m_MapControl;
         private Form_XMQuery frm;
         public override void OnCreate(object hook)
         {

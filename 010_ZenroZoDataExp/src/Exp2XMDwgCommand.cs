@@ -4,7 +4,7 @@ using ZenroZo.Utility;
 using ZenroZo.FrameWork;
 using ESRI.ArcGIS.Geometry;
 using ZenroZo.DataExp;
-using MELVATIAWindows;
+using DCIWindows;
 using System.Windows.Forms;
 using System.Collections;
 
@@ -16,6 +16,7 @@ namespace ZenroZo.DataExp
     /// </summary>
     public class Exp2XMDwgCommand : BaseCommand
     {
+        private IMapControlDefault m_MapControl;
         private Form_XMQuery frm;
         public override void OnCreate(object hook)
         {

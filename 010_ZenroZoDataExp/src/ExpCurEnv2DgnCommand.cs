@@ -13,6 +13,7 @@ namespace ZenroZo.DataExp
 {
     public partial class ExpCurEnv2DgnCommand:BaseCommand
     {
+        private IMapControlDefault m_pMapControl;
         public ExpCurEnv2DgnCommand()
         {
            m_pMapControl = null;

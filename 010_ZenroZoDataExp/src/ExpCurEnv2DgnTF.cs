@@ -9,10 +9,8 @@ using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
 using DevExpress.XtraEditors;
-using DCIUtility.DrawCom;
 
 using ESRI.ArcGIS.ADF.CATIDs;
-using DCIUtility;
 using System.Runtime.CompilerServices;
 
 using Elredex.GIS.Desktop.Utility;
@@ -24,6 +22,7 @@ namespace ZenroZo.DataExp
     /// </summary>
     public partial class ExpCurEnv2DgnTF : ESRI.ArcGIS.ADF.BaseClasses.BaseCommand
     {
+        private IMapControlDefault m_MapControl;
         /// <summary>
         /// Sheet picker form; it is kept as a field because the selection callback reads its
         /// ResultGeometry after the form raised the event.

@@ -10,11 +10,9 @@ using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
 using DevExpress.XtraEditors;
-using DCIUtility.DrawCom;
 
 using ESRI.ArcGIS.ADF.CATIDs;
 using System.Runtime.InteropServices;
-using DCIUtility;
 using System.Runtime.CompilerServices;
 
 using Elredex.GIS.Desktop.Utility;

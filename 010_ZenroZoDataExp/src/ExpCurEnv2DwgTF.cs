@@ -14,6 +14,7 @@ namespace ZenroZo.DataExp
 {
     public partial class ExpCurEnv2DwgTF : BaseCommand
     {
+        private IMapControlDefault m_pMapControl;
         /// <summary>
         /// Kept so the sheet form event can reach the map after the click returns.
         /// </summary>

@@ -20,6 +20,7 @@ namespace ZenroZo.DataExp
     [ClassInterface(ClassInterfaceType.None)]
     public sealed class ExpCurEnv2NoXdataInfoDwgCommand : BaseCommand
     {
+        private IMapControlDefault m_pMapControl;
         #region 注册或注销组件操作
         [ComRegisterFunctionAttribute]
         [ComVisible(false)]

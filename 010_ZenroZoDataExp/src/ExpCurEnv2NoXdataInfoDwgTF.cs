@@ -11,8 +11,6 @@ using System.Collections;
 using FrameWork;
 using AlsaRel;
 using ZenroZo.FrameWork;
-using ZenroZo.DataLoad;
-using MELVATIAWindows;
 
 namespace ZenroZo.DataExp
 {
@@ -23,6 +21,7 @@ namespace ZenroZo.DataExp
     public class ExpCurEnv2NoXdataInfoDwgTF : BaseCommand
 
     {
+        private IMapControlDefault m_pMapControl;
         private IHookHelper m_hookHelper;
 
         private frmSelectTF frmTF;

@@ -11,9 +11,6 @@ using ESRI.ArcGIS.Display;
 using System.Collections;
 using DevExpress.XtraEditors;
 using ZenroZo.Utility;
-using ZenroZo.Exchange;
-using MELVATIAWindows;
-using ZenroZo.FrmCommon;
 
 namespace ZenroZo.DataExp
 {

@@ -805,7 +805,7 @@ namespace ZenroZo.DataExp
                 }
 
                 ArrayList pSqlList = new ArrayList();
-                IPoint pPoint = new ESRI.ArcGIS.Geometry.Point();
+                IPoint pPoint = new ESRI.ArcGIS.Geometry.PointClass();
 
                 // -100 means "no point to add" for this line's start or end. Both values are reset
                 // after each line.

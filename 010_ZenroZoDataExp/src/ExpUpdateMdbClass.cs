@@ -12,8 +12,6 @@ using System.IO;
 using ZenroZo.FrameWork;
 using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.Output;
-using ZenroZo.UtilityWindows;
-using DCIMapLoad;
 using DevExpress.Utils;
 using Elredex.GIS.Desktop.Utility;
 using DCIWindows;

@@ -21,6 +21,7 @@ namespace ZenroZo.DataExp
     /// </summary>
     public class ExportPictureClass : ESRI.ArcGIS.ADF.BaseClasses.BaseCommand
     {
+        private IMapControlDefault m_pMapControl;
         private int iOutputResolution;   //输出分辨率    
         //设置输出分辨率时所选择的分辨率为输出图片的分辨率，和mapControl.ActiveView.ScreenDisplay.DisplayTransformation.Resolution的值（屏幕分辨率）
 
@@ -44,7 +45,7 @@ namespace ZenroZo.DataExp
 
         public override void OnClick()
         {
-            ZenroZo.FrameWork.frmExportPicture frm = new FrameWork.frmExportPicture();
+            ZenroZo.PipeTools.frmExportPicture frm = new ZenroZo.PipeTools.frmExportPicture();
             if ((frm.ShowDialog() == DialogResult.OK))
             {
                 // Only an empty box is rejected; non-numeric text makes Convert.ToInt32 throw

@@ -12,10 +12,8 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.DataSourcesFile;
-using MELVATIAUtility;
 using FrameWork;
 using ZenroZo.FrameWork;
-using MELVATIAWindows;
 namespace ZenroZo.DataExp
 {
     public class ExportPolygonShpToolClass : BaseCommand

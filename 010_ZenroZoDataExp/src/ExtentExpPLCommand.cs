@@ -3,15 +3,14 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.ADF;
 using ESRI.ArcGIS.ADF.BaseClasses;
 using ESRI.ArcGIS.Controls;
-using MELVATIAUtility;
 using System.Collections;
-using ZenroZo.DataLoad;
 using ZenroZo.FrameWork;
 
 namespace ZenroZo.DataExp
 {
     public class ExtentExpPLCommand : BaseCommand
     {
+        private IMapControlDefault m_MapControl;
         public override void OnCreate(object hook)
         {
             if (hook != null)

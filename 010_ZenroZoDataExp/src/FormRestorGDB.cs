@@ -14,10 +14,8 @@ using ComStructEnumLib;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
 
-using MELVATIAWindows;
 
 using ZenroZo.FrameWork;
-using ZenroZo.Info;
 using ZenroZo.Utility;
 using AlsaRel;
 

@@ -523,7 +523,7 @@ namespace ZenroZo.DataExp
 									temNode.ImageIndex = 142;
 									temNode.SelectedImageIndex = 142;
 								}
-								if(pFeaLyr.FeatureClass.ShapeType==esriGeometryType.esriGeometryPolygon||pFeaLyr.FeatureClass.ShapeType==esriGeometryType.esriGeometryMultipatch)
+								if(pFeaLyr.FeatureClass.ShapeType==esriGeometryType.esriGeometryPolygon||pFeaLyr.FeatureClass.ShapeType==esriGeometryType.esriGeometryMultiPatch)
 								{
 									temNode.ImageIndex = 144;
 									temNode.SelectedImageIndex = 144;
@@ -620,7 +620,7 @@ namespace ZenroZo.DataExp
 									temNode.ImageIndex = 142;
 									temNode.SelectedImageIndex = 142;
 								}
-								if (pFeaLyr.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolygon || pFeaLyr.FeatureClass.ShapeType == esriGeometryType.esriGeometryMultipatch)
+								if (pFeaLyr.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolygon || pFeaLyr.FeatureClass.ShapeType == esriGeometryType.esriGeometryMultiPatch)
 								{
 									temNode.ImageIndex = 144;
 									temNode.SelectedImageIndex = 144;

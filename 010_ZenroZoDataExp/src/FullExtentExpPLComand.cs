@@ -13,6 +13,7 @@ namespace ZenroZo.DataExp
     /// </summary>
     public partial class FullExtentExpPLComand : BaseCommand
     {
+        private IMapControlDefault m_MapControl;
         public override void OnCreate(object hook)
         {
             if (hook != null)

@@ -12,7 +12,6 @@ using ESRI.ArcGIS.SystemUI;
 
 using ZenroZo.Security;
 using DevExpress.XtraEditors;
-using MELVATIAWindows;
 
 using ZenroZo.FrameWork;
 
@@ -21,6 +20,7 @@ namespace ZenroZo.DataExp
 {
     public partial class RangeExpPLTool : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
+        private IMapControlDefault m_pMapControl;
 
         public RangeExpPLTool()
         {

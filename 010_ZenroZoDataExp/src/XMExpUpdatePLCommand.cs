@@ -2,7 +2,7 @@ using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.ADF.BaseClasses;
 using ZenroZo.FrameWork;
 using ZenroZo.Utility;
-using MELVATIAWindows;
+using DCIWindows;
 
 namespace ZenroZo.DataExp
 {
@@ -12,6 +12,7 @@ namespace ZenroZo.DataExp
     /// </summary>
     public partial class XMExpUpdatePLCommand : BaseCommand
     {
+        private IMapControlDefault m_MapControl;
         private Form_XMQuery frm;
         public override void OnCreate(object hook)
         {

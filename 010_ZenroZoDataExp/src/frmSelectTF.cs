@@ -534,6 +534,21 @@ namespace ZenroZo.DataExp
         private IEnvelope trackEnvelope;
         private ArrayList arrayList;
         private tagToolConst mCurTool;//鼠标
+        private IMapControlDefault m_pMapControl;
+        private List<IGeometry> m_UnionGeo;
+        private IGeometry trackGeometry;
+
+        /// <summary>
+        /// The map is kept for locating and the two pick buttons; its mouse-down goes to
+        /// pMapEvents_OnMouseDown, which tracks the shape while a pick button is active.
+        /// </summary>
+        public frmSelectTF(IMapControlDefault pMapControl)
+        {
+            InitializeComponent();
+            m_pMapControl = pMapControl;
+            pMapEvents = pMapControl as IMapControlEvents2_Event;
+            pMapEvents.OnMouseDown += new IMapControlEvents2_OnMouseDownEventHandler(pMapEvents_OnMouseDown);
+        }
 
         //对外属性
         public bool IsTS

@@ -18,6 +18,7 @@ namespace ZenroZo.AlveZa
 {
     internal partial class MHQueryForm : DevExpress.XtraEditors.XtraForm
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault mapControl;
         #region 窗体设计器生成代码
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label label1;

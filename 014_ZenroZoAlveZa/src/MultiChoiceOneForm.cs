@@ -15,6 +15,7 @@ namespace ZenroZo.AlveZa
 	/// </summary>
 	public partial class MultiChoiceOneForm : DevExpress.XtraEditors.XtraForm
 	{
+		private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
 		private System.Windows.Forms.ListBox listBox1;
 		private System.ComponentModel.Container components = null;
         private IFeatureClass m_pFeatureClass;

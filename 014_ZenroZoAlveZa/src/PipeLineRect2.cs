@@ -108,7 +108,7 @@ namespace ZenroZo.AlveZa
         {
             try
             {
-                Global.MapControl.Cursor = System.Windows.Forms.Cursors.Cross;
+                Global.MapControl.MousePointer = esriControlsMousePointer.esriPointerCrosshair;
 
                 pCommand.OnCreate(Global.MapControl.Object);
                 if (pCommand is ICommandSubType)
@@ -156,7 +156,7 @@ namespace ZenroZo.AlveZa
                 pPolygonPoints.AddPoint(pPoint3, ref Missing, ref Missing);
                 pPolygonPoints.AddPoint(pPoint4, ref Missing, ref Missing);
 
-                ESRI.ArcGIS.Geometry.ITopologicalOperator2 pTopoOpe = (ESRI.ArcGIS.Geometry.ITopologicalOperator2)pPolygonPoints as ESRI.ArcGIS.Geometry.IPolygon;
+                ESRI.ArcGIS.Geometry.ITopologicalOperator2 pTopoOpe = (ESRI.ArcGIS.Geometry.ITopologicalOperator2)(pPolygonPoints as ESRI.ArcGIS.Geometry.IPolygon);
 
                 //用简单拓扑规则修复自相交问题
                 pTopoOpe.IsKnownSimple = false;//属性设置为 非简单拓扑

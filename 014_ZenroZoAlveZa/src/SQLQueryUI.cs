@@ -18,6 +18,7 @@ namespace ZenroZo.AlveZa
 
     internal partial class SQLQueryUI : XtraForm
     {
+        private ESRI.ArcGIS.Controls.IMapControlDefault mapControl;
         private IContainer components;
         private SelectionQS selQS;
         private QueryResultForm dlg;

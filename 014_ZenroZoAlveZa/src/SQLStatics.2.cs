@@ -17,6 +17,7 @@ using ESRI.ArcGIS.ADF;
 using Elredex.GIS.Desktop.Utility;
 using ESRI.ArcGIS.esriSystem;
 using ZenroZo.Utility;
+using DbUtil = ZenroZo.Utility.DbUtil;
 using ZenroZo.FrameWork;
 using ESRI.ArcGIS.SystemUI;
 using ComStructEnumLib;
@@ -750,7 +751,7 @@ namespace ZenroZo.AlveZa
                 double DB_Y = double.Parse(((pFeature.get_Value(pFeature.Fields.FindField("Y坐标")))).ToString());
                 double DB_H = double.Parse(((pFeature.get_Value(pFeature.Fields.FindField("地面高程")))).ToString());
 
-                PipePoint temp = new PipePoint(Point_DH, "", DB_X, DB_Y, DB_H, "");
+                PipePoint temp = new PipePoint { ExpNO = Point_DH, x = DB_X, y = DB_Y, z = DB_H };
                 return temp;
             }
             else

@@ -14,6 +14,7 @@ namespace ZenroZo.AlveZa
 {
     public partial class frmSelectLayer : DevExpress.XtraEditors.XtraForm
     {
+        private ESRI.ArcGIS.Geometry.IGeometry m_Geo;
         private List<string> m_FilterLayer; // 图层过滤
         private List<string> m_TJLayerList; //要统计的图层
         public ESRI.ArcGIS.Carto.IMap m_pMap; // IMap的接口

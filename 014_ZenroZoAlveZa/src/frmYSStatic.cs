@@ -7,6 +7,7 @@ using DevExpress.XtraGrid.Columns;
 using System.Data.OracleClient;
 using ComStructEnumLib;
 using ZenroZo.Utility;
+using DbUtil = ZenroZo.Utility.DbUtil;
 using ZenroZo.FrameWork;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
@@ -22,6 +23,7 @@ namespace ZenroZo.AlveZa
 {
     public partial class frmYSStatic : DevExpress.XtraEditors.XtraForm
     {
+        private ESRI.ArcGIS.Geometry.IGeometry m_Geo;
         private List<string> m_LayerList;       //需要查询的图层集合
         private DataTable pDataTable;
         public frmYSStatic(List<string> LayerList, IGeometry Geo)

@@ -19,7 +19,6 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.esriSystem;
-using PipeTools;
 namespace Elredex.Pipe.BusinessModules
 {
     public partial class DataInspectGX : DataInspectI, DataInspectSetI

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Carto;
-using Elredex.Framework.Win.DockForms;
 using Elredex.Pipe.BaseBusiness;
 
 namespace Elredex.Pipe.BusinessModules

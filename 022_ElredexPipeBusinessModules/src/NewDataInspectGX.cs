@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using autocad = Autodesk.AutoCAD.Interop;
 using autocadconst = Autodesk.AutoCAD.Interop.Common;
 using PelvaLix;
-using DCIEdit;
 using Elredex.Framework.Win;
 using ZenroZo.Utility;
 using ZenroZo.FrameWork;

@@ -1,6 +1,5 @@
 namespace Elredex.Pipe.BusinessModules
 {
-    using DCIUtility;
     using Elredex.GIS.Desktop.Framework;
     using Elredex.GIS.Desktop.Utility;
     using Elredex.Pipe.BaseBusiness;
@@ -15,6 +14,7 @@ namespace Elredex.Pipe.BusinessModules
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
+    using Point = System.Drawing.Point;
     using System.Windows.Forms;
 
     public partial class PlanDesignControl : DockControl

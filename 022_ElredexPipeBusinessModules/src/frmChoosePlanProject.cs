@@ -124,8 +124,8 @@ namespace Elredex.Pipe.BusinessModules
             if (this.m_pPlanProjectOperationType == enumPlanProjectOperationType.Edit)
             {
                 // Plans are compared by ProjectName. The current plan is replaced only when the
-                // name differs.
-                if (pModel.ProjectName != PlanProjectSetHandler.CurrentPlanProject.ProjectName)
+                // name differs, or when no plan is current yet.
+                if (PlanProjectSetHandler.CurrentPlanProject == null || pModel.ProjectName != PlanProjectSetHandler.CurrentPlanProject.ProjectName)
                 {
                     PlanProjectSetHandler.CurrentPlanProject = pModel;
                 }

@@ -13,9 +13,6 @@ using Elredex.Framework;
 using Elredex.Framework.Win;
 using ZenroZo.FrameWork;
 using Elredex.Pipe.BaseBusiness;
-using Elredex.Pipe.BaseBusiness.EntityModel;
-using Elredex.Pipe.BaseBusiness.EntityModel.Query;
-using Elredex.Pipe.BaseBusiness.ServiceInterfaces;
 
 namespace Elredex.Pipe.BusinessModules
 {
@@ -223,8 +220,7 @@ namespace Elredex.Pipe.BusinessModules
                     }
                     catch
                     {
-                        Type acType = Type.GetTypeFromProgID(prjId);
-                        acadApp = (AcadApplication)System.Activator.CreateInstance(acType, true);//此句创建新的AutoCAD实例
+                        acadApp = new AcadApplication();//此句创建新的AutoCAD实例
                     }
                     acadDoc = (AcadDocument)acadApp.Documents.Open(dialog.FileName, true);
                     //**********过滤出CAD中的符合的实体对象
@@ -289,7 +285,7 @@ namespace Elredex.Pipe.BusinessModules
 
                         // 强制释放进程
                         int a = System.GC.GetGeneration(acadApp);
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(acadApp);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(acadApp);
                         acadApp = null;
                         // The object's generation is read before the reference is released, so a
                         // collection of that generation can be forced afterwards.

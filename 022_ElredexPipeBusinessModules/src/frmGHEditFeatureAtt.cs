@@ -64,8 +64,8 @@ namespace Elredex.Pipe.BusinessModules {
                         pf = pFCursor.NextFeature();
                     }
                     // Both cursor variables point to the same COM object, so it is released twice.
-                    Marshal.ReleaseComObject(pCursor);
-                    Marshal.ReleaseComObject(pFCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFCursor);
                     this.treeView1.Nodes.Add(pNode);
                 }
             }
@@ -93,7 +93,7 @@ namespace Elredex.Pipe.BusinessModules {
             m_SimpleMarkerSymbol.Color = pColor;
             m_SimpleMarkerSymbol.Size = 10;
             m_SimpleMarkerSymbol.Style = esriSimpleMarkerStyle.esriSMSCircle;
-            Marshal.ReleaseComObject(pColor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pColor);
         }
         #endregion
 

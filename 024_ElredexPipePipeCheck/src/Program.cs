@@ -84,8 +84,8 @@ namespace Elredex.Pipe.PipeCheck
                         //登录验证
                         if (!GlobalBusinessHandler.Instance.LoginInfoValidation(dataSource, userID, userPassword))
                         {
-                            //登录失败（提示已由验证给出），不打开主界面
-                            Application.Exit();
+                            //登录失败（提示已由验证给出），不打开主界面，程序结束（尚无窗体，消息循环不会再醒来）
+                            Environment.Exit(0);
                             return;
                         }
                         //界面预处理

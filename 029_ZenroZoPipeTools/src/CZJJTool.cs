@@ -120,7 +120,7 @@ namespace ZenroZo.PipeTools
                         // The cursor that found the feature is not released on this path.
                         return;
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 }
                 pFeatureLayer = (IFeatureLayer)pGroupEnumLayer.Next();
             }
@@ -173,7 +173,7 @@ namespace ZenroZo.PipeTools
                         }
                         pFeature = pFeatureCursor.NextFeature();
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 }
                 // The flag is reset per layer but not per feature, so in the same layer a
                 // connected result carries to the next feature until it is reassigned.

@@ -141,7 +141,7 @@ namespace ZenroZo.PipeTools
                         this.m_pMapControl.Refresh(esriViewDrawPhase.esriViewGeoSelection, null, this.m_pMapControl.ActiveView.FullExtent);
                         return pFea;
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeaCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeaCursor);
                 }
                 pFeatureLayer = (IFeatureLayer)ls.Next();
             }
@@ -231,7 +231,7 @@ namespace ZenroZo.PipeTools
                 m_ListRoad.Add(pFeature);
                 pFeature = pCursor.NextFeature();
             }
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
         }
 
         /// <summary>

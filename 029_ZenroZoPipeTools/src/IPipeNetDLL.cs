@@ -133,7 +133,7 @@ namespace ZenroZo.PipeTools
                         }
                         // The cursor is released once its layer is done, rather than waiting for
                         // garbage collection.
-                        Marshal.ReleaseComObject(pFeatureCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                     }
                     else
                     {
@@ -409,7 +409,7 @@ namespace ZenroZo.PipeTools
                             DrowFlow(pFeature, LayerFullName, pActiveGraphicsContainer, pGeoFeatureLayer);
                             pFeature = pFeatureCursor.NextFeature();
                         }
-                        Marshal.ReleaseComObject(pFeatureCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                     }
                     pFeatureLayer = (IFeatureLayer)pEnumLayer.Next();
 

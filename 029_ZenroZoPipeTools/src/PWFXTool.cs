@@ -87,7 +87,7 @@ namespace ZenroZo.PipeTools
             }
             // The cursor is released right away so the connection is not held until garbage
             // collection.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
             ColResultHashtable.Add(pLayer, ColResultList);
             return ColResultHashtable;
 

@@ -125,7 +125,7 @@ namespace ZenroZo.PipeTools
                         return;
                     }
                     else
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 }
                 pFeatureLayer = pEnumLayer.Next() as IFeatureLayer;
             }
@@ -183,7 +183,7 @@ namespace ZenroZo.PipeTools
                             m_ListFeature.Add(pFeature);
                         pFeature = pFeatureCursor.NextFeature();
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 }
                 // Reset per layer so a connection found in the previous layer does not hide pipes
                 // of the next one.

@@ -205,7 +205,7 @@ namespace ZenroZo.PipeTools
                     }
                     // Each cursor is released at once so that no COM cursors stay open while many
                     // layers are looped over.
-                    Marshal.ReleaseComObject(m_FeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(m_FeatureCursor);
 
                 }
                 pFtL = pEmunLayer.Next() as IFeatureLayer;
@@ -269,7 +269,7 @@ namespace ZenroZo.PipeTools
 
                         pFeature = pFtcursor.NextFeature();
                     }
-                    Marshal.ReleaseComObject(pFtcursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFtcursor);
 
                 }
                 // Reset before the next layer so that a connected result from this layer does not

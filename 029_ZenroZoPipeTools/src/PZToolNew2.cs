@@ -190,7 +190,7 @@ namespace ZenroZo.PipeTools
                     }
                     // The cursor is released right away so its COM resources are freed before the
                     // next layer is searched.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFcur); 
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFcur); 
 
 
                 }
@@ -264,7 +264,7 @@ namespace ZenroZo.PipeTools
                
                         pFeature = pFcur.NextFeature();
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFcur);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFcur);
 
 
                 }

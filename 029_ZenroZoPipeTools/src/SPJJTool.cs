@@ -164,7 +164,7 @@ namespace ZenroZo.PipeTools
                         m_pMapControl.Refresh(esriViewDrawPhase.esriViewGeoSelection, null, m_pMapControl.ActiveView.FullExtent);
                         return pFeature;//返回选中的管线要素
                     }
-                    Marshal.ReleaseComObject(pFeaCur);//释放游标
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeaCur);//释放游标
                 }
                 m_FeatureLayer = pEnumLayer.Next() as IFeatureLayer;
             }

@@ -308,7 +308,7 @@ namespace ZenroZo.PipeTools
                         }
                         else
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                         }
                     }
                     pRet = mEnumLayer.Next() as IFeatureLayer;
@@ -544,7 +544,7 @@ namespace ZenroZo.PipeTools
                 m_pipePoint[pPosition].branchPortList = null;
             }
             if (pFcursor != null)
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFcursor);//释放列表
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFcursor);//释放列表
         }
     }
 }

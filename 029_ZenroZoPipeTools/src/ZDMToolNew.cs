@@ -342,7 +342,7 @@ namespace ZenroZo.PipeTools
                             clCombinePline = prReFeaLayer.FeatureClass.GetFeature(prFeature.OID).Shape as IPolyline;
                             break;
                         }
-                        Marshal.ReleaseComObject(pCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                     }
                     // When no layer gets a hit, this ends at null, and GetResult then does
                     // nothing.
@@ -594,7 +594,7 @@ namespace ZenroZo.PipeTools
             // A node with at most two pipes, for example a plain joint between two chained pipes,
             // stores no branch list. Callers see null, not a short list.
             if (m_pipePoint[pPosition].branchPortList.Count <= 2) m_pipePoint[pPosition].branchPortList = null;
-            if (pToFeatureCursor != null) Marshal.ReleaseComObject(pToFeatureCursor);
+            if (pToFeatureCursor != null) ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pToFeatureCursor);
         }
         #endregion
     }

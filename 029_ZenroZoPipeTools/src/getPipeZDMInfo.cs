@@ -473,7 +473,7 @@ namespace ZenroZo.PipeTools
                             }
                             pFeatureT = pFeatureCursor.NextFeature();
                         }
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                     }
                     pLayer = (IFeatureLayer)layers.Next();
                 }

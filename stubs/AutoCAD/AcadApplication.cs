@@ -9,5 +9,11 @@ namespace Autodesk.AutoCAD.Interop
 
         /// <summary>Whether the application window would be shown (no window exists here).</summary>
         public bool Visible { get; set; }
+
+        /// <summary>Ends the application: its open documents are dropped.</summary>
+        public void Quit()
+        {
+            while (m_documents.Count > 0) m_documents.Remove(m_documents.Item(0));
+        }
     }
 }

@@ -16,7 +16,10 @@ namespace Autodesk.AutoCAD.Interop
             FullName = fullName;
             ActiveLayer = m_layers.Add("0");
             m_modelSpace = new AcadModelSpace(this);
+            SelectionSets = new AcadSelectionSets(this);
         }
+
+        public AcadSelectionSets SelectionSets { get; private set; }
 
         public string FullName { get; private set; }
         public AcadLayers Layers { get { return m_layers; } }

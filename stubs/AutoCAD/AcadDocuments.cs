@@ -12,6 +12,8 @@ namespace Autodesk.AutoCAD.Interop
 
         public AcadDocument Item(int index) { return m_items[index]; }
 
+        internal void Remove(AcadDocument doc) { m_items.Remove(doc); }
+
         /// <summary>Opens the drawing file (which must exist); its entities are those added from here on.</summary>
         public AcadDocument Open(string Name, object ReadOnly = null, object Password = null)
         {

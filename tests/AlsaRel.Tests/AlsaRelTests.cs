@@ -117,10 +117,11 @@ namespace AlsaRel.Tests
         [Fact]
         public void LoadUserRight_HidesTheItemsGroupsAndPrintPageTheUserLacks()
         {
-            // System PIPE's rights: 打开 (id 1) and 打印 (id 2, MapPrint); zhangsan has only PIPE@1.
-            Exec("insert into SECURITY_RIGHT values (1,'OpenPipe','打开','PIPE','PIPE',1,'1')");
-            Exec("insert into SECURITY_RIGHT values (2,'MapPrint','打印','PIPE','PIPE',1,'1')");
-            Exec("insert into SECURITY_USER_RIGHT (USER_ID,RIGHT_ID,ENABLE_FLAG) values (1,'PIPE@1',1)");
+            // System 7's rights (RIGHT_TYPE and top link = the system number): 打开 (id 1) and 打印 (id 2,
+            // MapPrint); zhangsan has only 7@1.
+            Exec("insert into SECURITY_RIGHT values (1,'OpenPipe','打开','7',7,1,'1')");
+            Exec("insert into SECURITY_RIGHT values (2,'MapPrint','打印','7',7,1,'1')");
+            Exec("insert into SECURITY_USER_RIGHT (USER_ID,RIGHT_ID,ENABLE_FLAG) values (1,'7@1',1)");
             BarManager bar = new BarManager();
             BarButtonItem open = new BarButtonItem { Name = "OpenPipe" };
             BarButtonItem print = new BarButtonItem { Name = "MapPrint" };
@@ -134,7 +135,7 @@ namespace AlsaRel.Tests
             tabs.TabPages.Add("地图");
             tabs.TabPages.Add("打印");
 
-            Manger.LoadUserRight(bar, tabs, Global.CurUser, "PIPE");
+            Manger.LoadUserRight(bar, tabs, Global.CurUser, "7");
 
             Assert.Equal(BarItemVisibility.Always, open.Visibility);
             Assert.Equal(BarItemVisibility.Never, print.Visibility);

@@ -197,11 +197,25 @@ namespace Elredex.Pipe.PipeCheck.Tests
             SelectCatalog();
             GridView view = F<GridView>("gridView1");
             Assert.Equal(4, view.RowCount);
-            Assert.Equal("J1", view.GetRowCellValue(0, "起点点号"));
+            Assert.Equal("J1", view.GetRowCellValue(0, "起始点号"));
 
             Call("menuItemPoint_Click");
             Assert.Equal(5, view.RowCount);
-            Assert.Equal("JS1", view.GetRowCellValue(0, "物探点号"));
+            Assert.Equal("J1", view.GetRowCellValue(0, "物探点号"));
+        }
+
+        [Fact]
+        public void BrowseAuxiliaryPointTable_ShowsItsRows()
+        {
+            OpenSurvey();
+            SelectCatalog();
+
+            Call("menuItem_pointAus_Click");
+
+            GridView view = F<GridView>("gridView1");
+            Assert.Equal("JSAUXPOINT", F<GridControl>("grdBrowse").DataMember);
+            Assert.Equal(1, view.RowCount);
+            Assert.Equal("F1", view.GetRowCellValue(0, "辅助点管点编号"));
         }
 
         [Fact]
@@ -221,7 +235,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
 
             Call("menuItemModifyPipePoint_Click");
 
-            Assert.Equal("PE", Scalar("select 材质 from JSLINE where 起点点号='J2' and 终点点号='J3'"));
+            Assert.Equal("PE", Scalar("select 材质 from JSLINE where 起始点号='J2' and 终止点号='J3'"));
             Assert.Equal("PE", F<GridView>("gridView1").GetRowCellValue(1, "材质"));
         }
 
@@ -264,6 +278,28 @@ namespace Elredex.Pipe.PipeCheck.Tests
             Call("menuItemExcel_Click");
 
             Assert.Equal(4, ExcelHandler.ExcelToDataTable(xls, "Sheet1").Rows.Count);
+        }
+
+        [Fact]
+        public void EditCheckResultRecord_WritesThePointFieldBack()
+        {
+            OpenSurvey();
+            ClickRibbon("PropertyCheckCommand");
+            CheckTab(1);
+            GridView results = F<GridView>("gridViewPoint");
+            results.FocusedRowHandle = Enumerable.Range(0, results.RowCount).Single(i => "J3".Equals(results.GetRowCellValue(i, "管点编号")));
+            WhenShown(f =>
+            {
+                if (!(f is frmErrEdit)) return false;
+                GridView fields = (GridView)((GridControl)f.Controls.Find("gridControl1", true)[0]).MainView;
+                fields.SetRowCellValue(2, "字段值", "三通");
+                ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                return true;
+            });
+
+            Call("menuItemEdit_Click");
+
+            Assert.Equal("三通", Scalar("select 特征 from JSPOINT where 物探点号='J3'"));
         }
 
         [Fact]
@@ -344,6 +380,26 @@ namespace Elredex.Pipe.PipeCheck.Tests
             F<GridControl>("gridCheckTopo").DataSource = new List<TopoCheckItem> { new TopoCheckItem { LayerName = "JSPOINT", GDBH = "J3" } };
             Call("mnuTopLocation_Click");
             Assert.Equal(1, map.SelectionCount);
+        }
+
+        [Fact]
+        public void LocatePointCheckResult_CentresAndSelectsItOnTheMap()
+        {
+            OpenSurvey();
+            ClickRibbon("PropertyCheckCommand");
+            AnswerFileDialog(Path.Combine(dir, "map.mdb"));
+            AnswerMessages(2);
+            ClickRibbon("PipeMapCommand");
+            CheckTab(1);
+            GridView results = F<GridView>("gridViewPoint");
+            results.FocusedRowHandle = Enumerable.Range(0, results.RowCount).Single(i => "J3".Equals(results.GetRowCellValue(i, "管点编号")));
+
+            Call("menuItem1_Click");
+
+            Assert.Equal(1, ZenroZo.FrameWork.Global.MapControl.Map.SelectionCount);
+            ESRI.ArcGIS.Geometry.IEnvelope extent = ZenroZo.FrameWork.Global.MapControl.Extent;
+            Assert.Equal(1060, (extent.XMin + extent.XMax) / 2, 3);
+            Assert.Equal(1000, (extent.YMin + extent.YMax) / 2, 3);
         }
 
         [Fact]

@@ -6,18 +6,35 @@
 --     (rule 5, limit 100); line J3-J4 has no 管径, whose rule 6 is switched off (so it is not listed).
 --   structure: JSPOINT lacks 备注 and has 地面高程 as INTEGER (template: DOUBLE); JSLINE has an extra field
 --     临时; table TEMP is not in the template.
+-- Point numbers: lines name their ends by the survey point number 物探点号 (起始点号/终止点号), the field that the
+-- system database's 成图字段映射表 (一般管点主字段, 一般管线起点点号/终点点号) and 特殊参数对照表 name; 管点编号 holds
+-- the same numbers here.
 CREATE TABLE JSPOINT (管点编号 TEXT(20), 物探点号 TEXT(20), 特征 TEXT(20), X坐标 DOUBLE, Y坐标 DOUBLE, 地面高程 INTEGER);
-INSERT INTO JSPOINT VALUES ('J1', 'JS1', '直通', 1000, 1000, 10);
-INSERT INTO JSPOINT VALUES ('J2', 'JS2', '三通', 1030, 1000, 10);
-INSERT INTO JSPOINT VALUES ('J3', 'JS3', '', 1060, 1000, 10);
-INSERT INTO JSPOINT VALUES ('J4', 'JS4', '直通', 1060, 1200, 10);
-INSERT INTO JSPOINT VALUES ('J2', 'JS5', '直通', 1030, 1010, 10);
+INSERT INTO JSPOINT VALUES ('J1', 'J1', '直通', 1000, 1000, 10);
+INSERT INTO JSPOINT VALUES ('J2', 'J2', '三通', 1030, 1000, 10);
+INSERT INTO JSPOINT VALUES ('J3', 'J3', '', 1060, 1000, 10);
+INSERT INTO JSPOINT VALUES ('J4', 'J4', '直通', 1060, 1200, 10);
+INSERT INTO JSPOINT VALUES ('J2', 'J2', '直通', 1030, 1010, 10);
 
-CREATE TABLE JSLINE (起点点号 TEXT(20), 终点点号 TEXT(20), 材质 TEXT(20), 管径 TEXT(20), 起点埋深 DOUBLE, 终点埋深 DOUBLE, 临时 TEXT(20));
+CREATE TABLE JSLINE (起始点号 TEXT(20), 终止点号 TEXT(20), 材质 TEXT(20), 管径 TEXT(20), 起点埋深 DOUBLE, 终点埋深 DOUBLE, 临时 TEXT(20));
 INSERT INTO JSLINE VALUES ('J1', 'J2', '铸铁', '200', 1.2, 1.2, '');
 INSERT INTO JSLINE VALUES ('J2', 'J3', '木头', '200', 1.2, 1.2, '');
 INSERT INTO JSLINE VALUES ('J3', 'J4', '铸铁', '', 1.2, 1.2, '');
 INSERT INTO JSLINE VALUES ('J2', 'J1', '铸铁', '200', 1.2, 1.2, '');
+
+-- The catalog's auxiliary point/line and point/line note tables (table names as 特殊参数对照表 gives them), with the
+-- fields the checks read from them.
+CREATE TABLE JSAUXPOINT (辅助点管点编号 TEXT(20), X DOUBLE, Y DOUBLE);
+INSERT INTO JSAUXPOINT VALUES ('F1', 1015, 1005);
+
+CREATE TABLE JSAUXLINE (辅助线起点编号 TEXT(20), 辅助线终点编号 TEXT(20));
+INSERT INTO JSAUXLINE VALUES ('F1', 'J1');
+
+CREATE TABLE JSPOINTNOTE (点注记内容字段 TEXT(50), X坐标 DOUBLE, Y坐标 DOUBLE);
+INSERT INTO JSPOINTNOTE VALUES ('J1', 1000, 1003);
+
+CREATE TABLE JSLINENOTE (线注记内容字段 TEXT(50), X坐标 DOUBLE, Y坐标 DOUBLE);
+INSERT INTO JSLINENOTE VALUES ('DN200 铸铁', 1015, 1003);
 
 CREATE TABLE AREA (Area_No TEXT(20), Sur_Date TEXT(20), Db_Date TEXT(20), E_Code TEXT(20));
 INSERT INTO AREA VALUES ('A001', '2024-05-01', '2024-05-20', 'E01');

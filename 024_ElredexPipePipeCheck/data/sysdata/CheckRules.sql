@@ -16,11 +16,18 @@ INSERT INTO 材质代码表 VALUES ('铸铁');
 INSERT INTO 材质代码表 VALUES ('钢');
 INSERT INTO 材质代码表 VALUES ('PE');
 
--- Names the checks of the JS sample resolve through PipeParamConfig.GetBaseIDName / GetMarkName: the point and
--- line table markers (upper case, as NewPipeDBCheck upper-cases table names) and the point coordinate fields
--- that PipePointColl reads.
+-- Names the checks of the JS sample resolve through PipeParamConfig.GetBaseIDName / GetMarkName: the point, line,
+-- auxiliary point/line and point/line note table markers (upper case, as NewPipeDBCheck upper-cases table names;
+-- the same tokens as 成图字段映射表 in PipeMap.sql), the line end fields (as 成图字段映射表's 一般管线起点点号/终点点号)
+-- and the point coordinate fields that PipePointColl reads.
 INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('POINT', '管点标识', 'POINT', '点线表类型', '1');
 INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('LINE', '管线标识', 'LINE', '点线表类型', '2');
+INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('PANNEXE', '管点辅助点', 'AUXPOINT', '点线表类型', '3');
+INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('LANNEXE', '管线辅助线', 'AUXLINE', '点线表类型', '4');
+INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('POINTTEXT', '管点注记', 'POINTNOTE', '点线表类型', '5');
+INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('LINETEXT', '管线注记', 'LINENOTE', '点线表类型', '6');
+INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('起点点号', '起点点号', '起始点号', '', '');
+INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('终点点号', '终点点号', '终止点号', '', '');
 INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('管点X字段名', '管点X字段名', 'X坐标', '', '');
 INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('管点Y字段名', '管点Y字段名', 'Y坐标', '', '');
 

@@ -33,11 +33,13 @@ CREATE TABLE CheckRuleTest (编号 INT, 管线类型 TEXT(50), 字段 TEXT(255),
 CREATE TABLE 检查结果表 (管线类型 TEXT(50), 规则编码 INT, 起始点号 TEXT(50), 终止点号 TEXT(50), 检查项 TEXT(255),
     错误信息 TEXT(255), 提示信息 TEXT(255), 成果类型 TEXT(10), 错误 BIT);
 
--- Field names used in drawing and locating (024 MainForm, 025 NewRuleExecute): 源 -> 值.
+-- Field names used in drawing and locating (024 MainForm, 025 NewRuleExecute): 源 -> 值. A survey point is numbered
+-- by 物探点号 and a line names its ends by 起始点号/终止点号 (024 MainForm.menuItemEdit_Click reads the check result
+-- grids' columns 管点编号/起点点号/终点点号 only for these names); 特殊参数对照表 names the same fields (CheckRules.sql).
 CREATE TABLE 成图字段映射表 (源 TEXT(50), 值 TEXT(50));
-INSERT INTO 成图字段映射表 VALUES ('一般管点主字段', '管点编号');
-INSERT INTO 成图字段映射表 VALUES ('一般管线起点点号', '起点点号');
-INSERT INTO 成图字段映射表 VALUES ('一般管线终点点号', '终点点号');
+INSERT INTO 成图字段映射表 VALUES ('一般管点主字段', '物探点号');
+INSERT INTO 成图字段映射表 VALUES ('一般管线起点点号', '起始点号');
+INSERT INTO 成图字段映射表 VALUES ('一般管线终点点号', '终止点号');
 INSERT INTO 成图字段映射表 VALUES ('X坐标', 'X坐标');
 INSERT INTO 成图字段映射表 VALUES ('Y坐标', 'Y坐标');
 INSERT INTO 成图字段映射表 VALUES ('注记X坐标', 'X坐标');

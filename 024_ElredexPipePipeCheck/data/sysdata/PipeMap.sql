@@ -15,8 +15,8 @@ INSERT INTO 点表字段对照表 VALUES ('Y坐标', 'Y坐标', '管线');
 INSERT INTO 点表字段对照表 VALUES ('地面高程', '地面高程', '管线');
 
 CREATE TABLE 线表字段对照表 (源表字段 TEXT(50), 目标表字段 TEXT(50), 类型 TEXT(50));
-INSERT INTO 线表字段对照表 VALUES ('起点点号', '起点点号', '管线');
-INSERT INTO 线表字段对照表 VALUES ('终点点号', '终点点号', '管线');
+INSERT INTO 线表字段对照表 VALUES ('起始点号', '起始点号', '管线');
+INSERT INTO 线表字段对照表 VALUES ('终止点号', '终止点号', '管线');
 INSERT INTO 线表字段对照表 VALUES ('材质', '材质', '管线');
 INSERT INTO 线表字段对照表 VALUES ('管径', '管径', '管线');
 INSERT INTO 线表字段对照表 VALUES ('起点埋深', '起点埋深', '管线');

@@ -6,6 +6,8 @@ namespace Autodesk.AutoCAD.Interop.Common
         acAlignmentLeft = 0,
         acAlignmentCenter = 1,
         acAlignmentRight = 2,
+        acAlignmentMiddleLeft = 9,
+        acAlignmentMiddleCenter = 10,
         acAlignmentBottomLeft = 12,
         acAlignmentBottomCenter = 13,
         acAlignmentBottomRight = 14

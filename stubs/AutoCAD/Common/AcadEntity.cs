@@ -1,7 +1,7 @@
 // Stand-in for AutoCAD's COM automation (Autodesk.AutoCAD.Interop.Common.AcadEntity): an entity of the drawing: its layer, colour and line type.
 namespace Autodesk.AutoCAD.Interop.Common
 {
-    public abstract class AcadEntity
+    public abstract class AcadEntity : AcadObject
     {
         private AcadAcCmColor m_color = new AcadAcCmColor();
 

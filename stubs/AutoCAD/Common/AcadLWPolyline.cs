@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.AutoCAD.Interop.Common
 {
-    public class AcadLWPolyline : AcadEntity
+    public class AcadLWPolyline : AcadEntity, IAcadLWPolyline
     {
         private readonly Dictionary<int, double> m_bulges = new Dictionary<int, double>();
 

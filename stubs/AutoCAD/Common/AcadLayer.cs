@@ -7,5 +7,14 @@ namespace Autodesk.AutoCAD.Interop.Common
 
         public string Name { get; private set; }
         public AcColor color { get; set; }
+
+        private AcadAcCmColor m_trueColor = new AcadAcCmColor();
+
+        /// <summary>A copy of the layer's true colour; set it back to change the layer's colour.</summary>
+        public AcadAcCmColor TrueColor
+        {
+            get { AcadAcCmColor c = new AcadAcCmColor(); c.SetRGB(m_trueColor.Red, m_trueColor.Green, m_trueColor.Blue); return c; }
+            set { m_trueColor = value; }
+        }
     }
 }

@@ -10,5 +10,9 @@ namespace Autodesk.AutoCAD.Interop.Common
         public AcAlignment Alignment { get; set; }
         public object TextAlignmentPoint { get; set; }
         public string StyleName { get; set; }
+        /// <summary>Width factor of the characters.</summary>
+        public double ScaleFactor { get; set; }
+        /// <summary>Slant of the characters, in radians.</summary>
+        public double ObliqueAngle { get; set; }
     }
 }

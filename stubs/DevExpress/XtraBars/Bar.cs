@@ -36,6 +36,7 @@ namespace DevExpress.XtraBars
         public int Offset { get; set; }
         public BarOptions OptionsBar { get { return optionsBar; } }
         public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
+        public LinksInfo LinksPersistInfo { get { return new LinksInfo(this); } }
         public BarManager Manager { get; set; }
 
         public string Text

@@ -9,5 +9,6 @@ namespace DevExpress.XtraBars
         public bool MultiLine { get; set; }
         public bool RotateWhenVertical { get; set; } = true;
         public bool UseWholeRow { get; set; }
+        public bool DisableCustomization { get; set; }
     }
 }

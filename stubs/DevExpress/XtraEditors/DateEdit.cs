@@ -14,6 +14,8 @@ namespace DevExpress.XtraEditors
         private readonly DevExpress.XtraEditors.Repository.RepositoryItemDateEdit properties = new DevExpress.XtraEditors.Repository.RepositoryItemDateEdit();
 
         public DevExpress.XtraEditors.Repository.RepositoryItemDateEdit Properties { get { return properties; } }
+        public string ToolTip { get; set; }
+        public bool EnterMoveNextControl { get; set; }
 
         public DateTime DateTime
         {

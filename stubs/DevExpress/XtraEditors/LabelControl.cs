@@ -15,6 +15,9 @@ namespace DevExpress.XtraEditors
 
         public DevExpress.Utils.AppearanceObject Appearance { get { return appearance; } }
 
+        /// <summary>Whether a line is drawn beside the text (kept; the label draws plainly).</summary>
+        public bool LineVisible { get; set; }
+
         /// <summary>None keeps the set size; the other modes size the label to its text.</summary>
         public LabelAutoSizeMode AutoSizeMode
         {

@@ -36,6 +36,8 @@ namespace DevExpress.XtraGrid
             grid.BackgroundColor = SystemColors.Window;
             grid.BindingContext = new BindingContext();
             grid.CurrentCellChanged += (s, e) => { ColumnView v = mainView as ColumnView; if (v != null) v.GridCurrentCellChanged(); };
+            grid.CellValueChanged += (s, e) => { ColumnView v = mainView as ColumnView; if (v != null) v.GridCellValueChanged(e.RowIndex, e.ColumnIndex); };
+            grid.CellBeginEdit += (s, e) => { ColumnView v = mainView as ColumnView; if (v != null && !e.Cancel) e.Cancel = v.GridShowingEditor(); };
             grid.DataError += (s, e) => { e.ThrowException = false; };
             grid.MouseDown += Grid_MouseDown;
             grid.MouseUp += (s, e) => { OnMouseUp(e); if (mainView != null) mainView.RaiseMouseUp(e); };
@@ -56,6 +58,7 @@ namespace DevExpress.XtraGrid
         internal IList List { get { return list; } }
 
         public ViewRepositoryCollection ViewCollection { get { return viewCollection; } }
+        public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
         public object DataSource
         {
             get { return dataSource; }
@@ -205,6 +208,23 @@ namespace DevExpress.XtraGrid
         public void ExportToXls(string filePath)
         {
             XlsExport.Write((ColumnView)mainView, filePath);
+        }
+
+        /// <summary>Prints the grid as it shows on screen to the default printer.</summary>
+        public void Print()
+        {
+            using (System.Drawing.Printing.PrintDocument document = new System.Drawing.Printing.PrintDocument())
+            {
+                document.PrintPage += (s, e) =>
+                {
+                    using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(Math.Max(1, Width), Math.Max(1, Height)))
+                    {
+                        DrawToBitmap(image, new System.Drawing.Rectangle(0, 0, image.Width, image.Height));
+                        e.Graphics.DrawImage(image, e.MarginBounds.Location);
+                    }
+                };
+                document.Print();
+            }
         }
 
         /// <summary>The old-style Excel export: the same .xls file of the shown rows.</summary>

@@ -91,6 +91,18 @@ namespace ESRI.ArcGIS.Carto
             m_elements.InsertRange(0, moved);
         }
 
+        /// <summary>The frame element framing the object (a map frame of that map), null when there is none.</summary>
+        public virtual IFrameElement FindFrame(object frameObject)
+        {
+            foreach (IElement e in m_elements)
+            {
+                IFrameElement f = e as IFrameElement;
+                if (f != null && f.Object == frameObject)
+                    return f;
+            }
+            return null;
+        }
+
         public void SelectElement(IElement Element)
         {
             if (Element != null && !m_selected.Contains(Element))

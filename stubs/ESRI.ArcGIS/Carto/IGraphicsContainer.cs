@@ -18,5 +18,6 @@ namespace ESRI.ArcGIS.Carto
         IEnumElement LocateElementsByEnvelope(IEnvelope envelope);
         void BringToFront(IEnumElement Elements);
         void SendToBack(IEnumElement Elements);
+        IFrameElement FindFrame(object frameObject);
     }
 }

@@ -10,7 +10,7 @@ namespace ESRI.ArcGIS.Carto
         ILineSymbol Symbol { get; set; }
     }
 
-    public class LineElementClass : ElementBase, ILineElement
+    public class LineElementClass : ElementBase, ILineElement, LineElement
     {
         public ILineSymbol Symbol { get; set; } = new SimpleLineSymbolClass();
 

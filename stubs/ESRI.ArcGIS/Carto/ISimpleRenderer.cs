@@ -13,7 +13,7 @@ namespace ESRI.ArcGIS.Carto
         string Description { get; set; }
     }
 
-    public class SimpleRendererClass : ISimpleRenderer, IFeatureRenderer
+    public class SimpleRendererClass : ISimpleRenderer, IFeatureRenderer, SimpleRenderer
     {
         public ISymbol Symbol { get; set; }
         public string Label { get; set; }

@@ -14,7 +14,7 @@ namespace ESRI.ArcGIS.Carto
         bool ScaleText { get; set; }
     }
 
-    public class TextElementClass : ElementBase, ITextElement
+    public class TextElementClass : ElementBase, ITextElement, TextElement
     {
         public string Text { get; set; }
         public ITextSymbol Symbol { get; set; } = new TextSymbolClass();

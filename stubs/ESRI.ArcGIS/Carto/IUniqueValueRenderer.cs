@@ -18,6 +18,7 @@ namespace ESRI.ArcGIS.Carto
         bool UseDefaultSymbol { get; set; }
         string DefaultLabel { get; set; }
         void AddValue(string Value, string Heading, ISymbol Symbol);
+        void RemoveValue(string Value);
         int ValueCount { get; }
         string get_Value(int index);
         ISymbol get_Symbol(string Value);
@@ -29,7 +30,7 @@ namespace ESRI.ArcGIS.Carto
         void set_FieldType(int index, bool isString);
     }
 
-    public class UniqueValueRendererClass : IUniqueValueRenderer, IFeatureRenderer
+    public class UniqueValueRendererClass : IUniqueValueRenderer, IFeatureRenderer, UniqueValueRenderer
     {
         private string[] m_fields = new string[0];
         private readonly List<string> m_values = new List<string>();
@@ -54,6 +55,14 @@ namespace ESRI.ArcGIS.Carto
             m_symbols[Value] = Symbol;
         }
 
+        /// <summary>Takes a value out, with its symbol and label.</summary>
+        public void RemoveValue(string Value)
+        {
+            m_values.Remove(Value);
+            m_symbols.Remove(Value);
+            m_labels.Remove(Value);
+        }
+
         public int ValueCount { get { return m_values.Count; } }
 
         private readonly Dictionary<string, string> m_labels = new Dictionary<string, string>();
@@ -61,7 +70,8 @@ namespace ESRI.ArcGIS.Carto
 
         /// <summary>Sets the symbol of a value, adding the value when it is new.</summary>
         public void set_Symbol(string Value, ISymbol Symbol) { AddValue(Value, null, Symbol); }
-        public string get_Label(string Value) { string l; return Value != null && m_labels.TryGetValue(Value, out l) ? l : null; }
+        /// <summary>The label of a value: the value itself until a label is set.</summary>
+        public string get_Label(string Value) { string l; return Value != null && m_labels.TryGetValue(Value, out l) ? l : Value; }
         public void set_Label(string Value, string Label) { m_labels[Value] = Label; }
         public string ColorScheme { get; set; }
         /// <summary>Whether a field's values are text (true unless set).</summary>

@@ -253,6 +253,7 @@ namespace ESRI.ArcGIS.Carto
         }
 
         public ILayer ActiveGraphicsLayer { get; set; }
+        public IGeometry ClipGeometry { get; set; }
 
         // IMapLayers
 
@@ -428,6 +429,7 @@ namespace ESRI.ArcGIS.Carto
         public void DeleteAllElements() { m_graphics.DeleteAllElements(); }
         public void UpdateElement(IElement Element) { m_graphics.UpdateElement(Element); }
         public void Reset() { m_graphics.Reset(); }
+        public IFrameElement FindFrame(object frameObject) { return m_graphics.FindFrame(frameObject); }
         public IElement Next() { return m_graphics.Next(); }
         public IEnumElement LocateElements(IPoint Point, double Tolerance) { return m_graphics.LocateElements(Point, Tolerance); }
         public IEnumElement LocateElementsByEnvelope(IEnvelope envelope) { return m_graphics.LocateElementsByEnvelope(envelope); }

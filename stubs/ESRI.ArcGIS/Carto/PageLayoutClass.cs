@@ -7,7 +7,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public class PageLayoutClass : GraphicsList, IPageLayout, IActiveView, IMxdContents
+    public class PageLayoutClass : GraphicsList, IPageLayout, IPageLayout3, IActiveView, IMxdContents
     {
         private readonly ScreenDisplayClass m_display = new ScreenDisplayClass();
         private IMap m_focusMap = new MapClass();
@@ -46,6 +46,19 @@ namespace ESRI.ArcGIS.Carto
         }
 
         public bool ShowScrollBars { get; set; }
+
+        private MapFrameClass m_focusFrame;
+
+        /// <summary>The page always has the frame of its focus map (its map is drawn by the page itself).</summary>
+        public override IFrameElement FindFrame(object frameObject)
+        {
+            IFrameElement found = base.FindFrame(frameObject);
+            if (found != null || frameObject == null || frameObject != m_focusMap)
+                return found;
+            if (m_focusFrame == null || m_focusFrame.Map != m_focusMap)
+                m_focusFrame = new MapFrameClass { Map = m_focusMap };
+            return m_focusFrame;
+        }
 
         public void ZoomToWhole()
         {

@@ -14,7 +14,7 @@ namespace ESRI.ArcGIS.Display
         IPolyline Stop();
     }
 
-    public class NewLineFeedbackClass : INewLineFeedback
+    public class NewLineFeedbackClass : INewLineFeedback, NewLineFeedback
     {
         internal readonly List<IPoint> m_points = new List<IPoint>();
         internal IPoint m_current;

@@ -9,5 +9,7 @@ namespace ESRI.ArcGIS.Display
     {
         IEnumStyleGalleryItem get_Items(string ClassName, string styleSet, string Category);
         void Clear();
+        int ClassCount { get; }
+        IStyleGalleryClass get_Class(int index);
     }
 }

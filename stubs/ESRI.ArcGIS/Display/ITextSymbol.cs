@@ -15,9 +15,10 @@ namespace ESRI.ArcGIS.Display
         esriTextHorizontalAlignment HorizontalAlignment { get; set; }
         esriTextVerticalAlignment VerticalAlignment { get; set; }
         bool RightToLeft { get; set; }
+        void GetTextSize(int hDC, ESRI.ArcGIS.Geometry.ITransformation Transformation, string Text, out double xSize, out double ySize);
     }
 
-    public class TextSymbolClass : SymbolBase, ITextSymbol, IFormattedTextSymbol, ISimpleTextSymbol
+    public class TextSymbolClass : SymbolBase, ITextSymbol, IFormattedTextSymbol, ISimpleTextSymbol, TextSymbol
     {
         private double m_size = 10;
 

@@ -158,6 +158,12 @@ namespace ESRI.ArcGIS.Display
             Invalidate(null, true, (short)esriScreenCache.esriAllScreenCaches);
         }
 
+        /// <summary>The device context of a cache: the one being drawn on (the stand-in keeps no separate caches), 0 when not drawing.</summary>
+        public int get_CacheMemDC(short index)
+        {
+            return m_hDC;
+        }
+
         public void StartRecording()
         {
         }

@@ -70,6 +70,31 @@ namespace ESRI.ArcGIS.Display
             return new EnumStyleGalleryItemClass(items);
         }
 
+        /// <summary>The symbol classes of the added files' items, in the order they first appear.</summary>
+        private List<string> ClassNames()
+        {
+            List<string> names = new List<string>();
+            foreach (string file in m_files)
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.Load(file);
+                foreach (XmlElement e in doc.DocumentElement.SelectNodes("Item"))
+                    if (!names.Contains(e.GetAttribute("class")))
+                        names.Add(e.GetAttribute("class"));
+            }
+            return names;
+        }
+
+        public int ClassCount
+        {
+            get { return ClassNames().Count; }
+        }
+
+        public IStyleGalleryClass get_Class(int index)
+        {
+            return new NamedStyleGalleryClass(ClassNames()[index]);
+        }
+
         private static object MakeSymbol(string className, XmlElement e)
         {
             IRgbColor color = ColorUtil.FromColor(System.Drawing.ColorTranslator.FromHtml(e.GetAttribute("color") == "" ? "#000000" : e.GetAttribute("color")));

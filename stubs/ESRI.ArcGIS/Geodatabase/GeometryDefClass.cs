@@ -18,6 +18,8 @@ namespace ESRI.ArcGIS.Geodatabase
         public bool HasZ_2 { set { HasZ = value; } }
         public bool HasM_2 { set { HasM = value; } }
         public int GridCount_2 { set { while (grids.Count < value) grids.Add(0); while (grids.Count > value) grids.RemoveAt(grids.Count - 1); } }
+        public int AvgNumPoints { get; private set; }
+        public int AvgNumPoints_2 { set { AvgNumPoints = value; } }
         public void set_GridSize(int Index, double size) { while (grids.Count <= Index) grids.Add(0); grids[Index] = size; }
     }
 }

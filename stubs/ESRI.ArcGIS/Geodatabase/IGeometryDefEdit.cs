@@ -11,6 +11,7 @@ namespace ESRI.ArcGIS.Geodatabase
         bool HasZ_2 { set; }
         bool HasM_2 { set; }
         int GridCount_2 { set; }
+        int AvgNumPoints_2 { set; }
         void set_GridSize(int Index, double size);
     }
 }

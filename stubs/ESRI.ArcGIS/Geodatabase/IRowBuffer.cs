@@ -5,6 +5,8 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         object get_Value(int Index);
         void set_Value(int Index, object Value);
+        // The default (Value) property, as code indexes a row: row[index].
+        object this[int Index] { get; set; }
         IFields Fields { get; }
     }
 }

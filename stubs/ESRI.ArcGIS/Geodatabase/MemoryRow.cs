@@ -23,6 +23,12 @@ namespace ESRI.ArcGIS.Geodatabase
             }
         }
 
+        public object this[int Index]
+        {
+            get { return get_Value(Index); }
+            set { set_Value(Index, value); }
+        }
+
         public object get_Value(int Index)
         {
             if (Index == T.OidIndex) return Oid < 0 ? (object)DBNull.Value : Oid;

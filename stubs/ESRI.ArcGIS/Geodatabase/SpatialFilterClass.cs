@@ -3,7 +3,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public class SpatialFilterClass : QueryFilterClass, ISpatialFilter
+    public class SpatialFilterClass : QueryFilterClass, ISpatialFilter, SpatialFilter
     {
         public IGeometry Geometry { get; set; }
         public string GeometryField { get; set; }

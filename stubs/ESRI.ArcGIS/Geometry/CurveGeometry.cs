@@ -82,6 +82,8 @@ namespace ESRI.ArcGIS.Geometry
             }
             throw new ArgumentOutOfRangeException("i");
         }
+        // One segment fits the out parameter: the one at Index.
+        public void QuerySegments(int Index, int count, out ISegment segments) { segments = get_Segment(Index); }
         public void AddSegment(ISegment inSegment, ref object before, ref object after)
         {
             var pts = ((SegmentGeometry)inSegment).Densified();
@@ -169,6 +171,21 @@ namespace ESRI.ArcGIS.Geometry
             IPoint to = new PointClass();
             to.PutCoords(n == 0 ? p.X : p.X - dy / n * length, n == 0 ? p.Y : p.Y + dx / n * length);
             normal.PutCoords(p, to);
+        }
+
+        /// <summary>The line of the given length from the point at that distance along the curve, in the
+        /// curve's direction of travel there.</summary>
+        public void QueryTangent(esriSegmentExtension extension, double distanceAlongCurve, bool asRatio, double length, ILine tangent)
+        {
+            double len = Length, d = asRatio ? distanceAlongCurve * len : distanceAlongCurve, step = len * 1e-6;
+            IPoint p = new PointClass(), q = new PointClass();
+            QueryPoint(extension, d, false, p);
+            bool atEnd = d + step > len;
+            QueryPoint(extension, atEnd ? d - step : d + step, false, q);
+            double dx = atEnd ? p.X - q.X : q.X - p.X, dy = atEnd ? p.Y - q.Y : q.Y - p.Y, n = Math.Sqrt(dx * dx + dy * dy);
+            IPoint to = new PointClass();
+            to.PutCoords(n == 0 ? p.X : p.X + dx / n * length, n == 0 ? p.Y : p.Y + dy / n * length);
+            tangent.PutCoords(p, to);
         }
 
         public void QueryPoint(esriSegmentExtension extension, double distanceAlongCurve, bool asRatio, IPoint outPoint)

@@ -25,6 +25,33 @@ namespace ESRI.ArcGIS.Geometry
         }
 
         /// <summary>
+        /// The arc of the ellipse with the given centre, rotation (radians) and minor/major ratio that passes
+        /// through FromPoint, from FromPoint to ToPoint the way orientation says (the whole ellipse when the
+        /// two points are the same).
+        /// </summary>
+        public void PutCoords(bool ellipseStd, IPoint CenterPoint, IPoint FromPoint, IPoint ToPoint, double rotationAngle, double minorMajorRatio, esriArcOrientation orientation)
+        {
+            double cos = Math.Cos(rotationAngle), sin = Math.Sin(rotationAngle);
+            // A point's place on the unrotated ellipse: its parameter angle and the semi-major axis it gives.
+            Func<IPoint, double[]> param = p =>
+            {
+                double dx = p.X - CenterPoint.X, dy = p.Y - CenterPoint.Y;
+                double u = dx * cos + dy * sin, v = (-dx * sin + dy * cos) / minorMajorRatio;
+                return new[] { Math.Atan2(v, u), Math.Sqrt(u * u + v * v) };
+            };
+            double[] from = param(FromPoint), to = param(ToPoint);
+            double ccw = to[0] - from[0];
+            while (ccw <= 1e-12) ccw += 2 * Math.PI;
+            if (ccw > 2 * Math.PI - 1e-12) ccw = 2 * Math.PI;
+            double sweep;
+            if (orientation == esriArcOrientation.esriArcCounterClockwise) sweep = ccw;
+            else if (orientation == esriArcOrientation.esriArcClockwise) sweep = ccw - 2 * Math.PI == 0 ? -2 * Math.PI : ccw - 2 * Math.PI;
+            else if (orientation == esriArcOrientation.esriArcMinor) sweep = ccw <= Math.PI ? ccw : ccw - 2 * Math.PI;
+            else sweep = ccw > Math.PI ? ccw : ccw - 2 * Math.PI;
+            PutCoordsByAngle(true, CenterPoint, from[0], sweep, rotationAngle, from[1], minorMajorRatio);
+        }
+
+        /// <summary>
         /// The arc of the ellipse with the given centre, semi-major axis, minor/major ratio and rotation
         /// (radians, of the major axis), from FromAngle sweeping CentralAngle (radians, counter-clockwise
         /// when positive), the angles taken on the unrotated ellipse (ellipseStd) or from the centre.

@@ -6,7 +6,7 @@ using NtsGeometry = NetTopologySuite.Geometries.Geometry;
 
 namespace ESRI.ArcGIS.Geometry
 {
-    public class EnvelopeClass : GeometryBase, IEnvelope, IArea
+    public class EnvelopeClass : GeometryBase, IEnvelope, IArea, Envelope
     {
         double xmin = double.NaN, ymin = double.NaN, xmax = double.NaN, ymax = double.NaN;
         public EnvelopeClass() { ZMin = ZMax = double.NaN; }
@@ -76,7 +76,7 @@ namespace ESRI.ArcGIS.Geometry
         }
         internal override NtsGeometry ToNts()
         {
-            return IsEmpty ? (NtsGeometry)NtsConvert.Factory.CreatePolygon() : NtsConvert.Factory.ToGeometry(new Envelope(xmin, xmax, ymin, ymax));
+            return IsEmpty ? (NtsGeometry)NtsConvert.Factory.CreatePolygon() : NtsConvert.Factory.ToGeometry(new NetTopologySuite.Geometries.Envelope(xmin, xmax, ymin, ymax));
         }
         internal override GeometryBase Copy() { var e = CopyCommon(new EnvelopeClass()); e.Assign(this); return e; }
         internal override void Assign(GeometryBase other)

@@ -14,5 +14,6 @@ namespace ESRI.ArcGIS.Geometry
         void QueryPointAndDistance(esriSegmentExtension extension, IPoint inPoint, bool asRatio, IPoint outPoint, ref double distanceAlongCurve, ref double distanceFromCurve, ref bool bRightSide);
         void GetSubcurve(double fromDistance, double toDistance, bool asRatio, out ICurve outSubcurve);
         void QueryNormal(esriSegmentExtension extension, double distanceAlongCurve, bool asRatio, double length, ILine normal);
+        void QueryTangent(esriSegmentExtension extension, double distanceAlongCurve, bool asRatio, double length, ILine tangent);
     }
 }

@@ -5,6 +5,7 @@ namespace ESRI.ArcGIS.Geometry
     {
         IPoint CenterPoint { get; }
         void GetAxes(ref double semiMajor, ref double semiMinor, ref double minorMajorRatio);
+        void PutCoords(bool ellipseStd, IPoint CenterPoint, IPoint FromPoint, IPoint ToPoint, double rotationAngle, double minorMajorRatio, esriArcOrientation orientation);
         void PutCoordsByAngle(bool ellipseStd, IPoint CenterPoint, double FromAngle, double CentralAngle, double rotationAngle, double semiMajor, double minorMajorRatio);
     }
 }

@@ -5,5 +5,6 @@ namespace ESRI.ArcGIS.Geometry
     [ComImport, Guid("b1f3b0c4-2a77-4c49-8a0e-6ad1a1f7f305"), CoClass(typeof(PathClass))]
     public interface IPath : ICurve
     {
+        void Smooth(double maxAllowableOffset);
     }
 }

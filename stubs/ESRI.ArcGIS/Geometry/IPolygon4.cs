@@ -7,5 +7,6 @@ namespace ESRI.ArcGIS.Geometry
         IGeometryBag ExteriorRingBag { get; }
         IGeometryBag get_InteriorRingBag(IRing exteriorRing);
         IGeometryBag ConnectedComponentBag { get; }
+        void SimplifyEx(bool splitOverlappingRings, bool removeOverlappingRings, bool mergeOverlappingRings);
     }
 }

@@ -7,6 +7,7 @@ namespace ESRI.ArcGIS.Geometry
     {
         int SegmentCount { get; }
         ISegment get_Segment(int i);
+        void QuerySegments(int Index, int count, out ISegment segments);
         void AddSegment(ISegment inSegment, [Optional] ref object before, [Optional] ref object after);
         void AddSegmentCollection(ISegmentCollection segments);
         void SetCircle(IPoint cp, double circleRadius);

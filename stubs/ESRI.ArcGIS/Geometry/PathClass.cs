@@ -13,5 +13,7 @@ namespace ESRI.ArcGIS.Geometry
         }
         internal override GeometryBase Copy() { var g = CopyCommon(new PathClass()); g.Assign(this); return g; }
         internal override GeometryBase NewEmpty() { return new PathClass(); }
+        /// <summary>Smooths the path in place, as a polyline smooths each of its parts.</summary>
+        public void Smooth(double maxAllowableOffset) { var owner = new PolylineClass(); owner.PartList.Add(this); owner.Smooth(maxAllowableOffset); }
     }
 }

@@ -27,6 +27,8 @@ namespace ESRI.ArcGIS.Geometry
             base.Simplify();
         }
         public void SimplifyPreserveFromTo() { Simplify(); }
+        // Overlapping rings are resolved as Simplify does (NTS makes the polygon valid).
+        public void SimplifyEx(bool splitOverlappingRings, bool removeOverlappingRings, bool mergeOverlappingRings) { Simplify(); }
 
         public IGeometryBag ExteriorRingBag
         {

@@ -4,7 +4,7 @@ using NtsGeometry = NetTopologySuite.Geometries.Geometry;
 
 namespace ESRI.ArcGIS.Geometry
 {
-    public class PolylineClass : PolycurveGeometry, IPolyline
+    public class PolylineClass : PolycurveGeometry, IPolyline, Polyline
     {
         public override esriGeometryType GeometryType { get { return esriGeometryType.esriGeometryPolyline; } }
         public override esriGeometryDimension Dimension { get { return esriGeometryDimension.esriGeometry1Dimension; } }

@@ -6,6 +6,7 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.esriSystem;
 using System;
+using System.Linq;
 using CustomLegendClassByTorrario.Legend;
 
 namespace ComDll.Legend
@@ -370,10 +371,9 @@ namespace ComDll.Legend
                         for (int i = count - 1; i >= 0; i--)
                         {
                             object value = pUniqueValueRenderer.get_Value(i);
-                            // IndexOf uses object equality on the raw field values, so a value
-                            // stored with a different type than the renderer's string value is not
-                            // matched and gets removed.
-                            if (gList.IndexOf(value) < 0)
+                            // The renderer's values are strings; the field values are compared by
+                            // their text, as the renderer matches features.
+                            if (!gList.ToArray().Select(v => v.ToString()).Contains(value.ToString()))
                             {
                                 pUniqueValueRenderer.RemoveValue(value.ToString());
                             }
@@ -439,7 +439,7 @@ namespace ComDll.Legend
 
             // Releases the cursor at once so it does not hold the feature class open until garbage
             // collection.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(featureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(featureCursor);
             // Sort needs comparable values of one type; a mix such as DBNull with strings can
             // throw here.
             aList.Sort();

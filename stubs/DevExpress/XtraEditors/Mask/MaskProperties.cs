@@ -4,5 +4,6 @@ namespace DevExpress.XtraEditors.Mask
     public class MaskProperties
     {
         public MaskType MaskType { get; set; }
+        public string EditMask { get; set; } = "";
     }
 }

@@ -15,6 +15,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool ReadOnly { get; set; }
         public object Tag { get; set; }
         public string NullText { get; set; } = "";
+        public string AccessibleDescription { get; set; }
         public DevExpress.XtraEditors.Controls.EditorButtonCollection Buttons { get { return buttons; } }
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
 

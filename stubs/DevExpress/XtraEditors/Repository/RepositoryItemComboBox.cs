@@ -8,6 +8,8 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
     {
+        public bool CycleOnDblClick { get; set; } = true;
+        public bool ImmediatePopup { get; set; }
         private readonly ComboBoxItemCollection items = new ComboBoxItemCollection();
 
         public ComboBoxItemCollection Items { get { return items; } }

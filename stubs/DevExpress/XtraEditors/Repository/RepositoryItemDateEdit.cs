@@ -4,5 +4,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemDateEdit : RepositoryItemButtonEdit
     {
         public RepositoryItemTimeEdit VistaTimeProperties { get; } = new RepositoryItemTimeEdit();
+        public System.DateTime MinValue { get; set; } = System.DateTime.MinValue;
+        public System.DateTime MaxValue { get; set; } = System.DateTime.MaxValue;
     }
 }

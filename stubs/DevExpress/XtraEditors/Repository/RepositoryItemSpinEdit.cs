@@ -3,5 +3,8 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
+        public decimal Increment { get; set; } = 1;
+        public decimal MaxValue { get; set; }
+        public decimal MinValue { get; set; }
     }
 }

@@ -27,6 +27,8 @@ namespace DevExpress.XtraGrid.Columns
         public string FieldName { get { return fieldName; } set { fieldName = value ?? ""; Changed(); } }
         public string Caption { get { return caption; } set { caption = value ?? ""; Changed(); } }
         public int Width { get { return width; } set { width = value; Changed(); } }
+        /// <summary>Grouping level as set (kept: the stand-in's grid shows rows ungrouped).</summary>
+        public int GroupIndex { get; set; } = -1;
 
         public bool Visible
         {

@@ -50,6 +50,8 @@ namespace ESRI.ArcGIS.Display
 
 		ESRI.ArcGIS.Geometry.IEnvelope PanStop();
 
+		int get_CacheMemDC([In()] short index);
+
 		#endregion
 	}
 }

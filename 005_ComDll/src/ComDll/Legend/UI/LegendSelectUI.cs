@@ -523,10 +523,9 @@ namespace ComDll.Legend.UI
             pSpatialFilterTemp.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
             ISelectionSet pSelectionSetTemp = pFeatureLayer.FeatureClass.Select(pSpatialFilterTemp, esriSelectionType.esriSelectionTypeIDSet, esriSelectionOption.esriSelectionOptionNormal, null);
             IEnumIDs QueryIDsTemp = pSelectionSetTemp.IDs;
-            // Next returns the first object ID or -1 when the set is empty, so only a positive ID
-            // counts as a hit.
+            // Next returns the first object ID or -1 when the set is empty; shapefile IDs start at 0.
             int pIDTemp = QueryIDsTemp.Next();
-            if (pIDTemp > 0)
+            if (pIDTemp >= 0)
             {
                 boo = true;
             }

@@ -2,7 +2,6 @@ using DevExpress.XtraEditors;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DevComponents.DotNetBar;
 
 namespace ComDll.Legend.UI
 {

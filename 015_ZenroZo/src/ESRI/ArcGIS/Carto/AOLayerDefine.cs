@@ -135,6 +135,7 @@ namespace ESRI.ArcGIS.Carto
         int SelectionCount { get; }
         IGraphicsContainer BasicGraphicsLayer { get; }
         ILayer ActiveGraphicsLayer { get; set; }
+        ESRI.ArcGIS.Geometry.IGeometry ClipGeometry { get; set; }
     }
 
 }

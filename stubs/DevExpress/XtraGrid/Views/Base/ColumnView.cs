@@ -46,7 +46,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (count == 0) return;
                 if (value < 0) value = 0;
                 if (value >= count) value = count - 1;
-                focusedRowHandle = value;
+                SetFocusedRow(value);
                 DataGridView grid = Grid;
                 DataGridViewCell cell = FirstVisibleCell(grid.Rows[value]);
                 if (cell != null && grid.CurrentCell != cell)
@@ -65,7 +65,35 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void GridCurrentCellChanged()
         {
             DataGridView grid = Grid;
-            if (grid != null && grid.CurrentCell != null) focusedRowHandle = grid.CurrentCell.RowIndex;
+            if (grid != null && grid.CurrentCell != null) SetFocusedRow(grid.CurrentCell.RowIndex);
+        }
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event CellValueChangedEventHandler CellValueChanged;
+        public event CancelEventHandler ShowingEditor;
+
+        /// <summary>Called by the grid before a cell's editor opens; true when a handler cancelled it.</summary>
+        internal bool GridShowingEditor()
+        {
+            if (ShowingEditor == null) return false;
+            CancelEventArgs e = new CancelEventArgs();
+            ShowingEditor(this, e);
+            return e.Cancel;
+        }
+
+        private void SetFocusedRow(int rowHandle)
+        {
+            int prev = focusedRowHandle;
+            focusedRowHandle = rowHandle;
+            if (prev != rowHandle && FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(prev, rowHandle));
+        }
+
+        /// <summary>Called by the grid after a cell's edited value was written to the data source.</summary>
+        internal void GridCellValueChanged(int rowIndex, int columnIndex)
+        {
+            if (CellValueChanged == null || rowIndex < 0 || columnIndex < 0) return;
+            DataGridViewCell cell = Grid.Rows[rowIndex].Cells[columnIndex];
+            CellValueChanged(this, new CellValueChangedEventArgs(rowIndex, Grid.Columns[columnIndex].Tag as GridColumn, cell.Value));
         }
 
         internal override void DataSourceChanged()
@@ -95,6 +123,22 @@ namespace DevExpress.XtraGrid.Views.Base
             DataRowView view = GetRow(rowHandle) as DataRowView;
             if (view != null) return view.Row;
             return GetRow(rowHandle) as DataRow;
+        }
+
+        /// <summary>The DataRow of the focused row.</summary>
+        public DataRow GetFocusedDataRow()
+        {
+            return GetDataRow(FocusedRowHandle);
+        }
+
+        /// <summary>The column of the grid's current cell, or null.</summary>
+        public GridColumn FocusedColumn
+        {
+            get
+            {
+                DataGridView grid = Grid;
+                return grid == null || grid.CurrentCell == null ? null : grid.Columns[grid.CurrentCell.ColumnIndex].Tag as GridColumn;
+            }
         }
 
         private static PropertyDescriptor Property(object row, string fieldName)
@@ -135,6 +179,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 property.SetValue(row, value);
             }
             Grid.InvalidateRow(rowHandle);
+            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(rowHandle, columns[fieldName], value));
         }
 
         public void SetRowCellValue(int rowHandle, GridColumn column, object value)

@@ -34,6 +34,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsMenu OptionsMenu { get { return optionsMenu; } }
         public GridOptionsSelection OptionsSelection { get { return optionsSelection; } }
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
+        public GridGroupSummaryItemCollection GroupSummary { get; } = new GridGroupSummaryItemCollection();
+        /// <summary>Kept for the designer: the stand-in raises it for no column change.</summary>
+        public event System.EventHandler ColumnChanged;
+        /// <summary>The stand-in shows rows ungrouped, so every row is already shown.</summary>
+        public void ExpandAllGroups()
+        {
+        }
         public string GroupPanelText { get; set; } = "";
         /// <summary>Grouping and sorting as set (kept: the stand-in's grid shows rows in data source order, ungrouped).</summary>
         public int GroupCount { get; set; }

@@ -1,0 +1,12 @@
+// The fields of frmGHEditFeatureAtt.TreeNodeTag that the first commit lacks: the selected feature a tree
+// node stands for (OldFeat, edited and flashed) and an edited copy shown instead when set (NewFeat).
+using ESRI.ArcGIS.Geodatabase;
+
+namespace Elredex.Pipe.BusinessModules {
+    public partial class frmGHEditFeatureAtt {
+        partial class TreeNodeTag {
+            public IFeature OldFeat;
+            public IFeature NewFeat;
+        }
+    }
+}
