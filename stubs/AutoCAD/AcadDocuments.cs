@@ -20,6 +20,7 @@ namespace Autodesk.AutoCAD.Interop
             if (!File.Exists(Name))
                 throw new FileNotFoundException("drawing not found", Name);
             AcadDocument doc = new AcadDocument(Name);
+            doc.Owner = this;
             m_items.Add(doc);
             return doc;
         }

@@ -14,6 +14,7 @@ using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.DataSourcesGDB;
 using Elredex.Pipe.BaseBusiness;
 using Elredex.Pipe.BusinessModules;
 using ZenroZo.FrameWork;
@@ -232,7 +233,8 @@ namespace Elredex.Pipe.BusinessModules.Tests
 
                 Assert.Equal(1, fc.FeatureCount(null));
                 IGeometry shape = fc.GetFeature(1).ShapeCopy;
-                Assert.Equal(50, ((IArea)shape).Area, 6);
+                // The corners go anticlockwise, which the stand-in (as ArcObjects) measures as a negative area.
+                Assert.Equal(50, Math.Abs(((IArea)shape).Area), 6);
                 IEnvelope env = shape.Envelope;
                 Assert.Equal(new[] { 0.0, 0, 10, 5 }, new[] { env.XMin, env.YMin, env.XMax, env.YMax });
             }

@@ -10,6 +10,8 @@ namespace Autodesk.AutoCAD.Interop.Common
 
         public int Count { get { return m_items.Count; } }
 
+        internal IEnumerable<AcadLayer> All { get { return m_items.Values; } }
+
         public AcadLayer Item(string name) { return m_items[name]; }
 
         public AcadLayer Add(string Name)
