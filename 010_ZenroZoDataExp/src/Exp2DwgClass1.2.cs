@@ -363,19 +363,15 @@ namespace ZenroZo.DataExp
                                             }
                                             else
                                             {
-                                                // The colour branch depends on the length of m_Cors.
-                                                // It starts at three, and afterwards it holds the
-                                                // parts of the last colour string that was split. A
-                                                // value such as "255,0,0" gives r=255, g=0, b=0. A
-                                                // colour with other than three parts changes which
-                                                // branch the next feature takes.
+                                                // A single number is an AutoCAD colour index; a
+                                                // value such as "255,0,0" gives r=255, g=0, b=0.
+                                                m_Cors = DataRows[0]["BLOCKCOLOR"].ToString().Split(",".ToCharArray());
                                                 if (m_Cors.Length == 1)
                                                 {
                                                     tAcadLayer.color = (AcColor)Convert.ToInt32(DataRows[0]["BLOCKCOLOR"]);
                                                 }
                                                 else if (m_Cors.Length == 3)
                                                 {
-                                                    m_Cors = DataRows[0]["BLOCKCOLOR"].ToString().Split(",".ToCharArray());
                                                     r = Convert.ToInt32(m_Cors[0]);
                                                     g = Convert.ToInt32(m_Cors[1]);
                                                     b = Convert.ToInt32(m_Cors[2]);
@@ -403,13 +399,13 @@ namespace ZenroZo.DataExp
                                             }
                                             else
                                             {
+                                                m_Cors = DataRows[0]["BLOCKCOLOR"].ToString().Split(",".ToCharArray());
                                                 if (m_Cors.Length == 1)
                                                 {
                                                     tAcadLayer.color = (AcColor)Convert.ToInt32(DataRows[0]["BLOCKCOLOR"]);
                                                 }
                                                 else if (m_Cors.Length == 3)
                                                 {
-                                                    m_Cors = DataRows[0]["BLOCKCOLOR"].ToString().Split(",".ToCharArray());
                                                     r = Convert.ToInt32(m_Cors[0]);
                                                     g = Convert.ToInt32(m_Cors[1]);
                                                     b = Convert.ToInt32(m_Cors[2]);
@@ -462,13 +458,13 @@ namespace ZenroZo.DataExp
                                             }
                                             else
                                             {
+                                                m_Cors = DataRows[0]["LINECOLOR"].ToString().Split(",".ToCharArray());
                                                 if (m_Cors.Length == 1)
                                                 {
                                                     tAcadLayer.color = (AcColor)Convert.ToInt32(DataRows[0]["LINECOLOR"]);
                                                 }
                                                 else if (m_Cors.Length == 3)
                                                 {
-                                                    m_Cors = DataRows[0]["LINECOLOR"].ToString().Split(",".ToCharArray());
                                                     r = Convert.ToInt32(m_Cors[0]);
                                                     g = Convert.ToInt32(m_Cors[1]);
                                                     b = Convert.ToInt32(m_Cors[2]);                                                    
@@ -502,13 +498,13 @@ namespace ZenroZo.DataExp
                                                }
                                                else
                                                {
+                                                   m_Cors = DataRows[0]["HATCHCOLOR"].ToString().Split(",".ToCharArray());
                                                    if (m_Cors.Length == 1)
                                                    {
                                                        tAcadLayer.color = (AcColor)Convert.ToInt32(DataRows[0]["HATCHCOLOR"]);
                                                    }
                                                    else if (m_Cors.Length == 3)
                                                    {
-                                                       m_Cors = DataRows[0]["HATCHCOLOR"].ToString().Split(",".ToCharArray());
                                                        r = Convert.ToInt32(m_Cors[0]);
                                                        g = Convert.ToInt32(m_Cors[1]);
                                                        b = Convert.ToInt32(m_Cors[2]);
@@ -529,13 +525,13 @@ namespace ZenroZo.DataExp
                                                 }
                                                 else
                                                 {
+                                                    m_Cors = DataRows[0]["LINECOLOR"].ToString().Split(",".ToCharArray());
                                                     if (m_Cors.Length == 1)
                                                     {
                                                         tAcadLayer.color = (AcColor)Convert.ToInt32(DataRows[0]["LINECOLOR"]);
                                                     }
                                                     else if (m_Cors.Length == 3)
                                                     {
-                                                        m_Cors = DataRows[0]["LINECOLOR"].ToString().Split(",".ToCharArray());
                                                         r = Convert.ToInt32(m_Cors[0]);
                                                         g = Convert.ToInt32(m_Cors[1]);
                                                         b = Convert.ToInt32(m_Cors[2]);
@@ -653,8 +649,8 @@ namespace ZenroZo.DataExp
             System.Windows.Forms.Application.DoEvents();
             #region 过滤 错误信息
             System.Windows.Forms.Application.DoEvents();
-            // The error file is written only when more than one message was collected.
-            if (m_BugList.Count > 1)
+            // The error file is written when any message was collected.
+            if (m_BugList.Count > 0)
             {
                 string[] strarray = new string[m_BugList.Count];
                 m_BugList.CopyTo(strarray);

@@ -286,10 +286,9 @@ namespace ZenroZo.DataExp
                                 }
                                 else
                                 {
-                                    // RGB is always a three-element array, either from its
-                                    // declaration or from a split, so the single-index branch is
-                                    // not reached. A colour value that splits into fewer than
-                                    // three parts throws when RGB[1] or RGB[2] is read.
+                                    // A single number is an AutoCAD colour index; "R,G,B" is a
+                                    // true colour.
+                                    RGB = (dataRowArray[0]["BLOCKCOLOR"]).ToString().Split(",".ToCharArray());
                                     if (RGB.Length == 1)
                                     {
                                         tAcadLayer.color = (AcColor)Convert.ToInt32(dataRowArray[0]["BLOCKCOLOR"]);
@@ -298,7 +297,6 @@ namespace ZenroZo.DataExp
                                     {
                                         // The colour column is expected to hold "R,G,B". For
                                         // example, "255,0,0" sets the layer's true colour to red.
-                                        RGB = (dataRowArray[0]["BLOCKCOLOR"]).ToString().Split(",".ToCharArray());
                                         R = Convert.ToInt32(RGB[0]);
                                         G = Convert.ToInt32(RGB[1]);
                                         B = Convert.ToInt32(RGB[2]);
@@ -436,13 +434,13 @@ namespace ZenroZo.DataExp
                                 }
                                 else
                                 {
+                                    RGB = (dataRowArray[0]["LINECOLOR"]).ToString().Split(",".ToCharArray());
                                     if (RGB.Length == 1)
                                     {
                                         tAcadLayer.color = (AcColor)Convert.ToInt32(dataRowArray[0]["LINECOLOR"]);
                                     }
                                     else if (RGB.Length == 3)
                                     {
-                                        RGB = (dataRowArray[0]["LINECOLOR"]).ToString().Split(",".ToCharArray());
                                         R = Convert.ToInt32(RGB[0]);
                                         G = Convert.ToInt32(RGB[1]);
                                         B = Convert.ToInt32(RGB[2]);
@@ -568,13 +566,13 @@ namespace ZenroZo.DataExp
                                         }
                                         else
                                         {
+                                            RGB = (dataRowArray[0]["BLOCKCOLOR"]).ToString().Split(",".ToCharArray());
                                             if (RGB.Length == 1)
                                             {
                                                 tAcadLayer.color = (AcColor)Convert.ToInt32(dataRowArray[0]["BLOCKCOLOR"]);
                                             }
                                             else if (RGB.Length == 3)
                                             {
-                                                RGB = (dataRowArray[0]["BLOCKCOLOR"]).ToString().Split(",".ToCharArray());
                                                 R = Convert.ToInt32(RGB[0]);
                                                 G = Convert.ToInt32(RGB[1]);
                                                 B = Convert.ToInt32(RGB[2]);
@@ -607,13 +605,13 @@ namespace ZenroZo.DataExp
                                         }
                                         else
                                         {
+                                            RGB = (dataRowArray[0]["LINECOLOR"]).ToString().Split(",".ToCharArray());
                                             if (RGB.Length == 1)
                                             {
                                                 tAcadLayer.color = (AcColor)Convert.ToInt32(dataRowArray[0]["LINECOLOR"]);
                                             }
                                             else if (RGB.Length == 3)
                                             {
-                                                RGB = (dataRowArray[0]["LINECOLOR"]).ToString().Split(",".ToCharArray());
                                                 R = Convert.ToInt32(RGB[0]);
                                                 G = Convert.ToInt32(RGB[1]);
                                                 B = Convert.ToInt32(RGB[2]);
@@ -736,13 +734,13 @@ namespace ZenroZo.DataExp
                                             }
                                             else
                                             {
+                                                RGB = (dataRowArray[0]["HATCHCOLOR"]).ToString().Split(",".ToCharArray());
                                                 if (RGB.Length == 1)
                                                 {
                                                     tAcadLayer.color = (AcColor)Convert.ToInt32(dataRowArray[0]["HATCHCOLOR"]);
                                                 }
                                                 else if (RGB.Length == 3)
                                                 {
-                                                    RGB = (dataRowArray[0]["HATCHCOLOR"]).ToString().Split(",".ToCharArray());
                                                     R = Convert.ToInt32(RGB[0]);
                                                     G = Convert.ToInt32(RGB[1]);
                                                     B = Convert.ToInt32(RGB[2]);
@@ -763,13 +761,13 @@ namespace ZenroZo.DataExp
                                             }
                                             else
                                             {
+                                                RGB = (dataRowArray[0]["LINECOLOR"]).ToString().Split(",".ToCharArray());
                                                 if (RGB.Length == 1)
                                                 {
                                                     tAcadLayer.color = (AcColor)Convert.ToInt32(dataRowArray[0]["LINECOLOR"]);
                                                 }
                                                 else if (RGB.Length == 3)
                                                 {
-                                                    RGB = (dataRowArray[0]["LINECOLOR"]).ToString().Split(",".ToCharArray());
                                                     R = Convert.ToInt32(RGB[0]);
                                                     G = Convert.ToInt32(RGB[1]);
                                                     B = Convert.ToInt32(RGB[2]);
@@ -817,9 +815,8 @@ namespace ZenroZo.DataExp
                         m_frmProgress.Close();
                         AlsaRel.Manger.AddLogInfo("进行DWG格式输出");
                         Application.DoEvents();
-                        // The log is written only when more than one entry exists, so a single
-                        // unmatched feature is not written to the file.
-                        if (m_BugList.Count > 1)
+                        // The log is written when any entry exists.
+                        if (m_BugList.Count > 0)
                         {
                             string[] bugarray = new string[m_BugList.Count];
                             m_BugList.CopyTo(bugarray);

@@ -700,8 +700,8 @@ namespace ZenroZo.DataExp
 
             AlsaRel.Manger.AddLogInfo("进行DWG格式输出");
             System.Windows.Forms.Application.DoEvents();
-            // The test is greater than 1, so a single unmatched feature writes no error file.
-            if ( m_BugList.Count > 1)
+            // Any unmatched feature writes the error file.
+            if ( m_BugList.Count > 0)
             {
                 //将日志记录
                 String[] stringExportList = new string[m_BugList.Count];

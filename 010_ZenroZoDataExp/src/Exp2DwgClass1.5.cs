@@ -462,8 +462,8 @@ namespace ZenroZo.DataExp
             AlsaRel.Manger.AddLogInfo("进行DWG格式输出");
             Application.DoEvents();
             Application.DoEvents();
-            // The error file is written only when more than one message was collected.
-            if (m_BugList.Count > 1)
+            // The error file is written when any message was collected.
+            if (m_BugList.Count > 0)
             {
                 string[] pArr = new string[m_BugList.Count];
                 m_BugList.CopyTo(pArr);

@@ -17,7 +17,6 @@ using ZenroZo.FrameWork;
 using Elredex.GIS.Desktop.Utility;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Elredex.Pipe.BusinessModules;
-using Elredex.Pipe.BusinessModules.ModuleEngine;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 namespace Elredex.Pipe.DatabaseManagement.Plugin

@@ -6,19 +6,16 @@ using ESRI.ArcGIS.Geodatabase;
 using ZenroZo.FrameWork;
 using ZenroZo.DataExp;
 
-using SQLSplice;
 
 using Elredex.Framework;
 using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
-using Elredex.MapLoadSys.BusinessModules;
 using Elredex.GIS.Desktop.Utility;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Carto;
-using Elredex.Pipe.BaseBusiness.Knt;
 using Elredex.Pipe.BusinessModules;
 
 

@@ -5,7 +5,6 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geometry;
 using System.Drawing;
 using ZenroZo.FrameWork;
-using Elredex.GIS.Desktop.Utility.Map;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
 

@@ -13,7 +13,6 @@ using ZenroZo.DataExp;
 using ESRI.ArcGIS.Geometry;
 using DevExpress.XtraEditors;
 using ESRI.ArcGIS.Carto;
-using ZenroZo.DataExp.Pipe;
 using ESRI.ArcGIS.GeoDatabaseDistributed;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.ADF;

@@ -18,7 +18,6 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.ADF.CATIDs;
-using Elredex.Pipe.CommonExtend.BusinessModules;
 
 namespace Elredex.Pipe.DatabaseManagement.Plugin
 {

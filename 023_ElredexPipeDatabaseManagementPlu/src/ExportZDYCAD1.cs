@@ -12,10 +12,8 @@ using System.Data;
 using System.Data.OleDb;
 using System.Data.OracleClient;
 using DevExpress.XtraEditors;
-using ESRI.ArcGIS.DataSourcesOleDB;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using ESRI.ArcGIS.Location;
 using ESRI.ArcGIS.Display;
 using Elredex.GIS.Desktop.Utility;
 using ZenroZo.DataExp;
@@ -23,7 +21,6 @@ using ESRI.ArcGIS.ADF.CATIDs;
 using ESRI.ArcGIS.Carto;
 using System.Reflection;
 using System.Diagnostics;
-using DevExpress.XtraSplashScreen;
 using Elredex.Pipe.BusinessModules;
 
 namespace Elredex.Pipe.DatabaseManagement.Plugin

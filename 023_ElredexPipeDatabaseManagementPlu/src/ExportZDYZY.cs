@@ -6,7 +6,6 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Carto;
 using DevExpress.XtraEditors;
 using ZenroZo.DataExp;
-using ZenroZo.RouteManage;
 using Elredex.GIS.Desktop.Utility;
 using System.Collections;
 using System.Reflection;

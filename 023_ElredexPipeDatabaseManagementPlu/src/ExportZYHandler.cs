@@ -17,7 +17,6 @@ using ESRI.ArcGIS.DataSourcesFile;
 using System.IO;
 using Elredex.Pipe.BusinessModules;
 using ZenroZo.Utility;
-using ZenroZo.SysMng;
 using Elredex.GIS.Desktop.Utility;
 using ComStructEnumLib;
 #endregion //引用命名空间

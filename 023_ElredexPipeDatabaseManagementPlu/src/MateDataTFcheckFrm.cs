@@ -3,7 +3,6 @@ using ZenroZo.Utility;
 using System.Windows.Forms;
 using System.Data;
 using ZenroZo.DataExp;
-using DCIUtility.WinControls;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;

@@ -3,7 +3,6 @@ using ESRI.ArcGIS.Controls;
 using System.Windows.Forms;
 using ZenroZo.FrameWork;
 using ZenroZo.DataExp;
-using ZenroZo.RouteManage;
 
 namespace Elredex.Pipe.DatabaseManagement.Plugin
 {

@@ -4,7 +4,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.SystemUI;
 using ZenroZo.FrameWork;
 using System.Windows.Forms;
-using DCISnapLib;
 
 namespace Elredex.Pipe.DatabaseManagement.Plugin
 {

@@ -181,7 +181,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
                 .Invoke(line, new object[] { EventArgs.Empty });
             form.Close();
 
-            Assert.Equal("JSLINE:起点点号='J1' and 终点点号='J2'", located);
+            Assert.Equal("JSLINE:起始点号='J1' and 终止点号='J2'", located);
         }
 
         [Fact]

@@ -180,6 +180,28 @@ namespace Elredex.Pipe.PipeCheck.Tests
         }
 
         [Fact]
+        public void StartWithALogin_BuildsTheRibbonThePersonMayUse()
+        {
+            // As OnAppIdle with the three start arguments: the login against the shipped security tables, then PreLoad.
+            Elredex.Pipe.BaseBusiness.EnterpriseLibHandler.WriteDatabaseConfig();
+            Assert.True(Elredex.Pipe.BaseBusiness.GlobalBusinessHandler.Instance.LoginInfoValidation("zhangsan", "123456", "1"));
+            try
+            {
+                using (MainForm loggedIn = new MainForm())
+                {
+                    loggedIn.PreLoad();
+                    RibbonControl ribbon = (RibbonControl)typeof(MainForm).GetField("ribbon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loggedIn);
+                    Assert.Equal(new[] { "管线检查" }, ribbon.Pages.Cast<DevExpress.XtraBars.Ribbon.RibbonPage>().Select(p => p.Text).ToArray());
+                    Assert.NotNull(ribbon.Items["OpenPipeDatabaseCommand"]);
+                }
+            }
+            finally
+            {
+                Elredex.Pipe.BaseBusiness.GlobalBusinessHandler.Instance.CurrentPerson = null;
+            }
+        }
+
+        [Fact]
         public void OpenSurveyDatabase_FillsCatalogTreeAndStructureCheck()
         {
             OpenSurvey();

@@ -20,7 +20,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.DataSourcesRaster;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.SystemUI;
-using ESRI.ArcGIS.System;
 
 using ZenroZo.FrameWork;
 using ZenroZo.Utility;
@@ -28,13 +27,13 @@ using ZenroZo.Utility;
 using Elredex.Pipe.BusinessModules;
 using ComStructEnumLib;
 
-namespace ZenroZo.DCIMapLoad
+namespace ZenroZo.RalveDex
 {
-    public partial class DCIMapLoad : IDCIMapLoad
+    public partial class RalveDex : IRalveDex
     {
         public static ArrayList arrIndexLayer = null;
 
-       public DCIMapLoad()
+       public RalveDex()
         {
             m_pMapControl = null;
         }

@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Forms;
 using ZenroZo.FrameWork;
-using ZenroZo.BusinessObject;
 namespace ZenroZo.RalveDex
 {
 	/// <summary>

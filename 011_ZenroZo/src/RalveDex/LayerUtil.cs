@@ -8,7 +8,6 @@ using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.DataSourcesRaster;
 using ESRI.ArcGIS.Geodatabase;
-using ZenroZo.BusinessObject;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.GISClient;
 using System.IO;

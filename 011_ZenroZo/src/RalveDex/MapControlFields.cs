@@ -1,0 +1,25 @@
+using ESRI.ArcGIS.Controls;
+
+namespace ZenroZo.RalveDex
+{
+    // The other halves of this part's partial classes: the map control each one keeps from OnCreate
+    // (or from its creator), which the first commit's files use but no file declares.
+    public partial class AddDataCommand { private IMapControlDefault m_pMapControl; }
+    public partial class AddWMSCommand { private IMapControlDefault m_pMapControl; }
+    public partial class BookmarkMangClass { private IMapControlDefault m_pMapcontrol; }
+    public partial class CancelClipCommand { private IMapControlDefault m_pMapControl; }
+    public partial class CircleTool { private IMapControlDefault m_pMapControl; }
+    public partial class CloseProjectClass { private IMapControlDefault m_pMapControl; }
+    public partial class ExportPictureClass { private IMapControlDefault m_pMapControl; }
+    public partial class FormBookMarkMang { private IMapControlDefault m_pMapcontrol; }
+    public partial class LayerOrderClass { private IMapControlDefault m_pMapControl; }
+    public partial class LayerSelected { private IMapControlDefault mapControl; }
+    public partial class LineTool { private IMapControlDefault m_pMapControl; }
+    public partial class ManageProjectForm { public IMapControlDefault m_pMapControl; }
+    public partial class MapScaleClass { private IMapControlDefault m_pMap; }
+    public partial class OpenProjectClass { private IMapControlDefault m_pMapControl; }
+    public partial class PointTool { private IMapControlDefault m_pMapControl; }
+    public partial class PolygonTool { private IMapControlDefault m_pMapControl; }
+    public partial class RectangleTool { private IMapControlDefault m_pMapControl; }
+    public partial class SaveBookMarkClass { private IMapControlDefault m_Mapcontrol; }
+}
