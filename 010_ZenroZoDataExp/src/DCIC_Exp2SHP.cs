@@ -161,7 +161,7 @@ namespace ZenroZo.DataExp
                                                     }
                                                     if (pCursor != null)
                                                     {
-                                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                                                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                                                     }
                                                 }
                                             }
@@ -179,7 +179,7 @@ namespace ZenroZo.DataExp
                         }
                         if (pFeatureCursor != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                         }
                     }
                 }
@@ -606,12 +606,12 @@ namespace ZenroZo.DataExp
                 }
                 if (pCursor != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                 }
             }
             if (pFeatureCursor != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
 
         }
@@ -1119,7 +1119,7 @@ esriFeatureType.esriFTSimple, "SHAPE", ""));
             }
             if (pCopyFeatureCursor != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pCopyFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCopyFeatureCursor);
             }
             return TrimFeatureClassRet;
         }

@@ -138,6 +138,9 @@ namespace ZenroZo.DataExp
                     // The SDE server prefix is stripped so that the name matches the keys used by
                     // Chi2EngConversion and check_pipelayerconver.
                     LayerFullName = pDataSet.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "").Trim();
+                    // The comparison rows (DataRows) are looked up afresh for each layer and each call:
+                    // a code left from the previous layer or drawing would skip the lookup.
+                    m_CodeValue = null;
 
 
                     dwglayername =  Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
@@ -587,10 +590,10 @@ namespace ZenroZo.DataExp
                  // across many layers.
                  if (tFeatureCursor != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(tFeatureCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(tFeatureCursor);
                             if (tCursor != null)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(tCursor);
+                                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(tCursor);
                             }
                         }
                     #endregion

@@ -71,7 +71,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     if (pFeatLyr != null)
                         pFeatLyrs.Add(pFeatLyr);
                 }
-                Elredex.Pipe.PipeCheck.BusinessModules .CheckData pCheckData = new Elredex.Pipe.PipeCheck.BusinessModules.CheckData();
+                CheckData pCheckData = new CheckData();
                 // m_pGeometry is passed as is and stays null unless GEOMETRY was assigned before
                 // Load.
                 var  pPipeLines = pCheckData.GXCFCheck(pFeatLyrs, pJCSZClass.CFGXJCITEM.SPJJ, m_pGeometry);
@@ -158,7 +158,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 IFeature pFeature = pFeatureCursor.NextFeature();
                 // The cursor is released right after the first fetch, so only the first feature
                 // matching both point numbers is selected and zoomed to.
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 if (pFeature != null)
                 {
                     pFeatureSelection.Add(pFeature);

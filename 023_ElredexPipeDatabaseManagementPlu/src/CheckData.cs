@@ -144,7 +144,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     }
                     pFeature = pFeatureCursor.NextFeature();
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
             frmProgress.Close();
             ResultList = m_FeatureListPoint.Where(p => (p.ErrorType.Trim()) != "").ToList();
@@ -214,7 +214,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         m_FeatureList.Add(TempPipe);
                         pFeature = pFeatureCursor.NextFeature();
                     }
-                    Marshal.ReleaseComObject(pFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 }
             }
             else
@@ -251,7 +251,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         m_FeatureList.Add(TempPipe);
                         pFeature = pFeatureCursor.NextFeature();
                     }
-                    Marshal.ReleaseComObject(pFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 }
             }
             return m_FeatureList;
@@ -290,7 +290,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         m_FeatureList.Add(TempPipe);
                         pFeature = pFeatureCursor.NextFeature();
                     }
-                    Marshal.ReleaseComObject(pFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 }
             }
             else
@@ -317,7 +317,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         m_FeatureList.Add(TempPipe);
                         pFeature = pFeatureCursor.NextFeature();
                     }
-                    Marshal.ReleaseComObject(pFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 }
             }
             return m_FeatureList;
@@ -410,7 +410,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             pQueryFilter.WhereClause = "MC='" + QYName + "'";
             IFeatureCursor pFeatureCursor = TempFeatureLayer.FeatureClass.Search(pQueryFilter, false);
             IFeature pFeatureQY = pFeatureCursor.NextFeature();
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             if (pFeatureQY == null)
             {
                 return false;
@@ -568,7 +568,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             IFeature pFeature = pFeatureCursor.NextFeature();
             // Only the first matching feature is selected and centred on, even if several share
             // the number.
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             if (pFeature == null) return;
             pFeatureSelection.Add(pFeature);
             Global.MapControl.CenterAt(pFeature.ShapeCopy as IPoint);
@@ -654,7 +654,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     }
                     pFeature = pFeatureCursor.NextFeature();
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
             frmProgress.Close();
             ResultList = m_FeatureListPoint.Where(p => (p.ErrorType.Trim()) != "").ToList();
@@ -828,7 +828,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     TempIFeatureList.Add(pFeature);
                     pFeature = pFeatureCursor.NextFeature();
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 CheckRepeat(TempIFeatureList, FeatureItem, SPJJ, m_FeatureListLine, ref nfw);
             }
             frmProgress.Close();

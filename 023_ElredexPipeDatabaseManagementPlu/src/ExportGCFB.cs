@@ -14,7 +14,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
     /// <summary>
     /// Command that exports point and line tables for the project area chosen in Form_XMQuery.
     /// </summary>
-    public class ExportGCFB : ESRI.ArcGIS.ADF.BaseClasses.BaseCommand
+    public partial class ExportGCFB : ESRI.ArcGIS.ADF.BaseClasses.BaseCommand
     {
         Form_XMQuery frm;
 
@@ -22,7 +22,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         {
             if (hook != null)
             {
-                base.m_MapControl = hook as IMapControlDefault;
+                this.m_MapControl = hook as IMapControlDefault;
             }
 
             base.m_name = "ExportGCFB";

@@ -57,7 +57,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 // This UID restricts the layer enumeration to feature layers; the true argument
                 // also walks into group layers.
                 pUID.Value = "{40A9E885-5533-11d0-98BE-00805F7CED21}";
-                IEnumLayer layers = this.m_pMapControl.Map.Layers[pUID, true];
+                IEnumLayer layers = this.m_pMapControl.Map.get_Layers(pUID, true);
                 layers.Reset();
                 if (this.Checked)
                 {

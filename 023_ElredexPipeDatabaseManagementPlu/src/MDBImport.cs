@@ -4,6 +4,7 @@ using ESRI.ArcGIS.SystemUI;
 using ZenroZo.Security;
 using System.Windows.Forms;
 using System.Net;
+using ZenroZo.FrameWork;
 
 namespace Elredex.Pipe.DatabaseManagement.Plugin
 {
@@ -16,7 +17,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         {
             // Runs the desktop database import first; the log entry is written only if that call
             // returns without throwing.
-            Elredex.Pipe.BusinessModules.PelvaLixClass dataImp = new Elredex.Pipe.BusinessModules.PelvaLixClass();
+            PelvaLix.PelvaLixClass dataImp = new PelvaLix.PelvaLixClass();
             dataImp.NewMdbDataFielesSet();
 
             #region  日志记录

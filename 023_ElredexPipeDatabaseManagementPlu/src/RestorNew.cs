@@ -11,7 +11,7 @@ using DevExpress.XtraEditors;
 using ZenroZo.Utility;
 using ZenroZo.FrameWork;
 using ESRI.ArcGIS.Carto;
-using ZenroZo.DCIMapLoad;
+using ZenroZo.RalveDex;
 using System.Data;
 using AlsaRel;
 
@@ -96,7 +96,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     // Only source datasets whose names match a row here are restored.
                     string stSql = "select distinct(DATASETFULLNAME) from  DataSetList ";
                     System.Data.DataTable dtCurDataSet = ZenroZo.Utility.DbUtil.GetInstance.GetDBTable(stSql);
-                    IEnumDataset pEnumDataset = pGDBwsp.Datasets[esriDatasetType.esriDTFeatureDataset];
+                    IEnumDataset pEnumDataset = pGDBwsp.get_Datasets(esriDatasetType.esriDTFeatureDataset);
                     if (pEnumDataset != null)
                     {
                         IEnumNameEdit pEnumName = new NamesEnumeratorClass();
@@ -195,7 +195,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     {
                         // pEnumDataset and pCurDataset are read here, but the loop below
                         // enumerates the source .mdb instead.
-                        IEnumDataset pEnumDataset = pSDEwsp.Datasets[esriDatasetType.esriDTFeatureDataset];
+                        IEnumDataset pEnumDataset = pSDEwsp.get_Datasets(esriDatasetType.esriDTFeatureDataset);
                         IFeatureDataset pCurDataset = pEnumDataset.Next() as IFeatureDataset;
 
                         IWorkspaceName pWSName = new WorkspaceNameClass();
@@ -222,7 +222,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         {
                             string stSql = "select distinct(DATASETFULLNAME) from  DataSetList ";
                             System.Data.DataTable dtCurDataSet = ZenroZo.Utility.DbUtil.GetInstance.GetDBTable(stSql);
-                            IEnumDataset pEnumDatasetSource = pMDBwsp.Datasets[esriDatasetType.esriDTFeatureDataset];
+                            IEnumDataset pEnumDatasetSource = pMDBwsp.get_Datasets(esriDatasetType.esriDTFeatureDataset);
                             if (pEnumDatasetSource != null)
                             {
                                 IEnumNameEdit pEnumName = new NamesEnumeratorClass();

@@ -61,7 +61,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
                 // The cursor holds a database handle until released; the features already read
                 // stay usable.
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
 
             gridControl1.DataSource = pListStaticAreaFrmGrids;

@@ -88,7 +88,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 pQueryFilter.WhereClause = "起点点号='" + EscapeWhereValue(QD) + "' and 终点点号='" + EscapeWhereValue(ZD) + "'";
                 IFeatureCursor pCur = PFL.FeatureClass.Search(pQueryFilter, false);
                 IFeature pF = pCur.NextFeature();
-                Marshal.ReleaseComObject(pCur);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCur);
                 if (pF != null)
                 {
                     pFS.Add(pF);

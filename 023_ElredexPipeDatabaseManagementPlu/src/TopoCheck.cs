@@ -57,7 +57,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             LineDHList = m_FeatureLineList.Select<PipeLineClass, string>(g => g.QDDH).Union(m_FeatureLineList.Select<PipeLineClass, string>(t => t.ZDDH)).ToList();
             // Network points among those in the check range; this list is the candidate set for
             // the isolated point report.
-            GLDList = m_FeatureList.Where(p =>LineDHList.Contains(p.Feature.Value[p.Feature.Fields.FindField("管点编号")].ToString().Trim())).ToList();
+            GLDList = m_FeatureList.Where(p =>LineDHList.Contains(p.Feature.get_Value(p.Feature.Fields.FindField("管点编号")).ToString().Trim())).ToList();
             if (m_FeatureList != null)
             {
                 frmProgressBar pfrm = new frmProgressBar();
@@ -113,7 +113,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     if (m_FeatureList.Where(t=>t==p&&t.Checked).ToList().Count > 0)
                         continue;
                     pTopoCheck = new TopoCheckItem();
-                    pTopoCheck.GDBH = p.Feature.Value[p.Feature.Fields.FindField("管点编号")].ToString().Trim();
+                    pTopoCheck.GDBH = p.Feature.get_Value(p.Feature.Fields.FindField("管点编号")).ToString().Trim();
                     pTopoCheck.ErrorType = ErrorType4;
                     pTopoCheck.LayerName = p.FeatureLayer.Name.ToString().Trim();
                     pTopoCheck.XZB = p.XZB;
@@ -170,8 +170,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             pFeatureCheckItem.Checked = false;
                             pFeatureCheckItem.Feature = pFeature;
                             pFeatureCheckItem.FeatureLayer = pTCLayer;
-                            pFeatureCheckItem.XZB = pFeature.Value[pFeature.Fields.FindField("X坐标")].ToString();
-                            pFeatureCheckItem.YZB = pFeature.Value[pFeature.Fields.FindField("Y坐标")].ToString();
+                            pFeatureCheckItem.XZB = pFeature.get_Value(pFeature.Fields.FindField("X坐标")).ToString();
+                            pFeatureCheckItem.YZB = pFeature.get_Value(pFeature.Fields.FindField("Y坐标")).ToString();
                             // Points in those layer groups record depth at the inner bottom; all
                             // other layers record it at the pipe top, which changes how
                             // CheckRepeat measures the gap.
@@ -212,8 +212,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             pFeatureCheckItem.Checked = false;
                             pFeatureCheckItem.Feature = pFeature;
                             pFeatureCheckItem.FeatureLayer = pTCLayer;
-                            pFeatureCheckItem.XZB = pFeature.Value[pFeature.Fields.FindField("X坐标")].ToString();
-                            pFeatureCheckItem.YZB = pFeature.Value[pFeature.Fields.FindField("Y坐标")].ToString();
+                            pFeatureCheckItem.XZB = pFeature.get_Value(pFeature.Fields.FindField("X坐标")).ToString();
+                            pFeatureCheckItem.YZB = pFeature.get_Value(pFeature.Fields.FindField("Y坐标")).ToString();
                             if (ComClass.PSList.Contains(TCMC) || ComClass.ZHList.Contains(TCMC))
                             {
                                 pFeatureCheckItem.MSFS = "内底";
@@ -253,7 +253,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             #region 属性赋值
             IFeature pFeature = FeatureItem.Feature;
             string Layername = FeatureItem.FeatureLayer.Name.ToString().Trim();
-            DJBH = pFeature.Value[pFeature.Fields.FindField("管点编号")].ToString().Trim();
+            DJBH = pFeature.get_Value(pFeature.Fields.FindField("管点编号")).ToString().Trim();
             #endregion
 
             if (!LineDHList.Contains(DJBH))
@@ -294,8 +294,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 while (pFeatureLine != null)
                 {
                     #region 获取坐标
-                    QdPointDH = pFeatureLine.Value[pFeatureLine.Fields.FindField("起点点号")].ToString().Trim();
-                    ZdPointDH = pFeatureLine.Value[pFeatureLine.Fields.FindField("终点点号")].ToString().Trim();
+                    QdPointDH = pFeatureLine.get_Value(pFeatureLine.Fields.FindField("起点点号")).ToString().Trim();
+                    ZdPointDH = pFeatureLine.get_Value(pFeatureLine.Fields.FindField("终点点号")).ToString().Trim();
                     #endregion
                     if (DJBH == QdPointDH)
                     {
@@ -367,7 +367,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             #region 属性赋值
             IFeature pFeature = FeatureItem.Feature;
             string Layername = FeatureItem.FeatureLayer.Name.ToString().Trim();
-            string DJBH = pFeature.Value[pFeature.Fields.FindField("管点编号")].ToString().Trim();
+            string DJBH = pFeature.get_Value(pFeature.Fields.FindField("管点编号")).ToString().Trim();
             #endregion
 
             if (!LineDHList.Contains(DJBH))
@@ -395,7 +395,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         continue;
                     }
                         
-                    string QTGDBH = pItem.Value[pItem.Fields.FindField("管点编号")].ToString().Trim();
+                    string QTGDBH = pItem.get_Value(pItem.Fields.FindField("管点编号")).ToString().Trim();
                     double JLQT = 0;
                     double GJQT = 0;
                     double GCQT = 0;
@@ -511,8 +511,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             string Layername = FeatureItem.FeatureLayer.Name.ToString().Trim();
             #endregion
             TCMC = (pFeature.Class as IDataset).BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
-            PX = pFeature.Value[pFeature.Fields.FindField("偏心井点号")].ToString().Trim();
-            DJBH = pFeature.Value[pFeature.Fields.FindField("管点编号")].ToString().Trim();
+            PX = pFeature.get_Value(pFeature.Fields.FindField("偏心井点号")).ToString().Trim();
+            DJBH = pFeature.get_Value(pFeature.Fields.FindField("管点编号")).ToString().Trim();
             // The offset manhole check runs only for points whose number appears in no line, that
             // is, points that are not on the network themselves.
             if (!GLDList.Contains(FeatureItem))
@@ -535,13 +535,13 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             pItem = pFeatureCursor.NextFeature();
                             continue;
                         }
-                        string QTGDBH = pItem.Value[pItem.Fields.FindField("管点编号")].ToString().Trim();
+                        string QTGDBH = pItem.get_Value(pItem.Fields.FindField("管点编号")).ToString().Trim();
                         // A neighbour within PJ / 100 that carries the same point number is
                         // treated as the matching pipe point; every network point with that number
                         // is flagged with isTrue so the final pass does not report it as isolated.
                         if (QTGDBH == DJBH)
                         {
-                            GLDList.Where(p => p.Feature.Value[p.Feature.Fields.FindField("管点编号")].ToString().Trim() == QTGDBH).ToList().ForEach(t => t.isTrue = true);
+                            GLDList.Where(p => p.Feature.get_Value(p.Feature.Fields.FindField("管点编号")).ToString().Trim() == QTGDBH).ToList().ForEach(t => t.isTrue = true);
                             isTrue = true;
                         }
                         pItem = pFeatureCursor.NextFeature();
@@ -571,10 +571,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             List<FeatureCheckitem> pList = new List<FeatureCheckitem>();
             // Point numbers are compared after trimming; when several points share a number only
             // the first one in the list is marked and reported.
-            pList = m_FeatureList.Where(p => p.Feature.Value[p.Feature.Fields.FindField("管点编号")].ToString().Trim() == BH).ToList();
+            pList = m_FeatureList.Where(p => p.Feature.get_Value(p.Feature.Fields.FindField("管点编号")).ToString().Trim() == BH).ToList();
             if (pList.Count > 0)
             {
-                FeatureCheckitem pitem = m_FeatureList.Where(c=>c.Feature.Value[c.Feature.Fields.FindField("管点编号")].ToString().Trim()==BH).First();
+                FeatureCheckitem pitem = m_FeatureList.Where(c=>c.Feature.get_Value(c.Feature.Fields.FindField("管点编号")).ToString().Trim()==BH).First();
                 // A point that is already marked is not added again, which keeps duplicate fault
                 // entries out of the result.
                 if (pitem.Checked == false)
@@ -636,10 +636,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             pPipeLineClass.pFeature = pFeature;
                             pPipeLineClass.pFeatureLayer = pTCLayer;
                             pPipeLineClass.TCMC = pTCLayer.Name.ToString();
-                            pPipeLineClass.QDDH = pFeature.Value[pFeature.Fields.FindField("起点点号")].ToString().Trim();
-                            pPipeLineClass.ZDDH = pFeature.Value[pFeature.Fields.FindField("终点点号")].ToString().Trim();
+                            pPipeLineClass.QDDH = pFeature.get_Value(pFeature.Fields.FindField("起点点号")).ToString().Trim();
+                            pPipeLineClass.ZDDH = pFeature.get_Value(pFeature.Fields.FindField("终点点号")).ToString().Trim();
                             pPipeLineClass.OBJECTID = pFeature.OID;
-                            pPipeLineClass.GJ = pFeature.Value[pFeature.Fields.FindField("管径")].ToString().Trim();
+                            pPipeLineClass.GJ = pFeature.get_Value(pFeature.Fields.FindField("管径")).ToString().Trim();
                             pPipeLineClass.ErrorType = "";
                             pList.Add(pPipeLineClass);
                             #endregion
@@ -668,8 +668,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             pPipeLineClass.pFeature = pFeature;
                             pPipeLineClass.pFeatureLayer = pTCLayer;
                             pPipeLineClass.TCMC = pTCLayer.Name.ToString();
-                            pPipeLineClass.QDDH = pFeature.Value[pFeature.Fields.FindField("起点点号")].ToString().Trim();
-                            pPipeLineClass.ZDDH = pFeature.Value[pFeature.Fields.FindField("终点点号")].ToString().Trim();
+                            pPipeLineClass.QDDH = pFeature.get_Value(pFeature.Fields.FindField("起点点号")).ToString().Trim();
+                            pPipeLineClass.ZDDH = pFeature.get_Value(pFeature.Fields.FindField("终点点号")).ToString().Trim();
                             pPipeLineClass.OBJECTID = pFeature.OID;
                             pPipeLineClass.ErrorType = "";
                             pList.Add(pPipeLineClass);

@@ -176,9 +176,10 @@ namespace ZenroZo.PipeTools.Tests
         [Fact]
         public void HorizontalClearanceOfTwoGasPipesIsCheckedAgainstTheStandard()
         {
-            AddPipeLayer("RQLINE_GX", new[] { "管径" },
-                new object[] { 0.0, 50.0, 100.0, 50.0, "200" },
-                new object[] { 0.0, 52.0, 100.0, 52.0, "200" });
+            string[] fields = { "起点点号", "终点点号", "起点埋深", "终点埋深", "起点高程", "终点高程", "管径", "埋设方式", "压力值" };
+            AddPipeLayer("RQLINE_GX", fields,
+                new object[] { 0.0, 50.0, 100.0, 50.0, "R1", "R2", "1.2", "1.2", "10.0", "10.0", "200", "0", "0.1" },
+                new object[] { 0.0, 52.0, 100.0, 52.0, "R3", "R4", "1.5", "1.5", "9.7", "9.7", "200", "0", "0.1" });
             SPJJTool tool = Create<SPJJTool>();
             tool.OnClick();
             List<frmSPJJ> shown = new List<frmSPJJ>();

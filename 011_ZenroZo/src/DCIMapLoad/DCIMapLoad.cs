@@ -547,7 +547,7 @@ namespace ZenroZo.RalveDex
                         // Shift 0 replaces any existing clip rather than adding to it.
                         this.SetClipGeometry(pTargetGeo as IPolygon, 0);
                     }
-                    Marshal.ReleaseComObject(pCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                 }
             }
             catch (Exception exce)
@@ -632,7 +632,7 @@ namespace ZenroZo.RalveDex
                     }
                     pFeat = pCursor.NextFeature();
                 }
-                Marshal.ReleaseComObject(pCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
 
             }
         }

@@ -23,3 +23,17 @@ namespace ZenroZo.RalveDex
     public partial class RectangleTool { private IMapControlDefault m_pMapControl; }
     public partial class SaveBookMarkClass { private IMapControlDefault m_Mapcontrol; }
 }
+
+namespace ZenroZo.RalveDex
+{
+    public partial class PointTool
+    {
+        // The sheet index class is looked up in the map the same way RalveDex finds its classes.
+        private ESRI.ArcGIS.Geodatabase.IFeatureClass GetClassByName(string strName)
+        {
+            RalveDex ml = new RalveDex();
+            ml.MapControlObj = m_pMapControl;
+            return ml.GetClassByName(strName);
+        }
+    }
+}

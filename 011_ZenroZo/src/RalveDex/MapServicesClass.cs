@@ -89,6 +89,36 @@ namespace ZenroZo.RalveDex
 			return pAGSSON;
 		}
 
+		/// <summary>
+		/// Adds the map service pName of the ArcGIS Server at pURL as a layer named pAliasName, after all
+		/// existing layers; the view keeps its extent.
+		/// </summary>
+		public static void OpenAGS(string pURL, string pName, string pAliasName)
+		{
+			IAGSServerObjectName pAGSSON = GetMapServer(pURL, pName, false);
+			if (pAGSSON == null)
+				throw new Exception("地图服务" + pName + "不存在！");
+			IMapServerLayer pMapServerLayer = new MapServerLayerClass();
+			pMapServerLayer.ServerConnect(pAGSSON, pAliasName);
+			IEnvelope pEnvelope1 = Global.MapControl.Extent;
+			Global.MapControl.AddLayer(pMapServerLayer, Global.MapControl.Map.LayerCount);
+			Global.MapControl.Extent = pEnvelope1;
+			Global.MapControl.Refresh(ESRI.ArcGIS.Carto.esriViewDrawPhase.esriViewGraphics, null, null);
+		}
+
+		/// <summary>True when the server at pURL opens and publishes the map service pName.</summary>
+		public static bool TestAGS(string pURL, string pName, string pAliasName)
+		{
+			try
+			{
+				return GetMapServer(pURL, pName, false) != null;
+			}
+			catch
+			{
+				return false;
+			}
+		}
+
 		public static bool TestWms(string pURL, string pName, string pAliasName)
 		{
 			// Returns true when the connection opens without an exception; any failure gives false

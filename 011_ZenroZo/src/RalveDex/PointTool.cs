@@ -110,7 +110,7 @@ namespace ZenroZo.RalveDex
             IFeature pFeature = pFeatCursor.NextFeature();
             // The cursor is released right away so the geodatabase does not keep it open between
             // clicks. The feature already fetched stays valid.
-            Marshal.ReleaseComObject(pFeatCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatCursor);
             if (pFeature != null)
                 return pFeature.Shape;
             return null;

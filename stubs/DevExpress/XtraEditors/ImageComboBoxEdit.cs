@@ -1,4 +1,4 @@
-// Stand-in for DevExpress WinForms (DevExpress.XtraEditors.ImageComboBoxEdit): a WinForms drop-down list of image items (image from SmallImages, text from Description); opening it raises the Properties' ButtonClick.
+// Stand-in for DevExpress WinForms (DevExpress.XtraEditors.ImageComboBoxEdit): a WinForms drop-down list of image items (image from SmallImages, text from Description); opening it raises ButtonClick (its own and the Properties').
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -33,6 +33,8 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemImageComboBox Properties { get { return properties; } }
 
+        public event ButtonPressedEventHandler ButtonClick;
+
         /// <summary>The Value of the selected entry; setting it selects the entry with that value.</summary>
         public object EditValue
         {
@@ -50,7 +52,9 @@ namespace DevExpress.XtraEditors
         protected override void OnDropDown(EventArgs e)
         {
             base.OnDropDown(e);
-            properties.RaiseButtonClick(this, properties.Buttons.Count > 0 ? properties.Buttons[0] : new EditorButton(ButtonPredefines.Combo));
+            EditorButton button = properties.Buttons.Count > 0 ? properties.Buttons[0] : new EditorButton(ButtonPredefines.Combo);
+            properties.RaiseButtonClick(this, button);
+            ButtonClick?.Invoke(this, new ButtonPressedEventArgs(button));
         }
 
         protected override void OnDrawItem(DrawItemEventArgs e)

@@ -58,6 +58,7 @@ namespace DevExpress.XtraGrid
         internal IList List { get { return list; } }
 
         public ViewRepositoryCollection ViewCollection { get { return viewCollection; } }
+        public GridLevelNode LevelTree { get; } = new GridLevelNode();
         public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
         public object DataSource
         {

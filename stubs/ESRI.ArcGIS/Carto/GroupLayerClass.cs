@@ -17,6 +17,13 @@ namespace ESRI.ArcGIS.Carto
                 m_layers.Add(Layer);
         }
 
+        /// <summary>Adds the layer at index pos (past the end: last).</summary>
+        internal void Insert(ILayer Layer, int pos)
+        {
+            if (Layer != null && !m_layers.Contains(Layer))
+                m_layers.Insert(System.Math.Max(0, System.Math.Min(pos, m_layers.Count)), Layer);
+        }
+
         public void Clear()
         {
             m_layers.Clear();

@@ -18,6 +18,7 @@ namespace ESRI.ArcGIS.Carto
         IActiveView ActiveView { get; }
         IPageLayout PageLayout { get; }
         string DocumentFilename { get; }
+        stdole.IPictureDisp Thumbnail { get; }
     }
 
     [ComImport, Guid("ACF9ABC6-3A6C-4D5B-A1D1-3B5B5A0E4F22"), CoClass(typeof(MapDocumentClass))]

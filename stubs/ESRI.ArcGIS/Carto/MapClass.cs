@@ -11,7 +11,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public class MapClass : IMap, IActiveView, IGraphicsContainer, IGraphicsContainerSelect, IMapLayers, IBasicMap, ISelectionEvents
+    public class MapClass : IMap, IActiveView, IGraphicsContainer, IGraphicsContainerSelect, IMapLayers, IBasicMap, ISelectionEvents, IMapClipOptions
     {
         private readonly List<ILayer> m_layers = new List<ILayer>();
         private readonly GraphicsList m_graphics = new GraphicsList();
@@ -254,6 +254,7 @@ namespace ESRI.ArcGIS.Carto
 
         public ILayer ActiveGraphicsLayer { get; set; }
         public IGeometry ClipGeometry { get; set; }
+        public esriMapClipType ClipType { get; set; }
 
         // IMapLayers
 
@@ -366,6 +367,13 @@ namespace ESRI.ArcGIS.Carto
         {
             AddLayer(Layer);
             MoveLayer(Layer, pos);
+        }
+
+        /// <summary>Puts the layer into the group layer at index pos (0 is on top; past the end, last).</summary>
+        public void InsertLayerInGroup(IGroupLayer pGroupLayer, ILayer Layer, bool autoArrange, int pos)
+        {
+            ((GroupLayerClass)pGroupLayer).Insert(Layer, pos);
+            ContentsChanged();
         }
 
         public bool ShowScrollBars { get; set; }

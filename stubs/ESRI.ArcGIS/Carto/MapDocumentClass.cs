@@ -186,6 +186,32 @@ namespace ESRI.ArcGIS.Carto
             Write();
         }
 
+        /// <summary>A 256 x 192 picture of the document's first map at its extent, drawn when asked.</summary>
+        public stdole.IPictureDisp Thumbnail
+        {
+            get
+            {
+                System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(256, 192);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    ESRI.ArcGIS.esriSystem.tagRECT rect = new ESRI.ArcGIS.esriSystem.tagRECT();
+                    rect.right = 256;
+                    rect.bottom = 192;
+                    int hDC = DeviceContexts.Register(g);
+                    try
+                    {
+                        ((IActiveView)m_maps[0]).Output(hDC, 96, ref rect, null, null);
+                    }
+                    finally
+                    {
+                        DeviceContexts.Release(hDC);
+                    }
+                }
+                return new stdole.StdPictureClass(bmp);
+            }
+        }
+
         public void Close()
         {
             m_maps.Clear();

@@ -11,5 +11,10 @@ namespace ESRI.ArcGIS.DataSourcesGDB
         public override esriWorkspaceType WorkspaceType { get { return esriWorkspaceType.esriLocalDatabaseWorkspace; } }
         // A file geodatabase is made as a folder on disk.
         internal override void MakeOnDisk(string path) { Directory.CreateDirectory(path); }
+        // The folder of a new file geodatabase carries the .gdb extension, added when the name lacks it.
+        public override IWorkspaceName Create(string parentDirectory, string Name, ESRI.ArcGIS.esriSystem.IPropertySet ConnectionProperties, int hWnd)
+        {
+            return base.Create(parentDirectory, Name.EndsWith(".gdb", System.StringComparison.OrdinalIgnoreCase) ? Name : Name + ".gdb", ConnectionProperties, hWnd);
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace ESRI.ArcGIS.Geodatabase
         public IEnumFeatureClass Classes { get { return new EnumFeatureClassClass(Members.Cast<IFeatureClass>()); } }
 
         public string Name { get { return name; } }
-        public IName FullName { get { return null; } }
+        public IName FullName { get { return new FeatureDatasetNameClass(this); } }
         public string BrowseName { get { return name; } set { name = value; } }
         public esriDatasetType Type { get { return esriDatasetType.esriDTFeatureDataset; } }
         public string Category { get { return "Feature Dataset"; } }

@@ -320,7 +320,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         // IDataset
         public string Name { get { return name; } }
-        public IName FullName { get { return null; } }
+        public IName FullName { get { return new FeatureClassNameClass(this); } }
         public string BrowseName { get { return name; } set { name = value; } }
         public esriDatasetType Type { get { return IsFeatureClass ? esriDatasetType.esriDTFeatureClass : esriDatasetType.esriDTTable; } }
         public string Category { get { return IsFeatureClass ? "Feature Class" : "Table"; } }

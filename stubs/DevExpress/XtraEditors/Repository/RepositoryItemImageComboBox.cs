@@ -12,5 +12,6 @@ namespace DevExpress.XtraEditors.Repository
         public PopupBorderStyles PopupBorderStyle { get; set; }
         public ShowDropDown ShowDropDown { get; set; } = ShowDropDown.SingleClick;
         public object SmallImages { get; set; }
+        public object LargeImages { get; set; }
     }
 }

@@ -5,6 +5,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public int MaxLength { get; set; }
         public char PasswordChar { get; set; }
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; } = DevExpress.XtraEditors.Controls.BorderStyles.Default;
         public DevExpress.XtraEditors.Mask.MaskProperties Mask { get; } = new DevExpress.XtraEditors.Mask.MaskProperties();
     }
 }

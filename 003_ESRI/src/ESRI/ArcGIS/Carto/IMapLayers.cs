@@ -23,6 +23,8 @@ namespace ESRI.ArcGIS.Carto
 
 		void InsertLayer([In()][MarshalAs(UnmanagedType.Interface)]ESRI.ArcGIS.Carto.ILayer Layer, [In()] bool autoArrange, [In()] int pos);
 
+		void InsertLayerInGroup([In()][MarshalAs(UnmanagedType.Interface)]ESRI.ArcGIS.Carto.IGroupLayer pGroupLayer, [In()][MarshalAs(UnmanagedType.Interface)]ESRI.ArcGIS.Carto.ILayer Layer, [In()] bool autoArrange, [In()] int pos);
+
 		#endregion
 	}
 }
