@@ -605,11 +605,11 @@ namespace ZenroZo.AlveZa
                                 }
                                 pRow = pCursor1.NextRow();
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor1);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor1);
                         }
 
                         //释放空间
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
 
                         // Rows are written for units with length, and then for units that have
                         // only points, so each unit appears once per pipe type.
@@ -713,7 +713,7 @@ namespace ZenroZo.AlveZa
                         }
                         m_DataTable.Rows.Add(aRow);
                         //释放空间
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
 
                     }
                 }

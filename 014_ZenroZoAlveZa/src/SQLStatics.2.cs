@@ -107,7 +107,7 @@ namespace ZenroZo.AlveZa
                         _row = _cursor.NextRow();
                     }
 
-                    Marshal.ReleaseComObject(_cursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(_cursor);
                     _hashtabble.Add(pLayer, _valueLst);
                     //解决返回结果
                     ResultControl oResultControl = new ResultControl();
@@ -148,7 +148,7 @@ namespace ZenroZo.AlveZa
                                 _row = _cursor.NextRow();
                             }
 
-                            Marshal.ReleaseComObject(_cursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(_cursor);
                             if (_valueLst.Count > 0)
                                 _hashtabble.Add(_layer, _valueLst);
                         }
@@ -667,7 +667,7 @@ namespace ZenroZo.AlveZa
                         pqinter.WhereClause = "管点编号='" + EscapeSqlValue(item.get_Value(item.Fields.FindField("起点点号")).ToString()) + "'";
                         pCursor = pfLayer1.FeatureClass.Search(pqinter, false);
                         feat = pCursor.NextFeature();
-                        Marshal.ReleaseComObject(pCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                         // A crossing segment whose start or end point cannot be found, or lacks
                         // coordinate fields, adds nothing to either length but still counts as a
                         // segment.
@@ -681,7 +681,7 @@ namespace ZenroZo.AlveZa
                         pqinter.WhereClause = "管点编号='" + EscapeSqlValue(item.get_Value(item.Fields.FindField("终点点号")).ToString()) + "'";
                         pCursor = pfLayer1.FeatureClass.Search(pqinter, false);
                         feat = pCursor.NextFeature();
-                        Marshal.ReleaseComObject(pCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                         if (feat == null) continue;
                         PointEnd = ToPipePoint(feat);
 
@@ -783,7 +783,7 @@ namespace ZenroZo.AlveZa
                 pfs.Add(pFE);
                 pFE = pFC.NextFeature();
             }
-            Marshal.ReleaseComObject(pFC);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFC);
 
             return pfs;
         }
@@ -1063,7 +1063,7 @@ namespace ZenroZo.AlveZa
                             _row = _cursor.NextRow();
                         }
 
-                        Marshal.ReleaseComObject(_cursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(_cursor);
                         if (_valueLst.Count > 0)
                             _hashtabble.Add(_layer, _valueLst);
                     }
@@ -1451,7 +1451,7 @@ namespace ZenroZo.AlveZa
                             }
                             r = Cursor.NextRow();
                         }
-                        Marshal.ReleaseComObject(Cursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(Cursor);
                         dr[2] = length.ToString("0.000");
                         lineLength_totle += length;
                         // The point count is the number of currently selected features in the

@@ -178,7 +178,7 @@ namespace ZenroZo.AlveZa
                     }
                     // Releasing the cursor here frees the COM cursor before the next layer opens a
                     // new one.
-                    Marshal.ReleaseComObject(pfcs);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pfcs);
 
                     // Worked count: if a layer yields codes A, A, B, fuTable holds three rows and
                     // fushu two names, giving rows A=2 and B=1 for that layer.

@@ -126,7 +126,7 @@ namespace ZenroZo.AlveZa.Tests
 
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("矩形选择查询", result.Key);
-            TreeView tree = (TreeView)result.Value.GetType().GetField("treeView1", Any).GetValue(result.Value);
+            TreeView tree = (TreeView)typeof(ResultControl3).GetField("treeView1", Any).GetValue(result.Value);
             TreeNode kind = Assert.Single(tree.Nodes.Cast<TreeNode>());
             Assert.Equal("给水", kind.Text);
             TreeNode layer = Assert.Single(kind.Nodes.Cast<TreeNode>());
