@@ -156,7 +156,8 @@ namespace AlsaRel.Tests
                 boxes[0].Text = "123456";
                 boxes[1].Text = "654321";
                 boxes[2].Text = "654321";
-                f.Controls.OfType<Button>().First(b => b.Text == "确定").PerformClick();
+                // Clicked after the tick: the message box it opens is answered by the next ones.
+                f.BeginInvoke((Action)(() => f.Controls.OfType<Button>().First(b => b.Text == "确定").PerformClick()));
             }))
             {
                 Manger.ChangeUserPWD();
@@ -180,8 +181,11 @@ namespace AlsaRel.Tests
                 ListView all = ((FormRightManage)f).AllComRightlistView;
                 listed = all.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
                 all.Items[1].Checked = true;
-                ((Button)f.GetType().GetField("simpleButton1", Any).GetValue(f)).PerformClick();
-                f.Close();
+                f.BeginInvoke((Action)(() =>
+                {
+                    ((Button)f.GetType().GetField("simpleButton1", Any).GetValue(f)).PerformClick();
+                    f.Close();
+                }));
             }))
             {
                 Manger.RightManage(null);
@@ -205,8 +209,9 @@ namespace AlsaRel.Tests
             {
                 form.Controls.OfType<TextBox>().First().Text = "一区";
                 DataTable points = (DataTable)form.Controls.OfType<DataGridView>().Single().DataSource;
+                // A clockwise triangle (an outer ring), 200 by 300.
                 points.Rows.Add(0, 0, 100.0, 200.0, 0);
-                points.Rows.Add(0, 1, 300.0, 200.0, 0);
+                points.Rows.Add(0, 1, 100.0, 500.0, 0);
                 points.Rows.Add(0, 2, 300.0, 500.0, 0);
                 Invoke(form, "btnAdd_Click");
 
