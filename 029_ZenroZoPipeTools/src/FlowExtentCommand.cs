@@ -18,7 +18,7 @@ namespace ZenroZo.PipeTools
         }
         public override void OnCreate(object hook)
         {
-            m_name = "FlowFullExtentCommand";
+            m_name = "FlowExtentCommand";
             m_pMapControl = hook as IMapControlDefault;
         }
         

@@ -210,8 +210,14 @@ namespace ZenroZo.PipeTools.Tests
                 new object[] { 10.0, 60.0, 90.0, 80.0, "1" });
             AddPipeLayer("JSLINE_GX", new[] { "流向" }, new object[] { 10.0, 40.0, 90.0, 40.0, "0" });
 
-            Create<FlowExtentCommand>().OnClick();
+            List<string> shown = new List<string>();
+            WithModal(Create<FlowExtentCommand>().OnClick, f =>
+            {
+                shown.Add(Convert.ToString(f.GetType().GetField("msgbox_text", Any).GetValue(f)));
+                f.DialogResult = DialogResult.OK;
+            });
 
+            Assert.Equal(new[] { "流向分析完成，已在排水类管线上添加流向符号！" }, shown);
             List<string> names = ElementNames();
             Assert.Equal(2, names.Count(n => n == "SpaceFlow"));
 
