@@ -294,6 +294,8 @@ namespace ZenroZo.PipeTools
         private IPolyline m_ipPolyline;
         private ITraceFlowSolverGEN ipTraceFlowSolver;
         public int m_ID;
+        /// <summary>爆管分析中作为障碍的阀门井要素</summary>
+        public System.Collections.Generic.List<IFeature> m_ListFeature;
 
         /// <summary>
         ///初始化Network

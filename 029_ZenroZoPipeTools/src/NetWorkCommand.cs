@@ -7,6 +7,8 @@ namespace ZenroZo.PipeTools
 {
     public partial class NetWorkCommand : BaseCommand
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private IMapControlDefault m_pMapControl;
         public NetWorkCommand()
         {
             m_pMapControl = null;

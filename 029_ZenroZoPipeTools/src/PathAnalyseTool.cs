@@ -16,6 +16,8 @@ namespace ZenroZo.PipeTools
 {
     public partial class PathAnalyseTool : BaseCommand
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private IMapControlDefault m_pMapControl;
         public PathAnalyseTool()
         {
             m_pMapControl = null;
@@ -33,7 +35,7 @@ namespace ZenroZo.PipeTools
             // The analysis window depends on the shared network manager, so the command stops here
             // until a network has been initialised rather than opening a form with nothing to work
             // on.
-            if (AnalyseComClass.NetWorkManager == null)
+            if (AnalyseComClass.NetWorkManager.Count == 0)
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show("请先初始化网络！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;

@@ -19,6 +19,8 @@ namespace ZenroZo.PipeTools
 {
     public partial class XFZRoadTool:BaseCommand
     {
+        // Declared nowhere in the first commit (the other half of the class is missing).
+        private IMapControlDefault m_MapControl;
         public XFZRoadTool()
         {
             m_MapControl = null;

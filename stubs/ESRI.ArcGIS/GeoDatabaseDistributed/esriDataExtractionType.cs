@@ -4,6 +4,7 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
     public enum esriDataExtractionType
     {
         esriDataExtractionTypeAll = 0,
+        esriDataExtraction = 0,
         esriExtractSchemaOnly = 1
     }
 }

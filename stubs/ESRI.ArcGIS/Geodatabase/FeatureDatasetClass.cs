@@ -7,7 +7,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public class FeatureDatasetClass : IFeatureDataset, IFeatureClassContainer, IGeoDataset
+    public class FeatureDatasetClass : IFeatureDataset, IFeatureClassContainer, IGeoDataset, INetworkCollection
     {
         readonly MemoryWorkspace ws;
         string name;
@@ -43,6 +43,18 @@ namespace ESRI.ArcGIS.Geodatabase
         public bool CanRename() { return true; }
         public void Rename(string Name) { name = Name; }
         public ISpatialReference SpatialReference { get { return sr; } }
+
+        // INetworkCollection: the geometric networks loaded into the dataset (NetworkLoaderClass); opening one reads its
+        // edges and junctions from the data as it is.
+        internal readonly List<GeometricNetworkClass> Networks = new List<GeometricNetworkClass>();
+        public int GeometricNetworkCount { get { return Networks.Count; } }
+        public IGeometricNetwork get_GeometricNetwork(int Index) { var n = Networks[Index]; n.Build(); return n; }
+        public IGeometricNetwork get_GeometricNetworkByName(string Name)
+        {
+            var n = Networks.FirstOrDefault(o => string.Equals(o.Name, Name, System.StringComparison.OrdinalIgnoreCase));
+            if (n != null) n.Build();
+            return n;
+        }
         public IEnvelope Extent
         {
             get { var e = new EnvelopeClass(); foreach (var t in Members) e.Union(t.Extent); e.SpatialReference = sr; return e; }

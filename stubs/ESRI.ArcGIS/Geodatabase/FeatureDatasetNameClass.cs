@@ -3,7 +3,7 @@
 using ESRI.ArcGIS.esriSystem;
 namespace ESRI.ArcGIS.Geodatabase
 {
-    public class FeatureDatasetNameClass : IName, IDatasetName
+    public class FeatureDatasetNameClass : IName, IDatasetName, IFeatureDatasetName
     {
         readonly IFeatureDataset dataset;
         internal FeatureDatasetNameClass(IFeatureDataset dataset) { this.dataset = dataset; Name = dataset.Name; }

@@ -6,9 +6,14 @@ using NtsGeometry = NetTopologySuite.Geometries.Geometry;
 
 namespace ESRI.ArcGIS.Geometry
 {
-    public class GeometryBagClass : GeometryBase, IGeometryBag, IGeometryCollection
+    public class GeometryBagClass : GeometryBase, IGeometryBag, IGeometryCollection, IEnumGeometry
     {
         internal readonly List<GeometryBase> Items = new List<GeometryBase>();
+        int next;
+        // IEnumGeometry: the geometries one by one, null at the end.
+        public int Count { get { return Items.Count; } }
+        public IGeometry Next() { return next < Items.Count ? Items[next++] : null; }
+        public void Reset() { next = 0; }
         public override esriGeometryType GeometryType { get { return esriGeometryType.esriGeometryBag; } }
         public override esriGeometryDimension Dimension
         {

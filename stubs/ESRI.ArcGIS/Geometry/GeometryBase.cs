@@ -93,6 +93,15 @@ namespace ESRI.ArcGIS.Geometry
         }
         public IGeometry SymmetricDifference(IGeometry other) { return Result(ToNts().SymmetricDifference(NtsConvert.ToNts(other)), OwnKind); }
         public IGeometry Union(IGeometry other) { return Result(ToNts().Union(NtsConvert.ToNts(other)), OwnKind); }
+        // This geometry becomes the union of the given geometries.
+        public void ConstructUnion(IEnumGeometry geometries)
+        {
+            var parts = new List<NtsGeometry>();
+            geometries.Reset();
+            for (var g = geometries.Next(); g != null; g = geometries.Next()) parts.Add(NtsConvert.ToNts(g));
+            if (parts.Count == 0) { SetEmpty(); return; }
+            Assign((GeometryBase)Result(NetTopologySuite.Operation.Union.UnaryUnionOp.Union(parts), OwnKind));
+        }
 
         // The kind of geometry an overlay of this one gives back.
         internal virtual esriGeometryType OwnKind { get { return GeometryType; } }

@@ -16,5 +16,6 @@ namespace ESRI.ArcGIS.Geometry
         IGeometry Intersect(IGeometry other, esriGeometryDimension resultDimension);
         IGeometry SymmetricDifference(IGeometry other);
         IGeometry Union(IGeometry other);
+        void ConstructUnion(IEnumGeometry geometries);
     }
 }
