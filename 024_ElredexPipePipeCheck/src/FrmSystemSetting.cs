@@ -42,6 +42,7 @@ namespace Elredex.Pipe.PipeCheck
         private void btnCancel_Click(object sender, EventArgs e)
         {
             this.isExit = true;
+            this.bExit = true;
             base.Close();
         }
 

@@ -9,10 +9,21 @@ namespace Elredex.Pipe.PipeCheck
     public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm
     {
         /// <summary>
-        /// 界面预处理：业务模块的表格与目录树、全局地图与框架、Ribbon 工具条（由配置的 XML 或登录用户的导航文档生成）。
+        /// 界面预处理：属性库与SDE库连接、业务模块的表格与目录树、全局地图与框架、Ribbon 工具条（由配置的 XML 或登录用户的导航文档生成）。
         /// </summary>
         public void PreLoad()
         {
+            //属性库与SDE库连接（命令创建时已要用到）；连接失败时打开系统参数设置，确定后重连，退出则结束程序（尚无窗体）
+            while (!DB_SDE_ConnClass.Conn_DB_SDE())
+            {
+                using (FrmSystemSetting setting = new FrmSystemSetting())
+                {
+                    setting.ShowDialog();
+                    if (setting.ExitApplaction)
+                        System.Environment.Exit(0);
+                }
+            }
+
             //业务模块使用的表格、目录树与页签切换
             SystemHandler handler = SystemHandler.Instance;
             handler.GridBrowse = grdBrowse;

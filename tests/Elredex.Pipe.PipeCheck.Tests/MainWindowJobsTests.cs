@@ -32,39 +32,19 @@ namespace Elredex.Pipe.PipeCheck.Tests
         private readonly string survey;
         private readonly string dir;
 
-        // The program reads its system database, ribbon XML and plug-ins under Application.StartupPath (bin/). Under
-        // dotnet test that is the test host's own folder, so these are linked there from bin/.
-        static MainWindowJobsTests()
-        {
-            var names = new System.Collections.Generic.List<string> { "sysdata", "Config" };
-            var ribbon = new System.Xml.XmlDocument();
-            ribbon.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "RibbonMainFormUI.xml"));
-            foreach (System.Xml.XmlAttribute plugin in ribbon.SelectNodes("//@路径"))
-                if (!names.Contains(plugin.Value)) names.Add(plugin.Value);
-            foreach (string name in names)
-                System.Diagnostics.Process.Start("ln", "-sfn \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name) + "\" \"" + Path.Combine(Application.StartupPath, name) + "\"").WaitForExit();
-        }
-
         public MainWindowJobsTests()
         {
             dir = Path.Combine(Path.GetTempPath(), "pipecheck" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             survey = Path.Combine(dir, "Survey.mdb");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample", "Survey.mdb"), survey);
-            // As Program.Main does with the configured ToolbarStyle (Ribbon), then OnAppIdle without a login.
-            Elredex.GIS.Desktop.Framework.ToolbarFactories.CreateFactory(Elredex.GIS.Desktop.Framework.ToolbarStyle.Ribbon);
-            form = new MainForm();
-            form.PreLoad();
-            form.Show();
-            Application.DoEvents();
+            // The program's start without a login.
+            form = ProgramStart.Start();
         }
 
         public void Dispose()
         {
-            // One main window per test: the next one subscribes to the tab events afresh.
-            foreach (string e in new[] { "OnTabPageIndexChanged", "OnTabPageIndexChangedDown" })
-                typeof(SystemHandler).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SystemHandler.Instance, null);
-            form.Dispose();
+            ProgramStart.Close(form);
         }
 
         private T F<T>(string name)
@@ -182,23 +162,34 @@ namespace Elredex.Pipe.PipeCheck.Tests
         [Fact]
         public void StartWithALogin_BuildsTheRibbonThePersonMayUse()
         {
-            // As OnAppIdle with the three start arguments: the login against the shipped security tables, then PreLoad.
-            Elredex.Pipe.BaseBusiness.EnterpriseLibHandler.WriteDatabaseConfig();
-            Assert.True(Elredex.Pipe.BaseBusiness.GlobalBusinessHandler.Instance.LoginInfoValidation("zhangsan", "123456", "1"));
+            // The start with the three arguments: the login against the shipped security tables, then PreLoad.
+            MainForm loggedIn = ProgramStart.Start("zhangsan", "123456", "1");
             try
             {
-                using (MainForm loggedIn = new MainForm())
-                {
-                    loggedIn.PreLoad();
-                    RibbonControl ribbon = (RibbonControl)typeof(MainForm).GetField("ribbon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loggedIn);
-                    Assert.Equal(new[] { "管线检查" }, ribbon.Pages.Cast<DevExpress.XtraBars.Ribbon.RibbonPage>().Select(p => p.Text).ToArray());
-                    Assert.NotNull(ribbon.Items["OpenPipeDatabaseCommand"]);
-                }
+                RibbonControl ribbon = (RibbonControl)typeof(MainForm).GetField("ribbon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loggedIn);
+                Assert.Equal(new[] { "管线检查" }, ribbon.Pages.Cast<DevExpress.XtraBars.Ribbon.RibbonPage>().Select(p => p.Text).ToArray());
+                Assert.NotNull(ribbon.Items["OpenPipeDatabaseCommand"]);
             }
             finally
             {
-                Elredex.Pipe.BaseBusiness.GlobalBusinessHandler.Instance.CurrentPerson = null;
+                ProgramStart.Close(loggedIn);
             }
+        }
+
+        [Fact]
+        public void Start_ConnectsToTheAttributeAndSdeDatabases()
+        {
+            // The attribute database answers through DbUtil, and its SDEPreStr is the owner of the SDE feature classes.
+            Assert.Equal("SDE.", ZenroZo.Utility.DbUtil.GetInstance.ExecuteScalar("select mvalue from sysvalueset where keyname='SDEPreStr'"));
+            Assert.Equal("SDE.", ComStructEnumLib.ComClass.SdeSeverPre);
+            ESRI.ArcGIS.Geodatabase.IDataset stored = ((ESRI.ArcGIS.Geodatabase.IWorkspace)ZenroZo.FrameWork.Global.SdeFeatureWorkspace)
+                .get_Datasets(ESRI.ArcGIS.Geodatabase.esriDatasetType.esriDTFeatureClass).Next();
+            Assert.StartsWith(ComStructEnumLib.ComClass.SdeSeverPre, stored.Name);
+
+            // Opened by its name without the owner, as the code opens the layers it names.
+            ESRI.ArcGIS.Geodatabase.IFeatureClass fc = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass(stored.Name.Replace(ComStructEnumLib.ComClass.SdeSeverPre, ""));
+            Assert.Same(stored, fc);
+            Assert.Equal("SDE Feature Class", new FeatureLayerClass { FeatureClass = fc }.DataSourceType);
         }
 
         [Fact]

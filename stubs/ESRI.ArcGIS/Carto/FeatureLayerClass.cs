@@ -80,7 +80,18 @@ namespace ESRI.ArcGIS.Carto
             }
         }
 
-        public string DataSourceType { get; set; }
+        private string m_dataSourceType;
+        // As set, else the kind of its feature class's workspace ("SDE Feature Class").
+        public string DataSourceType
+        {
+            get
+            {
+                MemoryTable t = m_featureClass as MemoryTable;
+                string kind = t != null && t.Owner != null ? t.Owner.Factory.FeatureClassType : null;
+                return string.IsNullOrEmpty(m_dataSourceType) && kind != null ? kind : m_dataSourceType;
+            }
+            set { m_dataSourceType = value; }
+        }
         public bool Selectable { get; set; }
         public bool ScaleSymbols { get; set; }
         public string DisplayField { get; set; }

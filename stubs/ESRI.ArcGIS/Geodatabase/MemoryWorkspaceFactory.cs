@@ -15,6 +15,8 @@ namespace ESRI.ArcGIS.Geodatabase
 
         internal abstract string Kind { get; }
         internal abstract string Category { get; }
+        // What a feature layer of this kind of workspace gives as its DataSourceType (null: none told).
+        internal virtual string FeatureClassType { get { return null; } }
         public abstract esriWorkspaceType WorkspaceType { get; }
         internal virtual MemoryWorkspace NewWorkspace(string path, IPropertySet props) { return new MemoryWorkspace(this, path, props); }
         // Makes the workspace show on disk where the engine would make a file or folder (none for in-memory workspaces).

@@ -1,0 +1,30 @@
+// Stand-in for ArcGIS Engine (an ArcSDE geodatabase workspace): the geodatabase file of an SDE connection (see
+// SdeWorkspaceFactoryClass), kept as a personal geodatabase is (AccessWorkspace). Its tables and feature classes are stored
+// under their owner-qualified names ("SDE.JS_LINE"); as SDE does, an unqualified name is the connected user's.
+using System;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.Geodatabase;
+
+namespace ESRI.ArcGIS.DataSourcesGDB
+{
+    public class SdeWorkspace : AccessWorkspace
+    {
+        readonly string user = "";
+
+        internal SdeWorkspace(MemoryWorkspaceFactory factory, string path, IPropertySet props) : base(factory, path, props)
+        {
+            object names, values;
+            props.GetAllProperties(out names, out values);
+            for (int i = 0; i < ((Array)names).Length; i++)
+                if (string.Equals(Convert.ToString(((Array)names).GetValue(i)), "USER", StringComparison.OrdinalIgnoreCase))
+                    user = Convert.ToString(((Array)values).GetValue(i)).Trim();
+        }
+
+        internal override MemoryTable Find(string name)
+        {
+            MemoryTable t = base.Find(name);
+            if (t == null && name.IndexOf('.') < 0 && user.Length > 0) t = base.Find(user + "." + name);
+            return t;
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Elredex.Framework;
+using Elredex.GIS.Desktop.Framework;
+using Elredex.Pipe.BaseBusiness;
+using Elredex.Pipe.PipeCheck;
+using Elredex.Pipe.PipeCheck.BusinessModules;
+
+// Shared by the test projects that link it (tests/*/*.Tests.csproj, with 024's App.config as their AppConfig): one copy of
+// the program's start.
+/// <summary>
+/// Starts the program as Program.Main and OnAppIdle do: the toolbar factory of the configured ToolbarStyle, a new
+/// MainForm, with three arguments (account, password, systemid) the login, then PreLoad (the connection to the
+/// attribute and SDE databases, the framework, the ribbon and its commands from the XML) and Show. The test sets no
+/// state of its own: what the jobs need is what this start sets.
+/// </summary>
+internal static class ProgramStart
+{
+    // The program reads its data, ribbon XML and plug-ins under Application.StartupPath (bin/). Under dotnet test that
+    // is the test host's own folder, so these are linked there from bin/ (the test's output folder).
+    static ProgramStart()
+    {
+        string bin = AppDomain.CurrentDomain.BaseDirectory;
+        if (Path.GetFullPath(bin).TrimEnd('/') == Path.GetFullPath(Application.StartupPath).TrimEnd('/')) return;
+        List<string> names = new List<string> { "sysdata", "Config", "oracle", "sde", "Project" };
+        XmlDocument ribbon = new XmlDocument();
+        ribbon.Load(Path.Combine(bin, ConfigurationManager.AppSettings["RibbonMainFormUIConfig"].Replace('\\', '/')));
+        foreach (XmlAttribute plugin in ribbon.SelectNodes("//@路径"))
+            if (!names.Contains(plugin.Value)) names.Add(plugin.Value);
+        foreach (string name in names)
+            System.Diagnostics.Process.Start("ln", "-sfn \"" + Path.Combine(bin, name) + "\" \"" + Path.Combine(Application.StartupPath, name) + "\"").WaitForExit();
+    }
+
+    /// <summary>Starts the program with the given start arguments (none, or account, password and systemid).</summary>
+    public static MainForm Start(params string[] args)
+    {
+        // Without its SDE geodatabase the start stops at its settings dialog (FrmSystemSetting): said here instead.
+        foreach (string key in ConfigurationManager.AppSettings.AllKeys)
+            if (key.StartsWith("SdeDataSource.", StringComparison.OrdinalIgnoreCase)
+                && !File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings[key])))
+                throw new InvalidOperationException("The SDE geodatabase " + ConfigurationManager.AppSettings[key] + " is missing: the build makes it from data/sde.");
+        ToolbarStyle style = (ToolbarStyle)EnumHelper.GetValueByName(typeof(ToolbarStyle), ConfigurationManager.AppSettings["ToolbarStyle"]);
+        ToolbarFactories.CreateFactory(style);
+        MainForm form = new MainForm();
+        if (args.Length > 0)
+        {
+            EnterpriseLibHandler.WriteDatabaseConfig();
+            if (!GlobalBusinessHandler.Instance.LoginInfoValidation(args[0], args[1], args[2]))
+            {
+                form.Dispose();
+                throw new InvalidOperationException("The program refuses the login " + args[0] + " (it ends there).");
+            }
+        }
+        form.PreLoad();
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    /// <summary>Closes a started program, so that the next start finds what a new process finds.</summary>
+    public static void Close(MainForm form)
+    {
+        // The next main window subscribes to the tab events afresh; a login lasts only for its start.
+        foreach (string e in new[] { "OnTabPageIndexChanged", "OnTabPageIndexChangedDown" })
+            typeof(SystemHandler).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SystemHandler.Instance, null);
+        GlobalBusinessHandler.Instance.CurrentPerson = null;
+        form.Dispose();
+    }
+}
