@@ -1,0 +1,85 @@
+-- oracle/PipeCheck.db: the rows that describe the sample SDE geodatabase (sde/PipeSDE.db, see data/sde/PipeSDE.sql):
+-- its sub-databases, layers, pipe kinds, fields, index layers, code lists, CAD symbols and version history. Runs after
+-- the per-part files that create these tables (006, 010, 016, 022, 023). Table names in SDE are "SDE." + LAYERFULLNAME
+-- (sysvalueset SDEPreStr); LAYERFULLNAME = LAYERENGNAME + the sub-database's DATACLASS_POSTFIX.
+
+-- Sub-databases: the pipes (1) and the base map with its index layers (2).
+INSERT INTO SubDataBaseList VALUES ('1', '地下管线', '管线', '_GX', '500');
+INSERT INTO SubDataBaseList VALUES ('2', '基础地理', '基础', '', '500');
+
+-- Layers; TYPE P point, L line, A area; ISMEET 'TRUE' for the pipe layers that the label commands list; FIELDINFO the
+-- fields that label a feature in a CAD drawing (';'-separated).
+INSERT INTO layerlist VALUES ('JSPOINT_GX', 'JSPOINT', '给水管点', '1', '1', 'P', 'TRUE', '管点编号;');
+INSERT INTO layerlist VALUES ('JSLINE_GX', 'JSLINE', '给水管线', '1', '1', 'L', 'TRUE', '管径;材质;');
+INSERT INTO layerlist VALUES ('RQPOINT_GX', 'RQPOINT', '燃气管点', '1', '1', 'P', 'TRUE', '管点编号;');
+INSERT INTO layerlist VALUES ('RQLINE_GX', 'RQLINE', '燃气管线', '1', '1', 'L', 'TRUE', '管径;材质;');
+INSERT INTO layerlist VALUES ('INDEX500', 'INDEX500', '图幅结合表', '2', '2', 'A', 'FALSE', 'TFH;');
+INSERT INTO layerlist VALUES ('ROAD', 'ROAD', '道路', '2', '2', 'L', 'FALSE', 'ROADNAME;');
+INSERT INTO layerlist VALUES ('GCFW', 'GCFW', '工程范围', '2', '2', 'A', 'FALSE', '工程编号;');
+INSERT INTO layerlist VALUES ('DW', 'DW', '单位', '2', '2', 'P', 'FALSE', 'DWMC;');
+INSERT INTO layerlist VALUES ('BOUA', 'BOUA', '行政区', '2', '2', 'A', 'FALSE', 'MC;');
+
+-- Pipe kinds of the pipe layers (015 Chi2EngConversion: isPipeLine, GetPipeParentCode, GetPipeKindCustomInfo).
+CREATE TABLE IF NOT EXISTS pipekind (LAYERFULLNAME VARCHAR2(100), PIPEKIND VARCHAR2(50), PIPEKINDCODE VARCHAR2(10),
+    PARENTKINDE VARCHAR2(50), PARENTCODE VARCHAR2(10));
+INSERT INTO pipekind VALUES ('JSLINE_GX', '给水', 'JS', '给水', 'JS');
+INSERT INTO pipekind VALUES ('JSPOINT_GX', '给水', 'JS', '给水', 'JS');
+INSERT INTO pipekind VALUES ('RQLINE_GX', '燃气', 'RQ', '燃气', 'RQ');
+INSERT INTO pipekind VALUES ('RQPOINT_GX', '燃气', 'RQ', '燃气', 'RQ');
+
+-- Fields of the pipe layers: the sample keeps the standard names as its field names, so each maps to itself
+-- (015 Chi2EngConversion GetS2UserDataFieldName, GetChiFieldName).
+CREATE TABLE IF NOT EXISTS fieldlist (LAYERENGNAME VARCHAR2(100), DATABASEID VARCHAR2(20), FIELDENGNAME VARCHAR2(100),
+    FIELDCHNNAME VARCHAR2(100), STDFIELDNAME VARCHAR2(100));
+WITH layers(name, kind) AS (VALUES ('JSPOINT', 'P'), ('RQPOINT', 'P'), ('JSLINE', 'L'), ('RQLINE', 'L')),
+     fields(name, kind) AS (VALUES ('管点编号', 'P'), ('物探点号', 'P'), ('特征', 'P'), ('附属物', 'P'), ('X坐标', 'P'),
+        ('Y坐标', 'P'), ('地面高程', 'P'), ('井底深', 'P'), ('偏心井点号', 'P'), ('起点点号', 'L'), ('终点点号', 'L'),
+        ('起点埋深', 'L'), ('终点埋深', 'L'), ('起点高程', 'L'), ('终点高程', 'L'), ('管径', 'L'), ('材质', 'L'),
+        ('埋设方式', 'L'), ('压力值', 'L'), ('建设日期', 'L'), ('道路名称', '*'), ('权属单位', '*'), ('探测单位', '*'),
+        ('工程编号', '*'), ('要素代码', '*'))
+INSERT INTO fieldlist SELECT layers.name, '1', fields.name, fields.name, fields.name FROM layers, fields
+    WHERE fields.kind IN (layers.kind, '*');
+
+-- Index layers (015 Chi2EngConversion GetIndexManageLayer/Field; 016 and 010 sheet pickers read 图幅号索引定位).
+INSERT INTO IndexManageMent VALUES ('图幅号索引定位', 'INDEX500', '1:500图幅', 'TFH', '1');
+INSERT INTO IndexManageMent VALUES ('路名索引定位', 'ROAD', '道路', 'ROADNAME', '1');
+INSERT INTO IndexManageMent VALUES ('更新范围索引定位', 'GCFW', '工程范围', '工程编号', '1');
+INSERT INTO IndexManageMent VALUES ('单位索引定位', 'DW', '单位', 'DWMC', '1');
+
+-- Code lists: a coded attribute's stored value (CODE) and its short name (KIND), per sub-database.
+INSERT INTO AttCodeConversion VALUES ('权属单位', '1', '自来水', '市自来水公司');
+INSERT INTO AttCodeConversion VALUES ('权属单位', '1', '燃气', '市燃气公司');
+INSERT INTO AttCodeConversion VALUES ('探测单位', '1', '测绘院', '城市测绘院');
+
+-- CAD symbols (010 Exp2Dwg): per layer (LAYERENGNAME) and feature code (要素代码) the DWG layer and colours; the 背景
+-- rows serve the layers and codes that have none of their own (code 0000: a layer without a code field).
+INSERT INTO COMPARISON VALUES ('JSPOINT', '5102', '1', 'P', '', 'JS', '0,0,255', '0,0,255', '', 0, '');
+INSERT INTO COMPARISON VALUES ('JSLINE', '5101', '1', 'L', '', 'JS', '', '0,0,255', '', 0, '');
+INSERT INTO COMPARISON VALUES ('RQPOINT', '5202', '1', 'P', '', 'RQ', '255,0,255', '255,0,255', '', 0, '');
+INSERT INTO COMPARISON VALUES ('RQLINE', '5201', '1', 'L', '', 'RQ', '', '255,0,255', '', 0, '');
+INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'P', '', 'BACKGROUND', '7', '7', '', 0, '');
+INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'L', '', 'BACKGROUND', '7', '7', '', 0, '');
+INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'A', '', 'BACKGROUND', '7', '7', '', 0, '');
+
+-- Version history of the sample (006 DataVersionManager): one edition per pipe kind's survey, each with its project and
+-- the time its data came in (the STARTTIME of its rows).
+INSERT INTO version_edition VALUES ('E1', '2020年版', '20200101000000', '解放路、人民路管线竣工测量入库', '否', '否', '1');
+INSERT INTO version_edition_project VALUES ('E1', 'P1');
+INSERT INTO version_edition_project VALUES ('E1', 'P2');
+INSERT INTO version_project VALUES ('P1', 'GC2020-001 解放路给水管线工程', '20200101000000', '给水管线入库', '否', '1');
+INSERT INTO version_project VALUES ('P2', 'GC2020-002 人民路燃气管线工程', '20210701000000', '燃气管线入库', '否', '1');
+INSERT INTO version_time VALUES ('20200101000000', 'P1', 'admin', 'localhost', '127.0.0.1', '否', '1');
+INSERT INTO version_time VALUES ('20210701000000', 'P2', 'admin', 'localhost', '127.0.0.1', '否', '1');
+
+-- Owned by other parts, added here only as far as the sample's jobs need them (their owners may extend them):
+-- Check_ValueSet (023): the feature-code field of the pipe sub-database's points and lines, which 010's CAD export
+-- reads (keys POINTCODE, LINECODE); the update-range layer.
+INSERT INTO Check_ValueSet VALUES ('POINTCODE', '要素代码', '1');
+INSERT INTO Check_ValueSet VALUES ('LINECODE', '要素代码', '1');
+INSERT INTO Check_ValueSet VALUES ('UpdateAreaName', 'GCFW', '1');
+-- Pipe_SPJJ (029): the least horizontal clearance (m) between the sample's kinds of pipe, as 029 getPipeJJInfo names
+-- them (JS1 water > DN200, JS2 water <= DN200, RQ22 medium-pressure gas).
+CREATE TABLE IF NOT EXISTS Pipe_SPJJ (pipecode VARCHAR2(10), JS1 VARCHAR2(10), JS2 VARCHAR2(10), RQ22 VARCHAR2(10));
+INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22) VALUES ('JS1', '', '', '1.0');
+INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22) VALUES ('JS2', '', '', '0.5');
+INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22) VALUES ('RQ22', '1.0', '0.5', '');
