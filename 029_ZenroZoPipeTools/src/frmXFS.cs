@@ -175,14 +175,16 @@ namespace ZenroZo.PipeTools
             int num = 0;
             ITopologicalOperator op = (ITopologicalOperator)m_FirePoint;
             // The search ring grows by 1000 map units each pass (1000, 2000, 3000...) until at
-            // least the requested number of stations is found. A count of 0 skips the loop. If the
-            // layer holds fewer stations than requested, or is not loaded, the loop never ends.
+            // least the requested number of stations is found. A count of 0 skips the loop; without
+            // the station layer (searchXFZ says so) it stops. If the layer holds fewer stations
+            // than requested, the loop never ends.
             // Each searchXFZ call replaces m_ListXFZPoint, so only the last ring counts.
             while (m_count < numericUpDown_XFZ.Value)
             {
                 num++;
                 IGeometry m_Geometry = op.Buffer(1000 * num);
                 searchXFZ(m_Geometry);
+                if (m_XHZLayer == null) break;
                 m_count = m_ListXFZPoint.Count;
             }
             // The last ring can hold more stations than requested. Filter keeps only the nearest

@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using Xunit;
+
+namespace Elredex.Pipe.PipeCheck.Tests
+{
+    /// <summary>
+    /// Part 029's network jobs on the 管线分析 page (issue 15 items 1 and 3), from the program's start with the login
+    /// admin admin 1, on the sample SDE data: the commands are the ones the framework loaded from the ribbon XML and are
+    /// clicked on the ribbon; their forms are driven through their own buttons.
+    /// </summary>
+    public class NetworkAnalysisJobsTests : IDisposable
+    {
+        private readonly MainForm form;
+
+        public NetworkAnalysisJobsTests()
+        {
+            form = ProgramStart.Start("admin", "admin", "1");
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+                f.Close();
+            ProgramStart.Close(form);
+        }
+
+        /// <summary>Clicks the ribbon item of a command (the framework names an item after its command's Name).</summary>
+        private void ClickRibbon(string commandClass)
+        {
+            RibbonControl ribbon = (RibbonControl)typeof(MainForm).GetField("ribbon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            ribbon.Items.First(i => i.Tag != null && i.Tag.GetType().Name == commandClass).PerformClick();
+            Application.DoEvents();
+        }
+
+        private static T Find<T>(Control c, string name) where T : Control
+        {
+            return (T)c.Controls.Find(name, true)[0];
+        }
+
+        private static Form Shown(string name)
+        {
+            return Application.OpenForms.Cast<Form>().Last(f => f.Name == name);
+        }
+
+        [Fact]
+        public void AShortestPathOnTheWaterNetworkFollowsThePipes()
+        {
+            // 网络初始化 with the water lines checked.
+            using (new Dialogs(null, f =>
+            {
+                CheckedListBox layers = Find<CheckedListBox>(f, "checkedListBoxControl1");
+                layers.SetItemChecked(layers.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "给水管线"), true);
+                Find<Button>(f, "simpleButton_OK").PerformClick();
+            }))
+                ClickRibbon("InitNetCommand");
+            ClickRibbon("PathAnalyseTool");
+            Form analyse = Shown("frmPathAnalyse");
+            // The start and end as a pick on the map fills them: the picked points' 物探点号.
+            Find<TextBox>(analyse, "txtStartPoint").Text = "J1";
+            Find<TextBox>(analyse, "txtEndPoint").Text = "J7";
+            Find<Button>(analyse, "simpleButton_Analysis").PerformClick();
+            Application.DoEvents();
+
+            // Along the main from J1 to the tee J3, then up the branch to J7.
+            Assert.Equal(new[] { "J7", "J6", "J3", "J2", "J1" },
+                Find<ListView>(analyse, "lstviewPassPoint").Items.Cast<ListViewItem>().Select(i => i.Text));
+        }
+
+        [Fact]
+        public void TheHydrantAndTheFireStationNearestAFirePointAreListed()
+        {
+            using (new Dialogs(null))
+                ClickRibbon("OpenDefaultMap");
+            ClickRibbon("XFSCommand");
+            Form xfs = Shown("frmXFS");
+            // The fire point typed in and taken with Enter.
+            Find<TextBox>(xfs, "textBox_X").Text = "40232.732";
+            TextBox y = Find<TextBox>(xfs, "textBox_Y");
+            y.Text = "30175.317";
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(y, new object[] { new KeyEventArgs(Keys.Enter) });
+
+            Find<Button>(xfs, "btnPointQuery").PerformClick();
+            ListViewItem hydrant = Assert.Single(Find<ListView>(xfs, "lstviewPassPoint").Items.Cast<ListViewItem>());
+            Assert.Equal(new[] { "J6", "43.43" }, new[] { hydrant.Text, hydrant.SubItems[1].Text });
+
+            Find<Button>(xfs, "button_QueryXFZ").PerformClick();
+            ListViewItem station = Assert.Single(Find<ListView>(xfs, "listView1").Items.Cast<ListViewItem>());
+            Assert.Equal(new[] { "城东消防站", "139.03" }, new[] { station.Text, station.SubItems[1].Text });
+        }
+    }
+}
