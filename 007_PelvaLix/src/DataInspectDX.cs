@@ -923,15 +923,15 @@ namespace PelvaLix
                         if (CursorSde != null)
                         {
                             CursorSde.Flush();
-                            Marshal.ReleaseComObject(CursorSde);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(CursorSde);
                         }
                         if (pFeaturemdbCursor != null)
                         {
-                            Marshal.ReleaseComObject(pFeaturemdbCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeaturemdbCursor);
                         }
                         if (CursorHis != null)
                         {
-                            Marshal.ReleaseComObject(CursorHis);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(CursorHis);
                         }
                         //处理接边问题
                         if (isExtensibleTemp.ToUpper() == "TRUE" && m_IsExsit != false && NeedJointData == true)
@@ -1016,7 +1016,7 @@ namespace PelvaLix
             IFeatureCursor pFeaturesdeCursor = pFeatureClasssde.Search(pQuery, false);
 
             IFeature pFeaturesde = pFeaturesdeCursor.NextFeature();
-            Marshal.ReleaseComObject(pFeaturesdeCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeaturesdeCursor);
             return pFeaturesde;
         }
 
@@ -1066,7 +1066,7 @@ namespace PelvaLix
             Query.WhereClause = whereclause;
             IFeatureCursor FeatureCursor = pFeatureClasssde.Search(Query, false);
             IFeature Feature = FeatureCursor.NextFeature();
-            Marshal.ReleaseComObject(FeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(FeatureCursor);
             if (Feature != null)
             {
                 // Equals compares the two feature objects, not their values. An SDE feature found
@@ -1495,8 +1495,8 @@ namespace PelvaLix
                     catch { }
                 }
             }
-            if (pFeature_sde != null) Marshal.ReleaseComObject(pFeature_sde);
-            if (pNewFeature != null) Marshal.ReleaseComObject(pNewFeature);
+            if (pFeature_sde != null) ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeature_sde);
+            if (pNewFeature != null) ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pNewFeature);
         }
 
         public void LogResult(string timeStr)

@@ -889,15 +889,15 @@ namespace PelvaLix
                         if (insertfetCursor != null)
                         {
                             insertfetCursor.Flush();
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(insertfetCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(insertfetCursor);
                         }
                         if (fetCursor != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(fetCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(fetCursor);
                         }
                         if (insertfetCursorHis != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(insertfetCursorHis);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(insertfetCursorHis);
                         }
 
                         if ((mImpkind == ImpKind.YSUpdate || mImpkind == ImpKind.ConsumerUpdate) && isneedUpdate)
@@ -993,7 +993,7 @@ namespace PelvaLix
             IFeatureCursor fetCursor = pFeatureClasssde.Search(queryFilter, false);
             IFeature fet = fetCursor.NextFeature();
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(fetCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(fetCursor);
             return fet;
         }
 
@@ -1047,7 +1047,7 @@ namespace PelvaLix
             queryFilter.WhereClause = whereClause;
             IFeatureCursor fetCursor = pFeatureClasssde.Search(queryFilter, false);
             IFeature fet = fetCursor.NextFeature();
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(fetCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(fetCursor);
             if (fet != null)
             {
                 if (fet.Equals(pFeaturemdb))
@@ -1093,7 +1093,7 @@ namespace PelvaLix
             }
             if (fetCursor != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(fetCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(fetCursor);
             }
             if (count > 1)
             {
@@ -1300,7 +1300,7 @@ namespace PelvaLix
                     }
                     mdbfet = mdbfetCursor.NextFeature();
                 }
-                if (mdbfetCursor != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(mdbfetCursor);
+                if (mdbfetCursor != null) ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(mdbfetCursor);
                 //求mdbsde库中交集FGUID
                 List<int> mdbFGUID = new List<int>();
                 IFeatureCursor mdbFGUIDfetCursor = mdbFeatureClass.Search(null, false);
@@ -1313,7 +1313,7 @@ namespace PelvaLix
                     }
                     mdbFGUIDfet = mdbFGUIDfetCursor.NextFeature();
                 }
-                if (mdbFGUIDfetCursor != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(mdbFGUIDfetCursor);
+                if (mdbFGUIDfetCursor != null) ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(mdbFGUIDfetCursor);
 
                 //当前图层中，在图幅的Oid集合
                 List<int> TKMAPOid = new List<int>();

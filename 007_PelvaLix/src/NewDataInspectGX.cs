@@ -585,7 +585,7 @@ namespace PelvaLix
                 pUpdateFeature = pFeatureCursor.NextFeature();
             }
             if (pFeatureCursor != null)
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
 
             // The error kind 更新范围 groups all update-area rejections in the result list and the
             // log.
@@ -680,7 +680,7 @@ namespace PelvaLix
                 pUpdateFeature = pFeatureCursor.NextFeature();
             }
             if (pFeatureCursor != null)
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
 
             if (num > 1) {
                 InspectResultItem InspectResultItem = new InspectResultItem();
@@ -848,7 +848,7 @@ namespace PelvaLix
                     pUpdateFeat = Cursor.NextFeature();
                 }
                 if (Cursor != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(Cursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(Cursor);
 
                 List<int> FguidList = new List<int>();
                 Cursor = mdbFeatureClass.Search(null, false);
@@ -860,7 +860,7 @@ namespace PelvaLix
                     pUpdateFeat = Cursor.NextFeature();
                 }
                 if (Cursor != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(Cursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(Cursor);
 
                 List<int> oidList = new List<int>();
                 ISpatialFilter spatialFilter1 = new SpatialFilterClass();

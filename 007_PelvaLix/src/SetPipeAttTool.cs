@@ -280,7 +280,7 @@ namespace PelvaLix
                             m_LayerInfo.Add(StrInfo, lstErrMsg);
                         if (ItemValue.Count > 0)
                             m_LayerInfo.Add(layerName1, ItemValue);
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                     }
                     pFeatureLayer = pEnumLayer.Next() as IFeatureLayer;
                 }

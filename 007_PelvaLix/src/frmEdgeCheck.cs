@@ -214,7 +214,7 @@ namespace PelvaLix
 		                }
 		                // Releases the cursor for each layer so that cursors do not stay open
 		                // across the loop.
-		                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+		                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
 	                }
 
                 }

@@ -368,7 +368,7 @@ namespace PelvaLix
                         }
                         // The cursor is released explicitly so the COM cursor does not stay open
                         // until garbage collection.
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                     }
                     // Layers without any duplicate group are never added, so every key in
                     // m_LayerInfo has at least one group.

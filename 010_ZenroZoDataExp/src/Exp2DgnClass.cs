@@ -285,9 +285,9 @@ namespace ZenroZo.DataExp
                     // pFeatureCursor are the same object cast two ways.
                     if (pFeatureCursor != null)
                     {
-                        Marshal.ReleaseComObject(pFeatureCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                         if (pCursor != null)
-                            Marshal.ReleaseComObject(pCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                     }
                 }
             }

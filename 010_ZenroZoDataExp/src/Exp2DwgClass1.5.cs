@@ -443,10 +443,10 @@ namespace ZenroZo.DataExp
                     //释放空间
                     if (pFeatureCursor != null)
                     {
-                        Marshal.ReleaseComObject(pFeatureCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                         if (pCursor != null)
                         {
-                            Marshal.ReleaseComObject(pCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                         }
                     }
                 }

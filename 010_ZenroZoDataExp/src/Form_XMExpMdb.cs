@@ -275,7 +275,7 @@ namespace ZenroZo.DataExp
                     else
                         pFeature = pFeatureCursor.NextFeature();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
             catch (Exception ex)
             {

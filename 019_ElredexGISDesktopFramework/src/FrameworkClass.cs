@@ -192,10 +192,11 @@ namespace Elredex.GIS.Desktop.Framework
             {
                 return;
             }
-            // Tools are made current instead of clicked, so they act on later mouse input. Plain
-            // commands run at once.
+            // A tool is clicked (it sets up its state there, as ArcGIS hosts call OnClick when a
+            // tool is chosen) and made current, so it acts on later mouse input. Plain commands run at once.
             if (pCommand is ITool)
             {
+                pCommand.OnClick();
                 CurrentTool = pCommand as ITool;
             }
             else

@@ -919,17 +919,17 @@ namespace Elredex.Pipe.BusinessModules
                         if (pInsertCursorSde != null)
                         {
                             pInsertCursorSde.Flush();
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(pInsertCursorSde);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pInsertCursorSde);
                         }
 
                         if (pFeatureCursor != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                         }
 
                         if (pInsertCursorHis != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(pInsertCursorHis);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pInsertCursorHis);
                         }
 
                         pInsertCursorSde = null;
@@ -1030,7 +1030,7 @@ namespace Elredex.Pipe.BusinessModules
             IFeature pFeature = pFeatureCursor.NextFeature();
             // Only the first match is returned. The cursor is released, but the feature it
             // returned stays usable.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             return pFeature;
         }
 
@@ -1073,7 +1073,7 @@ namespace Elredex.Pipe.BusinessModules
             pQueryFilter.WhereClause = whereParam;
             IFeatureCursor pFeatureCursor = pFeatureClasssde.Search(pQueryFilter, false);
             IFeature pFeature = pFeatureCursor.NextFeature();
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             if (pFeature != null)
             {
                 // The result is true only when the object found is the same as the incoming row
@@ -1121,7 +1121,7 @@ namespace Elredex.Pipe.BusinessModules
                 i++;
                 pFeature = pFeatureCursor.NextFeature();
             }
-            if (pFeatureCursor != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+            if (pFeatureCursor != null) ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
 
             // A file must hold exactly one update-area feature. Both zero and several abort the
             // import before any layer is touched.
@@ -1344,7 +1344,7 @@ namespace Elredex.Pipe.BusinessModules
                     }
                     pFeat = pFeatCur.NextFeature();
                 }
-                if (pFeatCur != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCur);
+                if (pFeatCur != null) ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatCur);
                 List<int> idList = new List<int>();
 
                 IFeatureCursor pFeatCur1 = mdbFeatureClass.Search(null, false);
@@ -1357,7 +1357,7 @@ namespace Elredex.Pipe.BusinessModules
                     }
                     pFeat1 = pFeatCur1.NextFeature();
                 }
-                if (pFeatCur1 != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCur1);
+                if (pFeatCur1 != null) ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatCur1);
 
                 List<int> ids = new List<int>();
                 ISpatialFilter ipSpatia = new SpatialFilterClass();

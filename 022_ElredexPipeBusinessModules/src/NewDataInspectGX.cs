@@ -700,7 +700,7 @@ namespace Elredex.Pipe.BusinessModules
             }
             if (pFeatureCursor != null)
             {
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
             InspectResultItem pInspectResultClass;
             // There must be exactly one update area feature in the exchange file. Both zero and

@@ -96,7 +96,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         continue;
                     }
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
         }
 
@@ -158,7 +158,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                     resultDt.Rows.Add(pRow);
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
         }
 
@@ -241,7 +241,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     pFeature = pFeatureCursor.NextFeature();
                 }
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             _2B2002Line_List.Add(pLineFeature);
                         }
                     }
-                    Marshal.ReleaseComObject(pLineFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pLineFeatureCursor);
 
                     // One 4B2002 line within 0.2 continues to the next step. More than one is
                     // reported. None skips the point without a report.
@@ -379,7 +379,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             }
                         }
                     }
-                    Marshal.ReleaseComObject(pLineFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pLineFeatureCursor);
 
                     // Exactly one qualifying line must touch the far end. Zero or several both
                     // produce the same report.
@@ -444,7 +444,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     {
                         AnnoList.Add(pTextFeature);
                     }
-                    Marshal.ReleaseComObject(pTextFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pTextFeatureCursor);
 
                     if (AnnoList.Count == 2)
                     {
@@ -569,7 +569,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     #endregion
 
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
         }
 
@@ -625,7 +625,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             break;
                         }
                     }
-                    Marshal.ReleaseComObject(pBlueLinePointFCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pBlueLinePointFCursor);
 
                     if (_IsEqual == false)
                     {
@@ -670,7 +670,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         resultDt.Rows.Add(pRow);
                     }
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
         }
 
@@ -733,7 +733,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     {
                         count++;
                     }
-                    Marshal.ReleaseComObject(pCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                     // Counts above five are clamped to five, so 多通 (MinCount 5) accepts any node
                     // with five or more connected arcs. Six arcs become 5 and match.
                     if (count > 5) count = 5;
@@ -780,7 +780,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                     resultDt.Rows.Add(pRow);
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
         }
 
@@ -941,7 +941,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                 }
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
         
         /// <summary>
@@ -1017,7 +1017,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 resultDt.Rows.Add(pRow);
                 pFeature = pFeatureCursor.NextFeature();
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -1090,7 +1090,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             break;
                         }
                     }
-                    Marshal.ReleaseComObject(pLineFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pLineFeatureCursor);
 
                     //如果为假表示在限差之内没有搜寻到边界线，报错
                     if (_IsNear == false)
@@ -1135,7 +1135,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     #endregion
                 }
 
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
         }
 
@@ -1218,7 +1218,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 fea = f3.NextFeature();
             }
-            Marshal.ReleaseComObject(f3);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(f3);
         }
 
         /// <summary>
@@ -1449,7 +1449,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 {
                     count++;
                 }
-                Marshal.ReleaseComObject(pCoverCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCoverCursor);
                 // The search includes the feature itself, so a count of 1 means no overlap. Both
                 // annotations of an overlapping pair are reported, each once.
                 if (count != 1)
@@ -1493,7 +1493,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 pFeature = pFeatureCursor.NextFeature();
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -1575,7 +1575,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             // that receives the same list. The order in which the rules run therefore decides
             // which class gets reported.
             FeatureNum = CoverLines.Count;
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -1661,7 +1661,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 // appended here are searched by a later B02 run, and line keys from an earlier B02
                 // run are searched here.
                 FeatureNum = CoverLines.Count;
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
             catch { }
         }
@@ -1733,7 +1733,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 pFeature = pFeatureCursor.NextFeature();
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -1804,7 +1804,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 pFeature = pFeatureCursor.NextFeature();
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -1872,7 +1872,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             // The next B01 run compares against every key kept so far, including this class's
             // keys. Duplicates that were reported were never added.
             FeatureNum = CoverPoints.Count;
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -1933,7 +1933,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 pointKeyList.Add(pointKey);
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -2032,7 +2032,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         resultDt.Rows.Add(pRow);
                     }
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
         }
 
@@ -2115,7 +2115,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                     pFeature = pFeatureCursor.NextFeature();
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
         }
 
@@ -2211,7 +2211,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 pFeature = pFeatureCursor.NextFeature();
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -2275,7 +2275,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                     pFeature = pFeatureCursor.NextFeature();
                 }
-                Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
         }
 
@@ -2339,7 +2339,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 pFeature = pFeatureCursor.NextFeature();
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
 
         /// <summary>
@@ -2393,7 +2393,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                     pPointF = pPointFCursor.NextFeature();
                 }
-                Marshal.ReleaseComObject(pPointFCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pPointFCursor);
                 if (S_IsOK == true && E_IsOK == true)
                 {
                 }
@@ -2480,7 +2480,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 pFeature = pFeatureCursor.NextFeature();
             }
-            Marshal.ReleaseComObject(pFeatureCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
         }
     }
 }

@@ -107,7 +107,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                     // Releases the recycling-off search cursor at once so COM cursors do not pile
                     // up across many layers.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pCu);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCu);
                 }
                 gridControlCollision.DataSource = pResultTable;
                 gridControlCollision.RefreshDataSource();
@@ -281,7 +281,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                 pFeat = pFeatCursor.NextFeature();
                             }
                             //释放
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCursor);
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatCursor);
                         }
                         catch (System.Exception ex)
                         {
@@ -366,7 +366,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             pFeat = pSelectCursor.NextFeature();
             // The first feature is read before the cursor is released. The returned feature is
             // null when no point has that number.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pSelectCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pSelectCursor);
             return pFeat;
         }
 

@@ -327,7 +327,7 @@ namespace ZenroZo.PipeTools
 
                 // The cursor is released right after the loop so the COM cursor does not hold its
                 // database resources until the garbage collector runs.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFutureCusor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFutureCusor);
 
                 // The trace is the same connectivity run as the button, with every valve well of
                 // the category as a barrier. It returns early when no flag has been placed.

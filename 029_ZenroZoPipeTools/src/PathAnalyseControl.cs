@@ -659,7 +659,7 @@ namespace ZenroZo.PipeTools
                             // Returns the first match; the cursor is not released on this path.
                             return pFeat;
                         }
-                        Marshal.ReleaseComObject(pFCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFCursor);
                     }
                     catch (Exception ex)
                     {
@@ -713,7 +713,7 @@ namespace ZenroZo.PipeTools
                         {
                             return pFeat;
                         }
-                        Marshal.ReleaseComObject(pFCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFCursor);
                     }
                     catch (Exception ex)
                     {

@@ -593,7 +593,7 @@ namespace ZenroZo.PipeTools
             }
             // The cursor is released at once so it does not hold a COM reference until garbage
             // collection.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pFCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFCursor);
         }
 
         //对选取到的元素填充列表
@@ -694,7 +694,7 @@ namespace ZenroZo.PipeTools
                 pFea = pFCursor.NextFeature();
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pFCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFCursor);
         }
 
         private void FillListXFZView()
@@ -749,7 +749,7 @@ namespace ZenroZo.PipeTools
                 tempList.Add(pFea);
                 pFea = pFCursor.NextFeature();
             }
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pFCursor);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFCursor);
             return tempList;
         }
 

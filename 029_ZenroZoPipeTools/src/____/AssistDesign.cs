@@ -371,7 +371,7 @@ namespace ZenroZo.PipeTools.辅助设计
                             m_ListFeature.Add(pFeature);
                             pFeature = pCursor.NextFeature();
                         }
-                        Marshal.ReleaseComObject(pCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                     }
                     pLayer = pEnumLayer.Next() as IFeatureLayer;
                 }

@@ -6,6 +6,11 @@ namespace DevExpress.XtraEditors
 {
     public class PanelControl : Panel, ISupportInitialize
     {
+        private DevExpress.Utils.AppearanceObject appearance;
+
+        /// <summary>The panel's colours and font (the panel's own).</summary>
+        public DevExpress.Utils.AppearanceObject Appearance { get { return appearance ?? (appearance = new DevExpress.Utils.AppearanceObject(this)); } }
+
         public void BeginInit()
         {
         }

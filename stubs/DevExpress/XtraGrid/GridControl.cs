@@ -228,10 +228,10 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        /// <summary>The old-style Excel export: the same .xls file of the shown rows.</summary>
+        /// <summary>The old-style Excel export: the same .xls file of the shown rows, on a sheet named like the file.</summary>
         public void ExportToExcelOld(string filePath)
         {
-            XlsExport.Write((ColumnView)mainView, filePath);
+            XlsExport.Write((ColumnView)mainView, filePath, NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(System.IO.Path.GetFileNameWithoutExtension(filePath)));
         }
     }
 }

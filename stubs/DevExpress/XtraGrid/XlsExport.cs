@@ -11,10 +11,10 @@ namespace DevExpress.XtraGrid
 {
     internal static class XlsExport
     {
-        public static void Write(ColumnView view, string path)
+        public static void Write(ColumnView view, string path, string name = null)
         {
             HSSFWorkbook workbook = new HSSFWorkbook();
-            string sheetName = string.IsNullOrEmpty(view.ViewCaption) ? "Sheet1" : view.ViewCaption;
+            string sheetName = name ?? (string.IsNullOrEmpty(view.ViewCaption) ? "Sheet1" : view.ViewCaption);
             ISheet sheet = workbook.CreateSheet(sheetName);
             List<GridColumn> columns = view.VisibleColumns;
             IRow header = sheet.CreateRow(0);

@@ -10,7 +10,7 @@ namespace ESRI.ArcGIS.Carto
     {
         public virtual IGeometry Geometry { get; set; }
         public bool Locked { get; set; }
-        public string Name { get; set; }
+        public string Name { get; set; } = ""; // ArcGIS names an unnamed element ""
         public string Type { get; set; }
         public object CustomProperty { get; set; }
         public bool AutoTransform { get; set; }

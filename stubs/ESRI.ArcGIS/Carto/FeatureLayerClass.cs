@@ -71,6 +71,8 @@ namespace ESRI.ArcGIS.Carto
                     IDataset ds = value as IDataset;
                     Name = ds != null ? ds.Name : value.AliasName;
                 }
+                if (value != null && string.IsNullOrEmpty(DisplayField))
+                    DisplayField = DefaultDisplayField(value);
                 if (value != null && Renderer == null)
                 {
                     SimpleRendererClass r = new SimpleRendererClass();
@@ -78,6 +80,23 @@ namespace ESRI.ArcGIS.Carto
                     Renderer = r;
                 }
             }
+        }
+
+        /// <summary>As ArcGIS picks it: the first text field named like "name", else the first text field, else the object ID.</summary>
+        private static string DefaultDisplayField(IFeatureClass fc)
+        {
+            string first = null;
+            for (int i = 0; fc.Fields != null && i < fc.Fields.FieldCount; i++)
+            {
+                IField f = fc.Fields.get_Field(i);
+                if (f.Type != esriFieldType.esriFieldTypeString)
+                    continue;
+                if (f.Name.IndexOf("NAME", StringComparison.OrdinalIgnoreCase) >= 0)
+                    return f.Name;
+                if (first == null)
+                    first = f.Name;
+            }
+            return first ?? fc.OIDFieldName;
         }
 
         public string DataSourceType { get; set; }

@@ -63,7 +63,8 @@ namespace ESRI.ArcGIS.Display
             ScreenDisplayClass sd = Display as ScreenDisplayClass;
             if (sd == null || m_points.Count == 0 || sd.Window == null || !sd.Window.IsHandleCreated)
                 return;
-            sd.Window.Refresh();
+            sd.Window.Invalidate();
+            sd.Window.Update();
             using (Graphics g = sd.Window.CreateGraphics())
                 GeometryPainter.Paint(g, sd.DisplayTransformation, (IGeometry)Shape(new PolylineClass(), true), Symbol);
         }

@@ -46,7 +46,8 @@ namespace ESRI.ArcGIS.Display
             ScreenDisplayClass sd = Display as ScreenDisplayClass;
             if (sd == null || m_line.m_points.Count == 0 || sd.Window == null || !sd.Window.IsHandleCreated)
                 return;
-            sd.Window.Refresh();
+            sd.Window.Invalidate();
+            sd.Window.Update();
             IPolygon ring = (IPolygon)m_line.Shape(new PolygonClass(), true);
             ring.Close();
             using (Graphics g = sd.Window.CreateGraphics())

@@ -55,7 +55,8 @@ namespace ESRI.ArcGIS.Display
             IEnvelope e = Current();
             if (sd == null || e == null || sd.Window == null || !sd.Window.IsHandleCreated)
                 return;
-            sd.Window.Refresh();
+            sd.Window.Invalidate();
+            sd.Window.Update();
             using (Graphics g = sd.Window.CreateGraphics())
                 GeometryPainter.Paint(g, sd.DisplayTransformation, e, Symbol);
         }

@@ -100,8 +100,8 @@ namespace ComDll.Legend
                     }
                 }
 
-                Marshal.ReleaseComObject(pEnumStyleGalleryItem);
-                Marshal.ReleaseComObject(pStyleGalleryClass);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pEnumStyleGalleryItem);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pStyleGalleryClass);
 
                 return symbolName;
             }

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 
@@ -98,7 +99,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal override void DataSourceChanged()
         {
-            if (columns.Count == 0) PopulateColumns();
+            // columns left from an earlier source that name none of the new one's fields (a DataMember set after the DataSource) are made anew
+            if (columns.Count == 0 || (GridControl.List != null && !columns.Any(c => ListBindingHelper.GetListItemProperties(GridControl.List).Find(c.FieldName ?? "", true) != null))) PopulateColumns();
             else ColumnsChanged();
             focusedRowHandle = RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
             GridCurrentCellChanged();
