@@ -10,6 +10,10 @@ namespace DevExpress.XtraEditors
         public SimpleButton()
         {
             appearance = new DevExpress.Utils.AppearanceObject(this);
+            // A DevExpress button draws its caption clipped when it is taller than the button's text area; Mono's
+            // button (its TextBoxControl text flag) leaves such a caption out (a CJK caption in a button under 23 px).
+            System.Reflection.FieldInfo flags = typeof(ButtonBase).GetField("text_format_flags", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            if (flags != null) flags.SetValue(this, (TextFormatFlags)flags.GetValue(this) & ~TextFormatFlags.TextBoxControl);
         }
 
         public DevExpress.Utils.AppearanceObject Appearance { get { return appearance; } }
