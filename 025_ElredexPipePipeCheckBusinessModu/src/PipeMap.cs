@@ -792,8 +792,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 }
                 XtraMessageBox.Show("管线成图完成");
                 logWrite.Close();
-                // The log is closed before it is opened in the system's viewer, so every line is flushed to disk.
-                System.Diagnostics.Process.Start(System.Windows.Forms.Application.StartupPath + "\\" + date.Trim());
+                // The log is closed before it is opened in the system's viewer, so every line is flushed to disk; where no
+                // viewer opens it (Mono without a desktop viewer: "Access denied"), it stays in the program folder.
+                try { System.Diagnostics.Process.Start(System.Windows.Forms.Application.StartupPath + "\\" + date.Trim()); } catch (System.ComponentModel.Win32Exception) { }
                 #endregion
             }
             catch

@@ -37,10 +37,18 @@ namespace Elredex.Framework
             }
         }
 
-        /// <summary>Opens the error log file with the program the system associates with it.</summary>
+        /// <summary>Opens the error log file with the program the system associates with it; where there is none
+        /// (Mono without a desktop viewer refuses the file: "Access denied"), says where the file is.</summary>
         public static void OpenErrorLog()
         {
-            Process.Start(LogFile);
+            try
+            {
+                Process.Start(LogFile);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                System.Windows.Forms.MessageBox.Show("错误日志：" + LogFile, "错误日志");
+            }
         }
     }
 }

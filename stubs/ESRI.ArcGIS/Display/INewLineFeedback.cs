@@ -57,16 +57,20 @@ namespace ESRI.ArcGIS.Display
             return shape;
         }
 
-        /// <summary>Draws the window again from its last drawing, then the sketch over it.</summary>
+        /// <summary>Draws the sketch on the device context being painted (hDC), else the window again from its last drawing, then the sketch over it.</summary>
         public void Refresh(int hDC)
         {
             ScreenDisplayClass sd = Display as ScreenDisplayClass;
             if (sd == null || m_points.Count == 0 || sd.Window == null || !sd.Window.IsHandleCreated)
                 return;
-            sd.Window.Invalidate();
-            sd.Window.Update();
-            using (Graphics g = sd.Window.CreateGraphics())
-                GeometryPainter.Paint(g, sd.DisplayTransformation, (IGeometry)Shape(new PolylineClass(), true), Symbol);
+            Graphics target = DeviceContexts.Get(hDC); // a paint's device context: drawn on it, else on the window drawn again
+            if (target == null)
+            {
+                sd.Window.Invalidate();
+                sd.Window.Update();
+            }
+            using (Graphics g = target == null ? sd.Window.CreateGraphics() : null)
+                GeometryPainter.Paint(target ?? g, sd.DisplayTransformation, (IGeometry)Shape(new PolylineClass(), true), Symbol);
         }
 
         public IPolyline Stop()

@@ -46,12 +46,16 @@ namespace ESRI.ArcGIS.Display
             ScreenDisplayClass sd = Display as ScreenDisplayClass;
             if (sd == null || m_line.m_points.Count == 0 || sd.Window == null || !sd.Window.IsHandleCreated)
                 return;
-            sd.Window.Invalidate();
-            sd.Window.Update();
+            Graphics target = DeviceContexts.Get(hDC); // a paint's device context: drawn on it, else on the window drawn again
+            if (target == null)
+            {
+                sd.Window.Invalidate();
+                sd.Window.Update();
+            }
             IPolygon ring = (IPolygon)m_line.Shape(new PolygonClass(), true);
             ring.Close();
-            using (Graphics g = sd.Window.CreateGraphics())
-                GeometryPainter.Paint(g, sd.DisplayTransformation, ring, Symbol);
+            using (Graphics g = target == null ? sd.Window.CreateGraphics() : null)
+                GeometryPainter.Paint(target ?? g, sd.DisplayTransformation, ring, Symbol);
         }
 
         public IPolygon Stop()

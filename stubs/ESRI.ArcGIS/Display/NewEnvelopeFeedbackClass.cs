@@ -48,17 +48,21 @@ namespace ESRI.ArcGIS.Display
             return e;
         }
 
-        /// <summary>Draws the window again from its last drawing, then the rectangle over it.</summary>
+        /// <summary>Draws the rectangle on the device context being painted (hDC), else the window again from its last drawing, then the rectangle over it.</summary>
         public void Refresh(int hDC)
         {
             ScreenDisplayClass sd = m_display as ScreenDisplayClass;
             IEnvelope e = Current();
             if (sd == null || e == null || sd.Window == null || !sd.Window.IsHandleCreated)
                 return;
-            sd.Window.Invalidate();
-            sd.Window.Update();
-            using (Graphics g = sd.Window.CreateGraphics())
-                GeometryPainter.Paint(g, sd.DisplayTransformation, e, Symbol);
+            Graphics target = DeviceContexts.Get(hDC); // a paint's device context: drawn on it, else on the window drawn again
+            if (target == null)
+            {
+                sd.Window.Invalidate();
+                sd.Window.Update();
+            }
+            using (Graphics g = target == null ? sd.Window.CreateGraphics() : null)
+                GeometryPainter.Paint(target ?? g, sd.DisplayTransformation, e, Symbol);
         }
 
         public IEnvelope Stop()

@@ -47,7 +47,8 @@ namespace ESRI.ArcGIS.Output
             if (m_bitmap == null)
                 return;
             m_graphics.Flush();
-            m_bitmap.Save(ExportFileName, Format);
+            using (System.IO.FileStream file = System.IO.File.Create(ExportFileName)) // through System.IO, which maps a Windows path under Mono (MONO_IOMAP); GDI+ takes it literally
+                m_bitmap.Save(file, Format);
         }
 
         public void Cleanup()
