@@ -14,6 +14,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
         internal SdeWorkspace(MemoryWorkspaceFactory factory, string path, IPropertySet props) : base(factory, path, props)
         {
             object names, values;
+            if (props == null) return; // opened from its file (OpenFromFile): no connection properties, no user
             props.GetAllProperties(out names, out values);
             for (int i = 0; i < ((Array)names).Length; i++)
                 if (string.Equals(Convert.ToString(((Array)names).GetValue(i)), "USER", StringComparison.OrdinalIgnoreCase))
