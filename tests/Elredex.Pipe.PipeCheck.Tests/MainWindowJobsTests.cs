@@ -264,6 +264,9 @@ namespace Elredex.Pipe.PipeCheck.Tests
             Form points = Application.OpenForms.Cast<Form>().Single(f => f is frmPoints);
             GridControl main = (GridControl)points.Controls.Find("gridMain", true)[0];
             Assert.Equal(2, ((GridView)main.MainView).RowCount);
+            // The second grid is bound to the set before its table is named: it shows that table's fields.
+            GridView detail = (GridView)((GridControl)points.Controls.Find("gridDetail", true)[0]).MainView;
+            Assert.NotNull(detail.GetRowCellValue(0, detail.Columns.Single(c => c.FieldName == "材质")));
             points.Close();
         }
 
@@ -338,8 +341,8 @@ namespace Elredex.Pipe.PipeCheck.Tests
             OpenSurvey();
             ClickRibbon("PropertyCheckCommand");
             CheckTab(1);
-            // The import reads the sheet named as the file; the export names its sheet Sheet1.
-            string xls = Path.Combine(dir, "Sheet1.xls");
+            // The import reads the sheet named as the file, as the export names it.
+            string xls = Path.Combine(dir, "pointerr.xls");
             AnswerFileDialog(xls);
             Call("menuItem2_Click");
             GridControl grid = F<GridControl>("gridCheckPoint");
@@ -376,7 +379,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
         {
             OpenSurvey();
             AnswerFileDialog(Path.Combine(dir, "map.mdb"));
-            AnswerMessages(2); // 管线成图完成; the log it then opens has no viewer here (请重新打开点线表)
+            AnswerMessages(1); // 管线成图完成; the log it then opens has no viewer here and stays in the program folder
             ClickRibbon("PipeMapCommand");
             IMap map = ZenroZo.FrameWork.Global.MapControl.Map;
             SelectCatalog();
@@ -401,7 +404,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
             OpenSurvey();
             ClickRibbon("PropertyCheckCommand");
             AnswerFileDialog(Path.Combine(dir, "map.mdb"));
-            AnswerMessages(2);
+            AnswerMessages(1);
             ClickRibbon("PipeMapCommand");
             CheckTab(1);
             GridView results = F<GridView>("gridViewPoint");
@@ -413,6 +416,27 @@ namespace Elredex.Pipe.PipeCheck.Tests
             ESRI.ArcGIS.Geometry.IEnvelope extent = ZenroZo.FrameWork.Global.MapControl.Extent;
             Assert.Equal(1060, (extent.XMin + extent.XMax) / 2, 3);
             Assert.Equal(1000, (extent.YMin + extent.YMax) / 2, 3);
+        }
+
+        [Fact]
+        public void ErrorDialog_AskedToShowTheLog_SaysWhereItIsWhereNoViewerOpensIt()
+        {
+            List<string> seen = new List<string>();
+            WhenShown(f =>
+            {
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text == null) return false;
+                string message = Convert.ToString(text.GetValue(f));
+                seen.Add(message);
+                bool question = message.EndsWith("是否查看错误日志？");
+                f.DialogResult = question ? DialogResult.Yes : DialogResult.OK;
+                return !question;
+            });
+
+            typeof(MainForm).Assembly.GetType("Elredex.Pipe.PipeCheck.Program").GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { null, new System.Threading.ThreadExceptionEventArgs(new Exception("测试")) });
+
+            Assert.Equal("错误日志：" + Elredex.Framework.ErrorLog.LogFile, seen.Last());
         }
 
         [Fact]
