@@ -13,6 +13,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
 
         internal SdeWorkspace(MemoryWorkspaceFactory factory, string path, IPropertySet props) : base(factory, path, props)
         {
+            if (props == null) return;
             object names, values;
             props.GetAllProperties(out names, out values);
             for (int i = 0; i < ((Array)names).Length; i++)
