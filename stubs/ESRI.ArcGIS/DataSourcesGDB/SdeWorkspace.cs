@@ -9,11 +9,18 @@ namespace ESRI.ArcGIS.DataSourcesGDB
 {
     public class SdeWorkspace : AccessWorkspace
     {
-        readonly string user = "";
+        string user = "";
 
         internal SdeWorkspace(MemoryWorkspaceFactory factory, string path, IPropertySet props) : base(factory, path, props)
         {
-            if (props == null) return;
+            Connect(props);
+        }
+
+        // The connected user (USER) owns the unqualified names; a workspace first opened from its file (a map document's
+        // layer) learns it at the first connection.
+        internal void Connect(IPropertySet props)
+        {
+            if (props == null || user.Length > 0) return;
             object names, values;
             props.GetAllProperties(out names, out values);
             for (int i = 0; i < ((Array)names).Length; i++)

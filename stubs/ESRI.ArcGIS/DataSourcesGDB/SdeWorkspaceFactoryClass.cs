@@ -52,7 +52,9 @@ namespace ESRI.ArcGIS.DataSourcesGDB
             string path = DatabaseFile(server);
             if (path == null || !File.Exists(path))
                 throw new COMException("Failure to connect to database server \"" + server + "\" (no SDE geodatabase is set up for it).");
-            return Get(path, ConnectionProperties, true);
+            SdeWorkspace ws = (SdeWorkspace)Get(path, ConnectionProperties, true);
+            ws.Connect(ConnectionProperties);
+            return ws;
         }
     }
 }
