@@ -10,6 +10,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
     {
         internal override string Kind { get { return "Access"; } }
         internal override string Category { get { return "Personal Geodatabase"; } }
+        internal override string FeatureClassType { get { return "Personal Geodatabase Feature Class"; } }
         public override esriWorkspaceType WorkspaceType { get { return esriWorkspaceType.esriLocalDatabaseWorkspace; } }
         internal override MemoryWorkspace NewWorkspace(string path, IPropertySet props) { return new AccessWorkspace(this, path, props); }
         // An Access database is made as a file on disk.

@@ -1,0 +1,72 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using ESRI.ArcGIS.Carto;
+using Elredex.Pipe.PipeCheck;
+using Xunit;
+using ZenroZo.FrameWork;
+
+namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
+{
+    /// <summary>
+    /// 023's database jobs on the shipped sample SDE data, from the program's own start (README: admin admin 1),
+    /// the commands clicked on the ribbon that the framework built from the XML.
+    /// </summary>
+    public class SdeSampleJobsTests : IDisposable
+    {
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+
+        public void Dispose()
+        {
+            ProgramStart.Close(form);
+        }
+
+        private void Click(string item)
+        {
+            ((RibbonControl)typeof(MainForm).GetField("ribbon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Items[item].PerformClick();
+            Application.DoEvents();
+        }
+
+        private static System.Collections.Generic.IEnumerable<string> Texts(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n.Text }.Concat(Texts(n.Nodes)));
+        }
+
+        [Fact]
+        public void OpenDefaultMap_ShowsTheSamplePipeLayers()
+        {
+            Click("OpenDefaultMap");
+
+            IMap map = Global.MapControl.Map;
+            IFeatureLayer[] layers = Enumerable.Range(0, map.LayerCount).Select(i => (IFeatureLayer)map.get_Layer(i)).ToArray();
+            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "单位", "道路", "工程范围", "图幅结合表", "BOUA" }, layers.Select(l => l.Name).ToArray());
+            Assert.All(layers, l => Assert.Equal("SDE Feature Class", l.DataSourceType));
+            // The pipes in force: 7 water lines (one entered twice), 8 gas lines.
+            Assert.Equal(7, layers[2].FeatureClass.FeatureCount(null));
+            Assert.Equal(8, layers[3].FeatureClass.FeatureCount(null));
+            Assert.Equal("STARTTIME <= ", ((IFeatureLayerDefinition)layers[2]).DefinitionExpression.Substring(0, 13));
+        }
+
+        [Fact]
+        public void DataVersionManagement_ListsTheSubDatabasesAndTheirEditions()
+        {
+            string[] subDatabases = null, editions = null;
+            using (new Dialogs(null, f =>
+            {
+                DevExpress.XtraEditors.ComboBoxEdit box = (DevExpress.XtraEditors.ComboBoxEdit)f.GetType().GetField("comboBox_DataBase", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                subDatabases = box.Properties.Items.Cast<object>().Select(Convert.ToString).ToArray();
+                box.SelectedIndex = 0;
+                TreeView tree = (TreeView)f.GetType().GetField("treeView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                editions = Texts(tree.Nodes).ToArray();
+                f.Close();
+            }))
+                Click("DataVersionManagementCommand");
+
+            Assert.Equal(new[] { "地下管线", "基础地理" }, subDatabases);
+            // The sample's edition, its two projects and the times their data came in.
+            Assert.Equal(new[] { "版本信息", "2020年版", "GC2020-001 解放路给水管线工程", "20200101000000", "GC2020-002 人民路燃气管线工程", "20210701000000" }, editions);
+        }
+    }
+}
