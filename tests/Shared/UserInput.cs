@@ -1,0 +1,87 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraTab;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geometry;
+using Elredex.Pipe.PipeCheck;
+
+// Shared by the test projects that link it (with tests/Shared/ProgramStart.cs): a user's input to a started program.
+/// <summary>
+/// What a user does in the started main window: clicks a ribbon item (by its 名称 in the ribbon XML), shows the map
+/// tab, and presses, drags or clicks the mouse on the map at map coordinates (the events go to the map control as
+/// the mouse's do, so the current tool gets them and whatever it tracks sees them).
+/// </summary>
+internal sealed class UserInput
+{
+    private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+    private readonly MainForm form;
+
+    public UserInput(MainForm form)
+    {
+        this.form = form;
+    }
+
+    private T Field<T>(string name)
+    {
+        return (T)typeof(MainForm).GetField(name, Any).GetValue(form);
+    }
+
+    public AxMapControl Map
+    {
+        get { return Field<AxMapControl>("axMapControl1"); }
+    }
+
+    public void Ribbon(string item)
+    {
+        Field<RibbonControl>("ribbon").Items[item].PerformClick();
+        Application.DoEvents();
+    }
+
+    /// <summary>The 地图 tab beside 数据浏览.</summary>
+    public void ShowMap()
+    {
+        Field<XtraTabControl>("xtraTabControl1").SelectedTabPage = Field<XtraTabPage>("xtraTabPage2");
+        Application.DoEvents();
+    }
+
+    private MouseEventArgs At(double x, double y, MouseButtons button)
+    {
+        IPoint p = new PointClass();
+        p.PutCoords(x, y);
+        int px, py;
+        Map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(p, out px, out py);
+        return new MouseEventArgs(button, 1, px, py, 0);
+    }
+
+    private void Send(string handler, MouseEventArgs e)
+    {
+        typeof(Control).GetMethod(handler, Any).Invoke(Map, new object[] { e });
+        Application.DoEvents();
+    }
+
+    /// <summary>A left click at a map point.</summary>
+    public void Click(double x, double y)
+    {
+        Send("OnMouseDown", At(x, y, MouseButtons.Left));
+        Send("OnMouseUp", At(x, y, MouseButtons.Left));
+    }
+
+    /// <summary>A drag with the left button from one map point to another (a tool tracking a rectangle sees it).</summary>
+    public void Drag(double x1, double y1, double x2, double y2)
+    {
+        // The tool pressed may track the drag in its own event loop: the rest of the drag comes while it runs.
+        Timer rest = new Timer { Interval = 50 };
+        rest.Tick += delegate
+        {
+            rest.Dispose();
+            Send("OnMouseMove", At(x2, y2, MouseButtons.Left));
+            Send("OnMouseUp", At(x2, y2, MouseButtons.Left));
+        };
+        rest.Start();
+        Send("OnMouseDown", At(x1, y1, MouseButtons.Left));
+        while (rest.Enabled)
+            Application.DoEvents();
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Elredex.Pipe.PipeCheck;
+using Xunit;
+
+namespace ZenroZo.AlveZa.Tests
+{
+    /// <summary>
+    /// 014's queries on the shipped sample SDE data, from the program's own start (README: admin admin 1): the default
+    /// map opened, the query tool picked on the ribbon and dragged on the map as a user does.
+    /// </summary>
+    public class SdeSampleJobsTests : IDisposable
+    {
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+        private readonly List<KeyValuePair<string, Control>> results = new List<KeyValuePair<string, Control>>();
+
+        public SdeSampleJobsTests()
+        {
+            user = new UserInput(form);
+            // Where the query's result goes (the program itself shows it nowhere: nothing subscribes to it).
+            SQLStatics.ReturnResult += OnResult;
+        }
+
+        public void Dispose()
+        {
+            SQLStatics.ReturnResult -= OnResult;
+            ProgramStart.Close(form);
+        }
+
+        private void OnResult(string name, Control control)
+        {
+            results.Add(new KeyValuePair<string, Control>(name, control));
+        }
+
+        [Fact]
+        public void RectangleQuery_ListsThePipesInsideTheRectangle()
+        {
+            user.Ribbon("OpenDefaultMap");
+            user.ShowMap();
+            user.Ribbon("PipeLineRect2");
+
+            // Round 解放路's first joints J2/Q2 (x 40100): the water lines J1-J2 (twice), J2-J3 and the gas lines Q1-Q2, Q2-Q3.
+            user.Drag(40060, 30140, 40140, 30060);
+
+            KeyValuePair<string, Control> result = Assert.Single(results);
+            Assert.Equal("矩形选择查询", result.Key);
+            TreeView tree = (TreeView)typeof(ResultControl3).GetField("treeView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result.Value);
+            Assert.Equal(new[] { "给水", "燃气" }.OrderBy(t => t), tree.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
+            Dictionary<string, string[]> lines = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToDictionary(
+                n => n.Text, n => ((DataTable)n.Tag).Rows.Cast<DataRow>().Select(r => r["起点点号"] + "-" + r["终点点号"]).OrderBy(s => s).ToArray());
+            Assert.Equal(new[] { "J1-J2", "J1-J2", "J2-J3" }, lines["给水管线(3)"]);
+            Assert.Equal(new[] { "Q1-Q2", "Q2-Q3" }, lines["燃气管线(2)"]);
+        }
+    }
+}
