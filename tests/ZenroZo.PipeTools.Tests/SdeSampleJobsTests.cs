@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using Elredex.Pipe.PipeCheck;
+using Xunit;
+
+namespace ZenroZo.PipeTools.Tests
+{
+    /// <summary>
+    /// 029's pipe analyses on the shipped sample SDE data, from the program's own start (README: admin admin 1): the
+    /// default map opened, the tool picked on the ribbon and clicked on the map as a user does.
+    /// </summary>
+    public class SdeSampleJobsTests : IDisposable
+    {
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+
+        public SdeSampleJobsTests()
+        {
+            user = new UserInput(form);
+        }
+
+        public void Dispose()
+        {
+            ProgramStart.Close(form);
+        }
+
+        [Fact]
+        public void HorizontalClearance_OfTheWaterAndGasMainsSideBySide()
+        {
+            user.Ribbon("OpenDefaultMap");
+            user.ShowMap();
+            user.Ribbon("SPJJTool");
+            // The tool takes the first pipe within 4 pixels of a click: the water main J1-J2 (y 30098) is clicked on,
+            // the gas main Q1-Q2 (y 30102, 4 m north) on its far side, out of the water main's reach.
+            double reach = user.Map.ActiveView.ScreenDisplay.DisplayTransformation.FromPoints(4);
+            frmSPJJ shown = null;
+            using (new Dialogs(null, f => { shown = f as frmSPJJ; f.Close(); }))
+            {
+                user.Click(40050, 30098);
+                user.Click(40050, 30102 + Math.Max(0, reach - 2));
+            }
+
+            Assert.NotNull(shown);
+            Assert.Equal("给水", shown.Pipe1Name);
+            Assert.Equal("燃气", shown.Pipe2Name);
+            // 4 m between centre lines less half of DN300 and of DN160; the least clearance for medium-pressure gas
+            // beside a water main over DN200 (Pipe_SPJJ).
+            Assert.Equal("3.77 米", shown.SPJJ);
+            Assert.Equal("1.0 米", shown.SPGJGF);
+            Assert.Equal("符合规范", shown.Result);
+        }
+    }
+}
