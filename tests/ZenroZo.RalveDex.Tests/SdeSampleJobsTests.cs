@@ -1,0 +1,41 @@
+using System;
+using ESRI.ArcGIS.Geometry;
+using Elredex.Pipe.PipeCheck;
+using Xunit;
+
+namespace ZenroZo.RalveDex.Tests
+{
+    /// <summary>
+    /// 011's map clipping on the shipped sample SDE data, from the program's own start (README: admin admin 1): the
+    /// default map opened, the tool picked on the ribbon and clicked on the map as a user does.
+    /// </summary>
+    public class SdeSampleJobsTests : IDisposable
+    {
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+
+        public SdeSampleJobsTests()
+        {
+            user = new UserInput(form);
+        }
+
+        public void Dispose()
+        {
+            ProgramStart.Close(form);
+        }
+
+        [Fact]
+        public void PointClip_ClipsTheMapToTheClickedSheet()
+        {
+            user.Ribbon("OpenDefaultMap");
+            user.ShowMap();
+            user.Ribbon("PointTool");
+
+            user.Click(40100, 30050);
+
+            // The 1:500 sheet 30.00-40.00 of the index layer INDEX500 holds the click.
+            IEnvelope clip = ((IGeometry)user.Map.Map.ClipGeometry).Envelope;
+            Assert.Equal(new[] { 40000.0, 30000.0, 40200.0, 30200.0 }, new[] { clip.XMin, clip.YMin, clip.XMax, clip.YMax });
+        }
+    }
+}
