@@ -27,7 +27,7 @@ namespace MarkerLib.Classes
             IPolyline pGeometry = null;
             IGeometry retGeometry;
             double dVertST;
-            int X, Y;
+            int X = 0, Y = 0;
             ITransformation pTrans = (pActiveView.ScreenDisplay).DisplayTransformation;
             // A non-null move point adds one extra trailing slot that holds the cursor position.
             if (movePoint != null)
@@ -41,14 +41,14 @@ namespace MarkerLib.Classes
             for (int p = 0; p < pPointCollection.PointCount; p++)
             {
                 IPoint pPtTemp = pPointCollection.get_Point(p);
-                ArrowCommonClass.FromMapPoint(pTrans, ref pPtTemp, out X, out Y);
+                ArrowCommonClass.FromMapPoint(pTrans, ref pPtTemp, ref X, ref Y);
                 m_CtrlPts[p] = new System.Drawing.Point(X, Y);
 
 
             }
             if (movePoint != null)
             {
-                ArrowCommonClass.FromMapPoint(pTrans, ref movePoint, out X, out Y);
+                ArrowCommonClass.FromMapPoint(pTrans, ref movePoint, ref X, ref Y);
                 m_CtrlPts[pPointCollection.PointCount] = new System.Drawing.Point(X, Y);
             }
             // All the work below is done in integer screen pixels and is converted back to map
@@ -63,7 +63,7 @@ namespace MarkerLib.Classes
                 m_CtrlPts,
                 ref pInterPoints,
                         pInterPoints.Length);
-            Point pt1;
+            Point pt1 = new Point();
             Point pt2 = new Point();
             Point[] PPTemp = new Point[pInterPoints.Length];
 
@@ -73,7 +73,7 @@ namespace MarkerLib.Classes
             PPTemp[0] = m_CtrlPts[0];
             for (int i = 1; i < pInterPoints.Length; i++)
             {
-                ArrowCommonClass.CalPathPerpenPoints(pInterPoints, (double)i / pInterPoints.Length * PathLen1, 0, out pt1, out pt2, true);
+                ArrowCommonClass.CalPathPerpenPoints(pInterPoints, (double)i / pInterPoints.Length * PathLen1, 0, ref pt1, ref pt2, true);
                 
                 PPTemp[i] = pt2;
             }
@@ -88,15 +88,15 @@ namespace MarkerLib.Classes
                 pp1[i * 4] = PPTemp[i];
                 // The 0.5 spike is 3 times the segment length high, while the outer two are 2
                 // times that length.
-                ArrowCommonClass.CalLinePerpenPoints(PPTemp[i], PPTemp[i + 1], dVertST * 0.75, dVertST * 2.0, out pt1, out pt1, true);
+                ArrowCommonClass.CalLinePerpenPoints(PPTemp[i], PPTemp[i + 1], dVertST * 0.75, dVertST * 2.0, ref pt1, ref pt1, true);
                 pp1[i * 4 + 1] = pt1;
-                ArrowCommonClass.CalLinePerpenPoints(PPTemp[i], PPTemp[i + 1], dVertST * 0.25, dVertST * 2.0, out pt1, out pt1, true);
+                ArrowCommonClass.CalLinePerpenPoints(PPTemp[i], PPTemp[i + 1], dVertST * 0.25, dVertST * 2.0, ref pt1, ref pt1, true);
                 pp1[i * 4 + 3] = pt1;
-                ArrowCommonClass.CalLinePerpenPoints(PPTemp[i], PPTemp[i + 1], dVertST * 0.5, dVertST * 3, out pt1, out pt1, true);
+                ArrowCommonClass.CalLinePerpenPoints(PPTemp[i], PPTemp[i + 1], dVertST * 0.5, dVertST * 3, ref pt1, ref pt1, true);
                 pp1[i * 4 + 2] = pt1;
             }
             Point[] pp = null;
-            ArrowCommonClass.CalBSplinePoint(pp1, pp1.Length, out pp);
+            ArrowCommonClass.CalBSplinePoint(pp1, pp1.Length, ref pp);
             // When IsSmooth is false nothing is built and the method returns null.
             if (IsSmooth == true)
             {
