@@ -7,7 +7,8 @@ namespace AlsaRel
 {
     /// <summary>
     /// 用户角色管理: the roles (SECURITY_ROLE) and the users in the role picked; users are added
-    /// through FormUserList (those not yet in the role) and removed from it (SECURITY_USER_ROLE).
+    /// through FormUserList (those not yet in the role) and removed from it (SECURITY_USER_ROLE); the rights
+    /// of the user picked are set in FormRightList.
     /// </summary>
     internal class FormUserRole : DevExpress.XtraEditors.XtraForm
     {
@@ -16,6 +17,7 @@ namespace AlsaRel
         internal readonly ListView lstUsers = new ListView();
         private readonly Button btnAdd = new Button();
         private readonly Button btnRemove = new Button();
+        private readonly Button btnRight = new Button();
 
         public FormUserRole(User user)
         {
@@ -38,7 +40,10 @@ namespace AlsaRel
             btnRemove.Text = "移除用户";
             btnRemove.SetBounds(425, 295, 85, 25);
             btnRemove.Click += btnRemove_Click;
-            Controls.AddRange(new Control[] { lstRoles, lstUsers, btnAdd, btnRemove });
+            btnRight.Text = "用户权限";
+            btnRight.SetBounds(235, 295, 85, 25);
+            btnRight.Click += btnRight_Click;
+            Controls.AddRange(new Control[] { lstRoles, lstUsers, btnAdd, btnRemove, btnRight });
             Load += FormUserRole_Load;
         }
 
@@ -91,6 +96,12 @@ namespace AlsaRel
             foreach (ListViewItem item in lstUsers.SelectedItems)
                 ManageModul.RemoveUserFromRole(((User)item.Tag).UserID, role.RoleID);
             FillUsers();
+        }
+
+        private void btnRight_Click(object sender, EventArgs e)
+        {
+            if (lstUsers.SelectedItems.Count == 0) return;
+            new FormRightList((User)lstUsers.SelectedItems[0].Tag).ShowDialog();
         }
     }
 }

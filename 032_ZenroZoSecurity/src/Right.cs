@@ -12,7 +12,7 @@ namespace ZenroZo.Security
     public class Right
     {
         public int RightID;
-        public string RightName;
+        public string RightName { get; set; }
         public string RightDesc;
         public string LinkObject;
         public int RightType;

@@ -6,7 +6,7 @@ namespace ZenroZo.Security
     public class Role
     {
         public int RoleID;
-        public string RoleName;
+        public string RoleName { get; set; }
         public string RoleDesc;
     }
 }
