@@ -81,9 +81,10 @@ namespace ZenroZo.RalveDex
                     id = Convert.ToInt32(db.ExecuteScalar(sql));
                 }
                 id++;
+                // The first service added is the default one, which 加载地图服务 (AddWMSCommand) loads.
                 // Every text value has its single quotes doubled so a quote in the alias or
                 // address cannot end the SQL literal.
-                sql = "insert into mapservices  values(" + id + ",'" + EscapeSql(textEdit_ServerAliasName.Text) + "','" + EscapeSql(textEdit_ServerName.Text) + "','" + EscapeSql(richTextBox_Http.Text) + "','" + EscapeSql(m_ServerType) + "','')";
+                sql = "insert into mapservices  values(" + id + ",'" + EscapeSql(textEdit_ServerAliasName.Text) + "','" + EscapeSql(textEdit_ServerName.Text) + "','" + EscapeSql(richTextBox_Http.Text) + "','" + EscapeSql(m_ServerType) + "','" + (id == 1 ? "1" : "") + "')";
                 int myReader = db.ExecuteSql(sql);
                 // Any result of -1 or less counts as a failed insert.
                 if (myReader > -1)

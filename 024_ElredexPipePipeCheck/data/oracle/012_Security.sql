@@ -24,13 +24,15 @@ INSERT INTO sysvalueset VALUES ('LoginCheckIP', 'http://127.0.0.1:18080');
 INSERT INTO sysvalueset VALUES ('GetRightsIp', 'http://127.0.0.1:18080');
 
 -- The accounts of the login (Security.sql) as users of the security screens (application menu 修改密码 ... 日志管理),
--- their roles, and the command rights of pipe database 1 (LINKOBJECT '0': a ribbon page; else the id of its page).
-INSERT INTO SECURITY_USER (USER_ID, USER_NAME, USER_PWD, USER_CREATETIME, USER_DEPARTMENT, USER_ENABLEFLAG) VALUES (1, 'admin', 'admin', '2024-01-01 08:00:00', '信息中心', 1);
-INSERT INTO SECURITY_USER (USER_ID, USER_NAME, USER_PWD, USER_CREATETIME, USER_DEPARTMENT, USER_ENABLEFLAG) VALUES (2, 'zhangsan', '123456', '2024-01-01 08:00:00', '检测部', 1);
+-- under the id the main window gives the user logged in (Global.CurUser:
+-- the person's ID; 0 for the administrator), their roles, and the command rights of pipe database 1 (LINKOBJECT '0':
+-- a ribbon page; else the id of its page).
+INSERT INTO SECURITY_USER (USER_ID, USER_NAME, USER_PWD, USER_CREATETIME, USER_DEPARTMENT, USER_ENABLEFLAG) VALUES (0, 'admin', 'admin', '2024-01-01 08:00:00', '信息中心', 1);
+INSERT INTO SECURITY_USER (USER_ID, USER_NAME, USER_PWD, USER_CREATETIME, USER_DEPARTMENT, USER_ENABLEFLAG) VALUES (1, 'zhangsan', '123456', '2024-01-01 08:00:00', '检测部', 1);
 INSERT INTO SECURITY_ROLE VALUES (1, '系统管理员', '管理用户、角色与权限');
 INSERT INTO SECURITY_ROLE VALUES (2, '检查员', '管线数据检查');
-INSERT INTO SECURITY_USER_ROLE VALUES (1, 1);
-INSERT INTO SECURITY_USER_ROLE VALUES (2, 2);
+INSERT INTO SECURITY_USER_ROLE VALUES (0, 1);
+INSERT INTO SECURITY_USER_ROLE VALUES (1, 2);
 INSERT INTO SECURITY_RIGHT VALUES (1, '管线检查', '管线检查', '0', 1, 1, '1');
 INSERT INTO SECURITY_RIGHT VALUES (2, 'OpenPipeDatabaseCommand', '打开点线表', '1', 1, 1, '1');
 INSERT INTO SECURITY_RIGHT VALUES (3, 'PropertyCheckCommand', '属性检查', '1', 1, 1, '1');
