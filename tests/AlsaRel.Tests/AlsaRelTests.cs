@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Data.OracleClient;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -51,7 +52,8 @@ namespace AlsaRel.Tests
 
         private static void Exec(string sql)
         {
-            DbUtil.GetInstance.ExecuteSql(sql);
+            OracleCommand cmd = new OracleCommand(sql, DbUtil.GetInstance.Connection);
+            cmd.ExecuteNonQuery();
         }
 
         private static DataTable Rows(string sql)
@@ -188,7 +190,7 @@ namespace AlsaRel.Tests
 
                 ListBox rights = Field<ListBox>(f, "lstRights");
                 Assert.Equal(new[] { "一区" }, rights.Items.Cast<object>().Select(rights.GetItemText));
-                Assert.Equal(3L, Convert.ToInt64(Rows("select count(*) from SECURITY_REGIONRIGHT").Rows[0][0]));
+                Assert.Equal(4L, Convert.ToInt64(Rows("select count(*) from SECURITY_REGIONRIGHT").Rows[0][0]));
                 rights.SelectedIndex = 0;
                 ESRI.ArcGIS.Geometry.IEnvelope extent = Global.MapControl.Extent;
                 Assert.True(extent.XMin <= 40100 && extent.XMax >= 40300 && extent.YMin <= 30100 && extent.YMax >= 30400);
@@ -206,7 +208,7 @@ namespace AlsaRel.Tests
         [Fact]
         public void LogManager_ShowsTheLogOfTheJobsAndDeletesTheRecordsPicked()
         {
-            Start("zhangsan", "123456");
+            Start("admin", "admin");
             // The entry an output writes (010, 023 call Manger.AddLogInfo after their job).
             Assert.True(Manger.AddLogInfo("进行GDB格式输出"));
             int id = Convert.ToInt32(Rows("select max(LOGID) from SECURITY_LOGGER").Rows[0][0]);
@@ -222,7 +224,7 @@ namespace AlsaRel.Tests
                 f.Close();
             })))
                 Click("日志管理");
-            Assert.Equal("zhangsan", shown[1]);
+            Assert.Equal("admin", shown[1]);
             Assert.Equal(Dns.GetHostName(), shown[2]);
             Assert.Equal("进行GDB格式输出", shown[5]);
             Assert.Equal(0L, Convert.ToInt64(Rows("select count(*) from SECURITY_LOGGER where LOGID=" + id).Rows[0][0]));

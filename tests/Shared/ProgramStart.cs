@@ -69,6 +69,7 @@ internal static class ProgramStart
         foreach (string e in new[] { "OnTabPageIndexChanged", "OnTabPageIndexChangedDown" })
             typeof(SystemHandler).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SystemHandler.Instance, null);
         GlobalBusinessHandler.Instance.CurrentPerson = null;
+        GlobalBusinessHandler.Instance.IsAdministrator = false;
         form.Dispose();
     }
 }
