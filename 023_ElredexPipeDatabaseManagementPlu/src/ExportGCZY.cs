@@ -48,21 +48,17 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         {
             IFeatureLayer pFeatrueLayer = null;
             ArrayList LayerList = new ArrayList();
-            // Index r is used for both ZYSJLIST[0].ZYSJXX and GISLIST[0].GISXX, so the two lists
-            // must hold disciplines in the same order and GISXX must be at least as long.
             for (int r = 0; r < ZenroZo.FrameWork.Global.SCSZ.ZYSJLIST[0].ZYSJXX.Count; r++)
             {
                 if (ZenroZo.FrameWork.Global.SCSZ.ZYSJLIST[0].ZYSJXX[r].SFXZ == true)
                 {
-                    // Property names are read from the ZYSJXX entry but values from the GISXX
-                    // entry, so both TCLIST[0] items must share a type; each property set to
-                    // "true" names a map layer.
+                    // Each property of the entry's TCLIST[0] set to "true" names a map layer.
                     PropertyInfo[] p_zysj = ZenroZo.FrameWork.Global.SCSZ.ZYSJLIST[0].ZYSJXX[r].TCLIST[0].GetType().GetProperties();
                     foreach (PropertyInfo prop in p_zysj)
                     {
                         // A null property value makes ToString throw, so every flag property needs
                         // a value.
-                        if (prop.GetValue(ZenroZo.FrameWork.Global.SCSZ.GISLIST[0].GISXX[r].TCLIST[0], null).ToString().ToLower() == "true")
+                        if (prop.GetValue(ZenroZo.FrameWork.Global.SCSZ.ZYSJLIST[0].ZYSJXX[r].TCLIST[0], null).ToString().ToLower() == "true")
                         {
                             pFeatrueLayer = (IFeatureLayer)Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(prop.Name, ((IMapControl3)m_MapControl).Map);
                             LayerList.Add(pFeatrueLayer);
@@ -72,7 +68,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     PropertyInfo[] p_lx = ZenroZo.FrameWork.Global.SCSZ.ZYSJLIST[0].ZYSJXX[r].LX[0].GetType().GetProperties();
                     foreach (PropertyInfo prop in p_lx)
                     {
-                        if (prop.GetValue(ZenroZo.FrameWork.Global.SCSZ.GISLIST[0].GISXX[r].LX[0], null).ToString().ToLower() == "true")
+                        if (prop.GetValue(ZenroZo.FrameWork.Global.SCSZ.ZYSJLIST[0].ZYSJXX[r].LX[0], null).ToString().ToLower() == "true")
                         {
                             // An empty layer list aborts the whole export before any file is
                             // written.

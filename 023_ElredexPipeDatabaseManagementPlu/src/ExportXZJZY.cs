@@ -58,9 +58,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     foreach (PropertyInfo mPPInfo in mPinfo)
                     {
                         
-                        // Values are read from the GIS settings at the same index j, so the two
-                        // lists must stay in step.
-                        if ((mPPInfo.GetValue(Global.SCSZ.GISLIST[0].GISXX[j].TCLIST[0], null)).ToString().ToLower() == "true")
+                        if ((mPPInfo.GetValue(Global.SCSZ.ZYSJLIST[0].ZYSJXX[j].TCLIST[0], null)).ToString().ToLower() == "true")
                         {
                             // A layer missing from the map adds null to the list.
                             mFeatureLayer = LayerHelper.GetFeatureLayerFromMap(mPPInfo.Name, m_MapControl.Map);
@@ -72,7 +70,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
                     foreach (PropertyInfo mPPInfo in mPinfoLX)
                     {
-                        if ((mPPInfo.GetValue(Global.SCSZ.GISLIST[0].GISXX[j].LX[0], null)).ToString().ToLower() == "true")
+                        if ((mPPInfo.GetValue(Global.SCSZ.ZYSJLIST[0].ZYSJXX[j].LX[0], null)).ToString().ToLower() == "true")
                         {
                             // Checked only once a type is flagged; with no type flagged nothing is
                             // exported and no message appears.

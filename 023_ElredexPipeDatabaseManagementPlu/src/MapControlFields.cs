@@ -6,6 +6,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
     // The other halves of this part's partial classes: the map control each one keeps from OnCreate
     // (or from its creator) and the geometries the forms/handlers keep, which the first commit's files
     // use but no file declares.
+    public partial class AllTopoCommand { private IMapControlDefault m_pMapControl; }
     public partial class CFGXCheckCommand { private IMapControlDefault m_pMapControl; }
     public partial class CFGXCheckFrm { private IMapControlDefault m_pMapControl; private IGeometry m_pGeometry; }
     public partial class CheckSnap { private IMapControlDefault m_pMapControl; }
@@ -24,6 +25,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
     public partial class ExportTF { private IMapControlDefault m_MapControl; }
     public partial class ExportTFCAD1 { private IMapControlDefault m_pMapControl; }
     public partial class ExportTFCAD2 { private IMapControlDefault m_pMapControl; }
+    public partial class ExportTFFB { private IMapControlDefault m_MapControl; }
     public partial class ExportTFGIS { private IMapControlDefault m_MapControl; }
     public partial class ExportTFZY { private IMapControlDefault m_MapControl; }
     public partial class ExportXZJ { private IMapControlDefault m_MapControl; }
@@ -40,14 +42,19 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
     public partial class ExportZDYZY { private IMapControlDefault m_pMapControl; }
     public partial class ExportZY { private IMapControlDefault m_MapControl; }
     partial class ExportZYHandler { private IGeometry m_pFilterGeometry; }
+    public partial class EditSetCommand { private IMapControlDefault m_pMapControl; }
     public partial class GDBZ { private IMapControlDefault m_pMapControl; }
     public partial class GXBZ { private IMapControlDefault m_pMapControl; }
+    public partial class JBJCCommand { private IMapControlDefault m_pMapControl; }
+    public partial class JCSZCommand { private IMapControlDefault m_pMapControl; }
     public partial class LabelSetCommand { private IMapControlDefault m_pMapControl; }
     public partial class LabelSetFrm { private IMapControlDefault pMapControl; }
     public partial class MDBImport { private IMapControlDefault m_pMapControl; }
     public partial class MapPrint { private IMapControlDefault m_pMapControl; }
     public partial class MapScaleClass { private IMapControlDefault m_pMap; }
     public partial class OpenDefaultMap { private IMapControlDefault m_pMapControl; }
+    public partial class PipePointCheck { private IMapControlDefault m_pMapControl; }
+    public partial class QSXXStatic { private IMapControlDefault m_pMapControl; }
     public partial class Restor { private IMapControlDefault m_pMapControl; }
     public partial class RestorNew { private IMapControlDefault m_pMapControl; }
     public partial class SCSZ { private IMapControlDefault m_pMapControl; }
@@ -55,5 +62,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
     public partial class SCSZFrm { private IMapControlDefault m_pMapControl; }
     public partial class SCSZFrm1 { private IMapControlDefault m_pMapControl; }
     public partial class SnapSetting { private IMapControlDefault m_pMapControl; }
+    public partial class StaticAreaCommand { private IMapControlDefault m_pMapControl; }
     public partial class TPYZXJCCommand { private IMapControlDefault m_pMapControl; }
+    public partial class TopoTool { private IMapControlDefault m_pMapControl; }
+    public partial class TransparentSetCommand { private IMapControlDefault m_pMapControl; }
 }

@@ -189,7 +189,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         }
                         // Each cursor is released as soon as its layer has been read so the COM
                         // cursor does not stay open across layers.
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pFLCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFLCursor);
                     }
                 }
             }
@@ -226,7 +226,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             #endregion
                             pFeature = pFLCursor.NextFeature();
                         }
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pFLCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFLCursor);
                     }
                 }
             }
@@ -289,7 +289,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     m_ResultList.Add(pTopoCheck);
                     #endregion
                     FeatureItem.Checked = true;
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                 }
                 while (pFeatureLine != null)
                 {
@@ -343,7 +343,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     }
                     pFeatureLine = pCursor.NextFeature();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                 return blFlag;
             }
         }
@@ -487,7 +487,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     }
                     pItem = pFeatureCursor.NextFeature();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 return blFlag;
             }
         }
@@ -546,7 +546,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         }
                         pItem = pFeatureCursor.NextFeature();
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                     // No point with the same number was found within the search radius, so the
                     // offset manhole is reported as missing or too far away.
                     if (isTrue == false)
@@ -645,7 +645,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             #endregion
                             pFeature = pFLCursor.NextFeature();
                         }
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pFLCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFLCursor);
                     }
                 }
             }
@@ -676,7 +676,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             #endregion
                             pFeature = pFLCursor.NextFeature();
                         }
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(pFLCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFLCursor);
                     }
                 }
             }

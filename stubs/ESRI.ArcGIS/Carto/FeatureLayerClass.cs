@@ -9,7 +9,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public class FeatureLayerClass : LayerBase, IFeatureLayer, IGeoFeatureLayer, IFeatureSelection, FeatureLayer, ITableDefinition, IFeatureLayerDefinition, IIdentify, IIdentify2, IDataset
+    public class FeatureLayerClass : LayerBase, IFeatureLayer, IGeoFeatureLayer, IFeatureSelection, FeatureLayer, ITableDefinition, IFeatureLayerDefinition, IIdentify, IIdentify2, IDataset, ILayerEffects
     {
         private IFeatureClass m_featureClass;
         private ISelectionSet m_selection;
@@ -139,7 +139,11 @@ namespace ESRI.ArcGIS.Carto
             if (DrawPhase == esriDrawPhase.esriDPGeography)
             {
                 IFeatureCursor cursor = m_featureClass.Search(Defined(VisibleFilter(Display)), false);
-                DrawFeatures(cursor, Display, TrackCancel, null);
+                Graphics target = DeviceContexts.Get(Display.hDC);
+                if (Transparency > 0 && target != null)
+                    DrawTransparent(cursor, Display, TrackCancel, target);
+                else
+                    DrawFeatures(cursor, Display, TrackCancel, null);
             }
             else if (DrawPhase == esriDrawPhase.esriDPSelection && m_selection != null && m_selection.Count > 0)
             {
@@ -161,6 +165,34 @@ namespace ESRI.ArcGIS.Carto
             f.GeometryField = m_featureClass.ShapeFieldName;
             f.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
             return f;
+        }
+
+        // ILayerEffects: the features are drawn on an overlay of the device frame, laid on the display
+        // with the opacity left by the transparency.
+        public bool SupportsTransparency { get { return true; } }
+        public short Transparency { get; set; }
+
+        private void DrawTransparent(IFeatureCursor cursor, IDisplay display, ITrackCancel cancel, Graphics target)
+        {
+            ESRI.ArcGIS.esriSystem.tagRECT f = display.DisplayTransformation.DeviceFrame;
+            int w = Math.Max(1, f.right - f.left), h = Math.Max(1, f.bottom - f.top);
+            using (Bitmap overlay = new Bitmap(w, h))
+            {
+                ScreenDisplayClass d = new ScreenDisplayClass { DisplayTransformation = display.DisplayTransformation };
+                using (Graphics og = Graphics.FromImage(overlay))
+                {
+                    d.StartDrawing(og);
+                    DrawFeatures(cursor, d, cancel, null);
+                    d.FinishDrawing();
+                }
+                System.Drawing.Imaging.ColorMatrix m = new System.Drawing.Imaging.ColorMatrix();
+                m.Matrix33 = 1f - Math.Min((short)100, Transparency) / 100f;
+                using (System.Drawing.Imaging.ImageAttributes a = new System.Drawing.Imaging.ImageAttributes())
+                {
+                    a.SetColorMatrix(m);
+                    target.DrawImage(overlay, new Rectangle(f.left, f.top, w, h), 0, 0, w, h, GraphicsUnit.Pixel, a);
+                }
+            }
         }
 
         private void DrawFeatures(IFeatureCursor cursor, IDisplay display, ITrackCancel cancel, ISymbol fixedSymbol)
