@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Controls;
-using ESRI.ArcGIS.Geodatabase;
 using Elredex.Framework;
 using ZenroZo.FrameWork;
 
@@ -143,8 +142,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         }
 
         /// <summary>
-        /// The class names of the map's point and line layers, without the SDE prefix, as the
-        /// checks name their layers.
+        /// The names of the map's point and line layers, by which the checks find their layers.
         /// </summary>
         private List<string> GetMapLayerNames()
         {
@@ -159,9 +157,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 if (pLayer.FeatureClass.ShapeType != ESRI.ArcGIS.Geometry.esriGeometryType.esriGeometryPoint
                     && pLayer.FeatureClass.ShapeType != ESRI.ArcGIS.Geometry.esriGeometryType.esriGeometryPolyline)
                     continue;
-                string name = (pLayer.FeatureClass as IDataset).BrowseName.ToUpper().Replace(ComStructEnumLib.ComClass.SdeSeverPre ?? "", "");
-                if (!names.Contains(name))
-                    names.Add(name);
+                if (!names.Contains(pLayer.Name))
+                    names.Add(pLayer.Name);
             }
             return names;
         }
