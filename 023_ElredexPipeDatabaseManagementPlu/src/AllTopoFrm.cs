@@ -12,7 +12,7 @@ using ZenroZo.FrameWork;
 namespace Elredex.Pipe.DatabaseManagement.Plugin
 {
     /// <summary>
-    /// 入库拓扑检查: the map's point and line layers to check, the checks (ErrorType) and their
+    /// 入库拓扑检查: the map's pipe point and line layers to check, the checks (ErrorType) and their
     /// distances in centimetres; 检查 runs TopoCheck.GetTopoCheckList over the whole data, or the
     /// drawn polygon (GEOMETRY, from TopoTool), and puts the faults in the main window's 拓扑检查
     /// tab (SystemHandler.gridCheckTopo), whose double click and menu locate them.
@@ -103,7 +103,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         }
 
         /// <summary>
-        /// Lists the map's point and line layers, all checked; the distances start from the
+        /// Lists the map's pipe point and line layers, all checked; the distances start from the
         /// edge-match settings where they are set.
         /// </summary>
         private void AllTopoFrm_Load(object sender, EventArgs e)
@@ -114,7 +114,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 IFeatureLayer pLayer = m_pMapControl.Map.get_Layer(i) as IFeatureLayer;
                 if (pLayer == null || pLayer.FeatureClass == null)
                     continue;
-                if (pLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPoint || pLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline)
+                // the pipe point and line layers, by the fields the check reads
+                if ((pLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPoint && pLayer.FeatureClass.Fields.FindField("管点编号") >= 0)
+                    || (pLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline && pLayer.FeatureClass.Fields.FindField("起点点号") >= 0))
                     checkedListLayers.Items.Add(new LayerItem(pLayer), true);
             }
             JCSZClass pJCSZClass = Global.JCSZ;

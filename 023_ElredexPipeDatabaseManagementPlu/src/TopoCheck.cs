@@ -55,9 +55,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             // Every point number used as a start or end of any line; points whose number is in
             // this set are treated as network points.
             LineDHList = m_FeatureLineList.Select<PipeLineClass, string>(g => g.QDDH).Union(m_FeatureLineList.Select<PipeLineClass, string>(t => t.ZDDH)).ToList();
-            // Network points among those in the check range; this list is the candidate set for
-            // the isolated point report.
-            GLDList = m_FeatureList.Where(p =>LineDHList.Contains(p.Feature.get_Value(p.Feature.Fields.FindField("管点编号")).ToString().Trim())).ToList();
+            // Isolated points (on no line) among those in the check range; this list is the
+            // candidate set for the isolated point report.
+            GLDList = m_FeatureList.Where(p =>!LineDHList.Contains(p.Feature.get_Value(p.Feature.Fields.FindField("管点编号")).ToString().Trim())).ToList();
             if (m_FeatureList != null)
             {
                 frmProgressBar pfrm = new frmProgressBar();
@@ -101,8 +101,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
                 }
                 TopoCheckItem pTopoCheck = null;
-                // Network points that were never paired with an offset manhole and that no earlier
-                // check marked are reported as isolated points.
+                // Isolated points that were never paired as the offset manhole of a network point and
+                // that no earlier check marked are reported as isolated points.
                 foreach (var p in GLDList)
                 {
                     // isTrue is set only by CheckShaftError when a nearby point with the same
@@ -513,8 +513,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             TCMC = (pFeature.Class as IDataset).BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
             PX = pFeature.get_Value(pFeature.Fields.FindField("偏心井点号")).ToString().Trim();
             DJBH = pFeature.get_Value(pFeature.Fields.FindField("管点编号")).ToString().Trim();
-            // The offset manhole check runs only for points whose number appears in no line, that
-            // is, points that are not on the network themselves.
+            // The offset manhole check runs only for network points (whose number appears in a
+            // line).
             if (!GLDList.Contains(FeatureItem))
             {
                 if (PX != "")
@@ -537,8 +537,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         }
                         string QTGDBH = pItem.get_Value(pItem.Fields.FindField("管点编号")).ToString().Trim();
                         // A neighbour within PJ / 100 that carries the same point number is
-                        // treated as the matching pipe point; every network point with that number
-                        // is flagged with isTrue so the final pass does not report it as isolated.
+                        // treated as its offset manhole; every isolated point with that number is
+                        // flagged with isTrue so the final pass does not report it as isolated.
                         if (QTGDBH == DJBH)
                         {
                             GLDList.Where(p => p.Feature.get_Value(p.Feature.Fields.FindField("管点编号")).ToString().Trim() == QTGDBH).ToList().ForEach(t => t.isTrue = true);
