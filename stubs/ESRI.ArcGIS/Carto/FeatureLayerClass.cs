@@ -144,6 +144,8 @@ namespace ESRI.ArcGIS.Carto
                     DrawTransparent(cursor, Display, TrackCancel, target);
                 else
                     DrawFeatures(cursor, Display, TrackCancel, null);
+                if (DisplayAnnotation)
+                    DrawLabels(Display);
             }
             else if (DrawPhase == esriDrawPhase.esriDPSelection && m_selection != null && m_selection.Count > 0)
             {
@@ -165,6 +167,43 @@ namespace ESRI.ArcGIS.Carto
             f.GeometryField = m_featureClass.ShapeFieldName;
             f.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
             return f;
+        }
+
+        // The labels of the first label class: its expression ([field], "text", chr(n) joined by &) over each
+        // feature shown, written at the feature with the class's text symbol.
+        private void DrawLabels(IDisplay display)
+        {
+            IAnnotateLayerProperties item;
+            IElementCollection placed, unplaced;
+            if (AnnotationProperties == null || AnnotationProperties.Count == 0)
+                return;
+            AnnotationProperties.QueryItem(0, out item, out placed, out unplaced);
+            ILabelEngineLayerProperties label = item as ILabelEngineLayerProperties;
+            if (label == null || string.IsNullOrEmpty(label.Expression))
+                return;
+            IFeatureCursor cursor = m_featureClass.Search(Defined(VisibleFilter(display)), false);
+            IFeature feature;
+            while ((feature = cursor.NextFeature()) != null)
+            {
+                if (feature.Shape == null || feature.Shape.IsEmpty)
+                    continue;
+                System.Text.StringBuilder text = new System.Text.StringBuilder();
+                foreach (string part in System.Text.RegularExpressions.Regex.Split(label.Expression, "&(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)"))
+                {
+                    string t = part.Trim();
+                    if (t.StartsWith("[") && t.EndsWith("]"))
+                    {
+                        int index = feature.Fields.FindField(t.Substring(1, t.Length - 2));
+                        text.Append(index < 0 ? "" : Convert.ToString(feature.get_Value(index)));
+                    }
+                    else if (t.StartsWith("\"") && t.EndsWith("\"") && t.Length >= 2)
+                        text.Append(t.Substring(1, t.Length - 2));
+                    else if (t.StartsWith("chr(", StringComparison.OrdinalIgnoreCase) && t.EndsWith(")"))
+                        text.Append((char)int.Parse(t.Substring(4, t.Length - 5)));
+                }
+                display.SetSymbol((ISymbol)(label.Symbol ?? new TextSymbolClass()));
+                display.DrawText(feature.Shape, text.ToString().Replace("\r", "\n"));
+            }
         }
 
         // ILayerEffects: the features are drawn on an overlay of the device frame, laid on the display
