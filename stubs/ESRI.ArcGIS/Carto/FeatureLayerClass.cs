@@ -9,7 +9,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public class FeatureLayerClass : LayerBase, IFeatureLayer, IGeoFeatureLayer, IFeatureSelection, FeatureLayer, ITableDefinition, IFeatureLayerDefinition, IIdentify, IIdentify2, IDataset
+    public class FeatureLayerClass : LayerBase, IFeatureLayer, IGeoFeatureLayer, IFeatureSelection, FeatureLayer, ITableDefinition, IFeatureLayerDefinition, IIdentify, IIdentify2, IDataset, ILayerEffects
     {
         private IFeatureClass m_featureClass;
         private ISelectionSet m_selection;
@@ -169,7 +169,13 @@ namespace ESRI.ArcGIS.Carto
             if (DrawPhase == esriDrawPhase.esriDPGeography)
             {
                 IFeatureCursor cursor = m_featureClass.Search(Defined(VisibleFilter(Display)), false);
-                DrawFeatures(cursor, Display, TrackCancel, null);
+                Graphics target = DeviceContexts.Get(Display.hDC);
+                if (Transparency > 0 && target != null)
+                    DrawTransparent(cursor, Display, TrackCancel, target);
+                else
+                    DrawFeatures(cursor, Display, TrackCancel, null);
+                if (DisplayAnnotation)
+                    DrawLabels(Display);
             }
             else if (DrawPhase == esriDrawPhase.esriDPSelection && m_selection != null && m_selection.Count > 0)
             {
@@ -191,6 +197,71 @@ namespace ESRI.ArcGIS.Carto
             f.GeometryField = m_featureClass.ShapeFieldName;
             f.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
             return f;
+        }
+
+        // The labels of the first label class: its expression ([field], "text", chr(n) joined by &) over each
+        // feature shown, written at the feature with the class's text symbol.
+        private void DrawLabels(IDisplay display)
+        {
+            IAnnotateLayerProperties item;
+            IElementCollection placed, unplaced;
+            if (AnnotationProperties == null || AnnotationProperties.Count == 0)
+                return;
+            AnnotationProperties.QueryItem(0, out item, out placed, out unplaced);
+            ILabelEngineLayerProperties label = item as ILabelEngineLayerProperties;
+            if (label == null || string.IsNullOrEmpty(label.Expression))
+                return;
+            IFeatureCursor cursor = m_featureClass.Search(Defined(VisibleFilter(display)), false);
+            IFeature feature;
+            while ((feature = cursor.NextFeature()) != null)
+            {
+                if (feature.Shape == null || feature.Shape.IsEmpty)
+                    continue;
+                System.Text.StringBuilder text = new System.Text.StringBuilder();
+                foreach (string part in System.Text.RegularExpressions.Regex.Split(label.Expression, "&(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)"))
+                {
+                    string t = part.Trim();
+                    if (t.StartsWith("[") && t.EndsWith("]"))
+                    {
+                        int index = feature.Fields.FindField(t.Substring(1, t.Length - 2));
+                        text.Append(index < 0 ? "" : Convert.ToString(feature.get_Value(index)));
+                    }
+                    else if (t.StartsWith("\"") && t.EndsWith("\"") && t.Length >= 2)
+                        text.Append(t.Substring(1, t.Length - 2));
+                    else if (t.StartsWith("chr(", StringComparison.OrdinalIgnoreCase) && t.EndsWith(")"))
+                        text.Append((char)int.Parse(t.Substring(4, t.Length - 5)));
+                }
+                display.SetSymbol((ISymbol)(label.Symbol ?? new TextSymbolClass()));
+                display.DrawText(feature.Shape, text.ToString().Replace("\r", "\n"));
+            }
+        }
+
+        // ILayerEffects: the features are drawn on an overlay of the device frame, laid on the display
+        // with the opacity left by the transparency.
+        public bool SupportsTransparency { get { return true; } }
+        public short Transparency { get; set; }
+
+        private void DrawTransparent(IFeatureCursor cursor, IDisplay display, ITrackCancel cancel, Graphics target)
+        {
+            ESRI.ArcGIS.esriSystem.tagRECT f = display.DisplayTransformation.DeviceFrame;
+            int w = Math.Max(1, f.right - f.left), h = Math.Max(1, f.bottom - f.top);
+            using (Bitmap overlay = new Bitmap(w, h))
+            {
+                ScreenDisplayClass d = new ScreenDisplayClass { DisplayTransformation = display.DisplayTransformation };
+                using (Graphics og = Graphics.FromImage(overlay))
+                {
+                    d.StartDrawing(og);
+                    DrawFeatures(cursor, d, cancel, null);
+                    d.FinishDrawing();
+                }
+                System.Drawing.Imaging.ColorMatrix m = new System.Drawing.Imaging.ColorMatrix();
+                m.Matrix33 = 1f - Math.Min((short)100, Transparency) / 100f;
+                using (System.Drawing.Imaging.ImageAttributes a = new System.Drawing.Imaging.ImageAttributes())
+                {
+                    a.SetColorMatrix(m);
+                    target.DrawImage(overlay, new Rectangle(f.left, f.top, w, h), 0, 0, w, h, GraphicsUnit.Pixel, a);
+                }
+            }
         }
 
         private void DrawFeatures(IFeatureCursor cursor, IDisplay display, ITrackCancel cancel, ISymbol fixedSymbol)
