@@ -13,6 +13,7 @@ namespace ZenroZo.DataExp
     /// </summary>
     public partial class BacUpMdb : BaseCommand
     {
+        private IMapControlDefault MapControl;
 
         public BacUpMdb()
         {
@@ -48,9 +49,10 @@ namespace ZenroZo.DataExp
         public override void OnClick()
         {
             Global.OutputMessage(this, "图形数据备份： 进行SDE图形数据备份");
-            FormBacGDB pFormBacGDB = new FormBacGDB();
-            // The backup form gets the map control through a property, while the restore forms
-            // below take it in their constructor.
+            FormExportFileGDB pFormBacGDB = new FormExportFileGDB();
+            // The backup form (FormExportFileGDB: SDE layers extracted to a file geodatabase, which
+            // RestorGDBClass brings back) gets the map control through a property, while the restore
+            // forms below take it in their constructor.
             pFormBacGDB.MapControl = MapControl;
             pFormBacGDB.ShowDialog();
         }
@@ -63,6 +65,7 @@ namespace ZenroZo.DataExp
     /// </summary>
     public partial class RestorGDBClass : BaseCommand
     {
+        private IMapControlDefault m_pMapControl;
         public RestorGDBClass()
         {
             m_pMapControl = null;
@@ -90,6 +93,7 @@ namespace ZenroZo.DataExp
     /// </summary>
     public partial class RestorMDBClass : BaseCommand
     {
+        private IMapControlDefault m_pMapControl;
         public RestorMDBClass()
         {
             m_pMapControl = null;

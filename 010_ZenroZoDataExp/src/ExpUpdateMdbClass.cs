@@ -3,6 +3,7 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.GeoDatabaseDistributed;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Data;

@@ -18,6 +18,7 @@ namespace ZenroZo.DataExp
 {
     public class ExportPolygonShpToolClass : BaseCommand
     {
+        private IMapControlDefault MapControl;
         public ExportPolygonShpToolClass()
             : base()
         {

@@ -28,6 +28,8 @@ namespace ZenroZo.DataExp
     {
         private ESRI.ArcGIS.Carto.IActiveViewEvents_Event pAVEvent;
         ListBox mlist;
+        private IMapControlDefault m_pMapControl;
+        private IGeometry m_trackGeometry;
         private ESRI.ArcGIS.Controls.IMapControlEvents2_Event pMapEvents;
         private tagToolConst mCurTool;
         private ESRI.ArcGIS.SystemUI.ITool CurTool;
@@ -56,6 +58,14 @@ namespace ZenroZo.DataExp
             // Windows 窗体设计器支持所必需的
             //
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The map whose SDE layers are listed and extracted; set by the backup command (BacUpMdb) before showing.
+        /// </summary>
+        public IMapControlDefault MapControl
+        {
+            set { m_pMapControl = value; }
         }
         private void pMapEvents_OnMouseDown(int button, int shift, int X, int Y, double mapX, double mapY)
         {

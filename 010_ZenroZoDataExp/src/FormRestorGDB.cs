@@ -23,6 +23,7 @@ namespace ZenroZo.DataExp
 {
     public partial class FormRestorGDB : DevExpress.XtraEditors.XtraForm
     {
+        private IMapControlDefault m_pMapControl;
         private IWorkspace m_GDBwsp=null;
         /// <summary>
         /// Empty means no valid backup has been chosen. The restore button checks for this.
@@ -40,7 +41,7 @@ namespace ZenroZo.DataExp
         private void buttonEditPGB_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
             //打开文件库中GDB文件
-            MELVATIAMapLoad.DataFoldDialog form = new MELVATIAMapLoad.DataFoldDialog("GDB");
+            ZenroZo.RalveDex.DataFoldDialog form = new ZenroZo.RalveDex.DataFoldDialog("GDB");
             form.MultiSelect = false;
             if (form.ShowDialog() == DialogResult.OK)
             {

@@ -44,6 +44,7 @@ namespace ZenroZo.DataExp
         private IWorkspaceFactory ipWkspFact = new AccessWorkspaceFactoryClass();
         private string m_Path;
         private ListBox mlist = new ListBox();
+        private IMapControlDefault m_pMapControl;
 
 
         public Form_XMExpMdb(IMapControlDefault MapControl)

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
 {
-    public class PanelControl : Panel, ISupportInitialize
+    public partial class PanelControl : Panel, ISupportInitialize
     {
         public void BeginInit()
         {

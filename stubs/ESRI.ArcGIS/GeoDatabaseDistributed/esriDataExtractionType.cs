@@ -4,6 +4,9 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
     public enum esriDataExtractionType
     {
         esriDataExtractionTypeAll = 0,
-        esriExtractSchemaOnly = 1
+        esriExtractSchemaOnly = 1,
+        // A data extraction and a filtered extraction: schema and the rows each table's filter lets through.
+        esriDataExtraction = 2,
+        esriDataExtractionTypeFilter = 3
     }
 }
