@@ -2,7 +2,8 @@
 // kept in its file, which (like every .mdb of this program, see stubs/OleDb) is an SQLite file: each table or feature class
 // is an SQLite table of its attribute columns, the OID column (INTEGER PRIMARY KEY, or the rowid when there is none) and,
 // for a feature class, a geometry column of WKB blobs; the table GDB_GeomColumns names each feature class's geometry
-// column, its shape type (esriGeometryType) and whether it has Z. The file is read when the workspace is opened; changes
+// column, its shape type (esriGeometryType) and whether it has Z; the table GDB_FeatureDatasets (DatasetName, TableName)
+// names the feature dataset each feature class of one sits in. The file is read when the workspace is opened; changes
 // are written back at once, or inside an edit session when it is stopped with saving.
 using System;
 using System.Collections.Generic;
@@ -23,6 +24,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
     public class AccessWorkspace : MemoryWorkspace
     {
         const string Meta = "GDB_GeomColumns";
+        const string Groups = "GDB_FeatureDatasets";
         static readonly HashSet<AccessWorkspace> pending = new HashSet<AccessWorkspace>();
         readonly HashSet<MemoryTable> dirty = new HashSet<MemoryTable>();
         // Per table as the file holds it: its name, OID column, column layout and OIDs.
@@ -44,10 +46,13 @@ namespace ESRI.ArcGIS.DataSourcesGDB
             Load();
         }
 
+        // The SQLite file that holds the workspace: the .mdb itself (a file geodatabase keeps one inside its folder).
+        internal virtual string DataFile { get { return Path; } }
+
         SqliteConnection Connect()
         {
             var b = new DbConnectionStringBuilder();
-            b["Data Source"] = Path;
+            b["Data Source"] = DataFile;
             b["Synchronous"] = "Off";
             var c = new SqliteConnection(b.ConnectionString);
             c.Open();
@@ -71,7 +76,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
 
         void Stamp()
         {
-            var fi = new FileInfo(Path);
+            var fi = new FileInfo(DataFile);
             fi.Refresh();
             stamp = fi.Exists ? fi.LastWriteTimeUtc : DateTime.MinValue;
             length = fi.Exists ? fi.Length : -1;
@@ -81,7 +86,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
         {
             get
             {
-                var fi = new FileInfo(Path);
+                var fi = new FileInfo(DataFile);
                 return fi.Exists && (fi.LastWriteTimeUtc != stamp || fi.Length != length);
             }
         }
@@ -95,7 +100,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
         // Reads every table and feature class of the file.
         void Load()
         {
-            if (!File.Exists(Path) || new FileInfo(Path).Length == 0) { Stamp(); return; }
+            if (!File.Exists(DataFile) || new FileInfo(DataFile).Length == 0) { Stamp(); return; }
             try
             {
                 using (var c = Connect())
@@ -113,16 +118,27 @@ namespace ESRI.ArcGIS.DataSourcesGDB
                                 geo[Convert.ToString(r.GetValue(0))] = Tuple.Create(Convert.ToString(r.GetValue(1)), (esriGeometryType)Convert.ToInt32(r.GetValue(2)),
                                     !(r.GetValue(3) is DBNull) && Convert.ToInt32(r.GetValue(3)) != 0);
                     }
-                    foreach (var n in names.Where(n => !string.Equals(n, Meta, StringComparison.OrdinalIgnoreCase)))
+                    foreach (var n in names.Where(n => !string.Equals(n, Meta, StringComparison.OrdinalIgnoreCase) && !string.Equals(n, Groups, StringComparison.OrdinalIgnoreCase)))
                     {
                         Tuple<string, esriGeometryType, bool> g;
                         Tables.Add(LoadTable(c, n, geo.TryGetValue(n, out g) ? g : null));
                     }
+                    if (names.Any(n => string.Equals(n, Groups, StringComparison.OrdinalIgnoreCase)))
+                        using (var cmd = Command(c, "SELECT DatasetName, TableName FROM " + Groups))
+                        using (var r = cmd.ExecuteReader())
+                            while (r.Read())
+                            {
+                                string d = Convert.ToString(r.GetValue(0)), n = Convert.ToString(r.GetValue(1));
+                                var t = Tables.FirstOrDefault(x => string.Equals(x.Name, n, StringComparison.OrdinalIgnoreCase));
+                                if (t == null) continue;
+                                t.Dataset = FeatureDatasets.FirstOrDefault(f => string.Equals(f.Name, d, StringComparison.OrdinalIgnoreCase));
+                                if (t.Dataset == null) FeatureDatasets.Add(t.Dataset = new FeatureDatasetClass(this, d, null));
+                            }
                 }
             }
             catch (SqliteException e)
             {
-                throw new COMException("The personal geodatabase " + Path + " cannot be opened: " + e.Message);
+                throw new COMException("The personal geodatabase " + DataFile + " cannot be opened: " + e.Message);
             }
             Stamp();
         }
@@ -241,6 +257,15 @@ namespace ESRI.ArcGIS.DataSourcesGDB
         {
             dirty.Add(t);
             if (!IsBeingEdited()) Save(t);
+        }
+        internal override void Grouped(MemoryTable t)
+        {
+            using (var c = Connect())
+            {
+                Exec(c, "CREATE TABLE IF NOT EXISTS " + Groups + " (DatasetName TEXT(255), TableName TEXT(255))");
+                Exec(c, "INSERT INTO " + Groups + " (DatasetName, TableName) VALUES (?, ?)", t.Dataset.Name, t.Name);
+            }
+            Stamp();
         }
         internal override void Inserted(MemoryTable t) { dirty.Add(t); lock (pending) pending.Add(this); }
         internal override void EditsSaved() { SaveAll(); }

@@ -20,6 +20,7 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             var t = (MemoryTable)ws.CreateFeatureClass(Name, Fields, CLSID, EXTCLSID, FeatureType, ShapeFieldName, ConfigKeyword);
             t.Dataset = this;
+            ws.Grouped(t);
             return t;
         }
         public int ClassCount { get { return Members.Count; } }

@@ -41,6 +41,8 @@ namespace ESRI.ArcGIS.Geodatabase
         internal virtual void Created(MemoryTable t) { }
         // Called after an insert cursor adds a row (written at the cursor's Flush).
         internal virtual void Inserted(MemoryTable t) { }
+        // A feature class was put in a feature dataset.
+        internal virtual void Grouped(MemoryTable t) { }
         internal virtual void DeleteTable(MemoryTable t) { Tables.Remove(t); }
         internal virtual void RenameTable(MemoryTable t, string newName) { }
         // A workspace kept in a file: whether the file changed on disk since it was read or written; Dropped when it is
