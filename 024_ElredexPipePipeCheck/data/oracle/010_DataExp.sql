@@ -14,3 +14,8 @@ CREATE TABLE IF NOT EXISTS check_pipefieldconver (LAYERNAME VARCHAR2(100), TFIEL
 -- user_tables: Oracle's list of the connected user's tables, which the business-data backup (FormBacDmp) reads;
 --   here the tables of this file.
 CREATE VIEW IF NOT EXISTS USER_TABLES AS SELECT name AS TABLE_NAME FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite_%';
+-- DataSetList: the feature datasets of the SDE sample (sde/PipeSDE.db, see data/sde/010_DataExp.sql), without the SDE
+--   prefix, that the graphic restores bring back.
+CREATE TABLE IF NOT EXISTS DataSetList (DATASETFULLNAME VARCHAR2(100));
+INSERT INTO DataSetList VALUES ('JS');
+INSERT INTO DataSetList VALUES ('RQ');

@@ -4,8 +4,13 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
 {
-    public partial class PanelControl : Panel, ISupportInitialize
+    public class PanelControl : Panel, ISupportInitialize
     {
+        private DevExpress.Utils.AppearanceObject appearance;
+
+        /// <summary>The panel's colours and font (the panel's own).</summary>
+        public DevExpress.Utils.AppearanceObject Appearance { get { return appearance ?? (appearance = new DevExpress.Utils.AppearanceObject(this)); } }
+
         public void BeginInit()
         {
         }
