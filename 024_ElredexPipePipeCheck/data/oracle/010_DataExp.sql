@@ -11,3 +11,11 @@ CREATE TABLE IF NOT EXISTS COMPARISON (SHPLAYERNAME VARCHAR2(100), SHPCODE VARCH
 CREATE TABLE IF NOT EXISTS pipe_cadlaber (CADLAYER VARCHAR2(100), FIELD VARCHAR2(100), TYPE VARCHAR2(10), SYSUSER VARCHAR2(50));
 CREATE TABLE IF NOT EXISTS check_pipelayerconver (TAGETLAYER VARCHAR2(100), SOURCELAYER VARCHAR2(100));
 CREATE TABLE IF NOT EXISTS check_pipefieldconver (LAYERNAME VARCHAR2(100), TFIELD VARCHAR2(100), SFIELD VARCHAR2(100));
+-- user_tables: Oracle's list of the connected user's tables, which the business-data backup (FormBacDmp) reads;
+--   here the tables of this file.
+CREATE VIEW IF NOT EXISTS USER_TABLES AS SELECT name AS TABLE_NAME FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite_%';
+-- DataSetList: the feature datasets of the SDE sample (sde/PipeSDE.db, see data/sde/010_DataExp.sql), without the SDE
+--   prefix, that the graphic restores bring back.
+CREATE TABLE IF NOT EXISTS DataSetList (DATASETFULLNAME VARCHAR2(100));
+INSERT INTO DataSetList VALUES ('JS');
+INSERT INTO DataSetList VALUES ('RQ');
