@@ -102,6 +102,7 @@ namespace ZenroZo.FrameWork.Snap
                     mSnapDataM.MapCtl.OnMouseMove += new IMapControlEvents2_Ax_OnMouseMoveEventHandler(MapCtl_OnMouseMove);
                     mSnapDataM.MapCtl.OnKeyDown += new IMapControlEvents2_Ax_OnKeyDownEventHandler(MapCtl_OnKeyDown);
                     mSnapDataM.MapCtl.OnKeyUp += new IMapControlEvents2_Ax_OnKeyUpEventHandler(MapCtl_OnKeyUp);
+                    mSnapDataM.MapCtl.OnMapReplaced += new IMapControlEvents2_Ax_OnMapReplacedEventHandler(MapCtl_OnMapReplaced);
                 }
             }
         }
@@ -269,6 +270,8 @@ namespace ZenroZo.FrameWork.Snap
 
         private void MapCtl_OnMapReplaced(object sender, IMapControlEvents2_OnMapReplacedEvent e)
         {
+            // A new map: the agents are built again for its layers.
+            ReInitializeAgents();
         }
 
         #endregion

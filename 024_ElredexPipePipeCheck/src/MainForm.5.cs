@@ -24,6 +24,7 @@ namespace Elredex.Pipe.PipeCheck
             handler.GridCheckMark = gridCheckMark;
             handler.GridCheckText = gridCheckText;
             handler.gridCheckTopo = gridCheckTopo;
+            handler.GridCollision = gridControlCollision;
             handler.PipeTreeView = trvPipe;
             handler.OnTabPageIndexChanged += new SystemHandler.OnTabPageIndexChangedHandler(OnTabPageIndexChanged);
             handler.OnTabPageIndexChangedDown += new SystemHandler.OnTabPageIndexChangedHandlerDown(OnTabPageIndexChangedDown);
@@ -32,6 +33,9 @@ namespace Elredex.Pipe.PipeCheck
             ZenroZo.FrameWork.Global.MapControl = (IMapControlDefault)axMapControl1.Object;
             ZenroZo.FrameWork.Global.axMapControl = axMapControl1;
             ZenroZo.FrameWork.Global.SysMainFrm = this;
+
+            //各模块共用的全局状态与事件
+            SetSharedState();
 
             //框架：地图控件为命令的 Hook
             FrameworkClass fw = new FrameworkClass();

@@ -38,6 +38,12 @@ namespace Elredex.Pipe.PipeCheck
             this.panel1 = new System.Windows.Forms.Panel();
             this.panel2 = new System.Windows.Forms.Panel();
             this.axMapControl1 = new ESRI.ArcGIS.Controls.AxMapControl();
+            this.xtraTabControlMap = new DevExpress.XtraTab.XtraTabControl();
+            this.xtraTabPageMap = new DevExpress.XtraTab.XtraTabPage();
+            this.xtraTabPageLayout = new DevExpress.XtraTab.XtraTabPage();
+            this.axPageLayoutControl1 = new ESRI.ArcGIS.Controls.AxPageLayoutControl();
+            this.dockPanelResult = new DevExpress.XtraBars.Docking.DockPanel();
+            this.dockPanelResult_Container = new DevExpress.XtraBars.Docking.ControlContainer();
             this.xtraTabControl1 = new DevExpress.XtraTab.XtraTabControl();
             this.xtraTabPage1 = new DevExpress.XtraTab.XtraTabPage();
             this.xtraTabPage2 = new DevExpress.XtraTab.XtraTabPage();
@@ -170,7 +176,8 @@ namespace Elredex.Pipe.PipeCheck
             this.dockManager1.Form = this;
             this.dockManager1.RootPanels.AddRange(new DevExpress.XtraBars.Docking.DockPanel[] {
             this.dockPanel1,
-            this.dockPanel2});
+            this.dockPanel2,
+            this.dockPanelResult});
             //
             // dockPanel1: 数据目录（管线目录树与图层）
             //
@@ -222,6 +229,17 @@ namespace Elredex.Pipe.PipeCheck
             this.dockPanel2_Container.Controls.Add(this.xtraTabControl2);
             this.dockPanel2_Container.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dockPanel2_Container.Name = "dockPanel2_Container";
+            //
+            // dockPanelResult: 查询统计结果（014 SQLStatics.ReturnResult 的结果控件），有结果时显示
+            //
+            this.dockPanelResult.Controls.Add(this.dockPanelResult_Container);
+            this.dockPanelResult.Dock = DevExpress.XtraBars.Docking.DockingStyle.Right;
+            this.dockPanelResult.Name = "dockPanelResult";
+            this.dockPanelResult.Text = "查询结果";
+            this.dockPanelResult.Width = 420;
+            this.dockPanelResult.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
+            this.dockPanelResult_Container.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dockPanelResult_Container.Name = "dockPanelResult_Container";
             //
             // xtraTabControl2: 检查结果页
             //
@@ -300,9 +318,30 @@ namespace Elredex.Pipe.PipeCheck
             this.xtraTabPage1.Controls.Add(this.grdBrowse);
             this.xtraTabPage1.Name = "xtraTabPage1";
             this.xtraTabPage1.Text = "数据浏览";
-            this.xtraTabPage2.Controls.Add(this.panel1);
+            this.xtraTabPage2.Controls.Add(this.xtraTabControlMap);
             this.xtraTabPage2.Name = "xtraTabPage2";
             this.xtraTabPage2.Text = "地图";
+            //
+            // xtraTabControlMap: 地图视图与打印视图（页 1 为打印页，地图打印切换选它）
+            //
+            this.xtraTabControlMap.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xtraTabControlMap.HeaderLocation = DevExpress.XtraTab.TabHeaderLocation.Bottom;
+            this.xtraTabControlMap.Name = "xtraTabControlMap";
+            this.xtraTabControlMap.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+            this.xtraTabPageMap,
+            this.xtraTabPageLayout});
+            this.xtraTabControlMap.SelectedPageChanged += new DevExpress.XtraTab.TabPageChangedEventHandler(this.xtraTabControlMap_SelectedPageChanged);
+            this.xtraTabPageMap.Controls.Add(this.panel1);
+            this.xtraTabPageMap.Name = "xtraTabPageMap";
+            this.xtraTabPageMap.Text = "地图视图";
+            this.xtraTabPageLayout.Controls.Add(this.axPageLayoutControl1);
+            this.xtraTabPageLayout.Name = "xtraTabPageLayout";
+            this.xtraTabPageLayout.Text = "打印视图";
+            //
+            // axPageLayoutControl1: 打印页面
+            //
+            this.axPageLayoutControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.axPageLayoutControl1.Name = "axPageLayoutControl1";
             //
             // grdBrowse / gridView1
             //
@@ -420,6 +459,7 @@ namespace Elredex.Pipe.PipeCheck
             //
             this.ClientSize = new System.Drawing.Size(1200, 800);
             this.Controls.Add(this.panel2);
+            this.Controls.Add(this.dockPanelResult);
             this.Controls.Add(this.dockPanel2);
             this.Controls.Add(this.dockPanel1);
             this.Controls.Add(this.ribbonStatusBar);
@@ -449,5 +489,13 @@ namespace Elredex.Pipe.PipeCheck
         }
 
         #endregion
+
+        private DevExpress.XtraTab.XtraTabControl xtraTabControlMap;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageMap;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageLayout;
+        /// <summary>打印页面（地图打印切换所选的打印页），交给 Global.PageLayoutControl。</summary>
+        private ESRI.ArcGIS.Controls.AxPageLayoutControl axPageLayoutControl1;
+        private DevExpress.XtraBars.Docking.DockPanel dockPanelResult;
+        private DevExpress.XtraBars.Docking.ControlContainer dockPanelResult_Container;
     }
 }

@@ -2,7 +2,7 @@ using ESRI.ArcGIS.Controls;
 
 namespace Elredex.Pipe.PipeCheck.BusinessModules
 {
-    partial class PipeCollision
+    public partial class PipeCollision
     {
         private IMapControlDefault m_pMapControl;
     }

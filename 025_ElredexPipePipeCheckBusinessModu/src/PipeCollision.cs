@@ -15,7 +15,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
     /// <summary>
     /// 管线碰撞分析
     /// </summary>
-    partial class PipeCollision
+    public partial class PipeCollision
     {
 
         /// <summary>

@@ -184,6 +184,15 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             get { return gridCheckTopoControl; }
             set { gridCheckTopoControl = value; }
         }
+
+        /// <summary>
+        /// 碰撞检查结果表格（PipeCollision 的结果）
+        /// </summary>
+        public GridControl GridCollision
+        {
+            get { return gridCollision; }
+            set { gridCollision = value; }
+        }
         
         /// <summary>
         /// 获取一个单例
@@ -286,6 +295,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         private GridControl gridCheckText;
 
         private GridControl gridCheckTopoControl;
+
+        private GridControl gridCollision;
 
         private PipeCatalogColl pipeColl;
 
