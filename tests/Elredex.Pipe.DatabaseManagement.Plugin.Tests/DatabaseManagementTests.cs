@@ -38,7 +38,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         private static bool s_dbOpen;
 
         /// <summary>
-        /// The shipped Oracle-side tables (024 data/oracle: PipeCheck.db.sql, 012_Security.sql) and user zhangsan
+        /// The shipped Oracle-side tables (024 data/oracle: PipeCheck.db.sql, Security.sql, 012_Security.sql) and user zhangsan
         /// logged in, as the host's login leaves them: the exports write the operation log.
         /// </summary>
         private static void OpenDb()
@@ -51,14 +51,13 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             using (SqliteConnection conn = new SqliteConnection("Data Source=" + DbFile))
             {
                 conn.Open();
-                foreach (string f in new[] { "PipeCheck.db.sql", "012_Security.sql", "023_DatabaseManagement.sql" })
+                foreach (string f in new[] { "PipeCheck.db.sql", "Security.sql", "012_Security.sql", "023_DatabaseManagement.sql" })
                     new SqliteCommand(File.ReadAllText(Path.Combine(data, f)), conn).ExecuteNonQuery();
             }
             System.Data.OracleClient.OracleConnection con = new System.Data.OracleClient.OracleConnection("user id=u;password=p;data source=DBMTEST");
             con.Open();
             DbUtil.GetInstance.SetOraCon(con);
-            DbUtil.GetInstance.ExecuteSql("insert into SECURITY_USER (USER_ID,USER_NAME,USER_PWD,USER_ENABLEFLAG) values (1,'zhangsan','123456',1)");
-            Global.CurUser = AlsaRel.ManageModul.GetAllUserList().Cast<ZenroZo.Security.User>().Single();
+            Global.CurUser = AlsaRel.ManageModul.GetAllUserList().Cast<ZenroZo.Security.User>().Single(u => u.UserName == "zhangsan");
         }
 
         public DatabaseManagementTests()
