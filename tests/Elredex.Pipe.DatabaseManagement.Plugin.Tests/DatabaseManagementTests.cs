@@ -69,6 +69,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             map.Extent = extent;
             Global.MapControl = (IMapControlDefault)map.Object;
             Global.axMapControl = map;
+            // no main window: one closed by an earlier test class of this run would own the progress and wait forms
+            Global.SysMainFrm = null;
             Global.CurVersionWhereClause = null;
             ComClass.SdeSeverPre = "SDE.";
             IWorkspaceName name = new InMemoryWorkspaceFactoryClass().Create("", "dbm" + Guid.NewGuid().ToString("N"), null, 0);
