@@ -44,6 +44,7 @@ namespace ZenroZo.DataExp
         private IWorkspaceFactory ipWkspFact = new AccessWorkspaceFactoryClass();
         private string m_Path;
         private ListBox mlist = new ListBox();
+        private IMapControlDefault m_pMapControl;
 
 
         public Form_XMExpMdb(IMapControlDefault MapControl)
@@ -275,7 +276,7 @@ namespace ZenroZo.DataExp
                     else
                         pFeature = pFeatureCursor.NextFeature();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
             catch (Exception ex)
             {
