@@ -9,7 +9,7 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public class FeatureLayerClass : LayerBase, IFeatureLayer, IGeoFeatureLayer, IFeatureSelection, FeatureLayer, ITableDefinition, IFeatureLayerDefinition, IIdentify, IIdentify2, IDataset, ILayerEffects
+    public class FeatureLayerClass : LayerBase, IFeatureLayer, IGeoFeatureLayer, IFeatureSelection, FeatureLayer, ITableDefinition, IFeatureLayerDefinition, IIdentify, IIdentify2, IDataset, ILayerEffects, IGeoDataset
     {
         private IFeatureClass m_featureClass;
         private ISelectionSet m_selection;
@@ -129,6 +129,13 @@ namespace ESRI.ArcGIS.Carto
                 IGeoDataset gds = m_featureClass as IGeoDataset;
                 return gds == null ? null : gds.Extent;
             }
+        }
+
+        // IGeoDataset: the place of the layer's feature class.
+        IEnvelope IGeoDataset.Extent { get { return AreaOfInterest; } }
+        ISpatialReference IGeoDataset.SpatialReference
+        {
+            get { IGeoDataset gds = m_featureClass as IGeoDataset; return gds == null ? null : gds.SpatialReference; }
         }
 
         public IFeatureCursor Search(IQueryFilter QueryFilter, bool Recycling)
