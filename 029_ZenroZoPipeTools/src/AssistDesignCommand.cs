@@ -7,6 +7,8 @@ namespace ZenroZo.PipeTools
 {
     public class AssistDesignCommand : ESRI.ArcGIS.ADF.BaseClasses.BaseCommand
     {
+        private IMapControlDefault m_pMapControl;
+
         public AssistDesignCommand()
         {					
             m_pMapControl = null;;

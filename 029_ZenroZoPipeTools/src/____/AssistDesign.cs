@@ -239,11 +239,11 @@ namespace ZenroZo.PipeTools.辅助设计
 
         private void simpleButton_DrawPolyline_Click(object sender, EventArgs e)
         {
-            if (!MELVATIAEdit.Common.IsStartEdit)
+            if (!ZenroZo.CydeTix.Common.IsStartEdit)
             {
                 // Drawing needs an edit session on the SDE workspace, and the planned line layer
                 // must be the current edit layer. The match is made by alias name.
-                MELVATIAEdit.Common.StartEdit(m_AxMapControl, (IFeatureWorkspace)Global.SdeFeatureWorkspace, false);
+                ZenroZo.CydeTix.Common.StartEdit(m_AxMapControl, (IFeatureWorkspace)Global.SdeFeatureWorkspace, false);
             }
             if (Global.CurrentFeatureLayer == null ||
                 Global.CurrentFeatureLayer.FeatureClass.AliasName != m_GHLineClass.AliasName)
@@ -371,7 +371,7 @@ namespace ZenroZo.PipeTools.辅助设计
                             m_ListFeature.Add(pFeature);
                             pFeature = pCursor.NextFeature();
                         }
-                        Marshal.ReleaseComObject(pCursor);
+                        ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                     }
                     pLayer = pEnumLayer.Next() as IFeatureLayer;
                 }

@@ -11,8 +11,16 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Carto
 {
-    public class MapClass : IMap, IActiveView, IGraphicsContainer, IGraphicsContainerSelect, IMapLayers, IBasicMap, ISelectionEvents, IMapClipOptions
+    public class MapClass : IMap, IActiveView, IGraphicsContainer, IGraphicsContainerSelect, IMapLayers, IBasicMap, ISelectionEvents, IMapClipOptions, IActiveViewEvents_Event
     {
+        /// <summary>Raised by the map control after it has drawn the map (RaiseAfterDraw).</summary>
+        public event IActiveViewEvents_AfterDrawEventHandler AfterDraw;
+
+        internal void RaiseAfterDraw(IDisplay display, esriViewDrawPhase phase)
+        {
+            if (AfterDraw != null) AfterDraw(display, phase);
+        }
+
         private readonly List<ILayer> m_layers = new List<ILayer>();
         private readonly GraphicsList m_graphics = new GraphicsList();
         private readonly ScreenDisplayClass m_display = new ScreenDisplayClass();

@@ -1,0 +1,10 @@
+// The other half of LifeAnalyse: the map control its OnCreate keeps for the analysis window.
+using ESRI.ArcGIS.Controls;
+
+namespace ZenroZo.PipeTools
+{
+    public partial class LifeAnalyse
+    {
+        private IMapControlDefault m_MapControl;
+    }
+}
