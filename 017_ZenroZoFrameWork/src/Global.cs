@@ -664,7 +664,7 @@ namespace ZenroZo.FrameWork
 
             System.Diagnostics.Debug.WriteLine(DateTime.Now.ToString("HH:mm:ss"));
             pMapDoc.Close();
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pMapDoc);
+            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pMapDoc);
             pMapDoc = null;
             GC.Collect();
 
