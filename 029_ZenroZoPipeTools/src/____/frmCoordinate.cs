@@ -56,6 +56,12 @@ namespace ZenroZo.PipeTools.辅助设计
             this.Text = "管点坐标";
         }
 
+        /// <summary>画线时显示而不取走焦点：地图仍接收 Enter（结束）和 Esc（取消）</summary>
+        protected override bool ShowWithoutActivation
+        {
+            get { return true; }
+        }
+
         /// <summary>把 X、Y 写入编辑框</summary>
         public void changeValue()
         {
