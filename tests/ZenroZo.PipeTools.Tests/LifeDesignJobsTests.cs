@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using Elredex.Pipe.PipeCheck;
+using Xunit;
+using ZenroZo.FrameWork;
+
+namespace ZenroZo.PipeTools.Tests
+{
+    /// <summary>
+    /// 029's service-life analysis and design aid on the shipped sample SDE data, from the program's own start (README:
+    /// admin admin 1): the default map opened, the command picked on the 管线分析 page, its window's buttons pressed and
+    /// the map clicked as a user does.
+    /// </summary>
+    public class LifeDesignJobsTests : IDisposable
+    {
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+
+        public LifeDesignJobsTests()
+        {
+            user = new UserInput(form);
+            user.Ribbon("OpenDefaultMap");
+            user.ShowMap();
+        }
+
+        public void Dispose()
+        {
+            ProgramStart.Close(form);
+        }
+
+        /// <summary>Clicks the ribbon button of a command (these commands name no item: found by the command the button holds).</summary>
+        private void Ribbon<T>()
+        {
+            RibbonControl ribbon = (RibbonControl)typeof(MainForm).GetField("ribbon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            ribbon.Items.Cast<BarItem>().Single(i => i.Tag is T).PerformClick();
+            Application.DoEvents();
+        }
+
+        private static T Open<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().Single();
+        }
+
+        private static Control Find(Control parent, Func<Control, bool> which)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (which(c))
+                    return c;
+                Control inner = Find(c, which);
+                if (inner != null)
+                    return inner;
+            }
+            return null;
+        }
+
+        private static void Press(Control parent, string text)
+        {
+            ((IButtonControl)Find(parent, c => c.Text == text)).PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void LifeAnalysis_ColoursThePipesByTheWarningLevelOfTheirRemainingLife()
+        {
+            Ribbon<LifeAnalyse>();
+            frmLifeAnalyse window = Open<frmLifeAnalyse>();
+            Press(window, "寿命分析(&A)");
+
+            DataTable rows = (DataTable)((DataGridView)Find(window, c => c is DataGridView)).DataSource;
+            // The shipped settings: 球墨铸铁 12 years (the water pipes, built 2020-05-01), PE 8 years (the gas pipes,
+            // built 2021-06-01); levels 一级/二级/三级预警 at 24/48/72 months of remaining life.
+            Func<int, DateTime, string> level = (years, built) =>
+            {
+                DateTime now = DateTime.Now;
+                int remain = years * 12 - ((now.Year - built.Year) * 12 + now.Month - built.Month - (now.Day < built.Day ? 1 : 0));
+                return remain <= 24 ? "一级预警" : remain <= 48 ? "二级预警" : remain <= 72 ? "三级预警" : null;
+            };
+            foreach (var pipes in new[] { new { Layer = "给水管线", Count = 7, Level = level(12, new DateTime(2020, 5, 1)) },
+                                          new { Layer = "燃气管线", Count = 8, Level = level(8, new DateTime(2021, 6, 1)) } })
+            {
+                DataRow[] found = rows.Select("图层='" + pipes.Layer + "'");
+                Assert.Equal(pipes.Level == null ? 0 : pipes.Count, found.Length);
+                Assert.All(found, r => Assert.Equal(pipes.Level, r["预警等级"]));
+            }
+            // Each of them drawn on the map in its level's colour.
+            IGraphicsContainer graphics = (IGraphicsContainer)Global.MapControl.ActiveView;
+            graphics.Reset();
+            List<string> names = new List<string>();
+            for (IElement e = graphics.Next(); e != null; e = graphics.Next())
+                names.Add(((IElementProperties)e).Name);
+            Assert.Equal(rows.Rows.Count, names.Count(n => n.StartsWith("LifeAnalyse_")));
+        }
+
+        [Fact]
+        public void DesignAid_DrawsAPlannedPipeInTheEditSession_UndoAndSaveEditsTakeIt()
+        {
+            Ribbon<AssistDesignCommand>();
+            frmAssistDesign window = Open<frmAssistDesign>();
+            Press(window, "画线(&D)");
+            // Two clicks north of the mains, then Enter on the map ends the pipe.
+            user.Click(40050, 30130);
+            user.Click(40250, 30130);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(user.Map, new object[] { new KeyEventArgs(Keys.Enter) });
+            Application.DoEvents();
+
+            IFeatureClass planned = Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GHLINE_GX");
+            IQueryFilter current = new QueryFilterClass();
+            current.WhereClause = "ENDTIME='99999999999999' AND 管径='300' AND PIPETYPE='JSLINE_GX'";
+            Assert.Equal(1, planned.FeatureCount(current));
+            Assert.Equal(3, ZenroZo.CydeTix.Common.UndoStack.Count); // two new points and the pipe, one action
+
+            // 撤消编辑 ends the pipe and its points; 保存编辑 then drops what was undone.
+            Ribbon<ZenroZo.CydeTix.UndoCommand>();
+            Assert.Equal(0, planned.FeatureCount(current));
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                Ribbon<ZenroZo.CydeTix.SaveEditsCommand>();
+                Assert.Equal(new[] { "保存编辑操作成功！" }, dialogs.Messages);
+            }
+            IQueryFilter all = new QueryFilterClass();
+            all.WhereClause = "管径='300' AND PIPETYPE='JSLINE_GX'";
+            Assert.Equal(0, planned.FeatureCount(all));
+        }
+    }
+}
