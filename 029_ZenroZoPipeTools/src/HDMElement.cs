@@ -38,6 +38,8 @@ namespace ZenroZo.PipeTools
         private double m_RoadLineY;
         public IEnvelope m_Envelope;
         public IPoint m_LeftUpPoint;
+        /// <summary>The symbol drawn for pipe i (1..) in the section, for identifying the pipe on the drawing.</summary>
+        public List<IElement>[] m_PipeElements;
         private RoadInfo m_RoadInfo;
         private PipeHDMInfo[] m_PipeInfo;
         /// <summary>
@@ -130,8 +132,10 @@ namespace ZenroZo.PipeTools
             }
 
             // The loop starts at 1, so m_PipeInfo[0] never gets a pipe symbol or a table row.
+            m_PipeElements = new List<IElement>[m_PipeInfo.Length];
             for (int i = 1; i < m_PipeInfo.Length; i++)    //绘制一根管线
             {
+                m_PipeElements[i] = new List<IElement>();
                 DrawGXLine(i, interPoint.X, interPoint.Y, m_HasPressurePipe, m_HasBasePipe);
             }
             // The hole grid is drawn last so its white cover lies over the bottom of the frame,
@@ -1528,6 +1532,7 @@ namespace ZenroZo.PipeTools
                     #endregion
 
                 }
+                m_PipeElements[i].Add(pLineELe);
 
                 //绘制井顶线
                 double x = m_CenterPoint.X - m_FrameWidth / 2;//横坐标起点

@@ -283,6 +283,11 @@ namespace ZenroZo.PipeTools
                     {
                         frmDM HDMForm = new frmDM(GroupElement, m_HDMElement.m_Envelope);
                         HDMForm.m_FormName = "横断面分析—视图浏览";
+                        // 断面上每根管线的符号对应它的要素，视图中点击管线可查看其属性
+                        HDMForm.IdentifyHash = new System.Collections.Hashtable();
+                        for (int i = 1; i < m_HDMElement.m_PipeElements.Length; i++)
+                            foreach (IElement pPipeElement in m_HDMElement.m_PipeElements[i])
+                                HDMForm.IdentifyHash[pPipeElement] = PipeFeature(pPipeHDMInfo[i]);
                         HDMForm.Show();
                     }
 
@@ -710,6 +715,30 @@ namespace ZenroZo.PipeTools
         /// section line, with one display colour per feature. Slot 0 of the result stays free,
         /// because the index g passed to DataDis starts at 1.
         /// </summary>
+        /// <summary>The pipes DoPipe found (its result is ordered along the section line, not as these).</summary>
+        private List<IFeature> m_PipeFeatures;
+
+        /// <summary>The found pipe a section entry shows: of the entry's layer, the nearest to where it crosses the line.</summary>
+        private IFeature PipeFeature(PipeHDMInfo pInfo)
+        {
+            IPoint pCross = new PointClass();
+            pCross.PutCoords(pInfo.x, pInfo.y);
+            IFeature pNearest = null;
+            double dNearest = double.MaxValue;
+            foreach (IFeature pFeature in m_PipeFeatures)
+            {
+                if ((pFeature.Class as IDataset).BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "") != pInfo.LayerName)
+                    continue;
+                double d = (pFeature.Shape as IProximityOperator).ReturnDistance(pCross);
+                if (d < dNearest)
+                {
+                    dNearest = d;
+                    pNearest = pFeature;
+                }
+            }
+            return pNearest;
+        }
+
         private PipeHDMInfo[] DoPipe(IFeature pRoadFeature, IPolyline pHDMLine, RoadInfo pRoadInfo)
         {
             //管线
@@ -728,6 +757,7 @@ namespace ZenroZo.PipeTools
             pSF.WhereClause = Global.CurVersionWhereClause;
 
             List<IFeature> ls = new List<IFeature>();
+            m_PipeFeatures = ls;
             ESRI.ArcGIS.esriSystem.UID uid = new ESRI.ArcGIS.esriSystem.UIDClass();
             uid.Value = "{40A9E885-5533-11d0-98BE-00805F7CED21}";
             IEnumLayer pEnumLayer = clMapControl.Map.get_Layers(uid, true);

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -129,6 +131,32 @@ namespace ZenroZo.PipeTools.Tests
             IQueryFilter all = new QueryFilterClass();
             all.WhereClause = "管径='300' AND PIPETYPE='JSLINE_GX'";
             Assert.Equal(0, planned.FeatureCount(all));
+        }
+    
+
+        [Fact]
+        public void SectionView_IdentifiesThePipeClickedOn()
+        {
+            // 横断面分析 (视图) across 解放路 and its two mains.
+            user.Ribbon("HDMToolNew");
+            user.Click(40150, 30050);
+            user.Click(40150, 30150);
+            frmDM view = Open<frmDM>();
+            AxMapControl viewMap = (AxMapControl)Find(view, c => c is AxMapControl);
+            Assert.Equal("PipeIdentifyTool", viewMap.CurrentTool.GetType().Name);
+
+            // A click on the ring of the larger pipe symbol (DN300 water beside DN160 gas) shows the water pipe J2-J3.
+            IElement symbol = view.IdentifyHash.Keys.Cast<IElement>().OrderBy(e => e.Geometry.Envelope.Width).Last();
+            IPoint p = ((IPolyline)symbol.Geometry).FromPoint;
+            int x, y;
+            viewMap.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(p, out x, out y);
+            viewMap.CurrentTool.OnMouseDown(1, 0, x, y);
+            Form shown = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "PipeIdentifyForm");
+            Assert.True(shown.Visible);
+            ListView fields = (ListView)Find(shown, c => c is ListView);
+            Func<string, string> value = name => fields.Items.Cast<ListViewItem>().Single(i => i.Text == name).SubItems[1].Text;
+            Assert.Equal("J2", value("起点点号"));
+            Assert.Equal("J3", value("终点点号"));
         }
     }
 }

@@ -51,3 +51,7 @@ INSERT INTO fieldlist VALUES ('GHLINE', '1', 'PIPETYPE', '管线类型', '管线
 INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '直埋', '直埋');
 INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '管沟', '管沟');
 INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '顶管', '顶管');
+
+-- 横断面分析 reads the road's name and cross-section (道路断面结构, sde/029_Planning.sql) by their standard names.
+INSERT INTO fieldlist VALUES ('ROAD', '2', 'ROADNAME', '道路名称', '道路名称');
+INSERT INTO fieldlist VALUES ('ROAD', '2', '道路断面结构', '道路断面结构', '道路断面结构');

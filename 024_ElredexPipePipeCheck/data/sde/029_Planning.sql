@@ -8,3 +8,8 @@ CREATE VIEW "GHLINE_GX" AS SELECT * FROM "SDE.GHLINE_GX";
 CREATE TABLE "SDE.GHPOINT_GX" (OBJECTID INTEGER PRIMARY KEY, SHAPE BLOB, 物探点号 TEXT(20), STARTTIME TEXT(14), ENDTIME TEXT(14));
 INSERT INTO GDB_GeomColumns VALUES ('SDE.GHPOINT_GX', 'SHAPE', 1, 0);
 CREATE VIEW "GHPOINT_GX" AS SELECT * FROM "SDE.GHPOINT_GX";
+
+-- 横断面分析 (HDMToolNew) draws a road's cross-section from its 道路断面结构 (lanes left to right: p 人行道, b 非机动车道,
+-- a 机动车道, g 绿化带, each with its width in metres): both sample roads are 30 m wide.
+ALTER TABLE "SDE.ROAD" ADD COLUMN 道路断面结构 TEXT(50);
+UPDATE "SDE.ROAD" SET 道路断面结构 = 'p4b3a8a8b3p4';
