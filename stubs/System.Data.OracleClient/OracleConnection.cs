@@ -9,8 +9,9 @@
 // A data source with no such setting is refused as Oracle refuses an unknown service name (ORA-12154).
 // "user id" and "password" are kept in the connection string as given; SQLite has no accounts to check them against.
 // Other owners' schemas in the same instance (as SDE's feature class tables, SDE.JSLINE_GX): appSettings key
-// "OracleSchema.<owner>" names an SQLite file that every connection attaches (when it exists) under the owner's name, e.g.
-//     <add key="OracleSchema.SDE" value="sde/PipeSDE.db" />
+// "OracleSchema.<data source>.<owner>" names an SQLite file that a connection to that data source attaches (when it
+// exists) under the owner's name, e.g.
+//     <add key="OracleSchema.PIPECHECK.SDE" value="sde/PipeSDE.db" />
 using System.Configuration;
 using System.Data.Common;
 using System.IO;
@@ -90,13 +91,14 @@ namespace System.Data.OracleClient
                 }
                 foreach (string k in ConfigurationManager.AppSettings.AllKeys)
                 {
-                    if (!k.StartsWith("OracleSchema.", StringComparison.OrdinalIgnoreCase)) continue;
+                    string prefix = "OracleSchema." + dataSource.Trim() + ".";
+                    if (!k.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)) continue;
                     string file = ConfigurationManager.AppSettings[k].Replace('\\', Path.DirectorySeparatorChar);
                     file = Path.IsPathRooted(file) ? file : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
                     if (!File.Exists(file)) continue;
                     using (SqliteCommand attach = conn.CreateCommand())
                     {
-                        attach.CommandText = "attach database @file as \"" + k.Substring("OracleSchema.".Length).Replace("\"", "\"\"") + "\"";
+                        attach.CommandText = "attach database @file as \"" + k.Substring(prefix.Length).Replace("\"", "\"\"") + "\"";
                         attach.Parameters.Add(new SqliteParameter("@file", file));
                         attach.ExecuteNonQuery();
                     }

@@ -46,6 +46,7 @@ internal static class ProgramStart
                 throw new InvalidOperationException("The SDE geodatabase " + ConfigurationManager.AppSettings[key] + " is missing: the build makes it from data/sde.");
         ToolbarStyle style = (ToolbarStyle)EnumHelper.GetValueByName(typeof(ToolbarStyle), ConfigurationManager.AppSettings["ToolbarStyle"]);
         ToolbarFactories.CreateFactory(style);
+        ForgetSystemTables();
         MainForm form = new MainForm();
         if (args.Length > 0)
         {
@@ -69,6 +70,15 @@ internal static class ProgramStart
         foreach (string e in new[] { "OnTabPageIndexChanged", "OnTabPageIndexChangedDown" })
             typeof(SystemHandler).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SystemHandler.Instance, null);
         GlobalBusinessHandler.Instance.CurrentPerson = null;
+        ForgetSystemTables();
         form.Dispose();
+    }
+
+    // A new process has read no system tables yet: the layer, field and index lists that 015's Chi2EngConversion keeps
+    // once read (from this start's database or another test's) go.
+    private static void ForgetSystemTables()
+    {
+        foreach (FieldInfo table in typeof(ZenroZo.Utility.Chi2EngConversion).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+            table.SetValue(ZenroZo.Utility.Chi2EngConversion.GetInstance, null);
     }
 }

@@ -1,0 +1,54 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AxGaltaVia;
+using Elredex.Pipe.PipeCheck;
+using Xunit;
+
+namespace ZenroZo.Pipe3D.Tests
+{
+    /// <summary>
+    /// 003's 3D scene on the shipped sample SDE data, from the program's own start (README: admin admin 1): the default
+    /// map opened, the tool picked on the ribbon and dragged over the map as a user does.
+    /// </summary>
+    public class SdeSampleJobsTests : IDisposable
+    {
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+
+        public SdeSampleJobsTests()
+        {
+            user = new UserInput(form);
+        }
+
+        public void Dispose()
+        {
+            foreach (frmPipeScene2 scene in Application.OpenForms.OfType<frmPipeScene2>().ToArray())
+                scene.Close();
+            ProgramStart.Close(form);
+        }
+
+        [Fact]
+        public void Scene_ShowsTheSamplePipesInTheDraggedArea()
+        {
+            user.Ribbon("OpenDefaultMap");
+            user.ShowMap();
+            user.Ribbon("SceneAnanlyse3DTool");
+
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                user.Drag(40000, 30400, 40400, 30000);
+                Assert.Empty(dialogs.Messages);
+            }
+
+            frmPipeScene2 shown = Application.OpenForms.OfType<frmPipeScene2>().Single();
+            AxDCIScene scene = (AxDCIScene)typeof(frmPipeScene2).GetField("axDCIScene1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(shown);
+            // Every pipe of the sample, each joined to the points its end numbers name, in its kind's colour.
+            SceneElement[] pipes = scene.Elements.Where(e => e.Kind == "Line").ToArray();
+            Assert.Equal(7, pipes.Count(p => p.LayerName == "给水管线" && p.PointLayerName == "JSPOINT_GX"));
+            Assert.Equal(8, pipes.Count(p => p.LayerName == "燃气管线" && p.PointLayerName == "RQPOINT_GX"));
+            Assert.Contains(pipes, p => p.LayerName == "燃气管线" && p.StartPointID == "Q9" && p.EndPointID == "Q10" && p.Color.SequenceEqual(new float[] { 255, 0, 255 }));
+        }
+    }
+}
