@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using DevExpress.XtraBars.Ribbon;
 using ESRI.ArcGIS.Carto;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
@@ -17,16 +16,16 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
     public class SdeSampleJobsTests : IDisposable
     {
         private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+
+        public SdeSampleJobsTests()
+        {
+            user = new UserInput(form);
+        }
 
         public void Dispose()
         {
             ProgramStart.Close(form);
-        }
-
-        private void Click(string item)
-        {
-            ((RibbonControl)typeof(MainForm).GetField("ribbon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Items[item].PerformClick();
-            Application.DoEvents();
         }
 
         private static System.Collections.Generic.IEnumerable<string> Texts(TreeNodeCollection nodes)
@@ -37,7 +36,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         [Fact]
         public void OpenDefaultMap_ShowsTheSamplePipeLayers()
         {
-            Click("OpenDefaultMap");
+            user.Ribbon("打开默认地图");
 
             IMap map = Global.MapControl.Map;
             IFeatureLayer[] layers = Enumerable.Range(0, map.LayerCount).Select(i => (IFeatureLayer)map.get_Layer(i)).ToArray();
@@ -62,7 +61,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 editions = Texts(tree.Nodes).ToArray();
                 f.Close();
             }))
-                Click("DataVersionManagementCommand");
+                user.Ribbon("数据版本管理");
 
             Assert.Equal(new[] { "地下管线", "基础地理" }, subDatabases);
             // The sample's edition, its two projects and the times their data came in.

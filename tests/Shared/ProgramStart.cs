@@ -27,7 +27,7 @@ internal static class ProgramStart
     {
         string bin = AppDomain.CurrentDomain.BaseDirectory;
         if (Path.GetFullPath(bin).TrimEnd('/') == Path.GetFullPath(Application.StartupPath).TrimEnd('/')) return;
-        List<string> names = new List<string> { "sysdata", "Config", "oracle", "sde", "Project" };
+        List<string> names = new List<string> { "sysdata", "Config", "oracle", "sde", "Project", "todwg" };
         XmlDocument ribbon = new XmlDocument();
         ribbon.Load(Path.Combine(bin, ConfigurationManager.AppSettings["RibbonMainFormUIConfig"].Replace('\\', '/')));
         foreach (XmlAttribute plugin in ribbon.SelectNodes("//@路径"))
@@ -73,6 +73,8 @@ internal static class ProgramStart
         GlobalBusinessHandler.Instance.IsAdministrator = false;
         ForgetSystemTables();
         form.Dispose();
+        // The window is gone with its process: the framework's pointer to it goes too (forms owned by it would fail).
+        ZenroZo.FrameWork.Global.SysMainFrm = null;
     }
 
     // A new process has read no system tables yet: the layer, field and index lists that 015's Chi2EngConversion keeps

@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraTab;
 using ESRI.ArcGIS.Controls;
@@ -9,7 +11,7 @@ using Elredex.Pipe.PipeCheck;
 
 // Shared by the test projects that link it (with tests/Shared/ProgramStart.cs): a user's input to a started program.
 /// <summary>
-/// What a user does in the started main window: clicks a ribbon item (by its 名称 in the ribbon XML), shows the map
+/// What a user does in the started main window: clicks a ribbon item (by the caption it shows), shows the map
 /// tab, and presses, drags or clicks the mouse on the map at map coordinates (the events go to the map control as
 /// the mouse's do, so the current tool gets them and whatever it tracks sees them).
 /// </summary>
@@ -33,9 +35,10 @@ internal sealed class UserInput
         get { return Field<AxMapControl>("axMapControl1"); }
     }
 
-    public void Ribbon(string item)
+    /// <summary>Clicks the ribbon item that shows this caption (its 标题 in the ribbon XML).</summary>
+    public void Ribbon(string caption)
     {
-        Field<RibbonControl>("ribbon").Items[item].PerformClick();
+        Field<RibbonControl>("ribbon").Items.Cast<BarItem>().Single(i => i.Caption == caption).PerformClick();
         Application.DoEvents();
     }
 

@@ -40,9 +40,9 @@ namespace ZenroZo.AlveZa.Tests
         [Fact]
         public void RectangleQuery_ListsThePipesInsideTheRectangle()
         {
-            user.Ribbon("OpenDefaultMap");
+            user.Ribbon("打开默认地图");
             user.ShowMap();
-            user.Ribbon("PipeLineRect2");
+            user.Ribbon("矩形查询");
 
             // Round 解放路's first joints J2/Q2 (x 40100): the water lines J1-J2 (twice), J2-J3 and the gas lines Q1-Q2, Q2-Q3.
             user.Drag(40060, 30140, 40140, 30060);

@@ -32,9 +32,9 @@ namespace ZenroZo.Pipe3D.Tests
         [Fact]
         public void Scene_ShowsTheSamplePipesInTheDraggedArea()
         {
-            user.Ribbon("OpenDefaultMap");
+            user.Ribbon("打开默认地图");
             user.ShowMap();
-            user.Ribbon("SceneAnanlyse3DTool");
+            user.Ribbon("三维场景分析");
 
             using (Dialogs dialogs = new Dialogs(null))
             {

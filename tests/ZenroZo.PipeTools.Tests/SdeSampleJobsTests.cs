@@ -27,9 +27,9 @@ namespace ZenroZo.PipeTools.Tests
         [Fact]
         public void HorizontalClearance_OfTheWaterAndGasMainsSideBySide()
         {
-            user.Ribbon("OpenDefaultMap");
+            user.Ribbon("打开默认地图");
             user.ShowMap();
-            user.Ribbon("SPJJTool");
+            user.Ribbon("水平净距分析");
             // The tool takes the first pipe within 4 pixels of a click: the water main J1-J2 (y 30098) is clicked on,
             // the gas main Q1-Q2 (y 30102, 4 m north) on its far side, out of the water main's reach.
             double reach = user.Map.ActiveView.ScreenDisplay.DisplayTransformation.FromPoints(4);

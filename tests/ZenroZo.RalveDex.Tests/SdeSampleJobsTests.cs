@@ -27,9 +27,9 @@ namespace ZenroZo.RalveDex.Tests
         [Fact]
         public void PointClip_ClipsTheMapToTheClickedSheet()
         {
-            user.Ribbon("OpenDefaultMap");
+            user.Ribbon("打开默认地图");
             user.ShowMap();
-            user.Ribbon("PointTool");
+            user.Ribbon("点调图");
 
             user.Click(40100, 30050);
 
