@@ -46,7 +46,8 @@ namespace AlsaRel.Tests
         private void Click(string item)
         {
             RibbonControl ribbon = (RibbonControl)typeof(MainForm).GetField("ribbon", Any).GetValue(form);
-            ribbon.Items[item].PerformClick();
+            // The item a user sees: its caption (标题).
+            ribbon.Items.Cast<BarItem>().First(i => i.Caption == item).PerformClick();
             Application.DoEvents();
         }
 
