@@ -16,10 +16,11 @@ using ZenroZo.Utility;
 namespace ZenroZo.RalveDex.Tests
 {
     /// <summary>
-    /// The 地图工程 page's project and map-service screens from the program's start (ProgramStart, admin): 新建工程,
+    /// The 地图工程 page's project, block-clip and map-service screens from the program's start (ProgramStart, admin): 新建工程,
     /// 保存工程 and 工程管理 (ProjectForm, ManageProjectForm), 添加WMS服务 / 添加ArcGIS服务 (AddNewMapServerForm,
     /// MapServicesClass.TestAGS) and 加载地图服务, which reads the service added. Services are files on this machine
-    /// (a WMS capabilities document, an ArcGIS Server services directory). What a test adds it takes away again.
+    /// (a WMS capabilities document, an ArcGIS Server services directory); 街坊调图 (FrmJFlist) on the sample's blocks.
+    /// What a test adds it takes away again.
     /// </summary>
     public class ProjectAndServiceJobsTests : IDisposable
     {
@@ -111,6 +112,25 @@ namespace ZenroZo.RalveDex.Tests
             {
                 foreach (string f in Directory.GetFiles(folder, project + ".*")) File.Delete(f);
             }
+        }
+
+        [Fact]
+        public void BlockClip_ClipsTheMapToTheBlocksPicked()
+        {
+            Click("打开默认地图");
+            string[] offered = null;
+            using (new Dialogs(null, Once("FrmJFlist", f =>
+            {
+                CheckedListBox list = f.Controls.OfType<CheckedListBox>().Single();
+                offered = list.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                list.SetItemChecked(0, true);
+                list.SetItemChecked(1, true);
+                f.Controls.OfType<Button>().Single().PerformClick();
+            })))
+                Click("街坊调图");
+            Assert.Equal(new[] { "1", "2" , "3", "4" }, offered);
+            // Blocks 1 and 2, south of 解放路: 190 x 90 m each.
+            Assert.Equal(2 * 190 * 90, ((ESRI.ArcGIS.Geometry.IArea)Global.MapControl.Map.ClipGeometry).Area, 6);
         }
 
         private Action<Form> ServiceForm(string alias, string name, string url)
