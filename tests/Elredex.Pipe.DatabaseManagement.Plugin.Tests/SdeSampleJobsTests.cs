@@ -41,7 +41,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
 
             IMap map = Global.MapControl.Map;
             IFeatureLayer[] layers = Enumerable.Range(0, map.LayerCount).Select(i => (IFeatureLayer)map.get_Layer(i)).ToArray();
-            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "单位", "道路", "工程范围", "图幅结合表", "BOUA" }, layers.Select(l => l.Name).ToArray());
+            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "单位", "道路", "工程范围", "街坊区域", "图幅结合表", "BOUA" }, layers.Select(l => l.Name).ToArray());
             Assert.All(layers, l => Assert.Equal("SDE Feature Class", l.DataSourceType));
             // The pipes in force: 7 water lines (one entered twice), 8 gas lines.
             Assert.Equal(7, layers[2].FeatureClass.FeatureCount(null));
