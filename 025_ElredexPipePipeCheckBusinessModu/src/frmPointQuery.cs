@@ -41,8 +41,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 // Matching is a case-sensitive substring match, so "12" also finds "A120". A null
                 // survey number throws here.
                 var pResult = from order in pTable.AsEnumerable() where order.Field<string>("物探点号").Contains(pBH) select order;
+                // Mono has no LinqDataView (AsDataView throws PlatformNotSupportedException): the matches are counted as rows.
 
-                if (pResult.AsDataView().Count == 0)
+                if (!pResult.Any())
                 {
                     MessageBoxUtils.ShowInfoMessageOK("未找到对应编号的管点数据.");
                 }

@@ -21,7 +21,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
     /// The jobs of part 025 on the sample survey database (bin/sample/Survey.mdb, made by the build from
     /// 024_ElredexPipePipeCheck/data/sample/Survey.sql) and the system database bin/sysdata/CheckSystem.mdb.
     /// Planted faults: point J3 without 特征; point number J2 twice; line J2-J3 of material 木头; line J3-J4
-    /// 200 m long; line J2-J1 repeating J1-J2; line J3-J4 without 管径 (its rule is switched off).
+    /// 200 m long; line J2-J1 repeating J1-J2; line J3-J4 without 管径 (its rule is switched off); line J1-J2 starting
+    /// 0.3 m deep (rule 7, A07: 0.5-3).
     /// </summary>
     public class SurveyJobsTests
     {
@@ -119,6 +120,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
                 "3|J2|J3|2|木头  非法;",
                 "4|J2|J1|2|可能存在重复管线段",
                 "5|J3|J4|2|200  大于限定值",
+                "7|J1|J2|2|0.3  超出范围",
             }.OrderBy(s => s, StringComparer.Ordinal), found);
         }
 
@@ -139,25 +141,6 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
                 "JSPOINT|地面高程|字段类型错误",
                 "TEMP||表多余",
             }.OrderBy(s => s, StringComparer.Ordinal), found);
-        }
-
-        [Fact]
-        public void Statistics_CountsPointsAndLineLengths()
-        {
-            SystemDB sys = OpenSystemDB();
-            PipeCatalogColl catalogs;
-            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
-            frmStatis form = new frmStatis("", "");
-            form.Init(catalogs, db.Connection);
-            form.Show();
-
-            Find<Button>(form, "simpleButton1").PerformClick();
-
-            string lengths = Find<RichTextBox>(form, "txtStat").Text;
-            string counts = Find<RichTextBox>(form, "txtStat2").Text;
-            form.Close();
-            Assert.Contains("给水".PadRight(25) + "290", lengths);
-            Assert.Contains("给水".PadRight(25) + "5", counts);
         }
 
         [Fact]

@@ -322,14 +322,14 @@ namespace Elredex.Pipe.PipeCheck.Tests
             ClickRibbon("PropertyCheckCommand");
             CheckTab(2);
             GridView lines = F<GridView>("gridViewLine");
-            Assert.Equal(3, lines.RowCount);
+            Assert.Equal(4, lines.RowCount);
             lines.FocusedRowHandle = 0;
 
             Call("menuItemDelRecord_Click");
 
-            Assert.Equal(2, lines.RowCount);
+            Assert.Equal(3, lines.RowCount);
             using (OleDbCommand cmd = new OleDbCommand("select count(*) from 检查结果表 where 成果类型='2'", SystemHandler.Instance.SysDB.Connection))
-                Assert.Equal(2, Convert.ToInt32(cmd.ExecuteScalar()));
+                Assert.Equal(3, Convert.ToInt32(cmd.ExecuteScalar()));
         }
 
         [Fact]
@@ -413,6 +413,64 @@ namespace Elredex.Pipe.PipeCheck.Tests
             ESRI.ArcGIS.Geometry.IEnvelope extent = ZenroZo.FrameWork.Global.MapControl.Extent;
             Assert.Equal(1060, (extent.XMin + extent.XMax) / 2, 3);
             Assert.Equal(1000, (extent.YMin + extent.YMax) / 2, 3);
+        }
+
+        private T Opened<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().Single();
+        }
+
+        private static T Child<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void PipeStatistics_CountsLineLengthsAndPoints()
+        {
+            OpenSurvey();
+            ClickRibbon("PipeStatisCommand");
+            frmStatis statis = Opened<frmStatis>();
+
+            Child<Button>(statis, "simpleButton1").PerformClick();
+
+            string lengths = Child<RichTextBox>(statis, "txtStat").Text, counts = Child<RichTextBox>(statis, "txtStat2").Text;
+            statis.Close();
+            Assert.Contains("给水".PadRight(25) + "290", lengths);
+            Assert.Contains("给水".PadRight(25) + "5", counts);
+        }
+
+        [Fact]
+        public void PointQuery_FindsTheBrowsedPointsOfANumber()
+        {
+            OpenSurvey();
+            SelectCatalog();
+            Call("menuItemPoint_Click");
+            ClickRibbon("PointQueryCommand");
+            frmPointQuery query = Opened<frmPointQuery>();
+
+            Child<Control>(query, "txtBH").Text = "J2";
+            Child<Button>(query, "btnQuery").PerformClick();
+
+            Assert.Equal(2, ((DataTable)Child<GridControl>(query, "gridControl1").DataSource).Rows.Count);
+            query.Close();
+        }
+
+        [Fact]
+        public void SameCheck_ListsAPointAndItsLines()
+        {
+            OpenSurvey();
+            ClickRibbon("SameCheckCommand");
+            frmSameCheck same = Opened<frmSameCheck>();
+
+            Child<Control>(same, "textEdit1").Text = "J3";
+            Child<Button>(same, "simpleButton1").PerformClick();
+
+            Assert.Single(((DataTable)Child<GridControl>(same, "gridMain").DataSource).Rows);
+            GridControl lines = Child<GridControl>(same, "gridDetail");
+            Assert.Equal("JSLINE(J3)", same.Text);
+            Assert.Equal(2, ((DataSet)lines.DataSource).Tables[lines.DataMember].Rows.Count);
+            same.Close();
         }
 
         [Fact]

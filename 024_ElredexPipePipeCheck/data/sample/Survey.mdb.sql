@@ -3,7 +3,8 @@
 -- (sysdata/点线表标准模版.mdb.sql) find them:
 --   attributes: point J3 has no 特征 (rule 1); point number J2 occurs twice (rule 2); line J2-J3 is of
 --     material 木头, not in 材质代码表 (rule 3); line J2-J1 repeats J1-J2 (rule 4); line J3-J4 is 200 m long
---     (rule 5, limit 100); line J3-J4 has no 管径, whose rule 6 is switched off (so it is not listed).
+--     (rule 5, limit 100); line J3-J4 has no 管径, whose rule 6 is switched off (so it is not listed); line
+--     J1-J2 starts 0.3 m deep, outside 0.5-3 (rule 7).
 --   structure: JSPOINT lacks 备注 and has 地面高程 as INTEGER (template: DOUBLE); JSLINE has an extra field
 --     临时; table TEMP is not in the template.
 -- Point numbers: lines name their ends by the survey point number 物探点号 (起始点号/终止点号), the field that the
@@ -17,7 +18,7 @@ INSERT INTO JSPOINT VALUES ('J4', 'J4', '直通', 1060, 1200, 10);
 INSERT INTO JSPOINT VALUES ('J2', 'J2', '直通', 1030, 1010, 10);
 
 CREATE TABLE JSLINE (起始点号 TEXT(20), 终止点号 TEXT(20), 材质 TEXT(20), 管径 TEXT(20), 起点埋深 DOUBLE, 终点埋深 DOUBLE, 临时 TEXT(20));
-INSERT INTO JSLINE VALUES ('J1', 'J2', '铸铁', '200', 1.2, 1.2, '');
+INSERT INTO JSLINE VALUES ('J1', 'J2', '铸铁', '200', 0.3, 1.2, '');
 INSERT INTO JSLINE VALUES ('J2', 'J3', '木头', '200', 1.2, 1.2, '');
 INSERT INTO JSLINE VALUES ('J3', 'J4', '铸铁', '', 1.2, 1.2, '');
 INSERT INTO JSLINE VALUES ('J2', 'J1', '铸铁', '200', 1.2, 1.2, '');

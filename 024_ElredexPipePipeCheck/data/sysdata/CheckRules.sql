@@ -9,6 +9,7 @@ INSERT INTO CheckRuleTest VALUES (3, 'JS', '材质', 'A06', '材质代码表', '
 INSERT INTO CheckRuleTest VALUES (4, 'JS', '', 'B01', '', '2', 'True', '管线段不重复', '', '', 1);
 INSERT INTO CheckRuleTest VALUES (5, 'JS', '', 'B07', '100', '2', 'True', '管线段长度不大于100米', '', '', 1);
 INSERT INTO CheckRuleTest VALUES (6, 'JS', '管径', 'A09', '', '2', 'False', '管径不能为空（停用）', '', '', 1);
+INSERT INTO CheckRuleTest VALUES (7, 'JS', '起点埋深', 'A07', '0.5-3', '2', 'True', '管线起点埋深在0.5-3米之间', '', '', 1);
 
 -- Code table named by rule 3's 规则参数 (CheckInCodeTable reads its 名称 column).
 CREATE TABLE IF NOT EXISTS 材质代码表 (名称 TEXT);
