@@ -204,7 +204,7 @@ namespace PelvaLix
                 IPoint pt = pFeature.Shape as IPoint;
                 m_pMapControl.Map.ClearSelection();
                 m_pMapControl.Map.SelectFeature(pTempLayer, pFeature);
-                Global.FlashPoint(pt, 20);
+                Global.FlashPoint(pt, 20, true);
             }
         }
 
@@ -212,7 +212,7 @@ namespace PelvaLix
         {
             // checkEdit1 acts as a select-all switch for the groups currently listed.
             for (int i = 0; i < checkedListBox_XH.Items.Count; i++)
-                checkedListBox_XH.Items[i].CheckState = checkEdit1.CheckState;
+                checkedListBox_XH.SetItemCheckState(i, checkEdit1.CheckState);
         }
 
         /// <summary>

@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DCIWindows;
+using Elredex.Pipe.PipeCheck;
+using PelvaLix;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PelvaLix.Tests
+{
+    /// <summary>
+    /// 007's jobs on the sample SDE data, from the program's own start (README: admin admin 1), its commands clicked
+    /// on the ribbon that the framework built from the XML.
+    /// </summary>
+    public class PelvaLixJobsTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+
+        public PelvaLixJobsTests()
+        {
+            user = new UserInput(form);
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+                f.Close();
+            ProgramStart.Close(form);
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        private static void Call(object o, string name)
+        {
+            o.GetType().GetMethod(name, Any).Invoke(o, new object[] { o, EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void SamePointCheck_InAProjectArea_ListsThePointEnteredTwice()
+        {
+            user.Ribbon("OpenDefaultMap");
+            user.Ribbon("SamePointCheckCommand");
+            frmEdgeCheck1 check = Application.OpenForms.OfType<frmEdgeCheck1>().Single();
+
+            // 工程范围: the project GC2020-001 picked by its number.
+            Call(check, "simpleButton_Project_Click");
+            Form_XMQuery picker = Application.OpenForms.OfType<Form_XMQuery>().Single();
+            Field<DevExpress.XtraEditors.TextEdit>(picker, "textEdit_Query").Text = "GC2020-001";
+            ListView found = Field<ListView>(picker, "listView_QueryResult");
+            found.Items[0].Selected = true;
+            found.Items[0].Focused = true;
+            Call(picker, "simpleButton_Apply_Click");
+
+            // The water point J4 entered twice (OBJECTID 4 and 8), neither of them the end of no line.
+            Assert.Equal("给水管点", Field<ListBox>(check, "listBox_Layer").Items.Cast<object>().Single().ToString());
+            Assert.Equal("范围1", Field<CheckedListBox>(check, "checkedListBox_XH").Items.Cast<object>().Single().ToString());
+            ListView points = Field<ListView>(check, "lstvValveList");
+            Assert.Equal(new[] { "J4/是/4", "J4/是/8" }, points.Items.Cast<ListViewItem>()
+                .Select(i => i.SubItems[1].Text + "/" + i.SubItems[2].Text + "/" + i.SubItems[5].Text).OrderBy(s => s).ToArray());
+        }
+    }
+}
