@@ -11,7 +11,7 @@ using Elredex.Pipe.PipeCheck;
 
 // Shared by the test projects that link it (with tests/Shared/ProgramStart.cs): a user's input to a started program.
 /// <summary>
-/// What a user does in the started main window: clicks a ribbon item (by the caption it shows), shows the map
+/// What a user does in the started main window: clicks a ribbon item (by the caption it shows, or its name), shows the map
 /// tab, and presses, drags or clicks the mouse on the map at map coordinates (the events go to the map control as
 /// the mouse's do, so the current tool gets them and whatever it tracks sees them).
 /// </summary>
@@ -38,7 +38,8 @@ internal sealed class UserInput
     /// <summary>Clicks the ribbon item that shows this caption (its 标题 in the ribbon XML).</summary>
     public void Ribbon(string caption)
     {
-        Field<RibbonControl>("ribbon").Items.Cast<BarItem>().Single(i => i.Caption == caption).PerformClick();
+        var items = Field<RibbonControl>("ribbon").Items.Cast<BarItem>().ToList();
+        (items.FirstOrDefault(i => i.Caption == caption) ?? items.Single(i => i.Name == caption)).PerformClick();
         Application.DoEvents();
     }
 
