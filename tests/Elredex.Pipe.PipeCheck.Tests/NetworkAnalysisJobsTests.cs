@@ -46,10 +46,9 @@ namespace Elredex.Pipe.PipeCheck.Tests
             return Application.OpenForms.Cast<Form>().Last(f => f.Name == name);
         }
 
-        [Fact]
-        public void AShortestPathOnTheWaterNetworkFollowsThePipes()
+        /// <summary>网络初始化 with the water lines checked, then 管网分析: its window.</summary>
+        private Form OpenWaterNetworkAnalysis()
         {
-            // 网络初始化 with the water lines checked.
             using (new Dialogs(null, f =>
             {
                 CheckedListBox layers = Find<CheckedListBox>(f, "checkedListBoxControl1");
@@ -58,7 +57,13 @@ namespace Elredex.Pipe.PipeCheck.Tests
             }))
                 ClickRibbon("InitNetCommand");
             ClickRibbon("PathAnalyseTool");
-            Form analyse = Shown("frmPathAnalyse");
+            return Shown("frmPathAnalyse");
+        }
+
+        [Fact]
+        public void AShortestPathOnTheWaterNetworkFollowsThePipes()
+        {
+            Form analyse = OpenWaterNetworkAnalysis();
             // The start and end as a pick on the map fills them: the picked points' 物探点号.
             Find<TextBox>(analyse, "txtStartPoint").Text = "J1";
             Find<TextBox>(analyse, "txtEndPoint").Text = "J7";
@@ -68,6 +73,22 @@ namespace Elredex.Pipe.PipeCheck.Tests
             // Along the main from J1 to the tee J3, then up the branch to J7.
             Assert.Equal(new[] { "J7", "J6", "J3", "J2", "J1" },
                 Find<ListView>(analyse, "lstviewPassPoint").Items.Cast<ListViewItem>().Select(i => i.Text));
+        }
+
+        [Fact]
+        public void ABurstOnAWaterPipeListsTheValvesToClose()
+        {
+            Form analyse = OpenWaterNetworkAnalysis();
+            // The 爆管分析 page (it reads admin's valve codes, Pipe_NetSet), and the burst pipe J3-J4 as its pick fills it.
+            DevExpress.XtraTab.XtraTabControl pages = Find<DevExpress.XtraTab.XtraTabControl>(analyse, "xtraTabControl1");
+            pages.SelectedTabPage = pages.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "爆管分析");
+            Find<TextBox>(analyse, "txtEventID").Text = "J3/J4";
+            Find<Button>(analyse, "simpleButton_AnalyseEvent").PerformClick();
+            Application.DoEvents();
+
+            // The valves at J2 and J4 shut the pipe off (the branch beyond J3 has none).
+            Assert.Equal(new[] { "J2 阀门", "J4 阀门" }, Find<ListView>(analyse, "lstvValveList").Items.Cast<ListViewItem>()
+                .Select(i => i.Text + " " + i.SubItems[1].Text).OrderBy(t => t));
         }
 
         [Fact]
