@@ -34,8 +34,23 @@ namespace ZenroZo.DataExp.Tests
         private readonly string dir = Path.Combine(Path.GetTempPath(), "dataexp" + Guid.NewGuid().ToString("N"));
         private IFeatureWorkspace workspace;
 
+        // The shared state these tests set, kept to be put back (OutputJobsTests starts the program in the same process).
+        private readonly Dictionary<FieldInfo, object> shared = new Dictionary<FieldInfo, object>();
+
+        /// <summary>The name tables that Chi2EngConversion keeps once read, read anew from the current connection.</summary>
+        private static void ForgetNameTables()
+        {
+            foreach (FieldInfo table in typeof(Chi2EngConversion).GetFields(Any).Where(f => f.FieldType == typeof(System.Data.DataTable)))
+                table.SetValue(Chi2EngConversion.GetInstance, null);
+        }
+
         public DataExpTests()
         {
+            foreach (Type t in new[] { typeof(Global), typeof(ComClass), typeof(DbUtil) })
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Where(f => !f.IsInitOnly && !f.IsLiteral))
+                    shared[f] = f.GetValue(null);
+            // No main window: one a started program left behind is closed.
+            Global.SysMainFrm = null;
             Directory.CreateDirectory(dir);
             map.Size = new Size(200, 100);
             map.CreateControl();
@@ -48,6 +63,8 @@ namespace ZenroZo.DataExp.Tests
 
         public void Dispose()
         {
+            foreach (KeyValuePair<FieldInfo, object> f in shared) f.Key.SetValue(null, f.Value);
+            ForgetNameTables();
             map.Dispose();
             Directory.Delete(dir, true);
         }
@@ -144,6 +161,7 @@ namespace ZenroZo.DataExp.Tests
                 "create table SECURITY_LOGGER (LOGID number, USERLOG varchar(50), COMPUTERLOG varchar(100), DATELOG varchar(30), EVENTLOG varchar(255), IPLOG varchar(50))" })
                 new OracleCommand(s, con).ExecuteNonQuery();
             DbUtil.GetInstance.SetOraCon(con);
+            ForgetNameTables();
 
             IWorkspaceName name = new InMemoryWorkspaceFactoryClass().Create("", "dataexp" + Guid.NewGuid().ToString("N"), null, 0);
             workspace = (IFeatureWorkspace)((IName)name).Open();

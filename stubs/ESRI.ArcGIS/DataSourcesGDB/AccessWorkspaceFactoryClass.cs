@@ -14,5 +14,10 @@ namespace ESRI.ArcGIS.DataSourcesGDB
         internal override MemoryWorkspace NewWorkspace(string path, IPropertySet props) { return new AccessWorkspace(this, path, props); }
         // An Access database is made as a file on disk.
         internal override void MakeOnDisk(string path) { if (!File.Exists(path)) File.WriteAllBytes(path, new byte[0]); }
+        // The file of a new personal geodatabase carries the .mdb extension, added when the name lacks it.
+        public override IWorkspaceName Create(string parentDirectory, string Name, IPropertySet ConnectionProperties, int hWnd)
+        {
+            return base.Create(parentDirectory, Name.EndsWith(".mdb", System.StringComparison.OrdinalIgnoreCase) ? Name : Name + ".mdb", ConnectionProperties, hWnd);
+        }
     }
 }

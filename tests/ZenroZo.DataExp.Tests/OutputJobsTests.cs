@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.Interop;
+using Autodesk.AutoCAD.Interop.Common;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using Elredex.Pipe.PipeCheck;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geometry;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace ZenroZo.DataExp.Tests
+{
+    /// <summary>
+    /// The outputs, backups and restores of the 数据输出 page from the program's start (admin admin 1) on the sample SDE
+    /// data: the default map opened with 打开默认地图, the commands clicked on the ribbon, their forms answered as a user
+    /// answers them (a path chosen, a button clicked). The program's databases are put back afterwards.
+    /// </summary>
+    public class OutputJobsTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        // The program's folder, where it reads its databases (under dotnet test, the test host's folder, linked to bin/).
+        private static readonly string Bin = Application.StartupPath;
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "dataexpjobs" + Guid.NewGuid().ToString("N"));
+        private readonly Dictionary<string, byte[]> databases = new Dictionary<string, byte[]>();
+        private readonly MainForm form;
+
+        public OutputJobsTests()
+        {
+            Directory.CreateDirectory(dir);
+            form = ProgramStart.Start("admin", "admin", "1");
+            foreach (string db in new[] { "sde/PipeSDE.db", "oracle/PipeCheck.db" })
+                databases[db] = File.ReadAllBytes(Path.Combine(Bin, db));
+            Click("打开默认地图");
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text.StartsWith("AutoCAD")).ToArray()) f.Dispose();
+            ProgramStart.Close(form);
+            foreach (KeyValuePair<string, byte[]> db in databases) File.WriteAllBytes(Path.Combine(Bin, db.Key), db.Value);
+            Directory.Delete(dir, true);
+        }
+
+        private void Click(string caption)
+        {
+            RibbonControl ribbon = (RibbonControl)typeof(MainForm).GetField("ribbon", Any).GetValue(form);
+            ribbon.Items.Cast<BarItem>().First(i => i.Caption == caption).PerformClick();
+            Application.DoEvents();
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        private static void Call(object o, string handler)
+        {
+            o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { o, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Clicks a command whose form the user answers once with <paramref name="answer"/> (and closes); message boxes are
+        /// confirmed, a file dialog gets <paramref name="fileName"/>.
+        /// </summary>
+        private List<string> Run(string caption, Action<Form> answer, string fileName = null)
+        {
+            HashSet<Form> answered = new HashSet<Form>();
+            // Answered from the form's own message loop, so that the message boxes its buttons show are answered too.
+            Action<Form> once = f =>
+            {
+                if (!answered.Add(f)) return;
+                f.BeginInvoke((Action)(() =>
+                {
+                    answer(f);
+                    if (!f.IsDisposed && f.Visible) f.Close();
+                }));
+            };
+            using (Dialogs dialogs = new Dialogs(fileName, once))
+            {
+                Click(caption);
+                // A form the command shows modeless is answered here.
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.Modal && f.Visible && f.GetType().Namespace == "ZenroZo.DataExp").ToArray())
+                {
+                    once(f);
+                    while (!f.IsDisposed && f.Visible) Application.DoEvents();
+                }
+                return dialogs.Messages;
+            }
+        }
+
+        private static int Rows(string file, string sql)
+        {
+            DbConnectionStringBuilder b = new DbConnectionStringBuilder();
+            b["Data Source"] = file;
+            using (SqliteConnection c = new SqliteConnection(b.ConnectionString))
+            {
+                c.Open();
+                using (SqliteCommand cmd = new SqliteCommand(sql, c)) return Convert.ToInt32(cmd.ExecuteScalar());
+            }
+        }
+
+        [Fact]
+        public void GraphicBackupToFileGeodatabaseIsBroughtBackByItsRestore()
+        {
+            string gdb = Path.Combine(dir, "backup.gdb");
+            List<string> messages = Run("图形数据备份", f =>
+            {
+                Field<DevExpress.XtraEditors.ButtonEdit>(f, "buttonEditPGB").EditValue = gdb;
+                Call(f, "simpleButtonDataExtract_Click");
+            });
+            Assert.Contains("导出成功！", messages);
+            Assert.Equal(7, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SDE.JSLINE_GX\""));
+            Assert.Equal(2, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(distinct DatasetName) from GDB_FeatureDatasets"));
+
+            // The gas lines are lost from the SDE database; the restore from the backup brings them back.
+            ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.RQLINE_GX");
+            int count = gas.RowCount(null);
+            gas.DeleteSearchedRows(null);
+            messages = Run("图形数据还原(GDB)", f =>
+            {
+                f.GetType().GetField("m_GdbFileName", Any).SetValue(f, gdb);
+                Call(f, "simpleButton_Back_Click");
+            });
+            Assert.Contains("成功还原空间数据库！", messages);
+            Assert.Equal(count, gas.RowCount(null));
+            Assert.Equal(count, Rows(Path.Combine(Bin, "sde/PipeSDE.db"), "select count(*) from \"SDE.RQLINE_GX\""));
+        }
+
+        [Fact]
+        public void MdbOutputOfAProjectIsBroughtBackByTheMdbRestore()
+        {
+            string mdb = Path.Combine(dir, "GC2020-002.mdb");
+            List<string> messages = Run("MDB格式输出", f =>
+            {
+                Field<TextBox>(f, "textEdit_Query").Text = "GC2020-002";
+                ListView found = Field<ListView>(f, "listView_QueryResult");
+                found.Items[0].Selected = true;
+                found.FocusedItem = found.Items[0];
+                Call(f, "simpleButton_Apply_Click");
+            }, mdb);
+            Assert.Empty(messages);
+            // The gas project's area takes the whole gas dataset (RQ) and the water features it meets (JS), numbered.
+            Assert.True(Rows(mdb, "select count(*) from \"SDE.RQLINE_GX\"") > 0);
+            Assert.Equal(0, Rows(mdb, "select count(*) from \"SDE.RQLINE_GX\" where 唯一标识 is null"));
+
+            ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.RQLINE_GX");
+            gas.DeleteSearchedRows(null);
+            messages = Run("图形数据还原(MDB)", f =>
+            {
+                f.GetType().GetField("m_MdbFileName", Any).SetValue(f, mdb);
+                Call(f, "simpleButton_Back_Click");
+            });
+            Assert.Contains("成功还原空间数据库！", messages);
+            Assert.Equal(Rows(mdb, "select count(*) from \"SDE.RQLINE_GX\""), gas.RowCount(null));
+        }
+
+        [Fact]
+        public void ShapeOutputWritesOneShapefilePerTickedLayerInTheView()
+        {
+            Run("SHAPE格式输出", f =>
+            {
+                CheckedListBox layers = Field<CheckedListBox>(f, "checkedListLayers");
+                for (int i = 0; i < layers.Items.Count; i++) layers.SetItemChecked(i, layers.Items[i].ToString() == "给水管线");
+                Field<DevExpress.XtraEditors.ButtonEdit>(f, "buttonEditPath").Text = dir;
+                Call(f, "btnExport_Click");
+            });
+            // One shapefile named after the layer's table, upper-cased.
+            string shp = Directory.GetFiles(dir, "*.shp").Single();
+            Assert.Equal("JSLINE_GX.shp", Path.GetFileName(shp));
+            Assert.Equal(7, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(shp).Length);
+        }
+
+        [Fact]
+        public void BusinessDataBackupIsBroughtBackByItsRestore()
+        {
+            string dmp = Path.Combine(dir, "business.dmp");
+            Run("业务数据备份", f =>
+            {
+                Field<DevExpress.XtraEditors.ButtonEdit>(f, "buttonEditDmp").Text = dmp;
+                Call(f, "btnBackup_Click");
+            });
+            Assert.True(new FileInfo(dmp).Length > 0);
+
+            string oracle = Path.Combine(Bin, "oracle/PipeCheck.db");
+            int datasets = Rows(oracle, "select count(*) from DataSetList");
+            ZenroZo.Utility.DbUtil.GetInstance.ExecuteSql("delete from DataSetList");
+            Run("业务数据还原", f =>
+            {
+                Field<DevExpress.XtraEditors.ButtonEdit>(f, "buttonEditDmp").Text = dmp;
+                Call(f, "btnRestore_Click");
+            });
+            Assert.Equal(datasets, Rows(oracle, "select count(*) from DataSetList"));
+        }
+
+        /// <summary>The texts of the drawing that 调图范围输出CAD leaves open in AutoCAD, over the whole sample area.</summary>
+        private List<string> ExportWorkingArea()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text.StartsWith("AutoCAD")).ToArray()) f.Dispose();
+            Click("矩形调图");
+            AxMapControl map = ZenroZo.FrameWork.Global.axMapControl;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                Raise(map, "OnMouseMove", Mouse(map, 40410, 29990));
+                Raise(map, "OnMouseUp", Mouse(map, 40410, 29990));
+            };
+            timer.Start();
+            Raise(map, "OnMouseDown", Mouse(map, 39990, 30410));
+            timer.Dispose();
+            Assert.NotNull(map.Map.ClipGeometry);
+            List<string> messages = Run("调图范围输出CAD", f =>
+            {
+                // 确定: the button's handler, then its DialogResult.
+                Call(f, "simpleButton1_Click");
+                f.DialogResult = DialogResult.OK;
+            });
+            Form acad = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.StartsWith("AutoCAD"));
+            Assert.True(acad != null, string.Join("|", messages) + " / " + string.Join("|", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text)));
+            AcadDocument doc = Field<AcadDocuments>(acad, "m_documents").Item(0);
+            List<string> texts = new List<string>();
+            for (int i = 0; i < doc.ModelSpace.Count; i++)
+                if (doc.ModelSpace.Item(i) is AcadText) texts.Add(((AcadText)doc.ModelSpace.Item(i)).TextString.Trim());
+            return texts;
+        }
+
+        private static IEnumerable<Control> All(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control d in All(child)) yield return d;
+            }
+        }
+
+        private static MouseEventArgs Mouse(AxMapControl map, double x, double y)
+        {
+            IPoint p = new PointClass();
+            p.PutCoords(x, y);
+            int px, py;
+            map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(p, out px, out py);
+            return new MouseEventArgs(MouseButtons.Left, 1, px, py, 0);
+        }
+
+        private static void Raise(Control c, string handler, MouseEventArgs e)
+        {
+            typeof(Control).GetMethod(handler, Any).Invoke(c, new object[] { e });
+        }
+
+        [Fact]
+        public void CadLabelSettingsChangeTheLabelsOfTheWorkingAreaDrawing()
+        {
+            Assert.DoesNotContain(ExportWorkingArea(), t => t.StartsWith("DN"));
+
+            Run("管线标注设置", f =>
+            {
+                foreach (string[] pick in new[] { new[] { "测量点号层", "物探点号" }, new[] { "管线其它注记层", "管径" } })
+                {
+                    CheckedListBox fields = All(f).OfType<CheckedListBox>().First(l => l.Name == pick[0]);
+                    fields.SetItemChecked(fields.Items.IndexOf(pick[1]), true);
+                }
+                Call(f, "btnOK_Click");
+            });
+            List<string> labels = ExportWorkingArea();
+            Assert.Contains("DN 300", labels);
+            Assert.Contains("DN 160", labels);
+            Assert.Contains("J7", labels);
+        }
+    }
+}
