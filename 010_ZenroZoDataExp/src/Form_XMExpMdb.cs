@@ -276,7 +276,7 @@ namespace ZenroZo.DataExp
                     else
                         pFeature = pFeatureCursor.NextFeature();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
             catch (Exception ex)
             {

@@ -8,6 +8,10 @@
 //     <appSettings><add key="OracleDataSource.PIPECHECK" value="oracle/PipeCheck.db" /></appSettings>
 // A data source with no such setting is refused as Oracle refuses an unknown service name (ORA-12154).
 // "user id" and "password" are kept in the connection string as given; SQLite has no accounts to check them against.
+// Other owners' schemas in the same instance (as SDE's feature class tables, SDE.JSLINE_GX): appSettings key
+// "OracleSchema.<data source>.<owner>" names an SQLite file that a connection to that data source attaches (when it
+// exists) under the owner's name, e.g.
+//     <add key="OracleSchema.PIPECHECK.SDE" value="sde/PipeSDE.db" />
 using System.Configuration;
 using System.Data.Common;
 using System.IO;
@@ -84,6 +88,20 @@ namespace System.Data.OracleClient
                 {
                     check.CommandText = "select count(*) from sqlite_master";
                     check.ExecuteScalar();
+                }
+                foreach (string k in ConfigurationManager.AppSettings.AllKeys)
+                {
+                    string prefix = "OracleSchema." + dataSource.Trim() + ".";
+                    if (!k.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)) continue;
+                    string file = ConfigurationManager.AppSettings[k].Replace('\\', Path.DirectorySeparatorChar);
+                    file = Path.IsPathRooted(file) ? file : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
+                    if (!File.Exists(file)) continue;
+                    using (SqliteCommand attach = conn.CreateCommand())
+                    {
+                        attach.CommandText = "attach database @file as \"" + k.Substring(prefix.Length).Replace("\"", "\"\"") + "\"";
+                        attach.Parameters.Add(new SqliteParameter("@file", file));
+                        attach.ExecuteNonQuery();
+                    }
                 }
             }
             catch (Exception ex)

@@ -22,6 +22,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
         {
             if (props == null || user.Length > 0) return;
             object names, values;
+            if (props == null) return; // opened from its file (OpenFromFile): no connection properties, no user
             props.GetAllProperties(out names, out values);
             for (int i = 0; i < ((Array)names).Length; i++)
                 if (string.Equals(Convert.ToString(((Array)names).GetValue(i)), "USER", StringComparison.OrdinalIgnoreCase))
