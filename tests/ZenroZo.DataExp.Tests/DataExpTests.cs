@@ -42,6 +42,8 @@ namespace ZenroZo.DataExp.Tests
         {
             foreach (FieldInfo table in typeof(Chi2EngConversion).GetFields(Any).Where(f => f.FieldType == typeof(System.Data.DataTable)))
                 table.SetValue(Chi2EngConversion.GetInstance, null);
+            // So are the export rights of the user who logged in.
+            typeof(AlsaRel.AuthorityManager).GetField("m_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         public DataExpTests()

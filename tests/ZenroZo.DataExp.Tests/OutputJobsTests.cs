@@ -8,11 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
-using DevExpress.XtraBars;
-using DevExpress.XtraBars.Ribbon;
 using Elredex.Pipe.PipeCheck;
-using ESRI.ArcGIS.Controls;
-using ESRI.ArcGIS.Geometry;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -31,29 +27,38 @@ namespace ZenroZo.DataExp.Tests
         private readonly string dir = Path.Combine(Path.GetTempPath(), "dataexpjobs" + Guid.NewGuid().ToString("N"));
         private readonly Dictionary<string, byte[]> databases = new Dictionary<string, byte[]>();
         private readonly MainForm form;
+        private readonly UserInput user;
 
         public OutputJobsTests()
         {
             Directory.CreateDirectory(dir);
             form = ProgramStart.Start("admin", "admin", "1");
+            user = new UserInput(form);
+            // Kept by the file's real path (the program folder's entries are links to a bin/), to be put back there.
             foreach (string db in new[] { "sde/PipeSDE.db", "oracle/PipeCheck.db" })
-                databases[db] = File.ReadAllBytes(Path.Combine(Bin, db));
-            Click("打开默认地图");
+            {
+                System.Diagnostics.Process readlink = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("readlink", "-f \"" + Path.Combine(Bin, db) + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
+                string file = readlink.StandardOutput.ReadToEnd().Trim();
+                readlink.WaitForExit();
+                databases[file] = File.ReadAllBytes(file);
+            }
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
         }
 
         public void Dispose()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text.StartsWith("AutoCAD")).ToArray()) f.Dispose();
             ProgramStart.Close(form);
-            foreach (KeyValuePair<string, byte[]> db in databases) File.WriteAllBytes(Path.Combine(Bin, db.Key), db.Value);
+            foreach (KeyValuePair<string, byte[]> db in databases) File.WriteAllBytes(db.Key, db.Value);
+            // The geodatabases this process keeps open are read again from their files by the next start.
+            System.Collections.IDictionary open = (System.Collections.IDictionary)typeof(ESRI.ArcGIS.Geodatabase.MemoryWorkspaceFactory).GetField("workspaces", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            lock (open)
+            {
+                foreach (object ws in open.Values) ws.GetType().GetMethod("Dropped", Any).Invoke(ws, null);
+                open.Clear();
+            }
             Directory.Delete(dir, true);
-        }
-
-        private void Click(string caption)
-        {
-            RibbonControl ribbon = (RibbonControl)typeof(MainForm).GetField("ribbon", Any).GetValue(form);
-            ribbon.Items.Cast<BarItem>().First(i => i.Caption == caption).PerformClick();
-            Application.DoEvents();
         }
 
         private static T Field<T>(object o, string name)
@@ -85,7 +90,7 @@ namespace ZenroZo.DataExp.Tests
             };
             using (Dialogs dialogs = new Dialogs(fileName, once))
             {
-                Click(caption);
+                user.Ribbon(caption);
                 // A form the command shows modeless is answered here.
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.Modal && f.Visible && f.GetType().Namespace == "ZenroZo.DataExp").ToArray())
                 {
@@ -118,7 +123,7 @@ namespace ZenroZo.DataExp.Tests
             });
             Assert.Contains("导出成功！", messages);
             Assert.Equal(7, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SDE.JSLINE_GX\""));
-            Assert.Equal(2, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(distinct DatasetName) from GDB_FeatureDatasets"));
+            Assert.Equal(3, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(distinct DatasetName) from GDB_FeatureDatasets"));
 
             // The gas lines are lost from the SDE database; the restore from the backup brings them back.
             ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.RQLINE_GX");
@@ -204,19 +209,8 @@ namespace ZenroZo.DataExp.Tests
         private List<string> ExportWorkingArea()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text.StartsWith("AutoCAD")).ToArray()) f.Dispose();
-            Click("矩形调图");
-            AxMapControl map = ZenroZo.FrameWork.Global.axMapControl;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                timer.Stop();
-                Raise(map, "OnMouseMove", Mouse(map, 40410, 29990));
-                Raise(map, "OnMouseUp", Mouse(map, 40410, 29990));
-            };
-            timer.Start();
-            Raise(map, "OnMouseDown", Mouse(map, 39990, 30410));
-            timer.Dispose();
-            Assert.NotNull(map.Map.ClipGeometry);
+            user.Ribbon("矩形调图");
+            user.Drag(39990, 30410, 40410, 29990);
             List<string> messages = Run("调图范围输出CAD", f =>
             {
                 // 确定: the button's handler, then its DialogResult.
@@ -224,7 +218,7 @@ namespace ZenroZo.DataExp.Tests
                 f.DialogResult = DialogResult.OK;
             });
             Form acad = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.StartsWith("AutoCAD"));
-            Assert.True(acad != null, string.Join("|", messages) + " / " + string.Join("|", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text)));
+            Assert.True(acad != null, string.Join("|", messages));
             AcadDocument doc = Field<AcadDocuments>(acad, "m_documents").Item(0);
             List<string> texts = new List<string>();
             for (int i = 0; i < doc.ModelSpace.Count; i++)
@@ -239,20 +233,6 @@ namespace ZenroZo.DataExp.Tests
                 yield return child;
                 foreach (Control d in All(child)) yield return d;
             }
-        }
-
-        private static MouseEventArgs Mouse(AxMapControl map, double x, double y)
-        {
-            IPoint p = new PointClass();
-            p.PutCoords(x, y);
-            int px, py;
-            map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(p, out px, out py);
-            return new MouseEventArgs(MouseButtons.Left, 1, px, py, 0);
-        }
-
-        private static void Raise(Control c, string handler, MouseEventArgs e)
-        {
-            typeof(Control).GetMethod(handler, Any).Invoke(c, new object[] { e });
         }
 
         [Fact]

@@ -1,10 +1,11 @@
--- sde/PipeSDE.db, part 010 (ZenroZo.DataExp): the pipe classes sit in feature datasets, one per pipe kind (SDE.JS, SDE.RQ),
+-- sde/PipeSDE.db, part 010 (ZenroZo.DataExp): the pipe classes sit in feature datasets, one per pipe kind (SDE.JS, SDE.RQ, the planned
+-- pipes SDE.GH made by sde/029_Planning.sql),
 -- since the graphic backup (FormExportFileGDB), its restores (FormRestorGDB, FormRestorMdb) and the MDB output
 -- (Form_XMExpMdb) copy whole feature datasets; DataSetList (oracle/010_DataExp.sql) names them. 唯一标识: the field in
 -- which the MDB output numbers each pipe feature it writes.
 CREATE TABLE GDB_FeatureDatasets (DatasetName TEXT(255), TableName TEXT(255));
 INSERT INTO GDB_FeatureDatasets VALUES ('SDE.JS', 'SDE.JSPOINT_GX'), ('SDE.JS', 'SDE.JSLINE_GX'),
-  ('SDE.RQ', 'SDE.RQPOINT_GX'), ('SDE.RQ', 'SDE.RQLINE_GX');
+  ('SDE.RQ', 'SDE.RQPOINT_GX'), ('SDE.RQ', 'SDE.RQLINE_GX'), ('SDE.GH', 'SDE.GHPOINT_GX'), ('SDE.GH', 'SDE.GHLINE_GX');
 ALTER TABLE "SDE.JSPOINT_GX" ADD COLUMN 唯一标识 INTEGER;
 ALTER TABLE "SDE.JSLINE_GX" ADD COLUMN 唯一标识 INTEGER;
 ALTER TABLE "SDE.RQPOINT_GX" ADD COLUMN 唯一标识 INTEGER;
