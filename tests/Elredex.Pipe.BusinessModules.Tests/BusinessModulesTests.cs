@@ -213,38 +213,6 @@ namespace Elredex.Pipe.BusinessModules.Tests
         }
 
         [Fact]
-        public void CreateProject_FromTwoTypedCorners_StoresTheRectangleInTheProjectLayer()
-        {
-            IFeatureClass fc = CreateClass("GCFW", esriGeometryType.esriGeometryPolygon);
-            frmCreatProject frm = new frmCreatProject();
-            frm.FeatureClassName = "GCFW";
-            frm.Show();
-            try
-            {
-                ListView points = Field<ListView>(frm, "lstviewPassPoint");
-                points.Items.Add("0.00").SubItems.Add("0.00");
-                points.Items.Add("10.00").SubItems.Add("5.00");
-                points.Items[0].Selected = true;
-                Field<DevExpress.XtraEditors.TextEdit>(frm, "textEdit_X").Text = "0";
-                Field<DevExpress.XtraEditors.TextEdit>(frm, "textEdit_Y").Text = "0";
-                Call(frm, "simpleButton_Add_Click", null, EventArgs.Empty);
-
-                Call(frm, "simpleButton_Creat_Click", null, EventArgs.Empty);
-
-                Assert.Equal(1, fc.FeatureCount(null));
-                IGeometry shape = fc.GetFeature(1).ShapeCopy;
-                // The corners go anticlockwise, which the stand-in (as ArcObjects) measures as a negative area.
-                Assert.Equal(50, Math.Abs(((IArea)shape).Area), 6);
-                IEnvelope env = shape.Envelope;
-                Assert.Equal(new[] { 0.0, 0, 10, 5 }, new[] { env.XMin, env.YMin, env.XMax, env.YMax });
-            }
-            finally
-            {
-                if (!frm.IsDisposed) frm.Close();
-            }
-        }
-
-        [Fact]
         public void CadOutline_ClosedPolylineOrCircle_BecomesTheProjectPolygon()
         {
             frmCreatProject frm = new frmCreatProject();

@@ -68,6 +68,28 @@ internal sealed class UserInput
         Send("OnMouseUp", At(x, y, MouseButtons.Left));
     }
 
+    /// <summary>A polygon clicked vertex by vertex at map points (x1, y1, x2, y2, ...), ended by a double click at the last.</summary>
+    public void Polygon(params double[] xy)
+    {
+        // The press at the first vertex may start the tracking in its own event loop: the other vertices come while it runs.
+        Timer rest = new Timer { Interval = 50 };
+        rest.Tick += delegate
+        {
+            rest.Dispose();
+            for (int i = 2; i < xy.Length; i += 2)
+            {
+                Send("OnMouseDown", At(xy[i], xy[i + 1], MouseButtons.Left));
+                Send("OnMouseUp", At(xy[i], xy[i + 1], MouseButtons.Left));
+            }
+            Send("OnMouseDoubleClick", At(xy[xy.Length - 2], xy[xy.Length - 1], MouseButtons.Left));
+        };
+        rest.Start();
+        Send("OnMouseDown", At(xy[0], xy[1], MouseButtons.Left));
+        Send("OnMouseUp", At(xy[0], xy[1], MouseButtons.Left));
+        while (rest.Enabled)
+            Application.DoEvents();
+    }
+
     /// <summary>A drag with the left button from one map point to another (a tool tracking a rectangle sees it).</summary>
     public void Drag(double x1, double y1, double x2, double y2)
     {

@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using Elredex.Pipe.PipeCheck;
+using Xunit;
+using ZenroZo.FrameWork;
+
+namespace Elredex.Pipe.BusinessModules.Tests
+{
+    /// <summary>
+    /// 新建工程范围 on the sample SDE data, from the program's own start (README: admin admin 1), clicked on the ribbon
+    /// that the framework built from the XML.
+    /// </summary>
+    public class CreatProjectJobTests : IDisposable
+    {
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+
+        public void Dispose()
+        {
+            ProgramStart.Close(form);
+        }
+
+        [Fact]
+        public void CreateProjectArea_DrawnOnTheMap_IsStoredInTheProjectLayer()
+        {
+            UserInput user = new UserInput(form);
+            user.Ribbon("OpenDefaultMap");
+            user.ShowMap();
+            IFeatureClass projects = ((IFeatureLayer)Enumerable.Range(0, Global.MapControl.Map.LayerCount)
+                .Select(i => Global.MapControl.Map.get_Layer(i)).Single(l => l.Name == "工程范围")).FeatureClass;
+            int before = projects.FeatureCount(null);
+            user.Ribbon("CreatProjectCommand");
+            frmCreatProject frm = Application.OpenForms.OfType<frmCreatProject>().Single();
+
+            // 多边形, then the area drawn on the map: four corners, a double click at the last; then 属性 (create).
+            typeof(frmCreatProject).GetMethod("simpleButton_SelectPoint_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { frm, EventArgs.Empty });
+            user.Polygon(40250, 30250, 40350, 30250, 40350, 30350, 40250, 30350);
+            Assert.Equal(4, ((ListView)frm.Controls.Find("lstviewPassPoint", true)[0]).Items.Count);
+            ((Button)frm.Controls.Find("simpleButton_Creat", true)[0]).PerformClick();
+
+            IFeature created = projects.GetFeature(MaxId(projects));
+            try
+            {
+                Assert.Equal(before + 1, projects.FeatureCount(null));
+                // 100 x 100 m, to the screen's pixel.
+                Assert.InRange(Math.Abs(((IArea)created.Shape).Area), 9800, 10200);
+                Assert.InRange(created.Shape.Envelope.XMin, 40249, 40251);
+            }
+            finally
+            {
+                // The sample is shared by the other tests: the area drawn here goes again.
+                created.Delete();
+            }
+        }
+
+        private static int MaxId(IFeatureClass fc)
+        {
+            int max = -1;
+            IFeatureCursor cursor = fc.Search(null, false);
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                max = Math.Max(max, f.OID);
+            return max;
+        }
+    }
+}
