@@ -11,6 +11,14 @@ namespace PelvaLix
     {
         private IMapControlDefault m_MapControl = null;
         private frmSetFeature frm;
+
+        public SetFeatureFieldCommand()
+        {
+            // The ribbon names its item after the command (FindCommand looks it up by this name).
+            m_caption = "特征点赋值";
+            m_name = "SetFeatureFieldCommand";
+        }
+
         public override void OnCreate(object hook)
         {
             m_MapControl = hook as IMapControlDefault;

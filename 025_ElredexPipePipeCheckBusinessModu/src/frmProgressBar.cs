@@ -300,7 +300,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             // frmStatis
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(6, 15);
-            this.ClientSize = new System.Drawing.Size(332, 309);
+            // Tall and wide enough for the progress bar, the 统计 button and the label below the tabs.
+            this.ClientSize = new System.Drawing.Size(392, 368);
             this.Controls.Add(this.lblTitle);
             this.Controls.Add(this.simpleButton1);
             this.Controls.Add(this.xtraTabControl1);

@@ -67,5 +67,46 @@ namespace PelvaLix.Tests
             Assert.Equal(new[] { "J4/是/4", "J4/是/8" }, points.Items.Cast<ListViewItem>()
                 .Select(i => i.SubItems[1].Text + "/" + i.SubItems[2].Text + "/" + i.SubItems[5].Text).OrderBy(s => s).ToArray());
         }
+
+        [Fact]
+        public void SetFeature_SetsTheConnectionOfAPointFromItsLines()
+        {
+            user.Ribbon("OpenDefaultMap");
+            // The gas point Q3, where four lines meet, entered as 三通 (as a surveyor may).
+            ESRI.ArcGIS.Geodatabase.IFeatureClass points = ZenroZo.FrameWork.Global.GetSDELayer("RQPOINT_GX").FeatureClass;
+            ESRI.ArcGIS.Geodatabase.IFeature q3 = points.GetFeature(3);
+            int field = points.FindField("特征");
+            q3.set_Value(field, "三通");
+            q3.Store();
+            try
+            {
+                user.Ribbon("SetFeatureFieldCommand");
+                frmSetFeature set = Application.OpenForms.OfType<frmSetFeature>().Single();
+                Assert.Equal(new[] { "给水管点", "燃气管点" }, Field<CheckedListBox>(set, "checkedListBox_Layer").CheckedItems.Cast<object>().Select(i => i.ToString()).ToArray());
+                string message = null;
+                Timer answer = new Timer { Interval = 100 };
+                answer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().GetField("msgbox_text", Any) != null);
+                    if (box == null) return;
+                    answer.Stop();
+                    message = Convert.ToString(box.GetType().GetField("msgbox_text", Any).GetValue(box));
+                    box.DialogResult = DialogResult.OK;
+                };
+                answer.Start();
+
+                Field<DevExpress.XtraEditors.SimpleButton>(set, "simpleButton_OK").PerformClick();
+
+                answer.Dispose();
+                Assert.Equal("共刷新1个特征点", message);
+                Assert.Equal("四通", points.GetFeature(3).get_Value(field));
+            }
+            finally
+            {
+                q3 = points.GetFeature(3);
+                q3.set_Value(field, "四通");
+                q3.Store();
+            }
+        }
     }
 }
