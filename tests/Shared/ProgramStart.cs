@@ -27,7 +27,7 @@ internal static class ProgramStart
     {
         string bin = AppDomain.CurrentDomain.BaseDirectory;
         if (Path.GetFullPath(bin).TrimEnd('/') == Path.GetFullPath(Application.StartupPath).TrimEnd('/')) return;
-        List<string> names = new List<string> { "sysdata", "Config", "oracle", "sde", "Project" };
+        List<string> names = new List<string> { "sysdata", "Config", "oracle", "sde", "Project", "todwg" };
         XmlDocument ribbon = new XmlDocument();
         ribbon.Load(Path.Combine(bin, ConfigurationManager.AppSettings["RibbonMainFormUIConfig"].Replace('\\', '/')));
         foreach (XmlAttribute plugin in ribbon.SelectNodes("//@路径"))
@@ -46,6 +46,7 @@ internal static class ProgramStart
                 throw new InvalidOperationException("The SDE geodatabase " + ConfigurationManager.AppSettings[key] + " is missing: the build makes it from data/sde.");
         ToolbarStyle style = (ToolbarStyle)EnumHelper.GetValueByName(typeof(ToolbarStyle), ConfigurationManager.AppSettings["ToolbarStyle"]);
         ToolbarFactories.CreateFactory(style);
+        ForgetSystemTables();
         MainForm form = new MainForm();
         if (args.Length > 0)
         {
@@ -70,6 +71,17 @@ internal static class ProgramStart
             typeof(SystemHandler).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SystemHandler.Instance, null);
         GlobalBusinessHandler.Instance.CurrentPerson = null;
         GlobalBusinessHandler.Instance.IsAdministrator = false;
+        ForgetSystemTables();
         form.Dispose();
+        // The window is gone with its process: the framework's pointer to it goes too (forms owned by it would fail).
+        ZenroZo.FrameWork.Global.SysMainFrm = null;
+    }
+
+    // A new process has read no system tables yet: the layer, field and index lists that 015's Chi2EngConversion keeps
+    // once read (from this start's database or another test's) go.
+    private static void ForgetSystemTables()
+    {
+        foreach (FieldInfo table in typeof(ZenroZo.Utility.Chi2EngConversion).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+            table.SetValue(ZenroZo.Utility.Chi2EngConversion.GetInstance, null);
     }
 }
