@@ -81,23 +81,6 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         }
 
         [Fact]
-        public void BrowsePointTable_ShowsItsRows()
-        {
-            SystemDB sys = OpenSystemDB();
-            GridControl grid = new GridControl();
-            PipeCatalogColl catalogs;
-            PipeDB db = OpenSurvey(grid, sys, out catalogs);
-
-            // As the main window's tree selection does before browsing.
-            SysConfig.LastMarkStr = PipeParamConfig.GetInstance.GetMarkName("2");
-            db.BrowsePipeData(catalogs[0].Name, 1);
-
-            Assert.Equal("JSPOINT", grid.DataMember);
-            DataTable points = ((DataSet)grid.DataSource).Tables["JSPOINT"];
-            Assert.Equal(new[] { "J1", "J2", "J3", "J4", "J2" }, points.Rows.Cast<DataRow>().Select(r => r["管点编号"].ToString()).ToArray());
-        }
-
-        [Fact]
         public void AttributeCheck_ListsExactlyThePlantedFaults()
         {
             SystemDB sys = OpenSystemDB();
@@ -165,27 +148,6 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             form.Close();
 
             Assert.Equal("JSLINE:起始点号='J1' and 终止点号='J2'", located);
-        }
-
-        [Fact]
-        public void FindInBrowsedGrid_FocusesTheMatchingRow()
-        {
-            SystemDB sys = OpenSystemDB();
-            GridControl grid = new GridControl();
-            PipeCatalogColl catalogs;
-            PipeDB db = OpenSurvey(grid, sys, out catalogs);
-            SysConfig.LastMarkStr = PipeParamConfig.GetInstance.GetMarkName("2");
-            db.BrowsePipeData(catalogs[0].Name, 1);
-            frmFind form = new frmFind();
-            form.Init(grid);
-
-            Find<ComboBox>(form, "cboDirect").SelectedIndex = 2;
-            Find<CheckBox>(form, "chkComplete").Checked = true;
-            Find<ComboBox>(form, "cboContent").Text = "J3";
-            Find<Button>(form, "cmdFind").PerformClick();
-            form.Close();
-
-            Assert.Equal(2, ((GridView)grid.MainView).FocusedRowHandle);
         }
 
         [Fact]

@@ -275,12 +275,19 @@ namespace Elredex.Pipe.PipeCheck.Tests
         {
             OpenSurvey();
             SelectCatalog();
+            Call("menuItemPoint_Click");
 
             Call("menuItemFind_Click");
 
             Form find = Application.OpenForms.Cast<Form>().Single(f => f is frmFind);
             Assert.True(find.Visible);
+            // Whole word, over all rows: the point J3 is the third row.
+            ((ComboBox)find.Controls.Find("cboDirect", true)[0]).SelectedIndex = 2;
+            ((CheckBox)find.Controls.Find("chkComplete", true)[0]).Checked = true;
+            ((ComboBox)find.Controls.Find("cboContent", true)[0]).Text = "J3";
+            ((Button)find.Controls.Find("cmdFind", true)[0]).PerformClick();
             find.Close();
+            Assert.Equal(2, F<GridView>("gridView1").FocusedRowHandle);
         }
 
         [Fact]
