@@ -20,6 +20,19 @@ INSERT INTO fieldlist VALUES ('JSPOINT', '1', '要素代码', '要素代码', '�
 -- The fire stations' name field (frmXFS).
 INSERT INTO sysvalueset VALUES ('XFZName', 'XFZMC');
 
+-- The road feature dataset (sde/029_GeometricNetwork.sql) that 消防路网初始化 extracts to ROADNET.gdb and builds its road
+-- network in, and that frmXFS opens it by (without the SDE prefix).
+INSERT INTO sysvalueset VALUES ('RoadDataSet', 'ROADNET');
+
+-- 几何网络分析 (NetWorkTool) lists the feature datasets that hold a geometric network (sde/029_GeometricNetwork.sql) by
+-- their name without the prefix, titled by DataSetList's DATASETCHNNAME, and takes a picked pipe only when its layer's
+-- DATASETID is that name; its burst analysis finds the valves by SUBSID = the title + 阀门井.
+UPDATE layerlist SET DATASETID = substr(LAYERENGNAME, 1, 2) WHERE LAYERENGNAME IN ('JSPOINT', 'JSLINE', 'RQPOINT', 'RQLINE', 'GHPOINT', 'GHLINE');
+ALTER TABLE DataSetList ADD COLUMN DATASETCHNNAME VARCHAR2(100);
+UPDATE DataSetList SET DATASETCHNNAME = '给水' WHERE DATASETFULLNAME = 'JS';
+UPDATE DataSetList SET DATASETCHNNAME = '燃气' WHERE DATASETFULLNAME = 'RQ';
+UPDATE DataSetList SET DATASETCHNNAME = '供电' WHERE DATASETFULLNAME = 'GH';
+
 -- The pipe line layers whose networks 网络初始化 can build and the analyses list (Chi2EngConversion
 -- GetFilterCheckLayerName("ISNETPIPE")): the water and gas lines.
 ALTER TABLE layerlist ADD COLUMN ISNETPIPE VARCHAR2(10);

@@ -4,7 +4,9 @@
 // for a feature class, a geometry column of WKB blobs; the table GDB_GeomColumns names each feature class's geometry
 // column, its shape type (esriGeometryType) and whether it has Z; the table GDB_FeatureDatasets (DatasetName, TableName)
 // names the feature dataset each feature class of one sits in. The file is read when the workspace is opened; changes
-// are written back at once, or inside an edit session when it is stopped with saving.
+// are written back at once, or inside an edit session when it is stopped with saving. The table GDB_GeometricNetworks
+// (NetworkName, DatasetName, TableName, FeatureType: an esriFeatureType, edge or junction) names the classes of each
+// geometric network stored in a feature dataset; the network is made of them when the file is read.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -25,6 +27,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
     {
         const string Meta = "GDB_GeomColumns";
         const string Groups = "GDB_FeatureDatasets";
+        const string Nets = "GDB_GeometricNetworks";
         static readonly HashSet<AccessWorkspace> pending = new HashSet<AccessWorkspace>();
         readonly HashSet<MemoryTable> dirty = new HashSet<MemoryTable>();
         // Per table as the file holds it: its name, OID column, column layout and OIDs.
@@ -118,7 +121,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
                                 geo[Convert.ToString(r.GetValue(0))] = Tuple.Create(Convert.ToString(r.GetValue(1)), (esriGeometryType)Convert.ToInt32(r.GetValue(2)),
                                     !(r.GetValue(3) is DBNull) && Convert.ToInt32(r.GetValue(3)) != 0);
                     }
-                    foreach (var n in names.Where(n => !string.Equals(n, Meta, StringComparison.OrdinalIgnoreCase) && !string.Equals(n, Groups, StringComparison.OrdinalIgnoreCase)))
+                    foreach (var n in names.Where(n => !string.Equals(n, Meta, StringComparison.OrdinalIgnoreCase) && !string.Equals(n, Groups, StringComparison.OrdinalIgnoreCase) && !string.Equals(n, Nets, StringComparison.OrdinalIgnoreCase)))
                     {
                         Tuple<string, esriGeometryType, bool> g;
                         Tables.Add(LoadTable(c, n, geo.TryGetValue(n, out g) ? g : null));
@@ -134,6 +137,22 @@ namespace ESRI.ArcGIS.DataSourcesGDB
                                 t.Dataset = FeatureDatasets.FirstOrDefault(f => string.Equals(f.Name, d, StringComparison.OrdinalIgnoreCase));
                                 if (t.Dataset == null) FeatureDatasets.Add(t.Dataset = new FeatureDatasetClass(this, d, null));
                             }
+                    if (names.Any(n => string.Equals(n, Nets, StringComparison.OrdinalIgnoreCase)))
+                    {
+                        var nets = new List<Tuple<string, string, string, int>>();
+                        using (var cmd = Command(c, "SELECT NetworkName, DatasetName, TableName, FeatureType FROM " + Nets))
+                        using (var r = cmd.ExecuteReader())
+                            while (r.Read())
+                                nets.Add(Tuple.Create(Convert.ToString(r.GetValue(0)), Convert.ToString(r.GetValue(1)), Convert.ToString(r.GetValue(2)), Convert.ToInt32(r.GetValue(3))));
+                        foreach (var g in nets.GroupBy(x => x.Item1 + "\n" + x.Item2))
+                        {
+                            var ds = FeatureDatasets.FirstOrDefault(f => string.Equals(f.Name, g.First().Item2, StringComparison.OrdinalIgnoreCase));
+                            if (ds == null) continue;
+                            Func<bool, IEnumerable<IFeatureClass>> classes = edge => g.Where(x => ((esriFeatureType)x.Item4 == esriFeatureType.esriFTSimpleEdge || (esriFeatureType)x.Item4 == esriFeatureType.esriFTComplexEdge) == edge)
+                                .Select(x => Tables.FirstOrDefault(t => string.Equals(t.Name, x.Item3, StringComparison.OrdinalIgnoreCase))).Where(t => t != null).Cast<IFeatureClass>();
+                            ds.Networks.Add(new GeometricNetworkClass(g.First().Item1, classes(true).ToList(), classes(false).ToList(), 0));
+                        }
+                    }
                 }
             }
             catch (SqliteException e)

@@ -81,7 +81,7 @@ namespace ESRI.ArcGIS.Geodatabase
         }
         public IFeatureDataset OpenFeatureDataset(string Name)
         {
-            var d = FeatureDatasets.FirstOrDefault(f => string.Equals(f.Name, Name, StringComparison.OrdinalIgnoreCase) || string.Equals(f.Name, Bare(Name), StringComparison.OrdinalIgnoreCase));
+            var d = FeatureDatasets.FirstOrDefault(f => string.Equals(f.Name, Name, StringComparison.OrdinalIgnoreCase) || string.Equals(Bare(f.Name), Bare(Name), StringComparison.OrdinalIgnoreCase));
             if (d == null) throw new COMException("The feature dataset " + Name + " was not found.");
             return d;
         }

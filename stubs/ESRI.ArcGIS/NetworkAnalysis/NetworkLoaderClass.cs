@@ -33,10 +33,17 @@ namespace ESRI.ArcGIS.NetworkAnalysis
             }
         }
 
+        // The class by its name, with or without the owner prefix on either side (an extraction keeps the source's).
+        static IFeatureClass Find(FeatureDatasetClass ds, string name)
+        {
+            return ds.get_ClassByName(name) ?? Enumerable.Range(0, ds.ClassCount).Select(ds.get_Class)
+                .FirstOrDefault(c => string.Equals(MemoryWorkspace.Bare(((IDataset)c).Name), MemoryWorkspace.Bare(name), StringComparison.OrdinalIgnoreCase));
+        }
+
         public esriNetworkLoaderFeatureClassCheck CanUseFeatureClass(string FeatureClassName)
         {
             var ds = Dataset;
-            var fc = ds.get_ClassByName(FeatureClassName) ?? ds.get_ClassByName(MemoryWorkspace.Bare(FeatureClassName));
+            var fc = Find(ds, FeatureClassName);
             if (fc == null) return esriNetworkLoaderFeatureClassCheck.esriNLFCCNotInFeatureDataset;
             if (fc.ShapeType != esriGeometryType.esriGeometryPolyline && fc.ShapeType != esriGeometryType.esriGeometryPoint)
                 return esriNetworkLoaderFeatureClassCheck.esriNLFCCInvalidShapeType;
@@ -50,7 +57,7 @@ namespace ESRI.ArcGIS.NetworkAnalysis
             if (CanUseFeatureClass(FeatureClassName) != esriNetworkLoaderFeatureClassCheck.esriNLFCCValid)
                 throw new COMException("The feature class " + FeatureClassName + " cannot join the network.");
             var ds = Dataset;
-            var fc = ds.get_ClassByName(FeatureClassName) ?? ds.get_ClassByName(MemoryWorkspace.Bare(FeatureClassName));
+            var fc = Find(ds, FeatureClassName);
             if (FeatureType == esriFeatureType.esriFTSimpleEdge || FeatureType == esriFeatureType.esriFTComplexEdge) edges.Add(fc);
             else junctions.Add(fc);
         }
