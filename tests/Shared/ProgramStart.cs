@@ -47,6 +47,7 @@ internal static class ProgramStart
         ToolbarStyle style = (ToolbarStyle)EnumHelper.GetValueByName(typeof(ToolbarStyle), ConfigurationManager.AppSettings["ToolbarStyle"]);
         ToolbarFactories.CreateFactory(style);
         ForgetSystemTables();
+        sharedBefore = Shared();
         MainForm form = new MainForm();
         if (args.Length > 0)
         {
@@ -71,10 +72,26 @@ internal static class ProgramStart
             typeof(SystemHandler).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SystemHandler.Instance, null);
         GlobalBusinessHandler.Instance.CurrentPerson = null;
         GlobalBusinessHandler.Instance.IsAdministrator = false;
-        ForgetSystemTables();
         form.Dispose();
-        // The window is gone with its process: the framework's pointer to it goes too (forms owned by it would fail).
-        ZenroZo.FrameWork.Global.SysMainFrm = null;
+        Application.DoEvents();
+        ForgetSystemTables();
+        // The settings the start put in the shared state (the connection's ComClass values, the framework's Global:
+        // main window, map, user, version clause; the user's layer rights) end with its process: what was there
+        // before comes back.
+        foreach (KeyValuePair<FieldInfo, object> field in sharedBefore)
+            field.Key.SetValue(null, field.Value);
+    }
+
+    private static Dictionary<FieldInfo, object> sharedBefore = new Dictionary<FieldInfo, object>();
+
+    private static Dictionary<FieldInfo, object> Shared()
+    {
+        Dictionary<FieldInfo, object> values = new Dictionary<FieldInfo, object>();
+        foreach (Type type in new[] { typeof(ComStructEnumLib.ComClass), typeof(ZenroZo.FrameWork.Global), Type.GetType("AlsaRel.AuthorityManager, AlsaRel") })
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!field.IsLiteral && !field.IsInitOnly)
+                    values[field] = field.GetValue(null);
+        return values;
     }
 
     // A new process has read no system tables yet: the layer, field and index lists that 015's Chi2EngConversion keeps

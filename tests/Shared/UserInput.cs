@@ -11,7 +11,7 @@ using Elredex.Pipe.PipeCheck;
 
 // Shared by the test projects that link it (with tests/Shared/ProgramStart.cs): a user's input to a started program.
 /// <summary>
-/// What a user does in the started main window: clicks a ribbon item (by the caption it shows), shows the map
+/// What a user does in the started main window: clicks a ribbon item (by name or by the caption it shows), shows the map
 /// tab, and presses, drags or clicks the mouse on the map at map coordinates (the events go to the map control as
 /// the mouse's do, so the current tool gets them and whatever it tracks sees them).
 /// </summary>
@@ -35,10 +35,14 @@ internal sealed class UserInput
         get { return Field<AxMapControl>("axMapControl1"); }
     }
 
-    /// <summary>Clicks the ribbon item that shows this caption (its 标题 in the ribbon XML).</summary>
-    public void Ribbon(string caption)
+    /// <summary>
+    /// Clicks the ribbon item of this name (its command's Name), or else the one that shows this caption (its 标题 in
+    /// the ribbon XML; some commands have no name).
+    /// </summary>
+    public void Ribbon(string item)
     {
-        Field<RibbonControl>("ribbon").Items.Cast<BarItem>().Single(i => i.Caption == caption).PerformClick();
+        RibbonControl ribbon = Field<RibbonControl>("ribbon");
+        (ribbon.Items[item] ?? ribbon.Items.Cast<BarItem>().Single(i => i.Caption == item)).PerformClick();
         Application.DoEvents();
     }
 

@@ -29,6 +29,8 @@ namespace ZenroZo.DataExp.Tests
             foreach (Form autocad in Application.OpenForms.Cast<Form>().Where(f => f.Text.StartsWith("AutoCAD")).ToArray())
                 autocad.Close();
             ProgramStart.Close(form);
+            // The layers ticked in the layer dialog are kept for the process's next export: not for the other tests.
+            ComExpClass.m_CheckLayer.Clear();
         }
 
         [Fact]
