@@ -264,6 +264,9 @@ namespace Elredex.Pipe.PipeCheck.Tests
             Form points = Application.OpenForms.Cast<Form>().Single(f => f is frmPoints);
             GridControl main = (GridControl)points.Controls.Find("gridMain", true)[0];
             Assert.Equal(2, ((GridView)main.MainView).RowCount);
+            // The second grid is bound to the set before its table is named: it shows that table's fields.
+            GridView detail = (GridView)((GridControl)points.Controls.Find("gridDetail", true)[0]).MainView;
+            Assert.NotNull(detail.GetRowCellValue(0, detail.Columns.Single(c => c.FieldName == "材质")));
             points.Close();
         }
 
@@ -272,12 +275,19 @@ namespace Elredex.Pipe.PipeCheck.Tests
         {
             OpenSurvey();
             SelectCatalog();
+            Call("menuItemPoint_Click");
 
             Call("menuItemFind_Click");
 
             Form find = Application.OpenForms.Cast<Form>().Single(f => f is frmFind);
             Assert.True(find.Visible);
+            // Whole word, over all rows: the point J3 is the third row.
+            ((ComboBox)find.Controls.Find("cboDirect", true)[0]).SelectedIndex = 2;
+            ((CheckBox)find.Controls.Find("chkComplete", true)[0]).Checked = true;
+            ((ComboBox)find.Controls.Find("cboContent", true)[0]).Text = "J3";
+            ((Button)find.Controls.Find("cmdFind", true)[0]).PerformClick();
             find.Close();
+            Assert.Equal(2, F<GridView>("gridView1").FocusedRowHandle);
         }
 
         [Fact]
@@ -322,14 +332,14 @@ namespace Elredex.Pipe.PipeCheck.Tests
             ClickRibbon("PropertyCheckCommand");
             CheckTab(2);
             GridView lines = F<GridView>("gridViewLine");
-            Assert.Equal(3, lines.RowCount);
+            Assert.Equal(4, lines.RowCount);
             lines.FocusedRowHandle = 0;
 
             Call("menuItemDelRecord_Click");
 
-            Assert.Equal(2, lines.RowCount);
+            Assert.Equal(3, lines.RowCount);
             using (OleDbCommand cmd = new OleDbCommand("select count(*) from 检查结果表 where 成果类型='2'", SystemHandler.Instance.SysDB.Connection))
-                Assert.Equal(2, Convert.ToInt32(cmd.ExecuteScalar()));
+                Assert.Equal(3, Convert.ToInt32(cmd.ExecuteScalar()));
         }
 
         [Fact]
@@ -338,8 +348,8 @@ namespace Elredex.Pipe.PipeCheck.Tests
             OpenSurvey();
             ClickRibbon("PropertyCheckCommand");
             CheckTab(1);
-            // The import reads the sheet named as the file; the export names its sheet Sheet1.
-            string xls = Path.Combine(dir, "Sheet1.xls");
+            // The import reads the sheet named as the file, as the export names it.
+            string xls = Path.Combine(dir, "pointerr.xls");
             AnswerFileDialog(xls);
             Call("menuItem2_Click");
             GridControl grid = F<GridControl>("gridCheckPoint");
@@ -376,7 +386,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
         {
             OpenSurvey();
             AnswerFileDialog(Path.Combine(dir, "map.mdb"));
-            AnswerMessages(2); // 管线成图完成; the log it then opens has no viewer here (请重新打开点线表)
+            AnswerMessages(1); // 管线成图完成; the log it then opens has no viewer here and stays in the program folder
             ClickRibbon("PipeMapCommand");
             IMap map = ZenroZo.FrameWork.Global.MapControl.Map;
             SelectCatalog();
@@ -401,7 +411,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
             OpenSurvey();
             ClickRibbon("PropertyCheckCommand");
             AnswerFileDialog(Path.Combine(dir, "map.mdb"));
-            AnswerMessages(2);
+            AnswerMessages(1);
             ClickRibbon("PipeMapCommand");
             CheckTab(1);
             GridView results = F<GridView>("gridViewPoint");
@@ -413,6 +423,85 @@ namespace Elredex.Pipe.PipeCheck.Tests
             ESRI.ArcGIS.Geometry.IEnvelope extent = ZenroZo.FrameWork.Global.MapControl.Extent;
             Assert.Equal(1060, (extent.XMin + extent.XMax) / 2, 3);
             Assert.Equal(1000, (extent.YMin + extent.YMax) / 2, 3);
+        }
+
+        private T Opened<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().Single();
+        }
+
+        private static T Child<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void PipeStatistics_CountsLineLengthsAndPoints()
+        {
+            OpenSurvey();
+            ClickRibbon("PipeStatisCommand");
+            frmStatis statis = Opened<frmStatis>();
+
+            Child<Button>(statis, "simpleButton1").PerformClick();
+
+            string lengths = Child<RichTextBox>(statis, "txtStat").Text, counts = Child<RichTextBox>(statis, "txtStat2").Text;
+            statis.Close();
+            Assert.Contains("给水".PadRight(25) + "290", lengths);
+            Assert.Contains("给水".PadRight(25) + "5", counts);
+        }
+
+        [Fact]
+        public void PointQuery_FindsTheBrowsedPointsOfANumber()
+        {
+            OpenSurvey();
+            SelectCatalog();
+            Call("menuItemPoint_Click");
+            ClickRibbon("PointQueryCommand");
+            frmPointQuery query = Opened<frmPointQuery>();
+
+            Child<Control>(query, "txtBH").Text = "J2";
+            Child<Button>(query, "btnQuery").PerformClick();
+
+            Assert.Equal(2, ((DataTable)Child<GridControl>(query, "gridControl1").DataSource).Rows.Count);
+            query.Close();
+        }
+
+        [Fact]
+        public void SameCheck_ListsAPointAndItsLines()
+        {
+            OpenSurvey();
+            ClickRibbon("SameCheckCommand");
+            frmSameCheck same = Opened<frmSameCheck>();
+
+            Child<Control>(same, "textEdit1").Text = "J3";
+            Child<Button>(same, "simpleButton1").PerformClick();
+
+            Assert.Single(((DataTable)Child<GridControl>(same, "gridMain").DataSource).Rows);
+            GridControl lines = Child<GridControl>(same, "gridDetail");
+            Assert.Equal("JSLINE(J3)", same.Text);
+            Assert.Equal(2, ((DataSet)lines.DataSource).Tables[lines.DataMember].Rows.Count);
+            same.Close();
+        }
+
+        [Fact]
+        public void ErrorDialog_AskedToShowTheLog_SaysWhereItIsWhereNoViewerOpensIt()
+        {
+            List<string> seen = new List<string>();
+            WhenShown(f =>
+            {
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text == null) return false;
+                string message = Convert.ToString(text.GetValue(f));
+                seen.Add(message);
+                bool question = message.EndsWith("是否查看错误日志？");
+                f.DialogResult = question ? DialogResult.Yes : DialogResult.OK;
+                return !question;
+            });
+
+            typeof(MainForm).Assembly.GetType("Elredex.Pipe.PipeCheck.Program").GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { null, new System.Threading.ThreadExceptionEventArgs(new Exception("测试")) });
+
+            Assert.Equal("错误日志：" + Elredex.Framework.ErrorLog.LogFile, seen.Last());
         }
 
         [Fact]
