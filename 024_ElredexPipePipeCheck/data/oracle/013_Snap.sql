@@ -10,3 +10,5 @@ INSERT INTO DCISNAPSET VALUES ('JSPOINT_GX', '给水管点', '1', '0', '0', '0',
 INSERT INTO DCISNAPSET VALUES ('RQPOINT_GX', '燃气管点', '1', '0', '0', '0', '0');
 INSERT INTO DCISNAPSET VALUES ('JSLINE_GX', '给水管线', '1', '0', '0', '0', '1');
 INSERT INTO DCISNAPSET VALUES ('RQLINE_GX', '燃气管线', '1', '0', '0', '0', '1');
+-- A tolerance that catches a point within a few pixels (the engine searches a fifth of it, in points).
+INSERT INTO DCIVALUESET VALUES ('SnapTolerance', '10');
