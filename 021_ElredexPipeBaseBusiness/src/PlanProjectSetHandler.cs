@@ -23,6 +23,17 @@ namespace Elredex.Pipe.BaseBusiness
             set { m_pPlanProjects = value; }
         }
 
+        /// <summary>
+        /// The plan list kept beside the map documents (Project/PlanProjects.xml in the program folder), read when plan
+        /// design opens; with no file the list stays as it is.
+        /// </summary>
+        public static void LoadPlanProjects()
+        {
+            string file = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Project", "PlanProjects.xml");
+            if (System.IO.File.Exists(file))
+                PlanProjects = Elredex.Framework.ObjectXMLSerializer<List<PlanProject>>.Load(file);
+        }
+
         private static PlanProject pCurrentPlanProject;
         public static PlanProject CurrentPlanProject
         {

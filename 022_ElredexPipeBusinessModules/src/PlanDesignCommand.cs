@@ -22,6 +22,7 @@ namespace Elredex.Pipe.BusinessModules
 
         public override void OnClick()
         {
+            Elredex.Pipe.BaseBusiness.PlanProjectSetHandler.LoadPlanProjects();
             frmPlanDesign frm = new frmPlanDesign();
             frm.Owner = Global.SysMainFrm;
             frm.Show();

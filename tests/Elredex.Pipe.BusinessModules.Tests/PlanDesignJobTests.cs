@@ -35,6 +35,8 @@ namespace Elredex.Pipe.BusinessModules.Tests
             frmPlanDesign frm = Application.OpenForms.OfType<frmPlanDesign>().Single();
             Assert.Equal("规划给水管线", ((ComboBox)frm.Controls.Find("cmb_PipeType", true)[0]).Text);
             Button(frm, "btnStartDraw");
+            // The one plan of the shipped list is the plan drawn in.
+            Assert.Equal("给水规划方案", Elredex.Pipe.BaseBusiness.PlanProjectSetHandler.CurrentPlanProject.ProjectName);
             Button(frm, "btnDraw");
             // 绘制 runs the plan tool that the ribbon holds under its full name.
             Assert.Equal("Elredex.Pipe.Business.Plugin.PlanProjectDrawTool", ((ESRI.ArcGIS.SystemUI.ICommand)Global.axMapControl.CurrentTool).Name);
