@@ -13,7 +13,7 @@ namespace Elredex.Pipe.Business.Plugin
 {
     /// <summary>
     /// 区域碰撞 (frmPlanDesign): in a polygon drawn on the map, each planned line is checked against the existing pipe
-    /// lines (the map's other line layers, as 029 PZToolNew checks pipes in its range); the existing lines it crosses are
+    /// lines (the map's other pipe line classes, named with ComClass.LineLayerLag, as 029 PZToolNew checks pipes in its range); the existing lines it crosses are
     /// selected and listed.
     /// </summary>
     public class PlanProjectPZAnalysisTool : BaseTool
@@ -39,7 +39,8 @@ namespace Elredex.Pipe.Business.Plugin
             List<IFeatureLayer> planned = GHHandler.GetGHFeatureLayerList();
             List<IFeatureLayer> existing = new List<IFeatureLayer>();
             foreach (IFeatureLayer layer in LayerHelper.GetFeatureLayerList(Global.MapControl.Map))
-                if (!planned.Contains(layer) && layer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline)
+                if (!planned.Contains(layer) && layer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline
+                    && (layer.FeatureClass as IDataset).Name.ToUpper().Contains(ComStructEnumLib.ComClass.LineLayerLag))
                     existing.Add(layer);
 
             Global.MapControl.Map.ClearSelection();
