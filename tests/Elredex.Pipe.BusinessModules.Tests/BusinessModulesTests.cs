@@ -124,36 +124,6 @@ namespace Elredex.Pipe.BusinessModules.Tests
         }
 
         [Fact]
-        public void EditFeatureAttributes_ListsSelectedFeaturesAndStoresEditedValue()
-        {
-            IFeatureClass fc;
-            IFeatureLayer layer = SelectedPointLayer(out fc);
-            frmGHEditFeatureAtt frm = new frmGHEditFeatureAtt();
-            frm.Show();
-            try
-            {
-                frm.init(new List<IFeatureLayer> { layer });
-
-                TreeView tree = Field<TreeView>(frm, "treeView1");
-                Assert.Equal("规划给水点", tree.Nodes[0].Text);
-                Assert.Equal(new[] { "P1", "P2" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
-                // The first feature is shown: its editable fields (not the id, shape or end time), doubles to 3 decimals.
-                GridView view = Field<GridView>(frm, "gridView1");
-                DataTable rows = (DataTable)Field<GridControl>(frm, "gridControl1").DataSource;
-                Assert.Equal(new[] { "编号=P1", "材质=3", "埋深=1.235" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + "=" + r[1]).ToArray());
-
-                view.SetRowCellValue(RowOf(view, "编号"), "字段值", "P1-改");
-
-                Assert.Equal("P1-改", fc.GetFeature(1).get_Value(fc.FindField("编号")));
-                Assert.Equal("P2", fc.GetFeature(2).get_Value(fc.FindField("编号")));
-            }
-            finally
-            {
-                frm.Close();
-            }
-        }
-
-        [Fact]
         public void EditFeatureAttributes_CodedFieldOffersKindsAndStoresTheCode()
         {
             IFeatureClass fc;

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
@@ -54,6 +56,50 @@ namespace Elredex.Pipe.BusinessModules.Tests
             finally
             {
                 // The sample is shared by the other tests: what was drawn goes again, and the edit is saved.
+                line.Delete();
+                IFeatureCursor cursor = points.Search(null, false);
+                var drawn = new System.Collections.Generic.List<IFeature>();
+                for (IFeature p = cursor.NextFeature(); p != null; p = cursor.NextFeature())
+                    drawn.Add(p);
+                drawn.ForEach(p => p.Delete());
+                Button(frm, "btnSaveEdit");
+                using (new Dialogs(null))
+                    frm.Close();
+            }
+        }
+
+        [Fact]
+        public void EditPlannedPointAttributes_SelectedByRectangle_StoresTheEditedValue()
+        {
+            UserInput user = new UserInput(form);
+            user.Ribbon("OpenDefaultMap");
+            user.ShowMap();
+            IFeatureClass lines = Class("规划给水管线"), points = Class("规划给水管点");
+            user.Ribbon("PlanDesignCommand");
+            frmPlanDesign frm = Application.OpenForms.OfType<frmPlanDesign>().Single();
+            Button(frm, "btnStartDraw");
+            Button(frm, "btnDraw");
+            user.Polygon(40120, 30150, 40200, 30150);
+            IFeature line = lines.GetFeature(MaxId(lines));
+            int start = Convert.ToInt32(line.get_Value(line.Fields.FindField("起点点号")));
+            try
+            {
+                // 属性编辑, then a rectangle round the line's start: its point (and the line) are listed, the point shown.
+                Button(frm, "btnPropertyEdit");
+                user.Drag(40110, 30140, 40130, 30160);
+                frmGHEditFeatureAtt edit = Application.OpenForms.OfType<frmGHEditFeatureAtt>().Single();
+                TreeView tree = (TreeView)edit.Controls.Find("treeView1", true)[0];
+                Assert.Equal(new[] { "规划给水管点", "规划给水管线" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                GridView view = (GridView)typeof(frmGHEditFeatureAtt).GetField("gridView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(edit);
+                int row = Enumerable.Range(0, view.RowCount).Single(h => view.GetRowCellValue(h, "字段名称").ToString() == "物探点号");
+
+                view.SetRowCellValue(row, "字段值", "GH1");
+
+                Assert.Equal("GH1", points.GetFeature(start).get_Value(points.FindField("物探点号")));
+                edit.Close();
+            }
+            finally
+            {
                 line.Delete();
                 IFeatureCursor cursor = points.Search(null, false);
                 var drawn = new System.Collections.Generic.List<IFeature>();
