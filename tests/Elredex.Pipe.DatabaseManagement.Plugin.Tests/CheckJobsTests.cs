@@ -18,7 +18,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
 {
     /// <summary>
     /// 023's check and settings jobs on the sample SDE data (its planted faults: point J4 and line J1-J2 entered
-    /// twice), from the program's start (admin admin 1) and its default map, clicked on the 数据库管理 ribbon.
+    /// twice, gas line Q9-Q10 off its end point), from the program's start (admin admin 1) and its default map, clicked on the 数据库管理 ribbon.
     /// </summary>
     public class CheckJobsTests : IDisposable
     {
@@ -100,9 +100,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             Press(Field<SimpleButton>(frm, "simpleButton1"));
 
             List<TopoCheckItem> found = (List<TopoCheckItem>)SystemHandler.Instance.gridCheckTopo.DataSource;
-            // the point entered twice overlaps itself; no point lies off the lines
-            Assert.Equal(new[] { "J4", "J4" }, found.Select(t => t.GDBH).ToArray());
-            Assert.All(found, t => Assert.Equal("数据不接边", t.ErrorType));
+            // the gas line Q9-Q10 stops short of Q10 (both its ends are reported); the point entered twice overlaps itself
+            Assert.Equal(new[] { "Q10", "Q9", "J4", "J4" }, found.Select(t => t.GDBH).ToArray());
+            Assert.Equal(new[] { "点线不相连、线线不相连或图属不一致", "点线不相连、线线不相连或图属不一致", "数据不接边", "数据不接边" }, found.Select(t => t.ErrorType).ToArray());
             Assert.Equal("拓扑检查", Field<DevExpress.XtraTab.XtraTabControl>(form, "xtraTabControl2").SelectedTabPage.Text);
         }
 

@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DCIWindows;
+using Elredex.Pipe.PipeCheck;
+using ESRI.ArcGIS.Geometry;
+using Xunit;
+
+namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
+{
+    /// <summary>
+    /// 023's outputs by map sheet (016's sheet picker over the sample's 1:500 sheet index SDE.INDEX500), from the program's
+    /// start (admin admin 1) and its default map, clicked on the 数据库管理 ribbon.
+    /// </summary>
+    public class SheetOutputJobsTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+
+        public SheetOutputJobsTests()
+        {
+            user = new UserInput(form);
+            user.Ribbon("打开默认地图");
+        }
+
+        public void Dispose()
+        {
+            foreach (Form owned in form.OwnedForms)
+                owned.Close();
+            ProgramStart.Close(form);
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        [Fact]
+        public void OutputGISBySheet_ListsTheCurrentSheetsAndOutputsTheTypedOne()
+        {
+            user.Ribbon("按图幅输出GIS");
+            Form_TFQuery picker = form.OwnedForms.OfType<Form_TFQuery>().Single();
+            Assert.Equal(new[] { "30.00-40.00", "30.00-40.20", "30.20-40.00", "30.20-40.20" },
+                Field<CheckedListBox>(picker, "checkedList_TF").Items.Cast<object>().Select(Convert.ToString).ToArray());
+
+            Field<TextBox>(picker, "textBox_TF").Text = "30.00-40.20";
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                picker.GetType().GetMethod("simpleButton_Clip_Click", Any).Invoke(picker, new object[] { picker, EventArgs.Empty });
+                Application.DoEvents();
+                Assert.Empty(dialogs.Messages);
+            }
+
+            // the sheet X 40200-40400, Y 30000-30200
+            IEnvelope sheet = picker.ResultGeometry.Envelope;
+            Assert.Equal(new[] { 40200d, 30000, 40400, 30200 }, new[] { sheet.XMin, sheet.YMin, sheet.XMax, sheet.YMax });
+        }
+    }
+}

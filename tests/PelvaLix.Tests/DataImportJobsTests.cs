@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Elredex.Pipe.PipeCheck;
+using Xunit;
+
+namespace PelvaLix.Tests
+{
+    /// <summary>
+    /// 数据入库 (023 MDBImport, 007's import settings) from the program's own start (README: admin admin 1), clicked on
+    /// the 数据库管理 ribbon.
+    /// </summary>
+    public class DataImportJobsTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+
+        public DataImportJobsTests()
+        {
+            user = new UserInput(form);
+        }
+
+        public void Dispose()
+        {
+            ProgramStart.Close(form);
+        }
+
+        [Fact]
+        public void DataImport_ListsTheTargetSubDatabasesDatasets()
+        {
+            user.Ribbon("打开默认地图");
+            string[] datasets = null;
+            using (Dialogs dialogs = new Dialogs(null, f =>
+            {
+                TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
+                datasets = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Select(d => n.Text + "/" + d.Text)).ToArray();
+                f.DialogResult = DialogResult.Cancel;
+            }))
+            {
+                user.Ribbon("数据入库");
+                Assert.Empty(dialogs.Messages);
+            }
+
+            Assert.Equal(new[] { "地下管线/给水", "地下管线/燃气", "地下管线/规划" }, datasets);
+        }
+    }
+}
