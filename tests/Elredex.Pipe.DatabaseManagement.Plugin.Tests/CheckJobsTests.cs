@@ -95,7 +95,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         public void ImportTopologyCheck_FillsTheMainWindowsTopologyTab()
         {
             AllTopoFrm frm = Opened<AllTopoFrm>("入库拓扑检查");
-            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "规划管线" },
+            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "规划管线", "规划给水管线" },
                 Field<CheckedListBoxControl>(frm, "checkedListLayers").CheckedItems.Cast<object>().Select(Convert.ToString).ToArray());
             Press(Field<SimpleButton>(frm, "simpleButton1"));
 

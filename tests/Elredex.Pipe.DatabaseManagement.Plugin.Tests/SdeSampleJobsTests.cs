@@ -40,8 +40,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
 
             IMap map = Global.MapControl.Map;
             IFeatureLayer[] layers = Enumerable.Range(0, map.LayerCount).Select(i => (IFeatureLayer)map.get_Layer(i)).ToArray();
-            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "消防站", "规划管点", "规划管线", "单位", "道路", "工程范围", "街坊区域", "图幅结合表", "BOUA" }, layers.Select(l => l.Name).ToArray());
-            Assert.All(layers, l => Assert.Equal("SDE Feature Class", l.DataSourceType));
+            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "消防站", "规划管点", "规划管线", "规划给水管点", "规划给水管线", "单位", "道路", "工程范围", "街坊区域", "图幅结合表", "BOUA" }, layers.Select(l => l.Name).ToArray());
+            // The plan-design layers (规划给水…) stay in the map's own personal geodatabase, where a plan project keeps its data.
+            Assert.All(layers.Where(l => !l.Name.StartsWith("规划给水")), l => Assert.Equal("SDE Feature Class", l.DataSourceType));
             // The pipes in force: 7 water lines (one entered twice), 8 gas lines.
             Assert.Equal(7, layers[2].FeatureClass.FeatureCount(null));
             Assert.Equal(8, layers[3].FeatureClass.FeatureCount(null));

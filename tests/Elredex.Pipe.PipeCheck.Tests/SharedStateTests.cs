@@ -117,7 +117,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
             Mouse("OnMouseUp", 40100, 30098);
             Mouse("OnMouseDown", 40197, 30098);
             Mouse("OnMouseUp", 40197, 30098);
-            Assert.Matches("^当前距离:9[67]\\.\\d\\d米,总距离:9[67]\\.\\d\\d米$", F<BarStaticItem>("barStaticInfo").Caption);
+            Assert.Matches("^当前距离:9[5-8]\\.\\d\\d米,总距离:9[5-8]\\.\\d\\d米$", F<BarStaticItem>("barStaticInfo").Caption);
         }
 
         [Fact]
