@@ -22,8 +22,11 @@ using Elredex.Pipe.PipeCheck.BusinessModules;
 internal static class ProgramStart
 {
     // The program reads its data, ribbon XML and plug-ins under Application.StartupPath (bin/). Under dotnet test that
-    // is the test host's own folder, so these are linked there from bin/ (the test's output folder).
-    static ProgramStart()
+    // is the test host's own folder, so these are linked there from bin/ (the test's output folder). That folder is one
+    // for every checkout on the machine: a run from another checkout points the links at its own bin/ (an older build's
+    // Project/ without temp/data.mdb opens the default map's layers without their class, so with no rows), so each start
+    // links them afresh to this test's bin/.
+    private static void LinkProgramFolder()
     {
         string bin = AppDomain.CurrentDomain.BaseDirectory;
         if (Path.GetFullPath(bin).TrimEnd('/') == Path.GetFullPath(Application.StartupPath).TrimEnd('/')) return;
@@ -39,6 +42,7 @@ internal static class ProgramStart
     /// <summary>Starts the program with the given start arguments (none, or account, password and systemid).</summary>
     public static MainForm Start(params string[] args)
     {
+        LinkProgramFolder();
         // Without its SDE geodatabase the start stops at its settings dialog (FrmSystemSetting): said here instead.
         foreach (string key in ConfigurationManager.AppSettings.AllKeys)
             if (key.StartsWith("SdeDataSource.", StringComparison.OrdinalIgnoreCase)

@@ -1,9 +1,6 @@
-using ESRI.ArcGIS.DataSourcesGDB;
-using ESRI.ArcGIS.esriSystem;
-using ESRI.ArcGIS.Geodatabase;
+using Elredex.Pipe.PipeCheck;
 using ESRI.ArcGIS.Geometry;
 using Xunit;
-using ZenroZo.FrameWork;
 
 namespace ZenroZo.FrameWork.Tests
 {
@@ -12,20 +9,19 @@ namespace ZenroZo.FrameWork.Tests
         [Fact]
         public void WithoutRasterLayerNamesTheDefaultCatalogsAreLookedFor()
         {
-            // Global.RasterLayerName is not set: the manager falls back to its default catalog names
-            // (sde.slraster, sde.slcraster); a workspace that has neither gives no catalog and no raster.
-            IWorkspaceFactory factory = new InMemoryWorkspaceFactoryClass();
-            IWorkspaceName name = factory.Create("", "rastertest" + System.Guid.NewGuid().ToString("N"), null, 0);
-            Global.SdeFeatureWorkspace = (IFeatureWorkspace)((IName)name).Open();
-            Global.RasterLayerName = null;
-            Global.pRasterManager = null;
+            // From the program's start (its SDE workspace, no raster layer names set): the manager falls back to its
+            // default catalog names (sde.slraster, sde.slcraster); the sample SDE data has neither, so no raster.
+            MainForm form = ProgramStart.Start();
+            try
+            {
+                RasterManager manager = Global.pRasterManager;
 
-            RasterManager manager = Global.pRasterManager;
-
-            Assert.Equal(0, manager.RasterData.Count);
-            IEnvelope area = new EnvelopeClass();
-            area.PutCoords(0, 0, 10, 10);
-            Assert.Empty(manager.RasterData.Get(area, "", "sde.slraster"));
+                Assert.Equal(0, manager.RasterData.Count);
+                IEnvelope area = new EnvelopeClass();
+                area.PutCoords(40000, 30000, 40400, 30400);
+                Assert.Empty(manager.RasterData.Get(area, "", "sde.slraster"));
+            }
+            finally { ProgramStart.Close(form); }
         }
     }
 }

@@ -1,24 +1,29 @@
+using Elredex.Pipe.PipeCheck;
 using Xunit;
 using ZenroZo.Utility;
 
 namespace ZenroZo.Utility.Tests
 {
-    [Collection("db")]
     public class SysValueSetTests
     {
         [Fact]
         public void ReadsAndWritesSettingsOfTheSysvaluesetTable()
         {
-            TestDb.Open(
-                "create table sysvalueset (keyname varchar(50), mvalue varchar(200))",
-                "insert into sysvalueset values ('RoadLayerName', 'SDE.ROAD')");
+            // The shipped settings, through the connection that the program's start makes.
+            MainForm form = ProgramStart.Start();
+            try
+            {
+                Assert.Equal("ROAD", OperateSysValueSetClass.get_SysValueSet("RoadLayerName"));
+                Assert.Equal("", OperateSysValueSetClass.get_SysValueSet("Missing"));
 
-            Assert.Equal("SDE.ROAD", OperateSysValueSetClass.get_SysValueSet("RoadLayerName"));
-            Assert.Equal("", OperateSysValueSetClass.get_SysValueSet("Missing"));
-
-            Assert.True(OperateSysValueSetClass.set_SysValueSet("AnnoSign", "O'ZJ"));
-            Assert.Equal("O'ZJ", OperateSysValueSetClass.get_SysValueSet("AnnoSign"));
-            Assert.Equal(2, OperateSysValueSetClass.get_allItems().Length);
+                Assert.True(OperateSysValueSetClass.set_SysValueSet("RoadLayerName", "O'ROAD"));
+                Assert.Equal("O'ROAD", OperateSysValueSetClass.get_SysValueSet("RoadLayerName"));
+            }
+            finally
+            {
+                OperateSysValueSetClass.set_SysValueSet("RoadLayerName", "ROAD");
+                ProgramStart.Close(form);
+            }
         }
     }
 }
