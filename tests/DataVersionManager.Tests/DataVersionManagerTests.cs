@@ -20,7 +20,7 @@ namespace DataVersionManager.Tests
             try
             {
                 UserInput user = new UserInput(form);
-                user.Ribbon("OpenDefaultMap");
+                user.Ribbon("打开默认地图");
 
                 IFeatureLayer pipes = Enumerable.Range(0, user.Map.LayerCount).Select(i => user.Map.get_Layer(i)).OfType<IFeatureLayer>().Single(l => l.Name == "给水管点");
                 string where = ((IFeatureLayerDefinition)pipes).DefinitionExpression;

@@ -25,7 +25,7 @@ namespace ZenroZo.Pipe3D.Tests
         public Pipe3DTests()
         {
             user = new UserInput(main);
-            user.Ribbon("OpenDefaultMap");
+            user.Ribbon("打开默认地图");
             user.ShowMap();
         }
 
@@ -41,7 +41,7 @@ namespace ZenroZo.Pipe3D.Tests
         {
             using (Dialogs dialogs = new Dialogs(null))
             {
-                user.Ribbon("SceneAnanlyse3DTool");
+                user.Ribbon("三维场景分析");
                 user.Drag(40060, 30140, 40140, 30060);
                 messages.AddRange(dialogs.Messages);
             }
