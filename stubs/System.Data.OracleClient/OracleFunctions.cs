@@ -1,5 +1,6 @@
 // Stand-in for Oracle's client: the Oracle SQL functions this program's SQL calls, as SQLite functions.
 // Dates are kept as text "yyyy-MM-dd HH:mm:ss" (as Mono.Data.Sqlite writes DateTime values).
+// Geometries (the shape columns of the SDE geodatabase file, attached as its owner's schema) are WKB blobs.
 using System.Globalization;
 using System.Text;
 using Mono.Data.Sqlite;
@@ -17,6 +18,7 @@ namespace System.Data.OracleClient
             SqliteFunction.RegisterFunction(typeof(ToChar1));
             SqliteFunction.RegisterFunction(typeof(ToChar2));
             SqliteFunction.RegisterFunction(typeof(ToDate));
+            SqliteFunction.RegisterFunction(typeof(SdoLength));
         }
 
         // An Oracle date format (yyyy, mm, dd, hh24, hh, mi, ss, letter case free) as a .NET one.
@@ -88,6 +90,89 @@ namespace System.Data.OracleClient
                     && !DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return DBNull.Value;
                 return d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             }
+        }
+
+        // sdo_geom.sdo_length(geometry, tolerance): the length of a line, the perimeter of an area (0 for points).
+        [SqliteFunction(Name = "sdo_geom_sdo_length", Arguments = 2, FuncType = FunctionType.Scalar)]
+        private sealed class SdoLength : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                byte[] wkb = args[0] as byte[];
+                if (wkb == null) return DBNull.Value;
+                int at = 0;
+                return WkbLength(wkb, ref at);
+            }
+        }
+
+        // The length of the WKB geometry at 'at' (moved past it): lines and rings summed over their parts.
+        private static double WkbLength(byte[] wkb, ref int at)
+        {
+            bool little = wkb[at] == 1;
+            at++;
+            uint type = ReadUInt(wkb, ref at, little);
+            bool ewkbZ = (type & 0x80000000) != 0, ewkbM = (type & 0x40000000) != 0;
+            if ((type & 0x20000000) != 0) at += 4;
+            type &= 0x0FFFFFFF;
+            int dims = 2 + (ewkbZ ? 1 : 0) + (ewkbM ? 1 : 0);
+            if (type > 3000) { dims = 4; type -= 3000; }
+            else if (type > 2000) { dims = 3; type -= 2000; }
+            else if (type > 1000) { dims = 3; type -= 1000; }
+            switch (type)
+            {
+                case 1:
+                    at += 8 * dims;
+                    return 0;
+                case 2:
+                    return PathLength(wkb, ref at, little, dims);
+                case 3:
+                    {
+                        uint rings = ReadUInt(wkb, ref at, little);
+                        double sum = 0;
+                        for (uint r = 0; r < rings; r++) sum += PathLength(wkb, ref at, little, dims);
+                        return sum;
+                    }
+                default:
+                    {
+                        uint parts = ReadUInt(wkb, ref at, little);
+                        double sum = 0;
+                        for (uint p = 0; p < parts; p++) sum += WkbLength(wkb, ref at);
+                        return sum;
+                    }
+            }
+        }
+
+        private static double PathLength(byte[] wkb, ref int at, bool little, int dims)
+        {
+            uint n = ReadUInt(wkb, ref at, little);
+            double sum = 0, px = 0, py = 0;
+            for (uint i = 0; i < n; i++)
+            {
+                double x = ReadDouble(wkb, ref at, little), y = ReadDouble(wkb, ref at, little);
+                at += 8 * (dims - 2);
+                if (i > 0) sum += Math.Sqrt((x - px) * (x - px) + (y - py) * (y - py));
+                px = x;
+                py = y;
+            }
+            return sum;
+        }
+
+        private static uint ReadUInt(byte[] b, ref int at, bool little)
+        {
+            byte[] v = new byte[4];
+            Array.Copy(b, at, v, 0, 4);
+            at += 4;
+            if (little != BitConverter.IsLittleEndian) Array.Reverse(v);
+            return BitConverter.ToUInt32(v, 0);
+        }
+
+        private static double ReadDouble(byte[] b, ref int at, bool little)
+        {
+            byte[] v = new byte[8];
+            Array.Copy(b, at, v, 0, 8);
+            at += 8;
+            if (little != BitConverter.IsLittleEndian) Array.Reverse(v);
+            return BitConverter.ToDouble(v, 0);
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for Oracle's client: turns the Oracle SQL forms this program sends into SQLite SQL.
 // - `:name` parameter marks become `@name` (bound by name);
 // - `sysdate` is the local date and time; `from dual` is dropped (SQLite selects without a table);
-// - to_char(value, format) and to_date(text, format) are functions (see OracleFunctions).
+// - to_char(value, format) and to_date(text, format) are functions (see OracleFunctions);
+// - Oracle Spatial's package functions sdo_geom.<name>(...) become the functions sdo_geom_<name> (see OracleFunctions).
 // String literals '...' and "quoted names" pass unchanged.
 using System.Text;
 using System.Text.RegularExpressions;
@@ -48,9 +49,15 @@ namespace System.Data.OracleClient
                     string word = sql.Substring(i, j - i);
                     string lower = word.ToLowerInvariant();
                     Match dual = lower == "from" ? Regex.Match(sql.Substring(j), @"^\s+dual\b", RegexOptions.IgnoreCase) : Match.Empty;
+                    Match member = lower == "sdo_geom" ? Regex.Match(sql.Substring(j), @"^\.(\w+)") : Match.Empty;
                     if (dual.Success)
                     {
                         j += dual.Length;
+                    }
+                    else if (member.Success)
+                    {
+                        sb.Append("sdo_geom_").Append(member.Groups[1].Value.ToLowerInvariant());
+                        j += member.Length;
                     }
                     else if (lower == "sysdate" && (i == 0 || sql[i - 1] != '.'))
                     {

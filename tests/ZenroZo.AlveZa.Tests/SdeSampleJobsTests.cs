@@ -56,5 +56,19 @@ namespace ZenroZo.AlveZa.Tests
             Assert.Equal(new[] { "J1-J2", "J1-J2", "J2-J3" }, lines["给水管线(3)"]);
             Assert.Equal(new[] { "Q1-Q2", "Q2-Q3" }, lines["燃气管线(2)"]);
         }
+
+        [Fact]
+        public void FullExtentStatistics_CountsAndMeasuresEveryPipeKind()
+        {
+            user.Ribbon("打开默认地图");
+            user.Ribbon("全范围统计");
+
+            KeyValuePair<string, Control> result = Assert.Single(results);
+            Assert.Equal("全范围统计", result.Key);
+            DataTable table = (DataTable)((DevExpress.XtraGrid.GridControl)typeof(ResultControl3).GetField("gridControl2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result.Value)).DataSource;
+            // The sample's water (饮用水) and gas (天然气) pipes; lengths computed from their shapes (J1-J2 counted twice).
+            Assert.Equal(new[] { "饮用水（上水） 7 672.00 8", "天然气 8 720.00 10", "合计 15 1392.00 18" },
+                table.Rows.Cast<DataRow>().Select(r => r["管线"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
+        }
     }
 }
