@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZenroZo.AlveZa.Tests
 {
     /// <summary>
@@ -69,6 +71,20 @@ namespace ZenroZo.AlveZa.Tests
             // The sample's water (饮用水) and gas (天然气) pipes; lengths computed from their shapes (J1-J2 counted twice).
             Assert.Equal(new[] { "饮用水（上水） 7 672.00 8", "天然气 8 720.00 10", "合计 15 1392.00 18" },
                 table.Rows.Cast<DataRow>().Select(r => r["管线"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
+        }
+
+        [Fact]
+        public void ClearQuery_DropsTheQueriedShape()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("矩形查询");
+            user.Drag(40060, 30140, 40140, 30060);
+            Assert.NotNull(ZenroZo.FrameWork.Global.QueryGeometry);
+
+            user.Ribbon("清除查询");
+
+            Assert.Null(ZenroZo.FrameWork.Global.QueryGeometry);
         }
     }
 }
