@@ -124,36 +124,6 @@ namespace Elredex.Pipe.BusinessModules.Tests
         }
 
         [Fact]
-        public void EditFeatureAttributes_ListsSelectedFeaturesAndStoresEditedValue()
-        {
-            IFeatureClass fc;
-            IFeatureLayer layer = SelectedPointLayer(out fc);
-            frmGHEditFeatureAtt frm = new frmGHEditFeatureAtt();
-            frm.Show();
-            try
-            {
-                frm.init(new List<IFeatureLayer> { layer });
-
-                TreeView tree = Field<TreeView>(frm, "treeView1");
-                Assert.Equal("规划给水点", tree.Nodes[0].Text);
-                Assert.Equal(new[] { "P1", "P2" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
-                // The first feature is shown: its editable fields (not the id, shape or end time), doubles to 3 decimals.
-                GridView view = Field<GridView>(frm, "gridView1");
-                DataTable rows = (DataTable)Field<GridControl>(frm, "gridControl1").DataSource;
-                Assert.Equal(new[] { "编号=P1", "材质=3", "埋深=1.235" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + "=" + r[1]).ToArray());
-
-                view.SetRowCellValue(RowOf(view, "编号"), "字段值", "P1-改");
-
-                Assert.Equal("P1-改", fc.GetFeature(1).get_Value(fc.FindField("编号")));
-                Assert.Equal("P2", fc.GetFeature(2).get_Value(fc.FindField("编号")));
-            }
-            finally
-            {
-                frm.Close();
-            }
-        }
-
-        [Fact]
         public void EditFeatureAttributes_CodedFieldOffersKindsAndStoresTheCode()
         {
             IFeatureClass fc;
@@ -209,38 +179,6 @@ namespace Elredex.Pipe.BusinessModules.Tests
             finally
             {
                 frm.Close();
-            }
-        }
-
-        [Fact]
-        public void CreateProject_FromTwoTypedCorners_StoresTheRectangleInTheProjectLayer()
-        {
-            IFeatureClass fc = CreateClass("GCFW", esriGeometryType.esriGeometryPolygon);
-            frmCreatProject frm = new frmCreatProject();
-            frm.FeatureClassName = "GCFW";
-            frm.Show();
-            try
-            {
-                ListView points = Field<ListView>(frm, "lstviewPassPoint");
-                points.Items.Add("0.00").SubItems.Add("0.00");
-                points.Items.Add("10.00").SubItems.Add("5.00");
-                points.Items[0].Selected = true;
-                Field<DevExpress.XtraEditors.TextEdit>(frm, "textEdit_X").Text = "0";
-                Field<DevExpress.XtraEditors.TextEdit>(frm, "textEdit_Y").Text = "0";
-                Call(frm, "simpleButton_Add_Click", null, EventArgs.Empty);
-
-                Call(frm, "simpleButton_Creat_Click", null, EventArgs.Empty);
-
-                Assert.Equal(1, fc.FeatureCount(null));
-                IGeometry shape = fc.GetFeature(1).ShapeCopy;
-                // The corners go anticlockwise, which the stand-in (as ArcObjects) measures as a negative area.
-                Assert.Equal(50, Math.Abs(((IArea)shape).Area), 6);
-                IEnvelope env = shape.Envelope;
-                Assert.Equal(new[] { 0.0, 0, 10, 5 }, new[] { env.XMin, env.YMin, env.XMax, env.YMax });
-            }
-            finally
-            {
-                if (!frm.IsDisposed) frm.Close();
             }
         }
 

@@ -11,7 +11,7 @@ using Elredex.Pipe.PipeCheck;
 
 // Shared by the test projects that link it (with tests/Shared/ProgramStart.cs): a user's input to a started program.
 /// <summary>
-/// What a user does in the started main window: clicks a ribbon item (by the caption it shows), shows the map
+/// What a user does in the started main window: clicks a ribbon item (by the caption it shows, or its name), shows the map
 /// tab, and presses, drags or clicks the mouse on the map at map coordinates (the events go to the map control as
 /// the mouse's do, so the current tool gets them and whatever it tracks sees them).
 /// </summary>
@@ -38,7 +38,8 @@ internal sealed class UserInput
     /// <summary>Clicks the ribbon item that shows this caption (its 标题 in the ribbon XML).</summary>
     public void Ribbon(string caption)
     {
-        Field<RibbonControl>("ribbon").Items.Cast<BarItem>().Single(i => i.Caption == caption).PerformClick();
+        var items = Field<RibbonControl>("ribbon").Items.Cast<BarItem>().ToList();
+        (items.FirstOrDefault(i => i.Caption == caption) ?? items.Single(i => i.Name == caption)).PerformClick();
         Application.DoEvents();
     }
 
@@ -69,6 +70,28 @@ internal sealed class UserInput
     {
         Send("OnMouseDown", At(x, y, MouseButtons.Left));
         Send("OnMouseUp", At(x, y, MouseButtons.Left));
+    }
+
+    /// <summary>A polygon clicked vertex by vertex at map points (x1, y1, x2, y2, ...), ended by a double click at the last.</summary>
+    public void Polygon(params double[] xy)
+    {
+        // The press at the first vertex may start the tracking in its own event loop: the other vertices come while it runs.
+        Timer rest = new Timer { Interval = 50 };
+        rest.Tick += delegate
+        {
+            rest.Dispose();
+            for (int i = 2; i < xy.Length; i += 2)
+            {
+                Send("OnMouseDown", At(xy[i], xy[i + 1], MouseButtons.Left));
+                Send("OnMouseUp", At(xy[i], xy[i + 1], MouseButtons.Left));
+            }
+            Send("OnMouseDoubleClick", At(xy[xy.Length - 2], xy[xy.Length - 1], MouseButtons.Left));
+        };
+        rest.Start();
+        Send("OnMouseDown", At(xy[0], xy[1], MouseButtons.Left));
+        Send("OnMouseUp", At(xy[0], xy[1], MouseButtons.Left));
+        while (rest.Enabled)
+            Application.DoEvents();
     }
 
     /// <summary>A drag with the left button from one map point to another (a tool tracking a rectangle sees it).</summary>
