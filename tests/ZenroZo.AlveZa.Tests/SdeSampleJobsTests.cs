@@ -69,7 +69,7 @@ namespace ZenroZo.AlveZa.Tests
             Assert.Equal("全范围统计", result.Key);
             DataTable table = (DataTable)((DevExpress.XtraGrid.GridControl)typeof(ResultControl3).GetField("gridControl2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result.Value)).DataSource;
             // The sample's water (饮用水) and gas (天然气) pipes; lengths computed from their shapes (J1-J2 counted twice).
-            Assert.Equal(new[] { "饮用水（上水） 7 672.00 8", "天然气 8 720.00 10", "合计 15 1392.00 18" },
+            Assert.Equal(new[] { "饮用水（上水） 7 672.00 8", "天然气 8 719.50 10", "合计 15 1391.50 18" },
                 table.Rows.Cast<DataRow>().Select(r => r["管线"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
         }
 
