@@ -23,7 +23,7 @@ namespace ZenroZo.PipeTools
             m_NetWorkAnalyse = new NetWorkAnalyse();
             m_NetWorkAnalyse.SetOrGetMap = m_AxMapControl.Map;
 
-            // 类别：SDE 库中带几何网络的数据集；keyStr 是图层表的 DATASETID（数据集名），msgStr 是数据集的中文名
+            // 类别：SDE 库中带几何网络的数据集；keyStr 是图层表的 DATASETID（DataSetList 的 ID，无则数据集名），msgStr 是数据集的中文名
             DataTable dataSets = DbUtil.GetInstance.GetDBTable("select * from DataSetList");
             IEnumDataset pEnumDataset = (Global.SdeFeatureWorkspace as IWorkspace).get_Datasets(esriDatasetType.esriDTFeatureDataset);
             pEnumDataset.Reset();
@@ -41,7 +41,11 @@ namespace ZenroZo.PipeTools
                     foreach (DataRow row in dataSets.Rows)
                     {
                         if (string.Equals(row["DATASETFULLNAME"].ToString(), item.keyStr, StringComparison.OrdinalIgnoreCase))
+                        {
                             item.msgStr = row["DATASETCHNNAME"].ToString();
+                            if (dataSets.Columns.Contains("ID"))
+                                item.keyStr = row["ID"].ToString();
+                        }
                     }
                 }
                 comboBoxEdit1.Properties.Items.Add(item);

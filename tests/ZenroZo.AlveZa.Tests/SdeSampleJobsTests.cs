@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZenroZo.AlveZa.Tests
 {
     /// <summary>
@@ -55,6 +57,34 @@ namespace ZenroZo.AlveZa.Tests
                 n => n.Text, n => ((DataTable)n.Tag).Rows.Cast<DataRow>().Select(r => r["起点点号"] + "-" + r["终点点号"]).OrderBy(s => s).ToArray());
             Assert.Equal(new[] { "J1-J2", "J1-J2", "J2-J3" }, lines["给水管线(3)"]);
             Assert.Equal(new[] { "Q1-Q2", "Q2-Q3" }, lines["燃气管线(2)"]);
+        }
+
+        [Fact]
+        public void FullExtentStatistics_CountsAndMeasuresEveryPipeKind()
+        {
+            user.Ribbon("打开默认地图");
+            user.Ribbon("全范围统计");
+
+            KeyValuePair<string, Control> result = Assert.Single(results);
+            Assert.Equal("全范围统计", result.Key);
+            DataTable table = (DataTable)((DevExpress.XtraGrid.GridControl)typeof(ResultControl3).GetField("gridControl2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result.Value)).DataSource;
+            // The sample's water (饮用水) and gas (天然气) pipes; lengths computed from their shapes (J1-J2 counted twice).
+            Assert.Equal(new[] { "饮用水（上水） 7 672.00 8", "天然气 8 719.50 10", "合计 15 1391.50 18" },
+                table.Rows.Cast<DataRow>().Select(r => r["管线"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
+        }
+
+        [Fact]
+        public void ClearQuery_DropsTheQueriedShape()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("矩形查询");
+            user.Drag(40060, 30140, 40140, 30060);
+            Assert.NotNull(ZenroZo.FrameWork.Global.QueryGeometry);
+
+            user.Ribbon("清除查询");
+
+            Assert.Null(ZenroZo.FrameWork.Global.QueryGeometry);
         }
     }
 }
