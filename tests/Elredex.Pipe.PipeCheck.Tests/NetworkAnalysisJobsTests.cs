@@ -3,6 +3,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geometry;
 using Xunit;
 
 namespace Elredex.Pipe.PipeCheck.Tests
@@ -111,6 +114,42 @@ namespace Elredex.Pipe.PipeCheck.Tests
             Find<Button>(xfs, "button_QueryXFZ").PerformClick();
             ListViewItem station = Assert.Single(Find<ListView>(xfs, "listView1").Items.Cast<ListViewItem>());
             Assert.Equal(new[] { "城东消防站", "139.03" }, new[] { station.Text, station.SubItems[1].Text });
+        }
+
+        [Fact]
+        public void TheRouteFromTheNearestFireStationToTheFirePointIsDrawn()
+        {
+            // 消防路网初始化 first (once per run: building roadnet again in the same run fails).
+            using (new Dialogs(null))
+                ClickRibbon("OpenDefaultMap");
+            using (Dialogs messages = new Dialogs(null))
+            {
+                ClickRibbon("XFZRoadTool");
+                Assert.Equal(new[] { "消防道路网初始化成功。" }, messages.Messages);
+            }
+            ClickRibbon("XFSCommand");
+            Form xfs = Shown("frmXFS");
+            Find<TextBox>(xfs, "textBox_X").Text = "40232.732";
+            TextBox y = Find<TextBox>(xfs, "textBox_Y");
+            y.Text = "30175.317";
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(y, new object[] { new KeyEventArgs(Keys.Enter) });
+            Find<Button>(xfs, "button_QueryXFZ").PerformClick();
+            Find<ListView>(xfs, "listView1").Items[0].Selected = true;
+
+            using (Dialogs messages = new Dialogs(null))
+            {
+                Find<Button>(xfs, "button_Path").PerformClick();
+                Assert.Empty(messages.Messages);
+            }
+            // The route drawn on the map joins the station 城东消防站 to the fire along 解放路 and 人民路 (split where they cross).
+            IGraphicsContainer graphics = (IGraphicsContainer)((AxMapControl)typeof(MainForm).GetField("axMapControl1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Map;
+            graphics.Reset();
+            IElement route = graphics.Next();
+            while (route != null && ((IElementProperties)route).Name != "FixedSpaceXFSPath")
+                route = graphics.Next();
+            IRelationalOperator onRoute = (IRelationalOperator)route.Geometry;
+            Assert.False(onRoute.Disjoint(new PointClass { X = 40350, Y = 30250 }));
+            Assert.False(onRoute.Disjoint(new PointClass { X = 40232.732, Y = 30175.317 }));
         }
     }
 }

@@ -82,9 +82,32 @@ namespace ESRI.ArcGIS.Geometry
             target.Assign((GeometryBase)Result(ToNts().Intersection(NtsConvert.ToNts(clipperEnvelope)), target.OwnKind));
         }
         public IGeometry ConvexHull() { var h = ToNts().ConvexHull(); return Result(h, NtsConvert.KindOf(h)); }
+        // Lines only: the pieces of this line left and right of the cutter's direction (two empty lines when it misses).
         public virtual void Cut(IPolyline cutter, out IGeometry leftGeom, out IGeometry rightGeom)
         {
-            throw new NotSupportedException("Cut is not part of this stand-in");
+            NtsGeometry c = NtsConvert.ToNts(cutter), self = ToNts();
+            var left = new List<NtsGeometry>(); var right = new List<NtsGeometry>();
+            var cut = c.Intersects(self) ? self.Difference(c) : self.Factory.CreateMultiLineString();
+            var cs = c.Coordinates;
+            for (int i = 0; i < cut.NumGeometries; i++)
+            {
+                var p = cut.GetGeometryN(i).Coordinates;
+                for (int k = 1; k < p.Length; k++)
+                {
+                    var m = new NetTopologySuite.Geometries.Coordinate((p[k - 1].X + p[k].X) / 2, (p[k - 1].Y + p[k].Y) / 2);
+                    int j = Enumerable.Range(1, cs.Length - 1).OrderBy(n => new NetTopologySuite.Geometries.LineSegment(cs[n - 1], cs[n]).Distance(m)).First();
+                    double side = (cs[j].X - cs[j - 1].X) * (m.Y - cs[j - 1].Y) - (cs[j].Y - cs[j - 1].Y) * (m.X - cs[j - 1].X);
+                    (side > 0 ? left : right).Add(self.Factory.CreateLineString(new[] { p[k - 1], p[k] }));
+                }
+            }
+            leftGeom = Result(Merged(self.Factory, left), OwnKind);
+            rightGeom = Result(Merged(self.Factory, right), OwnKind);
+        }
+        static NtsGeometry Merged(NetTopologySuite.Geometries.GeometryFactory f, List<NtsGeometry> segments)
+        {
+            var merger = new NetTopologySuite.Operation.Linemerge.LineMerger();
+            merger.Add(segments);
+            return f.BuildGeometry(merger.GetMergedLineStrings());
         }
         public IGeometry Difference(IGeometry other) { return Result(ToNts().Difference(NtsConvert.ToNts(other)), OwnKind); }
         public IGeometry Intersect(IGeometry other, esriGeometryDimension resultDimension)
