@@ -1,0 +1,62 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Elredex.Pipe.PipeCheck;
+using Xunit;
+
+namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
+{
+    /// <summary>
+    /// 023's statistics on the sample SDE data, from the program's start (admin admin 1) and its default map, clicked on
+    /// the 数据库管理 ribbon; 014 counts them and the main window's result panel shows the table.
+    /// </summary>
+    public class StatisticsJobsTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+        private readonly UserInput user;
+
+        public StatisticsJobsTests()
+        {
+            user = new UserInput(form);
+            user.Ribbon("打开默认地图");
+        }
+
+        public void Dispose()
+        {
+            foreach (Form open in Application.OpenForms.OfType<QSXXStaticFrm>().ToList())
+                open.Close();
+            ProgramStart.Close(form);
+        }
+
+        private static T Field<T>(object o, Type type, string name)
+        {
+            return (T)type.GetField(name, Any).GetValue(o);
+        }
+
+        [Fact]
+        public void OwnershipStatistics_CountsTheChosenUnitsPipesBuiltInTheDates()
+        {
+            user.Ribbon("权属信息统计");
+            QSXXStaticFrm frm = Application.OpenForms.OfType<QSXXStaticFrm>().Single();
+            CheckedListBoxControl units = Field<CheckedListBoxControl>(frm, typeof(QSXXStaticFrm), "checkedListQSDW");
+            units.SetItemChecked(units.Items.IndexOf("市自来水公司"), true);
+            units.SetItemChecked(units.Items.IndexOf("市燃气公司"), true);
+            // the water pipes were built 2020-05-01, the gas pipes 2021-06-01: only the water falls in 2020
+            Field<DateEdit>(frm, typeof(QSXXStaticFrm), "dateEditStart").DateTime = new DateTime(2020, 1, 1);
+            Field<DateEdit>(frm, typeof(QSXXStaticFrm), "dateEditEnd").DateTime = new DateTime(2020, 12, 31);
+            typeof(Control).GetMethod("OnClick", Any).Invoke(Field<SimpleButton>(frm, typeof(QSXXStaticFrm), "simpleButton1"), new object[] { EventArgs.Empty });
+            Application.DoEvents();
+
+            Control result = Field<Control>(form, typeof(MainForm), "dockPanelResult_Container").Controls.Cast<Control>().Single();
+            Assert.Equal("权属信息统计", Field<Control>(form, typeof(MainForm), "dockPanelResult").Text);
+            DataTable table = (DataTable)Field<DevExpress.XtraGrid.GridControl>(result, typeof(ZenroZo.AlveZa.ResultControl3), "gridControl2").DataSource;
+            // J1-J2 entered twice; the points take their pipes' date
+            Assert.Equal(new[] { "市自来水公司 饮用水（上水） 7 672.00 8" },
+                table.Rows.Cast<DataRow>().Select(r => r["权属单位"] + " " + r["管线类别"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
+        }
+    }
+}
