@@ -20,6 +20,10 @@ INSERT INTO fieldlist VALUES ('JSPOINT', '1', '要素代码', '要素代码', '�
 -- The fire stations' name field (frmXFS).
 INSERT INTO sysvalueset VALUES ('XFZName', 'XFZMC');
 
+-- The road feature dataset (sde/029_GeometricNetwork.sql) that 消防路网初始化 extracts to ROADNET.gdb and builds its road
+-- network in, and that frmXFS opens it by (without the SDE prefix).
+INSERT INTO sysvalueset VALUES ('RoadDataSet', 'ROADNET');
+
 -- The pipe line layers whose networks 网络初始化 can build and the analyses list (Chi2EngConversion
 -- GetFilterCheckLayerName("ISNETPIPE")): the water and gas lines.
 ALTER TABLE layerlist ADD COLUMN ISNETPIPE VARCHAR2(10);
