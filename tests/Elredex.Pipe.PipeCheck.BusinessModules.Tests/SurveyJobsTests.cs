@@ -22,7 +22,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
     /// 024_ElredexPipePipeCheck/data/sample/Survey.sql) and the system database bin/sysdata/CheckSystem.mdb.
     /// Planted faults: point J3 without 特征; point number J2 twice; line J2-J3 of material 木头; line J3-J4
     /// 200 m long; line J2-J1 repeating J1-J2; line J3-J4 without 管径 (its rule is switched off); line J1-J2 starting
-    /// 0.3 m deep (rule 7, A07: 0.5-3).
+    /// 0.3 m deep (rule 7, A07: 0.5-3). Its 燃气 tables (RQPOINT, RQLINE) are clean.
     /// </summary>
     public class SurveyJobsTests
     {
@@ -70,7 +70,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             PipeCatalogColl catalogs;
             PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
 
-            Assert.Equal(new[] { "JSLINE_GX" }, catalogs.Cast<PipeCatalog>().Select(c => c.Name).ToArray());
+            Assert.Equal(new[] { "JSLINE_GX", "RQLINE_GX" }, catalogs.Cast<PipeCatalog>().Select(c => c.Name).ToArray());
             TreeView tree = new TreeView();
             new Util().LoadPipeTree(tree, catalogs);
             Assert.Equal("测区", tree.Nodes[0].Text);
@@ -170,9 +170,10 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
                 Assert.Contains("管线成图完成", dialogs.Messages);
             }
 
-            IFeatureLayer points = (IFeatureLayer)((ICompositeLayer)map.get_Layer(0)).get_Layer(0);
-            IFeatureLayer lines = (IFeatureLayer)((ICompositeLayer)map.get_Layer(0)).get_Layer(1);
-            Assert.Equal("JSPOINT", points.Name);
+            IFeatureLayer points = (IFeatureLayer)map.get_Layer(0);
+            IFeatureLayer lines = (IFeatureLayer)map.get_Layer(1);
+            Assert.Equal("给水管点", points.Name);
+            Assert.Equal("给水管线", lines.FeatureClass.AliasName);
             Assert.Equal(5, points.FeatureClass.FeatureCount(null));
             Assert.Equal(4, lines.FeatureClass.FeatureCount(null));
 

@@ -400,7 +400,8 @@ namespace Elredex.Pipe.PipeCheck.Tests
 
             map.ClearSelection();
             CheckTab(7);
-            F<GridControl>("gridCheckTopo").DataSource = new List<TopoCheckItem> { new TopoCheckItem { LayerName = "JSPOINT", GDBH = "J3" } };
+            // A topology check names the map layer it found the point in.
+            F<GridControl>("gridCheckTopo").DataSource = new List<TopoCheckItem> { new TopoCheckItem { LayerName = "给水管点", GDBH = "J3" } };
             Call("mnuTopLocation_Click");
             Assert.Equal(1, map.SelectionCount);
         }
@@ -423,6 +424,27 @@ namespace Elredex.Pipe.PipeCheck.Tests
             ESRI.ArcGIS.Geometry.IEnvelope extent = ZenroZo.FrameWork.Global.MapControl.Extent;
             Assert.Equal(1060, (extent.XMin + extent.XMax) / 2, 3);
             Assert.Equal(1000, (extent.YMin + extent.YMax) / 2, 3);
+        }
+
+        [Fact]
+        public void CollisionCheck_ListsTheGasLineCrossingAWaterLine()
+        {
+            OpenSurvey();
+            AnswerFileDialog(Path.Combine(dir, "map.mdb"));
+            AnswerMessages(1);
+            ClickRibbon("PipeMapCommand");
+
+            ClickRibbon("PipeCollisionCommand");
+
+            // The gas line Q1-Q2 crosses the water line J2-J3. Each line is checked in turn, so the pair is listed from
+            // both sides; the made lines have no heights, so a crossing is a vertical clearance failure.
+            DataTable result = (DataTable)F<GridControl>("gridControlCollision").DataSource;
+            Assert.Equal(new[]
+            {
+                "给水管线(2)|燃气管线(1)|0.00|-0.08|否|垂直净距不符合标准",
+                "燃气管线(1)|给水管线(2)|0.00|-0.08|否|垂直净距不符合标准",
+            }, result.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
+            Assert.Equal("碰撞检查", F<XtraTabControl>("xtraTabControl2").SelectedTabPage.Text);
         }
 
         private T Opened<T>() where T : Form

@@ -142,18 +142,6 @@ namespace Elredex.Pipe.PipeCheck.Tests
         }
 
         [Fact]
-        public void CollisionCheck_FillsTheCollisionPage()
-        {
-            Click("打开默认地图");
-            Click("碰撞检查");
-            // The grid of the 碰撞检查 page gets the check's table; the sample's pipe classes are not checked (their alias
-            // names do not name a pipe line, and they have no S_Point/E_Point fields), so it lists no pair.
-            System.Data.DataTable result = (System.Data.DataTable)F<GridControl>("gridControlCollision").DataSource;
-            Assert.Equal(new[] { "目标管线", "范围内管线", "水平净距", "垂直净距", "符合规范", "备注" }, result.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
-            Assert.Equal("碰撞检查", F<XtraTabControl>("xtraTabControl2").SelectedTabPage.Text);
-        }
-
-        [Fact]
         public void Help_FileIsACompiledHelpFile()
         {
             // HelpCommand opens it with the desktop's viewer.

@@ -1,4 +1,7 @@
--- Sample survey database (a 给水 JS point table and line table), for tries and the tests of part 025.
+-- Sample survey database (a 给水 JS point table and line table, a 燃气 RQ point table and line table), for tries and the
+-- tests of part 025. The gas line Q1-Q2 crosses the water line J2-J3 at (1045, 1000): 碰撞检查 lists that pair on the map
+-- 管线成图 makes (all depths are 2D, so it is a 垂直净距不符合标准 row). The gas tables are clean: they match the structure
+-- template and the system database's rules check kind JS only.
 -- Planted faults, as the system database's rules (sysdata/CheckRules.sql) and the structure template
 -- (sysdata/点线表标准模版.mdb.sql) find them:
 --   attributes: point J3 has no 特征 (rule 1); point number J2 occurs twice (rule 2); line J2-J3 is of
@@ -25,6 +28,13 @@ INSERT INTO JSLINE VALUES ('J2', 'J1', '铸铁', '200', 1.2, 1.2, '');
 
 -- The catalog's auxiliary point/line and point/line note tables (table names as 特殊参数对照表 gives them), with the
 -- fields the checks read from them.
+CREATE TABLE RQPOINT (管点编号 TEXT(20), 物探点号 TEXT(20), 特征 TEXT(20), X坐标 DOUBLE, Y坐标 DOUBLE, 地面高程 DOUBLE, 备注 TEXT(50));
+INSERT INTO RQPOINT VALUES ('Q1', 'Q1', '直通', 1045, 990, 10, '');
+INSERT INTO RQPOINT VALUES ('Q2', 'Q2', '直通', 1045, 1010, 10, '');
+
+CREATE TABLE RQLINE (起始点号 TEXT(20), 终止点号 TEXT(20), 材质 TEXT(20), 管径 TEXT(20), 起点埋深 DOUBLE, 终点埋深 DOUBLE);
+INSERT INTO RQLINE VALUES ('Q1', 'Q2', 'PE', '100', 1.0, 1.0);
+
 CREATE TABLE JSAUXPOINT (辅助点管点编号 TEXT(20), X DOUBLE, Y DOUBLE);
 INSERT INTO JSAUXPOINT VALUES ('F1', 1015, 1005);
 

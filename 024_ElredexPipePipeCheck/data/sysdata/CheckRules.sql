@@ -32,5 +32,7 @@ INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标�
 INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('管点X字段名', '管点X字段名', 'X坐标', '', '');
 INSERT INTO 特殊参数对照表 (目标参数, 描述, 源参数, 归类, 标识) VALUES ('管点Y字段名', '管点Y字段名', 'Y坐标', '', '');
 
--- The 给水 catalog: survey table JSLINE (+ the "_GX" database marker) with its point table JSPOINT.
+-- The 给水 catalog: survey table JSLINE (+ the "_GX" database marker) with its point table JSPOINT; the 燃气 catalog
+-- RQLINE/RQPOINT (no rule above checks kind RQ).
 INSERT INTO 管线定义表 (编码, 名称, 类型, 代码, 描述, 所属大类) VALUES (1, 'JSLINE_GX', 'JS', 'JS', '给水', '给水管线');
+INSERT INTO 管线定义表 (编码, 名称, 类型, 代码, 描述, 所属大类) VALUES (2, 'RQLINE_GX', 'RQ', 'RQ', '燃气', '燃气管线');

@@ -1,10 +1,11 @@
 -- sysdata/CheckSystem.mdb, the rows part 025 PipeMap (map making, PipeMap.DoDataBaseConvert) reads for the sample's
--- pipe code JS: the survey line table and the target class it becomes (表名对照表; the point class's name follows from
--- it by the 线 -> 点 tokens of 成图字段映射表), the field maps of point and line tables (点表/线表字段对照表, 类型 '管线')
+-- pipe codes JS and RQ: the survey line tables and the target classes they become (表名对照表; a point class's name follows
+-- from its line class's by the 线 -> 点 tokens of 成图字段映射表), the field maps of point and line tables (点表/线表字段对照表, 类型 '管线')
 -- and the name tokens and ID fields of 成图字段映射表 that PipeMap looks up besides those in CheckSystem.mdb.sql.
 -- The target classes are in sysdata/管线数据_GIS_basic.mdb.sql.
 CREATE TABLE 表名对照表 (源表名 TEXT(50), 目标表名 TEXT(50));
 INSERT INTO 表名对照表 VALUES ('JSLINE', 'JSLINE_QDGX');
+INSERT INTO 表名对照表 VALUES ('RQLINE', 'RQLINE_QDGX');
 
 CREATE TABLE 点表字段对照表 (源表字段 TEXT(50), 目标表字段 TEXT(50), 类型 TEXT(50));
 INSERT INTO 点表字段对照表 VALUES ('管点编号', '管点编号', '管线');
@@ -21,6 +22,8 @@ INSERT INTO 线表字段对照表 VALUES ('材质', '材质', '管线');
 INSERT INTO 线表字段对照表 VALUES ('管径', '管径', '管线');
 INSERT INTO 线表字段对照表 VALUES ('起点埋深', '起点埋深', '管线');
 INSERT INTO 线表字段对照表 VALUES ('终点埋深', '终点埋深', '管线');
+-- The line classes' S_Point/E_Point (read by 碰撞检查) get no row: PipeMap keys these maps by source field, one target
+-- each, and 起始点号/终止点号 already go to the same-named fields that its locate and select calls query.
 
 -- Table name tokens: a survey table is <code> + token (JSLINE, JSPOINT, ...); road, civil-defence, utility-tunnel and
 -- special-note tables are told by their tokens.

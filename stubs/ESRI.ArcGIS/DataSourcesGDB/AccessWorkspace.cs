@@ -6,7 +6,8 @@
 // names the feature dataset each feature class of one sits in. The file is read when the workspace is opened; changes
 // are written back at once, or inside an edit session when it is stopped with saving. The table GDB_GeometricNetworks
 // (NetworkName, DatasetName, TableName, FeatureType: an esriFeatureType, edge or junction) names the classes of each
-// geometric network stored in a feature dataset; the network is made of them when the file is read.
+// geometric network stored in a feature dataset; the network is made of them when the file is read. The table
+// GDB_ObjectClasses (Name, AliasName) gives a class its alias name (read with the file).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -28,6 +29,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
         const string Meta = "GDB_GeomColumns";
         const string Groups = "GDB_FeatureDatasets";
         const string Nets = "GDB_GeometricNetworks";
+        const string Classes = "GDB_ObjectClasses";
         static readonly HashSet<AccessWorkspace> pending = new HashSet<AccessWorkspace>();
         readonly HashSet<MemoryTable> dirty = new HashSet<MemoryTable>();
         // Per table as the file holds it: its name, OID column, column layout and OIDs.
@@ -121,7 +123,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
                                 geo[Convert.ToString(r.GetValue(0))] = Tuple.Create(Convert.ToString(r.GetValue(1)), (esriGeometryType)Convert.ToInt32(r.GetValue(2)),
                                     !(r.GetValue(3) is DBNull) && Convert.ToInt32(r.GetValue(3)) != 0);
                     }
-                    foreach (var n in names.Where(n => !string.Equals(n, Meta, StringComparison.OrdinalIgnoreCase) && !string.Equals(n, Groups, StringComparison.OrdinalIgnoreCase) && !string.Equals(n, Nets, StringComparison.OrdinalIgnoreCase)))
+                    foreach (var n in names.Where(n => !string.Equals(n, Meta, StringComparison.OrdinalIgnoreCase) && !string.Equals(n, Groups, StringComparison.OrdinalIgnoreCase) && !string.Equals(n, Nets, StringComparison.OrdinalIgnoreCase) && !string.Equals(n, Classes, StringComparison.OrdinalIgnoreCase)))
                     {
                         Tuple<string, esriGeometryType, bool> g;
                         Tables.Add(LoadTable(c, n, geo.TryGetValue(n, out g) ? g : null));
@@ -136,6 +138,14 @@ namespace ESRI.ArcGIS.DataSourcesGDB
                                 if (t == null) continue;
                                 t.Dataset = FeatureDatasets.FirstOrDefault(f => string.Equals(f.Name, d, StringComparison.OrdinalIgnoreCase));
                                 if (t.Dataset == null) FeatureDatasets.Add(t.Dataset = new FeatureDatasetClass(this, d, null));
+                            }
+                    if (names.Any(n => string.Equals(n, Classes, StringComparison.OrdinalIgnoreCase)))
+                        using (var cmd = Command(c, "SELECT Name, AliasName FROM " + Classes))
+                        using (var r = cmd.ExecuteReader())
+                            while (r.Read())
+                            {
+                                var t = Tables.FirstOrDefault(x => string.Equals(x.Name, Convert.ToString(r.GetValue(0)), StringComparison.OrdinalIgnoreCase));
+                                if (t != null && !r.IsDBNull(1)) t.AlterAliasName(r.GetString(1));
                             }
                     if (names.Any(n => string.Equals(n, Nets, StringComparison.OrdinalIgnoreCase)))
                     {

@@ -11,9 +11,11 @@ namespace ESRI.ArcGIS.Geometry
         internal override PartGeometry NewPart() { return new PathClass(); }
         internal override GeometryBase NewEmpty() { return new PolylineClass(); }
         internal override GeometryBase Copy() { var g = CopyCommon(new PolylineClass()); g.Assign(this); return g; }
+        // A vertex that is an empty point (no X or Y, as a point of no height gives when its Z is put in Y) is no vertex
+        // of the shape; a polyline left without two vertices in any path is empty (distance 0, as NetTopologySuite gives it).
         internal override NtsGeometry ToNts()
         {
-            var lines = PartList.Where(p => p.Points.Count >= 2).Select(p => NtsConvert.Factory.CreateLineString(NtsConvert.Coordinates(p.Points, false))).ToArray();
+            var lines = PartList.Select(p => p.Points.Where(x => !x.IsEmpty).ToList()).Where(p => p.Count >= 2).Select(p => NtsConvert.Factory.CreateLineString(NtsConvert.Coordinates(p, false))).ToArray();
             return lines.Length == 1 ? (NtsGeometry)lines[0] : NtsConvert.Factory.CreateMultiLineString(lines);
         }
         // Simplifying a polyline drops its parts of fewer than two distinct vertices.
