@@ -8,7 +8,7 @@
 //     <appSettings><add key="OracleDataSource.PIPECHECK" value="oracle/PipeCheck.db" /></appSettings>
 // A data source with no such setting is refused as Oracle refuses an unknown service name (ORA-12154).
 // "user id" and "password" are kept in the connection string as given; SQLite has no accounts to check them against.
-// Other owners' schemas in the same instance (as SDE's feature class tables, SDE.JSLINE_GX): appSettings key
+// Other owners' schemas in the same instance (as SDE's feature class tables, SDE.SSLINE_QDGX): appSettings key
 // "OracleSchema.<data source>.<owner>" names an SQLite file that a connection to that data source attaches (when it
 // exists) under the owner's name, e.g.
 //     <add key="OracleSchema.PIPECHECK.SDE" value="sde/PipeSDE.db" />

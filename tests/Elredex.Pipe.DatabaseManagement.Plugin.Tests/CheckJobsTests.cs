@@ -95,8 +95,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         public void ImportTopologyCheck_FillsTheMainWindowsTopologyTab()
         {
             AllTopoFrm frm = Opened<AllTopoFrm>("入库拓扑检查");
-            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "规划管线", "规划给水管线" },
-                Field<CheckedListBoxControl>(frm, "checkedListLayers").CheckedItems.Cast<object>().Select(Convert.ToString).ToArray());
+            string[] layers = Field<CheckedListBoxControl>(frm, "checkedListLayers").CheckedItems.Cast<object>().Select(Convert.ToString).ToArray();
+            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "规划管线", "规划给水管线" }, layers.Take(6));
+            // then the empty point and line layers of the map's other 34 pipe kinds
+            Assert.Equal(68, layers.Skip(6).Count(l => l.EndsWith("管点") || l.EndsWith("管线")));
+            Assert.Equal(74, layers.Length);
             Press(Field<SimpleButton>(frm, "simpleButton1"));
 
             List<TopoCheckItem> found = (List<TopoCheckItem>)SystemHandler.Instance.gridCheckTopo.DataSource;

@@ -27,7 +27,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
 
         public void Dispose()
         {
-            foreach (Form open in Application.OpenForms.OfType<QSXXStaticFrm>().ToList())
+            foreach (Form open in Application.OpenForms.OfType<QSXXStaticFrm>().Cast<Form>().Concat(Application.OpenForms.OfType<StaticAreaFrm>()).ToList())
                 open.Close();
             ProgramStart.Close(form);
         }
@@ -57,6 +57,27 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             // J1-J2 entered twice; the points take their pipes' date
             Assert.Equal(new[] { "市自来水公司 饮用水（上水） 7 672.00 8" },
                 table.Rows.Cast<DataRow>().Select(r => r["权属单位"] + " " + r["管线类别"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
+        }
+
+        [Fact]
+        public void DistrictStatistics_CountsEachKindsPipesInTheTickedDistrict()
+        {
+            user.Ribbon("行政区划统计");
+            StaticAreaFrm frm = Application.OpenForms.OfType<StaticAreaFrm>().Single();
+            // the districts of the map layer BOUA, ticked
+            ZenroZo.AlveZa.SQLStatics.StaticAreaFrmGrid district = ((System.Collections.Generic.List<ZenroZo.AlveZa.SQLStatics.StaticAreaFrmGrid>)
+                Field<DevExpress.XtraGrid.GridControl>(frm, typeof(StaticAreaFrm), "gridControl1").DataSource).Single();
+            Assert.Equal("城东区", district.MC);
+            Assert.True(district.Check);
+            typeof(Control).GetMethod("OnClick", Any).Invoke(Field<SimpleButton>(frm, typeof(StaticAreaFrm), "simpleButton1"), new object[] { EventArgs.Empty });
+            Application.DoEvents();
+
+            Control result = Field<Control>(form, typeof(MainForm), "dockPanelResult_Container").Controls.Cast<Control>().Single();
+            Assert.Equal("行政区域统计", Field<Control>(form, typeof(MainForm), "dockPanelResult").Text);
+            DataTable table = (DataTable)Field<DevExpress.XtraGrid.GridControl>(result, typeof(ZenroZo.AlveZa.ResultControl3), "gridControl2").DataSource;
+            // water: J1-J2 and J4 entered twice; gas: Q9-Q10 drawn 0.5 m short of Q10 (length from the points, projected from the shape)
+            Assert.Equal(new[] { "城东区 饮用水（上水） 7 672 672 8", "城东区 天然气 8 720 719.5 10" },
+                table.Rows.Cast<DataRow>().Select(r => r["区域名称"] + " " + r["管线类别"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管线投影总长度(米)"] + " " + r["管点总数(个)"]));
         }
     }
 }

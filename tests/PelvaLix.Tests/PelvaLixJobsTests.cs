@@ -73,7 +73,7 @@ namespace PelvaLix.Tests
         {
             user.Ribbon("OpenDefaultMap");
             // The gas point Q3, where four lines meet, entered as 三通 (as a surveyor may).
-            ESRI.ArcGIS.Geodatabase.IFeatureClass points = ZenroZo.FrameWork.Global.GetSDELayer("RQPOINT_GX").FeatureClass;
+            ESRI.ArcGIS.Geodatabase.IFeatureClass points = ZenroZo.FrameWork.Global.GetSDELayer("TRPOINT_QDGX").FeatureClass;
             ESRI.ArcGIS.Geodatabase.IFeature q3 = points.GetFeature(3);
             int field = points.FindField("特征");
             q3.set_Value(field, "三通");

@@ -122,11 +122,11 @@ namespace ZenroZo.DataExp.Tests
                 Call(f, "simpleButtonDataExtract_Click");
             });
             Assert.Contains("导出成功！", messages);
-            Assert.Equal(7, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SDE.JSLINE_GX\""));
+            Assert.Equal(7, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SDE.SSLINE_QDGX\""));
             Assert.Equal(4, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(distinct DatasetName) from GDB_FeatureDatasets"));
 
             // The gas lines are lost from the SDE database; the restore from the backup brings them back.
-            ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.RQLINE_GX");
+            ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRLINE_QDGX");
             int count = gas.RowCount(null);
             gas.DeleteSearchedRows(null);
             messages = Run("图形数据还原(GDB)", f =>
@@ -136,7 +136,7 @@ namespace ZenroZo.DataExp.Tests
             });
             Assert.Contains("成功还原空间数据库！", messages);
             Assert.Equal(count, gas.RowCount(null));
-            Assert.Equal(count, Rows(Path.Combine(Bin, "sde/PipeSDE.db"), "select count(*) from \"SDE.RQLINE_GX\""));
+            Assert.Equal(count, Rows(Path.Combine(Bin, "sde/PipeSDE.db"), "select count(*) from \"SDE.TRLINE_QDGX\""));
         }
 
         [Fact]
@@ -153,10 +153,10 @@ namespace ZenroZo.DataExp.Tests
             }, mdb);
             Assert.Empty(messages);
             // The gas project's area takes the whole gas dataset (RQ) and the water features it meets (JS), numbered.
-            Assert.True(Rows(mdb, "select count(*) from \"SDE.RQLINE_GX\"") > 0);
-            Assert.Equal(0, Rows(mdb, "select count(*) from \"SDE.RQLINE_GX\" where 唯一标识 is null"));
+            Assert.True(Rows(mdb, "select count(*) from \"SDE.TRLINE_QDGX\"") > 0);
+            Assert.Equal(0, Rows(mdb, "select count(*) from \"SDE.TRLINE_QDGX\" where 唯一标识 is null"));
 
-            ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.RQLINE_GX");
+            ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRLINE_QDGX");
             gas.DeleteSearchedRows(null);
             messages = Run("图形数据还原(MDB)", f =>
             {
@@ -164,7 +164,7 @@ namespace ZenroZo.DataExp.Tests
                 Call(f, "simpleButton_Back_Click");
             });
             Assert.Contains("成功还原空间数据库！", messages);
-            Assert.Equal(Rows(mdb, "select count(*) from \"SDE.RQLINE_GX\""), gas.RowCount(null));
+            Assert.Equal(Rows(mdb, "select count(*) from \"SDE.TRLINE_QDGX\""), gas.RowCount(null));
         }
 
         [Fact]
@@ -179,7 +179,7 @@ namespace ZenroZo.DataExp.Tests
             });
             // One shapefile named after the layer's table, upper-cased.
             string shp = Directory.GetFiles(dir, "*.shp").Single();
-            Assert.Equal("JSLINE_GX.shp", Path.GetFileName(shp));
+            Assert.Equal("SSLINE_QDGX.shp", Path.GetFileName(shp));
             Assert.Equal(7, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(shp).Length);
         }
 

@@ -46,8 +46,8 @@ namespace ZenroZo.Pipe3D.Tests
             AxDCIScene scene = (AxDCIScene)typeof(frmPipeScene2).GetField("axDCIScene1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(shown);
             // Every pipe of the sample, each joined to the points its end numbers name, in its kind's colour.
             SceneElement[] pipes = scene.Elements.Where(e => e.Kind == "Line").ToArray();
-            Assert.Equal(7, pipes.Count(p => p.LayerName == "给水管线" && p.PointLayerName == "JSPOINT_GX"));
-            Assert.Equal(8, pipes.Count(p => p.LayerName == "燃气管线" && p.PointLayerName == "RQPOINT_GX"));
+            Assert.Equal(7, pipes.Count(p => p.LayerName == "给水管线" && p.PointLayerName == "SSPOINT_QDGX"));
+            Assert.Equal(8, pipes.Count(p => p.LayerName == "燃气管线" && p.PointLayerName == "TRPOINT_QDGX"));
             Assert.Contains(pipes, p => p.LayerName == "燃气管线" && p.StartPointID == "Q9" && p.EndPointID == "Q10" && p.Color.SequenceEqual(new float[] { 255, 0, 255 }));
         }
     }

@@ -114,9 +114,9 @@ namespace ZenroZo.PipeTools.Tests
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(user.Map, new object[] { new KeyEventArgs(Keys.Enter) });
             Application.DoEvents();
 
-            IFeatureClass planned = Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GHLINE_GX");
+            IFeatureClass planned = Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GHLINE_QDGX");
             IQueryFilter current = new QueryFilterClass();
-            current.WhereClause = "ENDTIME='99999999999999' AND 管径='300' AND PIPETYPE='JSLINE_GX'";
+            current.WhereClause = "ENDTIME='99999999999999' AND 管径='300' AND PIPETYPE='SSLINE_QDGX'";
             Assert.Equal(1, planned.FeatureCount(current));
             Assert.Equal(3, ZenroZo.CydeTix.Common.UndoStack.Count); // two new points and the pipe, one action
 
@@ -129,7 +129,7 @@ namespace ZenroZo.PipeTools.Tests
                 Assert.Equal(new[] { "保存编辑操作成功！" }, dialogs.Messages);
             }
             IQueryFilter all = new QueryFilterClass();
-            all.WhereClause = "管径='300' AND PIPETYPE='JSLINE_GX'";
+            all.WhereClause = "管径='300' AND PIPETYPE='SSLINE_QDGX'";
             Assert.Equal(0, planned.FeatureCount(all));
         }
     

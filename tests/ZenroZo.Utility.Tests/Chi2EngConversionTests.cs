@@ -17,16 +17,16 @@ namespace ZenroZo.Utility.Tests
             {
                 Chi2EngConversion conv = Chi2EngConversion.GetInstance;
 
-                Assert.Equal("给水管线", conv.GetChiLayerName("JSLINE_GX"));
-                Assert.Equal("RQLINE_GX", conv.GetEngLayerName("燃气管线", ""));
+                Assert.Equal("给水管线", conv.GetChiLayerName("SSLINE_QDGX"));
+                Assert.Equal("TRLINE_QDGX", conv.GetEngLayerName("燃气管线", ""));
                 Assert.Equal("2", conv.GetDatabaseIdFromLayerFullName("ROAD"));
                 // The sample's field names are the standard names: each maps to itself; an unknown field keeps its name.
-                Assert.Equal("起点高程", conv.GetS2UserDataFieldName("起点高程", "JSLINE_GX"));
-                Assert.Equal("起点高程", conv.GetS2UserDataFieldName("起点高程", "JSLINE", "1"));
-                Assert.Equal("不存在", conv.GetS2UserDataFieldName("不存在", "JSLINE_GX"));
-                Assert.Equal("RQ", conv.GetPipeParentCode("RQLINE_GX"));
-                Assert.True(conv.isPipeLine("JSLINE_GX"));
-                Assert.False(conv.isPipeLine("JSPOINT_GX"));
+                Assert.Equal("起点高程", conv.GetS2UserDataFieldName("起点高程", "SSLINE_QDGX"));
+                Assert.Equal("起点高程", conv.GetS2UserDataFieldName("起点高程", "SSLINE", "1"));
+                Assert.Equal("不存在", conv.GetS2UserDataFieldName("不存在", "SSLINE_QDGX"));
+                Assert.Equal("RQ", conv.GetPipeParentCode("TRLINE_QDGX"));
+                Assert.True(conv.isPipeLine("SSLINE_QDGX"));
+                Assert.False(conv.isPipeLine("SSPOINT_QDGX"));
                 Assert.False(conv.isPipeLine("ROAD"));
                 Assert.Equal("UNKNOWN", conv.GetChiLayerName("UNKNOWN"));
             }

@@ -4,34 +4,37 @@
 -- (sysvalueset SDEPreStr); LAYERFULLNAME = LAYERENGNAME + the sub-database's DATACLASS_POSTFIX.
 
 -- Sub-databases: the pipes (1) and the base map with its index layers (2).
-INSERT INTO SubDataBaseList VALUES ('1', '地下管线', '管线', '_GX', '500');
+INSERT INTO SubDataBaseList VALUES ('1', '地下管线', '管线', '_QDGX', '500');
 INSERT INTO SubDataBaseList VALUES ('2', '基础地理', '基础', '', '500');
 
 -- Layers; TYPE P point, L line, A area; ISMEET 'TRUE' for the pipe layers that the label commands list; FIELDINFO the
 -- fields that label a feature in a CAD drawing (';'-separated).
-INSERT INTO layerlist VALUES ('JSPOINT_GX', 'JSPOINT', '给水管点', '1', '1', 'P', 'TRUE', '管点编号;');
-INSERT INTO layerlist VALUES ('JSLINE_GX', 'JSLINE', '给水管线', '1', '1', 'L', 'TRUE', '管径;材质;');
-INSERT INTO layerlist VALUES ('RQPOINT_GX', 'RQPOINT', '燃气管点', '1', '1', 'P', 'TRUE', '管点编号;');
-INSERT INTO layerlist VALUES ('RQLINE_GX', 'RQLINE', '燃气管线', '1', '1', 'L', 'TRUE', '管径;材质;');
+INSERT INTO layerlist VALUES ('SSPOINT_QDGX', 'SSPOINT', '给水管点', '1', '1', 'P', 'TRUE', '管点编号;');
+INSERT INTO layerlist VALUES ('SSLINE_QDGX', 'SSLINE', '给水管线', '1', '1', 'L', 'TRUE', '管径;材质;');
+INSERT INTO layerlist VALUES ('TRPOINT_QDGX', 'TRPOINT', '燃气管点', '1', '1', 'P', 'TRUE', '管点编号;');
+INSERT INTO layerlist VALUES ('TRLINE_QDGX', 'TRLINE', '燃气管线', '1', '1', 'L', 'TRUE', '管径;材质;');
 INSERT INTO layerlist VALUES ('INDEX500', 'INDEX500', '图幅结合表', '2', '2', 'A', 'FALSE', 'TFH;');
 INSERT INTO layerlist VALUES ('ROAD', 'ROAD', '道路', '2', '2', 'L', 'FALSE', 'ROADNAME;');
 INSERT INTO layerlist VALUES ('GCFW', 'GCFW', '工程范围', '2', '2', 'A', 'FALSE', '工程编号;');
 INSERT INTO layerlist VALUES ('DW', 'DW', '单位', '2', '2', 'P', 'FALSE', 'DWMC;');
 INSERT INTO layerlist VALUES ('BOUA', 'BOUA', '行政区', '2', '2', 'A', 'FALSE', 'MC;');
 
--- Pipe kinds of the pipe layers (015 Chi2EngConversion: isPipeLine, GetPipeParentCode, GetPipeKindCustomInfo).
+-- Pipe kinds of the pipe layers (015 Chi2EngConversion: isPipeLine, GetPipeParentCode, GetPipeKindCustomInfo). PIPEKINDCODE is
+-- one of the 36 kind codes that name the pipe classes <code>POINT_QDGX / <code>LINE_QDGX (014 SQLStatics.LoadDictionary,
+-- 017 Project, 023 SCSZFrm): the sample's water is 饮用水（上水） SS, its gas 天然气 TR; PARENTCODE the kind group (JS 给水,
+-- RQ 燃气) that labels, clearances and hydrants go by.
 CREATE TABLE IF NOT EXISTS pipekind (LAYERFULLNAME VARCHAR2(100), PIPEKIND VARCHAR2(50), PIPEKINDCODE VARCHAR2(10),
     PARENTKINDE VARCHAR2(50), PARENTCODE VARCHAR2(10));
-INSERT INTO pipekind VALUES ('JSLINE_GX', '给水', 'JS', '给水', 'JS');
-INSERT INTO pipekind VALUES ('JSPOINT_GX', '给水', 'JS', '给水', 'JS');
-INSERT INTO pipekind VALUES ('RQLINE_GX', '燃气', 'RQ', '燃气', 'RQ');
-INSERT INTO pipekind VALUES ('RQPOINT_GX', '燃气', 'RQ', '燃气', 'RQ');
+INSERT INTO pipekind VALUES ('SSLINE_QDGX', '给水', 'SS', '给水', 'JS');
+INSERT INTO pipekind VALUES ('SSPOINT_QDGX', '给水', 'SS', '给水', 'JS');
+INSERT INTO pipekind VALUES ('TRLINE_QDGX', '燃气', 'TR', '燃气', 'RQ');
+INSERT INTO pipekind VALUES ('TRPOINT_QDGX', '燃气', 'TR', '燃气', 'RQ');
 
 -- Fields of the pipe layers: the sample keeps the standard names as its field names, so each maps to itself
 -- (015 Chi2EngConversion GetS2UserDataFieldName, GetChiFieldName).
 CREATE TABLE IF NOT EXISTS fieldlist (LAYERENGNAME VARCHAR2(100), DATABASEID VARCHAR2(20), FIELDENGNAME VARCHAR2(100),
     FIELDCHNNAME VARCHAR2(100), STDFIELDNAME VARCHAR2(100));
-WITH layers(name, kind) AS (VALUES ('JSPOINT', 'P'), ('RQPOINT', 'P'), ('JSLINE', 'L'), ('RQLINE', 'L')),
+WITH layers(name, kind) AS (VALUES ('SSPOINT', 'P'), ('TRPOINT', 'P'), ('SSLINE', 'L'), ('TRLINE', 'L')),
      fields(name, kind) AS (VALUES ('管点编号', 'P'), ('物探点号', 'P'), ('特征', 'P'), ('附属物', 'P'), ('X坐标', 'P'),
         ('Y坐标', 'P'), ('地面高程', 'P'), ('井底深', 'P'), ('偏心井点号', 'P'), ('起点点号', 'L'), ('终点点号', 'L'),
         ('起点埋深', 'L'), ('终点埋深', 'L'), ('起点高程', 'L'), ('终点高程', 'L'), ('管径', 'L'), ('材质', 'L'),
@@ -53,10 +56,10 @@ INSERT INTO AttCodeConversion VALUES ('探测单位', '1', '测绘院', '城市�
 
 -- CAD symbols (010 Exp2Dwg): per layer (LAYERENGNAME) and feature code (要素代码) the DWG layer and colours; the 背景
 -- rows serve the layers and codes that have none of their own (code 0000: a layer without a code field).
-INSERT INTO COMPARISON VALUES ('JSPOINT', '5102', '1', 'P', '', 'JS', '0,0,255', '0,0,255', '', 0, '');
-INSERT INTO COMPARISON VALUES ('JSLINE', '5101', '1', 'L', '', 'JS', '', '0,0,255', '', 0, '');
-INSERT INTO COMPARISON VALUES ('RQPOINT', '5202', '1', 'P', '', 'RQ', '255,0,255', '255,0,255', '', 0, '');
-INSERT INTO COMPARISON VALUES ('RQLINE', '5201', '1', 'L', '', 'RQ', '', '255,0,255', '', 0, '');
+INSERT INTO COMPARISON VALUES ('SSPOINT', '5102', '1', 'P', '', 'JS', '0,0,255', '0,0,255', '', 0, '');
+INSERT INTO COMPARISON VALUES ('SSLINE', '5101', '1', 'L', '', 'JS', '', '0,0,255', '', 0, '');
+INSERT INTO COMPARISON VALUES ('TRPOINT', '5202', '1', 'P', '', 'RQ', '255,0,255', '255,0,255', '', 0, '');
+INSERT INTO COMPARISON VALUES ('TRLINE', '5201', '1', 'L', '', 'RQ', '', '255,0,255', '', 0, '');
 INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'P', '', 'BACKGROUND', '7', '7', '', 0, '');
 INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'L', '', 'BACKGROUND', '7', '7', '', 0, '');
 INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'A', '', 'BACKGROUND', '7', '7', '', 0, '');

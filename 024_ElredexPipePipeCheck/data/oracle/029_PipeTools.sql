@@ -5,17 +5,17 @@
 -- name (valvetype); 网络分析设置 (frmNetAnalyseSet) writes them, the burst analysis reads them. admin's valves of the
 -- sample's water network ship.
 CREATE TABLE IF NOT EXISTS Pipe_NetSet (Valve VARCHAR2(50), valvetype VARCHAR2(100), SysUser VARCHAR2(50), layerfullname VARCHAR2(100));
-INSERT INTO Pipe_NetSet VALUES ('5103', '阀门', 'admin', 'JSPOINT_GX');
+INSERT INTO Pipe_NetSet VALUES ('5103', '阀门', 'admin', 'SSPOINT_QDGX');
 
 -- frmNetAnalyseSet and the hydrant analysis name a point layer's codes (SHPCODE) by COMPARISON's NAME.
 ALTER TABLE COMPARISON ADD COLUMN NAME VARCHAR2(100);
-UPDATE COMPARISON SET NAME = '给水管点' WHERE SHPLAYERNAME = 'JSPOINT' AND SHPCODE = '5102';
-UPDATE COMPARISON SET NAME = '燃气管点' WHERE SHPLAYERNAME = 'RQPOINT' AND SHPCODE = '5202';
-INSERT INTO COMPARISON VALUES ('JSPOINT', '5103', '1', 'P', '', 'JS', '0,0,255', '0,0,255', '', 0, '', '阀门');
-INSERT INTO COMPARISON VALUES ('JSPOINT', '5104', '1', 'P', '', 'JS', '0,0,255', '0,0,255', '', 0, '', '消防栓');
+UPDATE COMPARISON SET NAME = '给水管点' WHERE SHPLAYERNAME = 'SSPOINT' AND SHPCODE = '5102';
+UPDATE COMPARISON SET NAME = '燃气管点' WHERE SHPLAYERNAME = 'TRPOINT' AND SHPCODE = '5202';
+INSERT INTO COMPARISON VALUES ('SSPOINT', '5103', '1', 'P', '', 'JS', '0,0,255', '0,0,255', '', 0, '', '阀门');
+INSERT INTO COMPARISON VALUES ('SSPOINT', '5104', '1', 'P', '', 'JS', '0,0,255', '0,0,255', '', 0, '', '消防栓');
 
 -- The hydrant analysis looks hydrants up by their 要素编码: in the sample it is the 要素代码 field.
-INSERT INTO fieldlist VALUES ('JSPOINT', '1', '要素代码', '要素代码', '要素编码');
+INSERT INTO fieldlist VALUES ('SSPOINT', '1', '要素代码', '要素代码', '要素编码');
 
 -- The fire stations' name field (frmXFS).
 INSERT INTO sysvalueset VALUES ('XFZName', 'XFZMC');
@@ -27,7 +27,7 @@ INSERT INTO sysvalueset VALUES ('RoadDataSet', 'ROADNET');
 -- The pipe line layers whose networks 网络初始化 can build and the analyses list (Chi2EngConversion
 -- GetFilterCheckLayerName("ISNETPIPE")): the water and gas lines.
 ALTER TABLE layerlist ADD COLUMN ISNETPIPE VARCHAR2(10);
-UPDATE layerlist SET ISNETPIPE = CASE WHEN LAYERFULLNAME IN ('JSLINE_GX', 'RQLINE_GX') THEN 'TRUE' ELSE 'FALSE' END;
+UPDATE layerlist SET ISNETPIPE = CASE WHEN LAYERFULLNAME IN ('SSLINE_QDGX', 'TRLINE_QDGX') THEN 'TRUE' ELSE 'FALSE' END;
 
 
 -- 寿命分析 (LifeAnalyse, settings in Formset): the service life in years of each pipe material (pipe_field), the warning
@@ -48,9 +48,9 @@ INSERT INTO SETLIFEANALYSIS VALUES ('1', '$球墨铸铁$PE', '$12月$8月', '$�
 
 -- 辅助设计 (AssistDesign): the planned-pipe layer (sde/029_Planning.sql) and its point layer; its pipe kind field PIPETYPE
 -- (管线类型, the full name of the pipe layer the planned pipe is of); the burial types offered (AttCodeConversion 埋设方式).
-INSERT INTO sysvalueset VALUES ('GHLineName', 'GHLINE_GX');
-INSERT INTO layerlist VALUES ('GHLINE_GX', 'GHLINE', '规划管线', '1', '1', 'L', 'FALSE', '管径;', 'FALSE');
-INSERT INTO layerlist VALUES ('GHPOINT_GX', 'GHPOINT', '规划管点', '1', '1', 'P', 'FALSE', '物探点号;', 'FALSE');
+INSERT INTO sysvalueset VALUES ('GHLineName', 'GHLINE_QDGX');
+INSERT INTO layerlist VALUES ('GHLINE_QDGX', 'GHLINE', '规划管线', '1', '1', 'L', 'FALSE', '管径;', 'FALSE');
+INSERT INTO layerlist VALUES ('GHPOINT_QDGX', 'GHPOINT', '规划管点', '1', '1', 'P', 'FALSE', '物探点号;', 'FALSE');
 INSERT INTO fieldlist VALUES ('GHLINE', '1', 'PIPETYPE', '管线类型', '管线类型');
 INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '直埋', '直埋');
 INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '管沟', '管沟');

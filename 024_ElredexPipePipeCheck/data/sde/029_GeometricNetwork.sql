@@ -4,10 +4,10 @@
 -- network from (sysvalueset RoadDataSet, oracle/029_PipeTools.sql).
 CREATE TABLE GDB_GeometricNetworks (NetworkName TEXT(255), DatasetName TEXT(255), TableName TEXT(255), FeatureType INTEGER);
 -- FeatureType: esriFTSimpleEdge 8 (the pipe lines), esriFTSimpleJunction 7 (the pipe points).
-INSERT INTO GDB_GeometricNetworks VALUES ('SDE.JS_Net', 'SDE.JS', 'SDE.JSLINE_GX', 8), ('SDE.JS_Net', 'SDE.JS', 'SDE.JSPOINT_GX', 7),
-  ('SDE.RQ_Net', 'SDE.RQ', 'SDE.RQLINE_GX', 8), ('SDE.RQ_Net', 'SDE.RQ', 'SDE.RQPOINT_GX', 7);
+INSERT INTO GDB_GeometricNetworks VALUES ('SDE.JS_Net', 'SDE.JS', 'SDE.SSLINE_QDGX', 8), ('SDE.JS_Net', 'SDE.JS', 'SDE.SSPOINT_QDGX', 7),
+  ('SDE.RQ_Net', 'SDE.RQ', 'SDE.TRLINE_QDGX', 8), ('SDE.RQ_Net', 'SDE.RQ', 'SDE.TRPOINT_QDGX', 7);
 INSERT INTO GDB_FeatureDatasets VALUES ('SDE.ROADNET', 'SDE.ROAD');
 -- The burst analysis (NetWorkTool) takes the valves of the picked pipe's network as barriers by their SUBSID, the
 -- dataset's title (DataSetList) joined to 阀门井.
-ALTER TABLE "SDE.JSPOINT_GX" ADD COLUMN SUBSID TEXT(50);
-UPDATE "SDE.JSPOINT_GX" SET SUBSID = '给水' || 附属物 WHERE 附属物 = '阀门井';
+ALTER TABLE "SDE.SSPOINT_QDGX" ADD COLUMN SUBSID TEXT(50);
+UPDATE "SDE.SSPOINT_QDGX" SET SUBSID = '给水' || 附属物 WHERE 附属物 = '阀门井';

@@ -1,0 +1,6 @@
+-- oracle/PipeCheck.db: the layers that 014's element statistics count (frmSelectLayer lists the layerlist rows whose ISYSBM
+-- is 'TRUE', Chi2EngConversion.GetFilterCheckLayerName; frmYSStatic counts their features in the picked area by 要素代码,
+-- named by COMPARISON): 行政区域统计, 图幅要素统计, 多边形要素统计 and the other 要素统计 commands. The sample's pipe points,
+-- whose codes COMPARISON names (给水管点, 阀门, 消防栓, 燃气管点).
+ALTER TABLE layerlist ADD COLUMN ISYSBM VARCHAR2(10);
+UPDATE layerlist SET ISYSBM = CASE WHEN LAYERFULLNAME IN ('SSPOINT_QDGX', 'TRPOINT_QDGX') THEN 'TRUE' ELSE 'FALSE' END;
