@@ -49,7 +49,8 @@ namespace ComDll.Tests
             bool done = false;
             using (new Dialogs(null, f =>
             {
-                if (done || f.GetType().Name != "CustomLegendFrm") return;
+                // (a user waits until the wizard has loaded: its layer lists, made while it loads, and then its style page)
+                if (done || f.GetType().Name != "CustomLegendFrm" || f.GetType().GetField("m_LegendStyleUI", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f) == null) return;
                 done = true;
                 Button next = (Button)f.GetType().GetField("btnNext", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
                 f.BeginInvoke((Action)(() => { next.PerformClick(); next.PerformClick(); }));
