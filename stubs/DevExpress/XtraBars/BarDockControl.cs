@@ -5,5 +5,10 @@ namespace DevExpress.XtraBars
 {
     public class BarDockControl : Panel
     {
+        // The bars dock as ToolStrips, so the strip itself takes no room on the form.
+        public BarDockControl()
+        {
+            Visible = false;
+        }
     }
 }

@@ -99,8 +99,12 @@ namespace DevExpress.XtraBars
         {
         }
 
+        /// <summary>The designer adds the form's other controls after setting Form: the bars' strips go back behind them,
+        /// so that they dock at the form's edge and the filled content takes the rest.</summary>
         public void EndInit()
         {
+            foreach (Bar bar in bars)
+                if (form != null && bar.View.Parent == form) bar.View.SendToBack();
         }
 
         /// <summary>Shows menu when control is right-clicked.</summary>
