@@ -226,34 +226,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         }
         private void CheckRangeFromTo()
         {
-            //检查某字段的值在规则参数给定的范围(从-到)内
-            try
-            {
-                m_FieldName = m_Rule.Fields;
-                string range = m_Rule.Parameter.Trim();
-                int split = range.IndexOf('-', 1);
-                double MinValue = double.Parse(range.Substring(0, split));
-                double MaxValue = double.Parse(range.Substring(split + 1));
-                m_HelpInfo = m_FieldName + "的范围(" + MinValue + "-" + MaxValue + ")";
-                strSql = "Select * from " + m_TableName + " where " + m_FieldName + " < ? or " + m_FieldName + " > ?";
-                pCmd = new OleDbCommand(strSql, m_PipeConn);
-                pCmd.Parameters.AddWithValue("min", MinValue);
-                pCmd.Parameters.AddWithValue("max", MaxValue);
-                pReader = pCmd.ExecuteReader();
-                while (pReader.Read())
-                {
-                    m_Value = pReader[m_FieldName].ToString();
-                    m_StartExpNO = pReader[m_Rule.IsPoint ? m_Field_ExpNO : m_Field_SPoint].ToString();
-                    m_EndExpNO = m_Rule.IsPoint ? "" : pReader[m_Field_EPoint].ToString();
-                    m_ErrInfo = m_Value + "  超出范围";
-                    m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", m_Rule.IsPoint, true);
-                }
-                pReader.Close(); pReader = null; pCmd.Dispose();
-            }
-            catch (Exception exp)
-            {
-                DevExpress.XtraEditors.XtraMessageBox.Show(exp.Message, "配置表配置错误", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
+           
         }
 
 
