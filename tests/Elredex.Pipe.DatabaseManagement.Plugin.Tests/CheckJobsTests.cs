@@ -20,23 +20,20 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
     /// 023's check and settings jobs on the sample SDE data (its planted faults: point J4 and line J1-J2 entered
     /// twice, gas line Q9-Q10 off its end point), from the program's start (admin admin 1) and its default map, clicked on the 数据库管理 ribbon.
     /// </summary>
-    public class CheckJobsTests : IDisposable
+    public class CheckJobsTests : StartedProgram
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
 
         public CheckJobsTests()
         {
-            user = new UserInput(form);
             user.Ribbon("OpenDefaultMap");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             foreach (Form owned in form.OwnedForms)
                 owned.Close();
-            ProgramStart.Close(form);
+            base.Dispose();
         }
 
         /// <summary>The window a command opened (owned by the main window).</summary>

@@ -13,21 +13,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
     /// 023's database jobs on the shipped sample SDE data, from the program's own start (README: admin admin 1),
     /// the commands clicked on the ribbon that the framework built from the XML.
     /// </summary>
-    public class SdeSampleJobsTests : IDisposable
+    public class SdeSampleJobsTests : StartedProgram
     {
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
-
-        public SdeSampleJobsTests()
-        {
-            user = new UserInput(form);
-        }
-
-        public void Dispose()
-        {
-            ProgramStart.Close(form);
-        }
-
         private static System.Collections.Generic.IEnumerable<string> Texts(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n.Text }.Concat(Texts(n.Nodes)));

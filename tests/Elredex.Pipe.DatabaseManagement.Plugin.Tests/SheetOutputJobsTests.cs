@@ -13,23 +13,20 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
     /// 023's outputs by map sheet (016's sheet picker over the sample's 1:500 sheet index SDE.INDEX500), from the program's
     /// start (admin admin 1) and its default map, clicked on the 数据库管理 ribbon.
     /// </summary>
-    public class SheetOutputJobsTests : IDisposable
+    public class SheetOutputJobsTests : StartedProgram
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
 
         public SheetOutputJobsTests()
         {
-            user = new UserInput(form);
             user.Ribbon("打开默认地图");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             foreach (Form owned in form.OwnedForms)
                 owned.Close();
-            ProgramStart.Close(form);
+            base.Dispose();
         }
 
         private static T Field<T>(object o, string name)

@@ -13,23 +13,20 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
     /// 023's statistics on the sample SDE data, from the program's start (admin admin 1) and its default map, clicked on
     /// the 数据库管理 ribbon; 014 counts them and the main window's result panel shows the table.
     /// </summary>
-    public class StatisticsJobsTests : IDisposable
+    public class StatisticsJobsTests : StartedProgram
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
 
         public StatisticsJobsTests()
         {
-            user = new UserInput(form);
             user.Ribbon("打开默认地图");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             foreach (Form open in Application.OpenForms.OfType<QSXXStaticFrm>().Cast<Form>().Concat(Application.OpenForms.OfType<StaticAreaFrm>()).ToList())
                 open.Close();
-            ProgramStart.Close(form);
+            base.Dispose();
         }
 
         private static T Field<T>(object o, Type type, string name)

@@ -11,21 +11,9 @@ namespace PelvaLix.Tests
     /// 数据入库 (023 MDBImport, 007's import settings) from the program's own start (README: admin admin 1), clicked on
     /// the 数据库管理 ribbon.
     /// </summary>
-    public class DataImportJobsTests : IDisposable
+    public class DataImportJobsTests : StartedProgram
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
-
-        public DataImportJobsTests()
-        {
-            user = new UserInput(form);
-        }
-
-        public void Dispose()
-        {
-            ProgramStart.Close(form);
-        }
 
         [Fact]
         public void DataImport_ListsTheTargetSubDatabasesDatasets()

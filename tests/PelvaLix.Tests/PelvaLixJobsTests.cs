@@ -15,22 +15,15 @@ namespace PelvaLix.Tests
     /// 007's jobs on the sample SDE data, from the program's own start (README: admin admin 1), its commands clicked
     /// on the ribbon that the framework built from the XML.
     /// </summary>
-    public class PelvaLixJobsTests : IDisposable
+    public class PelvaLixJobsTests : StartedProgram
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
 
-        public PelvaLixJobsTests()
-        {
-            user = new UserInput(form);
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
                 f.Close();
-            ProgramStart.Close(form);
+            base.Dispose();
         }
 
         private static T Field<T>(object o, string name)

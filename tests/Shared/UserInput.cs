@@ -10,6 +10,24 @@ using ESRI.ArcGIS.Geometry;
 using Elredex.Pipe.PipeCheck;
 
 // Shared by the test projects that link it (with tests/Shared/ProgramStart.cs): a user's input to a started program.
+/// <summary>A test class whose every test starts the program as the README does (admin admin 1), with a user at it, and
+/// closes it after the test.</summary>
+public abstract class StartedProgram : IDisposable
+{
+    internal readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
+    internal readonly UserInput user;
+
+    protected StartedProgram()
+    {
+        user = new UserInput(form);
+    }
+
+    public virtual void Dispose()
+    {
+        ProgramStart.Close(form);
+    }
+}
+
 /// <summary>
 /// What a user does in the started main window: clicks a ribbon item (by the caption it shows, or its name), shows the map
 /// tab, and presses, drags or clicks the mouse on the map at map coordinates (the events go to the map control as

@@ -15,23 +15,20 @@ namespace ZenroZo.AlveZa.Tests
     /// 014's queries on the shipped sample SDE data, from the program's own start (README: admin admin 1): the default
     /// map opened, the query tool picked on the ribbon and dragged on the map as a user does.
     /// </summary>
-    public class SdeSampleJobsTests : IDisposable
+    public class SdeSampleJobsTests : StartedProgram
     {
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
         private readonly List<KeyValuePair<string, Control>> results = new List<KeyValuePair<string, Control>>();
 
         public SdeSampleJobsTests()
         {
-            user = new UserInput(form);
             // Where the query's result goes (the program itself shows it nowhere: nothing subscribes to it).
             SQLStatics.ReturnResult += OnResult;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             SQLStatics.ReturnResult -= OnResult;
-            ProgramStart.Close(form);
+            base.Dispose();
         }
 
         private void OnResult(string name, Control control)

@@ -18,21 +18,13 @@ namespace ZenroZo.CydeTix.Tests
     /// a pipe added through Common, then the commands of 撤消编辑 and 保存编辑 (as the framework made them) clicked. The start/end time fields and the
     /// server clock (Oracle's sysdate) are those the start sets up.
     /// </summary>
-    public class CydeTixTests : IDisposable
+    public class CydeTixTests : StartedProgram
     {
         private const string Current = "99999999999999";
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
 
         public CydeTixTests()
         {
-            user = new UserInput(form);
             user.Ribbon("打开默认地图");
-        }
-
-        public void Dispose()
-        {
-            ProgramStart.Close(form);
         }
 
         /// <summary>

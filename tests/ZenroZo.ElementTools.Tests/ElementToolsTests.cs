@@ -20,18 +20,15 @@ namespace ZenroZo.ElementTools.Tests
     /// on the ribbon, then driven with the mouse and keys on the shown map control at map points, reading the map's
     /// graphics afterwards. (The distance tool, balloon text and dragging a text: 024's MapJobsTests.)
     /// </summary>
-    public class ElementToolsTests : IDisposable
+    public class ElementToolsTests : StartedProgram
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
         private readonly AxMapControl map;
         private readonly List<string> messages = new List<string>();
         private readonly Global.OutputMessageEventHandler onMessage;
 
         public ElementToolsTests()
         {
-            user = new UserInput(form);
             user.Ribbon("打开默认地图");
             user.ShowMap();
             map = user.Map;
@@ -39,10 +36,10 @@ namespace ZenroZo.ElementTools.Tests
             Global.OutputMessageEvent += onMessage;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Global.OutputMessageEvent -= onMessage;
-            ProgramStart.Close(form);
+            base.Dispose();
         }
 
         /// <summary>The map point a click at (x, y) lands on (the pixel's).</summary>

@@ -12,21 +12,13 @@ namespace ZenroZo.Pipe3D.Tests
     /// 003's 3D scene on the shipped sample SDE data, from the program's own start (README: admin admin 1): the default
     /// map opened, the tool picked on the ribbon and dragged over the map as a user does.
     /// </summary>
-    public class SdeSampleJobsTests : IDisposable
+    public class SdeSampleJobsTests : StartedProgram
     {
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
-
-        public SdeSampleJobsTests()
-        {
-            user = new UserInput(form);
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             foreach (frmPipeScene2 scene in Application.OpenForms.OfType<frmPipeScene2>().ToArray())
                 scene.Close();
-            ProgramStart.Close(form);
+            base.Dispose();
         }
 
         [Fact]

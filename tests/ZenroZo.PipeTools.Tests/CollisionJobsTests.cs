@@ -10,23 +10,19 @@ namespace ZenroZo.PipeTools.Tests
     /// 029's 范围碰撞分析 on the shipped sample SDE data, from the program's own start (README: admin admin 1): the default
     /// map opened, the tool picked on the ribbon and an area drawn on the map as a user does.
     /// </summary>
-    public class CollisionJobsTests : IDisposable
+    public class CollisionJobsTests : StartedProgram
     {
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
-
         public CollisionJobsTests()
         {
-            user = new UserInput(form);
             user.Ribbon("打开默认地图");
             user.ShowMap();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
                 f.Close();
-            ProgramStart.Close(form);
+            base.Dispose();
         }
 
         [Fact]

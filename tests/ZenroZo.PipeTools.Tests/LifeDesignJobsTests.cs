@@ -21,21 +21,12 @@ namespace ZenroZo.PipeTools.Tests
     /// admin admin 1): the default map opened, the command picked on the 管线分析 page, its window's buttons pressed and
     /// the map clicked as a user does.
     /// </summary>
-    public class LifeDesignJobsTests : IDisposable
+    public class LifeDesignJobsTests : StartedProgram
     {
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
-
         public LifeDesignJobsTests()
         {
-            user = new UserInput(form);
             user.Ribbon("OpenDefaultMap");
             user.ShowMap();
-        }
-
-        public void Dispose()
-        {
-            ProgramStart.Close(form);
         }
 
         /// <summary>Clicks the ribbon button of a command (these commands name no item: found by the command the button holds).</summary>

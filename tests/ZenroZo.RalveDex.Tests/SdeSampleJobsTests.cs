@@ -9,21 +9,8 @@ namespace ZenroZo.RalveDex.Tests
     /// 011's map clipping on the shipped sample SDE data, from the program's own start (README: admin admin 1): the
     /// default map opened, the tool picked on the ribbon and clicked on the map as a user does.
     /// </summary>
-    public class SdeSampleJobsTests : IDisposable
+    public class SdeSampleJobsTests : StartedProgram
     {
-        private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
-        private readonly UserInput user;
-
-        public SdeSampleJobsTests()
-        {
-            user = new UserInput(form);
-        }
-
-        public void Dispose()
-        {
-            ProgramStart.Close(form);
-        }
-
         [Fact]
         public void PointClip_ClipsTheMapToTheClickedSheet()
         {
