@@ -107,6 +107,19 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         }
 
         [Fact]
+        public void TopologyConsistencyCheck_ListsTheLineOffItsEndPoint()
+        {
+            user.ShowMap();
+            user.Ribbon("拓扑一致性检查");
+            user.Polygon(40000, 30000, 40400, 30000, 40400, 30400, 40000, 30400);
+
+            // the points of JCSZ.xml's list carry every line's end numbers; Q9-Q10 stops 0.5 m short of Q10
+            TPYZXJCFrm frm = form.OwnedForms.OfType<TPYZXJCFrm>().Single();
+            List<PipeLineClass> found = (List<PipeLineClass>)Field<GridControl>(frm, "gridControl1").DataSource;
+            Assert.Equal(new[] { "燃气管线 Q9-Q10 拓扑不一致" }, found.Select(l => l.TCMC + " " + l.QDDH + "-" + l.ZDDH + " " + l.ErrorType));
+        }
+
+        [Fact]
         public void LabelSettings_ChooseTheFieldsThatLabelPipePointsWrites()
         {
             LabelSetFrm frm = Opened<LabelSetFrm>("标注设置");

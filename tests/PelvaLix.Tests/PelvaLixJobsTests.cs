@@ -62,6 +62,19 @@ namespace PelvaLix.Tests
         }
 
         [Fact]
+        public void EdgeCheck_ListsThePointsMarkedAsEdgePoints()
+        {
+            user.Ribbon("OpenDefaultMap");
+            user.Ribbon("接边检查"); // 地图工具's (数据库管理 has another, 023's JBJCCommand)
+
+            // Check_ValueSet's JoinField 特征 = JoinFieldValue 出测区: the mains' east ends J5 and Q5
+            frmEdgeCheck check = Application.OpenForms.OfType<frmEdgeCheck>().Single();
+            System.Data.DataTable found = (System.Data.DataTable)Field<DevExpress.XtraGrid.GridControl>(check, "gridControl1").DataSource;
+            Assert.Equal(new[] { "给水管点 J5 30098 40390", "燃气管点 Q5 30102 40390" }, found.Rows.Cast<System.Data.DataRow>()
+                .Select(r => r["图层"] + " " + r["管点编号"] + " " + r["X坐标"] + " " + r["Y坐标"]).ToArray());
+        }
+
+        [Fact]
         public void SetFeature_SetsTheConnectionOfAPointFromItsLines()
         {
             user.Ribbon("OpenDefaultMap");
