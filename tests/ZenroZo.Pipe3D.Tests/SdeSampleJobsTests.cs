@@ -42,5 +42,25 @@ namespace ZenroZo.Pipe3D.Tests
             Assert.Equal(8, pipes.Count(p => p.LayerName == "燃气管线" && p.PointLayerName == "TRPOINT_QDGX"));
             Assert.Contains(pipes, p => p.LayerName == "燃气管线" && p.StartPointID == "Q9" && p.EndPointID == "Q10" && p.Color.SequenceEqual(new float[] { 255, 0, 255 }));
         }
+
+        [Fact]
+        public void Scene_RightClickOnAPipe_ShowsItsAttributes()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("三维场景分析");
+            user.Drag(40000, 30400, 40400, 30000);
+            frmPipeScene2 shown = Application.OpenForms.OfType<frmPipeScene2>().Single();
+            AxDCIScene scene = (AxDCIScene)typeof(frmPipeScene2).GetField("axDCIScene1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(shown);
+
+            // a right click halfway along the water branch J6-J7 (x 40197, y 30200 to 30300), where the scene draws it
+            System.Drawing.PointF at = (System.Drawing.PointF)typeof(AxDCIScene).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(scene, new object[] { 40197.0, 30250.0 });
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(scene, new object[] { new MouseEventArgs(MouseButtons.Right, 1, (int)at.X, (int)at.Y, 0) });
+
+            // the map layer found by its class's alias name (给水管线), the line's fields read there
+            System.Collections.ArrayList rows = (System.Collections.ArrayList)((DevExpress.XtraGrid.GridControl)typeof(frmPipeScene2).GetField("gridControl2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(shown)).DataSource;
+            Assert.Equal(new[] { "图层名称 给水管线", "起点点号 J6", "终点点号 J7", "管径 200" }, rows.Cast<Row>()
+                .Where(r => new[] { "图层名称", "起点点号", "终点点号", "管径" }.Contains(r.FieldName)).Select(r => r.FieldName + " " + r.FieldValue));
+        }
     }
 }
