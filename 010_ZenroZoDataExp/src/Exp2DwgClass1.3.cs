@@ -161,20 +161,20 @@ namespace ZenroZo.DataExp
                         Application.DoEvents();
                         // Pipe ends whose point feature lies outside the region would otherwise be
                         // missing from the export. For each pipeline, any end point number not
-                        // present in featureStation for the same class alias is looked up through
-                        // GetPointFeature and appended. Matching uses the text of the 起点点号 and
-                        // 终点点号 fields, so a class without those fields gives index -1 to
-                        // get_Value.
+                        // present in featureStation for the line's point class is looked up through
+                        // GetPointFeature and appended. Matching compares a point's 管点编号 with the
+                        // line's 起点点号 and 终点点号, as GetPointFeature queries it.
                         foreach (var item in featureRegin3)
                         {
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
                             featureRegin = new List<IFeature>();
                             featureRegin1 = new List<IFeature>();
-                            // Points are matched on the start point number only within the same
-                            // class alias. The same point number in another pipe class does not
+                            // Points are matched on the start point number only within the point
+                            // class of the line's class (LINE read as POINT, as GetPointFeature
+                            // finds it). The same point number in another pipe class does not
                             // count.
-                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("起点点号")).ToString() == item.get_Value(item.Fields.FindField("起点点号")).ToString() && a.Class.AliasName == item.Class.AliasName).ToList();
+                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("起点点号")).ToString() && a.Class.AliasName == item.Class.AliasName.Replace("LINE", "POINT")).ToList();
                             if (featureRegin1.Count <= 0)
                             {
                                 featureRegin = GetPointFeature(item, pMapControlDefault, "起点点号");
@@ -183,7 +183,7 @@ namespace ZenroZo.DataExp
                                     featureStation.Add(item1); //如果点符号没有跟着线，那么把再管线中到找到的点符号一起输出，否则会输出 管线符号的报错信息。
                                 }
                             }
-                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("终点点号")).ToString() == item.get_Value(item.Fields.FindField("终点点号")).ToString() && a.Class.AliasName == item.Class.AliasName).ToList();
+                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("终点点号")).ToString() && a.Class.AliasName == item.Class.AliasName.Replace("LINE", "POINT")).ToList();
                             if (featureRegin1.Count <= 0)
                             {
                                 featureRegin = GetPointFeature(item, pMapControlDefault, "终点点号");
@@ -330,18 +330,16 @@ namespace ZenroZo.DataExp
                         m_frmProgress.SetProg2MaxValue(featureRegin3.Count);
                         Application.DoEvents();
 
-                        // This is the mirror of the pass above. For each point, if no pipeline in
-                        // the same class alias has the same start point number, lines are fetched
-                        // through GetLineFeature and appended to featureRegin3.
+                        // This is the mirror of the pass above. For each point, if no pipeline of
+                        // its kind starts or ends at its 管点编号, lines are fetched through
+                        // GetLineFeature and appended to featureRegin3.
                         foreach (var item in featureStation)
                         {
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
                             featureRegin = new List<IFeature>();
                             featureRegin1 = new List<IFeature>();
-                            // This compares 起点点号 on a point feature, so a point class without that
-                            // field passes index -1 to get_Value.
-                            featureRegin1 = featureRegin3.Where(a => a.get_Value(a.Fields.FindField("起点点号")).ToString() == item.get_Value(item.Fields.FindField("起点点号")).ToString() && a.Class.AliasName == item.Class.AliasName).ToList();
+                            featureRegin1 = featureRegin3.Where(a => (a.get_Value(a.Fields.FindField("起点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString() || a.get_Value(a.Fields.FindField("终点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString()) && a.Class.AliasName.Replace("LINE", "POINT") == item.Class.AliasName).ToList();
                             if (featureRegin1.Count <= 0)
                             {
                                 featureRegin = GetLineFeature(item, pMapControlDefault);
