@@ -17,7 +17,16 @@ namespace ESRI.ArcGIS.Carto
     public class TextElementClass : ElementBase, ITextElement, TextElement
     {
         public string Text { get; set; }
-        public ITextSymbol Symbol { get; set; } = new TextSymbolClass();
+
+        private ITextSymbol symbol = new TextSymbolClass();
+
+        /// <summary>The symbol the element draws its text with: it carries the element's text (the exporters read
+        /// an element's text as Symbol.Text).</summary>
+        public ITextSymbol Symbol
+        {
+            get { if (symbol != null && Text != null) symbol.Text = Text; return symbol; }
+            set { symbol = value; }
+        }
         public bool ScaleText { get; set; }
 
         protected override ISymbol DrawSymbol
