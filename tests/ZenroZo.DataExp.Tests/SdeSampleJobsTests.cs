@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -69,6 +70,48 @@ namespace ZenroZo.DataExp.Tests
             Assert.Equal(5, lines.Count(l => l.Layer == "JS"));
             Assert.Equal(2, lines.Count(l => l.Layer == "RQ"));
             Assert.All(lines.Where(l => l.Layer == "JS" || l.Layer == "RQ"), l => Assert.True(l.Coordinates.Where((c, i) => i % 2 == 0).Max() <= 40200));
+        }
+
+        [Fact]
+        public void SheetToDwg_WithDecorations_InsertsTheDecorationBlockAndWritesTheSheetTexts()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "sheetdwg" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            user.Ribbon("打开默认地图");
+            List<string> messages;
+            using (Dialogs dialogs = new Dialogs(null, f =>
+            {
+                // The layer dialog: every SDE layer ticked; OK.
+                TreeView tree = (TreeView)f.GetType().GetField("treeView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                foreach (TreeNode layer in tree.Nodes[0].Nodes)
+                    layer.Checked = true;
+                f.GetType().GetMethod("simpleButton1_Click").Invoke(f, new object[] { f, EventArgs.Empty });
+                f.DialogResult = DialogResult.OK;
+            }))
+            {
+                user.Ribbon("图幅输出CAD");
+                // The sheet picker: sheet 30.00-40.00 typed, one drawing per sheet with its decorations, into dir.
+                frmSelectTF picker = Application.OpenForms.OfType<frmSelectTF>().Single();
+                Func<string, object> field = name => typeof(frmSelectTF).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(picker);
+                ((TextBox)field("textBox_TF")).Text = "30.00-40.00";
+                ((RadioButton)field("radioButton_Write")).Checked = true;
+                ((RadioButton)field("radioButton_More")).Checked = true;
+                ((DevExpress.XtraEditors.CheckEdit)field("checkEdit_TS")).Checked = true;
+                ((DevExpress.XtraEditors.TextEdit)field("textEdit1")).Text = dir;
+                typeof(frmSelectTF).GetMethod("simpleButton_Exp_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker, new object[] { picker, EventArgs.Empty });
+                messages = dialogs.Messages;
+            }
+            Assert.Empty(messages);
+            // The drawing (DXF text): the decoration block inserted at the sheet's top left corner, the sheet's name and
+            // the map's title above it. The sample's sheets are 200 m wide, no width of 1:500, 1:1000 or 1:2000, so the
+            // scale text stays empty and the decoration's offsets and text heights are 0.
+            string[] dxf = File.ReadAllLines(Path.Combine(dir, "30.00-40.00.dwg"));
+            int insert = Array.IndexOf(dxf, "INSERT");
+            Assert.Equal(new[] { "2", "图饰", "10", "40000", "20", "30200" }, dxf.Skip(insert + 5).Take(6).ToArray());
+            Assert.Contains("30.00-40.00", dxf);
+            Assert.Contains("综合地下管线图", dxf);
+            Assert.Contains("内部资料", dxf);
+            Directory.Delete(dir, true);
         }
     }
 }

@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Autodesk.AutoCAD.Interop;
+using Autodesk.AutoCAD.Interop.Common;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
 
@@ -35,6 +40,40 @@ namespace ZenroZo.PipeTools.Tests
             Assert.Equal("3.77 米", shown.SPJJ);
             Assert.Equal("1.0 米", shown.SPGJGF);
             Assert.Equal("符合规范", shown.Result);
+        }
+
+        [Fact]
+        public void ProfileView_CadWritesTheProfileToADrawing()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            // 纵断面分析 on the water main J2-J3; the profile's window, its CAD button.
+            user.Ribbon("纵断面分析");
+            user.Click(40150, 30098);
+            frmDM view = Application.OpenForms.OfType<frmDM>().Single();
+            List<string> messages;
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                ((IButtonControl)view.Controls.Find("simpleButton_CAD", true).Single()).PerformClick();
+                Application.DoEvents();
+                messages = dialogs.Messages;
+            }
+            Form autocad = Application.OpenForms.Cast<Form>().Single(f => f.Text.StartsWith("AutoCAD"));
+            AcadDocuments documents = (AcadDocuments)autocad.GetType().GetField("m_documents", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(autocad);
+            AcadModelSpace space = documents.Item(documents.Count - 1).ModelSpace;
+            List<AcadEntity> drawn = Enumerable.Range(0, space.Count).Select(i => space.Item(i)).ToList();
+            Assert.Empty(messages);
+            // The profile drawn on layer 断面 of a copy of the template (todwg/melvatia/templet.dwg) left open in AutoCAD:
+            // J2-J3's title, its diameter and length.
+            Assert.True(System.IO.File.Exists(documents.Item(documents.Count - 1).FullName));
+            Assert.All(drawn, e => Assert.Equal("断面", e.Layer));
+            List<string> texts = drawn.OfType<AcadText>().Select(t => t.TextString).ToList();
+            Assert.Contains("【给水—给水】管线纵断面图", texts);
+            Assert.Contains("300", texts);
+            Assert.Contains("97.00", texts);
+            Assert.Contains(drawn, e => e is AcadLWPolyline);
+            autocad.Close();
+            view.Close();
         }
     }
 }
