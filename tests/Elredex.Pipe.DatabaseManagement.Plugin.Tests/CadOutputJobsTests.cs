@@ -191,6 +191,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             // 纵断面分析 picks (selects) the water pipe J2-J3.
             Assert.Empty(Run(() => { user.Ribbon("纵断面分析"); user.Click(40150, 30098); user.Ribbon("选择集输出CAD(含属性)"); }));
 
+            // ExportData2 adds the pipes at each point that no selected pipe's extent covers (a straight pipe's extent has
+            // no area, so none does): J2-J3 comes again from each of its ends, J1-J2 twice as the sample holds it.
             Assert.Equal(Sorted(new[] { J1J2, J2J3, J3J4, J3J6 }.Concat(Points("JS", "40100,30098", "40197,30098"))), Sorted(OpenDrawing().Distinct()));
         }
 
