@@ -174,7 +174,7 @@ namespace ZenroZo.DataExp
                             // class of the line's class (LINE read as POINT, as GetPointFeature
                             // finds it). The same point number in another pipe class does not
                             // count.
-                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("起点点号")).ToString() && a.Class.AliasName == item.Class.AliasName.Replace("LINE", "POINT")).ToList();
+                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("起点点号")).ToString() && (a.Class as IDataset).Name == (item.Class as IDataset).Name.Replace("LINE", "POINT")).ToList();
                             if (featureRegin1.Count <= 0)
                             {
                                 featureRegin = GetPointFeature(item, pMapControlDefault, "起点点号");
@@ -183,7 +183,7 @@ namespace ZenroZo.DataExp
                                     featureStation.Add(item1); //如果点符号没有跟着线，那么把再管线中到找到的点符号一起输出，否则会输出 管线符号的报错信息。
                                 }
                             }
-                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("终点点号")).ToString() && a.Class.AliasName == item.Class.AliasName.Replace("LINE", "POINT")).ToList();
+                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("终点点号")).ToString() && (a.Class as IDataset).Name == (item.Class as IDataset).Name.Replace("LINE", "POINT")).ToList();
                             if (featureRegin1.Count <= 0)
                             {
                                 featureRegin = GetPointFeature(item, pMapControlDefault, "终点点号");
@@ -339,7 +339,7 @@ namespace ZenroZo.DataExp
                             Application.DoEvents();
                             featureRegin = new List<IFeature>();
                             featureRegin1 = new List<IFeature>();
-                            featureRegin1 = featureRegin3.Where(a => (a.get_Value(a.Fields.FindField("起点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString() || a.get_Value(a.Fields.FindField("终点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString()) && a.Class.AliasName.Replace("LINE", "POINT") == item.Class.AliasName).ToList();
+                            featureRegin1 = featureRegin3.Where(a => (a.get_Value(a.Fields.FindField("起点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString() || a.get_Value(a.Fields.FindField("终点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString()) && (a.Class as IDataset).Name.Replace("LINE", "POINT") == (item.Class as IDataset).Name).ToList();
                             if (featureRegin1.Count <= 0)
                             {
                                 featureRegin = GetLineFeature(item, pMapControlDefault);
