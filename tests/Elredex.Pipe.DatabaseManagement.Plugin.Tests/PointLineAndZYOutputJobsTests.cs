@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DCIWindows;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
+{
+    /// <summary>
+    /// 023's 点线表 and 专业 outputs (数据库管理 page) from the program's start (admin admin 1) on the default map of the sample
+    /// SDE data, with the shipped output settings (SCSZ.xml: the selected preset 工程 and its water and gas layers; 专业 as
+    /// MDB): the area picked as a user picks it, the written file read back.
+    /// </summary>
+    public class PointLineAndZYOutputJobsTests : StartedProgram
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly string file = Path.Combine(Path.GetTempPath(), "dbm" + Guid.NewGuid().ToString("N") + ".mdb");
+
+        public PointLineAndZYOutputJobsTests()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+        }
+
+        public override void Dispose()
+        {
+            foreach (Form owned in form.OwnedForms)
+                owned.Close();
+            base.Dispose();
+            File.Delete(file);
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        private static void Call(object o, string handler)
+        {
+            o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { o, EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        /// <summary>Clicks the command, then <paramref name="pick"/> (the area); the save dialog gets the file, message
+        /// boxes are noted, the project-information form that follows a 点线表 output is closed.</summary>
+        private List<string> Run(string caption, Action pick)
+        {
+            using (Dialogs dialogs = new Dialogs(file, f => f.Close()))
+            {
+                user.Ribbon(caption);
+                pick();
+                return dialogs.Messages;
+            }
+        }
+
+        private void Project(string number)
+        {
+            Form_XMQuery picker = form.OwnedForms.OfType<Form_XMQuery>().Single();
+            Field<DevExpress.XtraEditors.TextEdit>(picker, "textEdit_Query").Text = number;
+            ListView found = Field<ListView>(picker, "listView_QueryResult");
+            found.Items[0].Selected = true;
+            found.Items[0].Focused = true;
+            Call(picker, "simpleButton_Apply_Click");
+        }
+
+        private void Sheet(string number)
+        {
+            Form_TFQuery picker = form.OwnedForms.OfType<Form_TFQuery>().Single();
+            Field<TextBox>(picker, "textBox_TF").Text = number;
+            Call(picker, "simpleButton_Clip_Click");
+        }
+
+        private string[] Rows(string sql)
+        {
+            DbConnectionStringBuilder b = new DbConnectionStringBuilder();
+            b["Data Source"] = file;
+            List<string> rows = new List<string>();
+            using (SqliteConnection c = new SqliteConnection(b.ConnectionString))
+            {
+                c.Open();
+                using (SqliteCommand cmd = new SqliteCommand(sql, c))
+                using (SqliteDataReader r = cmd.ExecuteReader())
+                    while (r.Read())
+                        rows.Add(string.Join("|", Enumerable.Range(0, r.FieldCount).Select(i => Convert.ToString(r.GetValue(i)))));
+            }
+            return rows.ToArray();
+        }
+
+        [Fact]
+        public void PointLineTableByProject_WritesTheProjectsWaterPipesAndTheLinesEnds()
+        {
+            Assert.Equal(new[] { "成功导出!" }, Run("按工程输出点线表", () => Project("GC2020-001")));
+
+            // GC2020-001's outline (along 解放路): the water main J1-J5 (J1-J2 entered twice) and the branch J3-J6 (J6-J7 is
+            // beyond it); the gas main beside it is GC2020-002's, but lies in the outline too.
+            Assert.Equal(new[] { "J1|J2|300", "J1|J2|300", "J2|J3|300", "J3|J4|300", "J3|J6|200", "J4|J5|300" }, Rows("select 起始点号, 终止点号, 管径 from JSLINE order by 1, 2"));
+            Assert.Equal(new[] { "J1", "J2", "J3", "J4", "J4", "J5", "J6" }, Rows("select 管点编号 from JSPOINT order by 1"));
+        }
+
+        [Fact]
+        public void PointLineTableBySheet_WritesTheSheetsPipes()
+        {
+            Assert.Equal(new[] { "成功导出!" }, Run("按图幅输出点线表", () => Sheet("30.00-40.00")));
+
+            // The sheet X 40000-40200, Y 30000-30200: the mains from J1/Q1 to J3/Q3 and the gas Q6-Q3, with the ends beyond.
+            Assert.Equal(new[] { "J1|J2", "J1|J2", "J2|J3", "J3|J4", "J3|J6", "J6|J7" }, Rows("select 起始点号, 终止点号 from JSLINE order by 1, 2"));
+            Assert.Equal(new[] { "Q1|Q2", "Q2|Q3" }, Rows("select 起始点号, 终止点号 from RQLINE order by 1, 2"));
+        }
+
+        [Fact]
+        public void PointLineTableByPolygon_WritesThePipesInIt()
+        {
+            Assert.Equal(new[] { "成功导出!" }, Run("自定义输出点线表", () => user.Polygon(39990, 30050, 40150, 30050, 40150, 30150, 39990, 30150)));
+
+            Assert.Equal(new[] { "J1|J2", "J1|J2", "J2|J3" }, Rows("select 起始点号, 终止点号 from JSLINE order by 1, 2"));
+            Assert.Equal(new[] { "Q1", "Q2", "Q3" }, Rows("select 管点编号 from RQPOINT order by 1"));
+        }
+
+        [Fact]
+        public void ZYOutput_OfTheSelectedPresetProject_FillsTheTemplatesClasses()
+        {
+            // 专业数据输出 runs the command of the selected preset, 工程: 按工程输出专业数据.
+            Assert.Empty(Run("专业数据输出", () => Project("GC2020-002")));
+
+            Assert.Equal(new[] { "Q2|Q3|管线普查|103", "Q3|Q4|管线普查|97", "Q3|Q7|管线普查|98", "Q6|Q3|管线普查|92", "Q7|Q8|管线普查|100" }, Rows("select 起点编号, 终点编号, 数据来源, 管长 from RQ_LINE order by 1, 2"));
+            Assert.Equal(new[] { "5", "6", "4", "6" }, new[] { "RQ_LINE", "RQ_POINT", "JS_LINE", "JS_POINT" }.Select(t => Rows("select count(*) from " + t)[0]));
+            Assert.Contains("Q3|四通|管线普查", Rows("select 管点编号, 特征, 数据来源 from RQ_POINT"));
+        }
+
+        [Fact]
+        public void ZYOutputBySheet_WritesTheSheetsPipes()
+        {
+            Assert.Empty(Run("按图幅输出专业数据", () => Sheet("30.00-40.00")));
+
+            Assert.Equal(new[] { "J1|J2|2020-05-01", "J1|J2|2020-05-01", "J2|J3|2020-05-01", "J3|J4|2020-05-01", "J3|J6|2020-05-01", "J6|J7|2020-05-01" },
+                Rows("select 起点编号, 终点编号, 埋设日期 from JS_LINE order by 1, 2"));
+        }
+
+        [Fact]
+        public void ZYOutputByPolygon_WritesThePipesInIt()
+        {
+            Assert.Empty(Run("自定义输出专业数据", () => user.Polygon(39990, 30050, 40150, 30050, 40150, 30150, 39990, 30150)));
+
+            Assert.Equal(new[] { "Q1", "Q2", "Q3" }, Rows("select 管点编号 from RQ_POINT order by 1"));
+        }
+    }
+}
