@@ -104,6 +104,13 @@ namespace Elredex.Pipe.BaseBusiness
                         ComStructEnumLib.ComClass.RoadNameField = Getkeyvalue("RoadNameField");
                         ComStructEnumLib.ComClass.BelongUnitField = Getkeyvalue("BelongUnit");
                         ComStructEnumLib.ComClass.SurveyUnitField = Getkeyvalue("SurveyUnit");
+                        // Each pipe layer in the list of its pipe group (pipekind PARENTCODE: JS the JSList, RQ the RQList, ...).
+                        foreach (DataRow row in DbUtil.GetInstance.GetDBTable("select LAYERFULLNAME, PARENTCODE from pipekind").Rows)
+                        {
+                            System.Reflection.FieldInfo group = typeof(ComStructEnumLib.ComClass).GetField(row["PARENTCODE"] + "List");
+                            if (group != null && !((System.Collections.Generic.List<string>)group.GetValue(null)).Contains(row["LAYERFULLNAME"].ToString()))
+                                ((System.Collections.Generic.List<string>)group.GetValue(null)).Add(row["LAYERFULLNAME"].ToString());
+                        }
 
 
                         // Fixed here rather than read from settings.

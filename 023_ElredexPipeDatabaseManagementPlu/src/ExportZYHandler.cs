@@ -631,7 +631,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             int iTotalCount=0;
             if (m_pExportGN == "选择集")
             {
-                IFeatureSelection pFeatureSelection = pFeatureClass as IFeatureSelection;
+                // The selection is the map layer's (a feature class holds none).
+                IFeatureSelection pFeatureSelection = LayerHelper.GetFeatureLayerFromMap((pFeatureClass as IDataset).Name, ZenroZo.FrameWork.Global.MapControl.Map) as IFeatureSelection;
                 // Searching the selection set with a null filter returns every selected feature.
                 // The progress total is the selection count.
                 pFeatureSelection.SelectionSet.Search(pQueryFilter, false, out pCursor);
@@ -682,7 +683,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             int iTotalCount = 0;
             if (m_pExportGN == "选择集")
             {
-                IFeatureSelection pFeatureSelection = pFeatureClass as IFeatureSelection;
+                IFeatureSelection pFeatureSelection = LayerHelper.GetFeatureLayerFromMap((pFeatureClass as IDataset).Name, ZenroZo.FrameWork.Global.MapControl.Map) as IFeatureSelection;
                 pFeatureSelection.SelectionSet.Search(pQueryFilter, false, out pCursor);
                 pFeatureCursor = pCursor as IFeatureCursor;
                 iTotalCount = pFeatureSelection.SelectionSet.Count;

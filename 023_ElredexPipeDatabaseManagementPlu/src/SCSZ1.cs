@@ -28,9 +28,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         public void OnClick()
         {
             SCSZFrm1 frm = new SCSZFrm1(this.m_pMapControl);
-            // The settings file sits next to the executable. SCSZ1.xml keeps this command's
-            // options apart from the SCSZ.xml used by the other output settings command.
-            frm.File = System.Windows.Forms.Application.StartupPath + "\\SCSZ1.xml"; 
+            // The settings file sits next to the executable: SCSZ.xml, which the start reads into
+            // Global.SCSZ, whose publish profiles the 发布 outputs read.
+            frm.File = System.Windows.Forms.Application.StartupPath + "\\SCSZ.xml"; 
             frm.Show() ;
         }
 

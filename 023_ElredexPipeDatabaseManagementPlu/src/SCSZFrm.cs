@@ -149,13 +149,12 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             // warning is shown, so nothing below runs and nothing is saved.
             SCSZ.SCFBL = int.Parse(textEdit1.Text.ToString());
  
-            // tplist and lxlist refer to the lists held by the first GIS preset. They are not
-            // copies, so the writes below change that preset's objects in place before they are
-            // handed to the active category.
+            // tplist and lxlist are new lists, filled below from the tree and the type combo and
+            // handed to the active category's selected preset only.
             List<TCItem> tplist = new List<TCItem>();
-            tplist = SCSZ.GISLIST[0].GISXX[0].TCLIST;
+            tplist.Add(new TCItem());
             List<LXItem> lxlist = new List<LXItem>();
-            lxlist = SCSZ.GISLIST[0].GISXX[0].LX;
+            lxlist.Add(new LXItem());
             // The list is rebuilt on every save. FindNode fills it with one entry per leaf node,
             // holding the node Name and its checked state.
             m_NowList = new List<ComboItems>();
@@ -166,8 +165,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             }
  
             // Only element [0] of each list carries the flags. Each bool property whose name
-            // matches a leaf's Name takes that leaf's check state; properties with no matching
-            // leaf keep their value.
+            // matches a leaf's Name takes that leaf's check state (the tree has a leaf for every
+            // property).
             PropertyInfo[] pis = null;
             pis = tplist[0].GetType().GetProperties();
  

@@ -76,9 +76,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
             LoadTreeView();
 
-            // The tree starts out showing the standard point/line table profile whose GCM matches
-            // the preselected text of comboBoxEdit1, which is why n_Flag is 1 on load. If no
-            // profile matches, all boxes stay unchecked.
+            // The tree is first bound to the standard point/line table profile whose GCM matches
+            // the preselected text of comboBoxEdit1 (n_Flag 1); the end of Load binds it to the
+            // publish profile. If no profile matches, all boxes stay unchecked.
             for (int i = 0; i < SCSZ.BZDXBLIST[0].BZDXBXX.Count; i++)
             {
                 if (SCSZ.BZDXBLIST[0].BZDXBXX[i].GCM == comboBoxEdit1.Text.ToString().Trim())
@@ -102,6 +102,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             this.comboBoxEdit3.SelectedIndexChanged += new System.EventHandler(this.comboBoxEdit3_SelectedIndexChanged);
             this.comboBoxEdit4.SelectedIndexChanged += new System.EventHandler(this.comboBoxEdit4_SelectedIndexChanged);
             this.comboBoxEdit5.SelectedIndexChanged += new System.EventHandler(this.comboBoxEdit5_SelectedIndexChanged);
+            // The profile combos are hidden here: the form edits the selected publish profile, its layers and type.
+            comboBoxEdit4_SelectedIndexChanged(comboBoxEdit4, EventArgs.Empty);
         }
         /// <summary>
         /// 检查分辨率是不是为数字
@@ -134,14 +136,12 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             SCSZ.SCFBL = int.Parse(textEdit1.Text.ToString());
 
             List<TCItem> ST = new List<TCItem>();
-            // ST is not a copy. It is the same list object as the first GIS profile's TCLIST, so
-            // the property writes below also change that profile, and every profile that is later
-            // given ST shares this one list.
-            ST = SCSZ.GISLIST[0].GISXX[0].TCLIST;
+            // ST and ET are new lists, filled below from the tree and the type combo and given to
+            // the profile being edited only.
+            ST.Add(new TCItem());
 
             List<LXItem> ET = new List<LXItem>();
-            // ET is likewise the first GIS profile's LX list itself, not a new one.
-            ET = SCSZ.GISLIST[0].GISXX[0].LX;
+            ET.Add(new LXItem());
 
             m_NowList = new List<ComboItems>();
             for (int i = 0; i < treeView1.Nodes.Count; i++)

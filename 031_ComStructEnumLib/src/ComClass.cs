@@ -33,9 +33,9 @@ namespace ComStructEnumLib
 
         public static CoornidateType XYCoornidateType = CoornidateType.独立坐标系;
 
-        // Layer names of each pipe group (工业, 热力, 电信, 电力, 燃气, 给水, 排水, 综合, 未知, 基础数据).
-        // Nothing in the first commit fills them; a name found in none of them falls to the callers'
-        // "other" branch.
+        // Layer names of each pipe group (工业, 热力, 电信, 电力, 燃气, 给水, 排水, 综合, 未知, 基础数据),
+        // filled by the connection step from the pipekind table (PARENTCODE + "List"); a name found in
+        // none of them falls to the callers' "other" branch.
         public static List<string> GYList = new List<string>();
         public static List<string> RLList = new List<string>();
         public static List<string> DXList = new List<string>();

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using DCIWindows;
 using Mono.Data.Sqlite;
 using Xunit;
+using ZenroZo.FrameWork;
 
 namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
 {
@@ -139,6 +140,102 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
 
             Assert.Equal(new[] { "J1|J2|2020-05-01", "J1|J2|2020-05-01", "J2|J3|2020-05-01", "J3|J4|2020-05-01", "J3|J6|2020-05-01", "J6|J7|2020-05-01" },
                 Rows("select 起点编号, 终点编号, 埋设日期 from JS_LINE order by 1, 2"));
+        }
+
+        [Fact]
+        public void SelectionPointLineTable_WritesTheSelectedPipeAndItsEnds()
+        {
+            // 纵断面分析 picks (selects) the water pipe J2-J3.
+            Assert.Equal(new[] { "成功导出!" }, Run("纵断面分析", () => { user.Click(40150, 30098); user.Ribbon("选择集输出点线表"); }));
+
+            Assert.Equal(new[] { "J2|J3" }, Rows("select 起始点号, 终止点号 from JSLINE"));
+            Assert.Equal(new[] { "J2", "J3" }, Rows("select 管点编号 from JSPOINT order by 1"));
+        }
+
+        /// <summary>
+        /// 数据库管理输出设置: the layer tree groups the sample's layers under their pipe groups; choosing the 专业 preset
+        /// 选择集 and saving makes 专业数据输出 write the selection, and leaves the GIS presets as they were.
+        /// </summary>
+        [Fact]
+        public void OutputSettings_ChoosingTheZYSelectionPresetMakesZYOutputWriteTheSelection()
+        {
+            string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
+            byte[] shipped = File.ReadAllBytes(settings);
+            try
+            {
+                user.Ribbon("数据库管理输出设置");
+                SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
+                TreeNode pipes = Field<TreeView>(frm, "treeView1").Nodes[0];
+                Assert.Equal(new[] { "饮用水(上水)管点", "饮用水(上水)管线" }, pipes.Nodes.Cast<TreeNode>().Single(n => n.Text == "给水").Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
+                Assert.Equal(new[] { "天然气管点", "天然气管线" }, pipes.Nodes.Cast<TreeNode>().Single(n => n.Text == "燃气").Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
+
+                DevExpress.XtraEditors.ComboBoxEdit zy = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit3");
+                zy.SelectedItem = zy.Properties.Items.Cast<object>().Single(i => i.ToString() == "选择集");
+                Application.DoEvents();
+                using (Dialogs dialogs = new Dialogs(null))
+                {
+                    Call(frm, "simpleButton1_Click");
+                    Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
+                }
+                frm.Close();
+                SCSZClass saved = Elredex.Framework.ObjectXMLSerializer<SCSZClass>.Load(settings);
+                Assert.Equal("选择集", saved.ZYSJLIST[0].ZYSJXX.Single(p => p.SFXZ).GCM);
+                Assert.True(saved.ZYSJLIST[0].ZYSJXX.Single(p => p.SFXZ).TCLIST[0].SSLINE_QDGX);
+                SCSZClass before;
+                using (MemoryStream stream = new MemoryStream(shipped))
+                    before = (SCSZClass)new System.Xml.Serialization.XmlSerializer(typeof(SCSZClass)).Deserialize(stream);
+                Assert.Equal(Gis(before), Gis(saved));
+
+                // 纵断面分析 picks (selects) the water pipe J2-J3; 专业数据输出 runs 选择集输出专业数据.
+                Assert.Empty(Run("纵断面分析", () => { user.Click(40150, 30098); user.Ribbon("专业数据输出"); }));
+                Assert.Equal(new[] { "J2|J3|300" }, Rows("select 起点编号, 终点编号, 管径 from JS_LINE"));
+            }
+            finally { File.WriteAllBytes(settings, shipped); }
+        }
+
+        private static string Gis(SCSZClass settings)
+        {
+            return string.Join(";", settings.GISLIST[0].GISXX.Select(p => p.GCM + ":" + p.SFXZ + ":"
+                + string.Join(",", typeof(TCItem).GetProperties().Where(t => (bool)t.GetValue(p.TCLIST[0], null)).Select(t => t.Name))
+                + ":" + string.Join(",", typeof(LXItem).GetProperties().Where(t => (bool)t.GetValue(p.LX[0], null)).Select(t => t.Name))));
+        }
+
+        /// <summary>
+        /// 发布数据输出设置 edits the selected 发布 preset (its layers and type) and saves it where the start reads it
+        /// (SCSZ.xml), leaving the GIS presets as they were.
+        /// </summary>
+        [Fact]
+        public void PublishOutputSettings_SaveTheSelectedPublishPresetToSCSZXml()
+        {
+            string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
+            byte[] shipped = File.ReadAllBytes(settings);
+            try
+            {
+                user.Ribbon("发布数据输出设置");
+                SCSZFrm1 frm = Application.OpenForms.OfType<SCSZFrm1>().Single();
+                Assert.Equal("输出发布数据以及输出数据类型图层设置", Field<DevExpress.XtraEditors.LabelControl>(frm, "labelControl9").Text);
+                TreeNode water = Field<TreeView>(frm, "treeView1").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "给水");
+                foreach (TreeNode layer in water.Nodes)
+                    layer.Checked = true;
+                DevExpress.XtraEditors.ComboBoxEdit type = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit6");
+                Assert.True(type.Enabled);
+                type.SelectedItem = type.Properties.Items.Cast<object>().Single(i => i.ToString() == "SHP");
+                using (Dialogs dialogs = new Dialogs(null))
+                {
+                    Call(frm, "simpleButton1_Click");
+                    Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
+                }
+                frm.Close();
+
+                SCSZClass saved = Elredex.Framework.ObjectXMLSerializer<SCSZClass>.Load(settings);
+                FBSJXXITEM publish = saved.FBSJLIST[0].FBSJXX.Single(p => p.SFXZ);
+                Assert.True(publish.TCLIST[0].SSPOINT_QDGX && publish.TCLIST[0].SSLINE_QDGX && publish.LX[0].SHP && !publish.LX[0].MDB);
+                SCSZClass before;
+                using (MemoryStream stream = new MemoryStream(shipped))
+                    before = (SCSZClass)new System.Xml.Serialization.XmlSerializer(typeof(SCSZClass)).Deserialize(stream);
+                Assert.Equal(Gis(before), Gis(saved));
+            }
+            finally { File.WriteAllBytes(settings, shipped); }
         }
 
         [Fact]
