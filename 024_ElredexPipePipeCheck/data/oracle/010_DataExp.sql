@@ -3,8 +3,8 @@
 --   ("R,G,B" or an AutoCAD colour index), line width and DGN colour; rows with SHPLAYERNAME '背景' are the fallback.
 --   Part 006 creates this table with two columns only, so this file must run before 006_DataVersion.sql.
 -- pipe_cadlaber: which fields label which DWG layer (TYPE 点/线), per user (SYSUSER).
--- check_pipelayerconver / check_pipefieldconver: the point/line-table (.mdb) layer and field mapping.
--- An installation fills them with its own settings; none ship.
+-- check_pipelayerconver / check_pipefieldconver: the point/line-table (.mdb) layer and field mapping; the sample's rows
+--   are in 094_PLOutputs.sql. An installation fills the others with its own settings.
 CREATE TABLE IF NOT EXISTS COMPARISON (SHPLAYERNAME VARCHAR2(100), SHPCODE VARCHAR2(50), DATABASEID VARCHAR2(20),
   SHPLAYERTYPE VARCHAR2(20), ENTITYNAME VARCHAR2(100), DWGLAYERNAME VARCHAR2(100), BLOCKCOLOR VARCHAR2(20),
   LINECOLOR VARCHAR2(20), HATCHCOLOR VARCHAR2(20), LWIDTH NUMBER, DGNCOLOR VARCHAR2(20));

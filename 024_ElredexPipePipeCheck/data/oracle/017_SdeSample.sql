@@ -8,7 +8,8 @@ INSERT INTO SubDataBaseList VALUES ('1', '地下管线', '管线', '_QDGX', '500
 INSERT INTO SubDataBaseList VALUES ('2', '基础地理', '基础', '', '500');
 
 -- Layers; TYPE P point, L line, A area; ISMEET 'TRUE' for the pipe layers that the label commands list; FIELDINFO the
--- fields that label a feature in a CAD drawing (';'-separated).
+-- fields that label a feature in a CAD drawing (';'-separated; 094_PLOutputs.sql gives the pipe and GCFW layers theirs as
+-- name,type,length).
 INSERT INTO layerlist VALUES ('SSPOINT_QDGX', 'SSPOINT', '给水管点', '1', '1', 'P', 'TRUE', '管点编号;');
 INSERT INTO layerlist VALUES ('SSLINE_QDGX', 'SSLINE', '给水管线', '1', '1', 'L', 'TRUE', '管径;材质;');
 INSERT INTO layerlist VALUES ('TRPOINT_QDGX', 'TRPOINT', '燃气管点', '1', '1', 'P', 'TRUE', '管点编号;');

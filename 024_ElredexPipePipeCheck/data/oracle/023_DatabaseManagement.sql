@@ -3,8 +3,8 @@
 --   read by GDBZ (标注管点) and GXBZ (标注管线).
 -- DataSetList: the feature datasets (DATASETFULLNAME, without the SDE prefix) that RestorNew restores.
 -- PIPE_ZY_LAYERS / PIPE_ZY_FIELDSRELATION: the discipline ("专业") export's layer and field mapping (ZYGXFieldSettings,
---   SCSZFrm); the property names of ZYGXLayerSetting / ZYGXFieldSetting are the column names.
--- An installation fills them with its own settings; none ship.
+--   SCSZFrm); the property names of ZYGXLayerSetting / ZYGXFieldSetting are the column names; the sample's rows are in
+--   094_PLOutputs.sql.
 CREATE TABLE IF NOT EXISTS pipe_pllaberset (SYSUSER VARCHAR2(50), TYPE VARCHAR2(10), PARENTCODE VARCHAR2(50), FIELD VARCHAR2(100));
 CREATE TABLE IF NOT EXISTS DataSetList (DATASETFULLNAME VARCHAR2(100));
 CREATE TABLE IF NOT EXISTS PIPE_ZY_LAYERS (ID VARCHAR2(50), SOURLAYERNAME VARCHAR2(100), SOURLAYERALIASNAME VARCHAR2(100),
