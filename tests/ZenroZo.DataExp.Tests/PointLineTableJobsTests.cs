@@ -108,9 +108,9 @@ namespace ZenroZo.DataExp.Tests
 
             Assert.Equal(new[] { "成功导出!" }, messages);
             // GC2020-002's outline (X 40190..40210, Y 30000..30310): the gas main Q6-Q3-Q7-Q8 and the lines meeting it at
-            // Q3, and the water lines at J3 and its branch J3-J6-J7 in it; with the points at their ends.
+            // Q3, and the water lines at J3 and its branch J3-J6-J7 in it; with the points at their ends (J4 entered twice).
             Assert.Equal(new[] { "J2|J3", "J3|J4", "J3|J6", "J6|J7" }, Rows("select 起始点号, 终止点号 from JSLINE order by 1, 2"));
-            Assert.Equal(new[] { "J2", "J3", "J4", "J6", "J7" }, Rows("select 管点编号 from JSPOINT order by 1"));
+            Assert.Equal(new[] { "J2", "J3", "J4", "J4", "J6", "J7" }, Rows("select 管点编号 from JSPOINT order by 1"));
             Assert.Equal(new[] { "6", "5" }, Counts().Skip(2).ToArray());
         }
 
