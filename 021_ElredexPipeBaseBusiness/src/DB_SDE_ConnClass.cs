@@ -108,8 +108,9 @@ namespace Elredex.Pipe.BaseBusiness
                         foreach (DataRow row in DbUtil.GetInstance.GetDBTable("select LAYERFULLNAME, PARENTCODE from pipekind").Rows)
                         {
                             System.Reflection.FieldInfo group = typeof(ComStructEnumLib.ComClass).GetField(row["PARENTCODE"] + "List");
-                            if (group != null && !((System.Collections.Generic.List<string>)group.GetValue(null)).Contains(row["LAYERFULLNAME"].ToString()))
-                                ((System.Collections.Generic.List<string>)group.GetValue(null)).Add(row["LAYERFULLNAME"].ToString());
+                            System.Collections.Generic.List<string> layers = group == null ? null : (System.Collections.Generic.List<string>)group.GetValue(null);
+                            if (layers != null && !layers.Contains(row["LAYERFULLNAME"].ToString()))
+                                layers.Add(row["LAYERFULLNAME"].ToString());
                         }
 
 
