@@ -34,14 +34,15 @@ namespace ZenroZo.DataExp.Tests
             File.Delete(file);
         }
 
-        /// <summary>Clicks the command; its layer dialog gets the sample's water and gas layers ticked; the save dialog the file.</summary>
+        /// <summary>Clicks the command; its layer dialog gets the sample's water and gas layers and the project areas (GCFW)
+        /// ticked; the save dialog the file.</summary>
         private List<string> Run(string caption, Action started = null)
         {
             using (Dialogs dialogs = new Dialogs(file, f =>
             {
                 TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
                 foreach (TreeNode layer in tree.Nodes[0].Nodes)
-                    layer.Checked = layer.Name.StartsWith("SS") || layer.Name.StartsWith("TR");
+                    layer.Checked = layer.Name.StartsWith("SS") || layer.Name.StartsWith("TR") || layer.Name == "GCFW";
                 f.GetType().GetMethod("simpleButton1_Click").Invoke(f, new object[] { f, EventArgs.Empty });
                 f.DialogResult = DialogResult.OK;
             }))
@@ -82,6 +83,8 @@ namespace ZenroZo.DataExp.Tests
             Assert.Equal(new[] { "8", "7", "10", "8" }, Counts());
             Assert.Contains("J2|J3|球墨铸铁|300|1.5|1.5", Rows("select 起始点号, 终止点号, 材质, 管径, 起点埋深, 终点埋深 from JSLINE"));
             Assert.Contains("J3|三通|30098|40197", Rows("select 管点编号, 特征, X坐标, Y坐标 from JSPOINT"));
+            // The project areas, the update-area layer, with their outlines' corners.
+            Assert.Equal(new[] { "GC2020-002|40190,30000,40190,30310,40210,30310,40210,30000" }, Rows("select Area_No, XY坐标 from AREA where Area_No = 'GC2020-002'"));
         }
 
         [Fact]
