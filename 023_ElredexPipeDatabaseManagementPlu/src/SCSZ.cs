@@ -23,8 +23,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         #region ICommand 成员
 
         /// <summary>
-        /// Each click opens a fresh form. Its settings are read from and written to SCSZ.xml, not
-        /// the SCSZ1.xml used by the other output settings command.
+        /// Each click opens a fresh form. Its settings are read from and written to SCSZ.xml, as
+        /// are the other output settings command's.
         /// </summary>
         public void OnClick()
         {
