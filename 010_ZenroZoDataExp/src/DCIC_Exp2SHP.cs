@@ -238,10 +238,9 @@ namespace ZenroZo.DataExp
                         IFeature pFeature = pFeatureCursor.NextFeature();
                         while (pFeature != null)
                         {
-                            // Classification depends on both geometry type and class name. A
-                            // feature can land in more than one list, for example a polygon whose
-                            // class name lacks LRCL, RANP and XFZ is also added to the others
-                            // list, and is then exported twice.
+                            // Classification depends on both geometry type and class name: the
+                            // others list takes the road (LRCL), point-of-interest (RANP) and
+                            // fire-station (XFZ) classes, as 023's ExportGISData does.
                             if (pFeature.ShapeCopy.GeometryType == esriGeometryType.esriGeometryPolyline && ((IDataset)pFeature.Class).Name.ToUpper().Contains("LINE"))//管线
                             {
                                 // RecordPipLEN is called for every pipe line found in the region.
@@ -256,7 +255,7 @@ namespace ZenroZo.DataExp
                             {
                                 PolygonFeatureList.Add(pFeature);
                             }
-                            if (!((IDataset)pFeature.Class).Name.ToUpper().Contains("LRCL") && !((IDataset)pFeature.Class).Name.ToUpper().Contains("RANP") && !((IDataset)pFeature.Class).Name.ToUpper().Contains("XFZ"))//非管线、管点、面元取出来
+                            if (((IDataset)pFeature.Class).Name.ToUpper().Contains("LRCL") || ((IDataset)pFeature.Class).Name.ToUpper().Contains("RANP") || ((IDataset)pFeature.Class).Name.ToUpper().Contains("XFZ"))//非管线、管点、面元取出来
                             {
                                 OtherFeatureList.Add(pFeature);
                             }
@@ -449,7 +448,7 @@ namespace ZenroZo.DataExp
                             {
                                 PolygonFeatureList.Add(pFeature);
                             }
-                            if (!((IDataset)pFeature.Class).Name.ToUpper().Contains("LRCL") && !((IDataset)pFeature.Class).Name.ToUpper().Contains("RANP") && !((IDataset)pFeature.Class).Name.ToUpper().Contains("XFZ"))//非管线、管点、面元取出来
+                            if (((IDataset)pFeature.Class).Name.ToUpper().Contains("LRCL") || ((IDataset)pFeature.Class).Name.ToUpper().Contains("RANP") || ((IDataset)pFeature.Class).Name.ToUpper().Contains("XFZ"))//非管线、管点、面元取出来
                             {
                                 OtherFeatureList.Add(pFeature);
                             }
@@ -572,10 +571,11 @@ namespace ZenroZo.DataExp
             IDataset pDataset;
             pDataset = pFeatureList[0].Class as IDataset;
             ISelectionSet pSelectionSet=null;
-            // The map layer is found by class name without the server prefix. Its selection set
-            // then has the listed OIDs added, which changes the map's selection.
+            // The map layer is found by class name without the server prefix. Its selection set is
+            // cleared and then has the listed OIDs added, which changes the map's selection.
             IFeatureLayer pFeatureLayer = LayerHelper.GetFeatureLayerFromMap(pDataset.Name.Replace(ComClass.SdeSeverPre, ""), m_pMapControl.Map);
             IFeatureSelection pFeatureSelection = (IFeatureSelection)pFeatureLayer;
+            pFeatureSelection.Clear();
             pSelectionSet = pFeatureSelection.SelectionSet;
             foreach (IFeature pFeature in pFeatureList)
             {
@@ -941,9 +941,9 @@ esriFeatureType.esriFTSimple, "SHAPE", ""));
                 {
                     System.IO.Directory.CreateDirectory(strFolderPath);
                 }
-                // The path is upper-cased here. Windows file names are case-insensitive, so the
-                // existence check still matches.
-                if (File_FileExist(strShpFileName.ToUpper() + ".shp"))
+                // The file is looked for as CreateFeatureClass below names it: the folder as given,
+                // the file name upper-cased.
+                if (File_FileExist(strFolderPath + pFileName + ".shp"))
                 {
                     // Deletes every file that shares the base name, such as .shp, .shx and .dbf,
                     // so an earlier export is replaced rather than appended to.

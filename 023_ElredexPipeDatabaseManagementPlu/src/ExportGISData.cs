@@ -579,10 +579,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             ISelectionSet pSelectionSet = null;
 
             // The layer is looked up in the map by the class name with the SDE prefix removed. The
-            // layer's own selection set is used, so rows already selected on that layer are
-            // exported too. OIDs added below also stay selected on the layer afterwards.
+            // layer's own selection set is used, cleared first so that it holds this export's rows
+            // only. OIDs added below stay selected on the layer afterwards.
             IFeatureLayer pFLayer1 = LayerHelper.GetFeatureLayerFromMap((pInDataset as IDataset).Name.Replace(ComClass.SdeSeverPre, ""), m_pMapControl.Map);
             IFeatureSelection pFeatureSelection = (pFLayer1 as IFeatureSelection);
+            pFeatureSelection.Clear();
             pSelectionSet = (pFeatureSelection as IFeatureSelection).SelectionSet;
 
             foreach (var item in pFeatureList)

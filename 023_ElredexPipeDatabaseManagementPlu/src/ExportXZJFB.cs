@@ -66,8 +66,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             ExportGISData ts = new ExportGISData();
                             ts.MapControl= m_MapControl;
                             // If no LX property is true, no export happens even though layers were
-                            // collected.
-                            ts.ExportData(arr, null, pro.Name.ToString().Trim(), Global.SCSZ.FBSJLIST[0].FBSJXX[i].GCM);
+                            // collected. The mode is 选择集 whatever the option's name, so that the
+                            // export takes the map's selection.
+                            ts.ExportData(arr, null, pro.Name.ToString().Trim(), "选择集");
                             break;
                         }
                     }

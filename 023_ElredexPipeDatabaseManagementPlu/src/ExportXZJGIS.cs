@@ -69,8 +69,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         {
                             ExportGISData GISData = new ExportGISData() { MapControl = m_MapControl };
                             // A layer name that is not in the map may still add an entry to the
-                            // list, and that entry goes into the export as it is.
-                            GISData.ExportData(selectDWLayer, null, p.Name.ToString().Trim(), Global.SCSZ.GISLIST[0].GISXX[i].GCM);
+                            // list, and that entry goes into the export as it is. The mode is 选择集
+                            // whatever the option's name, so that the export takes the map's selection.
+                            GISData.ExportData(selectDWLayer, null, p.Name.ToString().Trim(), "选择集");
 
                             break;
                         }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -43,16 +44,21 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 Field<CheckedListBox>(picker, "checkedList_TF").Items.Cast<object>().Select(Convert.ToString).ToArray());
 
             Field<TextBox>(picker, "textBox_TF").Text = "30.00-40.20";
-            using (Dialogs dialogs = new Dialogs(null))
+            // The shipped output settings (SCSZ.xml) choose the water and gas pipes, as MDB.
+            string mdb = Path.Combine(Path.GetTempPath(), "sheet" + Guid.NewGuid().ToString("N") + ".mdb");
+            using (Dialogs dialogs = new Dialogs(mdb))
             {
                 picker.GetType().GetMethod("simpleButton_Clip_Click", Any).Invoke(picker, new object[] { picker, EventArgs.Empty });
                 Application.DoEvents();
-                Assert.Empty(dialogs.Messages);
+                Assert.Equal(new[] { "导出成功！" }, dialogs.Messages);
             }
 
-            // the sheet X 40200-40400, Y 30000-30200
+            // the sheet X 40200-40400, Y 30000-30200: the water lines J3-J4, J4-J5 and the gas lines that reach into it
             IEnvelope sheet = picker.ResultGeometry.Envelope;
             Assert.Equal(new[] { 40200d, 30000, 40400, 30200 }, new[] { sheet.XMin, sheet.YMin, sheet.XMax, sheet.YMax });
+            Assert.Equal(2, GisOutputJobsTests.Rows(mdb, "SDE.SSLINE_QDGX"));
+            Assert.Equal(6, GisOutputJobsTests.Rows(mdb, "SDE.TRLINE_QDGX"));
+            File.Delete(mdb);
         }
     }
 }

@@ -37,6 +37,8 @@ namespace ESRI.ArcGIS.DataSourcesFile
         {
             name = Strip(name);
             var t = base.Find(name);
+            // A class whose shapefile was deleted from the folder (by the program, before writing it anew) is gone.
+            if (t != null && t.IsFeatureClass && !File.Exists(System.IO.Path.Combine(Path, t.Name + ".shp"))) { Tables.Remove(t); unsaved.Remove(t); t = null; }
             if (t != null) return t;
             string shp = System.IO.Path.Combine(Path, name + ".shp");
             if (!File.Exists(shp)) return null;
