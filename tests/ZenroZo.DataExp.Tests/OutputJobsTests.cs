@@ -184,6 +184,21 @@ namespace ZenroZo.DataExp.Tests
         }
 
         [Fact]
+        public void ShapeOutputOfTheDefaultMapsTickedLayersWritesEachOfThem()
+        {
+            List<string> messages = Run("SHAPE格式输出", f =>
+            {
+                Field<DevExpress.XtraEditors.ButtonEdit>(f, "buttonEditPath").Text = dir;
+                Call(f, "btnExport_Click");
+            });
+            // Every layer of the default map is ticked, the plan layers (规划给水管点 …) among them.
+            Assert.Equal(new[] { "数据导出完成!" }, messages);
+            Assert.Equal(83, Directory.GetFiles(dir, "*.shp").Length);
+            Assert.True(File.Exists(Path.Combine(dir, "GH_JSPOINT_GX.shp")));
+            Assert.Equal(7, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(Path.Combine(dir, "SSLINE_QDGX.shp")).Length);
+        }
+
+        [Fact]
         public void BusinessDataBackupIsBroughtBackByItsRestore()
         {
             string dmp = Path.Combine(dir, "business.dmp");
