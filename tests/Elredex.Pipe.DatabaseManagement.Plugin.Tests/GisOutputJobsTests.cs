@@ -44,21 +44,55 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             Application.DoEvents();
         }
 
-        /// <summary>Clicks a project output and picks the project by its number; the file dialog gets the file.</summary>
-        private List<string> ByProject(string caption, string project, string file)
+        /// <summary>Picks a project by its number in the project picker that a click opened.</summary>
+        private static void PickProject(string project)
         {
-            user.Ribbon(caption);
             Form_XMQuery picker = Application.OpenForms.OfType<Form_XMQuery>().Single();
             Field<DevExpress.XtraEditors.TextEdit>(picker, "textEdit_Query").Text = project;
             ListView found = Field<ListView>(picker, "listView_QueryResult");
             found.Items[0].Selected = true;
             found.Items[0].Focused = true;
+            Call(picker, "simpleButton_Apply_Click");
+            picker.Close();
+        }
+
+        /// <summary>Clicks a project output and picks the project by its number; the file dialog gets the file.</summary>
+        private List<string> ByProject(string caption, string project, string file)
+        {
+            user.Ribbon(caption);
             using (Dialogs dialogs = new Dialogs(file, f => f.Close()))
             {
-                Call(picker, "simpleButton_Apply_Click");
-                picker.Close();
+                PickProject(project);
                 return dialogs.Messages;
             }
+        }
+
+        /// <summary>Clicks a selection output; the file dialog gets the file.</summary>
+        private List<string> OfSelection(string caption, string file)
+        {
+            using (Dialogs dialogs = new Dialogs(file))
+            {
+                user.Ribbon(caption);
+                return dialogs.Messages;
+            }
+        }
+
+        /// <summary>The map's selection as a user makes it: 重复点检查 in project GC2020-001 lists the water point J4 entered
+        /// twice; a double-click on its first row selects it (OBJECTID 4).</summary>
+        private void SelectTheRepeatedPoint()
+        {
+            user.Ribbon("重复点检查");
+            Form check = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "frmEdgeCheck1");
+            Call(check, "simpleButton_Project_Click");
+            PickProject("GC2020-001");
+            Field<ListView>(check, "lstvValveList").Items[0].Selected = true;
+            Call(check, "lstvValveList_DoubleClick");
+            check.Close();
+        }
+
+        private static int Features(string shp)
+        {
+            return NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(shp).Length;
         }
 
         /// <summary>Clicks a sheet output and types the sheet's number; the file dialog gets the file.</summary>
@@ -106,7 +140,39 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             List<string> messages = BySheet("按图幅输出发布数据", "30.00-40.20", shp);
             Assert.Equal(new[] { "数据导出完成!" }, messages);
             Assert.Equal(new[] { "SSLINE.shp", "SSPOINT.shp", "TRLINE.shp", "TRPOINT.shp" }, Directory.GetFiles(shp, "*.shp").Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
-            Assert.Equal(2, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(Path.Combine(shp, "SSLINE.shp")).Length);
+            Assert.Equal(2, Features(Path.Combine(shp, "SSLINE.shp")));
+        }
+
+        [Fact]
+        public void PublishOutput_RunsTheChosenPresetsOutput()
+        {
+            // the preset 工程 chosen: 按工程输出发布数据, here of the gas project along 人民路
+            string shp = Path.Combine(dir, "GC2020-002.shp");
+            List<string> messages = ByProject("发布数据输出", "GC2020-002", shp);
+            Assert.Equal(new[] { "数据导出完成!" }, messages);
+            Assert.Equal(4, Features(Path.Combine(shp, "SSLINE.shp")));
+            Assert.Equal(5, Features(Path.Combine(shp, "TRLINE.shp")));
+        }
+
+        [Fact]
+        public void GisOutputOfTheSelection_WritesTheSelectedPointAndItsLines()
+        {
+            SelectTheRepeatedPoint();
+            string mdb = Path.Combine(dir, "selection.mdb");
+            Assert.Equal(new[] { "导出成功！" }, OfSelection("选择集输出GIS", mdb));
+            Assert.Equal(1, Rows(mdb, "SDE.SSPOINT_QDGX"));
+            Assert.Equal(2, Rows(mdb, "SDE.SSLINE_QDGX"));
+        }
+
+        [Fact]
+        public void PublishOutputOfTheSelection_WritesTheSelectedPointAndItsLines()
+        {
+            SelectTheRepeatedPoint();
+            string shp = Path.Combine(dir, "selection.shp");
+            Assert.Equal(new[] { "数据导出完成!" }, OfSelection("选择集输出发布数据", shp));
+            Assert.Equal(new[] { "SSLINE.shp", "SSPOINT.shp" }, Directory.GetFiles(shp, "*.shp").Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(1, Features(Path.Combine(shp, "SSPOINT.shp")));
+            Assert.Equal(2, Features(Path.Combine(shp, "SSLINE.shp")));
         }
     }
 }
