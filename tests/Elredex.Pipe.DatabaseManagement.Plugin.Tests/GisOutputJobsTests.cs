@@ -155,6 +155,35 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         }
 
         [Fact]
+        public void GisOutputOfADrawnArea_WritesThePipesItMeets()
+        {
+            string mdb = Path.Combine(dir, "area.mdb");
+            user.Ribbon("自定义输出GIS");
+            user.ShowMap();
+            using (Dialogs dialogs = new Dialogs(mdb))
+            {
+                // the east end of 解放路: the water lines J3-J4, J4-J5
+                user.Polygon(40250, 29990, 40420, 29990, 40420, 30150, 40250, 30150);
+                Assert.Equal(new[] { "导出成功！" }, dialogs.Messages);
+            }
+            Assert.Equal(2, Rows(mdb, "SDE.SSLINE_QDGX"));
+        }
+
+        [Fact]
+        public void PublishOutputOfADrawnArea_WritesThePipesItMeets()
+        {
+            string shp = Path.Combine(dir, "area.shp");
+            user.Ribbon("自定义输出发布数据");
+            user.ShowMap();
+            using (Dialogs dialogs = new Dialogs(shp))
+            {
+                user.Polygon(40250, 29990, 40420, 29990, 40420, 30150, 40250, 30150);
+                Assert.Equal(new[] { "数据导出完成!" }, dialogs.Messages);
+            }
+            Assert.Equal(2, Features(Path.Combine(shp, "SSLINE.shp")));
+        }
+
+        [Fact]
         public void GisOutputOfTheSelection_WritesTheSelectedPointAndItsLines()
         {
             SelectTheRepeatedPoint();
