@@ -79,29 +79,42 @@ namespace AlsaRel.Tests
             };
         }
 
+        private void ChangePassword(string oldPassword, string newPassword)
+        {
+            using (Dialogs dialogs = new Dialogs(null, Once("FormUserManage", f =>
+            {
+                TextBox[] boxes = f.Controls.OfType<TextBox>().ToArray();
+                boxes[0].Text = oldPassword;
+                boxes[1].Text = newPassword;
+                boxes[2].Text = newPassword;
+                f.Controls.OfType<Button>().First(b => b.Text == "确定").PerformClick();
+            })))
+            {
+                Click("修改密码");
+                Assert.Equal(new[] { "密码修改成功！" }, dialogs.Messages);
+            }
+        }
+
         [Fact]
-        public void ChangePassword_StoresTheNewPasswordOfThePersonLoggedIn()
+        public void ChangePassword_IsThePasswordOfTheNextLogin()
         {
             Start("admin", "admin");
+            ChangePassword("admin", "admin2");
+            ProgramStart.Close(form);
+            form = null;
             try
             {
-                using (Dialogs dialogs = new Dialogs(null, Once("FormUserManage", f =>
+                using (Dialogs dialogs = new Dialogs(null))
                 {
-                    TextBox[] boxes = f.Controls.OfType<TextBox>().ToArray();
-                    boxes[0].Text = "admin";
-                    boxes[1].Text = "admin2";
-                    boxes[2].Text = "admin2";
-                    f.Controls.OfType<Button>().First(b => b.Text == "确定").PerformClick();
-                })))
-                {
-                    Click("修改密码");
-                    Assert.Equal(new[] { "密码修改成功！" }, dialogs.Messages);
+                    Assert.Throws<InvalidOperationException>(() => Start("admin", "admin"));
+                    Assert.Equal(new[] { "用户名或密码输入错误！" }, dialogs.Messages);
                 }
-                Assert.Equal("admin2", Rows("select USER_PWD from SECURITY_USER where USER_NAME='admin'").Rows[0][0]);
             }
             finally
             {
-                Exec("update SECURITY_USER set USER_PWD='admin', USER_MODIFYTIME=null where USER_NAME='admin'");
+                // The next start takes the new password, and 修改密码 there gives the old one back.
+                Start("admin", "admin2");
+                ChangePassword("admin2", "admin");
             }
         }
 

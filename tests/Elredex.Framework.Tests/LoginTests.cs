@@ -8,7 +8,7 @@ namespace Elredex.Framework.Tests
 {
     public class LoginTests
     {
-        // The security tables (024 data/oracle/Security.sql) with one administrator and one person.
+        // The security tables (024 data/oracle/Security.sql) with one administrator and one person, and their passwords (012_Security.sql).
         private static void MakeSecurityDatabase()
         {
             string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SecurityTest.db");
@@ -18,10 +18,13 @@ namespace Elredex.Framework.Tests
             {
                 conn.Open();
                 foreach (string sql in new[] {
-                    "CREATE TABLE SYS_ADMIN (ACCOUNT VARCHAR2(50), PASSWORD VARCHAR2(50), SCOPE VARCHAR2(10))",
-                    "INSERT INTO SYS_ADMIN VALUES ('admin', 'admin', '1')",
-                    "CREATE TABLE SYS_PERSON (ID VARCHAR2(40), ACCOUNT VARCHAR2(50), PASSWORD VARCHAR2(50), STATE NUMBER)",
-                    "INSERT INTO SYS_PERSON VALUES ('7', 'zhangsan', '123456', 0)" })
+                    "CREATE TABLE SYS_ADMIN (ACCOUNT VARCHAR2(50), SCOPE VARCHAR2(10))",
+                    "INSERT INTO SYS_ADMIN VALUES ('admin', '1')",
+                    "CREATE TABLE SYS_PERSON (ID VARCHAR2(40), ACCOUNT VARCHAR2(50), STATE NUMBER)",
+                    "INSERT INTO SYS_PERSON VALUES ('7', 'zhangsan', 0)",
+                    "CREATE TABLE SECURITY_USER (USER_NAME VARCHAR2(50), USER_PWD VARCHAR2(50))",
+                    "INSERT INTO SECURITY_USER VALUES ('admin', 'admin')",
+                    "INSERT INTO SECURITY_USER VALUES ('zhangsan', '123456')" })
                 {
                     new OracleCommand(sql, conn).ExecuteNonQuery();
                 }

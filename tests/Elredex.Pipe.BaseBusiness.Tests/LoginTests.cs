@@ -31,17 +31,19 @@ namespace Elredex.Pipe.BaseBusiness.Tests
 
         public LoginTests()
         {
-            // A fresh security database for each test: the shipped tables and accounts, this system's ribbon and
+            // A fresh security database for each test: the shipped tables and accounts with their passwords, this system's ribbon and
             // zhangsan's rights (the root, the first page and its first tool).
             Directory.CreateDirectory(Path.GetDirectoryName(DbFile));
             if (File.Exists(DbFile))
                 File.Delete(DbFile);
-            string sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                "..", "024_ElredexPipePipeCheck", "data", "oracle", "Security.sql"));
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "024_ElredexPipePipeCheck", "data", "oracle");
             using (SqliteConnection conn = new SqliteConnection("Data Source=" + DbFile))
             {
                 conn.Open();
-                Execute(conn, sql);
+                Execute(conn, File.ReadAllText(Path.Combine(data, "Security.sql")));
+                // The accounts' passwords (SECURITY_USER), after the table of settings that file adds to.
+                Execute(conn, "CREATE TABLE sysvalueset (keyname VARCHAR2(50), mvalue VARCHAR2(255))");
+                Execute(conn, File.ReadAllText(Path.Combine(data, "012_Security.sql")));
                 Execute(conn, "INSERT INTO SYS_SYSTEM (ID, XMLDOC) VALUES (@p0, @p1)", SystemId, RibbonXml);
                 foreach (string f in new[] { "ROOT", "TB1", "F1" })
                     Execute(conn, "INSERT INTO SYS_PERSON_FUNCTION (PERSONID, SYSTEMID, FUNCTIONID) VALUES ('1', @p0, @p1)", SystemId, f);

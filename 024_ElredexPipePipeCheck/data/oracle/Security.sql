@@ -1,12 +1,13 @@
 -- Security tables of the login (030 Elredex.Framework.Modules AdminProxy/OrgProxy/LogDao, see its DAL/SecurityDb.cs),
 -- in the same file as the other Oracle-side tables (oracle/PipeCheck.db).
 -- Accounts: administrator admin/admin (scope 1); person zhangsan/123456; person lisi/123456 is disabled (STATE 1).
-CREATE TABLE SYS_ADMIN (ACCOUNT VARCHAR2(50), PASSWORD VARCHAR2(50), SCOPE VARCHAR2(10));
-INSERT INTO SYS_ADMIN VALUES ('admin', 'admin', '1');
+-- Their passwords are those of the same-named users in SECURITY_USER (012_Security.sql), which 修改密码 changes.
+CREATE TABLE SYS_ADMIN (ACCOUNT VARCHAR2(50), SCOPE VARCHAR2(10));
+INSERT INTO SYS_ADMIN VALUES ('admin', '1');
 
-CREATE TABLE SYS_PERSON (ID VARCHAR2(40), ACCOUNT VARCHAR2(50), PASSWORD VARCHAR2(50), STATE NUMBER);
-INSERT INTO SYS_PERSON VALUES ('1', 'zhangsan', '123456', 0);
-INSERT INTO SYS_PERSON VALUES ('2', 'lisi', '123456', 1);
+CREATE TABLE SYS_PERSON (ID VARCHAR2(40), ACCOUNT VARCHAR2(50), STATE NUMBER);
+INSERT INTO SYS_PERSON VALUES ('1', 'zhangsan', 0);
+INSERT INTO SYS_PERSON VALUES ('2', 'lisi', 1);
 
 -- A system's ribbon document (XMLDOC: the ribbon XML text, see ../shared/gaps/024.md 0.3); rows go with that XML.
 CREATE TABLE SYS_SYSTEM (ID VARCHAR2(40), XMLDOC CLOB);

@@ -1,4 +1,4 @@
-// Table: SYS_ADMIN (ACCOUNT, PASSWORD, SCOPE) of the security database (see DAL/SecurityDb.cs).
+// Table: SYS_ADMIN (ACCOUNT, SCOPE) of the security database, password SECURITY_USER.USER_PWD (see DAL/SecurityDb.cs).
 using System;
 using System.Data.OracleClient;
 using Elredex.Framework.Modules.DAL;
@@ -18,7 +18,7 @@ namespace Elredex.Framework.Modules
 
         public static bool LoginInfoValidation(string account, string password, string scope)
         {
-            object count = SecurityDb.ExecuteScalar("SELECT COUNT(*) FROM SYS_ADMIN WHERE ACCOUNT = :account AND PASSWORD = :password AND SCOPE = :scope",
+            object count = SecurityDb.ExecuteScalar("SELECT COUNT(*) FROM SYS_ADMIN A, SECURITY_USER U WHERE A.ACCOUNT = :account AND U.USER_NAME = A.ACCOUNT AND U.USER_PWD = :password AND A.SCOPE = :scope",
                 new OracleParameter(":account", account),
                 new OracleParameter(":password", password),
                 new OracleParameter(":scope", scope));

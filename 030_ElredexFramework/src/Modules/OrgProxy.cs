@@ -1,5 +1,5 @@
 // Tables of the security database (see DAL/SecurityDb.cs):
-//   SYS_PERSON (ID, ACCOUNT, PASSWORD, STATE), SYS_SYSTEM (ID, XMLDOC),
+//   SYS_PERSON (ID, ACCOUNT, STATE) with SECURITY_USER (USER_NAME, USER_PWD), SYS_SYSTEM (ID, XMLDOC),
 //   SYS_PERSON_FUNCTION (PERSONID, SYSTEMID, FUNCTIONID).
 using System;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace Elredex.Framework.Modules
     {
         public static bool LoginInfoValidation(string account, string password)
         {
-            object count = SecurityDb.ExecuteScalar("SELECT COUNT(*) FROM SYS_PERSON WHERE ACCOUNT = :account AND PASSWORD = :password",
+            object count = SecurityDb.ExecuteScalar("SELECT COUNT(*) FROM SYS_PERSON P, SECURITY_USER U WHERE P.ACCOUNT = :account AND U.USER_NAME = P.ACCOUNT AND U.USER_PWD = :password",
                 new OracleParameter(":account", account),
                 new OracleParameter(":password", password));
             return Convert.ToInt32(count) > 0;
@@ -25,7 +25,7 @@ namespace Elredex.Framework.Modules
         /// <summary>The person with this account; null when there is none.</summary>
         public static Person GetPersonInfoByPAccount(string account)
         {
-            DataTable table = SecurityDb.Query("SELECT ID, ACCOUNT, PASSWORD, STATE FROM SYS_PERSON WHERE ACCOUNT = :account",
+            DataTable table = SecurityDb.Query("SELECT P.ID, P.ACCOUNT, U.USER_PWD PASSWORD, P.STATE FROM SYS_PERSON P, SECURITY_USER U WHERE P.ACCOUNT = :account AND U.USER_NAME = P.ACCOUNT",
                 new OracleParameter(":account", account));
             if (table.Rows.Count == 0)
                 return null;

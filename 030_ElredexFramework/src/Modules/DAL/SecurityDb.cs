@@ -1,7 +1,8 @@
 // Tables of the security database (connection string "Elredex.Framework.Modules.Security", Oracle)
 // that Elredex.Framework.Modules reads and writes; columns are all the calls need:
-//   SYS_ADMIN           (ACCOUNT, PASSWORD, SCOPE)                      AdminProxy
-//   SYS_PERSON          (ID, ACCOUNT, PASSWORD, STATE)                  OrgProxy   (STATE > 0: disabled)
+//   SYS_ADMIN           (ACCOUNT, SCOPE)                                AdminProxy
+//   SYS_PERSON          (ID, ACCOUNT, STATE)                            OrgProxy   (STATE > 0: disabled)
+//   SECURITY_USER       (USER_NAME = ACCOUNT, USER_PWD)                 both: the password, which 012's 修改密码 changes
 //   SYS_SYSTEM          (ID, XMLDOC)                                    OrgProxy   (XMLDOC: the system's ribbon XML text)
 //   SYS_PERSON_FUNCTION (PERSONID, SYSTEMID, FUNCTIONID)                OrgProxy   (FUNCTIONID = a ribbon node's 编号)
 //   SYS_LOG             (USERNAME, SYSTEMID, FUNCTIONID, LOGTYPE, OPERATIONDESC, COMPUNAME, IPADDRESS, LOGTIME)  LogDao
