@@ -125,12 +125,13 @@ namespace ZenroZo.RalveDex.Tests
                 offered = list.Items.Cast<object>().Select(o => o.ToString()).ToArray();
                 list.SetItemChecked(0, true);
                 list.SetItemChecked(1, true);
+                list.SetItemChecked(2, true);
                 f.Controls.OfType<Button>().Single().PerformClick();
             })))
                 Click("街坊调图");
             Assert.Equal(new[] { "1", "2" , "3", "4" }, offered);
-            // Blocks 1 and 2, south of 解放路: 190 x 90 m each.
-            Assert.Equal(2 * 190 * 90, ((ESRI.ArcGIS.Geometry.IArea)Global.MapControl.Map.ClipGeometry).Area, 6);
+            // Blocks 1 and 2, south of 解放路: 190 x 90 m each; block 3 north of it: 190 x 290 m.
+            Assert.Equal(2 * 190 * 90 + 190 * 290, ((ESRI.ArcGIS.Geometry.IArea)Global.MapControl.Map.ClipGeometry).Area, 6);
         }
 
         private Action<Form> ServiceForm(string alias, string name, string url)

@@ -523,12 +523,10 @@ namespace ZenroZo.RalveDex
                         }
                         else
                         {
-                            // Each later shape is unioned through the first feature's topological
-                            // operator, so pTargetTopo stays on the first geometry while
-                            // pTargetGeo holds the result. The union therefore combines the first
-                            // shape with the current one, not the running total: for blocks A, B,
-                            // C the result is A∪C, not A∪B∪C.
+                            // Each later shape is unioned with the running total, whose operator
+                            // the next union goes through: for blocks A, B, C the result is A∪B∪C.
                             pTargetGeo = pTargetTopo.Union(pFeatGeo);
+                            pTargetTopo = pTargetGeo as ITopologicalOperator;
                         }
 
                         pFeat = pCursor.NextFeature();
