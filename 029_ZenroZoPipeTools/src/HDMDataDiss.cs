@@ -247,9 +247,9 @@ namespace ZenroZo.PipeTools
                 }
                 if (pRoadFeature != null) PipeDataArray[j1].IsRightSide = pRightSide;
                 // Coordinates are cut, not rounded, to two decimals, e.g. 123.4567 becomes 123.45;
-                // this expects a "." in the number text.
-                PipeDataArray[j1].x = Convert.ToDouble(pPoint.X.ToString().Substring(0, pPoint.X.ToString().IndexOf(".") + 3));
-                PipeDataArray[j1].y = Convert.ToDouble(pPoint.Y.ToString().Substring(0, pPoint.Y.ToString().IndexOf(".") + 3));
+                // a whole number stays whole.
+                PipeDataArray[j1].x = (double)(Math.Truncate((decimal)pPoint.X * 100) / 100);
+                PipeDataArray[j1].y = (double)(Math.Truncate((decimal)pPoint.Y * 100) / 100);
 
                 if (s_material != "")
                 {

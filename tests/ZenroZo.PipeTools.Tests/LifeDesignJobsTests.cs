@@ -126,7 +126,7 @@ namespace ZenroZo.PipeTools.Tests
     
 
         [Fact]
-        public void SectionView_IdentifiesThePipeClickedOn()
+        public void SectionView_SpacesTheMainsAndIdentifiesThePipeClickedOn()
         {
             // 横断面分析 (视图) across 解放路 and its two mains.
             user.Ribbon("HDMToolNew");
@@ -134,6 +134,11 @@ namespace ZenroZo.PipeTools.Tests
             user.Click(40150, 30150);
             frmDM view = Open<frmDM>();
             AxMapControl viewMap = (AxMapControl)Find(view, c => c is AxMapControl);
+            // The mains' crossings are 4 m apart (管线间距离).
+            IGraphicsContainer graphics = (IGraphicsContainer)viewMap.ActiveView;
+            graphics.Reset();
+            IGroupElement section = (IGroupElement)graphics.Next();
+            Assert.Contains("4.00", Enumerable.Range(0, section.ElementCount).Select(section.get_Element).OfType<ITextElement>().Select(t => t.Text));
             Assert.Equal("PipeIdentifyTool", viewMap.CurrentTool.GetType().Name);
 
             // A click on the ring of the larger pipe symbol (DN300 water beside DN160 gas) shows the water pipe J2-J3.
