@@ -384,9 +384,9 @@ namespace ZenroZo.AlveZa
                         this.tChart1.Series.Add(bar1);
                         bar1.DataSource = pTable;
                         // All three area series share the "管线" column as category labels; the
-                        // table must contain "管线总长度", "管线条数" and "管点总数" columns.
+                        // table must contain "管线总长度(米)", "管线段数(条)" and "管点总数(个)" columns.
                         bar1.LabelMember = "管线";
-                        bar1.YValues.DataMember = "管线总长度";
+                        bar1.YValues.DataMember = "管线总长度(米)";
                         bar1.Marks.Style = Steema.TeeChart.Styles.MarksStyles.Value;
                         
                         Bar bar2 = new Bar();
@@ -396,7 +396,7 @@ namespace ZenroZo.AlveZa
                         this.tChart1.Series.Add(bar2);
                         bar2.DataSource = pTable;
                         bar2.LabelMember = "管线";
-                        bar2.YValues.DataMember = "管线条数";
+                        bar2.YValues.DataMember = "管线段数(条)";
                         bar2.Marks.Style = Steema.TeeChart.Styles.MarksStyles.Value;
                         
                         Bar bar3 = new Bar();
@@ -406,7 +406,7 @@ namespace ZenroZo.AlveZa
                         this.tChart1.Series.Add(bar3);
                         bar3.DataSource = pTable;
                         bar3.LabelMember = "管线";
-                        bar3.YValues.DataMember = "管点总数";
+                        bar3.YValues.DataMember = "管点总数(个)";
                         bar3.Marks.Style = Steema.TeeChart.Styles.MarksStyles.Value;
 
                     }

@@ -64,10 +64,16 @@ namespace ZenroZo.AlveZa.Tests
 
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("全范围统计", result.Key);
-            DataTable table = (DataTable)((DevExpress.XtraGrid.GridControl)typeof(ResultControl3).GetField("gridControl2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result.Value)).DataSource;
+            Func<string, object> field = name => typeof(ResultControl3).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result.Value);
+            DataTable table = (DataTable)((DevExpress.XtraGrid.GridControl)field("gridControl2")).DataSource;
             // The sample's water (饮用水) and gas (天然气) pipes; lengths computed from their shapes (J1-J2 counted twice).
             Assert.Equal(new[] { "饮用水（上水） 7 672.00 8", "天然气 8 719.50 10", "合计 15 1391.50 18" },
                 table.Rows.Cast<DataRow>().Select(r => r["管线"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
+
+            // 统计图表: the bars of length, segments and points of each kind.
+            ((DevExpress.XtraBars.BarButtonItem)field("barButtonItem9")).PerformClick();
+            Assert.Equal(new[] { "672 719.5", "7 8", "8 10" },
+                ((Steema.TeeChart.TChart)field("tChart1")).Series.Select(b => string.Join(" ", b.Points().Select(p => p.Value))));
         }
 
         [Fact]
