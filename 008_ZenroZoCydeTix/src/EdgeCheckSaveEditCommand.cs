@@ -177,7 +177,10 @@ namespace ZenroZo.CydeTix
         /// </summary>
         public override void OnClick()
         {
-
+            // Ends the edit session that Enabled requires, the current layer's workspace's, saving the edits.
+            IDataset pDataset = ZenroZo.FrameWork.Global.CurrentFeatureLayer.FeatureClass as IDataset;
+            if (pDataset != null)
+                (pDataset.Workspace as IWorkspaceEdit).StopEditing(true);
         }
 
         public override bool Enabled

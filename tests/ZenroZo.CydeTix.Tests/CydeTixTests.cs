@@ -5,6 +5,7 @@ using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Elredex.Pipe.PipeCheck;
+using System.Windows.Forms;
 using Xunit;
 using ZenroZo.FrameWork;
 
@@ -75,6 +76,49 @@ namespace ZenroZo.CydeTix.Tests
                 Assert.Contains("保存编辑操作成功！", dialogs.Messages);
             }
             Assert.Equal(before, fc.FeatureCount(null));
+        }
+
+        private static void Press(Form form, string button)
+        {
+            ((IButtonControl)form.Controls.Find(button, true)[0]).PerformClick();
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+        [Fact]
+        public void EndEdgeEdit_EndsTheEditSessionOfTheCurrentLayerSavingIt()
+        {
+            // The planned water lines as the current layer (可编辑设置), drawn in 规划设计's edit session.
+            user.ShowMap();
+            user.Ribbon("可编辑设置");
+            Form set = System.Windows.Forms.Application.OpenForms.Cast<Form>().Single(f => f.Name == "EditSetFrm");
+            set.Controls.OfType<ListBox>().Single().SelectedItem = "规划给水管线";
+            set.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+            set.Close();
+            IFeatureClass lines = Global.CurrentFeatureLayer.FeatureClass;
+            int before = lines.FeatureCount(null);
+            user.Ribbon("规划设计");
+            Form plan = System.Windows.Forms.Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "frmPlanDesign");
+            Press(plan, "btnStartDraw");
+            Press(plan, "btnDraw");
+            user.Polygon(40120, 30150, 40200, 30150);
+            IWorkspaceEdit session = (IWorkspaceEdit)((IDataset)lines).Workspace;
+            Assert.True(session.IsBeingEdited());
+
+            // The item is enabled: the ribbon took the commands' state after 绘制 ran its plan tool through the framework.
+            user.Ribbon("结束接边编辑");
+
+            Assert.False(session.IsBeingEdited());
+            // Saved, not thrown away: the line drawn stays (and goes again, with its points, as the sample is shared).
+            Assert.Equal(before + 1, lines.FeatureCount(null));
+            IFeatureCursor cursor = lines.Search(null, false);
+            IFeature line = null;
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                if (line == null || f.OID > line.OID) line = f;
+            IFeatureClass points = Enumerable.Range(0, user.Map.LayerCount).Select(i => user.Map.get_Layer(i)).OfType<IFeatureLayer>().Single(l => l.Name == "规划给水管点").FeatureClass;
+            foreach (string end in new[] { "起点点号", "终点点号" })
+                points.GetFeature(Convert.ToInt32(Value(line, end))).Delete();
+            line.Delete();
+            plan.Close();
         }
     }
 }
