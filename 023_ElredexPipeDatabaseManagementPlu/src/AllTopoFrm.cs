@@ -58,7 +58,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             this.checkedListLayers.SetBounds(8, 8, 200, 250);
             this.checkUnconnected = AddCheck("点线连接检查(容差)", 8, out this.textRC);
             this.checkRepeat = AddCheck("重叠检查(水平净距)", 68, out this.textSPJJ);
-            this.textCZJJ = AddText("垂直净距", 98);
+            this.textCZJJ = AddText("垂直净距", 128);
             this.checkShaft = AddCheck("偏心井检查(搜索距离)", 158, out this.textPJ);
             this.simpleButton1 = new SimpleButton();
             this.simpleButton1.Text = "检查";

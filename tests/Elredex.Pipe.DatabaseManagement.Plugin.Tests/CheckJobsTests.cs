@@ -97,6 +97,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             // then the empty point and line layers of the map's other 34 pipe kinds
             Assert.Equal(68, layers.Skip(6).Count(l => l.EndsWith("管点") || l.EndsWith("管线")));
             Assert.Equal(74, layers.Length);
+            // The box a click at the end of the label 垂直净距's row reaches is the vertical clearance's.
+            LabelControl vertical = frm.Controls.OfType<LabelControl>().Single(l => l.Text == "垂直净距");
+            Assert.Same(Field<TextEdit>(frm, "textCZJJ"), frm.GetChildAtPoint(new System.Drawing.Point(frm.ClientSize.Width - 20, vertical.Top + 5)));
             Press(Field<SimpleButton>(frm, "simpleButton1"));
 
             List<TopoCheckItem> found = (List<TopoCheckItem>)SystemHandler.Instance.gridCheckTopo.DataSource;
