@@ -20,7 +20,8 @@ namespace DataVersionManager
 
         /// <summary>
         /// Sets Global.CurVersionWhereClause to the current-data clause and applies it to every
-        /// feature layer of the map whose class carries the start/end time fields.
+        /// feature layer of the map whose class carries the start/end time fields. It is the main
+        /// window's answer to Global.CurMapVersionTimeStrNeedRefresh, so it fires no such event itself.
         /// </summary>
         public void GotoCurDataView()
         {
@@ -41,7 +42,6 @@ namespace DataVersionManager
                     continue;
                 ((IFeatureLayerDefinition)featureLayer).DefinitionExpression = where;
             }
-            Global.FireCurMapVersionTimeStrNeedRefreshEvent();
             Global.MapControl.ActiveView.Refresh();
         }
     }

@@ -16,7 +16,7 @@ namespace Elredex.Pipe.PipeCheck
     {
         /// <summary>
         /// 各模块共用的全局状态与事件（命令创建前）：登录用户、管线子库、地图打印页、输出与检查设置、捕捉、
-        /// 状态栏消息、查询统计结果。
+        /// 状态栏消息、查询统计结果、现势数据刷新。
         /// </summary>
         private void SetSharedState()
         {
@@ -48,10 +48,14 @@ namespace Elredex.Pipe.PipeCheck
             //工具的提示信息与量算结果显示在状态栏；查询统计的结果显示在结果面板
             Global.OutputMessageEvent += pTool_OutputMsgEvent;
             SQLStatics.ReturnResult += SQLStatics_ReturnResult;
+            //编辑开始或保存后，地图按此刻的现势数据重新显示
+            Global.MapVersionTimeStrNeedRefresh curDataView = new DataVersionManager.DCIDataVersionManager().GotoCurDataView;
+            Global.CurMapVersionTimeStrNeedRefresh += curDataView;
             this.Disposed += delegate
             {
                 Global.OutputMessageEvent -= pTool_OutputMsgEvent;
                 SQLStatics.ReturnResult -= SQLStatics_ReturnResult;
+                Global.CurMapVersionTimeStrNeedRefresh -= curDataView;
             };
         }
 

@@ -8,7 +8,9 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTab;
+using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Elredex.Pipe.PipeCheck.BusinessModules;
 using Xunit;
@@ -139,6 +141,40 @@ namespace Elredex.Pipe.PipeCheck.Tests
             Assert.Equal(DockVisibility.Visible, F<DockPanel>("dockPanelResult").Visibility);
             Assert.Equal("矩形选择查询", F<DockPanel>("dockPanelResult").Text);
             Assert.Equal("ResultControl", F<ControlContainer>("dockPanelResult_Container").Controls[0].GetType().Name);
+        }
+
+        [Fact]
+        public void DesignAid_APipeSaved_ShowsOnTheMapAtOnce()
+        {
+            UserInput user = new UserInput(form);
+            Click("打开默认地图");
+            user.ShowMap();
+            // A moment later (the clock of the data counts seconds), a pipe drawn with 辅助设计 and saved.
+            System.Threading.Thread.Sleep(1100);
+            IQueryFilter drawn = new QueryFilterClass { WhereClause = "STARTTIME >= '" + ZenroZo.Utility.DbUtil.GetInstance.GetServerNowDateStr() + "'" };
+            Click("辅助设计");
+            ((IButtonControl)Shown("frmAssistDesign").Controls.Find("simpleButton_DrawPolyline", true)[0]).PerformClick();
+            user.Click(40050, 30130);
+            user.Click(40250, 30130);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(user.Map, new object[] { new KeyEventArgs(Keys.Enter) });
+            using (new Dialogs(null))
+                Click("保存编辑");
+
+            IFeatureLayer planned = Enumerable.Range(0, user.Map.LayerCount).Select(i => user.Map.get_Layer(i)).OfType<IFeatureLayer>().Single(l => l.Name == "规划管线");
+            try
+            {
+                Assert.NotNull(planned.Search(drawn, false).NextFeature());
+            }
+            finally
+            {
+                // The sample is shared: the pipe and its two points go again.
+                foreach (string name in new[] { "SDE.GHLINE_QDGX", "SDE.GHPOINT_QDGX" })
+                {
+                    IFeatureCursor cursor = Global.SdeFeatureWorkspace.OpenFeatureClass(name).Search(drawn, false);
+                    for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                        f.Delete();
+                }
+            }
         }
 
         [Fact]
