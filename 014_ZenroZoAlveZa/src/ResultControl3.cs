@@ -350,6 +350,8 @@ namespace ZenroZo.AlveZa
                 {
                     this.barButtonPrint.Caption = "输出图片";
                     tChart1.Visible = true;
+                    // The chart lies under the split container that fills the control (added before it).
+                    tChart1.BringToFront();
                     this.gridControl2.Visible = false;
                     this.tChart1.Legend.CheckBoxes = true;
                     this.tChart1.Text = "综合管线统计图表";

@@ -72,8 +72,10 @@ namespace ZenroZo.AlveZa.Tests
 
             // 统计图表: the bars of length, segments and points of each kind.
             ((DevExpress.XtraBars.BarButtonItem)field("barButtonItem9")).PerformClick();
-            Assert.Equal(new[] { "672 719.5", "7 8", "8 10" },
-                ((Steema.TeeChart.TChart)field("tChart1")).Series.Select(b => string.Join(" ", b.Points().Select(p => p.Value))));
+            Steema.TeeChart.TChart chart = (Steema.TeeChart.TChart)field("tChart1");
+            Assert.Equal(new[] { "672 719.5", "7 8", "8 10" }, chart.Series.Select(b => string.Join(" ", b.Points().Select(p => p.Value))));
+            // and on top where it lies
+            Assert.Same(chart, chart.Parent.GetChildAtPoint(new System.Drawing.Point(chart.Left + chart.Width / 2, chart.Top + chart.Height / 2)));
         }
 
         [Fact]
