@@ -8,7 +8,14 @@ namespace ESRI.ArcGIS.Carto
 {
     public abstract class ElementBase : IElement, IElementProperties, ITransform2D
     {
-        public virtual IGeometry Geometry { get; set; }
+        private IGeometry m_Geometry;
+
+        /// <summary>The element keeps a copy of the geometry it is given, as ArcGIS's elements do (callers reuse theirs).</summary>
+        public virtual IGeometry Geometry
+        {
+            get { return m_Geometry; }
+            set { m_Geometry = value == null ? null : ((IClone)value).Clone() as IGeometry; }
+        }
         public bool Locked { get; set; }
         public string Name { get; set; } = ""; // ArcGIS names an unnamed element ""
         public string Type { get; set; }

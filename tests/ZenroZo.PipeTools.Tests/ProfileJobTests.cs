@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geometry;
+using Xunit;
+
+namespace ZenroZo.PipeTools.Tests
+{
+    /// <summary>029's 纵断面分析 on the shipped sample SDE data, from the program's start (README: admin admin 1).</summary>
+    public class ProfileJobTests : StartedProgram
+    {
+        [Fact]
+        public void Profile_OfTheWaterMainJ2J3_DrawsItsAxisGroundAndPipeAtTheirHeights()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("纵断面分析");
+            user.Click(40150, 30098);
+
+            frmDM view = Application.OpenForms.OfType<frmDM>().Single();
+            var map = (AxMapControl)typeof(frmDM).GetField("axMapControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            IGraphicsContainer graphics = (IGraphicsContainer)map.ActiveView;
+            graphics.Reset();
+            IGroupElement profile = (IGroupElement)graphics.Next();
+            var elements = Enumerable.Range(0, profile.ElementCount).Select(profile.get_Element).ToList();
+            Func<string, double> tick = label => ((IPoint)((IElement)elements.OfType<ITextElement>().Single(t => t.Text == label)).Geometry).Y;
+            var lines = elements.OfType<ILineElement>().Select(l => ((IElement)l).Geometry.Envelope).ToList();
+            view.Close();
+
+            // The Y axis through its ticks 8..10 m, the ground line at 10.00 m and the DN300 pipe at 8.5 m along J2-J3.
+            Assert.Contains(lines, l => l.Width == 0 && l.YMin <= tick("8") && l.YMax >= tick("10"));
+            Assert.Contains(lines, l => l.Width > 70 && Math.Abs(l.YMin - tick("10")) < 1e-6 && l.Height == 0);
+            Assert.Contains(lines, l => l.Width > 70 && Math.Abs(l.YMin - (tick("8") + tick("9")) / 2) < 1e-6 && l.Height == 0);
+        }
+    }
+}
