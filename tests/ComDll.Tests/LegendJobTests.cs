@@ -5,7 +5,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
+using System.Drawing;
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Geometry;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
 using ZenroZo.FrameWork;
@@ -14,7 +17,7 @@ namespace ComDll.Tests
 {
     /// <summary>
     /// The legend wizard (图例设置) from the program's start: on the sample's default map, switched to the print page
-    /// (地图打印切换), the wizard puts a legend of the map's layers on the page.
+    /// (地图打印切换), the wizard puts a legend of the map's layers on the page, where the print view shows it.
     /// </summary>
     public class LegendJobTests : IDisposable
     {
@@ -32,6 +35,13 @@ namespace ComDll.Tests
                 return new[] { t.Text };
             IGroupElement g = e as IGroupElement;
             return g == null ? new string[0] : Enumerable.Range(0, g.ElementCount).SelectMany(i => Texts(g.get_Element(i)));
+        }
+
+        private static IPoint Point(double x, double y)
+        {
+            IPoint p = new PointClass();
+            p.PutCoords(x, y);
+            return p;
         }
 
         private void Click(string caption)
@@ -65,6 +75,16 @@ namespace ComDll.Tests
             Assert.Contains("图  例", texts);
             Assert.Contains("给水管线", texts);
             Assert.Contains("燃气管点", texts);
+            // Its frame (23 of the A4 page's 29.7 cm tall, from 1 cm in from the page's lower left corner) stands whole in
+            // the print view, more than half the view's height.
+            gc.Reset();
+            IEnvelope legend = gc.Next().Geometry.Envelope;
+            IDisplayTransformation t = Global.PageLayoutControl.ActiveView.ScreenDisplay.DisplayTransformation;
+            Rectangle view = ((Control)Global.PageLayoutControl.Object).ClientRectangle;
+            int left, bottom, right, top;
+            t.FromMapPoint(Point(legend.XMin, legend.YMin), out left, out bottom);
+            t.FromMapPoint(Point(legend.XMax, legend.YMax), out right, out top);
+            Assert.True(view.Contains(left, top) && view.Contains(right, bottom) && bottom - top > view.Height / 2, $"legend at {left},{top}-{right},{bottom} in {view}");
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto.PageLayoutClass): a page layout: a view of its focus map
-// and its own graphics (the page's elements). It draws the focus map in its display.
+// and its own graphics (the page's elements). Its display shows the whole page, in page units; it draws
+// the focus map in its frame on the page, then the page's elements.
 using System.Drawing;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.esriSystem;
@@ -11,6 +12,17 @@ namespace ESRI.ArcGIS.Carto
     {
         private readonly ScreenDisplayClass m_display = new ScreenDisplayClass();
         private IMap m_focusMap = new MapClass();
+
+        /// <summary>The page: A4 upright in centimetres (the units the code lays its page elements out in: 005's
+        /// legend takes 24-point text as 0.855 high); its map frame is the page less 1 cm on each side.</summary>
+        private readonly IEnvelope m_page = new EnvelopeClass();
+
+        public PageLayoutClass()
+        {
+            m_page.PutCoords(0, 0, 21, 29.7);
+            m_display.DisplayTransformation.VisibleBounds = m_page;
+            m_display.DisplayTransformation.Units = esriUnits.esriCentimeters;
+        }
 
         public IMap FocusMap
         {
@@ -56,7 +68,11 @@ namespace ESRI.ArcGIS.Carto
             if (found != null || frameObject == null || frameObject != m_focusMap)
                 return found;
             if (m_focusFrame == null || m_focusFrame.Map != m_focusMap)
-                m_focusFrame = new MapFrameClass { Map = m_focusMap };
+            {
+                IEnvelope box = new EnvelopeClass();
+                box.PutCoords(1, 1, 20, 28.7);
+                m_focusFrame = new MapFrameClass { Map = m_focusMap, Geometry = box };
+            }
             return m_focusFrame;
         }
 
@@ -112,11 +128,16 @@ namespace ESRI.ArcGIS.Carto
             ((IActiveView)m_focusMap).Output(hDC, Dpi, ref pixelBounds, VisibleBounds, TrackCancel);
         }
 
-        /// <summary>Draws the focus map on the page's frame, then the page's elements.</summary>
+        /// <summary>Draws the page's edge, the focus map in its frame on the page, then the page's elements.</summary>
         internal void Draw(Graphics g)
         {
             DisplayTransformationClass t = (DisplayTransformationClass)m_display.DisplayTransformation;
-            tagRECT frame = t.DeviceFrame;
+            IEnvelope box = ((IElement)FindFrame(m_focusMap)).Geometry.Envelope;
+            PointF p0 = t.ToScreen(m_page.XMin, m_page.YMax), p1 = t.ToScreen(m_page.XMax, m_page.YMin);
+            g.DrawRectangle(Pens.Gray, p0.X, p0.Y, p1.X - p0.X, p1.Y - p0.Y);
+            PointF f0 = t.ToScreen(box.XMin, box.YMax), f1 = t.ToScreen(box.XMax, box.YMin);
+            tagRECT frame = new tagRECT { left = (int)f0.X, top = (int)f0.Y, right = (int)f1.X, bottom = (int)f1.Y };
+            g.SetClip(RectangleF.FromLTRB(f0.X, f0.Y, f1.X, f1.Y));
             int h = DeviceContexts.Register(g);
             try
             {
@@ -125,6 +146,7 @@ namespace ESRI.ArcGIS.Carto
             finally
             {
                 DeviceContexts.Release(h);
+                g.ResetClip();
             }
             m_display.StartDrawing(g);
             try
