@@ -23,6 +23,9 @@ namespace ESRI.ArcGIS.Display
         /// <summary>Raised by Invalidate: the window's view must be drawn again.</summary>
         internal event EventHandler Invalidated;
 
+        /// <summary>The anchor point last moved on this display, drawn on its window till the next Invalidate.</summary>
+        internal AnchorPointClass Anchor { get; set; }
+
         public IDisplayTransformation DisplayTransformation
         {
             get { return m_transformation; }
@@ -141,6 +144,7 @@ namespace ESRI.ArcGIS.Display
 
         public void Invalidate(IEnvelope rect, bool erase, short cacheID)
         {
+            Anchor = null;
             if (Invalidated != null)
                 Invalidated(this, EventArgs.Empty);
             if (Window != null)
