@@ -68,13 +68,13 @@ internal sealed class UserInput
         Application.DoEvents();
     }
 
-    private MouseEventArgs At(double x, double y, MouseButtons button)
+    private MouseEventArgs At(double x, double y, MouseButtons button, int clicks = 1)
     {
         IPoint p = new PointClass();
         p.PutCoords(x, y);
         int px, py;
         Map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(p, out px, out py);
-        return new MouseEventArgs(button, 1, px, py, 0);
+        return new MouseEventArgs(button, clicks, px, py, 0);
     }
 
     private void Send(string handler, MouseEventArgs e)
@@ -90,7 +90,8 @@ internal sealed class UserInput
         Send("OnMouseUp", At(x, y, MouseButtons.Left));
     }
 
-    /// <summary>A polygon clicked vertex by vertex at map points (x1, y1, x2, y2, ...), ended by a double click at the last.</summary>
+    /// <summary>A polygon (or line) clicked vertex by vertex at map points (x1, y1, x2, y2, ...), ended by a double click at the
+    /// last (its second press, the double click and the release come as WinForms sends them).</summary>
     public void Polygon(params double[] xy)
     {
         // The press at the first vertex may start the tracking in its own event loop: the other vertices come while it runs.
@@ -103,7 +104,9 @@ internal sealed class UserInput
                 Send("OnMouseDown", At(xy[i], xy[i + 1], MouseButtons.Left));
                 Send("OnMouseUp", At(xy[i], xy[i + 1], MouseButtons.Left));
             }
-            Send("OnMouseDoubleClick", At(xy[xy.Length - 2], xy[xy.Length - 1], MouseButtons.Left));
+            Send("OnMouseDown", At(xy[xy.Length - 2], xy[xy.Length - 1], MouseButtons.Left, 2));
+            Send("OnMouseDoubleClick", At(xy[xy.Length - 2], xy[xy.Length - 1], MouseButtons.Left, 2));
+            Send("OnMouseUp", At(xy[xy.Length - 2], xy[xy.Length - 1], MouseButtons.Left, 2));
         };
         rest.Start();
         Send("OnMouseDown", At(xy[0], xy[1], MouseButtons.Left));

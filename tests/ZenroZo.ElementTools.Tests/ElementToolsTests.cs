@@ -108,6 +108,19 @@ namespace ZenroZo.ElementTools.Tests
         }
 
         [Fact]
+        public void DistanceLabelTool_EndedByADoubleClick_LabelsEachSegmentAndTheTotal()
+        {
+            user.Ribbon("距离量算（标注）");
+            // Along the water pipes from J2 over J3 to J6, ended by a double click at J6.
+            user.Polygon(40100, 30098, 40197, 30098, 40197, 30200);
+
+            IPoint j2 = At(40100, 30098), j3 = At(40197, 30098), j6 = At(40197, 30200);
+            double first = ((IProximityOperator)j2).ReturnDistance(j3), second = ((IProximityOperator)j3).ReturnDistance(j6);
+            Assert.Equal(new[] { first.ToString("0.00") + " 米", second.ToString("0.00") + " 米", "总距离：" + (first + second).ToString("0.00") + " 米" },
+                Elements().OfType<ITextElement>().Select(t => t.Text).ToArray());
+        }
+
+        [Fact]
         public void CleanCL_RemovesOnlyMeasurements()
         {
             user.Ribbon("距离量算");
