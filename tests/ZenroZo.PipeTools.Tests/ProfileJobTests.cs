@@ -20,7 +20,7 @@ namespace ZenroZo.PipeTools.Tests
             user.Ribbon("纵断面分析");
             user.Click(40150, 30098);
 
-            frmDM view = Application.OpenForms.OfType<frmDM>().Single();
+            frmDM view = Application.OpenForms.OfType<frmDM>().Last();
             var map = (AxMapControl)typeof(frmDM).GetField("axMapControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
             IGraphicsContainer graphics = (IGraphicsContainer)map.ActiveView;
             graphics.Reset();
