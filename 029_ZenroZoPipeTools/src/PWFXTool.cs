@@ -19,17 +19,16 @@ namespace ZenroZo.PipeTools
         public override void OnCreate(object hook)
         {
             m_pMapControl = hook as ESRI.ArcGIS.Controls.IMapControlDefault;
-
-            // The drainage layer is resolved once, when the tool is created, from the "PWFXLayer"
-            // system setting (upper-cased); changing the setting later has no effect until the
-            // tool is recreated.
-            string strFeaturClassname = OperateSysValueSetClass.get_SysValueSet("PWFXLayer").ToUpper();
-            pLayer = ZenroZo.FrameWork.Global.GetSDELayer(strFeaturClassname);
         }
 
         public override void OnClick()
         {
             Global.OutputMessage(this, "排积水分析 ： 画出积水的大致区域范围");
+            // The drainage layer is resolved when the tool is picked, from the "PWFXLayer" system
+            // setting (upper-cased), among the layers of the map then open (the tool is created
+            // with the ribbon, before any map is opened).
+            string strFeaturClassname = OperateSysValueSetClass.get_SysValueSet("PWFXLayer").ToUpper();
+            pLayer = ZenroZo.FrameWork.Global.GetSDELayer(strFeaturClassname);
         }
 
         /// <summary>

@@ -43,17 +43,19 @@ namespace ZenroZo.AlveZa.Tests
             user.ShowMap();
             user.Ribbon("矩形查询");
 
-            // Round 解放路's first joints J2/Q2 (x 40100): the water lines J1-J2 (twice), J2-J3 and the gas lines Q1-Q2, Q2-Q3.
+            // Round 解放路's first joints J2/Q2/Y2 (x 40100): the water lines J1-J2 (twice), J2-J3, the gas lines Q1-Q2, Q2-Q3
+            // and the rain lines meeting at Y2.
             user.Drag(40060, 30140, 40140, 30060);
 
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("矩形选择查询", result.Key);
             TreeView tree = (TreeView)typeof(ResultControl3).GetField("treeView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result.Value);
-            Assert.Equal(new[] { "给水", "燃气" }.OrderBy(t => t), tree.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
+            Assert.Equal(new[] { "给水", "燃气", "雨水" }.OrderBy(t => t), tree.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
             Dictionary<string, string[]> lines = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToDictionary(
                 n => n.Text, n => ((DataTable)n.Tag).Rows.Cast<DataRow>().Select(r => r["起点点号"] + "-" + r["终点点号"]).OrderBy(s => s).ToArray());
             Assert.Equal(new[] { "J1-J2", "J1-J2", "J2-J3" }, lines["给水管线(3)"]);
             Assert.Equal(new[] { "Q1-Q2", "Q2-Q3" }, lines["燃气管线(2)"]);
+            Assert.Equal(new[] { "Y1-Y2", "Y3-Y2", "Y4-Y2" }, lines["雨水管线(3)"]);
         }
 
         [Fact]
@@ -65,8 +67,8 @@ namespace ZenroZo.AlveZa.Tests
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("全范围统计", result.Key);
             DataTable table = (DataTable)((DevExpress.XtraGrid.GridControl)typeof(ResultControl3).GetField("gridControl2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result.Value)).DataSource;
-            // The sample's water (饮用水) and gas (天然气) pipes; lengths computed from their shapes (J1-J2 counted twice).
-            Assert.Equal(new[] { "饮用水（上水） 7 672.00 8", "天然气 8 719.50 10", "合计 15 1391.50 18" },
+            // The sample's water (饮用水), rain (雨水) and gas (天然气) pipes; lengths computed from their shapes (J1-J2 counted twice).
+            Assert.Equal(new[] { "饮用水（上水） 7 672.00 8", "雨水 3 235.71 4", "天然气 8 719.50 10", "合计 18 1627.21 22" },
                 table.Rows.Cast<DataRow>().Select(r => r["管线"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
@@ -35,6 +36,28 @@ namespace ZenroZo.PipeTools.Tests
             Assert.Equal("3.77 米", shown.SPJJ);
             Assert.Equal("1.0 米", shown.SPGJGF);
             Assert.Equal("符合规范", shown.Result);
+        }
+
+        [Fact]
+        public void CoverDepth_OfTheGasBranchUnderTheCarriageway()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("覆土深度分析");
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                // The gas branch Q6-Q3 (X 40203) runs north across 解放路's centre line to Q3.
+                user.Click(40203, 30050);
+                Assert.Empty(dialogs.Messages);
+            }
+
+            // 0.8 m of cover where a gas pipe under the carriageway needs 0.9 m (Pipe_FTSD).
+            frmFTSD shown = Application.OpenForms.OfType<frmFTSD>().Single();
+            Func<string, string> text = name => shown.Controls.Find(name, true).Single().Text;
+            Assert.Equal("0.80 米", text("TextBox_Deep"));
+            Assert.Equal("0.9 米", text("TextBox_GB"));
+            Assert.Equal("不符合规范", text("TextBox_Result"));
+            shown.Close();
         }
     }
 }

@@ -1,0 +1,23 @@
+-- oracle/PipeCheck.db: the settings and standards that 029's analyses read (helper hana).
+
+-- Pipe_FTSD (029 getPipeJJInfo.GetFTGJGF, 覆土深度分析): the least cover depth (m) of a pipe under the sidewalk (pipecode
+-- RXD) and under the carriageway (CXD), one column per kind group (PARENTCODE); power, telecom and heat as buried (1) or
+-- in a duct or trench (2), as GetFTGJGF names them (GB 50289 table 4.1.1).
+CREATE TABLE IF NOT EXISTS Pipe_FTSD (pipecode VARCHAR2(10), JS VARCHAR2(10), PS VARCHAR2(10), RQ VARCHAR2(10),
+    RL1 VARCHAR2(10), RL2 VARCHAR2(10), DL1 VARCHAR2(10), DL2 VARCHAR2(10), TX1 VARCHAR2(10), TX2 VARCHAR2(10));
+INSERT INTO Pipe_FTSD VALUES ('RXD', '0.6', '0.6', '0.6', '0.5', '0.2', '0.7', '0.5', '0.6', '0.5');
+INSERT INTO Pipe_FTSD VALUES ('CXD', '0.7', '0.7', '0.9', '0.7', '0.2', '1.0', '0.5', '0.9', '0.6');
+
+-- The sample's rain-water network (sde/094_Drainage.sql): its layers, pipe kind YS 雨水 in the drainage group PS (015
+-- Chi2EngConversion.isdrain, which 029's 流向 jobs go by) and fields (as 017_SdeSample.sql's, and 流向 on the lines, which
+-- DoFlowOld reads); 排积水分析 (029 PWFXTool) lists the rain pipes of the drawn area (PWFXLayer, a layer full name).
+INSERT INTO layerlist (LAYERFULLNAME, LAYERENGNAME, LAYERCHNNAME, DATABASEID, TYPE, ISMEET, FIELDINFO, ISNETPIPE, ISYSBM)
+    VALUES ('YSPOINT_QDGX', 'YSPOINT', '雨水管点', '1', 'P', 'TRUE', '管点编号;', 'FALSE', 'FALSE');
+INSERT INTO layerlist (LAYERFULLNAME, LAYERENGNAME, LAYERCHNNAME, DATABASEID, TYPE, ISMEET, FIELDINFO, ISNETPIPE, ISYSBM)
+    VALUES ('YSLINE_QDGX', 'YSLINE', '雨水管线', '1', 'L', 'TRUE', '管径;材质;', 'FALSE', 'FALSE');
+INSERT INTO pipekind VALUES ('YSLINE_QDGX', '雨水', 'YS', '排水', 'PS');
+INSERT INTO pipekind VALUES ('YSPOINT_QDGX', '雨水', 'YS', '排水', 'PS');
+INSERT INTO fieldlist SELECT 'YSPOINT', DATABASEID, FIELDENGNAME, FIELDCHNNAME, STDFIELDNAME FROM fieldlist WHERE LAYERENGNAME = 'SSPOINT';
+INSERT INTO fieldlist SELECT 'YSLINE', DATABASEID, FIELDENGNAME, FIELDCHNNAME, STDFIELDNAME FROM fieldlist WHERE LAYERENGNAME = 'SSLINE';
+INSERT INTO fieldlist VALUES ('YSLINE', '1', '流向', '流向', '流向');
+INSERT INTO sysvalueset VALUES ('PWFXLayer', 'YSLINE_QDGX');
