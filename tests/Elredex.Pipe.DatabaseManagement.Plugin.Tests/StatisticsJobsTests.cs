@@ -72,8 +72,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             Control result = Field<Control>(form, typeof(MainForm), "dockPanelResult_Container").Controls.Cast<Control>().Single();
             Assert.Equal("行政区域统计", Field<Control>(form, typeof(MainForm), "dockPanelResult").Text);
             DataTable table = (DataTable)Field<DevExpress.XtraGrid.GridControl>(result, typeof(ZenroZo.AlveZa.ResultControl3), "gridControl2").DataSource;
-            // water: J1-J2 and J4 entered twice; gas: Q9-Q10 drawn 0.5 m short of Q10 (length from the points, projected from the shape)
-            Assert.Equal(new[] { "城东区 饮用水（上水） 7 672 672 8", "城东区 天然气 8 720 719.5 10" },
+            // water: J1-J2 and J4 entered twice; rain: its three lines; gas: Q9-Q10 drawn 0.5 m short of Q10 (length from the points, projected from the shape)
+            Assert.Equal(new[] { "城东区 饮用水（上水） 7 672 672 8", "城东区 雨水 3 235.71 235.71 4", "城东区 天然气 8 720 719.5 10" },
                 table.Rows.Cast<DataRow>().Select(r => r["区域名称"] + " " + r["管线类别"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管线投影总长度(米)"] + " " + r["管点总数(个)"]));
         }
     }

@@ -75,7 +75,7 @@ namespace PelvaLix.Tests
             {
                 user.Ribbon("SetFeatureFieldCommand");
                 frmSetFeature set = Application.OpenForms.OfType<frmSetFeature>().Single();
-                Assert.Equal(new[] { "给水管点", "燃气管点" }, Field<CheckedListBox>(set, "checkedListBox_Layer").CheckedItems.Cast<object>().Select(i => i.ToString()).ToArray());
+                Assert.Equal(new[] { "给水管点", "燃气管点", "雨水管点" }, Field<CheckedListBox>(set, "checkedListBox_Layer").CheckedItems.Cast<object>().Select(i => i.ToString()).ToArray());
                 string message = null;
                 Timer answer = new Timer { Interval = 100 };
                 answer.Tick += delegate

@@ -123,7 +123,7 @@ namespace ZenroZo.DataExp.Tests
             });
             Assert.Contains("导出成功！", messages);
             Assert.Equal(7, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SDE.SSLINE_QDGX\""));
-            Assert.Equal(4, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(distinct DatasetName) from GDB_FeatureDatasets"));
+            Assert.Equal(5, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(distinct DatasetName) from GDB_FeatureDatasets"));
 
             // The gas lines are lost from the SDE database; the restore from the backup brings them back.
             ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRLINE_QDGX");
