@@ -21,3 +21,11 @@ INSERT INTO fieldlist SELECT 'YSPOINT', DATABASEID, FIELDENGNAME, FIELDCHNNAME, 
 INSERT INTO fieldlist SELECT 'YSLINE', DATABASEID, FIELDENGNAME, FIELDCHNNAME, STDFIELDNAME FROM fieldlist WHERE LAYERENGNAME = 'SSLINE';
 INSERT INTO fieldlist VALUES ('YSLINE', '1', '流向', '流向', '流向');
 INSERT INTO sysvalueset VALUES ('PWFXLayer', 'YSLINE_QDGX');
+
+-- Version ids are numbers (007 GXDataSet puts an edition's E_ID unquoted into its sub-project query, frmProjectCreat
+-- numbers a new sub-project max(P_ID) + 1): the sample's edition 1 with its sub-projects 1 (water) and 2 (gas).
+UPDATE version_edition SET E_ID = '1' WHERE E_ID = 'E1';
+UPDATE version_edition_project SET E_ID = '1' WHERE E_ID = 'E1';
+UPDATE version_edition_project SET P_ID = substr(P_ID, 2) WHERE P_ID IN ('P1', 'P2');
+UPDATE version_project SET P_ID = substr(P_ID, 2) WHERE P_ID IN ('P1', 'P2');
+UPDATE version_time SET P_ID = substr(P_ID, 2) WHERE P_ID IN ('P1', 'P2');

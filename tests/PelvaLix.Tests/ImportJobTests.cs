@@ -1,0 +1,91 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Geodatabase;
+using Xunit;
+
+namespace PelvaLix.Tests
+{
+    /// <summary>
+    /// 数据入库 (023 MDBImport, 007 NewDataInspectGX) of the sample survey's gas kind (bin/sample/SurveyGX.mdb) into the SDE
+    /// sample, from the program's own start (README: admin admin 1); the SDE and Oracle-side files are put back afterwards.
+    /// </summary>
+    public class ImportJobTests : StartedProgram
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly Dictionary<string, byte[]> databases = new Dictionary<string, byte[]>();
+
+        public ImportJobTests()
+        {
+            // Kept by the file's real path (the program folder's entries are links to a bin/), to be put back there.
+            foreach (string db in new[] { "sde/PipeSDE.db", "oracle/PipeCheck.db" })
+            {
+                string file = new FileInfo(Path.Combine(Application.StartupPath, db)).FullName;
+                System.Diagnostics.Process readlink = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("readlink", "-f \"" + file + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
+                file = readlink.StandardOutput.ReadToEnd().Trim();
+                readlink.WaitForExit();
+                databases[file] = File.ReadAllBytes(file);
+            }
+        }
+
+        public override void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+                f.Close();
+            base.Dispose();
+            foreach (KeyValuePair<string, byte[]> db in databases) File.WriteAllBytes(db.Key, db.Value);
+            // The geodatabases this process keeps open are read again from their files by the next start.
+            IDictionary open = (IDictionary)typeof(MemoryWorkspaceFactory).GetField("workspaces", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            lock (open)
+            {
+                foreach (object ws in open.Values) ws.GetType().GetMethod("Dropped", Any).Invoke(ws, null);
+                open.Clear();
+            }
+        }
+
+        private static int Rows(string sdeClass)
+        {
+            return ((ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass(sdeClass)).RowCount(null);
+        }
+
+        [Fact]
+        public void DataImport_OfTheSurveysGasAddsItsPointsAndLineToTheSde()
+        {
+            user.Ribbon("打开默认地图");
+            int points = Rows("SDE.TRPOINT_QDGX"), lines = Rows("SDE.TRLINE_QDGX");
+            string edition = null, project = null;
+            bool answered = false;
+            using (Dialogs dialogs = new Dialogs(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample", "SurveyGX.mdb"), f =>
+            {
+                if (answered) return;
+                answered = true;
+                // The sample's edition and its first sub-project stand picked for the target 地下管线; the user ticks 普查库建立
+                // (a first import) and the layers to import (the dataset 燃气), opens the survey and starts.
+                edition = ((Control)f.GetType().GetField("comTargetPR", Any).GetValue(f)).Text;
+                project = ((Control)f.GetType().GetField("comTargetChilever", Any).GetValue(f)).Text;
+                ((RadioButton)f.GetType().GetField("radioButton_First", Any).GetValue(f)).Checked = true;
+                ((CheckBox)f.GetType().GetField("checkBox6", Any).GetValue(f)).Checked = true;
+                TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
+                tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "燃气").Checked = true;
+                f.BeginInvoke((Action)delegate
+                {
+                    ((Button)f.GetType().GetField("button_Path", Any).GetValue(f)).PerformClick();
+                    ((Button)f.GetType().GetField("button_OK", Any).GetValue(f)).PerformClick();
+                });
+            }))
+            {
+                user.Ribbon("数据入库");
+                Assert.Empty(dialogs.Messages);
+            }
+
+            Assert.Equal("2020年版", edition);
+            Assert.Equal("GC2020-001 解放路给水管线工程", project);
+            Assert.Equal(points + 2, Rows("SDE.TRPOINT_QDGX"));
+            Assert.Equal(lines + 1, Rows("SDE.TRLINE_QDGX"));
+        }
+    }
+}
