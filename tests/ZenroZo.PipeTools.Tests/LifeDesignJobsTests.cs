@@ -128,7 +128,7 @@ namespace ZenroZo.PipeTools.Tests
         [Fact]
         public void SectionView_IdentifiesThePipeClickedOn()
         {
-            // 横断面分析 (视图) across 解放路 and its two mains.
+            // 横断面分析 (视图) across 解放路 and its three mains.
             user.Ribbon("HDMToolNew");
             user.Click(40150, 30050);
             user.Click(40150, 30150);
@@ -136,7 +136,8 @@ namespace ZenroZo.PipeTools.Tests
             AxMapControl viewMap = (AxMapControl)Find(view, c => c is AxMapControl);
             Assert.Equal("PipeIdentifyTool", viewMap.CurrentTool.GetType().Name);
 
-            // A click on the ring of the larger pipe symbol (DN300 water beside DN160 gas) shows the water pipe J2-J3.
+            // A click on the ring of the largest pipe symbol (DN400 rain beside DN300 water and DN160 gas) shows the rain pipe
+            // Y3-Y2.
             IElement symbol = view.IdentifyHash.Keys.Cast<IElement>().OrderBy(e => e.Geometry.Envelope.Width).Last();
             IPoint p = ((IPolyline)symbol.Geometry).FromPoint;
             int x, y;
@@ -146,8 +147,8 @@ namespace ZenroZo.PipeTools.Tests
             Assert.True(shown.Visible);
             ListView fields = (ListView)Find(shown, c => c is ListView);
             Func<string, string> value = name => fields.Items.Cast<ListViewItem>().Single(i => i.Text == name).SubItems[1].Text;
-            Assert.Equal("J2", value("起点点号"));
-            Assert.Equal("J3", value("终点点号"));
+            Assert.Equal("Y3", value("起点点号"));
+            Assert.Equal("Y2", value("终点点号"));
         }
     }
 }
