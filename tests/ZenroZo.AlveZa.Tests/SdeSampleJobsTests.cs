@@ -70,6 +70,127 @@ namespace ZenroZo.AlveZa.Tests
                 table.Rows.Cast<DataRow>().Select(r => r["管线"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
         }
 
+        /// <summary>The rows of a statistics result: kind, segments, length (from SHAPE.LEN), points.</summary>
+        private static string[] Rows(Control result)
+        {
+            DataTable table = (DataTable)((DevExpress.XtraGrid.GridControl)typeof(ResultControl3).GetField("gridControl2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result)).DataSource;
+            return table.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray();
+        }
+
+        [Fact]
+        public void PolygonStatistics_MeasuresThePipesTheDrawnPolygonMeets()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("多边形统计");
+
+            // Round 解放路's west part: the water lines J1-J2 (twice, 90 m) and J2-J3 (97 m), the gas lines Q1-Q2 (90 m) and Q2-Q3 (103 m).
+            user.Polygon(40000, 30000, 40150, 30000, 40150, 30150, 40000, 30150);
+
+            KeyValuePair<string, Control> result = Assert.Single(results);
+            Assert.Equal("区域统计", result.Key);
+            Assert.Equal(new[] { "给水 3 277.000 2", "燃气 2 193.000 2", "合计 5 470 4" }, Rows(result.Value));
+        }
+
+        // The road picker's and result panel's members (Form_UnitQuery is a road picker).
+        private static Type Declaring(object form)
+        {
+            return form is DCIWindows.Form_RoadQuery ? typeof(DCIWindows.Form_RoadQuery) : form is ResultControl3 ? typeof(ResultControl3) : form.GetType();
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)Declaring(form).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+        }
+
+        /// <summary>A dialog's button or list handler, as its click calls it.</summary>
+        private static void Call(Form form, string handler, EventArgs e = null)
+        {
+            Declaring(form).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, e ?? EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        /// <summary>A click on a list's item.</summary>
+        private static MouseEventArgs At(ListViewItem item)
+        {
+            item.Selected = true;
+            item.Focused = true;
+            return new MouseEventArgs(MouseButtons.Left, 1, item.Bounds.X + 2, item.Bounds.Y + 2, 0);
+        }
+
+        private T Opened<T>(string item) where T : Form
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon(item);
+            return form.OwnedForms.OfType<T>().Single();
+        }
+
+        [Fact]
+        public void SheetStatistics_MeasuresThePipesOfTheTypedSheet()
+        {
+            DCIWindows.Form_TFQuery sheets = Opened<DCIWindows.Form_TFQuery>("图幅统计");
+            // Sheet 30.00-40.00 (X 40000..40200, Y 30000..30200): the water lines west of J4 and J3-J6-J7's first part, the gas Q1-Q2-Q3.
+            Field<TextBox>(sheets, "textBox_TF").Text = "30.00-40.00,";
+            Call(sheets, "simpleButton_Clip_Click");
+
+            KeyValuePair<string, Control> result = Assert.Single(results);
+            Assert.Equal("图幅统计", result.Key);
+            Assert.Equal(new[] { "给水 6 582.000 4", "燃气 2 193.000 2", "合计 8 775 6" }, Rows(result.Value));
+        }
+
+        [Fact]
+        public void UnitStatistics_MeasuresThePipesAroundTheUnit()
+        {
+            Form_UnitQuery units = Opened<Form_UnitQuery>("单位统计");
+            Field<DevExpress.XtraEditors.TextEdit>(units, "textEdit_Query").Text = "szls";
+            Call(units, "simpleButton_Query_Click");
+            ListView found = Field<ListView>(units, "listView_QueryResult");
+            Assert.Equal(new[] { "市自来水公司" }, found.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            Call(units, "listView_QueryResult_MouseDown", At(found.Items[0]));
+            // 80 m round the unit (40050, 30150).
+            Field<DevExpress.XtraEditors.TextEdit>(units, "textEdit_Radius").Text = "80";
+            Call(units, "simpleButton_Apply_Click");
+
+            KeyValuePair<string, Control> result = Assert.Single(results);
+            Assert.Equal("单位统计", result.Key);
+            Assert.Equal(new[] { "给水 3 277.000 2", "燃气 2 193.000 2", "合计 5 470 4" }, Rows(result.Value));
+        }
+
+        [Fact]
+        public void SelectionStatistics_MeasuresTheSelectedPipe()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            // 纵断面分析 selects the pipe clicked on: the lone gas line Q9-Q10 (49.5 m). The statistics name the kind by the
+            // layer's class name with its owner (SDE.TRLINE_QDGX), which names none.
+            user.Ribbon("ZDMToolNew");
+            user.Click(40350, 30350);
+            user.Ribbon("选择集统计");
+
+            KeyValuePair<string, Control> result = Assert.Single(results);
+            Assert.Equal("选择集统计", result.Key);
+            Assert.Equal(new[] { " 1 49.500 0", "合计 1 49.5 0" }, Rows(result.Value));
+        }
+
+        [Fact]
+        public void RoadQuery_JunctionWithTheCrossingRoadQueriesRoundIt()
+        {
+            DCIWindows.Form_RoadQuery roads = Opened<DCIWindows.Form_RoadQuery>("道路查询");
+            Field<DevExpress.XtraEditors.TextEdit>(roads, "textEdit_Query").Text = "jfl";
+            Call(roads, "simpleButton_Query_Click");
+            Call(roads, "listView_QueryResult_MouseDown", At(Field<ListView>(roads, "listView_QueryResult").Items[0]));
+            Field<DevExpress.XtraEditors.CheckEdit>(roads, "checkEdit_JCK").Checked = true;
+            // 人民路, crossing 解放路 at (40200, 30100); 确定 queries 40 m round the junction.
+            Call(roads, "listView_JCK_MouseDown", At(Field<ListView>(roads, "listView_JCK").Items[0]));
+            Call(roads, "simpleButton_Apply_Click");
+
+            KeyValuePair<string, Control> result = Assert.Single(results);
+            Assert.Equal("道路查询", result.Key);
+            TreeView tree = Field<TreeView>(result.Value, "treeView1");
+            Assert.Equal(new[] { "燃气管线(4)", "给水管线(3)" }, tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text).Where(t => t.Contains("管线")).OrderBy(t => t).ToArray());
+        }
+
         [Fact]
         public void ClearQuery_DropsTheQueriedShape()
         {

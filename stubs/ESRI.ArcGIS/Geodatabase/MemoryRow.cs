@@ -32,6 +32,7 @@ namespace ESRI.ArcGIS.Geodatabase
         public object get_Value(int Index)
         {
             if (Index == T.OidIndex) return Oid < 0 ? (object)DBNull.Value : Oid;
+            if (Index >= Values.Length) return T.Measure(Index - Values.Length, Shape);
             return Values[Index] ?? DBNull.Value;
         }
         public void set_Value(int Index, object Value)
@@ -39,7 +40,7 @@ namespace ESRI.ArcGIS.Geodatabase
             if (Index < 0 || Index >= Values.Length) throw new ArgumentOutOfRangeException("Index");
             Values[Index] = T.ToColumn(Index, Value);
         }
-        public IFields Fields { get { return T.FieldList; } }
+        public IFields Fields { get { return T.Fields; } }
         public bool HasOID { get { return true; } }
         public int OID { get { return Oid; } }
         public ITable Table { get { return T; } }

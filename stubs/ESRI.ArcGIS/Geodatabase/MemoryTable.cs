@@ -1,6 +1,8 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.Geodatabase tables and feature classes): one in-memory table serving ITable and
 // IFeatureClass. Attributes are kept in a System.Data.DataTable (where clauses through DataTable.Select); shapes are kept
-// as geometries in their column and spatial filters go through NetTopologySuite.
+// as geometries in their column and spatial filters go through NetTopologySuite. A line or polygon class of an SDE
+// geodatabase also has ArcSDE's read-only shape measures, <shape>.LEN (and <shape>.AREA for polygons), last in its fields,
+// worked out from each feature's shape; given with the fields of a new class, they are left to the geodatabase that makes it.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -24,13 +26,14 @@ namespace ESRI.ArcGIS.Geodatabase
         string name;
         readonly string shapeField;
         readonly esriFeatureType featureType;
+        readonly List<IField> measures = new List<IField>();
         static int classIds;
         readonly int classId = ++classIds;
 
         internal MemoryTable(MemoryWorkspace owner, string name, IFields fields, string shapeFieldName, esriFeatureType featureType)
         {
             Owner = owner; this.name = name; this.featureType = featureType;
-            for (int i = 0; i < fields.FieldCount; i++) FieldList.AddField(fields.get_Field(i));
+            for (int i = 0; i < fields.FieldCount; i++) if (!IsMeasure(fields.get_Field(i))) FieldList.AddField(fields.get_Field(i));
             if (!FieldList.List.Any(f => f.Type == esriFieldType.esriFieldTypeOID))
             {
                 var oid = new FieldClass(); oid.Name_2 = "OBJECTID"; oid.Type_2 = esriFieldType.esriFieldTypeOID;
@@ -38,6 +41,12 @@ namespace ESRI.ArcGIS.Geodatabase
             }
             var geo = FieldList.List.FirstOrDefault(f => f.Type == esriFieldType.esriFieldTypeGeometry);
             if (geo != null) shapeField = geo.Name;
+            if (geo != null && owner.Type == esriWorkspaceType.esriRemoteDatabaseWorkspace && (ShapeType == esriGeometryType.esriGeometryPolyline || ShapeType == esriGeometryType.esriGeometryPolygon))
+                foreach (string m in ShapeType == esriGeometryType.esriGeometryPolygon ? new[] { ".AREA", ".LEN" } : new[] { ".LEN" })
+                {
+                    var f = new FieldClass(); f.Name_2 = shapeField + m; f.Type_2 = esriFieldType.esriFieldTypeDouble; f.Editable_2 = false;
+                    measures.Add(f);
+                }
             foreach (var f in FieldList.List) Data.Columns.Add(f.Name, ColumnType(f.Type));
             Data.PrimaryKey = new[] { Data.Columns[OIDFieldName] };
         }
@@ -83,6 +92,19 @@ namespace ESRI.ArcGIS.Geodatabase
             if (value is string && ((string)value).Trim().Length == 0 && col.DataType != typeof(string)) return DBNull.Value;
             try { return Convert.ChangeType(value, col.DataType, CultureInfo.CurrentCulture); }
             catch (Exception e) { throw new COMException("The value type is incompatible with the field type (" + col.ColumnName + "): " + e.Message); }
+        }
+
+        static bool IsMeasure(IField f)
+        {
+            return f.Type == esriFieldType.esriFieldTypeDouble && !f.Editable && (f.Name.EndsWith(".LEN", StringComparison.OrdinalIgnoreCase) || f.Name.EndsWith(".AREA", StringComparison.OrdinalIgnoreCase));
+        }
+
+        // The value of the shape measure at this index after the stored fields.
+        internal object Measure(int index, IGeometry shape)
+        {
+            var g = shape as GeometryBase;
+            if (g == null || index >= measures.Count) return DBNull.Value;
+            return measures[index].Name.EndsWith(".AREA") ? g.ToNts().Area : g.ToNts().Length;
         }
 
         internal object FromColumn(int index, object value)
@@ -227,8 +249,16 @@ namespace ESRI.ArcGIS.Geodatabase
         }
 
         // IClass
-        public IFields Fields { get { return FieldList; } }
-        public int FindField(string Name) { return FieldList.FindField(Name); }
+        public IFields Fields
+        {
+            get
+            {
+                if (measures.Count == 0) return FieldList;
+                var all = new FieldsClass(); all.List.AddRange(FieldList.List); all.List.AddRange(measures);
+                return all;
+            }
+        }
+        public int FindField(string Name) { return Fields.FindField(Name); }
         public bool HasOID { get { return true; } }
         public string OIDFieldName { get { return FieldList.List.First(f => f.Type == esriFieldType.esriFieldTypeOID).Name; } }
         public void AddField(IField Field)
@@ -305,8 +335,8 @@ namespace ESRI.ArcGIS.Geodatabase
         }
         public esriFeatureType FeatureType { get { return featureType; } }
         public string ShapeFieldName { get { return shapeField; } }
-        public IField AreaField { get { return null; } }
-        public IField LengthField { get { return null; } }
+        public IField AreaField { get { return measures.FirstOrDefault(f => f.Name.EndsWith(".AREA")); } }
+        public IField LengthField { get { return measures.FirstOrDefault(f => f.Name.EndsWith(".LEN")); } }
         public IFeatureDataset FeatureDataset { get { return Dataset; } }
         public IFeature CreateFeature() { return (IFeature)CreateRow(); }
         public IFeature GetFeature(int ID) { return (IFeature)GetRow(ID); }

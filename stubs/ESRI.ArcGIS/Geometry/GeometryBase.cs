@@ -110,9 +110,16 @@ namespace ESRI.ArcGIS.Geometry
             return f.BuildGeometry(merger.GetMergedLineStrings());
         }
         public IGeometry Difference(IGeometry other) { return Result(ToNts().Difference(NtsConvert.ToNts(other)), OwnKind); }
+        // The points (0 dimension) where a line or an area meets another: an area meets it along its boundary.
         public IGeometry Intersect(IGeometry other, esriGeometryDimension resultDimension)
         {
-            return Result(ToNts().Intersection(NtsConvert.ToNts(other)), NtsConvert.KindOf(resultDimension));
+            NtsGeometry a = ToNts(), b = NtsConvert.ToNts(other);
+            if (resultDimension == esriGeometryDimension.esriGeometry0Dimension && a.Dimension > 0 && b.Dimension > 0)
+            {
+                if (a.Dimension == NetTopologySuite.Geometries.Dimension.Surface) a = a.Boundary;
+                if (b.Dimension == NetTopologySuite.Geometries.Dimension.Surface) b = b.Boundary;
+            }
+            return Result(a.Intersection(b), NtsConvert.KindOf(resultDimension));
         }
         public IGeometry SymmetricDifference(IGeometry other) { return Result(ToNts().SymmetricDifference(NtsConvert.ToNts(other)), OwnKind); }
         public IGeometry Union(IGeometry other) { return Result(ToNts().Union(NtsConvert.ToNts(other)), OwnKind); }
