@@ -19,6 +19,8 @@ namespace System.Data.OracleClient
             SqliteFunction.RegisterFunction(typeof(ToChar2));
             SqliteFunction.RegisterFunction(typeof(ToDate));
             SqliteFunction.RegisterFunction(typeof(SdoLength));
+            SqliteFunction.RegisterFunction(typeof(StLen));
+            SqliteFunction.RegisterFunction(typeof(StArea));
         }
 
         // An Oracle date format (yyyy, mm, dd, hh24, hh, mi, ss, letter case free) as a .NET one.
@@ -101,12 +103,37 @@ namespace System.Data.OracleClient
                 byte[] wkb = args[0] as byte[];
                 if (wkb == null) return DBNull.Value;
                 int at = 0;
-                return WkbLength(wkb, ref at);
+                return WkbMeasure(wkb, ref at, false);
             }
         }
 
-        // The length of the WKB geometry at 'at' (moved past it): lines and rings summed over their parts.
-        private static double WkbLength(byte[] wkb, ref int at)
+        // An SDE shape's attribute len (ArcSDE's ST_Geometry): its length, as sdo_length's.
+        [SqliteFunction(Name = "st_len", Arguments = 1, FuncType = FunctionType.Scalar)]
+        private sealed class StLen : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                byte[] wkb = args[0] as byte[];
+                int at = 0;
+                return wkb == null ? (object)DBNull.Value : WkbMeasure(wkb, ref at, false);
+            }
+        }
+
+        // An SDE shape's attribute area: a polygon's area (0 for points and lines).
+        [SqliteFunction(Name = "st_area", Arguments = 1, FuncType = FunctionType.Scalar)]
+        private sealed class StArea : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                byte[] wkb = args[0] as byte[];
+                int at = 0;
+                return wkb == null ? (object)DBNull.Value : WkbMeasure(wkb, ref at, true);
+            }
+        }
+
+        // The length of the WKB geometry at 'at' (moved past it): lines and rings summed over their parts; or its area:
+        // each polygon's outer ring less its holes.
+        private static double WkbMeasure(byte[] wkb, ref int at, bool area)
         {
             bool little = wkb[at] == 1;
             at++;
@@ -124,25 +151,29 @@ namespace System.Data.OracleClient
                     at += 8 * dims;
                     return 0;
                 case 2:
-                    return PathLength(wkb, ref at, little, dims);
+                    {
+                        double length = PathLength(wkb, ref at, little, dims, false);
+                        return area ? 0 : length;
+                    }
                 case 3:
                     {
                         uint rings = ReadUInt(wkb, ref at, little);
                         double sum = 0;
-                        for (uint r = 0; r < rings; r++) sum += PathLength(wkb, ref at, little, dims);
+                        for (uint r = 0; r < rings; r++) sum += (area && r > 0 ? -1 : 1) * PathLength(wkb, ref at, little, dims, area);
                         return sum;
                     }
                 default:
                     {
                         uint parts = ReadUInt(wkb, ref at, little);
                         double sum = 0;
-                        for (uint p = 0; p < parts; p++) sum += WkbLength(wkb, ref at);
+                        for (uint p = 0; p < parts; p++) sum += WkbMeasure(wkb, ref at, area);
                         return sum;
                     }
             }
         }
 
-        private static double PathLength(byte[] wkb, ref int at, bool little, int dims)
+        // A path's length, or the area its ring encloses.
+        private static double PathLength(byte[] wkb, ref int at, bool little, int dims, bool area)
         {
             uint n = ReadUInt(wkb, ref at, little);
             double sum = 0, px = 0, py = 0;
@@ -150,11 +181,11 @@ namespace System.Data.OracleClient
             {
                 double x = ReadDouble(wkb, ref at, little), y = ReadDouble(wkb, ref at, little);
                 at += 8 * (dims - 2);
-                if (i > 0) sum += Math.Sqrt((x - px) * (x - px) + (y - py) * (y - py));
+                if (i > 0) sum += area ? px * y - x * py : Math.Sqrt((x - px) * (x - px) + (y - py) * (y - py));
                 px = x;
                 py = y;
             }
-            return sum;
+            return area ? Math.Abs(sum) / 2 : sum;
         }
 
         private static uint ReadUInt(byte[] b, ref int at, bool little)

@@ -2,7 +2,10 @@
 // - `:name` parameter marks become `@name` (bound by name);
 // - `sysdate` is the local date and time; `from dual` is dropped (SQLite selects without a table);
 // - to_char(value, format) and to_date(text, format) are functions (see OracleFunctions);
-// - Oracle Spatial's package functions sdo_geom.<name>(...) become the functions sdo_geom_<name> (see OracleFunctions).
+// - Oracle Spatial's package functions sdo_geom.<name>(...) become the functions sdo_geom_<name> (see OracleFunctions);
+// - an SDE shape's attributes <alias>.shape.len and <alias>.shape.area (ArcSDE's ST_Geometry) become st_len(<alias>.shape)
+//   and st_area(<alias>.shape) (see OracleFunctions), named SHAPE.LEN, SHAPE.AREA where they are selected;
+// - "delete <table> where ...", which Oracle takes without FROM, gets its FROM.
 // String literals '...' and "quoted names" pass unchanged.
 using System.Text;
 using System.Text.RegularExpressions;
@@ -50,6 +53,8 @@ namespace System.Data.OracleClient
                     string lower = word.ToLowerInvariant();
                     Match dual = lower == "from" ? Regex.Match(sql.Substring(j), @"^\s+dual\b", RegexOptions.IgnoreCase) : Match.Empty;
                     Match member = lower == "sdo_geom" ? Regex.Match(sql.Substring(j), @"^\.(\w+)") : Match.Empty;
+                    Match shape = j < sql.Length && sql[j] == '.' ? Regex.Match(sql.Substring(i), @"^(\w+\.(shape))\.(len|area)\b", RegexOptions.IgnoreCase) : Match.Empty;
+                    Match bare = lower == "delete" ? Regex.Match(sql.Substring(j), @"^\s+(?!from\b)\w", RegexOptions.IgnoreCase) : Match.Empty;
                     if (dual.Success)
                     {
                         j += dual.Length;
@@ -58,6 +63,18 @@ namespace System.Data.OracleClient
                     {
                         sb.Append("sdo_geom_").Append(member.Groups[1].Value.ToLowerInvariant());
                         j += member.Length;
+                    }
+                    else if (shape.Success)
+                    {
+                        sb.Append("st_").Append(shape.Groups[3].Value.ToLowerInvariant()).Append('(').Append(shape.Groups[1].Value).Append(')');
+                        j = i + shape.Length;
+                        // A selected attribute keeps its name (SHAPE.LEN), as the SDE field of that name.
+                        if (Regex.IsMatch(sql.Substring(j), @"^\s*(,|from\b)", RegexOptions.IgnoreCase))
+                            sb.Append(" \"").Append((shape.Groups[2].Value + "." + shape.Groups[3].Value).ToUpperInvariant()).Append('"');
+                    }
+                    else if (bare.Success)
+                    {
+                        sb.Append(word).Append(" from");
                     }
                     else if (lower == "sysdate" && (i == 0 || sql[i - 1] != '.'))
                     {

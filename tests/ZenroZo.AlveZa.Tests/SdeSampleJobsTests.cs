@@ -192,6 +192,20 @@ namespace ZenroZo.AlveZa.Tests
         }
 
         [Fact]
+        public void CombinedStatistics_MeasuresEachKindPerOwner()
+        {
+            FormInportField query = Opened<FormInportField>("组合信息统计");
+            // As it opens: by 单位名称 权属单位, 所有.
+            Call(query, "simpleButton_Inquiry_Click");
+
+            frmFieldStatic shown = Application.OpenForms.OfType<frmFieldStatic>().Single();
+            DataView view = (DataView)Field<DataGridView>(shown, "grid").DataSource;
+            shown.Dispose();
+            Assert.Equal(new[] { "市燃气公司 燃气 719.50 10", "市自来水公司 给水 672.00 8" },
+                view.Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray());
+        }
+
+        [Fact]
         public void ClearQuery_DropsTheQueriedShape()
         {
             user.Ribbon("打开默认地图");

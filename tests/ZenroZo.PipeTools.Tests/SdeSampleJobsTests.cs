@@ -1,5 +1,9 @@
 using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using ComStructEnumLib;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
 
@@ -35,6 +39,27 @@ namespace ZenroZo.PipeTools.Tests
             Assert.Equal("3.77 米", shown.SPJJ);
             Assert.Equal("1.0 米", shown.SPGJGF);
             Assert.Equal("符合规范", shown.Result);
+        }
+
+        [Fact]
+        public void NetworkSettings_ApplyKeepsEachValveKindOnce()
+        {
+            int chosen = -1;
+            using (new Dialogs(null, f =>
+            {
+                if (chosen >= 0) return;
+                // The water points' layer, its valve kinds as saved (阀门 5103), 应用.
+                ListBox layers = (ListBox)f.GetType().GetField("listBoxControl_Layer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                layers.SelectedItem = layers.Items.Cast<comboItem>().Single(i => i.tagStr == "SSPOINT_QDGX");
+                chosen = ((ListBox)f.GetType().GetField("listBoxControl_FM", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Items.Count;
+                f.GetType().GetMethod("simpleButton_App_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f, EventArgs.Empty });
+                f.Close();
+            }))
+                user.Ribbon("网络分析设置");
+
+            Assert.Equal(1, chosen);
+            DataTable saved = ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select valve, valvetype from pipe_netset where sysuser='admin' and layerfullname='SSPOINT_QDGX'");
+            Assert.Equal(new[] { "5103 阀门" }, saved.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).ToArray());
         }
     }
 }
