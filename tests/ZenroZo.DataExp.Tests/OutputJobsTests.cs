@@ -122,7 +122,7 @@ namespace ZenroZo.DataExp.Tests
                 Call(f, "simpleButtonDataExtract_Click");
             });
             Assert.Contains("导出成功！", messages);
-            Assert.Equal(7, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SDE.SSLINE_QDGX\""));
+            Assert.Equal(7, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SSLINE_QDGX\""));
             Assert.Equal(4, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(distinct DatasetName) from GDB_FeatureDatasets"));
 
             // The gas lines are lost from the SDE database; the restore from the backup brings them back.
@@ -153,8 +153,8 @@ namespace ZenroZo.DataExp.Tests
             }, mdb);
             Assert.Empty(messages);
             // The gas project's area takes the whole gas dataset (RQ) and the water features it meets (JS), numbered.
-            Assert.True(Rows(mdb, "select count(*) from \"SDE.TRLINE_QDGX\"") > 0);
-            Assert.Equal(0, Rows(mdb, "select count(*) from \"SDE.TRLINE_QDGX\" where 唯一标识 is null"));
+            Assert.True(Rows(mdb, "select count(*) from \"TRLINE_QDGX\"") > 0);
+            Assert.Equal(0, Rows(mdb, "select count(*) from \"TRLINE_QDGX\" where 唯一标识 is null"));
 
             ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRLINE_QDGX");
             gas.DeleteSearchedRows(null);
@@ -164,7 +164,7 @@ namespace ZenroZo.DataExp.Tests
                 Call(f, "simpleButton_Back_Click");
             });
             Assert.Contains("成功还原空间数据库！", messages);
-            Assert.Equal(Rows(mdb, "select count(*) from \"SDE.TRLINE_QDGX\""), gas.RowCount(null));
+            Assert.Equal(Rows(mdb, "select count(*) from \"TRLINE_QDGX\""), gas.RowCount(null));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.GeoDatabaseDistributed.DataExtractionClass): copies each table a replica
 // description keeps into its target workspace (in a feature dataset of the same name when the source sits in one),
-// creating it when absent, then copies the rows its filter lets through (none for a schema-only extraction).
+// creating it when absent, then copies the rows its filter lets through (none for a schema-only extraction). A table or
+// feature dataset is named in the target without its owner (SDE.JS is JS), as the target geodatabase names its own.
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using ESRI.ArcGIS.esriSystem;
@@ -28,17 +29,17 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
 
         static ITable TargetTable(IFeatureWorkspace target, ITable source)
         {
-            string name = ((IDataset)source).Name;
+            string name = MemoryWorkspace.Bare(((IDataset)source).Name);
             foreach (IDataset existing in Datasets((IWorkspace)target))
-                if (string.Equals(existing.Name, name, System.StringComparison.OrdinalIgnoreCase)) return (ITable)existing;
+                if (string.Equals(MemoryWorkspace.Bare(existing.Name), name, System.StringComparison.OrdinalIgnoreCase)) return (ITable)existing;
             IFeatureClass fc = source as IFeatureClass;
             if (fc == null) return target.CreateTable(name, source.Fields, null, null, "");
             IFeatureDataset sourceFds = fc.FeatureDataset;
             if (sourceFds == null) return (ITable)target.CreateFeatureClass(name, source.Fields, null, null, fc.FeatureType, fc.ShapeFieldName, "");
             IFeatureDataset fds = null;
             foreach (IDataset d in Enumerate(((IWorkspace)target).get_Datasets(esriDatasetType.esriDTFeatureDataset)))
-                if (string.Equals(d.Name, sourceFds.Name, System.StringComparison.OrdinalIgnoreCase)) fds = (IFeatureDataset)d;
-            if (fds == null) fds = target.CreateFeatureDataset(sourceFds.Name, ((IGeoDataset)sourceFds).SpatialReference);
+                if (string.Equals(MemoryWorkspace.Bare(d.Name), MemoryWorkspace.Bare(sourceFds.Name), System.StringComparison.OrdinalIgnoreCase)) fds = (IFeatureDataset)d;
+            if (fds == null) fds = target.CreateFeatureDataset(MemoryWorkspace.Bare(sourceFds.Name), ((IGeoDataset)sourceFds).SpatialReference);
             return (ITable)fds.CreateFeatureClass(name, source.Fields, null, null, fc.FeatureType, fc.ShapeFieldName, "");
         }
 
