@@ -103,7 +103,7 @@ namespace ESRI.ArcGIS.Geodatabase
         internal object Measure(int index, IGeometry shape)
         {
             var g = shape as GeometryBase;
-            if (g == null || index >= measures.Count) return DBNull.Value;
+            if (g == null) return DBNull.Value;
             return measures[index].Name.EndsWith(".AREA") ? g.ToNts().Area : g.ToNts().Length;
         }
 
