@@ -125,11 +125,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             string mdb = Path.Combine(dir, "GC2020-001.mdb");
             List<string> messages = ByProject("按工程输出GIS", "GC2020-001", mdb);
             Assert.Equal(new[] { "导出成功！" }, messages);
-            Assert.Equal(6, Rows(mdb, "SDE.SSLINE_QDGX"));
+            Assert.Equal(6, Rows(mdb, "SSLINE_QDGX"));
             string mdb2 = Path.Combine(dir, "GC2020-002.mdb");
             messages = ByProject("按工程输出GIS", "GC2020-002", mdb2);
             Assert.Equal(new[] { "导出成功！" }, messages);
-            Assert.Equal(4, Rows(mdb2, "SDE.SSLINE_QDGX"));
+            Assert.Equal(4, Rows(mdb2, "SSLINE_QDGX"));
         }
 
         [Fact]
@@ -166,7 +166,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 user.Polygon(40250, 29990, 40420, 29990, 40420, 30150, 40250, 30150);
                 Assert.Equal(new[] { "导出成功！" }, dialogs.Messages);
             }
-            Assert.Equal(2, Rows(mdb, "SDE.SSLINE_QDGX"));
+            Assert.Equal(2, Rows(mdb, "SSLINE_QDGX"));
         }
 
         [Fact]
@@ -189,8 +189,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             SelectTheRepeatedPoint();
             string mdb = Path.Combine(dir, "selection.mdb");
             Assert.Equal(new[] { "导出成功！" }, OfSelection("选择集输出GIS", mdb));
-            Assert.Equal(1, Rows(mdb, "SDE.SSPOINT_QDGX"));
-            Assert.Equal(2, Rows(mdb, "SDE.SSLINE_QDGX"));
+            Assert.Equal(1, Rows(mdb, "SSPOINT_QDGX"));
+            Assert.Equal(2, Rows(mdb, "SSLINE_QDGX"));
         }
 
         [Fact]

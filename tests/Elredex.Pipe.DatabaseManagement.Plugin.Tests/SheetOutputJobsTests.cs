@@ -56,8 +56,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             // the sheet X 40200-40400, Y 30000-30200: the water lines J3-J4, J4-J5 and the gas lines that reach into it
             IEnvelope sheet = picker.ResultGeometry.Envelope;
             Assert.Equal(new[] { 40200d, 30000, 40400, 30200 }, new[] { sheet.XMin, sheet.YMin, sheet.XMax, sheet.YMax });
-            Assert.Equal(2, GisOutputJobsTests.Rows(mdb, "SDE.SSLINE_QDGX"));
-            Assert.Equal(6, GisOutputJobsTests.Rows(mdb, "SDE.TRLINE_QDGX"));
+            Assert.Equal(2, GisOutputJobsTests.Rows(mdb, "SSLINE_QDGX"));
+            Assert.Equal(6, GisOutputJobsTests.Rows(mdb, "TRLINE_QDGX"));
             File.Delete(mdb);
         }
     }

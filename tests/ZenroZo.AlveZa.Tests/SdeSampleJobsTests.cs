@@ -94,12 +94,12 @@ namespace ZenroZo.AlveZa.Tests
             user.ShowMap();
             user.Ribbon("多边形统计");
 
-            // Round 解放路's west part: the water lines J1-J2 (twice, 90 m) and J2-J3 (97 m), the gas lines Q1-Q2 (90 m) and Q2-Q3 (103 m).
+            // Round 解放路's west part: the water lines J1-J2 (twice, 90 m) and J2-J3 (97 m), the gas lines Q1-Q2 (90 m) and Q2-Q3 (103 m), the rain lines (235.7 m).
             user.Polygon(40000, 30000, 40150, 30000, 40150, 30150, 40000, 30150);
 
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("区域统计", result.Key);
-            Assert.Equal(new[] { "给水 3 277.000 2", "燃气 2 193.000 2", "合计 5 470 4" }, Rows(result.Value));
+            Assert.Equal(new[] { "给水 3 277.000 2", "燃气 2 193.000 2", "雨水 3 235.714 3", "合计 8 705.71 7" }, Rows(result.Value));
         }
 
         // The road picker's and result panel's members (Form_UnitQuery is a road picker).
@@ -146,7 +146,7 @@ namespace ZenroZo.AlveZa.Tests
 
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("图幅统计", result.Key);
-            Assert.Equal(new[] { "给水 6 582.000 4", "燃气 2 193.000 2", "合计 8 775 6" }, Rows(result.Value));
+            Assert.Equal(new[] { "给水 6 582.000 4", "燃气 2 193.000 2", "雨水 3 235.714 4", "合计 11 1010.71 10" }, Rows(result.Value));
         }
 
         [Fact]
@@ -164,7 +164,7 @@ namespace ZenroZo.AlveZa.Tests
 
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("单位统计", result.Key);
-            Assert.Equal(new[] { "给水 3 277.000 2", "燃气 2 193.000 2", "合计 5 470 4" }, Rows(result.Value));
+            Assert.Equal(new[] { "给水 3 277.000 2", "燃气 2 193.000 2", "雨水 3 235.714 2", "合计 8 705.71 6" }, Rows(result.Value));
         }
 
         [Fact]
@@ -198,7 +198,7 @@ namespace ZenroZo.AlveZa.Tests
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("道路查询", result.Key);
             TreeView tree = Field<TreeView>(result.Value, "treeView1");
-            Assert.Equal(new[] { "燃气管线(4)", "给水管线(3)" }, tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text).Where(t => t.Contains("管线")).OrderBy(t => t).ToArray());
+            Assert.Equal(new[] { "燃气管线(4)", "给水管线(3)", "雨水管线(1)" }, tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text).Where(t => t.Contains("管线")).OrderBy(t => t).ToArray());
         }
 
         [Fact]
@@ -211,7 +211,7 @@ namespace ZenroZo.AlveZa.Tests
             frmFieldStatic shown = Application.OpenForms.OfType<frmFieldStatic>().Single();
             DataView view = (DataView)Field<DataGridView>(shown, "grid").DataSource;
             shown.Dispose();
-            Assert.Equal(new[] { "市燃气公司 燃气 719.50 10", "市自来水公司 给水 672.00 8" },
+            Assert.Equal(new[] { "市排水公司 雨水 235.71 4", "市燃气公司 燃气 719.50 10", "市自来水公司 给水 672.00 8" },
                 view.Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray());
         }
 
