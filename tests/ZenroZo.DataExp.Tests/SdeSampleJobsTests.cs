@@ -64,12 +64,13 @@ namespace ZenroZo.DataExp.Tests
             AcadDocuments documents = (AcadDocuments)autocad.GetType().GetField("m_documents", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(autocad);
             AcadModelSpace space = documents.Item(documents.Count - 1).ModelSpace;
             List<AcadLWPolyline> lines = Enumerable.Range(0, space.Count).Select(i => space.Item(i)).OfType<AcadLWPolyline>().ToList();
-            // Sheet 30.00-40.00 (x 40000-40200, y 30000-30200): the water lines J1-J2 (twice), J2-J3, J3-J6 and the first
-            // 3 m of J3-J4 (J3 lies at x 40197), the gas lines Q1-Q2 and Q2-Q3 cut at the sheet's edge (x 40200); the gas
-            // line Q6-Q3 runs at x 40203, outside.
-            Assert.Equal(5, lines.Count(l => l.Layer == "JS"));
-            Assert.Equal(2, lines.Count(l => l.Layer == "RQ"));
-            Assert.All(lines.Where(l => l.Layer == "JS" || l.Layer == "RQ"), l => Assert.True(l.Coordinates.Where((c, i) => i % 2 == 0).Max() <= 40200));
+            // Sheet 30.00-40.00 (x 40000-40250, y 30000-30250): the water lines J1-J2 (twice), J2-J3, J3-J6, the first
+            // 53 m of J3-J4 (x 40197-40300) and the first 50 m of J6-J7 (y 30200-30300), the gas lines Q1-Q2, Q2-Q3, Q6-Q3,
+            // Q3-Q7, the first 47 m of Q3-Q4 (x 40203-40300) and the first 50 m of Q7-Q8 (y 30200-30300), each cut at the
+            // sheet's edges; J4-J5, Q4-Q5 (x 40300-40390) and Q9-Q10 (x 40330-40380, y 30350) lie outside.
+            Assert.Equal(6, lines.Count(l => l.Layer == "JS"));
+            Assert.Equal(6, lines.Count(l => l.Layer == "RQ"));
+            Assert.All(lines.Where(l => l.Layer == "JS" || l.Layer == "RQ"), l => Assert.True(l.Coordinates.Where((c, i) => i % 2 == 0).Max() <= 40250));
         }
 
         [Fact]
@@ -102,13 +103,17 @@ namespace ZenroZo.DataExp.Tests
                 messages = dialogs.Messages;
             }
             Assert.Empty(messages);
-            // The drawing (DXF text): the decoration block inserted at the sheet's top left corner, the sheet's name and
-            // the map's title above it. The sample's sheets are 200 m wide, no width of 1:500, 1:1000 or 1:2000, so the
-            // scale text stays empty and the decoration's offsets and text heights are 0.
+            // The drawing (DXF text): the decoration block inserted 7 m above the sheet's top left corner, the sheet's
+            // name and the map's title above it. The sample's sheets are 250 m wide, the width of 1:500 (scale factor 1):
+            // the scale text 1:500 (height 2), the sheet's name (2.4) and the legend column's texts (1.6); a text's
+            // height (group 40) is written two lines before its string (group 1).
             string[] dxf = File.ReadAllLines(Path.Combine(dir, "30.00-40.00.dwg"));
             int insert = Array.IndexOf(dxf, "INSERT");
-            Assert.Equal(new[] { "2", "图饰", "10", "40000", "20", "30200" }, dxf.Skip(insert + 5).Take(6).ToArray());
-            Assert.Contains("30.00-40.00", dxf);
+            Assert.Equal(new[] { "2", "图饰", "10", "40000", "20", "30257" }, dxf.Skip(insert + 5).Take(6).ToArray());
+            Func<string, string> height = text => dxf[Array.IndexOf(dxf, text) - 2];
+            Assert.Equal("2", height("1:500"));
+            Assert.Equal("2.4", height("30.00-40.00"));
+            Assert.Equal("1.6", height("示"));
             Assert.Contains("综合地下管线图", dxf);
             Assert.Contains("内部资料", dxf);
             Directory.Delete(dir, true);
