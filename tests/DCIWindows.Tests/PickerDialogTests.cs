@@ -60,15 +60,16 @@ namespace DCIWindows.Tests
         {
             Form_TFQuery form = Open<Form_TFQuery>("图幅统计");
 
-            Assert.Equal(new[] { "30.00-40.00", "30.00-40.20", "30.20-40.00", "30.20-40.20" }, Field<CheckedListBox>(form, "checkedList_TF").Items.Cast<object>().Select(Convert.ToString).OrderBy(t => t).ToArray());
-            Field<TextBox>(form, "textBox_TF").Text = "30.00-40.00,30.00-40.20,";
+            Assert.Equal(new[] { "30.00-40.00", "30.00-40.25", "30.25-40.00", "30.25-40.25" }, Field<CheckedListBox>(form, "checkedList_TF").Items.Cast<object>().Select(Convert.ToString).OrderBy(t => t).ToArray());
+            Field<TextBox>(form, "textBox_TF").Text = "30.00-40.00,30.00-40.25,";
             using (new Dialogs(null))
                 Call(form, "simpleButton_Clip_Click");
 
             IGeometry result = Global.QueryGeometry;
             Assert.NotNull(result);
-            Assert.Equal(80000, ((IArea)result).Area, 6);
-            Assert.Equal(400, result.Envelope.Width, 6);
+            // two 250 m sheets side by side
+            Assert.Equal(125000, ((IArea)result).Area, 6);
+            Assert.Equal(500, result.Envelope.Width, 6);
         }
 
         [Fact]
@@ -76,11 +77,11 @@ namespace DCIWindows.Tests
         {
             Form_TFQuery form = Open<Form_TFQuery>("图幅统计");
             IEnvelope drawn = new EnvelopeClass();
-            drawn.PutCoords(40250, 30050, 40260, 30060);
+            drawn.PutCoords(40300, 30050, 40310, 30060);
 
             form.GetType().GetMethod("GetIndexByMouseDown", Any).Invoke(form, new object[] { drawn });
 
-            Assert.Equal("30.00-40.20", Field<TextBox>(form, "textBox_TF").Text);
+            Assert.Equal("30.00-40.25", Field<TextBox>(form, "textBox_TF").Text);
         }
 
         [Fact]

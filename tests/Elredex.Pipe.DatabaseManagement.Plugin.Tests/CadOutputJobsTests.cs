@@ -132,36 +132,37 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         [Fact]
         public void SheetsWithAttributes_WriteADrawingPerSheetWithTheAttributes()
         {
-            Assert.Empty(Run(() => { user.Ribbon("按图幅输出CAD(含属性)"); PickSheets("30.00-40.00,30.00-40.20"); }));
+            Assert.Empty(Run(() => { user.Ribbon("按图幅输出CAD(含属性)"); PickSheets("30.00-40.00,30.00-40.25"); }));
 
-            // Sheet 30.00-40.00 (x 40000-40200, y 30000-30200) and the end points of its pipes outside it.
+            // Sheet 30.00-40.00 (x 40000-40250, y 30000-30250): every pipe but J4-J5, Q4-Q5 (x 40300-40390) and Q9-Q10
+            // (y 30350), and the end points of its pipes outside it (J4, J7, Q4, Q8).
             bool attributes;
-            Assert.Equal(Sorted(new[] { J1J2, J1J2, J2J3, J3J4, J3J6, J6J7, Q1Q2, Q2Q3 }
+            Assert.Equal(Sorted(new[] { J1J2, J1J2, J2J3, J3J4, J3J6, J6J7, Q1Q2, Q2Q3, Q3Q4, Q6Q3, Q3Q7, Q7Q8 }
                 .Concat(Points("JS", "40010,30098", "40100,30098", "40197,30098", "40197,30200", "40300,30098", "40300,30098", "40197,30300"))
-                .Concat(Points("RQ", "40010,30102", "40100,30102", "40203,30102"))), Sorted(SavedDrawing(Path.Combine(dir, "30.00-40.00.dwg"), out attributes)));
+                .Concat(Points("RQ", "40010,30102", "40100,30102", "40203,30102", "40300,30102", "40203,30010", "40203,30200", "40203,30300"))),
+                Sorted(SavedDrawing(Path.Combine(dir, "30.00-40.00.dwg"), out attributes)));
             Assert.True(attributes);
-            // The second sheet (x 40200-40400), written by the same AutoCAD.
-            Assert.Equal(Sorted(new[] { J3J4, J4J5, Q2Q3, Q3Q4, Q4Q5, Q6Q3, Q3Q7, Q7Q8 }
+            // The second sheet (x 40250-40500), written by the same AutoCAD: the mains' east ends from J3/Q3.
+            Assert.Equal(Sorted(new[] { J3J4, J4J5, Q3Q4, Q4Q5 }
                 .Concat(Points("JS", "40197,30098", "40300,30098", "40300,30098", "40390,30098"))
-                .Concat(Points("RQ", "40100,30102", "40203,30102", "40300,30102", "40390,30102", "40203,30010", "40203,30200", "40203,30300"))), Sorted(SavedDrawing(Path.Combine(dir, "30.00-40.20.dwg"), out attributes)));
+                .Concat(Points("RQ", "40203,30102", "40300,30102", "40390,30102"))), Sorted(SavedDrawing(Path.Combine(dir, "30.00-40.25.dwg"), out attributes)));
         }
 
         [Fact]
         public void SheetsWithoutAttributes_WriteADrawingPerSheetWithoutThem()
         {
-            Assert.Empty(Run(() => { user.Ribbon("按图幅输出CAD(无属性)"); PickSheets("30.00-40.00,30.20-40.20,30.20-40.00"); }));
+            Assert.Empty(Run(() => { user.Ribbon("按图幅输出CAD(无属性)"); PickSheets("30.00-40.00,30.25-40.25,30.25-40.00"); }));
 
+            // Sheet 30.00-40.00: the 12 pipes of the drawing with attributes above.
             bool attributes;
-            Assert.Equal(8, SavedDrawing(Path.Combine(dir, "30.00-40.00.dwg"), out attributes).Count(e => e.Contains(" LINE ")));
+            Assert.Equal(12, SavedDrawing(Path.Combine(dir, "30.00-40.00.dwg"), out attributes).Count(e => e.Contains(" LINE ")));
             Assert.False(attributes);
-            // Sheet 30.20-40.20 (x 40200-40400, y 30200-30400): the gas branch Q7-Q8 and Q3-Q7, which ends on its edge, and
-            // the unconnected gas line Q9-Q10.
-            Assert.Equal(Sorted(new[] { Q3Q7, Q7Q8, "RQ LINE 40330,30350,40379.5,30350" }
-                .Concat(Points("RQ", "40203,30102", "40203,30200", "40203,30300", "40330,30350", "40380,30350"))),
-                Sorted(SavedDrawing(Path.Combine(dir, "30.20-40.20.dwg"), out attributes)));
-            // Sheet 30.20-40.00 (x 40000-40200, y 30200-30400): the water branch J6-J7 and J3-J6, which ends on its edge.
-            Assert.Equal(Sorted(new[] { J3J6, J6J7 }.Concat(Points("JS", "40197,30098", "40197,30200", "40197,30300"))),
-                Sorted(SavedDrawing(Path.Combine(dir, "30.20-40.00.dwg"), out attributes)));
+            // Sheet 30.25-40.25 (x 40250-40500, y 30250-30500): the unconnected gas line Q9-Q10 alone.
+            Assert.Equal(Sorted(new[] { "RQ LINE 40330,30350,40379.5,30350" }.Concat(Points("RQ", "40330,30350", "40380,30350"))),
+                Sorted(SavedDrawing(Path.Combine(dir, "30.25-40.25.dwg"), out attributes)));
+            // Sheet 30.25-40.00 (x 40000-40250, y 30250-30500): the branches J6-J7 and Q7-Q8, which cross its edge y 30250.
+            Assert.Equal(Sorted(new[] { J6J7, Q7Q8 }.Concat(Points("JS", "40197,30200", "40197,30300")).Concat(Points("RQ", "40203,30200", "40203,30300"))),
+                Sorted(SavedDrawing(Path.Combine(dir, "30.25-40.00.dwg"), out attributes)));
         }
 
         /// <summary>The custom-area tool: the square x 40050-40150, y 30050-30150 drawn on the map.</summary>

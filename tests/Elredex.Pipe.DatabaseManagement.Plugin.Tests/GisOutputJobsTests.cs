@@ -137,7 +137,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         {
             BySheet("按图幅输出GIS", "30.00-40.00", Path.Combine(dir, "sheet1.mdb"));
             string shp = Path.Combine(dir, "sheet2.shp");
-            List<string> messages = BySheet("按图幅输出发布数据", "30.00-40.20", shp);
+            // the sheet x 40250-40500, y 30000-30250: the water lines J3-J4 (from x 40197), J4-J5
+            List<string> messages = BySheet("按图幅输出发布数据", "30.00-40.25", shp);
             Assert.Equal(new[] { "数据导出完成!" }, messages);
             Assert.Equal(new[] { "SSLINE.shp", "SSPOINT.shp", "TRLINE.shp", "TRPOINT.shp" }, Directory.GetFiles(shp, "*.shp").Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
             Assert.Equal(2, Features(Path.Combine(shp, "SSLINE.shp")));

@@ -108,9 +108,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         {
             Assert.Equal(new[] { "成功导出!" }, Run("按图幅输出点线表", () => Sheet("30.00-40.00")));
 
-            // The sheet X 40000-40200, Y 30000-30200: the mains from J1/Q1 to J3/Q3 and the gas Q6-Q3, with the ends beyond.
+            // The sheet X 40000-40250, Y 30000-30250: the mains from J1/Q1 to J3/Q3 and on to J4/Q4 (x 40300), the branches
+            // J3-J6-J7 (x 40197) and Q6-Q3-Q7-Q8 (x 40203) to J7/Q8 (y 30300), with the ends beyond.
             Assert.Equal(new[] { "J1|J2", "J1|J2", "J2|J3", "J3|J4", "J3|J6", "J6|J7" }, Rows("select 起始点号, 终止点号 from JSLINE order by 1, 2"));
-            Assert.Equal(new[] { "Q1|Q2", "Q2|Q3" }, Rows("select 起始点号, 终止点号 from RQLINE order by 1, 2"));
+            Assert.Equal(new[] { "Q1|Q2", "Q2|Q3", "Q3|Q4", "Q3|Q7", "Q6|Q3", "Q7|Q8" }, Rows("select 起始点号, 终止点号 from RQLINE order by 1, 2"));
         }
 
         [Fact]

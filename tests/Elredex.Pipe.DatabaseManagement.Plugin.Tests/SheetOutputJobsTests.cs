@@ -40,10 +40,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         {
             user.Ribbon("按图幅输出GIS");
             Form_TFQuery picker = form.OwnedForms.OfType<Form_TFQuery>().Single();
-            Assert.Equal(new[] { "30.00-40.00", "30.00-40.20", "30.20-40.00", "30.20-40.20" },
+            Assert.Equal(new[] { "30.00-40.00", "30.00-40.25", "30.25-40.00", "30.25-40.25" },
                 Field<CheckedListBox>(picker, "checkedList_TF").Items.Cast<object>().Select(Convert.ToString).ToArray());
 
-            Field<TextBox>(picker, "textBox_TF").Text = "30.00-40.20";
+            Field<TextBox>(picker, "textBox_TF").Text = "30.00-40.25";
             // The shipped output settings (SCSZ.xml) choose the water and gas pipes, as MDB.
             string mdb = Path.Combine(Path.GetTempPath(), "sheet" + Guid.NewGuid().ToString("N") + ".mdb");
             using (Dialogs dialogs = new Dialogs(mdb))
@@ -53,11 +53,12 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 Assert.Equal(new[] { "导出成功！" }, dialogs.Messages);
             }
 
-            // the sheet X 40200-40400, Y 30000-30200: the water lines J3-J4, J4-J5 and the gas lines that reach into it
+            // the sheet X 40250-40500, Y 30000-30250: the water lines J3-J4, J4-J5 and the gas lines Q3-Q4, Q4-Q5 (J3 and Q3
+            // lie at x 40197 and 40203, the branches along x 40197-40203 west of it)
             IEnvelope sheet = picker.ResultGeometry.Envelope;
-            Assert.Equal(new[] { 40200d, 30000, 40400, 30200 }, new[] { sheet.XMin, sheet.YMin, sheet.XMax, sheet.YMax });
+            Assert.Equal(new[] { 40250d, 30000, 40500, 30250 }, new[] { sheet.XMin, sheet.YMin, sheet.XMax, sheet.YMax });
             Assert.Equal(2, GisOutputJobsTests.Rows(mdb, "SSLINE_QDGX"));
-            Assert.Equal(6, GisOutputJobsTests.Rows(mdb, "TRLINE_QDGX"));
+            Assert.Equal(2, GisOutputJobsTests.Rows(mdb, "TRLINE_QDGX"));
             File.Delete(mdb);
         }
     }

@@ -140,13 +140,15 @@ namespace ZenroZo.AlveZa.Tests
         public void SheetStatistics_MeasuresThePipesOfTheTypedSheet()
         {
             DCIWindows.Form_TFQuery sheets = Opened<DCIWindows.Form_TFQuery>("图幅统计");
-            // Sheet 30.00-40.00 (X 40000..40200, Y 30000..30200): the water lines west of J4 and J3-J6-J7's first part, the gas Q1-Q2-Q3.
+            // Sheet 30.00-40.00 (X 40000..40250, Y 30000..30250), its lines whole: the water lines west of J4 and J3-J6-J7, the
+            // gas Q1-Q2-Q3-Q4 and Q6-Q3-Q7-Q8 (90 + 103 + 97 + 92 + 98 + 100 m), the rain network; the points in it: J1-J3, J6,
+            // Q1-Q3, Q6, Q7 (J4/Q4 lie at X 40300, J7/Q8 at Y 30300), Y1-Y4.
             Field<TextBox>(sheets, "textBox_TF").Text = "30.00-40.00,";
             Call(sheets, "simpleButton_Clip_Click");
 
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("图幅统计", result.Key);
-            Assert.Equal(new[] { "给水 6 582.000 4", "燃气 2 193.000 2", "雨水 3 235.714 4", "合计 11 1010.71 10" }, Rows(result.Value));
+            Assert.Equal(new[] { "给水 6 582.000 4", "燃气 6 580.000 5", "雨水 3 235.714 4", "合计 15 1397.71 13" }, Rows(result.Value));
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace ZenroZo.RalveDex.Tests
 
             // The 1:500 sheet 30.00-40.00 of the index layer INDEX500 holds the click.
             IEnvelope clip = ((IGeometry)user.Map.Map.ClipGeometry).Envelope;
-            Assert.Equal(new[] { 40000.0, 30000.0, 40200.0, 30200.0 }, new[] { clip.XMin, clip.YMin, clip.XMax, clip.YMax });
+            Assert.Equal(new[] { 40000.0, 30000.0, 40250.0, 30250.0 }, new[] { clip.XMin, clip.YMin, clip.XMax, clip.YMax });
         }
     }
 }
