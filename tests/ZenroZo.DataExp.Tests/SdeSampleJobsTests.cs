@@ -105,8 +105,8 @@ namespace ZenroZo.DataExp.Tests
             Assert.Empty(messages);
             // The drawing (DXF text): the decoration block inserted 7 m above the sheet's top left corner, the sheet's
             // name and the map's title above it. The sample's sheets are 250 m wide, the width of 1:500 (scale factor 1):
-            // the scale text 1:500 (height 2), the sheet's name (2.4) and the legend column's texts (1.6); a text's
-            // height (group 40) is written two lines before its string (group 1).
+            // the scale text 1:500 (height 2), the sheet's name (2.4) and the unit name's characters down the left side
+            // (1.6); a text's height (group 40) is written two lines before its string (group 1).
             string[] dxf = File.ReadAllLines(Path.Combine(dir, "30.00-40.00.dwg"));
             int insert = Array.IndexOf(dxf, "INSERT");
             Assert.Equal(new[] { "2", "图饰", "10", "40000", "20", "30257" }, dxf.Skip(insert + 5).Take(6).ToArray());
