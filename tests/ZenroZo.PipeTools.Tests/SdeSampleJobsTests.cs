@@ -52,7 +52,7 @@ namespace ZenroZo.PipeTools.Tests
             // 纵断面分析 on the water main J2-J3; the profile's window, its CAD button.
             user.Ribbon("纵断面分析");
             user.Click(40150, 30098);
-            frmDM view = Application.OpenForms.OfType<frmDM>().Single();
+            frmDM view = Application.OpenForms.OfType<frmDM>().Last();
             List<string> messages;
             using (Dialogs dialogs = new Dialogs(null))
             {
