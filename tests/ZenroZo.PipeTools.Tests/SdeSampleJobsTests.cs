@@ -19,7 +19,7 @@ namespace ZenroZo.PipeTools.Tests
     public class SdeSampleJobsTests : StartedProgram
     {
         [Fact]
-        public void HorizontalClearance_OfTheWaterAndGasMainsSideBySide()
+        public void HorizontalClearance_OfTheWaterMainAndTheGasAndRainMainsSideBySide()
         {
             user.Ribbon("打开默认地图");
             user.ShowMap();
@@ -41,6 +41,20 @@ namespace ZenroZo.PipeTools.Tests
             // beside a water main over DN200 (Pipe_SPJJ).
             Assert.Equal("3.77 米", shown.SPJJ);
             Assert.Equal("1.0 米", shown.SPGJGF);
+            Assert.Equal("符合规范", shown.Result);
+
+            // The water main and the rain main Y1-Y2 (y 30092, 6 m south): less half of DN300 and of DN400, against the least
+            // clearance for drainage beside a water main over DN200.
+            shown = null;
+            using (new Dialogs(null, f => { shown = f as frmSPJJ; f.Close(); }))
+            {
+                user.Click(40050, 30098);
+                user.Click(40050, 30092 - Math.Max(0, reach - 2));
+            }
+            Assert.NotNull(shown);
+            Assert.Equal("雨水", shown.Pipe2Name);
+            Assert.Equal("5.65 米", shown.SPJJ);
+            Assert.Equal("1.5 米", shown.SPGJGF);
             Assert.Equal("符合规范", shown.Result);
         }
 

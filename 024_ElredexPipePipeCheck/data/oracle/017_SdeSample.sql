@@ -82,8 +82,12 @@ INSERT INTO Check_ValueSet VALUES ('POINTCODE', '要素代码', '1');
 INSERT INTO Check_ValueSet VALUES ('LINECODE', '要素代码', '1');
 INSERT INTO Check_ValueSet VALUES ('UpdateAreaName', 'GCFW', '1');
 -- Pipe_SPJJ (029): the least horizontal clearance (m) between the sample's kinds of pipe, as 029 getPipeJJInfo names
--- them (JS1 water > DN200, JS2 water <= DN200, RQ22 medium-pressure gas).
-CREATE TABLE IF NOT EXISTS Pipe_SPJJ (pipecode VARCHAR2(10), JS1 VARCHAR2(10), JS2 VARCHAR2(10), RQ22 VARCHAR2(10));
-INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22) VALUES ('JS1', '', '', '1.0');
-INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22) VALUES ('JS2', '', '', '0.5');
-INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22) VALUES ('RQ22', '1.0', '0.5', '');
+-- them (JS1 water > DN200, JS2 water <= DN200, RQ22 medium-pressure gas, PS drainage: the rain network). The rain row and
+-- column follow the table of least horizontal clearances between pipes of GB 50289 (城市工程管线综合规划规范), whose
+-- kinds these codes are, as the other rows do: drainage 1.5 beside water over DN200, 1.0 beside water up to DN200, 1.2
+-- beside medium-pressure gas, and none set beside drainage (empty, as water beside water).
+CREATE TABLE IF NOT EXISTS Pipe_SPJJ (pipecode VARCHAR2(10), JS1 VARCHAR2(10), JS2 VARCHAR2(10), RQ22 VARCHAR2(10), PS VARCHAR2(10));
+INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22, PS) VALUES ('JS1', '', '', '1.0', '1.5');
+INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22, PS) VALUES ('JS2', '', '', '0.5', '1.0');
+INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22, PS) VALUES ('RQ22', '1.0', '0.5', '', '1.2');
+INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22, PS) VALUES ('PS', '1.5', '1.0', '1.2', '');

@@ -1,11 +1,13 @@
 -- oracle/PipeCheck.db, follow-ups (helper hdata; runs last).
 
 -- Pipe_CZJJ (029 getPipeJJInfo.GetCZGJGF, 范围碰撞分析 and 垂直净距分析): the least vertical clearance (m) between crossing
--- pipes, one row per kind (pipecode) and one column per kind, as GetPipeFeatureCZKind names them (JS water, RQ gas:
--- the sample's kinds); an empty value reads as 可以为任意.
-CREATE TABLE IF NOT EXISTS Pipe_CZJJ (pipecode VARCHAR2(10), JS VARCHAR2(10), RQ VARCHAR2(10));
-INSERT INTO Pipe_CZJJ (pipecode, JS, RQ) VALUES ('JS', '0.15', '0.15');
-INSERT INTO Pipe_CZJJ (pipecode, JS, RQ) VALUES ('RQ', '0.15', '0.15');
+-- pipes, one row per kind (pipecode) and one column per kind, as GetPipeFeatureCZKind names them (JS water, RQ gas, PS
+-- drainage: the sample's kinds); an empty value reads as 可以为任意. The values follow the table of least vertical
+-- clearances of crossing pipes of GB 50289 (城市工程管线综合规划规范): 0.15, but 0.40 between drainage and water.
+CREATE TABLE IF NOT EXISTS Pipe_CZJJ (pipecode VARCHAR2(10), JS VARCHAR2(10), RQ VARCHAR2(10), PS VARCHAR2(10));
+INSERT INTO Pipe_CZJJ (pipecode, JS, RQ, PS) VALUES ('JS', '0.15', '0.15', '0.40');
+INSERT INTO Pipe_CZJJ (pipecode, JS, RQ, PS) VALUES ('RQ', '0.15', '0.15', '0.15');
+INSERT INTO Pipe_CZJJ (pipecode, JS, RQ, PS) VALUES ('PS', '0.40', '0.15', '0.15');
 
 -- DataSetList: besides DATASETFULLNAME (the SDE feature dataset), the code reads each dataset's ID (layerlist.DATASETID
 -- names it), its Chinese name DATASETCHNNAME and its sub-database DATABASEID (007 数据入库's tree, 012's rights, 029's
