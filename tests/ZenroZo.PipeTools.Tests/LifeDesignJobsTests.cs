@@ -123,7 +123,34 @@ namespace ZenroZo.PipeTools.Tests
             all.WhereClause = "管径='300' AND PIPETYPE='SSLINE_QDGX'";
             Assert.Equal(0, planned.FeatureCount(all));
         }
-    
+
+        [Fact]
+        public void DesignAid_ClearanceAnalysis_CutsTheRainPipesBandByThePlannedDiameter()
+        {
+            Ribbon<AssistDesignCommand>();
+            frmAssistDesign window = Open<frmAssistDesign>();
+            Control aid = Find(window, c => c is 辅助设计.AssistDesign);
+            Func<string, double> cut = diameter =>
+            {
+                // A planned water pipe of the diameter (管线类型 给水 as chosen at the start), 净距分析 over the rain inlet Y4-Y2
+                // alone: the strip y 30045-30085 that it crosses, less the band it must keep clear of the rain pipe.
+                Find(window, c => c.Name == "textEdit_DS").Text = diameter;
+                Press(window, "净距分析(&A)");
+                using (Dialogs dialogs = new Dialogs(null))
+                {
+                    user.Polygon(40060, 30045, 40110, 30045, 40110, 30085, 40060, 30085);
+                    Assert.Empty(dialogs.Messages);
+                }
+                IGeometry left = (IGeometry)aid.GetType().GetField("m_Geometry", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aid);
+                // The band's width: the area cut off the strip over Y4-Y2's length in it (the strip's height over the sine
+                // of Y4-Y2's slope, 52 m up over 20 m east).
+                IEnvelope strip = left.Envelope;
+                return Math.Round((strip.Width * strip.Height - ((IArea)left).Area) / (strip.Height * Math.Sqrt(20 * 20 + 52 * 52) / 52), 2);
+            };
+            // 1.5 m each side beside water over DN200, 1.0 m up to DN200 (Pipe_SPJJ's rain column).
+            Assert.Equal(3.0, cut("250"));
+            Assert.Equal(2.0, cut("150"));
+        }
 
         [Fact]
         public void SectionView_SpacesTheMainsAndIdentifiesThePipeClickedOn()

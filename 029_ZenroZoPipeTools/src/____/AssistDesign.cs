@@ -402,6 +402,8 @@ namespace ZenroZo.PipeTools.辅助设计
                 pJJinfo.D_Type = pci.tagStr;
                 pJJinfo.Pressure = this.textEdit_Press.Text.Trim();
                 pJJinfo.D_S = this.textEdit_DS.Text.Trim();
+                double.TryParse(pJJinfo.D_S, out pJJinfo.PipeWight);
+                if (pJJinfo.PipeWight > 10) pJJinfo.PipeWight = pJJinfo.PipeWight / 1000;
                 PipeJJInfo pResultJJInfo;
                 foreach (IFeature pF in m_ListFeature)
                 {
