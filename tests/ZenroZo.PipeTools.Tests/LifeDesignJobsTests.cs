@@ -128,7 +128,8 @@ namespace ZenroZo.PipeTools.Tests
         public void DesignAid_ClearanceAnalysis_CutsTheRainPipesBandByThePlannedDiameter()
         {
             Ribbon<AssistDesignCommand>();
-            frmAssistDesign window = Open<frmAssistDesign>();
+            // The window opened last (the drawing test's may be open still).
+            frmAssistDesign window = Application.OpenForms.OfType<frmAssistDesign>().Last();
             Control aid = Find(window, c => c is 辅助设计.AssistDesign);
             Func<string, double> cut = diameter =>
             {
