@@ -158,7 +158,7 @@ namespace PelvaLix
                     LogResult(m_NowStr);
                 }
                 ChangeProgressValue(6, 6);
-                // The version row is written only after a successful config load, with the history
+                // The version row is written only when a file's edits were committed, with the history
                 // flag 否. Every value passes through SqlValue so that embedded quotes are doubled.
                 if (m_Bool) {
                     //version_time赋值
@@ -545,6 +545,7 @@ namespace PelvaLix
                 if (m_IsRightData) {
                     pWSE.StopEditOperation();
                     pWSE.StopEditing(true);
+                    m_Bool = true;
                 }
             }
             return true;
