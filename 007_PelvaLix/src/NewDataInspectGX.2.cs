@@ -21,8 +21,8 @@ namespace PelvaLix
 
         /// <summary>
         /// Groups the file's classes for import: each line class (in the layer filter, when one is
-        /// set) with its SDE and "H_" history classes, and its point class (LINE -> POINT) when the
-        /// filter names it; the points left over form groups of their own. The update range goes to
+        /// set) with its SDE and "H_" history classes, and its point class (LINE -> POINT) likewise; the
+        /// points left over form groups of their own. The update range goes to
         /// m_UpdateAreaClass; an update import without one gives null.
         /// </summary>
         private List<GXGroupCass> GetGxGroupList(string strMdb)
@@ -54,7 +54,7 @@ namespace PelvaLix
                         pGxGroupClass.UpdateLineFeatureClass = Global.SdeFeatureWorkspace.OpenFeatureClass(SdeLineName);
                         pGxGroupClass.HisLineFeatureClass = Global.SdeFeatureWorkspace.OpenFeatureClass("H_" + SdeLineName);
                         string SdePointName = SdeLineName.Replace("LINE", "POINT");
-                        if (m_Impsdelayer.Contains(SdePointName))
+                        if (m_Impsdelayer == "" || m_Impsdelayer.Contains(SdePointName))
                         {
                             for (int j = 0; j < alPointClass.Count; j++)
                             {
