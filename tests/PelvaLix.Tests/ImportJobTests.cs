@@ -52,25 +52,28 @@ namespace PelvaLix.Tests
             return ((ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass(sdeClass)).RowCount(null);
         }
 
-        [Fact]
-        public void DataImport_OfTheSurveysGasAddsItsPointsAndLineToTheSde()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DataImport_OfTheSurveysGasAddsItsPointsAndLineToTheSde(bool someLayers)
         {
             user.Ribbon("打开默认地图");
             int points = Rows("SDE.TRPOINT_QDGX"), lines = Rows("SDE.TRLINE_QDGX");
             string edition = null, project = null;
-            bool answered = false;
+            Form settings = null;
             using (Dialogs dialogs = new Dialogs(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample", "SurveyGX.mdb"), f =>
             {
-                if (answered) return;
-                answered = true;
+                if (settings != null) return;
+                settings = f;
                 // The sample's edition and its first sub-project stand picked for the target 地下管线; the user ticks 普查库建立
-                // (a first import) and the layers to import (the dataset 燃气), opens the survey and starts.
+                // (a first import), either all layers (部分SDE图层更新 left unticked, the default) or some (the dataset 燃气),
+                // opens the survey and starts.
                 edition = ((Control)f.GetType().GetField("comTargetPR", Any).GetValue(f)).Text;
                 project = ((Control)f.GetType().GetField("comTargetChilever", Any).GetValue(f)).Text;
                 ((RadioButton)f.GetType().GetField("radioButton_First", Any).GetValue(f)).Checked = true;
-                ((CheckBox)f.GetType().GetField("checkBox6", Any).GetValue(f)).Checked = true;
+                ((CheckBox)f.GetType().GetField("checkBox6", Any).GetValue(f)).Checked = someLayers;
                 TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
-                tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "燃气").Checked = true;
+                tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "燃气").Checked = someLayers;
                 f.BeginInvoke((Action)delegate
                 {
                     ((Button)f.GetType().GetField("button_Path", Any).GetValue(f)).PerformClick();
@@ -86,6 +89,9 @@ namespace PelvaLix.Tests
             Assert.Equal("GC2020-001 解放路给水管线工程", project);
             Assert.Equal(points + 2, Rows("SDE.TRPOINT_QDGX"));
             Assert.Equal(lines + 1, Rows("SDE.TRLINE_QDGX"));
+            // The import's version time is the sub-project's latest (read as 006's roll-back does).
+            Assert.Equal(settings.GetType().GetProperty("verTime").GetValue(settings), ZenroZo.Utility.DbUtil.GetInstance.ExecuteScalar(
+                "SELECT max(time) from version_time where p_id='" + settings.GetType().GetProperty("P_id").GetValue(settings) + "'"));
         }
     }
 }
