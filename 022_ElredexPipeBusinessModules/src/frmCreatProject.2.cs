@@ -1,7 +1,8 @@
 // The half of frmCreatProject that the first commit lacks: the constructor (the program's map control and
-// its mouse events), the create button and the closing handler.
+// its mouse and active-view events), the create button and the closing handler.
 using System;
 using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geodatabase;
 using Elredex.GIS.Desktop.Utility;
@@ -20,6 +21,8 @@ namespace Elredex.Pipe.BusinessModules
             m_MapEvents.OnMouseDown += new IMapControlEvents2_OnMouseDownEventHandler(m_MapEvents_OnMouseDown);
             m_MapEvents.OnMouseMove += new IMapControlEvents2_OnMouseMoveEventHandler(m_MapEvents_OnMouseMove);
             m_MapEvents.OnDoubleClick += new IMapControlEvents2_OnDoubleClickEventHandler(m_MapEvents_OnDoubleClick);
+            m_AVEvent = m_AxMapControl.ActiveView as IActiveViewEvents_Event;
+            m_AVEvent.AfterDraw += new IActiveViewEvents_AfterDrawEventHandler(pAVEvent_AfterDraw);
         }
 
         /// <summary>
@@ -39,6 +42,7 @@ namespace Elredex.Pipe.BusinessModules
             m_MapEvents.OnMouseDown -= new IMapControlEvents2_OnMouseDownEventHandler(m_MapEvents_OnMouseDown);
             m_MapEvents.OnMouseMove -= new IMapControlEvents2_OnMouseMoveEventHandler(m_MapEvents_OnMouseMove);
             m_MapEvents.OnDoubleClick -= new IMapControlEvents2_OnDoubleClickEventHandler(m_MapEvents_OnDoubleClick);
+            m_AVEvent.AfterDraw -= new IActiveViewEvents_AfterDrawEventHandler(pAVEvent_AfterDraw);
             m_Geometry = null;
             m_AxMapControl.Refresh(ESRI.ArcGIS.Carto.esriViewDrawPhase.esriViewForeground);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -40,6 +41,8 @@ namespace Elredex.Pipe.BusinessModules.Tests
             typeof(frmCreatProject).GetMethod("simpleButton_SelectPoint_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { frm, EventArgs.Empty });
             user.Polygon(40250, 30250, 40350, 30250, 40350, 30350, 40250, 30350);
             Assert.Equal(4, ((ListView)frm.Controls.Find("lstviewPassPoint", true)[0]).Items.Count);
+            // The outline shows on the map while it is made: its red hatching (Global.DrawSymbol) fills the area drawn.
+            Assert.InRange(RedPixels(user, 40250, 30250, 40350, 30350), 100, int.MaxValue);
             ((Button)frm.Controls.Find("simpleButton_Creat", true)[0]).PerformClick();
 
             IFeature created = projects.GetFeature(MaxId(projects));
@@ -55,6 +58,28 @@ namespace Elredex.Pipe.BusinessModules.Tests
                 // The sample is shared by the other tests: the area drawn here goes again.
                 created.Delete();
             }
+        }
+
+        private static int RedPixels(UserInput user, double x1, double y1, double x2, double y2)
+        {
+            IPoint p = new PointClass();
+            int left, bottom, right, top, red = 0;
+            p.PutCoords(x1, y1);
+            user.Map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(p, out left, out bottom);
+            p.PutCoords(x2, y2);
+            user.Map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(p, out right, out top);
+            using (Bitmap shown = new Bitmap(user.Map.Width, user.Map.Height))
+            {
+                user.Map.DrawToBitmap(shown, user.Map.ClientRectangle);
+                for (int x = Math.Max(left, 0); x < Math.Min(right, shown.Width); x++)
+                    for (int y = Math.Max(top, 0); y < Math.Min(bottom, shown.Height); y++)
+                    {
+                        Color c = shown.GetPixel(x, y);
+                        if (c.R > 200 && c.G < 64 && c.B < 64)
+                            red++;
+                    }
+            }
+            return red;
         }
 
         private static int MaxId(IFeatureClass fc)
