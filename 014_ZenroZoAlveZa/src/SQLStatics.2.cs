@@ -1426,7 +1426,7 @@ namespace ZenroZo.AlveZa
                     if (Chi2EngConversion.GetInstance.isPipeLine(layerName.Replace(ComStructEnumLib.ComClass.SdeSeverPre, "")) && pFLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline && !layerName.Contains("规划"))
                     {
                         DataRow dr = dt.NewRow();
-                        dr[0] = Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(layerName, "PIPEKIND");
+                        dr[0] = Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(layerName.Replace(ComStructEnumLib.ComClass.SdeSeverPre, ""), "PIPEKIND");
                         selectionpoint = pFLayer as IFeatureSelection;
                         pSelectionSet = selectionpoint.SelectionSet;
                         ESRI.ArcGIS.Geodatabase.ICursor Cursor;

@@ -174,15 +174,18 @@ namespace ZenroZo.AlveZa.Tests
         {
             user.Ribbon("打开默认地图");
             user.ShowMap();
-            // 纵断面分析 selects the pipe clicked on: the lone gas line Q9-Q10 (49.5 m). The statistics name the kind by the
-            // layer's class name with its owner (SDE.TRLINE_QDGX), which names none.
+            // 纵断面分析 selects the pipes clicked on, Ctrl held: the water pipes J3-J4 (103 m) and J3-J6 (102 m), which meet at J3.
             user.Ribbon("ZDMToolNew");
-            user.Click(40350, 30350);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(user.Map, new object[] { new KeyEventArgs(Keys.ControlKey | Keys.Control) });
+            user.Click(40250, 30098);
+            user.Click(40197, 30150);
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(user.Map, new object[] { new KeyEventArgs(Keys.ControlKey) });
             user.Ribbon("选择集统计");
 
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("选择集统计", result.Key);
-            Assert.Equal(new[] { " 1 49.500 0", "合计 1 49.5 0" }, Rows(result.Value));
+            // the kind named by the layer's class without its owner (SDE.SSLINE_QDGX)
+            Assert.Equal(new[] { "给水 2 205.000 0", "合计 2 205 0" }, Rows(result.Value));
         }
 
         [Fact]
