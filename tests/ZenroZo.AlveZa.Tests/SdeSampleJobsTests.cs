@@ -218,6 +218,16 @@ namespace ZenroZo.AlveZa.Tests
             shown.Dispose();
             Assert.Equal(new[] { "市排水公司 雨水 235.71 4", "市燃气公司 燃气 719.50 10", "市自来水公司 给水 672.00 8" },
                 view.Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray());
+
+            // A unit picked from the list (the 权属单位 units the code list names, as 编辑单位 writes them): its pipes only.
+            DevExpress.XtraEditors.ComboBoxEdit unit = Field<DevExpress.XtraEditors.ComboBoxEdit>(query, "comboBoxEdit_DWName");
+            Assert.Equal(new[] { "所有", "市自来水公司", "市燃气公司", "市排水公司" }, unit.Properties.Items.Cast<object>().Select(i => i.ToString()).ToArray());
+            unit.SelectedIndex = 2;
+            Call(query, "simpleButton_Inquiry_Click");
+            shown = Application.OpenForms.OfType<frmFieldStatic>().Single();
+            view = (DataView)Field<DataGridView>(shown, "grid").DataSource;
+            shown.Dispose();
+            Assert.Equal(new[] { "市燃气公司 燃气 719.50 10" }, view.Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray());
         }
 
         [Fact]

@@ -50,9 +50,12 @@ INSERT INTO IndexManageMent VALUES ('路名索引定位', 'ROAD', '道路', 'ROA
 INSERT INTO IndexManageMent VALUES ('更新范围索引定位', 'GCFW', '工程范围', '工程编号', '1');
 INSERT INTO IndexManageMent VALUES ('单位索引定位', 'DW', '单位', 'DWMC', '1');
 
--- Code lists: a coded attribute's stored value (CODE) and its short name (KIND), per sub-database.
-INSERT INTO AttCodeConversion VALUES ('权属单位', '1', '自来水', '市自来水公司');
-INSERT INTO AttCodeConversion VALUES ('权属单位', '1', '燃气', '市燃气公司');
+-- Code lists: a coded attribute's stored value (CODE) and its short name (KIND), per sub-database. The units (权属单位)
+-- as 014's 编辑单位 (frmUnitMody) writes them: the name the pipes store as KIND, CODE empty (组合信息统计 lists KIND and
+-- selects the pipes whose 权属单位 is it).
+INSERT INTO AttCodeConversion VALUES ('权属单位', '1', '市自来水公司', '');
+INSERT INTO AttCodeConversion VALUES ('权属单位', '1', '市燃气公司', '');
+INSERT INTO AttCodeConversion VALUES ('权属单位', '1', '市排水公司', '');
 INSERT INTO AttCodeConversion VALUES ('探测单位', '1', '测绘院', '城市测绘院');
 
 -- CAD symbols (010 Exp2Dwg): per layer (LAYERENGNAME) and feature code (要素代码) the DWG layer and colours; the 背景
