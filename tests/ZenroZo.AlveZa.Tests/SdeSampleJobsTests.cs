@@ -102,6 +102,29 @@ namespace ZenroZo.AlveZa.Tests
             Assert.Equal(new[] { "给水 3 277.000 2", "燃气 2 193.000 2", "雨水 3 235.714 3", "合计 8 705.71 7" }, Rows(result.Value));
         }
 
+        [Fact]
+        public void PolygonElementStatistics_CountsTheChosenPointLayersByFeatureCode()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("多边形要素统计");
+            // Round 解放路's west part: the water points J1, J2 (a valve), the gas points Q1, Q2, the rain points Y1, Y2
+            // (inspection wells) and Y4 (a gully).
+            user.Polygon(40000, 30000, 40150, 30000, 40150, 30150, 40000, 30150);
+
+            // the point layers offered (layerlist ISYSBM), all ticked
+            frmSelectLayer chooser = form.OwnedForms.OfType<frmSelectLayer>().Single();
+            CheckedListBox offered = Field<CheckedListBox>(chooser, "checkedListBoxControl1");
+            Assert.Equal(new[] { "燃气管点", "给水管点", "雨水管点" }, offered.CheckedItems.Cast<object>().Select(i => i.ToString()).OrderBy(t => t).ToArray());
+            Call(chooser, "simpleButton1_Click");
+
+            // each layer's points by what their 要素代码 names (COMPARISON)
+            frmYSStatic shown = form.OwnedForms.OfType<frmYSStatic>().Single();
+            DataTable table = (DataTable)Field<DevExpress.XtraGrid.GridControl>(shown, "gridControl1").DataSource;
+            Assert.Equal(new[] { "燃气管点 燃气管点 2", "给水管点 给水管点 1", "给水管点 阀门 1", "雨水管点 检查井 2", "雨水管点 雨水篦 1" },
+                table.Rows.Cast<DataRow>().Select(r => r["图层"] + " " + r["附属设施"] + " " + r["数量(个)"]).OrderBy(t => t).ToArray());
+        }
+
         // The road picker's and result panel's members (Form_UnitQuery is a road picker).
         private static Type Declaring(object form)
         {

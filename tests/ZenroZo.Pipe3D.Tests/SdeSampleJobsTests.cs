@@ -53,14 +53,19 @@ namespace ZenroZo.Pipe3D.Tests
             frmPipeScene2 shown = Application.OpenForms.OfType<frmPipeScene2>().Single();
             AxDCIScene scene = (AxDCIScene)typeof(frmPipeScene2).GetField("axDCIScene1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(shown);
 
-            // a right click halfway along the water branch J6-J7 (x 40197, y 30200 to 30300), where the scene draws it
-            System.Drawing.PointF at = (System.Drawing.PointF)typeof(AxDCIScene).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(scene, new object[] { 40197.0, 30250.0 });
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(scene, new object[] { new MouseEventArgs(MouseButtons.Right, 1, (int)at.X, (int)at.Y, 0) });
+            // a right click halfway along the water branch J6-J7 (x 40197, y 30200 to 30300), then along the rain inlet Y4-Y2
+            // (40080 30040 to 40100 30092), where the scene draws them
+            Func<double, double, string[]> pick = (x, y) =>
+            {
+                System.Drawing.PointF at = (System.Drawing.PointF)typeof(AxDCIScene).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(scene, new object[] { x, y });
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(scene, new object[] { new MouseEventArgs(MouseButtons.Right, 1, (int)at.X, (int)at.Y, 0) });
+                System.Collections.ArrayList rows = (System.Collections.ArrayList)((DevExpress.XtraGrid.GridControl)typeof(frmPipeScene2).GetField("gridControl2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(shown)).DataSource;
+                return rows.Cast<Row>().Where(r => new[] { "图层名称", "起点点号", "终点点号", "管径" }.Contains(r.FieldName)).Select(r => r.FieldName + " " + r.FieldValue).ToArray();
+            };
 
-            // the map layer found by its class's alias name (给水管线), the line's fields read there
-            System.Collections.ArrayList rows = (System.Collections.ArrayList)((DevExpress.XtraGrid.GridControl)typeof(frmPipeScene2).GetField("gridControl2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(shown)).DataSource;
-            Assert.Equal(new[] { "图层名称 给水管线", "起点点号 J6", "终点点号 J7", "管径 200" }, rows.Cast<Row>()
-                .Where(r => new[] { "图层名称", "起点点号", "终点点号", "管径" }.Contains(r.FieldName)).Select(r => r.FieldName + " " + r.FieldValue));
+            // the map layer found by its class's alias name (给水管线, 雨水管线), the line's fields read there
+            Assert.Equal(new[] { "图层名称 给水管线", "起点点号 J6", "终点点号 J7", "管径 200" }, pick(40197.0, 30250.0));
+            Assert.Equal(new[] { "图层名称 雨水管线", "起点点号 Y4", "终点点号 Y2", "管径 400" }, pick(40090.0, 30066.0));
         }
     }
 }

@@ -29,3 +29,12 @@ UPDATE version_edition_project SET E_ID = '1' WHERE E_ID = 'E1';
 UPDATE version_edition_project SET P_ID = substr(P_ID, 2) WHERE P_ID IN ('P1', 'P2');
 UPDATE version_project SET P_ID = substr(P_ID, 2) WHERE P_ID IN ('P1', 'P2');
 UPDATE version_time SET P_ID = substr(P_ID, 2) WHERE P_ID IN ('P1', 'P2');
+
+-- The rain points among the layers 014's 要素统计 offer (ISYSBM, oracle/093_AreaStatistics.sql), and the names of the
+-- rain pipes' 要素代码 (sde/094_Drainage.sql) with their CAD symbols in the drainage colour (管线定义表 排水), as
+-- 017_SdeSample.sql and 029_PipeTools.sql give the water's and gas's.
+UPDATE layerlist SET ISYSBM = 'TRUE' WHERE LAYERFULLNAME = 'YSPOINT_QDGX';
+INSERT INTO COMPARISON VALUES ('YSLINE', '5301', '1', 'L', '', 'PS', '', '128,64,0', '', 0, '', NULL);
+INSERT INTO COMPARISON VALUES ('YSPOINT', '5302', '1', 'P', '', 'PS', '128,64,0', '128,64,0', '', 0, '', '雨水管点');
+INSERT INTO COMPARISON VALUES ('YSPOINT', '5303', '1', 'P', '', 'PS', '128,64,0', '128,64,0', '', 0, '', '检查井');
+INSERT INTO COMPARISON VALUES ('YSPOINT', '5304', '1', 'P', '', 'PS', '128,64,0', '128,64,0', '', 0, '', '雨水篦');

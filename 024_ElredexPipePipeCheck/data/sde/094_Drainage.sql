@@ -16,3 +16,7 @@ INSERT INTO "SDE.YSLINE_QDGX" VALUES (3, X'010200000002000000000000000092E340000
 INSERT INTO GDB_FeatureDatasets VALUES ('SDE.PS', 'SDE.YSPOINT_QDGX'), ('SDE.PS', 'SDE.YSLINE_QDGX');
 ALTER TABLE "SDE.YSPOINT_QDGX" ADD COLUMN 唯一标识 INTEGER;
 ALTER TABLE "SDE.YSLINE_QDGX" ADD COLUMN 唯一标识 INTEGER;
+-- 要素代码 as the water and gas pipes carry it (oracle/094_Analysis.sql's COMPARISON names the codes, which 014's 要素统计
+-- count): the lines 5301, the points 5302, the inspection wells (附属物 检查井) 5303, the gully (雨水篦) 5304.
+UPDATE "SDE.YSLINE_QDGX" SET 要素代码 = '5301';
+UPDATE "SDE.YSPOINT_QDGX" SET 要素代码 = CASE 附属物 WHEN '检查井' THEN '5303' WHEN '雨水篦' THEN '5304' ELSE '5302' END;

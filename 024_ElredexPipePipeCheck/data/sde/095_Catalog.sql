@@ -12,6 +12,8 @@ INSERT INTO GDB_ObjectClasses VALUES ('SDE.SSPOINT_QDGX', '给水管点');
 INSERT INTO GDB_ObjectClasses VALUES ('SDE.SSLINE_QDGX', '给水管线');
 INSERT INTO GDB_ObjectClasses VALUES ('SDE.TRPOINT_QDGX', '燃气管点');
 INSERT INTO GDB_ObjectClasses VALUES ('SDE.TRLINE_QDGX', '燃气管线');
+INSERT INTO GDB_ObjectClasses VALUES ('SDE.YSPOINT_QDGX', '雨水管点');
+INSERT INTO GDB_ObjectClasses VALUES ('SDE.YSLINE_QDGX', '雨水管线');
 -- ArcSDE's system tables that 014 SQLView (模糊查询, SQL查询) reads through the Oracle connection, where this file is the
 -- schema SDE (SDE.column_registry, SDE.GEOMETRY_COLUMNS): each owner's class column with its SDE type (2 integer,
 -- 4 double, 5 string, 8 shape), and each class's geometry table (the class's own table, whose shape it holds). Views
