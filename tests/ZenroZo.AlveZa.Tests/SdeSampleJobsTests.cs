@@ -102,6 +102,29 @@ namespace ZenroZo.AlveZa.Tests
             Assert.Equal(new[] { "给水 3 277.000 2", "燃气 2 193.000 2", "雨水 3 235.714 3", "合计 8 705.71 7" }, Rows(result.Value));
         }
 
+        [Fact]
+        public void PolygonElementStatistics_CountsTheChosenPointLayersByFeatureCode()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("多边形要素统计");
+            // Round 解放路's west part: the water points J1, J2 (a valve), the gas points Q1, Q2, the rain points Y1, Y2
+            // (inspection wells) and Y4 (a gully).
+            user.Polygon(40000, 30000, 40150, 30000, 40150, 30150, 40000, 30150);
+
+            // the point layers offered (layerlist ISYSBM), all ticked
+            frmSelectLayer chooser = form.OwnedForms.OfType<frmSelectLayer>().Single();
+            CheckedListBox offered = Field<CheckedListBox>(chooser, "checkedListBoxControl1");
+            Assert.Equal(new[] { "燃气管点", "给水管点", "雨水管点" }, offered.CheckedItems.Cast<object>().Select(i => i.ToString()).OrderBy(t => t).ToArray());
+            Call(chooser, "simpleButton1_Click");
+
+            // each layer's points by what their 要素代码 names (COMPARISON)
+            frmYSStatic shown = form.OwnedForms.OfType<frmYSStatic>().Single();
+            DataTable table = (DataTable)Field<DevExpress.XtraGrid.GridControl>(shown, "gridControl1").DataSource;
+            Assert.Equal(new[] { "燃气管点 燃气管点 2", "给水管点 给水管点 1", "给水管点 阀门 1", "雨水管点 检查井 2", "雨水管点 雨水篦 1" },
+                table.Rows.Cast<DataRow>().Select(r => r["图层"] + " " + r["附属设施"] + " " + r["数量(个)"]).OrderBy(t => t).ToArray());
+        }
+
         // The road picker's and result panel's members (Form_UnitQuery is a road picker).
         private static Type Declaring(object form)
         {
@@ -174,15 +197,18 @@ namespace ZenroZo.AlveZa.Tests
         {
             user.Ribbon("打开默认地图");
             user.ShowMap();
-            // 纵断面分析 selects the pipe clicked on: the lone gas line Q9-Q10 (49.5 m). The statistics name the kind by the
-            // layer's class name with its owner (SDE.TRLINE_QDGX), which names none.
+            // 纵断面分析 selects the pipes clicked on, Ctrl held: the water pipes J3-J4 (103 m) and J3-J6 (102 m), which meet at J3.
             user.Ribbon("ZDMToolNew");
-            user.Click(40350, 30350);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(user.Map, new object[] { new KeyEventArgs(Keys.ControlKey | Keys.Control) });
+            user.Click(40250, 30098);
+            user.Click(40197, 30150);
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(user.Map, new object[] { new KeyEventArgs(Keys.ControlKey) });
             user.Ribbon("选择集统计");
 
             KeyValuePair<string, Control> result = Assert.Single(results);
             Assert.Equal("选择集统计", result.Key);
-            Assert.Equal(new[] { " 1 49.500 0", "合计 1 49.5 0" }, Rows(result.Value));
+            // the kind named by the layer's class without its owner (SDE.SSLINE_QDGX)
+            Assert.Equal(new[] { "给水 2 205.000 0", "合计 2 205 0" }, Rows(result.Value));
         }
 
         [Fact]
@@ -215,6 +241,16 @@ namespace ZenroZo.AlveZa.Tests
             shown.Dispose();
             Assert.Equal(new[] { "市排水公司 雨水 235.71 4", "市燃气公司 燃气 719.50 10", "市自来水公司 给水 672.00 8" },
                 view.Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray());
+
+            // A unit picked from the list (the 权属单位 units the code list names, as 编辑单位 writes them): its pipes only.
+            DevExpress.XtraEditors.ComboBoxEdit unit = Field<DevExpress.XtraEditors.ComboBoxEdit>(query, "comboBoxEdit_DWName");
+            Assert.Equal(new[] { "所有", "市自来水公司", "市燃气公司", "市排水公司" }, unit.Properties.Items.Cast<object>().Select(i => i.ToString()).ToArray());
+            unit.SelectedIndex = 2;
+            Call(query, "simpleButton_Inquiry_Click");
+            shown = Application.OpenForms.OfType<frmFieldStatic>().Single();
+            view = (DataView)Field<DataGridView>(shown, "grid").DataSource;
+            shown.Dispose();
+            Assert.Equal(new[] { "市燃气公司 燃气 719.50 10" }, view.Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray());
         }
 
         [Fact]
