@@ -123,6 +123,19 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         }
 
         [Fact]
+        public void EdgeMatchCheck_ListsThePointEnteredTwice()
+        {
+            user.ShowMap();
+            user.Ribbon("JBJCCommand");
+            user.Polygon(40000, 30000, 40400, 30000, 40400, 30400, 40000, 30400);
+
+            // JCSZ.xml's 接边检查 list holds the point layers beside the line layers; J4 lies on itself
+            JBJCFrm frm = form.OwnedForms.OfType<JBJCFrm>().Single();
+            List<PipePointClass> found = (List<PipePointClass>)Field<GridControl>(frm, "gridControl1").DataSource;
+            Assert.Equal(new[] { "J4 不接边", "J4 不接边" }, found.Select(p => p.GDBH + " " + p.ErrorType));
+        }
+
+        [Fact]
         public void LabelSettings_ChooseTheFieldsThatLabelPipePointsWrites()
         {
             LabelSetFrm frm = Opened<LabelSetFrm>("标注设置");
