@@ -81,9 +81,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             }
                             ExportZYHandler pEx = new ExportZYHandler();
 
-                            // The type name comes from the property name and is passed with the
-                            // project name GCM.
-                            pEx.ExportData(arrFeatures, null, mPPInfo.Name.ToString().Trim(), Global.SCSZ.ZYSJLIST[0].ZYSJXX[j].GCM);
+                            // The type name comes from the property name; the mode is 选择集
+                            // whatever the option's name, so that the export takes the map's selection.
+                            pEx.ExportData(arrFeatures, null, mPPInfo.Name.ToString().Trim(), "选择集");
                                
                             break;
                            

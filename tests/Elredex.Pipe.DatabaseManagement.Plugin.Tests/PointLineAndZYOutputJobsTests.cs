@@ -153,6 +153,17 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             Assert.Equal(new[] { "J2", "J3" }, Rows("select 管点编号 from JSPOINT order by 1"));
         }
 
+        [Fact]
+        public void ZYOutputOfTheSelection_WritesTheSelectedPipeOnly()
+        {
+            // 纵断面分析 picks (selects) the water pipe J4-J5; the chosen 专业 preset is 工程.
+            Assert.Empty(Run("纵断面分析", () => { user.Click(40345, 30098); user.Ribbon("选择集输出专业数据"); }));
+
+            Assert.Equal(new[] { "J4|J5" }, Rows("select 起点编号, 终点编号 from JS_LINE"));
+            Assert.Empty(Rows("select 管点编号 from JS_POINT where 管点编号 not in ('J4', 'J5')"));
+            Assert.Equal(new[] { "0", "0" }, new[] { "RQ_LINE", "RQ_POINT" }.Select(t => Rows("select count(*) from " + t)[0]));
+        }
+
         /// <summary>
         /// 数据库管理输出设置: the layer tree groups the sample's layers under their pipe groups; choosing the 专业 preset
         /// 选择集 and saving makes 专业数据输出 write the selection, and leaves the GIS presets as they were.
