@@ -253,8 +253,10 @@ namespace DCIWindows
                 while (pFeature != null)
                 {
                     // Pumps the message loop during a possibly long scan so the dialog stays
-                    // responsive. Re-entrant typing can start another query from inside this loop.
+                    // responsive. A key typed meanwhile runs the query of the new text from inside
+                    // this loop and fills the list: this one, for the old text, then stops.
                     Application.DoEvents();
+                    if (queryText != this.textEdit_Query.Text) return;
                     string sName = ((IFeature)pFeature).get_Value(iIndex).ToString().Trim();
                     // && binds tighter than ||, so blank names are always skipped, and the
                     // initials test only applies in initials mode. Example: typing "zb" gives

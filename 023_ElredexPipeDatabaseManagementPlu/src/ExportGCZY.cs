@@ -78,7 +78,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                                 return;
                             }
                             ExportZYHandler pExportZY = new ExportZYHandler();
-                            pExportZY.ExportData(LayerList, frm.ResultGeometry, prop.Name.ToString().Trim(), ZenroZo.FrameWork.Global.SCSZ.ZYSJLIST[0].ZYSJXX[r].GCM);
+                            // The mode is 工程 whatever the option's name, so that the export takes
+                            // the project's area (in mode 选择集 it takes the map's selection).
+                            pExportZY.ExportData(LayerList, frm.ResultGeometry, prop.Name.ToString().Trim(), "工程");
                             // Only the first line type flagged "true" is exported.
                             break;
 
@@ -88,13 +90,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     // visited.
                     break;
                 }
-                else{
-                    // Runs once for every unselected discipline before the first selected one, so
-                    // it may run several times or, if none is selected, once per entry.
-                    Common.GCInfoMaintenance(frm.pPointBuffer);
-                }
 
             }
+            // Runs even when no item was selected and nothing was exported.
+            Common.GCInfoMaintenance(frm.pPointBuffer);
         }
 
     }

@@ -76,10 +76,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             Call(picker, "simpleButton_Clip_Click");
         }
 
-        private string[] Rows(string sql)
+        private string[] Rows(string sql, string db = null)
         {
             DbConnectionStringBuilder b = new DbConnectionStringBuilder();
-            b["Data Source"] = file;
+            b["Data Source"] = db ?? file;
             List<string> rows = new List<string>();
             using (SqliteConnection c = new SqliteConnection(b.ConnectionString))
             {
@@ -166,13 +166,15 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
 
         /// <summary>
         /// 数据库管理输出设置: the layer tree groups the sample's layers under their pipe groups; choosing the 专业 preset
-        /// 选择集 and saving makes 专业数据输出 write the selection, and leaves the GIS presets as they were.
+        /// 选择集 and saving makes 专业数据输出 write the selection (按工程输出专业数据 still the project), and leaves the GIS
+        /// presets as they were.
         /// </summary>
         [Fact]
         public void OutputSettings_ChoosingTheZYSelectionPresetMakesZYOutputWriteTheSelection()
         {
             string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
             byte[] shipped = File.ReadAllBytes(settings);
+            string byProject = Path.Combine(Path.GetTempPath(), "dbm" + Guid.NewGuid().ToString("N") + ".mdb");
             try
             {
                 user.Ribbon("数据库管理输出设置");
@@ -201,8 +203,18 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 // 纵断面分析 picks (selects) the water pipe J2-J3; 专业数据输出 runs 选择集输出专业数据.
                 Assert.Empty(Run("纵断面分析", () => { user.Click(40150, 30098); user.Ribbon("专业数据输出"); }));
                 Assert.Equal(new[] { "J2|J3|300" }, Rows("select 起点编号, 终点编号, 管径 from JS_LINE"));
+
+                // 按工程输出专业数据 still writes the picked project's pipes, then shows its survey information once.
+                List<string> shown = new List<string>();
+                using (new Dialogs(byProject, f => { shown.Add(f.Text); f.Close(); }))
+                {
+                    user.Ribbon("按工程输出专业数据");
+                    Project("GC2020-002");
+                }
+                Assert.Equal(new[] { "调查信息维护" }, shown);
+                Assert.Equal(new[] { "5", "6" }, new[] { "RQ_LINE", "RQ_POINT" }.Select(t => Rows("select count(*) from " + t, byProject)[0]));
             }
-            finally { File.WriteAllBytes(settings, shipped); }
+            finally { File.WriteAllBytes(settings, shipped); File.Delete(byProject); }
         }
 
         private static string Gis(SCSZClass settings)
