@@ -151,6 +151,11 @@ namespace ZenroZo.PipeTools.Tests
             // 1.5 m each side beside water over DN200, 1.0 m up to DN200 (Pipe_SPJJ's rain column).
             Assert.Equal(3.0, cut("250"));
             Assert.Equal(2.0, cut("150"));
+            // A planned gas pipe of 压力 低压 takes the low-pressure kind (RQ1): 1.0 m each side beside drainage.
+            ComboBox type = (ComboBox)Find(window, c => c.Name == "comboBoxEdit_PipeType");
+            type.SelectedIndex = type.FindStringExact("燃气");
+            Find(window, c => c.Name == "textEdit_Press").Text = "低压";
+            Assert.Equal(2.0, cut("160"));
         }
 
         [Fact]

@@ -84,13 +84,28 @@ INSERT INTO version_time VALUES ('20210701000000', 'P2', 'admin', 'localhost', '
 INSERT INTO Check_ValueSet VALUES ('POINTCODE', '要素代码', '1');
 INSERT INTO Check_ValueSet VALUES ('LINECODE', '要素代码', '1');
 INSERT INTO Check_ValueSet VALUES ('UpdateAreaName', 'GCFW', '1');
--- Pipe_SPJJ (029): the least horizontal clearance (m) between the sample's kinds of pipe, as 029 getPipeJJInfo names
--- them (JS1 water > DN200, JS2 water <= DN200, RQ22 medium-pressure gas, PS drainage: the rain network). The rain row and
--- column follow the table of least horizontal clearances between pipes of GB 50289 (城市工程管线综合规划规范), whose
--- kinds these codes are, as the other rows do: drainage 1.5 beside water over DN200, 1.0 beside water up to DN200, 1.2
--- beside medium-pressure gas, and none set beside drainage (empty, as water beside water).
-CREATE TABLE IF NOT EXISTS Pipe_SPJJ (pipecode VARCHAR2(10), JS1 VARCHAR2(10), JS2 VARCHAR2(10), RQ22 VARCHAR2(10), PS VARCHAR2(10));
-INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22, PS) VALUES ('JS1', '', '', '1.0', '1.5');
-INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22, PS) VALUES ('JS2', '', '', '0.5', '1.0');
-INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22, PS) VALUES ('RQ22', '1.0', '0.5', '', '1.2');
-INSERT INTO Pipe_SPJJ (pipecode, JS1, JS2, RQ22, PS) VALUES ('PS', '1.5', '1.0', '1.2', '');
+-- Pipe_SPJJ (029): the least horizontal clearance (m) between pipes, one row (pipecode) and one column per kind as 029
+-- getPipeJJInfo.GetPipeFeatureSPKind names them: JS1 water > DN200, JS2 water <= DN200; PS drainage (the rain network);
+-- gas by its 压力值, RQ22 中压, RQ32 高压 and RQ1 any other (低压 or empty); heat RL1 buried (埋设方式 直埋 or empty), RL2
+-- otherwise (in a trench); power DL1 / DL2 and telecom DX1 / DX2 alike. The values follow the table of least horizontal
+-- clearances between pipes of GB 50289 (城市工程管线综合规划规范), whose kinds these codes are: water 0.5 beside low-pressure
+-- gas, 1.5 beside high-pressure gas and heat, 0.5 beside power, 1.0 beside telecom; drainage 1.5 beside water over DN200,
+-- 1.0 up to DN200, 1.0 / 1.2 / 2.0 beside low / medium / high-pressure gas, 1.5 beside heat, 0.5 beside power, 1.0 beside
+-- telecom; gas beside buried / trench heat 1.0 / 1.0 (low), 1.0 / 1.5 (medium), 2.0 / 4.0 (high), beside power 0.5 (high
+-- 1.5), beside buried / ducted telecom 0.5 / 1.0 (high 1.5); heat 2.0 beside power, 1.0 beside telecom; power 0.5 beside
+-- telecom (high pressure at the standard's upper class, 0.8-1.6 MPa). None is set within a kind (empty, 可以为任意); gas
+-- beside gas never reaches the table (GetSPGJGF takes 0.4, or 0.5 over DN300, as the standard does).
+CREATE TABLE IF NOT EXISTS Pipe_SPJJ (pipecode VARCHAR2(10), JS1 VARCHAR2(10), JS2 VARCHAR2(10), RQ22 VARCHAR2(10), PS VARCHAR2(10),
+    RQ1 VARCHAR2(10), RQ32 VARCHAR2(10), RL1 VARCHAR2(10), RL2 VARCHAR2(10), DL1 VARCHAR2(10), DL2 VARCHAR2(10), DX1 VARCHAR2(10), DX2 VARCHAR2(10));
+INSERT INTO Pipe_SPJJ VALUES ('JS1', '', '', '1.0', '1.5', '0.5', '1.5', '1.5', '1.5', '0.5', '0.5', '1.0', '1.0');
+INSERT INTO Pipe_SPJJ VALUES ('JS2', '', '', '0.5', '1.0', '0.5', '1.5', '1.5', '1.5', '0.5', '0.5', '1.0', '1.0');
+INSERT INTO Pipe_SPJJ VALUES ('RQ22', '1.0', '0.5', '', '1.2', '', '', '1.0', '1.5', '0.5', '0.5', '0.5', '1.0');
+INSERT INTO Pipe_SPJJ VALUES ('PS', '1.5', '1.0', '1.2', '', '1.0', '2.0', '1.5', '1.5', '0.5', '0.5', '1.0', '1.0');
+INSERT INTO Pipe_SPJJ VALUES ('RQ1', '0.5', '0.5', '', '1.0', '', '', '1.0', '1.0', '0.5', '0.5', '0.5', '1.0');
+INSERT INTO Pipe_SPJJ VALUES ('RQ32', '1.5', '1.5', '', '2.0', '', '', '2.0', '4.0', '1.5', '1.5', '1.5', '1.5');
+INSERT INTO Pipe_SPJJ VALUES ('RL1', '1.5', '1.5', '1.0', '1.5', '1.0', '2.0', '', '', '2.0', '2.0', '1.0', '1.0');
+INSERT INTO Pipe_SPJJ VALUES ('RL2', '1.5', '1.5', '1.5', '1.5', '1.0', '4.0', '', '', '2.0', '2.0', '1.0', '1.0');
+INSERT INTO Pipe_SPJJ VALUES ('DL1', '0.5', '0.5', '0.5', '0.5', '0.5', '1.5', '2.0', '2.0', '', '', '0.5', '0.5');
+INSERT INTO Pipe_SPJJ VALUES ('DL2', '0.5', '0.5', '0.5', '0.5', '0.5', '1.5', '2.0', '2.0', '', '', '0.5', '0.5');
+INSERT INTO Pipe_SPJJ VALUES ('DX1', '1.0', '1.0', '0.5', '1.0', '0.5', '1.5', '1.0', '1.0', '0.5', '0.5', '', '');
+INSERT INTO Pipe_SPJJ VALUES ('DX2', '1.0', '1.0', '1.0', '1.0', '1.0', '1.5', '1.0', '1.0', '0.5', '0.5', '', '');

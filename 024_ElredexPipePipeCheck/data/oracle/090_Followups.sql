@@ -2,12 +2,21 @@
 
 -- Pipe_CZJJ (029 getPipeJJInfo.GetCZGJGF, 范围碰撞分析 and 垂直净距分析): the least vertical clearance (m) between crossing
 -- pipes, one row per kind (pipecode) and one column per kind, as GetPipeFeatureCZKind names them (JS water, RQ gas, PS
--- drainage: the sample's kinds); an empty value reads as 可以为任意. The values follow the table of least vertical
--- clearances of crossing pipes of GB 50289 (城市工程管线综合规划规范): 0.15, but 0.40 between drainage and water.
-CREATE TABLE IF NOT EXISTS Pipe_CZJJ (pipecode VARCHAR2(10), JS VARCHAR2(10), RQ VARCHAR2(10), PS VARCHAR2(10));
-INSERT INTO Pipe_CZJJ (pipecode, JS, RQ, PS) VALUES ('JS', '0.15', '0.15', '0.40');
-INSERT INTO Pipe_CZJJ (pipecode, JS, RQ, PS) VALUES ('RQ', '0.15', '0.15', '0.15');
-INSERT INTO Pipe_CZJJ (pipecode, JS, RQ, PS) VALUES ('PS', '0.40', '0.15', '0.15');
+-- drainage, RL heat; power DL1 buried (埋设方式 直埋 or empty) or DL2 in a duct or trench, telecom DX1 / DX2 alike); an empty
+-- value reads as 可以为任意. The values follow the table of least vertical clearances of crossing pipes of GB 50289
+-- (城市工程管线综合规划规范): 0.15, but 0.40 between drainage and water; buried power 0.50 from all but water (0.15), power in
+-- a duct likewise but 0.15 from gas; buried telecom 0.50 from water, drainage and gas (heat 0.15), telecom in a duct 0.15;
+-- telecom 0.25 from telecom, power 0.50 from telecom and power.
+CREATE TABLE IF NOT EXISTS Pipe_CZJJ (pipecode VARCHAR2(10), JS VARCHAR2(10), RQ VARCHAR2(10), PS VARCHAR2(10),
+    RL VARCHAR2(10), DL1 VARCHAR2(10), DL2 VARCHAR2(10), DX1 VARCHAR2(10), DX2 VARCHAR2(10));
+INSERT INTO Pipe_CZJJ VALUES ('JS', '0.15', '0.15', '0.40', '0.15', '0.15', '0.15', '0.50', '0.15');
+INSERT INTO Pipe_CZJJ VALUES ('RQ', '0.15', '0.15', '0.15', '0.15', '0.50', '0.15', '0.50', '0.15');
+INSERT INTO Pipe_CZJJ VALUES ('PS', '0.40', '0.15', '0.15', '0.15', '0.50', '0.50', '0.50', '0.15');
+INSERT INTO Pipe_CZJJ VALUES ('RL', '0.15', '0.15', '0.15', '0.15', '0.50', '0.50', '0.15', '0.15');
+INSERT INTO Pipe_CZJJ VALUES ('DL1', '0.15', '0.50', '0.50', '0.50', '0.50', '0.50', '0.50', '0.50');
+INSERT INTO Pipe_CZJJ VALUES ('DL2', '0.15', '0.15', '0.50', '0.50', '0.50', '0.50', '0.50', '0.50');
+INSERT INTO Pipe_CZJJ VALUES ('DX1', '0.50', '0.50', '0.50', '0.15', '0.50', '0.50', '0.25', '0.25');
+INSERT INTO Pipe_CZJJ VALUES ('DX2', '0.15', '0.15', '0.15', '0.15', '0.50', '0.50', '0.25', '0.25');
 
 -- DataSetList: besides DATASETFULLNAME (the SDE feature dataset), the code reads each dataset's ID (layerlist.DATASETID
 -- names it), its Chinese name DATASETCHNNAME and its sub-database DATABASEID (007 数据入库's tree, 012's rights, 029's
