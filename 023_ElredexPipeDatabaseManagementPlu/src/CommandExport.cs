@@ -119,7 +119,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             ExportGISData pGISData = new ExportGISData();
                             pGISData.MapControl = m_MapControl;
 
-                            pGISData.ExportData(pList, frm_Tf.ResultGeometry, pro.Name.ToString().Trim(), Global.SCSZ.GISLIST[0].GISXX[i].GCM);
+                            pGISData.ExportData(pList, frm_Tf.ResultGeometry, pro.Name.ToString().Trim(), "图幅");
                             // Only the first type flagged true is exported, using the layers
                             // gathered above.
                             break;

@@ -81,7 +81,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         {
                             ExportGISData pExportData = new ExportGISData();
                             pExportData.MapControl = this.m_MapControl;
-                            pExportData.ExportData(pArray, frm.ResultGeometry, item1.Name.ToString().Trim(), Global.SCSZ.FBSJLIST[0].FBSJXX[i].GCM);
+                            pExportData.ExportData(pArray, frm.ResultGeometry, item1.Name.ToString().Trim(), "工程");
                             break;
                         }
                     }

@@ -72,7 +72,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             aGISdata.MapControl = this.m_MapControl;
                             // The extent is the geometry picked in the query form; a null layer
                             // may reach the list when a name is not in the map.
-                            aGISdata.ExportData(arrFeatLayer, frm.ResultGeometry, propertyinfo.Name.ToString().Trim(), Global.SCSZ.GISLIST[0].GISXX[i].GCM);//输出点线表数据
+                            aGISdata.ExportData(arrFeatLayer, frm.ResultGeometry, propertyinfo.Name.ToString().Trim(), "工程");//输出点线表数据
                             break;
                         }
                     }

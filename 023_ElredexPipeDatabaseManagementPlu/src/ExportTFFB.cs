@@ -60,7 +60,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         {
                             ExportGISData pGISData = new ExportGISData();
                             pGISData.MapControl = m_MapControl;
-                            pGISData.ExportData(pList, frm_Tf.ResultGeometry, pro.Name.ToString().Trim(), Global.SCSZ.FBSJLIST[0].FBSJXX[i].GCM);
+                            pGISData.ExportData(pList, frm_Tf.ResultGeometry, pro.Name.ToString().Trim(), "图幅");
                             break;
                         }
                     }

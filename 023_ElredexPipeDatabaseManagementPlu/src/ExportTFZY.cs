@@ -74,7 +74,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                                 return;
                             }
                             ExportZYHandler efd = new ExportZYHandler();
-                            efd.ExportData(pLayerlist, frm_Tf.ResultGeometry, info.Name.ToString().Trim(),ZenroZo.FrameWork.Global.SCSZ.ZYSJLIST[0].ZYSJXX[n].GCM);
+                            efd.ExportData(pLayerlist, frm_Tf.ResultGeometry, info.Name.ToString().Trim(),"图幅");
                             break;
                         }
                     }

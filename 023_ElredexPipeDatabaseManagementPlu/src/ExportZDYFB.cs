@@ -110,7 +110,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                                         {
                                             ExportGISData pData = new ExportGISData();
                                             pData.MapControl = m_pMapControl;
-                                            pData.ExportData(pLay, pGeo, pro.Name.ToString().Trim(), ZenroZo.FrameWork.Global.SCSZ.FBSJLIST[0].FBSJXX[i].GCM);
+                                            pData.ExportData(pLay, pGeo, pro.Name.ToString().Trim(), "自定义");
                                             break;
                                         }
                                     }

@@ -112,7 +112,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                                         if (info.GetValue(ZenroZo.FrameWork.Global.SCSZ.GISLIST[0].GISXX[n].LX[0], null).ToString().ToLower() == "true")
                                         {
                                             ExportGISData efd = new ExportGISData(); efd.MapControl = m_pMapControl;
-                                            efd.ExportData(pLayerlist, pClip, info.Name.ToString().Trim(), ZenroZo.FrameWork.Global.SCSZ.GISLIST[0].GISXX[n].GCM);
+                                            efd.ExportData(pLayerlist, pClip, info.Name.ToString().Trim(), "自定义");
                                             break;
                                         }
                                     }

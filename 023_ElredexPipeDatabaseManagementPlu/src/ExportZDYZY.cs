@@ -124,7 +124,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                                                     return;
                                                 }
                                                 ExportZYHandler ExpZY = new ExportZYHandler();//输出专业数据
-                                                ExpZY.ExportData(arrFeatLayer, compositeGeometry, propertyinfo.Name.ToString().Trim(),Global.SCSZ.ZYSJLIST[0].ZYSJXX[j].GCM);
+                                                ExpZY.ExportData(arrFeatLayer, compositeGeometry, propertyinfo.Name.ToString().Trim(),"自定义");
                                                 break;
                                             }
                                         }

@@ -167,7 +167,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         /// <summary>
         /// 数据库管理输出设置: the layer tree groups the sample's layers under their pipe groups; choosing the 专业 preset
         /// 选择集 and saving makes 专业数据输出 write the selection (按工程输出专业数据 still the project), and leaves the GIS
-        /// presets as they were.
+        /// presets as they were; with the 发布 preset 选择集 too, 按工程输出发布数据 still writes the project.
         /// </summary>
         [Fact]
         public void OutputSettings_ChoosingTheZYSelectionPresetMakesZYOutputWriteTheSelection()
@@ -175,6 +175,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
             byte[] shipped = File.ReadAllBytes(settings);
             string byProject = Path.Combine(Path.GetTempPath(), "dbm" + Guid.NewGuid().ToString("N") + ".mdb");
+            string published = Path.ChangeExtension(byProject, ".shp");
             try
             {
                 user.Ribbon("数据库管理输出设置");
@@ -183,6 +184,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 Assert.Equal(new[] { "饮用水(上水)管点", "饮用水(上水)管线" }, pipes.Nodes.Cast<TreeNode>().Single(n => n.Text == "给水").Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
                 Assert.Equal(new[] { "天然气管点", "天然气管线" }, pipes.Nodes.Cast<TreeNode>().Single(n => n.Text == "燃气").Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
 
+                DevExpress.XtraEditors.ComboBoxEdit fb = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit4");
+                fb.SelectedItem = fb.Properties.Items.Cast<object>().Single(i => i.ToString() == "选择集");
                 DevExpress.XtraEditors.ComboBoxEdit zy = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit3");
                 zy.SelectedItem = zy.Properties.Items.Cast<object>().Single(i => i.ToString() == "选择集");
                 Application.DoEvents();
@@ -213,8 +216,18 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 }
                 Assert.Equal(new[] { "调查信息维护" }, shown);
                 Assert.Equal(new[] { "5", "6" }, new[] { "RQ_LINE", "RQ_POINT" }.Select(t => Rows("select count(*) from " + t, byProject)[0]));
+
+                // 按工程输出发布数据 writes the project's water and gas pipes, not the selected J2-J3.
+                form.OwnedForms.OfType<Form_XMQuery>().Single().Close();
+                using (Dialogs dialogs = new Dialogs(published, f => f.Close()))
+                {
+                    user.Ribbon("按工程输出发布数据");
+                    Project("GC2020-002");
+                    Assert.Equal(new[] { "数据导出完成!" }, dialogs.Messages);
+                }
+                Assert.Equal(new[] { 4, 5 }, new[] { "SSLINE", "TRLINE" }.Select(t => NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(Path.Combine(published, t + ".shp")).Length));
             }
-            finally { File.WriteAllBytes(settings, shipped); File.Delete(byProject); }
+            finally { File.WriteAllBytes(settings, shipped); File.Delete(byProject); if (Directory.Exists(published)) Directory.Delete(published, true); }
         }
 
         private static string Gis(SCSZClass settings)
