@@ -1,5 +1,6 @@
 // Stand-in for Oracle's client (System.Data.OracleClient.OracleCommand): runs the statement, translated by OracleSql,
-// on the connection's SQLite database, with the parameters bound by name; SQLite errors come out as OracleException.
+// on the connection's SQLite database (a write to an attached owner's table as OracleSql.WriteTarget finds it), with the
+// parameters bound by name; SQLite errors come out as OracleException.
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
@@ -71,7 +72,7 @@ namespace System.Data.OracleClient
         {
             if (connection == null || connection.Inner == null) throw new InvalidOperationException("Invalid operation. The connection is closed.");
             SqliteCommand cmd = connection.Inner.CreateCommand();
-            cmd.CommandText = OracleSql.Translate(CommandType == CommandType.TableDirect ? "select * from " + commandText : commandText);
+            cmd.CommandText = OracleSql.WriteTarget(OracleSql.Translate(CommandType == CommandType.TableDirect ? "select * from " + commandText : commandText), connection.Inner);
             if (CommandTimeout > 0) cmd.CommandTimeout = CommandTimeout;
             if (transaction != null) cmd.Transaction = transaction.Inner;
             foreach (OracleParameter p in parameters.Items)

@@ -6,9 +6,13 @@
 // - an SDE shape's attributes <alias>.shape.len and <alias>.shape.area (ArcSDE's ST_Geometry) become st_len(<alias>.shape)
 //   and st_area(<alias>.shape) (see OracleFunctions), named SHAPE.LEN, SHAPE.AREA where they are selected;
 // - "delete <table> where ...", which Oracle takes without FROM, gets its FROM.
+// - a statement that writes <owner>.<name> (update, delete from, insert into) of an attached owner's schema whose file keeps
+//   the table as "<owner>.<name>" (an SDE geodatabase: <name> is a view of it, which SQLite can't write) writes that table,
+//   as Oracle writes the table of a view that selects from one table (see WriteTarget).
 // String literals '...' and "quoted names" pass unchanged.
 using System.Text;
 using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
 
 namespace System.Data.OracleClient
 {
@@ -93,6 +97,25 @@ namespace System.Data.OracleClient
                 }
             }
             return sb.ToString();
+        }
+
+        // The translated statement with its target <owner>.<name> turned into <owner>."<owner>.<name>" when the schema <owner> is
+        // attached to the connection and holds a table of that name. Selects keep reading the views (a view may add columns).
+        internal static string WriteTarget(string sql, SqliteConnection conn)
+        {
+            Match m = Regex.Match(sql, @"^\s*(?:update|delete\s+from|insert\s+into)\s+(\w+)\.(\w+)\b", RegexOptions.IgnoreCase);
+            if (!m.Success) return sql;
+            string owner = m.Groups[1].Value;
+            using (SqliteCommand find = conn.CreateCommand())
+            {
+                find.CommandText = "select name from \"" + owner + "\".sqlite_master where type = 'table' and name = @name collate nocase";
+                find.Parameters.Add(new SqliteParameter("@name", owner + "." + m.Groups[2].Value));
+                object name;
+                try { name = find.ExecuteScalar(); }
+                catch (SqliteException) { return sql; } // no schema of that name attached
+                if (name == null) return sql;
+                return sql.Substring(0, m.Groups[1].Index) + owner + ".\"" + Convert.ToString(name).Replace("\"", "\"\"") + "\"" + sql.Substring(m.Index + m.Length);
+            }
         }
 
         private static bool IsWordChar(char c)

@@ -114,5 +114,47 @@ namespace PelvaLix.Tests
                 q3.Store();
             }
         }
+
+        [Fact]
+        public void SetPipeAtt_FillsTheEndDepthOfALineFromItsEndPointsGround()
+        {
+            user.Ribbon("OpenDefaultMap");
+            user.ShowMap();
+            // The water line J3-J4 (SSLINE 3, 终点高程 8.5) entered without its 终点埋深, and its end point J4 (entered twice) on
+            // ground 11.0, as a surveyor may enter them.
+            ESRI.ArcGIS.Geodatabase.IFeatureClass lines = ZenroZo.FrameWork.Global.GetSDELayer("SSLINE_QDGX").FeatureClass;
+            ESRI.ArcGIS.Geodatabase.IFeatureClass points = ZenroZo.FrameWork.Global.GetSDELayer("SSPOINT_QDGX").FeatureClass;
+            int depth = lines.FindField("终点埋深"), ground = points.FindField("地面高程");
+            Action<object, object> enter = (endDepth, groundHeight) =>
+            {
+                ESRI.ArcGIS.Geodatabase.IFeature line = lines.GetFeature(3);
+                line.set_Value(depth, endDepth);
+                line.Store();
+                foreach (int j4 in new[] { 4, 8 })
+                {
+                    ESRI.ArcGIS.Geodatabase.IFeature point = points.GetFeature(j4);
+                    point.set_Value(ground, groundHeight);
+                    point.Store();
+                }
+            };
+            enter(DBNull.Value, 11.0);
+            try
+            {
+                user.Ribbon("管线属性设置");
+                using (Dialogs dialogs = new Dialogs(null))
+                {
+                    // A polygon over the middle of J3-J4, which meets no other pipe.
+                    user.Polygon(40220, 30095, 40280, 30095, 40280, 30100, 40220, 30100);
+                    Assert.Equal(new[] { "属性刷新成功！" }, dialogs.Messages);
+                }
+                // The map's water lines, refreshed, show the depth: ground 11.0 - elevation 8.5.
+                user.Map.ActiveView.Refresh();
+                Assert.Equal(2.5, lines.GetFeature(3).get_Value(depth));
+            }
+            finally
+            {
+                enter(1.5, 10.0);
+            }
+        }
     }
 }

@@ -4,7 +4,8 @@
 // for a feature class, a geometry column of WKB blobs; the table GDB_GeomColumns names each feature class's geometry
 // column, its shape type (esriGeometryType) and whether it has Z; the table GDB_FeatureDatasets (DatasetName, TableName)
 // names the feature dataset each feature class of one sits in. The file is read when the workspace is opened; changes
-// are written back at once, or inside an edit session when it is stopped with saving. The table GDB_GeometricNetworks
+// are written back at once, or inside an edit session when it is stopped with saving; rows that another writes to the file
+// are read again before the tables are next read (Sync). The table GDB_GeometricNetworks
 // (NetworkName, DatasetName, TableName, FeatureType: an esriFeatureType, edge or junction) names the classes of each
 // geometric network stored in a feature dataset; the network is made of them when the file is read. The table
 // GDB_ObjectClasses (Name, AliasName) gives a class its alias name (read with the file).
@@ -245,32 +246,64 @@ namespace ESRI.ArcGIS.DataSourcesGDB
                 oidCol = "rowid";
             }
             var t = new MemoryTable(this, name, fields, geo == null ? null : geo.Item1, esriFeatureType.esriFTSimple);
+            fileName[t] = name;
+            oidColumn[t] = oidCol;
+            ReadRows(c, t, columns);
+            layout[t] = Layout(t);
+            return t;
+        }
+
+        // Reads a table's rows from the file (its columns, in the order of the table's fields) in place of those it held.
+        void ReadRows(SqliteConnection c, MemoryTable t, List<string> columns)
+        {
             int si = t.ShapeIndex, oi = t.OidIndex;
             var wkb = new WKBReader();
-            using (var cmd = Command(c, "SELECT " + string.Join(", ", columns.Select(Q)) + " FROM " + Q(name)))
+            var rows = new List<object[]>();
+            using (var cmd = Command(c, "SELECT " + string.Join(", ", columns.Select(Q)) + " FROM " + Q(fileName[t])))
             using (var r = cmd.ExecuteReader())
                 while (r.Read())
                 {
-                    var dr = t.Data.NewRow();
+                    var row = new object[columns.Count];
                     for (int i = 0; i < columns.Count; i++)
                     {
                         object v = r.IsDBNull(i) ? DBNull.Value : r.GetValue(i);
                         if (i == si)
-                            dr[i] = v is byte[] ? (object)(GeometryBase)NtsConvert.FromNts(wkb.Read((byte[])v), geo.Item2) : DBNull.Value;
+                            row[i] = v is byte[] ? (object)(GeometryBase)NtsConvert.FromNts(wkb.Read((byte[])v), t.ShapeType) : DBNull.Value;
                         else if (i == oi)
-                            dr[i] = Convert.ToInt32(v);
+                            row[i] = Convert.ToInt32(v);
                         else
-                            dr[i] = t.ToColumn(i, v);
+                            row[i] = t.ToColumn(i, v);
                     }
-                    t.Data.Rows.Add(dr);
-                    t.NextOid = Math.Max(t.NextOid, (int)dr[oi] + 1);
+                    rows.Add(row);
+                    t.NextOid = Math.Max(t.NextOid, (int)row[oi] + 1);
                 }
+            t.Data.Clear();
+            foreach (var dr in rows) t.Data.Rows.Add(dr);
             t.Data.AcceptChanges();
-            fileName[t] = name;
-            oidColumn[t] = oidCol;
-            layout[t] = Layout(t);
-            savedOids[t] = new HashSet<int>(t.Data.Rows.Cast<DataRow>().Select(d => (int)d[oi]));
-            return t;
+            savedOids[t] = new HashSet<int>(rows.Select(d => (int)d[oi]));
+        }
+
+        // The file written by another (an SQL update through the Oracle-side connection, which attaches it): the rows of
+        // the tables read from it and not changed here since are read again, as a geodatabase shows what was committed. A file
+        // whose tables are others than those read (a file copied over it) stays stale, to be read anew (MemoryWorkspaceFactory).
+        internal override void Sync()
+        {
+            if (dropped || IsBeingEdited() || !Stale) return;
+            using (var c = Connect())
+            {
+                var names = new List<string>();
+                using (var cmd = Command(c, "SELECT name FROM sqlite_master WHERE type='table' AND name NOT LIKE 'sqlite_%' AND name NOT IN (?, ?, ?, ?)", Meta, Groups, Nets, Classes))
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read()) names.Add(r.GetString(0));
+                if (!new HashSet<string>(names, StringComparer.OrdinalIgnoreCase).SetEquals(fileName.Values)) return;
+                foreach (var t in Tables.Where(x => fileName.ContainsKey(x) && !dirty.Contains(x)).ToList())
+                {
+                    int oi = t.OidIndex;
+                    try { ReadRows(c, t, t.FieldList.List.Select((f, i) => i == oi ? oidColumn[t] : f.Name).ToList()); }
+                    catch (SqliteException) { return; } // its columns are others than those read: read anew
+                }
+            }
+            Stamp();
         }
 
         // The columns of a table as the file keeps them (a table whose fields changed is written anew).

@@ -170,6 +170,7 @@ namespace ESRI.ArcGIS.Geodatabase
         // The OIDs of the rows a filter takes, in OID order or in the filter's ORDER BY order.
         internal List<int> Query(IQueryFilter filter)
         {
+            Owner.Sync();
             string where = filter == null ? "" : Translate(filter.WhereClause);
             string sort = "";
             var def = filter as IQueryFilterDefinition;
@@ -281,6 +282,7 @@ namespace ESRI.ArcGIS.Geodatabase
         public IRow CreateRow() { var r = new MemoryRow(this); StoreRow(r); Owner.Changed(this); return r; }
         public IRow GetRow(int OID)
         {
+            Owner.Sync();
             var r = Fetch(OID);
             if (r == null) throw new COMException("A row with this OID (" + OID + ") cannot be found.");
             return r;

@@ -49,6 +49,8 @@ namespace ESRI.ArcGIS.Geodatabase
         // read again into a new workspace. EditsSaved: after StopEditing(true).
         internal virtual bool Stale { get { return false; } }
         internal virtual void Dropped() { }
+        // Before its rows are read: a workspace kept in a file that another wrote reads the rows again.
+        internal virtual void Sync() { }
         internal virtual void EditsSaved() { }
 
         // IFeatureWorkspace
