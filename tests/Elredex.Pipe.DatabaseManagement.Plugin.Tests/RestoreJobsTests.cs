@@ -62,9 +62,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 Assert.Equal(new[] { "数据库恢复操作不可逆，是否继续？", "成功还原空间数据库！" }, dialogs.Messages);
             }
             // The restore extracts the schema only: the SDE classes of the same names (SDE.SSLINE_QDGX in SDE.JS) are
-            // reused, none is added, and their rows stay.
+            // reused, none is added, and their rows stay as they are (the same rows, OBJECTID 1-7: none written anew).
             Assert.Equal(classes, Names((IWorkspace)Global.SdeFeatureWorkspace));
-            Assert.Equal(7, ((ITable)Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSLINE_QDGX")).RowCount(null));
+            ITable lines = (ITable)Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSLINE_QDGX");
+            Assert.Equal(7, lines.RowCount(null));
+            Assert.Equal(7, lines.RowCount(new QueryFilterClass { WhereClause = "OBJECTID <= 7" }));
         }
 
         /// <summary>The workspace's feature datasets, classes and tables, with the classes of each dataset.</summary>

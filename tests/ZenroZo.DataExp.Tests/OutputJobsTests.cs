@@ -125,18 +125,21 @@ namespace ZenroZo.DataExp.Tests
             Assert.Equal(7, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SSLINE_QDGX\""));
             Assert.Equal(5, Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(distinct DatasetName) from GDB_FeatureDatasets"));
 
-            // The gas lines are lost from the SDE database; the restore from the backup brings them back.
-            ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRLINE_QDGX");
-            int count = gas.RowCount(null);
-            gas.DeleteSearchedRows(null);
+            // Three water lines are lost from the SDE database; the restore from the backup overwrites what is there with
+            // the backup's rows, each once.
+            ESRI.ArcGIS.Geodatabase.ITable lines = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSLINE_QDGX");
+            ESRI.ArcGIS.Geodatabase.ITable points = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSPOINT_QDGX");
+            lines.DeleteSearchedRows(new ESRI.ArcGIS.Geodatabase.QueryFilterClass { WhereClause = "OBJECTID <= 3" });
+            Assert.Equal(4, lines.RowCount(null));
             messages = Run("图形数据还原(GDB)", f =>
             {
                 f.GetType().GetField("m_GdbFileName", Any).SetValue(f, gdb);
                 Call(f, "simpleButton_Back_Click");
             });
             Assert.Contains("成功还原空间数据库！", messages);
-            Assert.Equal(count, gas.RowCount(null));
-            Assert.Equal(count, Rows(Path.Combine(Bin, "sde/PipeSDE.db"), "select count(*) from \"SDE.TRLINE_QDGX\""));
+            Assert.Equal(7, lines.RowCount(null));
+            Assert.Equal(Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SSPOINT_QDGX\""), points.RowCount(null));
+            Assert.Equal(7, Rows(Path.Combine(Bin, "sde/PipeSDE.db"), "select count(*) from \"SDE.SSLINE_QDGX\""));
         }
 
         [Fact]
@@ -156,8 +159,10 @@ namespace ZenroZo.DataExp.Tests
             Assert.True(Rows(mdb, "select count(*) from \"TRLINE_QDGX\"") > 0);
             Assert.Equal(0, Rows(mdb, "select count(*) from \"TRLINE_QDGX\" where 唯一标识 is null"));
 
+            // Three gas lines are lost; the restore overwrites the SDE classes with the output's rows, each once.
             ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRLINE_QDGX");
-            gas.DeleteSearchedRows(null);
+            ESRI.ArcGIS.Geodatabase.ITable water = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSLINE_QDGX");
+            gas.DeleteSearchedRows(new ESRI.ArcGIS.Geodatabase.QueryFilterClass { WhereClause = "OBJECTID <= 3" });
             messages = Run("图形数据还原(MDB)", f =>
             {
                 f.GetType().GetField("m_MdbFileName", Any).SetValue(f, mdb);
@@ -165,6 +170,7 @@ namespace ZenroZo.DataExp.Tests
             });
             Assert.Contains("成功还原空间数据库！", messages);
             Assert.Equal(Rows(mdb, "select count(*) from \"TRLINE_QDGX\""), gas.RowCount(null));
+            Assert.Equal(Rows(mdb, "select count(*) from \"SSLINE_QDGX\""), water.RowCount(null));
         }
 
         [Fact]

@@ -1,7 +1,8 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.GeoDatabaseDistributed.DataExtractionClass): copies each table a replica
 // description keeps into its target workspace (in a feature dataset of the same name when the source sits in one),
-// creating it when absent, then copies the rows its filter lets through (none for a schema-only extraction). A table or
-// feature dataset is named in the target without its owner (SDE.JS is JS), as the target geodatabase names its own.
+// creating it when absent, then copies the rows its filter lets through in place of the rows it held (a schema-only
+// extraction leaves it as it is). A table or feature dataset is named in the target without its owner (SDE.JS is JS), as
+// the target geodatabase names its own.
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using ESRI.ArcGIS.esriSystem;
@@ -11,7 +12,7 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
 {
     public class DataExtractionClass : IDataExtraction
     {
-        // reuseSchema: the callers always pass true; a table that already exists in the target takes the rows.
+        // reuseSchema: the callers always pass true; a table that exists in the target takes the rows in place of its own.
         public void Extract(IReplicaDescription replicaDescription, bool reuseSchema)
         {
             ReplicaDescriptionClass desc = replicaDescription as ReplicaDescriptionClass;
@@ -23,6 +24,7 @@ namespace ESRI.ArcGIS.GeoDatabaseDistributed
                 ITable source = (ITable)entry.Name.Open();
                 ITable copy = TargetTable(target, source);
                 if (desc.ExtractionType == esriDataExtractionType.esriExtractSchemaOnly || entry.RowsType == esriRowsType.esriRowsTypeNone) continue;
+                copy.DeleteSearchedRows(null);
                 CopyRows(desc, entry, source, copy);
             }
         }
