@@ -132,6 +132,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             Assert.Equal(new[] { "Q2|Q3|管线普查|103", "Q3|Q4|管线普查|97", "Q3|Q7|管线普查|98", "Q6|Q3|管线普查|92", "Q7|Q8|管线普查|100" }, Rows("select 起点编号, 终点编号, 数据来源, 管长 from RQ_LINE order by 1, 2"));
             Assert.Equal(new[] { "5", "6", "4", "6" }, new[] { "RQ_LINE", "RQ_POINT", "JS_LINE", "JS_POINT" }.Select(t => Rows("select count(*) from " + t)[0]));
             Assert.Contains("Q3|四通|管线普查", Rows("select 管点编号, 特征, 数据来源 from RQ_POINT"));
+
+            // Again into the same file: the replace question answered yes, the file is made anew with the same rows.
+            form.OwnedForms.OfType<Form_XMQuery>().Single().Close();
+            Assert.Equal(new[] { Path.GetFileNameWithoutExtension(file) + "数据文件已经存在，是否替换？" }, Run("专业数据输出", () => Project("GC2020-002")));
+            Assert.Equal(new[] { "5", "6", "4", "6" }, new[] { "RQ_LINE", "RQ_POINT", "JS_LINE", "JS_POINT" }.Select(t => Rows("select count(*) from " + t)[0]));
         }
 
         [Fact]

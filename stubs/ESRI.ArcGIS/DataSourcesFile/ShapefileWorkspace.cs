@@ -33,6 +33,8 @@ namespace ESRI.ArcGIS.DataSourcesFile
             return ext.Equals(".shp", StringComparison.OrdinalIgnoreCase) || ext.Equals(".dbf", StringComparison.OrdinalIgnoreCase) ? System.IO.Path.GetFileNameWithoutExtension(name) : name;
         }
 
+        internal override bool Gone { get { return !Directory.Exists(Path); } }
+
         internal override MemoryTable Find(string name)
         {
             name = Strip(name);

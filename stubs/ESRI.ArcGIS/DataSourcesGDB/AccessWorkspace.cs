@@ -97,6 +97,9 @@ namespace ESRI.ArcGIS.DataSourcesGDB
             }
         }
 
+        // The .mdb (or a file geodatabase's folder) deleted.
+        internal override bool Gone { get { return !File.Exists(Path) && !Directory.Exists(Path); } }
+
         internal override void Dropped()
         {
             dropped = true;

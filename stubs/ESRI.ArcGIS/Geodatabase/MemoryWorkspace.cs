@@ -45,9 +45,10 @@ namespace ESRI.ArcGIS.Geodatabase
         internal virtual void Grouped(MemoryTable t) { }
         internal virtual void DeleteTable(MemoryTable t) { Tables.Remove(t); }
         internal virtual void RenameTable(MemoryTable t, string newName) { }
-        // A workspace kept in a file: whether the file changed on disk since it was read or written; Dropped when it is
-        // read again into a new workspace. EditsSaved: after StopEditing(true).
+        // A workspace kept in a file: whether the file changed on disk since it was read or written (Stale) or is gone (Gone);
+        // Dropped when it is read again into a new workspace or forgotten. EditsSaved: after StopEditing(true).
         internal virtual bool Stale { get { return false; } }
+        internal virtual bool Gone { get { return false; } }
         internal virtual void Dropped() { }
         // Before its rows are read: a workspace kept in a file that another wrote reads the rows again.
         internal virtual void Sync() { }

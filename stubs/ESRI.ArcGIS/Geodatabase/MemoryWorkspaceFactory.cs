@@ -1,5 +1,5 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.Geodatabase workspace factories): workspaces kept in memory by path (or by their
-// connection properties) for the life of the process.
+// connection properties) for the life of the process, or until their file or folder is gone.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,6 +37,12 @@ namespace ESRI.ArcGIS.Geodatabase
             lock (workspaces)
             {
                 MemoryWorkspace ws;
+                if (workspaces.TryGetValue(Key(path), out ws) && ws.Gone)
+                {
+                    // A workspace whose file or folder is gone (deleted, to be made anew) is forgotten.
+                    ws.Dropped();
+                    workspaces.Remove(Key(path));
+                }
                 if (workspaces.TryGetValue(Key(path), out ws))
                 {
                     // A workspace whose file was replaced on disk (copied over, say) is read again.
