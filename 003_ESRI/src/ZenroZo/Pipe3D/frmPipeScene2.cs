@@ -250,8 +250,6 @@ namespace ZenroZo.Pipe3D
 				try
 				{
 					OracleDataReader pRow = DbUtil.GetInstance.ExecuteReader(strSql);
-					// When the row is read, the code returns from inside the inner try before
-					// reaching pRow.Close(). Only the no-row path reaches the Close call.
 					if(pRow.Read())
 					{
 						try
@@ -272,6 +270,7 @@ namespace ZenroZo.Pipe3D
 							strLabel = pRow[3].ToString();
 							strType=pRow[4].ToString();
 							int objId = pRow.GetInt32(5);
+							pRow.Close();
 							if(LayerName.ToUpper()=="ZHPOINT_QDGX" || LayerName.ToUpper()=="AQPOINT_QDGX")//增加的功能
 							{
 								PipePoint pPtChk = CheckPipePoint(PointID,Z);
