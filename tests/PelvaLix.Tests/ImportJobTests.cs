@@ -90,8 +90,9 @@ namespace PelvaLix.Tests
             Assert.Equal(points + 2, Rows("SDE.TRPOINT_QDGX"));
             Assert.Equal(lines + 1, Rows("SDE.TRLINE_QDGX"));
             // The import's version time is the sub-project's latest (read as 006's roll-back does).
-            Assert.Equal(settings.GetType().GetProperty("verTime").GetValue(settings), ZenroZo.Utility.DbUtil.GetInstance.ExecuteScalar(
-                "SELECT max(time) from version_time where p_id='" + settings.GetType().GetProperty("P_id").GetValue(settings) + "'"));
+            string subProject = (string)settings.GetType().GetProperty("P_id").GetValue(settings);
+            Assert.Equal(settings.GetType().GetProperty("verTime").GetValue(settings), ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("SELECT p_id, time from version_time")
+                .Rows.Cast<System.Data.DataRow>().Where(r => Convert.ToString(r["p_id"]) == subProject).Max(r => Convert.ToString(r["time"])));
         }
     }
 }
