@@ -31,7 +31,7 @@ namespace PelvaLix.Tests
                 Assert.Empty(dialogs.Messages);
             }
 
-            Assert.Equal(new[] { "地下管线/给水", "地下管线/燃气", "地下管线/规划" }, datasets);
+            Assert.Equal(new[] { "地下管线/给水", "地下管线/燃气", "地下管线/规划", "地下管线/排水" }, datasets);
         }
     }
 }

@@ -131,6 +131,11 @@ namespace ZenroZo.DataExp.Tests
             ESRI.ArcGIS.Geodatabase.ITable points = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSPOINT_QDGX");
             lines.DeleteSearchedRows(new ESRI.ArcGIS.Geodatabase.QueryFilterClass { WhereClause = "OBJECTID <= 3" });
             Assert.Equal(4, lines.RowCount(null));
+            // So are the rain network's inlet branch Y4-Y2 and its point Y4 (dataset PS).
+            ESRI.ArcGIS.Geodatabase.ITable rain = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.YSLINE_QDGX");
+            ESRI.ArcGIS.Geodatabase.ITable rainPoints = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.YSPOINT_QDGX");
+            rain.DeleteSearchedRows(new ESRI.ArcGIS.Geodatabase.QueryFilterClass { WhereClause = "起点点号 = 'Y4'" });
+            rainPoints.DeleteSearchedRows(new ESRI.ArcGIS.Geodatabase.QueryFilterClass { WhereClause = "物探点号 = 'Y4'" });
             messages = Run("图形数据还原(GDB)", f =>
             {
                 f.GetType().GetField("m_GdbFileName", Any).SetValue(f, gdb);
@@ -140,6 +145,8 @@ namespace ZenroZo.DataExp.Tests
             Assert.Equal(7, lines.RowCount(null));
             Assert.Equal(Rows(Path.Combine(gdb, "gdb.sqlite"), "select count(*) from \"SSPOINT_QDGX\""), points.RowCount(null));
             Assert.Equal(7, Rows(Path.Combine(Bin, "sde/PipeSDE.db"), "select count(*) from \"SDE.SSLINE_QDGX\""));
+            Assert.Equal(3, rain.RowCount(null));
+            Assert.Equal(4, rainPoints.RowCount(null));
         }
 
         [Fact]
@@ -163,6 +170,10 @@ namespace ZenroZo.DataExp.Tests
             ESRI.ArcGIS.Geodatabase.ITable gas = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRLINE_QDGX");
             ESRI.ArcGIS.Geodatabase.ITable water = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSLINE_QDGX");
             gas.DeleteSearchedRows(new ESRI.ArcGIS.Geodatabase.QueryFilterClass { WhereClause = "OBJECTID <= 3" });
+            // So is the rain line Y3-Y2, whose outfall Y3 the area meets (dataset PS).
+            ESRI.ArcGIS.Geodatabase.ITable rain = (ESRI.ArcGIS.Geodatabase.ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.YSLINE_QDGX");
+            ESRI.ArcGIS.Geodatabase.IQueryFilter y3 = new ESRI.ArcGIS.Geodatabase.QueryFilterClass { WhereClause = "起点点号 = 'Y3'" };
+            rain.DeleteSearchedRows(y3);
             messages = Run("图形数据还原(MDB)", f =>
             {
                 f.GetType().GetField("m_MdbFileName", Any).SetValue(f, mdb);
@@ -171,6 +182,7 @@ namespace ZenroZo.DataExp.Tests
             Assert.Contains("成功还原空间数据库！", messages);
             Assert.Equal(Rows(mdb, "select count(*) from \"TRLINE_QDGX\""), gas.RowCount(null));
             Assert.Equal(Rows(mdb, "select count(*) from \"SSLINE_QDGX\""), water.RowCount(null));
+            Assert.Equal(1, rain.RowCount(y3));
         }
 
         [Fact]

@@ -15,8 +15,11 @@ CREATE TABLE IF NOT EXISTS check_pipefieldconver (LAYERNAME VARCHAR2(100), TFIEL
 --   here the tables of this file.
 CREATE VIEW IF NOT EXISTS USER_TABLES AS SELECT name AS TABLE_NAME FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite_%';
 -- DataSetList: the feature datasets of the SDE sample (sde/PipeSDE.db, see data/sde/010_DataExp.sql), without the SDE
---   prefix, that the graphic restores bring back.
+--   prefix, that the graphic restores bring back: the pipes JS, RQ, GH, the rain network PS (sde/094_Drainage.sql) and
+--   the roads ROADNET (sde/029_GeometricNetwork.sql).
 CREATE TABLE IF NOT EXISTS DataSetList (DATASETFULLNAME VARCHAR2(100));
 INSERT INTO DataSetList VALUES ('JS');
 INSERT INTO DataSetList VALUES ('RQ');
 INSERT INTO DataSetList VALUES ('GH');
+INSERT INTO DataSetList VALUES ('PS');
+INSERT INTO DataSetList VALUES ('ROADNET');

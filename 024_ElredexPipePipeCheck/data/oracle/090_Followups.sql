@@ -20,12 +20,16 @@ INSERT INTO Pipe_CZJJ VALUES ('DX2', '0.15', '0.15', '0.15', '0.15', '0.50', '0.
 
 -- DataSetList: besides DATASETFULLNAME (the SDE feature dataset), the code reads each dataset's ID (layerlist.DATASETID
 -- names it), its Chinese name DATASETCHNNAME and its sub-database DATABASEID (007 数据入库's tree, 012's rights, 029's
--- network list). The sample's datasets are all of the pipe sub-database; the gas and planned-pipe layers sit in their own.
+-- network list). The pipe datasets are of the pipe sub-database, each with its layers; the roads ROADNET of the base map
+-- (2), whose layer ROAD it alone holds (the base map's other layers sit in no dataset).
 ALTER TABLE DataSetList ADD COLUMN ID VARCHAR2(20);
 ALTER TABLE DataSetList ADD COLUMN DATASETCHNNAME VARCHAR2(100);
 ALTER TABLE DataSetList ADD COLUMN DATABASEID VARCHAR2(20);
 UPDATE DataSetList SET ID = '1', DATASETCHNNAME = '给水', DATABASEID = '1' WHERE DATASETFULLNAME = 'JS';
 UPDATE DataSetList SET ID = '3', DATASETCHNNAME = '燃气', DATABASEID = '1' WHERE DATASETFULLNAME = 'RQ';
 UPDATE DataSetList SET ID = '4', DATASETCHNNAME = '规划', DATABASEID = '1' WHERE DATASETFULLNAME = 'GH';
+UPDATE DataSetList SET ID = '5', DATASETCHNNAME = '排水', DATABASEID = '1' WHERE DATASETFULLNAME = 'PS';
+UPDATE DataSetList SET ID = '2', DATASETCHNNAME = '道路', DATABASEID = '2' WHERE DATASETFULLNAME = 'ROADNET';
 UPDATE layerlist SET DATASETID = '3' WHERE LAYERFULLNAME IN ('TRPOINT_QDGX', 'TRLINE_QDGX');
 UPDATE layerlist SET DATASETID = '4' WHERE LAYERFULLNAME IN ('GHPOINT_QDGX', 'GHLINE_QDGX');
+UPDATE layerlist SET DATASETID = NULL WHERE DATASETID = '2' AND LAYERFULLNAME <> 'ROAD';

@@ -8,13 +8,14 @@ CREATE TABLE IF NOT EXISTS Pipe_FTSD (pipecode VARCHAR2(10), JS VARCHAR2(10), PS
 INSERT INTO Pipe_FTSD VALUES ('RXD', '0.6', '0.6', '0.6', '0.5', '0.2', '0.7', '0.5', '0.6', '0.5');
 INSERT INTO Pipe_FTSD VALUES ('CXD', '0.7', '0.7', '0.9', '0.7', '0.2', '1.0', '0.5', '0.9', '0.6');
 
--- The sample's rain-water network (sde/094_Drainage.sql): its layers, pipe kind YS 雨水 in the drainage group PS (015
--- Chi2EngConversion.isdrain, which 029's 流向 jobs go by) and fields (as 017_SdeSample.sql's, and 流向 on the lines, which
--- DoFlowOld reads); 排积水分析 (029 PWFXTool) lists the rain pipes of the drawn area (PWFXLayer, a layer full name).
-INSERT INTO layerlist (LAYERFULLNAME, LAYERENGNAME, LAYERCHNNAME, DATABASEID, TYPE, ISMEET, FIELDINFO, ISNETPIPE, ISYSBM)
-    VALUES ('YSPOINT_QDGX', 'YSPOINT', '雨水管点', '1', 'P', 'TRUE', '管点编号;', 'FALSE', 'FALSE');
-INSERT INTO layerlist (LAYERFULLNAME, LAYERENGNAME, LAYERCHNNAME, DATABASEID, TYPE, ISMEET, FIELDINFO, ISNETPIPE, ISYSBM)
-    VALUES ('YSLINE_QDGX', 'YSLINE', '雨水管线', '1', 'L', 'TRUE', '管径;材质;', 'FALSE', 'FALSE');
+-- The sample's rain-water network (sde/094_Drainage.sql): its layers (in dataset PS, DataSetList's ID 5), pipe kind YS 雨水
+-- in the drainage group PS (015 Chi2EngConversion.isdrain, which 029's 流向 jobs go by) and fields (as 017_SdeSample.sql's,
+-- and 流向 on the lines, which DoFlowOld reads); 排积水分析 (029 PWFXTool) lists the rain pipes of the drawn area
+-- (PWFXLayer, a layer full name).
+INSERT INTO layerlist (LAYERFULLNAME, LAYERENGNAME, LAYERCHNNAME, DATABASEID, DATASETID, TYPE, ISMEET, FIELDINFO, ISNETPIPE, ISYSBM)
+    VALUES ('YSPOINT_QDGX', 'YSPOINT', '雨水管点', '1', '5', 'P', 'TRUE', '管点编号;', 'FALSE', 'FALSE');
+INSERT INTO layerlist (LAYERFULLNAME, LAYERENGNAME, LAYERCHNNAME, DATABASEID, DATASETID, TYPE, ISMEET, FIELDINFO, ISNETPIPE, ISYSBM)
+    VALUES ('YSLINE_QDGX', 'YSLINE', '雨水管线', '1', '5', 'L', 'TRUE', '管径;材质;', 'FALSE', 'FALSE');
 INSERT INTO pipekind VALUES ('YSLINE_QDGX', '雨水', 'YS', '排水', 'PS');
 INSERT INTO pipekind VALUES ('YSPOINT_QDGX', '雨水', 'YS', '排水', 'PS');
 INSERT INTO fieldlist SELECT 'YSPOINT', DATABASEID, FIELDENGNAME, FIELDCHNNAME, STDFIELDNAME FROM fieldlist WHERE LAYERENGNAME = 'SSPOINT';
