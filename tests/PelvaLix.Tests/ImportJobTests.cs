@@ -12,7 +12,8 @@ namespace PelvaLix.Tests
 {
     /// <summary>
     /// 数据入库 (023 MDBImport, 007 NewDataInspectGX) of the sample survey's gas kind (bin/sample/SurveyGX.mdb) into the SDE
-    /// sample, from the program's own start (README: admin admin 1); the SDE and Oracle-side files are put back afterwards.
+    /// sample, and 按范围更新 of a project's output, from the program's own start (README: admin admin 1); the SDE and
+    /// Oracle-side files are put back afterwards.
     /// </summary>
     public class ImportJobTests : StartedProgram
     {
@@ -47,9 +48,9 @@ namespace PelvaLix.Tests
             }
         }
 
-        private static int Rows(string sdeClass)
+        private static int Rows(string sdeClass, string where = null)
         {
-            return ((ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass(sdeClass)).RowCount(null);
+            return ((ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass(sdeClass)).RowCount(where == null ? null : new QueryFilterClass { WhereClause = where });
         }
 
         [Theory]
@@ -93,6 +94,74 @@ namespace PelvaLix.Tests
             string subProject = (string)settings.GetType().GetProperty("P_id").GetValue(settings);
             Assert.Equal(settings.GetType().GetProperty("verTime").GetValue(settings), ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("SELECT p_id, time from version_time")
                 .Rows.Cast<System.Data.DataRow>().Where(r => Convert.ToString(r["p_id"]) == subProject).Max(r => Convert.ToString(r["time"])));
+        }
+
+        [Fact]
+        public void RangeUpdate_OfTheProjectsOutputWithOnePipeChanged_ReVersionsThatPipeAlone()
+        {
+            // 按工程输出GIS of the gas project GC2020-002: the pipes in its area, each with its 唯一标识.
+            user.Ribbon("打开默认地图");
+            string mdb = Path.Combine(Path.GetTempPath(), "GC2020-002" + Guid.NewGuid().ToString("N") + ".mdb");
+            user.Ribbon("按工程输出GIS");
+            DCIWindows.Form_XMQuery picker = Application.OpenForms.OfType<DCIWindows.Form_XMQuery>().Single();
+            ((Control)picker.GetType().GetField("textEdit_Query", Any).GetValue(picker)).Text = "GC2020-002";
+            ListView found = (ListView)picker.GetType().GetField("listView_QueryResult", Any).GetValue(picker);
+            found.Items[0].Selected = true;
+            found.Items[0].Focused = true;
+            using (new Dialogs(mdb, f => f.Close())) picker.GetType().GetMethod("simpleButton_Apply_Click", Any).Invoke(picker, new object[] { picker, EventArgs.Empty });
+            picker.Close();
+
+            // The file as the survey returns it: with the field 更新状态 (left empty), one pipe's 管径 changed, and the project's
+            // area (the update range).
+            IFeatureWorkspace file = (IFeatureWorkspace)new ESRI.ArcGIS.DataSourcesGDB.AccessWorkspaceFactoryClass().OpenFromFile(mdb, 0);
+            foreach (string pipes in new[] { "SSPOINT_QDGX", "SSLINE_QDGX", "TRPOINT_QDGX", "TRLINE_QDGX" })
+                file.OpenFeatureClass(pipes).AddField(new FieldClass { Name_2 = "更新状态", Type_2 = esriFieldType.esriFieldTypeString });
+            IFeature pipe = file.OpenFeatureClass("TRLINE_QDGX").Search(new QueryFilterClass { WhereClause = "起点点号 = 'Q6'" }, false).NextFeature();
+            pipe.set_Value(pipe.Fields.FindField("管径"), "160");
+            pipe.Store();
+            IFeatureClass areas = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GCFW");
+            IFeature project = areas.Search(new QueryFilterClass { WhereClause = "工程编号 = 'GC2020-002'" }, false).NextFeature();
+            IFeature area = file.CreateFeatureClass("GCFW", areas.Fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "").CreateFeature();
+            for (int i = 0; i < area.Fields.FieldCount; i++)
+                if (area.Fields.get_Field(i).Editable) area.set_Value(i, project.get_Value(i));
+            area.Store();
+
+            // 数据入库 of that file, 按范围更新 into the sub-project GC2020-002, old data kept as history; the project's
+            // information confirmed as shown.
+            Form settings = null, info = null;
+            using (Dialogs dialogs = new Dialogs(mdb, f =>
+            {
+                if (settings == null)
+                {
+                    settings = f;
+                    ((RadioButton)f.GetType().GetField("radioButton_Custom", Any).GetValue(f)).Checked = true;
+                    ((CheckBox)f.GetType().GetField("checkBox_History", Any).GetValue(f)).Checked = true;
+                    ((ComboBox)f.GetType().GetField("comTargetChilever", Any).GetValue(f)).SelectedIndex = 1;
+                    f.BeginInvoke((Action)delegate
+                    {
+                        ((Button)f.GetType().GetField("button_Path", Any).GetValue(f)).PerformClick();
+                        ((Button)f.GetType().GetField("button_OK", Any).GetValue(f)).PerformClick();
+                    });
+                }
+                else if (f is frmInsetInfo && info == null)
+                {
+                    info = f;
+                    f.BeginInvoke((Action)(() => ((Button)f.GetType().GetField("simpleButton_OK", Any).GetValue(f)).PerformClick()));
+                }
+            }))
+            {
+                user.Ribbon("数据入库");
+                Assert.Empty(dialogs.Messages);
+            }
+            File.Delete(mdb);
+
+            // That pipe alone gets a new version (the import's start time) and a history copy; the update record lists it alone.
+            string now = "STARTTIME = '" + settings.GetType().GetProperty("verTime").GetValue(settings) + "'";
+            Assert.Equal(1, Rows("SDE.TRLINE_QDGX", now + " and 起点点号 = 'Q6' and 管径 = '160'"));
+            Assert.Equal(1, new[] { "SS", "TR" }.Sum(kind => Rows("SDE." + kind + "POINT_QDGX", now) + Rows("SDE." + kind + "LINE_QDGX", now)));
+            Assert.Equal(1, Rows("SDE.H_TRLINE_QDGX") + Rows("SDE.H_TRPOINT_QDGX") + Rows("SDE.H_SSLINE_QDGX") + Rows("SDE.H_SSPOINT_QDGX"));
+            Assert.Equal(new[] { "燃气/L//1" }, ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select * from 管线更新情况记录表 where 工程编号 = 'GC2020-002'")
+                .Rows.Cast<System.Data.DataRow>().Where(r => r["更新操作"].ToString() != "新增").Select(r => r["管线种类"] + "/" + r["几何类别"] + "/" + r["更新操作"] + "/" + r["数量"]).ToArray());
         }
     }
 }

@@ -12,10 +12,12 @@ INSERT INTO "SDE.YSLINE_QDGX" VALUES (1, X'010200000002000000000000004089E340000
 INSERT INTO "SDE.YSLINE_QDGX" VALUES (2, X'01020000000200000000000000C09FE340000000000063DD40000000008094E340000000000063DD40', 'Y3', 'Y2', 1.6, 1.4, 8.4, 8.6, '400', '混凝土', '直埋', '', '解放路', '市排水公司', '城市测绘院', '', '2020-05-01', '', '20200101000000', '99999999999999', '1'); -- LINESTRING (40190 30092, 40100 30092)
 INSERT INTO "SDE.YSLINE_QDGX" VALUES (3, X'010200000002000000000000000092E340000000000056DD40000000008094E340000000000063DD40', 'Y4', 'Y2', 1.0, 1.4, 9.0, 8.6, '400', '混凝土', '直埋', '', '解放路', '市排水公司', '城市测绘院', '', '2020-05-01', '', '20200101000000', '99999999999999', '0'); -- LINESTRING (40080 30040, 40100 30092)
 -- As the other pipe kinds (010_DataExp.sql): the classes sit in their feature dataset SDE.PS, which the MDB output
--- (010 Form_XMExpMdb) copies whole, and carry the field 唯一标识 in which it numbers them.
+-- (010 Form_XMExpMdb) copies whole, and carry the field 唯一标识 in which it numbers them (each feature's OBJECTID).
 INSERT INTO GDB_FeatureDatasets VALUES ('SDE.PS', 'SDE.YSPOINT_QDGX'), ('SDE.PS', 'SDE.YSLINE_QDGX');
 ALTER TABLE "SDE.YSPOINT_QDGX" ADD COLUMN 唯一标识 INTEGER;
 ALTER TABLE "SDE.YSLINE_QDGX" ADD COLUMN 唯一标识 INTEGER;
+UPDATE "SDE.YSPOINT_QDGX" SET 唯一标识 = OBJECTID;
+UPDATE "SDE.YSLINE_QDGX" SET 唯一标识 = OBJECTID;
 -- 要素代码 as the water and gas pipes carry it (oracle/094_Analysis.sql's COMPARISON names the codes, which 014's 要素统计
 -- count): the lines 5301, the points 5302, the inspection wells (附属物 检查井) 5303, the gully (雨水篦) 5304.
 UPDATE "SDE.YSLINE_QDGX" SET 要素代码 = '5301';
