@@ -127,7 +127,7 @@ namespace PelvaLix.Tests
             area.Store();
 
             // 数据入库 of that file, 按范围更新 into the sub-project GC2020-002, old data kept as history; the project's
-            // information confirmed as shown.
+            // information confirmed as shown, with a 调用时间 entered.
             Form settings = null, info = null;
             using (Dialogs dialogs = new Dialogs(mdb, f =>
             {
@@ -146,6 +146,7 @@ namespace PelvaLix.Tests
                 else if (f is frmInsetInfo && info == null)
                 {
                     info = f;
+                    ((DevExpress.XtraEditors.DateEdit)f.GetType().GetField("dateDYRQ", Any).GetValue(f)).DateTime = new DateTime(2021, 3, 4);
                     f.BeginInvoke((Action)(() => ((Button)f.GetType().GetField("simpleButton_OK", Any).GetValue(f)).PerformClick()));
                 }
             }))
@@ -162,6 +163,9 @@ namespace PelvaLix.Tests
             Assert.Equal(1, Rows("SDE.H_TRLINE_QDGX") + Rows("SDE.H_TRPOINT_QDGX") + Rows("SDE.H_SSLINE_QDGX") + Rows("SDE.H_SSPOINT_QDGX"));
             Assert.Equal(new[] { "燃气/L//1" }, ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select * from 管线更新情况记录表 where 工程编号 = 'GC2020-002'")
                 .Rows.Cast<System.Data.DataRow>().Where(r => r["更新操作"].ToString() != "新增").Select(r => r["管线种类"] + "/" + r["几何类别"] + "/" + r["更新操作"] + "/" + r["数量"]).ToArray());
+            // The project's area in the SDE (SDE.GCFW) holds the form's 调用时间.
+            Assert.Equal(new DateTime(2021, 3, 4), ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 工程编号, 调用时间 from SDE.GCFW").Rows.Cast<System.Data.DataRow>()
+                .Where(r => r["工程编号"].ToString() == "GC2020-002").Select(r => Convert.ToDateTime(r["调用时间"])).Single());
         }
     }
 }
