@@ -333,13 +333,21 @@ namespace Elredex.Pipe.PipeCheck.Tests
             CheckTab(2);
             GridView lines = F<GridView>("gridViewLine");
             Assert.Equal(4, lines.RowCount);
-            lines.FocusedRowHandle = 0;
+            DataGridView grid = (DataGridView)F<GridControl>("gridCheckLine").Controls[0];
+            // J3-J4's 错误信息 cell clicked twice, which opens its editor, then 删除记录; then the same on the last row.
+            grid.CurrentCell = grid[5, 2];
+            grid.BeginEdit(false);
 
             Call("menuItemDelRecord_Click");
 
-            Assert.Equal(3, lines.RowCount);
+            Assert.Equal(new object[] { "木头  非法;", "可能存在重复管线段", "0.3  超出范围" }, Enumerable.Range(0, lines.RowCount).Select(i => lines.GetRowCellValue(i, "错误信息")));
             using (OleDbCommand cmd = new OleDbCommand("select count(*) from 检查结果表 where 成果类型='2'", SystemHandler.Instance.SysDB.Connection))
                 Assert.Equal(3, Convert.ToInt32(cmd.ExecuteScalar()));
+            grid.CurrentCell = grid[5, 2];
+            grid.BeginEdit(false);
+            Call("menuItemDelRecord_Click");
+            ClickRibbon("PropertyCheckCommand");
+            Assert.Equal(4, lines.RowCount);
         }
 
         [Fact]

@@ -189,11 +189,12 @@ namespace DevExpress.XtraGrid.Views.Base
             if (column != null) SetRowCellValue(rowHandle, column.FieldName, value);
         }
 
-        /// <summary>Deletes the row's record from the data source.</summary>
+        /// <summary>Deletes the row's record from the data source, closing the row's open cell editor unposted first.</summary>
         public void DeleteRow(int rowHandle)
         {
             object row = GetRow(rowHandle);
             if (row == null) return;
+            if (Grid.IsCurrentCellInEditMode && Grid.CurrentCell.RowIndex == rowHandle) Grid.CancelEdit();
             DataRowView rowView = row as DataRowView;
             if (rowView != null) rowView.Delete();
             else
