@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -23,10 +24,20 @@ namespace ZenroZo.PipeTools.Tests
     /// </summary>
     public class LifeDesignJobsTests : StartedProgram
     {
+        // 数据迁移 writes the SDE sample (the program's folder links to this bin/'s file): put back after each test.
+        private static readonly string sde = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sde/PipeSDE.db");
+        private readonly byte[] sdeBefore = File.ReadAllBytes(sde);
+
         public LifeDesignJobsTests()
         {
             user.Ribbon("OpenDefaultMap");
             user.ShowMap();
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            File.WriteAllBytes(sde, sdeBefore);
         }
 
         /// <summary>Clicks the ribbon button of a command (these commands name no item: found by the command the button holds).</summary>
@@ -94,7 +105,7 @@ namespace ZenroZo.PipeTools.Tests
         }
 
         [Fact]
-        public void DesignAid_DrawsAPlannedPipeInTheEditSession_UndoAndSaveEditsTakeIt()
+        public void DesignAid_DrawsAPlannedPipeInTheEditSession_UndoSaveEditsAndDataMoveTakeIt()
         {
             Ribbon<AssistDesignCommand>();
             frmAssistDesign window = Open<frmAssistDesign>();
@@ -122,6 +133,33 @@ namespace ZenroZo.PipeTools.Tests
             IQueryFilter all = new QueryFilterClass();
             all.WhereClause = "管径='300' AND PIPETYPE='SSLINE_QDGX'";
             Assert.Equal(0, planned.FeatureCount(all));
+
+            // A water and a gas pipe drawn and saved, then 数据迁移 to the program's own SDE: each pipe and its two points go
+            // to their kind's classes as current rows, which the map shows, and leave the planned classes.
+            ComboBox type = (ComboBox)Find(window, c => c.Name == "comboBoxEdit_PipeType");
+            foreach (double y in new[] { 30130.0, 30160.0 })
+            {
+                type.SelectedIndex = type.FindStringExact(y < 30150 ? "给水" : "燃气");
+                Press(window, "画线(&D)");
+                user.Click(40050, y);
+                user.Click(40250, y);
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(user.Map, new object[] { new KeyEventArgs(Keys.Enter) });
+            }
+            using (new Dialogs(null))
+                Ribbon<ZenroZo.CydeTix.SaveEditsCommand>();
+            IFeatureLayer[] layers = Enumerable.Range(0, user.Map.LayerCount).Select(user.Map.get_Layer).OfType<IFeatureLayer>().ToArray();
+            Func<int[]> shown = () => new[] { "给水管线", "给水管点", "燃气管线", "燃气管点" }.Select(name =>
+                { int n = 0; for (IFeatureCursor r = layers.Single(l => l.Name == name).Search(null, false); r.NextFeature() != null; ) n++; return n; }).ToArray();
+            int[] before = shown();
+            // 数据迁移目标库: the program's own SDE (服务器, 实例, 用户名, 密码).
+            string[] target = { "pipesde", "5151", "sde", "sde" };
+            using (Dialogs dialogs = new Dialogs(null, f => { f.Controls.OfType<TextBox>().Select((box, i) => box.Text = target[i]).ToArray(); Press(f, "确定(&O)"); }))
+            {
+                Press(window, "数据迁移(&M)");
+                Assert.Empty(dialogs.Messages);
+            }
+            Assert.Equal(before.Zip(new[] { 1, 2, 1, 2 }, (n, added) => n + added), shown());
+            Assert.Equal(0, planned.FeatureCount(null) + Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GHPOINT_QDGX").FeatureCount(null));
         }
 
         [Fact]

@@ -46,12 +46,13 @@ INSERT INTO PIPE_alarm VALUES ('三级预警', '72');
 CREATE TABLE SETLIFEANALYSIS (ID VARCHAR2(10), FIELDS VARCHAR2(500), FIELDYEARS VARCHAR2(500), ALARMS VARCHAR2(500), ALARMLIVES VARCHAR2(500));
 INSERT INTO SETLIFEANALYSIS VALUES ('1', '$球墨铸铁$PE', '$12月$8月', '$一级预警$二级预警$三级预警', '$24月$48月$72月');
 
--- 辅助设计 (AssistDesign): the planned-pipe layer (sde/029_Planning.sql) and its point layer; its pipe kind field PIPETYPE
+-- 辅助设计 (AssistDesign): the planned-pipe layer (sde/029_Planning.sql) and its point layer; their pipe kind field PIPETYPE
 -- (管线类型, the full name of the pipe layer the planned pipe is of); the burial types offered (AttCodeConversion 埋设方式).
 INSERT INTO sysvalueset VALUES ('GHLineName', 'GHLINE_QDGX');
 INSERT INTO layerlist VALUES ('GHLINE_QDGX', 'GHLINE', '规划管线', '1', '1', 'L', 'FALSE', '管径;', 'FALSE');
 INSERT INTO layerlist VALUES ('GHPOINT_QDGX', 'GHPOINT', '规划管点', '1', '1', 'P', 'FALSE', '物探点号;', 'FALSE');
 INSERT INTO fieldlist VALUES ('GHLINE', '1', 'PIPETYPE', '管线类型', '管线类型');
+INSERT INTO fieldlist VALUES ('GHPOINT', '1', 'PIPETYPE', '管线类型', '管线类型');
 INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '直埋', '直埋');
 INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '管沟', '管沟');
 INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '顶管', '顶管');

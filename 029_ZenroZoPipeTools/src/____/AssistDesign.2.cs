@@ -69,7 +69,7 @@ namespace ZenroZo.PipeTools.辅助设计
         }
 
         /// <summary>
-        /// 保存画好的规划管线：新的管点（物探点号为画点时取的号）和相邻两点间的管段（起点/终点点号、管线类型、
+        /// 保存画好的规划管线：新的管点（物探点号为画点时取的号，管线类型同管段）和相邻两点间的管段（起点/终点点号、管线类型、
         /// 埋设类型、压力、管径取面板上的值），作为编辑中的一次操作（撤消编辑一并撤消）。
         /// </summary>
         private void StoreGHPipe()
@@ -86,6 +86,7 @@ namespace ZenroZo.PipeTools.辅助设计
                 IFeature pPoint = m_GHPointClass.CreateFeature();
                 pPoint.Shape = m_Point[i];
                 SetValue(pPoint, Chi2EngConversion.GetInstance.GetS2UserDataFieldName("物探点号", PointName), m_ExpNo[i]);
+                SetValue(pPoint, Chi2EngConversion.GetInstance.GetS2UserDataFieldName("管线类型", PointName), pPipeType == null ? "" : pPipeType.memoStr);
                 ZenroZo.CydeTix.Common.AddFeature(pPoint, first);
                 first = false;
             }

@@ -509,18 +509,18 @@ namespace ZenroZo.PipeTools.辅助设计
                             ClassTag = tmp;
                             LayerName_t = Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(tmp, "PIPEKINDCODE");             
                             // The target table name is the pipe kind code, then the layer tag,
-                            // then the database id.
-                            TablNname_t = LayerName_t + LayerType + dbid;
+                            // then the sub-database's class postfix.
+                            TablNname_t = LayerName_t + LayerType + Chi2EngConversion.GetInstance.GetSubBaseCustomInfo(dbid, "DATACLASS_POSTFIX");
                             pFeatureClass_t = tSdeWorkspace.OpenFeatureClass(TablNname_t);
                         }
                     
                         IFeature pFeatureD = pFeatureClass_t.CreateFeature();
                         for (int j = 0; j < pFeature.Fields.FieldCount; j++)
                         {
-                            // Shape fields are skipped here and the geometry is set separately
-                            // below. Values are matched by field name, and source fields the
-                            // target lacks are left out.
-                            if (pFeatureD.Fields.get_Field(j).Editable && pFeatureD.Fields.get_Field(j).AliasName.ToUpper() != "SHAPE" && pFeatureD.Fields.get_Field(j).AliasName.ToUpper() != "SHAPE.LEN")
+                            // The source's read-only and shape fields are skipped here and the
+                            // geometry is set separately below. Values are matched by field name,
+                            // and source fields the target lacks are left out.
+                            if (pFeature.Fields.get_Field(j).Editable && pFeature.Fields.get_Field(j).AliasName.ToUpper() != "SHAPE" && pFeature.Fields.get_Field(j).AliasName.ToUpper() != "SHAPE.LEN")
                             {
                                 fieldIdx = pFeatureD.Fields.FindField(pFeature.Fields.get_Field(j).Name);
                                 if (fieldIdx == -1)
