@@ -18,10 +18,10 @@ namespace ZenroZo.CydeTix
                 pFeature.set_Value(index, value);
         }
 
-        /// <summary>A new feature starts at the edit time and is current.</summary>
+        /// <summary>A new feature starts at the edit time (now, outside an edit session) and is current.</summary>
         public static void StartFeature(ref IFeature pFeature)
         {
-            SetTime(pFeature, ComClass.p_starttime, m_CurEditTimeStr);
+            SetTime(pFeature, ComClass.p_starttime, m_CurEditTimeStr ?? ZenroZo.Utility.DbUtil.GetInstance.GetServerNowDateStr());
             SetTime(pFeature, ComClass.p_endtime, CurrentEndTime);
         }
 

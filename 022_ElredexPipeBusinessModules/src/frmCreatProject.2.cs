@@ -1,6 +1,7 @@
 // The half of frmCreatProject that the first commit lacks: the constructor (the program's map control and
 // its mouse and active-view events), the create button and the closing handler.
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Controls;
@@ -26,14 +27,24 @@ namespace Elredex.Pipe.BusinessModules
         }
 
         /// <summary>
-        /// 创建项目：把构造好的项目范围面存为项目范围图层（FeatureClassName）的一个新要素
+        /// 创建项目：把构造好的项目范围面存为项目范围图层（FeatureClassName）的一个新要素（现势数据），
+        /// 选中它并在属性窗口中填写工程编号、工程名称等属性
         /// </summary>
         private void simpleButton_Creat_Click(object sender, EventArgs e)
         {
             IFeatureClass pFeatureClass = FeatureClassHelper.GetFeatureClassFromWorkSpace(m_FeatureClassName, ZenroZo.FrameWork.Global.SdeFeatureWorkspace as IWorkspace);
             IFeature pFeature = pFeatureClass.CreateFeature();
             pFeature.Shape = m_Geometry;
+            ZenroZo.CydeTix.Common.StartFeature(ref pFeature);
             pFeature.Store();
+            ZenroZo.FrameWork.Global.FireCurMapVersionTimeStrNeedRefreshEvent();
+            IFeatureLayer pLayer = ZenroZo.FrameWork.Global.GetSDELayer(m_FeatureClassName);
+            m_AxMapControl.Map.ClearSelection();
+            m_AxMapControl.Map.SelectFeature(pLayer, pFeature);
+            frmGHEditFeatureAtt frm = new frmGHEditFeatureAtt();
+            frm.Owner = ZenroZo.FrameWork.Global.SysMainFrm;
+            frm.Show();
+            frm.init(new List<IFeatureLayer> { pLayer });
             this.Close();
         }
 

@@ -1,9 +1,13 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DCIWindows;
+using DevExpress.XtraGrid.Views.Grid;
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Elredex.Pipe.PipeCheck;
@@ -31,18 +35,20 @@ namespace Elredex.Pipe.BusinessModules.Tests
             UserInput user = new UserInput(form);
             user.Ribbon("OpenDefaultMap");
             user.ShowMap();
-            IFeatureClass projects = ((IFeatureLayer)Enumerable.Range(0, Global.MapControl.Map.LayerCount)
-                .Select(i => Global.MapControl.Map.get_Layer(i)).Single(l => l.Name == "工程范围")).FeatureClass;
+            IFeatureLayer layer = (IFeatureLayer)Enumerable.Range(0, Global.MapControl.Map.LayerCount)
+                .Select(i => Global.MapControl.Map.get_Layer(i)).Single(l => l.Name == "工程范围");
+            IFeatureClass projects = layer.FeatureClass;
             int before = projects.FeatureCount(null);
             user.Ribbon("CreatProjectCommand");
             frmCreatProject frm = Application.OpenForms.OfType<frmCreatProject>().Single();
 
-            // 多边形, then the area drawn on the map: four corners, a double click at the last; then 属性 (create).
+            // 多边形, then the area drawn on the map (解放路's water lines J3-J4, J4-J5 cross it): four corners, a double click at
+            // the last; then 属性 (create).
             typeof(frmCreatProject).GetMethod("simpleButton_SelectPoint_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { frm, EventArgs.Empty });
-            user.Polygon(40250, 30250, 40350, 30250, 40350, 30350, 40250, 30350);
+            user.Polygon(40250, 30050, 40350, 30050, 40350, 30150, 40250, 30150);
             Assert.Equal(4, ((ListView)frm.Controls.Find("lstviewPassPoint", true)[0]).Items.Count);
             // The outline shows on the map while it is made: its red hatching (Global.DrawSymbol) fills the area drawn.
-            Assert.InRange(RedPixels(user, 40250, 30250, 40350, 30350), 100, int.MaxValue);
+            Assert.InRange(RedPixels(user, 40250, 30050, 40350, 30150), 100, int.MaxValue);
             ((Button)frm.Controls.Find("simpleButton_Creat", true)[0]).PerformClick();
 
             IFeature created = projects.GetFeature(MaxId(projects));
@@ -52,6 +58,28 @@ namespace Elredex.Pipe.BusinessModules.Tests
                 // 100 x 100 m, to the screen's pixel.
                 Assert.InRange(Math.Abs(((IArea)created.Shape).Area), 9800, 10200);
                 Assert.InRange(created.Shape.Envelope.XMin, 40249, 40251);
+                // 属性 lists the new area for its attributes: its 工程编号 given, it is current data (the layer's current-data
+                // filter shows it), 按工程输出GIS's project picker (项目查询's Form_XMQuery) lists it and writes the water lines in it.
+                frmGHEditFeatureAtt edit = Application.OpenForms.OfType<frmGHEditFeatureAtt>().Single();
+                GridView view = (GridView)typeof(frmGHEditFeatureAtt).GetField("gridView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(edit);
+                view.SetRowCellValue(Enumerable.Range(0, view.RowCount).Single(h => view.GetRowCellValue(h, "字段名称").ToString() == "工程编号"), "字段值", "GC2026-001");
+                edit.Close();
+                Assert.NotNull(layer.Search(new QueryFilterClass { WhereClause = "工程编号 = 'GC2026-001'" }, false).NextFeature());
+                string mdb = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mdb");
+                user.Ribbon("按工程输出GIS");
+                using (Dialogs dialogs = new Dialogs(mdb, f => f.Close()))
+                {
+                    Form_XMQuery picker = Application.OpenForms.OfType<Form_XMQuery>().Single();
+                    ((TextBox)picker.Controls.Find("textEdit_Query", true)[0]).Text = "GC2026";
+                    ListView found = (ListView)picker.Controls.Find("listView_QueryResult", true)[0];
+                    Assert.Equal(new[] { "GC2026-001" }, found.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+                    found.Items[0].Selected = found.Items[0].Focused = true;
+                    typeof(Form_XMQuery).GetMethod("simpleButton_Apply_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker, new object[] { picker, EventArgs.Empty });
+                    picker.Close();
+                    Assert.Equal(new[] { "导出成功！" }, dialogs.Messages);
+                }
+                Assert.Equal(2, ((IFeatureWorkspace)new AccessWorkspaceFactoryClass().OpenFromFile(mdb, 0)).OpenFeatureClass("SSLINE_QDGX").FeatureCount(null));
+                File.Delete(mdb);
             }
             finally
             {
