@@ -149,7 +149,7 @@ namespace ZenroZo.DataExp
                                                 // The name is cut at its first underscore. A name
                                                 // without "_" makes Remove throw, and the outer
                                                 // catch then shows the message.
-                                                strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf("_"));
+                                                strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf("_", m_LocalPath.Length));
                                                 if (FeatureLayer.FeatureClass.FeatureType != (esriFeatureType.esriFTAnnotation))
                                                 {
                                                     pTempSelection.SelectionSet.Search((null), false, out pCursor);
@@ -593,7 +593,7 @@ namespace ZenroZo.DataExp
             // Only names containing "_QDGX" are cut at their first underscore. All other names
             // keep their full name.
             if (strFolderPath.ToUpper().Contains("_QDGX"))
-                strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf("_"));
+                strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf("_", m_LocalPath.Length));
             // Annotation classes are never exported.
             if (((IFeatureClass)pFeatureList[0].Class).FeatureType != (esriFeatureType.esriFTAnnotation))
             {

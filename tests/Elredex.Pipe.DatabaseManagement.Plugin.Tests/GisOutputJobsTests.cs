@@ -147,8 +147,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         [Fact]
         public void PublishOutput_RunsTheChosenPresetsOutput()
         {
-            // the preset 工程 chosen: 按工程输出发布数据, here of the gas project along 人民路
-            string shp = Path.Combine(dir, "GC2020-002.shp");
+            // the preset 工程 chosen: 按工程输出发布数据, here of the gas project along 人民路, into a folder named with "_"
+            string shp = Path.Combine(dir, "fb_gc", "GC2020-002.shp");
             List<string> messages = ByProject("发布数据输出", "GC2020-002", shp);
             Assert.Equal(new[] { "数据导出完成!" }, messages);
             Assert.Equal(4, Features(Path.Combine(shp, "SSLINE.shp")));
