@@ -431,9 +431,9 @@ namespace PelvaLix
         /// <returns></returns>
         private bool CheckStructAndImp(int number)
         {
-            // The flag is set before any work so that the finally block can tell whether the edit
-            // session is still open to be saved.
-            m_IsRightData = true;
+            // The flag is set only once the file has passed the update-area check, so that the
+            // finally block saves the edit session of an accepted file only.
+            m_IsRightData = false;
             try {
                 try {
                     ISpatialFilter spatialFilter = new SpatialFilterClass();
@@ -457,6 +457,7 @@ namespace PelvaLix
                             return false;
                         }
                     }
+                    m_IsRightData = true;
                     //按更新范围设置过滤条件
                     if (mImpkind == ImpKind.ConsumerUpdate) {
                         m_UpdateInfoList = new List<UpdateInfo>();
@@ -531,6 +532,7 @@ namespace PelvaLix
                     m_IsRightData = true;
                 } catch (Exception err) {
                     pWSE.StopEditing(false);
+                    m_IsRightData = false;
                     InspectResultItem item = new InspectResultItem();
                     item.mResultKind = InspectResultKind.不可定位;
                     item.CadFileName = this.mdbfilePath;
@@ -539,9 +541,9 @@ namespace PelvaLix
                     return false;
                 }
             } finally {
-                // Edits are saved only while m_IsRightData is still true. The catch branch has
-                // already discarded the edit session. The update-extent and group-failure returns
-                // leave the flag true, so this block still runs on those paths.
+                // Edits are saved only while m_IsRightData is still true. A file without groups or
+                // failing the update-extent check and the catch branch leave it false. The
+                // group-failure returns leave the flag true, so this block still runs on those paths.
                 if (m_IsRightData) {
                     pWSE.StopEditOperation();
                     pWSE.StopEditing(true);

@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ESRI.ArcGIS.DataSourcesGDB;
+using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using Xunit;
 
@@ -53,24 +55,43 @@ namespace PelvaLix.Tests
         }
 
         [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void DataImport_OfTheSurveysGasAddsItsPointsAndLineToTheSde(bool someLayers)
+        [InlineData(false, null)]
+        [InlineData(true, null)]
+        [InlineData(false, 0)]
+        [InlineData(false, 2)]
+        public void DataImport_OfTheSurveysGasAddsItsPointsAndLineToTheSde(bool someLayers, int? updateAreas)
         {
             user.Ribbon("打开默认地图");
-            int points = Rows("SDE.TRPOINT_QDGX"), lines = Rows("SDE.TRLINE_QDGX");
+            int points = Rows("SDE.TRPOINT_QDGX"), lines = Rows("SDE.TRLINE_QDGX"), versions = ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("SELECT time from version_time").Rows.Count;
+            string survey = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample", "SurveyGX.mdb");
+            if (updateAreas == 2)
+            {
+                // A copy of the sample (which has no update area) with the SDE's two project areas as its update areas GCFW.
+                File.Copy(survey, survey = Path.Combine(Path.GetTempPath(), "SurveyGX2.mdb"), true);
+                IPropertySet at = new PropertySetClass();
+                at.SetProperty("DATABASE", survey);
+                IFeatureClass sde = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GCFW");
+                IFeatureClass copy = ((IFeatureWorkspace)new AccessWorkspaceFactoryClass().Open(at, 0)).CreateFeatureClass("GCFW", sde.Fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "");
+                IFeatureCursor areas = sde.Search(null, false);
+                for (IFeature area = areas.NextFeature(); area != null; area = areas.NextFeature())
+                {
+                    IFeature f = copy.CreateFeature();
+                    f.Shape = area.ShapeCopy;
+                    f.Store();
+                }
+            }
             string edition = null, project = null;
             Form settings = null;
-            using (Dialogs dialogs = new Dialogs(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample", "SurveyGX.mdb"), f =>
+            using (Dialogs dialogs = new Dialogs(survey, f =>
             {
                 if (settings != null) return;
                 settings = f;
                 // The sample's edition and its first sub-project stand picked for the target 地下管线; the user ticks 普查库建立
-                // (a first import), either all layers (部分SDE图层更新 left unticked, the default) or some (the dataset 燃气),
-                // opens the survey and starts.
+                // (a first import; or leaves 按范围更新, which fails the survey without or with two update areas), either all layers
+                // (部分SDE图层更新 left unticked, the default) or some (the dataset 燃气), opens the survey and starts.
                 edition = ((Control)f.GetType().GetField("comTargetPR", Any).GetValue(f)).Text;
                 project = ((Control)f.GetType().GetField("comTargetChilever", Any).GetValue(f)).Text;
-                ((RadioButton)f.GetType().GetField("radioButton_First", Any).GetValue(f)).Checked = true;
+                ((RadioButton)f.GetType().GetField("radioButton_First", Any).GetValue(f)).Checked = updateAreas == null;
                 ((CheckBox)f.GetType().GetField("checkBox6", Any).GetValue(f)).Checked = someLayers;
                 TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
                 tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "燃气").Checked = someLayers;
@@ -87,8 +108,16 @@ namespace PelvaLix.Tests
 
             Assert.Equal("2020年版", edition);
             Assert.Equal("GC2020-001 解放路给水管线工程", project);
-            Assert.Equal(points + 2, Rows("SDE.TRPOINT_QDGX"));
-            Assert.Equal(lines + 1, Rows("SDE.TRLINE_QDGX"));
+            // 查看错误 lists why a file failed; a failed file adds no features and no version time.
+            Form progress = Application.OpenForms.OfType<ProgressBar>().Single();
+            ((Button)progress.GetType().GetField("buttonViewError", Any).GetValue(progress)).PerformClick();
+            Assert.Equal(updateAreas == null ? new string[0] : new[] { survey + (updateAreas == 0 ? "没有更新范围数据，不能进行动态更新，请与管理员联系，本次入库失败！" : "存在多个更新范围，本次入库失败！") },
+                ((System.Data.DataTable)Application.OpenForms.OfType<ErrorShowView>().Single().dataGridView1.DataSource).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Describe"]));
+            int added = updateAreas == null ? 1 : 0;
+            Assert.Equal(points + 2 * added, Rows("SDE.TRPOINT_QDGX"));
+            Assert.Equal(lines + added, Rows("SDE.TRLINE_QDGX"));
+            Assert.Equal(versions + added, ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("SELECT time from version_time").Rows.Count);
+            if (added == 0) return;
             // The import's version time is the sub-project's latest (read as 006's roll-back does).
             string subProject = (string)settings.GetType().GetProperty("P_id").GetValue(settings);
             Assert.Equal(settings.GetType().GetProperty("verTime").GetValue(settings), ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("SELECT p_id, time from version_time")
