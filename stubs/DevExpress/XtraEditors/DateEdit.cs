@@ -26,7 +26,7 @@ namespace DevExpress.XtraEditors
         public object EditValue
         {
             get { return Value; }
-            set { if (value != null) Value = Convert.ToDateTime(value); }
+            set { if (value != null && !(value is DBNull)) Value = Convert.ToDateTime(value); } // an empty value (null, DBNull) leaves the picker's date
         }
 
         public event EventHandler EditValueChanged;
