@@ -541,9 +541,9 @@ namespace PelvaLix
                     return false;
                 }
             } finally {
-                // Edits are saved only while m_IsRightData is still true. A file without groups or
-                // failing the update-extent check and the catch branch leave it false. The
-                // group-failure returns leave the flag true, so this block still runs on those paths.
+                // Edits are saved only while m_IsRightData is true. A file refused before it passed the
+                // update-extent check, and the catch branch, leave it false. A false return of
+                // HandlePointData or HandleLineData leaves it true, so what was done is saved.
                 if (m_IsRightData) {
                     pWSE.StopEditOperation();
                     pWSE.StopEditing(true);

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS.DataSourcesGDB;
-using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using Xunit;
 
@@ -55,6 +54,21 @@ namespace PelvaLix.Tests
             return ((ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass(sdeClass)).RowCount(where == null ? null : new QueryFilterClass { WhereClause = where });
         }
 
+        // Adds to a survey file the class GCFW, its update range: the SDE's project areas that the filter takes, with their fields.
+        private static void AddUpdateAreas(string mdb, IQueryFilter filter)
+        {
+            IFeatureClass areas = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GCFW");
+            IFeatureClass copy = ((IFeatureWorkspace)new AccessWorkspaceFactoryClass().OpenFromFile(mdb, 0)).CreateFeatureClass("GCFW", areas.Fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "");
+            IFeatureCursor projects = areas.Search(filter, false);
+            for (IFeature project = projects.NextFeature(); project != null; project = projects.NextFeature())
+            {
+                IFeature area = copy.CreateFeature();
+                for (int i = 0; i < area.Fields.FieldCount; i++)
+                    if (area.Fields.get_Field(i).Editable) area.set_Value(i, project.get_Value(i));
+                area.Store();
+            }
+        }
+
         [Theory]
         [InlineData(false, null)]
         [InlineData(true, null)]
@@ -69,17 +83,7 @@ namespace PelvaLix.Tests
             {
                 // A copy of the sample (which has no update area) with the SDE's two project areas as its update areas GCFW.
                 File.Copy(survey, survey = Path.Combine(Path.GetTempPath(), "SurveyGX2.mdb"), true);
-                IPropertySet at = new PropertySetClass();
-                at.SetProperty("DATABASE", survey);
-                IFeatureClass sde = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GCFW");
-                IFeatureClass copy = ((IFeatureWorkspace)new AccessWorkspaceFactoryClass().Open(at, 0)).CreateFeatureClass("GCFW", sde.Fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "");
-                IFeatureCursor areas = sde.Search(null, false);
-                for (IFeature area = areas.NextFeature(); area != null; area = areas.NextFeature())
-                {
-                    IFeature f = copy.CreateFeature();
-                    f.Shape = area.ShapeCopy;
-                    f.Store();
-                }
+                AddUpdateAreas(survey, null);
             }
             string edition = null, project = null;
             Form settings = null;
@@ -142,18 +146,13 @@ namespace PelvaLix.Tests
 
             // The file as the survey returns it: with the field 更新状态 (left empty), one pipe's 管径 changed, and the project's
             // area (the update range).
-            IFeatureWorkspace file = (IFeatureWorkspace)new ESRI.ArcGIS.DataSourcesGDB.AccessWorkspaceFactoryClass().OpenFromFile(mdb, 0);
+            IFeatureWorkspace file = (IFeatureWorkspace)new AccessWorkspaceFactoryClass().OpenFromFile(mdb, 0);
             foreach (string pipes in new[] { "SSPOINT_QDGX", "SSLINE_QDGX", "TRPOINT_QDGX", "TRLINE_QDGX" })
                 file.OpenFeatureClass(pipes).AddField(new FieldClass { Name_2 = "更新状态", Type_2 = esriFieldType.esriFieldTypeString });
             IFeature pipe = file.OpenFeatureClass("TRLINE_QDGX").Search(new QueryFilterClass { WhereClause = "起点点号 = 'Q6'" }, false).NextFeature();
             pipe.set_Value(pipe.Fields.FindField("管径"), "160");
             pipe.Store();
-            IFeatureClass areas = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GCFW");
-            IFeature project = areas.Search(new QueryFilterClass { WhereClause = "工程编号 = 'GC2020-002'" }, false).NextFeature();
-            IFeature area = file.CreateFeatureClass("GCFW", areas.Fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "").CreateFeature();
-            for (int i = 0; i < area.Fields.FieldCount; i++)
-                if (area.Fields.get_Field(i).Editable) area.set_Value(i, project.get_Value(i));
-            area.Store();
+            AddUpdateAreas(mdb, new QueryFilterClass { WhereClause = "工程编号 = 'GC2020-002'" });
 
             // 数据入库 of that file, 按范围更新 into the sub-project GC2020-002, old data kept as history; the project's
             // information confirmed as shown, with a 调用时间 entered.
