@@ -23,7 +23,17 @@ namespace System.Data.OracleClient
             SqliteFunction.RegisterFunction(typeof(StArea));
         }
 
-        // An Oracle date format (yyyy, mm, dd, hh24, hh, mi, ss, letter case free) as a .NET one.
+        // The server's default date language (months 1月 … 12月), two-digit years as RR reads them: this century's 00-49 (the
+        // next's once the year ends in 50-99) and the 50-99 before them.
+        private static readonly CultureInfo ServerDates = RrDates((CultureInfo)new CultureInfo("zh-CN").Clone(), DateTime.Today.Year);
+
+        private static CultureInfo RrDates(CultureInfo c, int y)
+        {
+            c.DateTimeFormat.Calendar.TwoDigitYearMax = y / 100 * 100 + (y % 100 < 50 ? 49 : 149);
+            return c;
+        }
+
+        // An Oracle date format (yyyy, mm, mon, dd, hh24, hh, mi, ss, rr, letter case free) as a .NET one.
         private static string NetFormat(string oracle)
         {
             StringBuilder sb = new StringBuilder();
@@ -37,6 +47,8 @@ namespace System.Data.OracleClient
                 else if (rest.StartsWith("hh12")) { sb.Append("hh"); i += 4; }
                 else if (rest.StartsWith("hh")) { sb.Append("hh"); i += 2; }
                 else if (rest.StartsWith("mm")) { sb.Append("MM"); i += 2; }
+                else if (rest.StartsWith("mon")) { sb.Append("MMM"); i += 3; }
+                else if (rest.StartsWith("rr")) { sb.Append("yy"); i += 2; }
                 else if (rest.StartsWith("dd")) { sb.Append("dd"); i += 2; }
                 else if (rest.StartsWith("mi")) { sb.Append("mm"); i += 2; }
                 else if (rest.StartsWith("ss")) { sb.Append("ss"); i += 2; }
@@ -88,7 +100,7 @@ namespace System.Data.OracleClient
                 string text = Convert.ToString(args[0], CultureInfo.InvariantCulture).Trim();
                 string format = NetFormat(Convert.ToString(args[1])).Replace("' '' '", "' '");
                 DateTime d;
-                if (!DateTime.TryParseExact(text, format, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out d)
+                if (!DateTime.TryParseExact(text, format, ServerDates, DateTimeStyles.AllowWhiteSpaces, out d)
                     && !DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return DBNull.Value;
                 return d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             }

@@ -2,7 +2,8 @@
 // - `:name` parameter marks become `@name` (bound by name);
 // - `sysdate` is the local date and time; `from dual` is dropped (SQLite selects without a table);
 // - to_char(value, format) and to_date(text, format) are functions (see OracleFunctions); cast('<text>' as date) is
-//   to_date('<text>', 'yyyy-mm-dd'), the date format the program writes its date texts in (SQLite's cast gives the year);
+//   to_date('<text>', 'dd-mon-rr'), the server's default date format (SQLite's cast gives the year); to_date reads text
+//   that doesn't fit it, such as the yyyy-mm-dd text the program casts too, as a plain date text;
 // - Oracle Spatial's package functions sdo_geom.<name>(...) become the functions sdo_geom_<name> (see OracleFunctions);
 // - an SDE shape's attributes <alias>.shape.len and <alias>.shape.area (ArcSDE's ST_Geometry) become st_len(<alias>.shape)
 //   and st_area(<alias>.shape) (see OracleFunctions), named SHAPE.LEN, SHAPE.AREA where they are selected;
@@ -87,7 +88,7 @@ namespace System.Data.OracleClient
                     }
                     else if (cast.Success)
                     {
-                        sb.Append("to_date(").Append(cast.Groups[1].Value).Append(", 'yyyy-mm-dd')");
+                        sb.Append("to_date(").Append(cast.Groups[1].Value).Append(", 'dd-mon-rr')");
                         j += cast.Length;
                     }
                     else if (lower == "sysdate" && (i == 0 || sql[i - 1] != '.'))

@@ -233,24 +233,34 @@ namespace ZenroZo.AlveZa.Tests
         public void CombinedStatistics_MeasuresEachKindPerOwner()
         {
             FormInportField query = Opened<FormInportField>("组合信息统计");
+            // 统计 and the rows of the result window it shows.
+            Func<string[]> run = () =>
+            {
+                Call(query, "simpleButton_Inquiry_Click");
+                frmFieldStatic shown = Application.OpenForms.OfType<frmFieldStatic>().Single();
+                DataView view = (DataView)Field<DataGridView>(shown, "grid").DataSource;
+                shown.Dispose();
+                return view.Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray();
+            };
             // As it opens: by 单位名称 权属单位, 所有.
-            Call(query, "simpleButton_Inquiry_Click");
-
-            frmFieldStatic shown = Application.OpenForms.OfType<frmFieldStatic>().Single();
-            DataView view = (DataView)Field<DataGridView>(shown, "grid").DataSource;
-            shown.Dispose();
-            Assert.Equal(new[] { "市排水公司 雨水 235.71 4", "市燃气公司 燃气 719.50 10", "市自来水公司 给水 672.00 8" },
-                view.Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray());
+            Assert.Equal(new[] { "市排水公司 雨水 235.71 4", "市燃气公司 燃气 719.50 10", "市自来水公司 给水 672.00 8" }, run());
 
             // A unit picked from the list (the 权属单位 units the code list names, as 编辑单位 writes them): its pipes only.
             DevExpress.XtraEditors.ComboBoxEdit unit = Field<DevExpress.XtraEditors.ComboBoxEdit>(query, "comboBoxEdit_DWName");
             Assert.Equal(new[] { "所有", "市自来水公司", "市燃气公司", "市排水公司" }, unit.Properties.Items.Cast<object>().Select(i => i.ToString()).ToArray());
             unit.SelectedIndex = 2;
-            Call(query, "simpleButton_Inquiry_Click");
-            shown = Application.OpenForms.OfType<frmFieldStatic>().Single();
-            view = (DataView)Field<DataGridView>(shown, "grid").DataSource;
-            shown.Dispose();
-            Assert.Equal(new[] { "市燃气公司 燃气 719.50 10" }, view.Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]).ToArray());
+            Assert.Equal(new[] { "市燃气公司 燃气 719.50 10" }, run());
+
+            // 建设日期 2021-01-01 to 2021-12-31, all units: the gas, built 2021-06-01 (the water and rain 2020-05-01); a range that
+            // ends before it, the water and rain only.
+            unit.SelectedIndex = 0;
+            Field<CheckBox>(query, "checkBox_JS").Checked = true;
+            Field<DevExpress.XtraEditors.DateEdit>(query, "dateEdit_Pre").DateTime = new DateTime(2021, 1, 1);
+            Field<DevExpress.XtraEditors.DateEdit>(query, "dateEdit_Last").DateTime = new DateTime(2021, 12, 31);
+            Assert.Equal(new[] { "市燃气公司 燃气 719.50 10" }, run());
+            Field<DevExpress.XtraEditors.DateEdit>(query, "dateEdit_Pre").DateTime = new DateTime(2020, 1, 1);
+            Field<DevExpress.XtraEditors.DateEdit>(query, "dateEdit_Last").DateTime = new DateTime(2021, 5, 31);
+            Assert.Equal(new[] { "市排水公司 雨水 235.71 4", "市自来水公司 给水 672.00 8" }, run());
         }
 
         [Fact]
