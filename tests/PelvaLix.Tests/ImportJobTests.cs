@@ -155,9 +155,10 @@ namespace PelvaLix.Tests
             AddUpdateAreas(mdb, new QueryFilterClass { WhereClause = "工程编号 = 'GC2020-002'" });
 
             // 数据入库 of that file, 按范围更新 into the sub-project GC2020-002, old data kept as history; the project's
-            // information confirmed as shown, with a 调用时间 entered.
+            // information confirmed as shown, with a 调用时间 and 调用人员 entered (the first time).
             Form settings = null, info = null;
-            using (Dialogs dialogs = new Dialogs(mdb, f =>
+            List<string> shown = new List<string>();
+            Action<Form> answer = f =>
             {
                 if (settings == null)
                 {
@@ -174,15 +175,18 @@ namespace PelvaLix.Tests
                 else if (f is frmInsetInfo && info == null)
                 {
                     info = f;
-                    ((DevExpress.XtraEditors.DateEdit)f.GetType().GetField("dateDYRQ", Any).GetValue(f)).DateTime = new DateTime(2021, 3, 4);
+                    DevExpress.XtraEditors.DateEdit date = (DevExpress.XtraEditors.DateEdit)f.GetType().GetField("dateDYRQ", Any).GetValue(f);
+                    Control by = (Control)f.GetType().GetField("txtDYRY", Any).GetValue(f);
+                    shown.Add(date.DateTime.ToString("yyyy-MM-dd") + " " + by.Text);
+                    if (shown.Count == 1) { date.DateTime = new DateTime(2021, 3, 4); by.Text = "张三"; }
                     f.BeginInvoke((Action)(() => ((Button)f.GetType().GetField("simpleButton_OK", Any).GetValue(f)).PerformClick()));
                 }
-            }))
+            };
+            using (Dialogs dialogs = new Dialogs(mdb, answer))
             {
                 user.Ribbon("数据入库");
                 Assert.Empty(dialogs.Messages);
             }
-            File.Delete(mdb);
 
             // That pipe alone gets a new version (the import's start time) and a history copy; the update record lists it alone.
             string now = "STARTTIME = '" + settings.GetType().GetProperty("verTime").GetValue(settings) + "'";
@@ -191,9 +195,21 @@ namespace PelvaLix.Tests
             Assert.Equal(1, Rows("SDE.H_TRLINE_QDGX") + Rows("SDE.H_TRPOINT_QDGX") + Rows("SDE.H_SSLINE_QDGX") + Rows("SDE.H_SSPOINT_QDGX"));
             Assert.Equal(new[] { "燃气/L//1" }, ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select * from 管线更新情况记录表 where 工程编号 = 'GC2020-002'")
                 .Rows.Cast<System.Data.DataRow>().Where(r => r["更新操作"].ToString() != "新增").Select(r => r["管线种类"] + "/" + r["几何类别"] + "/" + r["更新操作"] + "/" + r["数量"]).ToArray());
-            // The project's area in the SDE (SDE.GCFW) holds the form's 调用时间.
-            Assert.Equal(new DateTime(2021, 3, 4), ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 工程编号, 调用时间 from SDE.GCFW").Rows.Cast<System.Data.DataRow>()
-                .Where(r => r["工程编号"].ToString() == "GC2020-002").Select(r => Convert.ToDateTime(r["调用时间"])).Single());
+
+            // A second 按范围更新 of the file, its update range taken again from the SDE: no box; the form shows the 调用时间 and
+            // 调用人员 that the first stored in the project's area (SDE.GCFW), and 确定 keeps them there.
+            ((IDataset)file.OpenFeatureClass("GCFW")).Delete();
+            AddUpdateAreas(mdb, new QueryFilterClass { WhereClause = "工程编号 = 'GC2020-002'" });
+            settings = info = null;
+            using (Dialogs dialogs = new Dialogs(mdb, answer))
+            {
+                user.Ribbon("数据入库");
+                Assert.Empty(dialogs.Messages);
+            }
+            File.Delete(mdb);
+            Assert.Equal(new[] { "2014-05-13 ", "2021-03-04 张三" }, shown);
+            Assert.Equal("2021-03-04 张三", ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 工程编号, 调用时间, 调用人员 from SDE.GCFW").Rows.Cast<System.Data.DataRow>()
+                .Where(r => r["工程编号"].ToString() == "GC2020-002").Select(r => Convert.ToDateTime(r["调用时间"]).ToString("yyyy-MM-dd") + " " + r["调用人员"]).Single());
         }
     }
 }

@@ -29,6 +29,12 @@ namespace DevExpress.XtraEditors
             set { if (value != null && !(value is DBNull)) Value = Convert.ToDateTime(value); } // an empty value (null, DBNull) leaves the picker's date
         }
 
+        public override string Text
+        {
+            get { return base.Text; }
+            set { DateTime date; if (DateTime.TryParse(value, out date)) Value = date; } // a date's text is its value; other text (empty) leaves the date
+        }
+
         public event EventHandler EditValueChanged;
     }
 }
