@@ -1692,6 +1692,8 @@ namespace PelvaLix
             // '99999999999999', the value every current-feature query in this class matches on.
             pHisFeature.SetFieldValue(ComClass.p_starttime, m_NowStr);
             pHisFeature.SetFieldValue(ComClass.p_endtime, "99999999999999");
+            // Its ObjectID, given by CreateFeature, is its 唯一标识, by which later updates find it again.
+            pHisFeature.SetFieldValue("唯一标识", pHisFeature.OID);
             pHisFeature.Store();
         }
 
