@@ -465,8 +465,6 @@ namespace ZenroZo.DataExp
             List<IFeature> pflist = new List<IFeature>();
             while (pF1 != null)
             {
-                if (pFC.ShapeType == esriGeometryType.esriGeometryPolyline)
-                    Global.RecordPipLEN(pF1);
                 pflist.Add(pF1);
                 pF1 = pFCur.NextFeature();
             }

@@ -13,8 +13,8 @@ namespace ZenroZo.DataExp.Tests
 {
     /// <summary>
     /// 010's 点线表 outputs (数据输出 page) from the program's start (admin admin 1) on the default map of the sample SDE
-    /// data: the sample's water and gas layers ticked in the layer dialog, the area chosen as a user does, and the
-    /// written 点线表 (.mdb, the check_pipelayerconver / check_pipefieldconver tables and columns) read back.
+    /// data: the sample's water and gas layers ticked in the layer dialog (or its default, every layer), the area chosen as
+    /// a user does, and the written 点线表 (.mdb, the check_pipelayerconver / check_pipefieldconver tables and columns) read back.
     /// </summary>
     public class PointLineTableJobsTests : StartedProgram
     {
@@ -35,14 +35,14 @@ namespace ZenroZo.DataExp.Tests
         }
 
         /// <summary>Clicks the command; its layer dialog gets the sample's water and gas layers and the project areas (GCFW)
-        /// ticked; the save dialog the file.</summary>
-        private List<string> Run(string caption, Action started = null)
+        /// ticked (or, asDefault, keeps its default: every layer); the save dialog the file.</summary>
+        private List<string> Run(string caption, Action started = null, bool asDefault = false)
         {
             using (Dialogs dialogs = new Dialogs(file, f =>
             {
                 TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
                 foreach (TreeNode layer in tree.Nodes[0].Nodes)
-                    layer.Checked = layer.Name.StartsWith("SS") || layer.Name.StartsWith("TR") || layer.Name == "GCFW";
+                    layer.Checked = asDefault ? layer.Checked : layer.Name.StartsWith("SS") || layer.Name.StartsWith("TR") || layer.Name == "GCFW";
                 f.GetType().GetMethod("simpleButton1_Click").Invoke(f, new object[] { f, EventArgs.Empty });
                 f.DialogResult = DialogResult.OK;
             }))
@@ -75,9 +75,10 @@ namespace ZenroZo.DataExp.Tests
         }
 
         [Fact]
-        public void ExtentOutput_WritesTheViewsWaterAndGasPointsAndLines()
+        public void ExtentOutput_WithTheDialogsDefault_WritesEveryClassInView()
         {
-            Assert.Equal(new[] { "成功导出!" }, Run("当前范围输出点线表"));
+            // The dialog's default: every layer of the default map ticked, the empty pipe kinds among them.
+            Assert.Equal(new[] { "成功导出!" }, Run("当前范围输出点线表", null, true));
 
             // The whole sample is in view: its 8 water points (J4 entered twice), 7 lines, 10 gas points, 8 lines.
             Assert.Equal(new[] { "8", "7", "10", "8" }, Counts());
@@ -85,6 +86,10 @@ namespace ZenroZo.DataExp.Tests
             Assert.Contains("J3|三通|30098|40197", Rows("select 管点编号, 特征, X坐标, Y坐标 from JSPOINT"));
             // The project areas, the update-area layer, with their outlines' corners.
             Assert.Equal(new[] { "GC2020-002|40190,30000,40190,30310,40210,30310,40210,30000" }, Rows("select Area_No, XY坐标 from AREA where Area_No = 'GC2020-002'"));
+            // The rain pipes (4 points, 3 lines), both project areas, the fire stations and roads as they are.
+            Assert.Equal(new[] { "4", "3", "2", "2", "4" }, new[] { "YSPOINT", "YSLINE", "AREA", "XFZ", "ROAD" }.Select(t => Rows("select count(*) from " + t)[0]).ToArray());
+            Assert.Contains("Y3|Y2|混凝土|400|1.6|1.4", Rows("select 起始点号, 终止点号, 材质, 管径, 起点埋深, 终点埋深 from YSLINE"));
+            Assert.Contains("Y4|预留口|30040|40080", Rows("select 管点编号, 特征, X坐标, Y坐标 from YSPOINT"));
         }
 
         [Fact]

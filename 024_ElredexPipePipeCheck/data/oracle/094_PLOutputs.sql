@@ -29,6 +29,28 @@ INSERT INTO check_pipefieldconver VALUES ('GCFW', '工程编号', 'Area_No');
 INSERT INTO check_pipefieldconver VALUES ('GCFW', '测量时间', 'Sur_Date');
 INSERT INTO check_pipefieldconver VALUES ('GCFW', '更新日期', 'Db_Date');
 
+-- The other classes of the default map (Project/默认.mxd), which its layer dialog ticks by default: the rain pipes with the
+-- water's fields, to the tables of their layerlist short names YSPOINT / YSLINE; the fire stations and blocks (layerlist
+-- rows of their own), roads, units, district and map sheets written as they are (010 ExtractDataOthers), to tables and
+-- columns of their own names; the empty pipe-kind classes (GH plan pipes, GH_JS*, the 34 other kinds), which write no
+-- table (CreateT makes a table only of found features) but whose class ExpDXData looks up all the same.
+INSERT INTO layerlist VALUES ('XFZ', 'XFZ', '消防站', '2', NULL, 'P', 'FALSE', 'XFZMC,C,50;', 'FALSE', 'FALSE');
+INSERT INTO layerlist VALUES ('街坊区域', '街坊区域', '街坊区域', '2', NULL, 'A', 'FALSE', 'ID,I,10;MC,C,50;', 'FALSE', 'FALSE');
+UPDATE layerlist SET FIELDINFO = CASE LAYERFULLNAME WHEN 'ROAD' THEN 'ROADCODE,C,20;ROADNAME,C,50;道路断面结构,C,50;'
+  WHEN 'DW' THEN 'DWMC,C,50;' WHEN 'BOUA' THEN 'MC,C,50;' WHEN 'INDEX500' THEN 'TFH,C,20;TFMC,C,50;'
+  ELSE (SELECT FIELDINFO FROM layerlist s WHERE s.LAYERFULLNAME = replace(layerlist.LAYERFULLNAME, 'YS', 'SS')) END
+  WHERE LAYERFULLNAME IN ('ROAD', 'DW', 'BOUA', 'INDEX500', 'YSPOINT_QDGX', 'YSLINE_QDGX');
+INSERT INTO check_pipelayerconver SELECT column1 || t || '_QDGX', column1 || t FROM (VALUES ('YS'), ('GH'), ('DC'), ('GD'), ('GG'), ('LD'),
+  ('XH'), ('BM'), ('EX'), ('GB'), ('JK'), ('JY'), ('TV'), ('TX'), ('GT'), ('PZ'), ('SY'), ('TQ'), ('TY'), ('YQ'), ('AS'), ('DS'),
+  ('FS'), ('LS'), ('XS'), ('ZS'), ('AQ'), ('HS'), ('WS'), ('RS'), ('ZQ'), ('MQ'), ('YH'), ('WZ'), ('ZH')),
+  (SELECT 'POINT' AS t UNION ALL SELECT 'LINE');
+INSERT INTO check_pipelayerconver SELECT column1, column1 FROM (VALUES ('GH_JSPOINT_GX'), ('GH_JSLINE_GX'), ('XFZ'), ('街坊区域'),
+  ('ROAD'), ('DW'), ('BOUA'), ('INDEX500'));
+INSERT INTO check_pipefieldconver SELECT replace(LAYERNAME, 'SS', 'YS'), TFIELD, SFIELD FROM check_pipefieldconver WHERE LAYERNAME LIKE 'SS%';
+INSERT INTO check_pipefieldconver WITH RECURSIVE f(l, t, r) AS (SELECT LAYERFULLNAME, '', FIELDINFO FROM layerlist
+  WHERE DATABASEID = '2' AND LAYERFULLNAME <> 'GCFW' UNION ALL SELECT l, substr(r, 1, instr(r, ',') - 1), substr(r, instr(r, ';') + 1) FROM f WHERE r <> '')
+  SELECT l, t, t FROM f WHERE t <> '';
+
 -- PIPE_ZY_LAYERS: per SDE class (SOURLAYERNAME) the class of the 专业 template Project/专业管线数据模版.mdb (DESLAYERNAME)
 --   that 专业数据输出 copies into the output and fills; PIPE_ZY_FIELDSRELATION: per layer (LAYERID) each template field
 --   (DESFIELDNAME) and where its value comes from: a fixed DEFAULTVALUE, an EXPRESSION (SHAPE.LENGTH: the line's length),
