@@ -1,5 +1,6 @@
 // Stand-in for Oracle's client: the Oracle SQL functions this program's SQL calls, as SQLite functions.
-// Dates are kept as text "yyyy-MM-dd HH:mm:ss" (as Mono.Data.Sqlite writes DateTime values).
+// Dates are kept as text "yyyy-MM-dd HH:mm:ss", a date at midnight as its day alone "yyyy-MM-dd" (as the sample's day-only
+// dates are), so that text order is date order (see DateText).
 // Geometries (the shape columns of the SDE geodatabase file, attached as its owner's schema) are WKB blobs.
 using System.Globalization;
 using System.Text;
@@ -59,6 +60,12 @@ namespace System.Data.OracleClient
             return sb.ToString();
         }
 
+        // A date as the stand-in writes it: its day alone at midnight, else "yyyy-MM-dd HH:mm:ss".
+        internal static string DateText(DateTime d)
+        {
+            return d.ToString(d.TimeOfDay == TimeSpan.Zero ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+
         private static DateTime? AsDate(object v)
         {
             if (v == null || v is DBNull) return null;
@@ -102,7 +109,7 @@ namespace System.Data.OracleClient
                 DateTime d;
                 if (!DateTime.TryParseExact(text, format, ServerDates, DateTimeStyles.AllowWhiteSpaces, out d)
                     && !DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return DBNull.Value;
-                return d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                return DateText(d);
             }
         }
 

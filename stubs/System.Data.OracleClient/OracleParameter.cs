@@ -126,7 +126,8 @@ namespace System.Data.OracleClient
         // The name as the SQL marks it (":name" and "name" are one parameter).
         internal string BareName { get { return parameterName.TrimStart(':', '@'); } }
 
-        // The value as SQLite takes it, converted to the parameter's Oracle type (an empty string is NULL in Oracle).
+        // The value as SQLite takes it, converted to the parameter's Oracle type (an empty string is NULL in Oracle); a date as
+        // the stand-in's date text (OracleFunctions.DateText).
         internal object BoundValue()
         {
             object v = value;
@@ -134,6 +135,7 @@ namespace System.Data.OracleClient
             if (v is OracleNumber) v = ((OracleNumber)v).Value;
             if (v is OracleDateTime) v = ((OracleDateTime)v).Value;
             if (v is string && ((string)v).Length == 0) return DBNull.Value;
+            if (v is DateTime) return OracleFunctions.DateText((DateTime)v);
             if (!typeSet || v is byte[]) return v;
             try
             {
@@ -145,7 +147,7 @@ namespace System.Data.OracleClient
                     case OracleType.Float:
                     case OracleType.Double: return Convert.ToDouble(v);
                     case OracleType.DateTime:
-                    case OracleType.Timestamp: return Convert.ToDateTime(v);
+                    case OracleType.Timestamp: return OracleFunctions.DateText(Convert.ToDateTime(v));
                     case OracleType.VarChar:
                     case OracleType.NVarChar:
                     case OracleType.Char:

@@ -1,6 +1,6 @@
 // Stand-in for Oracle's client: turns the Oracle SQL forms this program sends into SQLite SQL.
 // - `:name` parameter marks become `@name` (bound by name);
-// - `sysdate` is the local date and time; `from dual` is dropped (SQLite selects without a table);
+// - `sysdate` is the local date and time (as to_date writes it); `from dual` is dropped (SQLite selects without a table);
 // - to_char(value, format) and to_date(text, format) are functions (see OracleFunctions); cast('<text>' as date) is
 //   to_date('<text>', 'dd-mon-rr'), the server's default date format (SQLite's cast gives the year); to_date reads text
 //   that doesn't fit it, such as the yyyy-mm-dd text the program casts too, as a plain date text;
@@ -93,7 +93,7 @@ namespace System.Data.OracleClient
                     }
                     else if (lower == "sysdate" && (i == 0 || sql[i - 1] != '.'))
                     {
-                        sb.Append("datetime('now','localtime')");
+                        sb.Append("to_date(datetime('now','localtime'), 'yyyy-mm-dd hh24:mi:ss')");
                     }
                     else
                     {

@@ -54,6 +54,20 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             // J1-J2 entered twice; the points take their pipes' date
             Assert.Equal(new[] { "市自来水公司 饮用水（上水） 7 672.00 8" },
                 table.Rows.Cast<DataRow>().Select(r => r["权属单位"] + " " + r["管线类别"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
+
+            // all three units: the gas counts on a range of its first day alone, not on one from the day after
+            units.SetItemChecked(units.Items.IndexOf("市排水公司"), true);
+            foreach (int from in new[] { 1, 2 })
+            {
+                Field<DateEdit>(frm, typeof(QSXXStaticFrm), "dateEditStart").DateTime = new DateTime(2021, 6, from);
+                Field<DateEdit>(frm, typeof(QSXXStaticFrm), "dateEditEnd").DateTime = from == 1 ? new DateTime(2021, 6, 1) : new DateTime(2021, 12, 31);
+                typeof(Control).GetMethod("OnClick", Any).Invoke(Field<SimpleButton>(frm, typeof(QSXXStaticFrm), "simpleButton1"), new object[] { EventArgs.Empty });
+                Application.DoEvents();
+                result = Field<Control>(form, typeof(MainForm), "dockPanelResult_Container").Controls.Cast<Control>().Single();
+                table = (DataTable)Field<DevExpress.XtraGrid.GridControl>(result, typeof(ZenroZo.AlveZa.ResultControl3), "gridControl2").DataSource;
+                Assert.Equal(from == 1 ? new[] { "市燃气公司 天然气 8 719.50 10" } : new string[0],
+                    table.Rows.Cast<DataRow>().Select(r => r["权属单位"] + " " + r["管线类别"] + " " + r["管线段数(条)"] + " " + r["管线总长度(米)"] + " " + r["管点总数(个)"]));
+            }
         }
 
         [Fact]
