@@ -261,6 +261,16 @@ namespace ZenroZo.AlveZa.Tests
             Field<DevExpress.XtraEditors.DateEdit>(query, "dateEdit_Pre").DateTime = new DateTime(2020, 1, 1);
             Field<DevExpress.XtraEditors.DateEdit>(query, "dateEdit_Last").DateTime = new DateTime(2021, 5, 31);
             Assert.Equal(new[] { "市排水公司 雨水 235.71 4", "市自来水公司 给水 672.00 8" }, run());
+
+            // 范围 选择, a rectangle drawn on the map, with the same range: the water in it only; with 2021, the gas Q3-Q4 97,
+            // Q4-Q5 90, Q9-Q10 49.5 and its points Q4, Q5, Q9, Q10.
+            Field<CheckBox>(query, "checkBox_XZ").Checked = true;
+            Call(query, "simpleButton_JX_Click");
+            user.Drag(40250, 30050, 40395, 30400);
+            Assert.Equal(new[] { "市自来水公司 给水 193.00 3" }, run());
+            Field<DevExpress.XtraEditors.DateEdit>(query, "dateEdit_Pre").DateTime = new DateTime(2021, 1, 1);
+            Field<DevExpress.XtraEditors.DateEdit>(query, "dateEdit_Last").DateTime = new DateTime(2021, 12, 31);
+            Assert.Equal(new[] { "市燃气公司 燃气 236.50 4" }, run());
         }
 
         [Fact]

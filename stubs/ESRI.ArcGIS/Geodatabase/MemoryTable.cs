@@ -10,6 +10,7 @@ using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geometry;
 using NetTopologySuite.Geometries.Prepared;
@@ -221,15 +222,26 @@ namespace ESRI.ArcGIS.Geodatabase
             }
         }
 
-        // A where clause in the form DataTable.Select reads: "quoted" field names become [bracketed] ones, length() becomes LEN().
+        // Oracle's TO_DATE(<field>, '<format>') and cast('<text>' as date), as ArcSDE hands them to Oracle.
+        static readonly Regex OracleDate = new Regex(@"\G(?:to_date\s*\(\s*([^,()']+?)\s*,\s*'[^']*'\s*\)|cast\s*\(\s*'([^']*)'\s*as\s+date\s*\))", RegexOptions.IgnoreCase);
+
+        // A where clause in the form DataTable.Select reads: "quoted" field names become [bracketed] ones, length() becomes LEN(),
+        // TO_DATE(<field>, ...) the field's text as a date, cast('<text>' as date) a #date# literal (see CastDate).
         internal static string Translate(string where)
         {
             if (string.IsNullOrEmpty(where)) return "";
             var sb = new StringBuilder();
             bool inString = false;
+            Match m;
             for (int i = 0; i < where.Length; i++)
             {
                 char c = where[i];
+                if (!inString && (i == 0 || !(char.IsLetterOrDigit(where[i - 1]) || where[i - 1] == '_')) && (m = OracleDate.Match(where, i)).Success)
+                {
+                    sb.Append(m.Groups[1].Success ? "CONVERT(" + Translate(m.Groups[1].Value) + ", 'System.DateTime')" : CastDate(m));
+                    i += m.Length - 1;
+                    continue;
+                }
                 if (c == '\'') { inString = !inString; sb.Append(c); }
                 else if (c == '"' && !inString)
                 {
@@ -247,6 +259,20 @@ namespace ESRI.ArcGIS.Geodatabase
                 else sb.Append(c);
             }
             return sb.ToString();
+        }
+
+        // The cast's text as Oracle reads it: the server's default date format DD-MON-RR (months 1月 … 12月; two-digit years as
+        // RR reads them: this century's 00-49, the next's once the year ends in 50-99, and the 50-99 before them), or a plain
+        // date text (yyyy-mm-dd). Other text is left as it is, and the statement fails as Oracle's does.
+        static string CastDate(Match m)
+        {
+            var zh = (CultureInfo)new CultureInfo("zh-CN").Clone();
+            int y = DateTime.Today.Year;
+            zh.DateTimeFormat.Calendar.TwoDigitYearMax = y / 100 * 100 + (y % 100 < 50 ? 49 : 149);
+            DateTime d;
+            string text = m.Groups[2].Value.Trim();
+            if (!DateTime.TryParseExact(text, "dd-MMM-yy", zh, DateTimeStyles.None, out d) && !DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return m.Value;
+            return "#" + d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "#";
         }
 
         // IClass
