@@ -27,6 +27,9 @@ namespace ZenroZo.PipeTools.Tests
         // 数据迁移 writes the SDE sample (the program's folder links to this bin/'s file): put back after each test.
         private static readonly string sde = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sde/PipeSDE.db");
         private readonly byte[] sdeBefore = File.ReadAllBytes(sde);
+        // 寿命配置 writes the program's own tables: put back too.
+        private static readonly string oracle = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "oracle/PipeCheck.db");
+        private readonly byte[] oracleBefore = File.ReadAllBytes(oracle);
 
         public LifeDesignJobsTests()
         {
@@ -38,6 +41,7 @@ namespace ZenroZo.PipeTools.Tests
         {
             base.Dispose();
             File.WriteAllBytes(sde, sdeBefore);
+            File.WriteAllBytes(oracle, oracleBefore);
         }
 
         /// <summary>Clicks the ribbon button of a command (these commands name no item: found by the command the button holds).</summary>
@@ -102,6 +106,38 @@ namespace ZenroZo.PipeTools.Tests
             for (IElement e = graphics.Next(); e != null; e = graphics.Next())
                 names.Add(((IElementProperties)e).Name);
             Assert.Equal(rows.Rows.Count, names.Count(n => n.StartsWith("LifeAnalyse_")));
+
+            // Two rain pipes (built 2020-05-01) recorded as PVC; in 寿命配置 PVC added at 7 years and 紧急预警 at 12 months
+            // (spun to), both ticked beside the shipped ones: 寿命分析 lists the two with 7 years' life, in 紧急预警 (12
+            // months left or less, as from 2026-05).
+            IFeatureClass rain = Global.GetSDELayer("YSLINE_QDGX").FeatureClass;
+            foreach (IFeature pipe in new[] { rain.GetFeature(1), rain.GetFeature(2) })
+            {
+                pipe.set_Value(rain.FindField("材质"), "PVC");
+                pipe.Store();
+            }
+            Action<Form, string> click = (f, text) => ((IButtonControl)Find(f, c => c.Text == text)).PerformClick();
+            using (new Dialogs(null, f =>
+            {
+                click(f, "添加(&A)");
+                Find(f, c => c.Name == "setfeildtxt").Text = "PVC";
+                ((DevExpress.XtraEditors.SpinEdit)Find(f, c => c.Name == "yearset")).Value = 7;
+                click(f, "提交(&S)");
+                click(f, "添加(&I)");
+                Find(f, c => c.Name == "dengjitxt").Text = "紧急预警";
+                ((DevExpress.XtraEditors.SpinEdit)Find(f, c => c.Name == "lifeset")).Value = 12;
+                click(f, "提交(&U)");
+                foreach (string tree in new[] { "treeView1", "treeView2" })
+                    ((TreeView)Find(f, c => c.Name == tree)).Nodes.Cast<TreeNode>().Last().Checked = true;
+                click(f, "确定(&O)");
+            }))
+                Press(window, "寿命配置(&S)");
+            Assert.Equal("7", ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select YEAR from pipe_field where TYPE='PVC'").Rows[0][0]);
+            Press(window, "寿命分析(&A)");
+            rows = (DataTable)((DataGridView)Find(window, c => c is DataGridView)).DataSource;
+            int left = 7 * 12 - ((DateTime.Now.Year - 2020) * 12 + DateTime.Now.Month - 5);
+            Assert.Equal(new[] { "Y1 7 " + left + " 紧急预警", "Y3 7 " + left + " 紧急预警" },
+                rows.Select("图层='雨水管线'").Select(r => r["起点点号"] + " " + r["使用年限(年)"] + " " + r["剩余寿命(月)"] + " " + r["预警等级"]));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
-// Stand-in for DevExpress WinForms (DevExpress.XtraEditors.SpinEdit): a WinForms numeric up-down; EditValue and Value are its number.
+// Stand-in for DevExpress WinForms (DevExpress.XtraEditors.SpinEdit): a WinForms numeric up-down; EditValue and Value are its number, its text the number as it stands (7, 1.5).
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 
@@ -13,7 +14,15 @@ namespace DevExpress.XtraEditors
         {
             Minimum = decimal.MinValue;
             Maximum = decimal.MaxValue;
-            DecimalPlaces = 2;
+        }
+
+        // No fixed decimals (DevExpress's default): the up-down's own text, then the number as it stands.
+        protected override void UpdateEditText()
+        {
+            base.UpdateEditText();
+            ChangingText = true;
+            Text = Value.ToString("G29", CultureInfo.CurrentCulture);
+            ChangingText = false;
         }
 
         public RepositoryItemSpinEdit Properties { get { return properties; } }
