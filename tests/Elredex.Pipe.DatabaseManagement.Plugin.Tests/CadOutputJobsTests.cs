@@ -146,6 +146,26 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             Assert.Equal(Sorted(new[] { J3J4, J4J5, Q3Q4, Q4Q5 }
                 .Concat(Points("JS", "40197,30098", "40300,30098", "40300,30098", "40390,30098"))
                 .Concat(Points("RQ", "40203,30102", "40300,30102", "40390,30102"))), Sorted(SavedDrawing(Path.Combine(dir, "30.00-40.25.dwg"), out attributes)));
+
+            // 数据库管理输出设置: the preset 图幅(含属性) chosen, 图廓 (INDEX500) ticked too: the map sheets come out on BACKGROUND,
+            // whole as this output leaves every feature: sheet 30.25-40.25 and the three that touch it.
+            string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
+            byte[] shipped = File.ReadAllBytes(settings);
+            try
+            {
+                user.Ribbon("数据库管理输出设置");
+                SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
+                DevExpress.XtraEditors.ComboBoxEdit cad = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit2");
+                cad.SelectedItem = cad.Properties.Items.Cast<object>().Single(i => i.ToString() == "图幅(含属性)");
+                Field<TreeView>(frm, "treeView1").Nodes.Find("INDEX500", true).Single().Checked = true;
+                Assert.Equal(new[] { "保存成功！" }, Run(() => frm.GetType().GetMethod("simpleButton1_Click", Any).Invoke(frm, new object[] { frm, EventArgs.Empty })));
+                frm.Close();
+                Assert.Empty(Run(() => { user.Ribbon("按图幅输出CAD(含属性)"); PickSheets("30.25-40.25"); }));
+            }
+            finally { File.WriteAllBytes(settings, shipped); }
+            List<string> sheets = SavedDrawing(Path.Combine(dir, "30.25-40.25.dwg"), out attributes).Where(e => e.StartsWith("BACKGROUND ")).ToList();
+            Assert.Equal(4, sheets.Count);
+            Assert.Contains("BACKGROUND LINE 40250,30250,40250,30500,40500,30500,40500,30250", sheets);
         }
 
         [Fact]

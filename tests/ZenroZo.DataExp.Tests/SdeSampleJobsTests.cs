@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
@@ -110,12 +111,21 @@ namespace ZenroZo.DataExp.Tests
             string[] dxf = File.ReadAllLines(Path.Combine(dir, "30.00-40.00.dwg"));
             int insert = Array.IndexOf(dxf, "INSERT");
             Assert.Equal(new[] { "2", "图饰", "10", "40000", "20", "30257" }, dxf.Skip(insert + 5).Take(6).ToArray());
-            Func<string, string> height = text => dxf[Array.IndexOf(dxf, text) - 2];
+            Func<string, string> height = text => dxf[Array.LastIndexOf(dxf, text) - 2];
             Assert.Equal("2", height("1:500"));
             Assert.Equal("2.4", height("30.00-40.00"));
             Assert.Equal("1.6", height("示"));
             Assert.Contains("综合地下管线图", dxf);
             Assert.Contains("内部资料", dxf);
+            // The classes without a code field, by 背景's R row: the sheet, the project areas, blocks and district closed on
+            // BACKGROUND, cut at the sheet (the sheets beside it only touch it), the sheet with its TFH and TFMC as extended
+            // data; none is listed as missed (no .txt).
+            string[] areas = string.Join("|", dxf).Split(new[] { "|0|" }, StringSplitOptions.None)
+                .Where(e => e.StartsWith("LWPOLYLINE|") && e.Contains("|8|BACKGROUND|") && e.Contains("|70|129|")).ToArray();
+            Assert.Equal(8, areas.Length);
+            Assert.Contains("|10|40000|20|30000|10|40000|20|30250|10|40250|20|30250|10|40250|20|30000|1001|TFH|1000|30.00-40.00|1001|TFMC|1000|解放路30.00-40.00", areas.Select(e => e.Substring(e.IndexOf("|10|"))));
+            Assert.Equal(new[] { 40250.0, 30250 }, new[] { "10", "20" }.Select(c => areas.SelectMany(e => Regex.Matches(e, @"\|" + c + @"\|([\d.]+)").Cast<Match>()).Max(m => double.Parse(m.Groups[1].Value))));
+            Assert.False(File.Exists(Path.Combine(dir, "30.00-40.00.txt")));
             Directory.Delete(dir, true);
         }
     }

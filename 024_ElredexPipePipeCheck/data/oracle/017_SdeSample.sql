@@ -7,18 +7,18 @@
 INSERT INTO SubDataBaseList VALUES ('1', '地下管线', '管线', '_QDGX', '500');
 INSERT INTO SubDataBaseList VALUES ('2', '基础地理', '基础', '', '500');
 
--- Layers; TYPE P point, L line, A area; ISMEET 'TRUE' for the pipe layers that the label commands list; FIELDINFO the
+-- Layers; TYPE P point, L line, R area; ISMEET 'TRUE' for the pipe layers that the label commands list; FIELDINFO the
 -- fields that label a feature in a CAD drawing (';'-separated; 094_PLOutputs.sql gives the pipe and GCFW layers theirs as
 -- name,type,length).
 INSERT INTO layerlist VALUES ('SSPOINT_QDGX', 'SSPOINT', '给水管点', '1', '1', 'P', 'TRUE', '管点编号;');
 INSERT INTO layerlist VALUES ('SSLINE_QDGX', 'SSLINE', '给水管线', '1', '1', 'L', 'TRUE', '管径;材质;');
 INSERT INTO layerlist VALUES ('TRPOINT_QDGX', 'TRPOINT', '燃气管点', '1', '1', 'P', 'TRUE', '管点编号;');
 INSERT INTO layerlist VALUES ('TRLINE_QDGX', 'TRLINE', '燃气管线', '1', '1', 'L', 'TRUE', '管径;材质;');
-INSERT INTO layerlist VALUES ('INDEX500', 'INDEX500', '图幅结合表', '2', '2', 'A', 'FALSE', 'TFH;');
+INSERT INTO layerlist VALUES ('INDEX500', 'INDEX500', '图幅结合表', '2', '2', 'R', 'FALSE', 'TFH;');
 INSERT INTO layerlist VALUES ('ROAD', 'ROAD', '道路', '2', '2', 'L', 'FALSE', 'ROADNAME;');
-INSERT INTO layerlist VALUES ('GCFW', 'GCFW', '工程范围', '2', '2', 'A', 'FALSE', '工程编号;');
+INSERT INTO layerlist VALUES ('GCFW', 'GCFW', '工程范围', '2', '2', 'R', 'FALSE', '工程编号;');
 INSERT INTO layerlist VALUES ('DW', 'DW', '单位', '2', '2', 'P', 'FALSE', 'DWMC;');
-INSERT INTO layerlist VALUES ('BOUA', 'BOUA', '行政区', '2', '2', 'A', 'FALSE', 'MC;');
+INSERT INTO layerlist VALUES ('BOUA', 'BOUA', '行政区', '2', '2', 'R', 'FALSE', 'MC;');
 
 -- Pipe kinds of the pipe layers (015 Chi2EngConversion: isPipeLine, GetPipeParentCode, GetPipeKindCustomInfo). PIPEKINDCODE is
 -- one of the 36 kind codes that name the pipe classes <code>POINT_QDGX / <code>LINE_QDGX (014 SQLStatics.LoadDictionary,
@@ -66,6 +66,7 @@ INSERT INTO COMPARISON VALUES ('TRPOINT', '5202', '1', 'P', '', 'RQ', '255,0,255
 INSERT INTO COMPARISON VALUES ('TRLINE', '5201', '1', 'L', '', 'RQ', '', '255,0,255', '', 0, '');
 INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'P', '', 'BACKGROUND', '7', '7', '', 0, '');
 INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'L', '', 'BACKGROUND', '7', '7', '', 0, '');
+INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'R', '', 'BACKGROUND', '7', '7', '', 0, '');
 INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'A', '', 'BACKGROUND', '7', '7', '', 0, '');
 
 -- Version history of the sample (006 DataVersionManager): one edition per pipe kind's survey, each with its project and

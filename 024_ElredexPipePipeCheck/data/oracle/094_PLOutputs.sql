@@ -35,7 +35,7 @@ INSERT INTO check_pipefieldconver VALUES ('GCFW', '更新日期', 'Db_Date');
 -- columns of their own names; the empty pipe-kind classes (GH plan pipes, GH_JS*, the 34 other kinds), which write no
 -- table (CreateT makes a table only of found features) but whose class ExpDXData looks up all the same.
 INSERT INTO layerlist VALUES ('XFZ', 'XFZ', '消防站', '2', NULL, 'P', 'FALSE', 'XFZMC,C,50;', 'FALSE', 'FALSE');
-INSERT INTO layerlist VALUES ('街坊区域', '街坊区域', '街坊区域', '2', NULL, 'A', 'FALSE', 'ID,I,10;MC,C,50;', 'FALSE', 'FALSE');
+INSERT INTO layerlist VALUES ('街坊区域', '街坊区域', '街坊区域', '2', NULL, 'R', 'FALSE', 'ID,I,10;MC,C,50;', 'FALSE', 'FALSE');
 UPDATE layerlist SET FIELDINFO = CASE LAYERFULLNAME WHEN 'ROAD' THEN 'ROADCODE,C,20;ROADNAME,C,50;道路断面结构,C,50;'
   WHEN 'DW' THEN 'DWMC,C,50;' WHEN 'BOUA' THEN 'MC,C,50;' WHEN 'INDEX500' THEN 'TFH,C,20;TFMC,C,50;' END
   WHERE LAYERFULLNAME IN ('ROAD', 'DW', 'BOUA', 'INDEX500');
