@@ -600,7 +600,7 @@ namespace ZenroZo.DataExp
                 }
                 #region 输出过渡绿化
 
-                // A second pass exports points for the line layers listed as targets in
+                // A second pass exports points for the pipe line layers listed as targets in
                 // check_pipelayerconver, always against the main pipe database.
                 if (ExpUpdateGX)
                 {
@@ -617,7 +617,7 @@ namespace ZenroZo.DataExp
                          templayer = LayerList[m] as IFeatureLayer;                        
                          IDataset pDataSet = (IDataset)templayer;
                         LayerFullName = pDataSet.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "").Trim();
-                        if ((targetayerList.Contains(LayerFullName)) && (Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "Type") == "L"))
+                        if ((targetayerList.Contains(LayerFullName)) && Chi2EngConversion.GetInstance.isPipeLine(LayerFullName))
                         {
                             ExpOutPoint(templayer.FeatureClass, OutputRegion, LayerFullName);
                         }

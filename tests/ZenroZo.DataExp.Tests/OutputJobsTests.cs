@@ -287,5 +287,30 @@ namespace ZenroZo.DataExp.Tests
             Assert.Contains("DN 160", labels);
             Assert.Contains("J7", labels);
         }
+
+        [Fact]
+        public void ProjectCadOutputWithTheDefaultLayersDrawsTheProjectAndTheEndsOfItsPipes()
+        {
+            // 工程范围输出CAD: project GC2020-001 picked by its number; the layer dialog's default (every layer, 道路 among them), OK.
+            using (Dialogs dialogs = new Dialogs(null, f => { Call(f, "simpleButton1_Click"); f.DialogResult = DialogResult.OK; }))
+            {
+                user.Ribbon("工程范围输出CAD");
+                DCIWindows.Form_XMQuery picker = Application.OpenForms.OfType<DCIWindows.Form_XMQuery>().Single();
+                Field<DevExpress.XtraEditors.TextEdit>(picker, "textEdit_Query").Text = "GC2020-001";
+                ListView found = Field<ListView>(picker, "listView_QueryResult");
+                found.Items[0].Selected = true;
+                found.Items[0].Focused = true;
+                Call(picker, "simpleButton_Apply_Click");
+                picker.Close();
+                Assert.Empty(dialogs.Messages);
+            }
+            // The drawing left open: the 4 roads, and the pipes of the strip y 30090-30110 with the ends of its lines outside
+            // it: J6, Q6, Q7 and Y4.
+            AcadModelSpace space = Field<AcadDocuments>(Application.OpenForms.Cast<Form>().Single(f => f.Text.StartsWith("AutoCAD")), "m_documents").Item(0).ModelSpace;
+            List<AcadEntity> drawn = Enumerable.Range(0, space.Count).Select(i => space.Item(i)).ToList();
+            Assert.Equal(4, drawn.Count(e => e.Layer == "BACKGROUND"));
+            Assert.Equal(new[] { "JS 40197,30200", "RQ 40203,30010", "RQ 40203,30200", "PS 40080,30040" }, drawn.OfType<AcadPoint>()
+                .Where(p => p.Coordinates[1] < 30090 || p.Coordinates[1] > 30110).Select(p => p.Layer + " " + p.Coordinates[0] + "," + p.Coordinates[1]));
+        }
     }
 }
