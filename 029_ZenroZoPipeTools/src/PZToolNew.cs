@@ -366,10 +366,10 @@ namespace ZenroZo.PipeTools
                             }
                             str[7] = "垂直净距";
                             // The depth gap between the pipes at the crossing is adjusted by the
-                            // pipe heights in JJ. The result is rounded to three decimals, and
-                            // that string is then parsed again for the checks below, so the
-                            // comparison uses the rounded value. For example, a gap of 1.2 with JJ
-                            // of -0.3 gives "0.900".
+                            // pipe heights in JJ. The result is shown rounded to three decimals,
+                            // and that string is parsed again for the check against the standard.
+                            // For example, a gap of 1.2 with JJ of -0.3 gives "0.900". A negative
+                            // result means the outlines overlap and is reported as a data error.
                             str[8] = Math.Abs((Convert.ToDouble(Math.Abs(dblDis) + JJ))).ToString("0.000");
                             // "可以为任意" means the standard sets no minimum, so the pair passes
                             // whatever the measured distance is.
@@ -379,7 +379,7 @@ namespace ZenroZo.PipeTools
                                 IsSqhf = true;
                             }
                             else
-                                if (double.Parse(str[8]) < 0)
+                                if (Math.Abs(dblDis) + JJ < 0)
                                 {
                                     str[10] = "数据错误";
                                     IsSqhf = false;
