@@ -227,15 +227,14 @@ namespace PelvaLix.Tests
             // The project exported again and returned unchanged: the new pipe and points, found by their 唯一标识 (their
             // OBJECTID), stand once each; nothing gets a new version, a history copy or an update record. With no box, the
             // project form shows the 调用时间 and 调用人员 that the first update stored in the project's area (SDE.GCFW), and
-            // 确定 keeps them there.
-            int records = ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select * from 管线更新情况记录表").Rows.Count;
-            settings = RangeUpdate(file => { });
-            now = "STARTTIME = '" + settings.GetType().GetProperty("verTime").GetValue(settings) + "'";
+            // 确定 keeps them there. Counted before and after: each class's rows and history rows, and the update records.
+            int[] Counts() => new[] { "SSPOINT", "SSLINE", "TRPOINT", "TRLINE" }.SelectMany(pipes => new[] { Rows("SDE." + pipes + "_QDGX"), Rows("SDE.H_" + pipes + "_QDGX") })
+                .Concat(new[] { ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select * from 管线更新情况记录表").Rows.Count }).ToArray();
+            int[] before = Counts();
+            RangeUpdate(file => { });
             Assert.Equal(new[] { 2, 2, 1, 1 }, new[] { Rows("SDE.TRPOINT_QDGX", "管点编号 in ('Q11', 'Q12')"), Rows("SDE.TRPOINT_QDGX", "管点编号 in ('Q11', 'Q12') and 唯一标识 = OBJECTID"),
                 Rows("SDE.TRLINE_QDGX", "起点点号 = 'Q11'"), Rows("SDE.TRLINE_QDGX", "起点点号 = 'Q11' and 终点点号 = 'Q12' and 唯一标识 = OBJECTID") });
-            Assert.Equal(0, new[] { "SS", "TR" }.Sum(kind => Rows("SDE." + kind + "POINT_QDGX", now) + Rows("SDE." + kind + "LINE_QDGX", now)));
-            Assert.Equal(1, Rows("SDE.H_TRLINE_QDGX") + Rows("SDE.H_TRPOINT_QDGX") + Rows("SDE.H_SSLINE_QDGX") + Rows("SDE.H_SSPOINT_QDGX"));
-            Assert.Equal(records, ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select * from 管线更新情况记录表").Rows.Count);
+            Assert.Equal(before, Counts());
             Assert.Equal(new[] { "2014-05-13 ", "2021-03-04 张三" }, shown);
             Assert.Equal("2021-03-04 张三", ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 工程编号, 调用时间, 调用人员 from SDE.GCFW").Rows.Cast<System.Data.DataRow>()
                 .Where(r => r["工程编号"].ToString() == "GC2020-002").Select(r => Convert.ToDateTime(r["调用时间"]).ToString("yyyy-MM-dd") + " " + r["调用人员"]).Single());
