@@ -304,11 +304,12 @@ namespace ZenroZo.DataExp.Tests
                 picker.Close();
                 Assert.Empty(dialogs.Messages);
             }
-            // The drawing left open: the 4 roads, and the pipes of the strip y 30090-30110 with the ends of its lines outside
+            // The drawing left open: on the background the 4 roads and the 9 areas that meet the project (sheets, project areas,
+            // blocks, district), and the pipes of the strip y 30090-30110 with the ends of its lines outside
             // it: J6, Q6, Q7 and Y4.
             AcadModelSpace space = Field<AcadDocuments>(Application.OpenForms.Cast<Form>().Single(f => f.Text.StartsWith("AutoCAD")), "m_documents").Item(0).ModelSpace;
             List<AcadEntity> drawn = Enumerable.Range(0, space.Count).Select(i => space.Item(i)).ToList();
-            Assert.Equal(4, drawn.Count(e => e.Layer == "BACKGROUND"));
+            Assert.Equal(new[] { 4, 9 }, new[] { false, true }.Select(closed => drawn.OfType<AcadLWPolyline>().Count(e => e.Layer == "BACKGROUND" && e.Closed == closed)));
             Assert.Equal(new[] { "JS 40197,30200", "RQ 40203,30010", "RQ 40203,30200", "PS 40080,30040" }, drawn.OfType<AcadPoint>()
                 .Where(p => p.Coordinates[1] < 30090 || p.Coordinates[1] > 30110).Select(p => p.Layer + " " + p.Coordinates[0] + "," + p.Coordinates[1]));
         }
