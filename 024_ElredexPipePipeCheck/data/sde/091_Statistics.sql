@@ -1,8 +1,8 @@
 -- sde/PipeSDE.db: the columns 014's 权属信息统计 (SQLStatics.QSXXStatistics, through the views without the owner) and
 -- 组合信息统计 with a drawn area (FormInportField, through ArcSDE) filter the <kind>LINE_QDGX / <kind>POINT_QDGX classes
 -- (PipeSDE.sql, 093_PipeKinds.sql) on: 权属单位 and 建设日期 for every kind. The lines carry both; a point is given the
--- earliest 建设日期 of the pipes of its kind that start or end at it (管点编号 = 起点点号 or 终点点号). Dates stay the sample's text 'yyyy-MM-dd', compared with the Oracle
--- stand-in's to_date text 'yyyy-MM-dd hh24:mi:ss'.
+-- earliest 建设日期 of the pipes of its kind that start or end at it (管点编号 = 起点点号 or 终点点号). Dates stay the
+-- sample's text 'yyyy-MM-dd', which is the Oracle stand-in's to_date text of a date at midnight.
 ALTER TABLE "SDE.DCPOINT_QDGX" ADD COLUMN 建设日期 TEXT(10); UPDATE "SDE.DCPOINT_QDGX" SET 建设日期 = (SELECT MIN(l.建设日期) FROM "SDE.DCLINE_QDGX" l WHERE 管点编号 IN (l.起点点号, l.终点点号));
 ALTER TABLE "SDE.GDPOINT_QDGX" ADD COLUMN 建设日期 TEXT(10); UPDATE "SDE.GDPOINT_QDGX" SET 建设日期 = (SELECT MIN(l.建设日期) FROM "SDE.GDLINE_QDGX" l WHERE 管点编号 IN (l.起点点号, l.终点点号));
 ALTER TABLE "SDE.GGPOINT_QDGX" ADD COLUMN 建设日期 TEXT(10); UPDATE "SDE.GGPOINT_QDGX" SET 建设日期 = (SELECT MIN(l.建设日期) FROM "SDE.GGLINE_QDGX" l WHERE 管点编号 IN (l.起点点号, l.终点点号));
