@@ -86,7 +86,7 @@ namespace MarkerLib.Tests
         }
 
         [Fact]
-        public void ThumbnailOfTheSingleArrowC001IsDrawnOnAWhiteImage()
+        public void ThumbnailOfTheSingleArrowC001IsDrawnOnAWhiteImage_AndTheArrowLineOfTheStyleIsRed()
         {
             UCSymbol uc = new UCSymbol();
             BaseProperty prop = null;
@@ -102,6 +102,20 @@ namespace MarkerLib.Tests
                         if (img.GetPixel(x, y).ToArgb() != Color.White.ToArgb())
                             coloured++;
                 Assert.True(coloured > 0, "the arrow is drawn on the thumbnail");
+            }
+
+            // The single arrow line: "Arrow at End" (category ArrowEnd) of the program folder's Data/ESRI.ServerStyle (under
+            // dotnet test the program folder is the test host's, which gets bin/'s Data), red and 1 wide.
+            System.Diagnostics.Process.Start("ln", "-sfn \"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Data") + "\" \""
+                + System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Data") + "\"").WaitForExit();
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                ILineSymbol arrow = SymbolService.CreateSingleSolidArrowSymbol();
+                Assert.Empty(dialogs.Messages);
+                Assert.NotNull(arrow);
+                IRgbColor red = (IRgbColor)arrow.Color;
+                Assert.Equal(new[] { 255, 0, 0 }, new[] { red.Red, red.Green, red.Blue });
+                Assert.Equal(1, arrow.Width);
             }
         }
     }

@@ -30,7 +30,7 @@ internal static class ProgramStart
     {
         string bin = AppDomain.CurrentDomain.BaseDirectory;
         if (Path.GetFullPath(bin).TrimEnd('/') == Path.GetFullPath(Application.StartupPath).TrimEnd('/')) return;
-        List<string> names = new List<string> { "sysdata", "Config", "oracle", "sde", "Project", "todwg", "BookMarks", "SCSZ.xml", "JCSZ.xml", "入库检查.chm", "ImpDataLog" };
+        List<string> names = new List<string> { "sysdata", "Config", "oracle", "sde", "Project", "todwg", "BookMarks", "SCSZ.xml", "JCSZ.xml", "入库检查.chm", "ImpDataLog", "Styles", "Data" };
         XmlDocument ribbon = new XmlDocument();
         ribbon.Load(Path.Combine(bin, ConfigurationManager.AppSettings["RibbonMainFormUIConfig"].Replace('\\', '/')));
         foreach (XmlAttribute plugin in ribbon.SelectNodes("//@路径"))

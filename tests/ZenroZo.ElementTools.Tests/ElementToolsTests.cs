@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geometry;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
@@ -155,7 +156,7 @@ namespace ZenroZo.ElementTools.Tests
         }
 
         [Fact]
-        public void MoveElementTool_DragsAFlagWithItsLeader_AndDeleteRemovesBoth()
+        public void MoveElementTool_DragsAFlagWithItsLeader_RestylesTheLeader_AndDeleteRemovesBoth()
         {
             Flag();
             IElement group = Elements().Single(e => Name(e) == "RefFlagLaberGroup_1");
@@ -172,6 +173,32 @@ namespace ZenroZo.ElementTools.Tests
             IPolyline leader = (IPolyline)Elements().Single(e => Name(e) == "TowLineRefFlagLaberGroup_1").Geometry;
             Assert.Equal(At(40050, 30090).X, leader.FromPoint.X, 6);
 
+            // A double click on the leader opens 符号选择 on the line symbols of the shipped Styles/地形.ServerStyle: 陡坎
+            // picked, width 2.5, 确定 restyles the leader.
+            string[] topographic = { "首曲线", "计曲线", "陡坎", "单线河", "沟渠", "铁路", "公路", "围墙", "电力线", "县级行政区界" };
+            List<string[]> lists = new List<string[]>();
+            IStyleGalleryItem picked = null;
+            double lx = (leader.FromPoint.X + leader.ToPoint.X) / 2, ly = (leader.FromPoint.Y + leader.ToPoint.Y) / 2;
+            using (Dialogs dialogs = new Dialogs(null, f =>
+            {
+                ListBox items = f.Controls.OfType<ListBox>().Single();
+                lists.Add(items.Items.Cast<IStyleGalleryItem>().Select(i => i.Name).ToArray());
+                items.SelectedIndex = Array.IndexOf(lists.Last(), "陡坎");
+                picked = (IStyleGalleryItem)items.SelectedItem;
+                f.Controls.OfType<NumericUpDown>().Single().Value = 2.5M;
+                f.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+            }))
+            {
+                user.Click(lx, ly);
+                DoubleClick(lx, ly);
+                Assert.Empty(dialogs.Messages);
+            }
+            Assert.Equal(new[] { topographic }, lists);
+            ILineSymbol restyled = ((ILineElement)Elements().Single(e => Name(e) == "TowLineRefFlagLaberGroup_1")).Symbol;
+            Assert.Same(picked.Item, restyled);
+            Assert.Equal(2.5, restyled.Width);
+
+            user.Click(x + 10, y + 10);
             Send("OnKeyDown", new KeyEventArgs(Keys.Delete));
             Assert.DoesNotContain(Elements(), e => Name(e).EndsWith("RefFlagLaberGroup_1"));
         }
