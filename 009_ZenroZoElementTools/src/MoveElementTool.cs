@@ -248,12 +248,12 @@ namespace ZenroZo.ElementTools
                 Symbol.pLineElement = pLineElement;
                 if (pStyleGallery == null)
                 {
-                    Symbol.file = Application.StartupPath + "\\Styles\\地形.ServerStyle";
                     pStyleGallery = new ServerStyleGalleryClass();
                     pStyleGalleryStorage = pStyleGallery as IStyleGalleryStorage;
                     pStyleGalleryStorage.AddFile(Application.StartupPath + "\\Styles\\地形.ServerStyle");
-                    Symbol.pStyleGallery = pStyleGallery;
                 }
+                Symbol.file = Application.StartupPath + "\\Styles\\地形.ServerStyle";
+                Symbol.pStyleGallery = pStyleGallery;
                 if (Symbol.ShowDialog() == DialogResult.OK)
                 {
                     ILineSymbol pLineSymbol = Symbol.pSelectStyleGalleryItem.Item as ILineSymbol;

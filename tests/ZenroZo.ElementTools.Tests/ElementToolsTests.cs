@@ -174,7 +174,7 @@ namespace ZenroZo.ElementTools.Tests
             Assert.Equal(At(40050, 30090).X, leader.FromPoint.X, 6);
 
             // A double click on the leader opens 符号选择 on the line symbols of the shipped Styles/地形.ServerStyle: 陡坎
-            // picked, width 2.5, 确定 restyles the leader.
+            // picked, width 2.5, 确定 restyles the leader. Chosen again, the tool offers the same list.
             string[] topographic = { "首曲线", "计曲线", "陡坎", "单线河", "沟渠", "铁路", "公路", "围墙", "电力线", "县级行政区界" };
             List<string[]> lists = new List<string[]>();
             IStyleGalleryItem picked = null;
@@ -197,6 +197,19 @@ namespace ZenroZo.ElementTools.Tests
             ILineSymbol restyled = ((ILineElement)Elements().Single(e => Name(e) == "TowLineRefFlagLaberGroup_1")).Symbol;
             Assert.Same(picked.Item, restyled);
             Assert.Equal(2.5, restyled.Width);
+
+            user.Ribbon("选择标注");
+            using (Dialogs dialogs = new Dialogs(null, f =>
+            {
+                lists.Add(f.Controls.OfType<ListBox>().Single().Items.Cast<IStyleGalleryItem>().Select(i => i.Name).ToArray());
+                f.Controls.OfType<Button>().Single(b => b.Text == "取消").PerformClick();
+            }))
+            {
+                user.Click(lx, ly);
+                DoubleClick(lx, ly);
+                Assert.Empty(dialogs.Messages);
+            }
+            Assert.Equal(new[] { topographic, topographic }, lists);
 
             user.Click(x + 10, y + 10);
             Send("OnKeyDown", new KeyEventArgs(Keys.Delete));
