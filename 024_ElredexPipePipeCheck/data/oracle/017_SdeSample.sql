@@ -68,6 +68,11 @@ INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'P', '', 'BACKGROUND', '7'
 INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'L', '', 'BACKGROUND', '7', '7', '', 0, '');
 INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'R', '', 'BACKGROUND', '7', '7', '', 0, '');
 INSERT INTO COMPARISON VALUES ('背景', '0000', '2', 'A', '', 'BACKGROUND', '7', '7', '', 0, '');
+-- The pipe database's background, road and POLY rows that 006's roll-back counts on and skips (it runs through the rest,
+-- its progress bar's maximum three less than their number); code 0000, no type: no CAD symbol nor code name of their own.
+INSERT INTO COMPARISON (SHPLAYERNAME, SHPCODE, DATABASEID) VALUES ('背景', '0000', '1');
+INSERT INTO COMPARISON (SHPLAYERNAME, SHPCODE, DATABASEID) VALUES ('道路', '0000', '1');
+INSERT INTO COMPARISON (SHPLAYERNAME, SHPCODE, DATABASEID) VALUES ('POLY', '0000', '1');
 
 -- Version history of the sample (006 DataVersionManager): one edition per pipe kind's survey, each with its project and
 -- the time its data came in (the STARTTIME of its rows).
