@@ -547,8 +547,9 @@ namespace ZenroZo.DataExp
                     bool bOuted = false;
                     IFeatureDataset pFeatureDataset = pFeatureLayer.FeatureClass.FeatureDataset;
                     // Layers share feature datasets, so each dataset is extracted only once per
-                    // export; without this a second extract of the same dataset would run.
-                    if (IsOutPuted(pFeatureDataset.Name))
+                    // export; without this a second extract of the same dataset would run. A
+                    // class in no dataset (the project areas, the fire stations) is not extracted.
+                    if (pFeatureDataset == null || IsOutPuted(pFeatureDataset.Name))
                     {
                         return;
                     }
