@@ -228,12 +228,13 @@ namespace ZenroZo.DataExp
                         for (; pFeature != null; pFeature = tFeatureCursor.NextFeature())
                         {
                             #region 更新区外的弧段过滤
-                            // For the update area layer, only features whose 工程名称 matches the
-                            // current project are exported. Layers without that field export
-                            // everything.
+                            // For the update area layer, only features whose key field (that of the
+                            // index 更新范围索引定位, whose value the project picker passes as
+                            // curProjName) matches the current project are exported. Layers without
+                            // that field export everything.
                             if (dwglayername.Trim().ToUpper() == "UPDATEAREA")//更新区外的弧段不导出
                             {
-                                int tempaltcindex=pFeature.Fields.FindField("工程名称");
+                                int tempaltcindex=pFeature.Fields.FindField(Chi2EngConversion.GetInstance.GetIndexManageField("更新范围索引定位", databaseOID));
                                 if (tempaltcindex!=-1)
                                 {
                                     string tempaltstr = ((object)pFeature.get_Value(tempaltcindex)).ToString().Trim();
