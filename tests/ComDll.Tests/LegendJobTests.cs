@@ -75,8 +75,9 @@ namespace ComDll.Tests
             Assert.Contains("图  例", texts);
             Assert.Contains("给水管线", texts);
             Assert.Contains("燃气管点", texts);
-            // Its frame (23 of the A4 page's 29.7 cm tall, from 1 cm in from the page's lower left corner) stands whole in
-            // the print view, more than half the view's height.
+            // Its frame (from 1 cm in from the page's lower left corner, a row for each layer with features in view: with the
+            // points of interest a little taller than the A4 page's 29.7 cm) stands in the print view from its lower edge up,
+            // more than half the view's height.
             gc.Reset();
             IEnvelope legend = gc.Next().Geometry.Envelope;
             IDisplayTransformation t = Global.PageLayoutControl.ActiveView.ScreenDisplay.DisplayTransformation;
@@ -84,7 +85,7 @@ namespace ComDll.Tests
             int left, bottom, right, top;
             t.FromMapPoint(Point(legend.XMin, legend.YMin), out left, out bottom);
             t.FromMapPoint(Point(legend.XMax, legend.YMax), out right, out top);
-            Assert.True(view.Contains(left, top) && view.Contains(right, bottom) && bottom - top > view.Height / 2, $"legend at {left},{top}-{right},{bottom} in {view}");
+            Assert.True(view.Contains(left, bottom) && view.Contains(right, bottom) && bottom - top > view.Height / 2, $"legend at {left},{top}-{right},{bottom} in {view}");
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             // After them a point and a line layer for each other pipe kind of the program's list (014 LoadDictionary), empty.
             string[] kinds = { "电车", "供电", "灯饰广告", "路灯", "交通信号", "保密", "电力载波", "广告", "监控信号", "军用", "有线电视", "通讯", "其它", "排渣", "石油", "氢", "氧",
                 "乙炔", "海水", "淡化水", "消防用水", "绿化用水", "循环水", "中水", "暗渠", "雨污合流", "污水", "雨水", "热水", "蒸汽", "煤气", "液化气", "未知", "综合管（廊）沟" };
-            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "消防站", "规划管点", "规划管线", "规划给水管点", "规划给水管线", "单位", "道路", "工程范围", "街坊区域", "图幅结合表", "BOUA" }
+            Assert.Equal(new[] { "给水管点", "燃气管点", "给水管线", "燃气管线", "消防站", "规划管点", "规划管线", "规划给水管点", "规划给水管线", "单位", "兴趣点", "道路", "工程范围", "街坊区域", "图幅结合表", "BOUA" }
                 .Concat(kinds.Select(k => k + "管点")).Concat(kinds.Select(k => k + "管线")), layers.Select(l => l.Name));
             // The plan-design layers (规划给水…) stay in the map's own personal geodatabase, where a plan project keeps its data.
             Assert.All(layers.Where(l => !l.Name.StartsWith("规划给水")), l => Assert.Equal("SDE Feature Class", l.DataSourceType));

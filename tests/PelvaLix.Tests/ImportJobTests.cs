@@ -55,11 +55,11 @@ namespace PelvaLix.Tests
             return ((ITable)ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass(sdeClass)).RowCount(where == null ? null : new QueryFilterClass { WhereClause = where });
         }
 
-        // Adds to a survey file the class GCFW, its update range: the SDE's project areas that the filter takes, with their fields.
+        // Adds to a survey file the class UPDATEAREA_QDGX, its update range: the SDE's project areas that the filter takes, with their fields.
         private static void AddUpdateAreas(string mdb, IQueryFilter filter)
         {
-            IFeatureClass areas = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GCFW");
-            IFeatureClass copy = ((IFeatureWorkspace)new AccessWorkspaceFactoryClass().OpenFromFile(mdb, 0)).CreateFeatureClass("GCFW", areas.Fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "");
+            IFeatureClass areas = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.UPDATEAREA_QDGX");
+            IFeatureClass copy = ((IFeatureWorkspace)new AccessWorkspaceFactoryClass().OpenFromFile(mdb, 0)).CreateFeatureClass("UPDATEAREA_QDGX", areas.Fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "");
             IFeatureCursor projects = areas.Search(filter, false);
             for (IFeature project = projects.NextFeature(); project != null; project = projects.NextFeature())
             {
@@ -82,7 +82,7 @@ namespace PelvaLix.Tests
             string survey = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample", "SurveyGX.mdb");
             if (updateAreas == 2)
             {
-                // A copy of the sample (which has no update area) with the SDE's two project areas as its update areas GCFW.
+                // A copy of the sample (which has no update area) with the SDE's two project areas as its update areas UPDATEAREA_QDGX.
                 File.Copy(survey, survey = Path.Combine(Path.GetTempPath(), "SurveyGX2.mdb"), true);
                 AddUpdateAreas(survey, null);
             }
@@ -226,7 +226,7 @@ namespace PelvaLix.Tests
 
             // The project exported again and returned unchanged: the new pipe and points, found by their 唯一标识 (their
             // OBJECTID), stand once each; nothing gets a new version, a history copy or an update record. With no box, the
-            // project form shows the 调用时间 and 调用人员 that the first update stored in the project's area (SDE.GCFW), and
+            // project form shows the 调用时间 and 调用人员 that the first update stored in the project's area (SDE.UPDATEAREA_QDGX), and
             // 确定 keeps them there. Counted before and after: each class's rows and history rows, and the update records.
             int[] Counts() => new[] { "SSPOINT", "SSLINE", "TRPOINT", "TRLINE" }.SelectMany(pipes => new[] { Rows("SDE." + pipes + "_QDGX"), Rows("SDE.H_" + pipes + "_QDGX") })
                 .Concat(new[] { ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select * from 管线更新情况记录表").Rows.Count }).ToArray();
@@ -236,7 +236,7 @@ namespace PelvaLix.Tests
                 Rows("SDE.TRLINE_QDGX", "起点点号 = 'Q11'"), Rows("SDE.TRLINE_QDGX", "起点点号 = 'Q11' and 终点点号 = 'Q12' and 唯一标识 = OBJECTID") });
             Assert.Equal(before, Counts());
             Assert.Equal(new[] { "2014-05-13 ", "2021-03-04 张三" }, shown);
-            Assert.Equal("2021-03-04 张三", ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 工程编号, 调用时间, 调用人员 from SDE.GCFW").Rows.Cast<System.Data.DataRow>()
+            Assert.Equal("2021-03-04 张三", ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 工程编号, 调用时间, 调用人员 from SDE.UPDATEAREA_QDGX").Rows.Cast<System.Data.DataRow>()
                 .Where(r => r["工程编号"].ToString() == "GC2020-002").Select(r => Convert.ToDateTime(r["调用时间"]).ToString("yyyy-MM-dd") + " " + r["调用人员"]).Single());
         }
     }

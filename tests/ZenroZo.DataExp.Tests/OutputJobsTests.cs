@@ -211,7 +211,7 @@ namespace ZenroZo.DataExp.Tests
             });
             // Every layer of the default map is ticked, the plan layers (规划给水管点 …) among them.
             Assert.Equal(new[] { "数据导出完成!" }, messages);
-            Assert.Equal(83, Directory.GetFiles(dir, "*.shp").Length);
+            Assert.Equal(84, Directory.GetFiles(dir, "*.shp").Length);
             Assert.True(File.Exists(Path.Combine(dir, "GH_JSPOINT_GX.shp")));
             Assert.Equal(7, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(Path.Combine(dir, "SSLINE_QDGX.shp")).Length);
         }
@@ -304,12 +304,14 @@ namespace ZenroZo.DataExp.Tests
                 picker.Close();
                 Assert.Empty(dialogs.Messages);
             }
-            // The drawing left open: on the background the 4 roads and the 9 areas that meet the project (sheets, project areas,
-            // blocks, district), and the pipes of the strip y 30090-30110 with the ends of its lines outside
-            // it: J6, Q6, Q7 and Y4.
+            // The drawing left open: on the background the 4 roads and the 7 areas that meet the project (sheets, blocks,
+            // district); on its own layer the project's area alone (010 keeps there the picked project's, by the project index's
+            // key 工程编号, not GC2020-002's, which meets it too); and the pipes of the strip y 30090-30110 with the ends of its
+            // lines outside it: J6, Q6, Q7 and Y4.
             AcadModelSpace space = Field<AcadDocuments>(Application.OpenForms.Cast<Form>().Single(f => f.Text.StartsWith("AutoCAD")), "m_documents").Item(0).ModelSpace;
             List<AcadEntity> drawn = Enumerable.Range(0, space.Count).Select(i => space.Item(i)).ToList();
-            Assert.Equal(new[] { 4, 9 }, new[] { false, true }.Select(closed => drawn.OfType<AcadLWPolyline>().Count(e => e.Layer == "BACKGROUND" && e.Closed == closed)));
+            Assert.Equal(new[] { 4, 7 }, new[] { false, true }.Select(closed => drawn.OfType<AcadLWPolyline>().Count(e => e.Layer == "BACKGROUND" && e.Closed == closed)));
+            Assert.Equal(new[] { "True 40000,30090,40000,30110,40400,30110,40400,30090" }, drawn.OfType<AcadLWPolyline>().Where(e => e.Layer == "UPDATEAREA").Select(e => e.Closed + " " + string.Join(",", e.Coordinates)));
             Assert.Equal(new[] { "JS 40197,30200", "RQ 40203,30010", "RQ 40203,30200", "PS 40080,30040" }, drawn.OfType<AcadPoint>()
                 .Where(p => p.Coordinates[1] < 30090 || p.Coordinates[1] > 30110).Select(p => p.Layer + " " + p.Coordinates[0] + "," + p.Coordinates[1]));
         }

@@ -34,7 +34,7 @@ namespace ZenroZo.DataExp.Tests
             File.Delete(file);
         }
 
-        /// <summary>Clicks the command; its layer dialog gets the sample's water and gas layers and the project areas (GCFW)
+        /// <summary>Clicks the command; its layer dialog gets the sample's water and gas layers and the project areas (UPDATEAREA_QDGX)
         /// ticked (or, asDefault, keeps its default: every layer); the save dialog the file.</summary>
         private List<string> Run(string caption, Action started = null, bool asDefault = false)
         {
@@ -42,7 +42,7 @@ namespace ZenroZo.DataExp.Tests
             {
                 TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
                 foreach (TreeNode layer in tree.Nodes[0].Nodes)
-                    layer.Checked = asDefault ? layer.Checked : layer.Name.StartsWith("SS") || layer.Name.StartsWith("TR") || layer.Name == "GCFW";
+                    layer.Checked = asDefault ? layer.Checked : layer.Name.StartsWith("SS") || layer.Name.StartsWith("TR") || layer.Name == "UPDATEAREA_QDGX";
                 f.GetType().GetMethod("simpleButton1_Click").Invoke(f, new object[] { f, EventArgs.Empty });
                 f.DialogResult = DialogResult.OK;
             }))
@@ -86,8 +86,8 @@ namespace ZenroZo.DataExp.Tests
             Assert.Contains("J3|三通|30098|40197", Rows("select 管点编号, 特征, X坐标, Y坐标 from JSPOINT"));
             // The project areas, the update-area layer, with their outlines' corners.
             Assert.Equal(new[] { "GC2020-002|40190,30000,40190,30310,40210,30310,40210,30000" }, Rows("select Area_No, XY坐标 from AREA where Area_No = 'GC2020-002'"));
-            // The rain pipes (4 points, 3 lines), both project areas, the fire stations and roads as they are.
-            Assert.Equal(new[] { "4", "3", "2", "2", "4" }, new[] { "YSPOINT", "YSLINE", "AREA", "XFZ", "ROAD" }.Select(t => Rows("select count(*) from " + t)[0]).ToArray());
+            // The rain pipes (4 points, 3 lines), both project areas, the fire stations, roads and points of interest as they are.
+            Assert.Equal(new[] { "4", "3", "2", "2", "4", "3" }, new[] { "YSPOINT", "YSLINE", "AREA", "XFZ", "LRCL", "RANP" }.Select(t => Rows("select count(*) from " + t)[0]).ToArray());
             Assert.Contains("Y3|Y2|混凝土|400|1.6|1.4", Rows("select 起始点号, 终止点号, 材质, 管径, 起点埋深, 终点埋深 from YSLINE"));
             Assert.Contains("Y4|预留口|30040|40080", Rows("select 管点编号, 特征, X坐标, Y坐标 from YSPOINT"));
         }

@@ -117,12 +117,14 @@ namespace ZenroZo.DataExp.Tests
             Assert.Equal("1.6", height("示"));
             Assert.Contains("综合地下管线图", dxf);
             Assert.Contains("内部资料", dxf);
-            // The classes without a code field, by 背景's R row: the sheet, the project areas, blocks and district closed on
-            // BACKGROUND, cut at the sheet (the sheets beside it only touch it), the sheet with its TFH and TFMC as extended
-            // data; none is listed as missed (no .txt).
+            // The classes without a code field, by 背景's R row: the sheet, blocks and district closed on BACKGROUND, cut at the
+            // sheet (the sheets beside it only touch it), the sheet with its TFH and TFMC as extended data; none is listed as
+            // missed (no .txt). The project areas (layer UPDATEAREA) only a project's output draws: 010 keeps there the
+            // picked project's alone.
             string[] areas = string.Join("|", dxf).Split(new[] { "|0|" }, StringSplitOptions.None)
                 .Where(e => e.StartsWith("LWPOLYLINE|") && e.Contains("|8|BACKGROUND|") && e.Contains("|70|129|")).ToArray();
-            Assert.Equal(8, areas.Length);
+            Assert.Equal(6, areas.Length);
+            Assert.DoesNotContain("UPDATEAREA", dxf);
             Assert.Contains("|10|40000|20|30000|10|40000|20|30250|10|40250|20|30250|10|40250|20|30000|1001|TFH|1000|30.00-40.00|1001|TFMC|1000|解放路30.00-40.00", areas.Select(e => e.Substring(e.IndexOf("|10|"))));
             Assert.Equal(new[] { 40250.0, 30250 }, new[] { "10", "20" }.Select(c => areas.SelectMany(e => Regex.Matches(e, @"\|" + c + @"\|([\d.]+)").Cast<Match>()).Max(m => double.Parse(m.Groups[1].Value))));
             Assert.False(File.Exists(Path.Combine(dir, "30.00-40.00.txt")));

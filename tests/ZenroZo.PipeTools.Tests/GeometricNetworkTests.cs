@@ -50,7 +50,7 @@ namespace ZenroZo.PipeTools.Tests
             def.GeometryType_2 = esriGeometryType.esriGeometryPolyline;
             shape.GeometryDef_2 = def;
             fields.AddField(shape);
-            IFeatureClass roads = dataset.CreateFeatureClass("ROAD", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+            IFeatureClass roads = dataset.CreateFeatureClass("LRCL", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
             foreach (IPolyline l in new[] { Line(0, 0, 100, 0), Line(100, 0, 200, 0), Line(100, 0, 100, 100) })
             {
                 IFeature f = roads.CreateFeature();
@@ -61,8 +61,8 @@ namespace ZenroZo.PipeTools.Tests
             loader.NetworkName = "roadnet";
             loader.NetworkType = esriNetworkType.esriNTUtilityNetwork;
             loader.FeatureDatasetName = ((IDataset)dataset).FullName as IDatasetName;
-            Assert.Equal(esriNetworkLoaderFeatureClassCheck.esriNLFCCValid, loader.CanUseFeatureClass("ROAD"));
-            loader.AddFeatureClass("ROAD", esriFeatureType.esriFTSimpleEdge, null, false);
+            Assert.Equal(esriNetworkLoaderFeatureClassCheck.esriNLFCCValid, loader.CanUseFeatureClass("LRCL"));
+            loader.AddFeatureClass("LRCL", esriFeatureType.esriFTSimpleEdge, null, false);
             loader.LoadNetwork();
 
             NetWorkAnalyse analyse = new NetWorkAnalyse();

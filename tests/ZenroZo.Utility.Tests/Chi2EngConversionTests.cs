@@ -19,7 +19,7 @@ namespace ZenroZo.Utility.Tests
 
                 Assert.Equal("给水管线", conv.GetChiLayerName("SSLINE_QDGX"));
                 Assert.Equal("TRLINE_QDGX", conv.GetEngLayerName("燃气管线", ""));
-                Assert.Equal("2", conv.GetDatabaseIdFromLayerFullName("ROAD"));
+                Assert.Equal("2", conv.GetDatabaseIdFromLayerFullName("LRCL"));
                 // The sample's field names are the standard names: each maps to itself; an unknown field keeps its name.
                 Assert.Equal("起点高程", conv.GetS2UserDataFieldName("起点高程", "SSLINE_QDGX"));
                 Assert.Equal("起点高程", conv.GetS2UserDataFieldName("起点高程", "SSLINE", "1"));
@@ -27,7 +27,7 @@ namespace ZenroZo.Utility.Tests
                 Assert.Equal("RQ", conv.GetPipeParentCode("TRLINE_QDGX"));
                 Assert.True(conv.isPipeLine("SSLINE_QDGX"));
                 Assert.False(conv.isPipeLine("SSPOINT_QDGX"));
-                Assert.False(conv.isPipeLine("ROAD"));
+                Assert.False(conv.isPipeLine("LRCL"));
                 Assert.Equal("UNKNOWN", conv.GetChiLayerName("UNKNOWN"));
             }
             finally { ProgramStart.Close(form); }

@@ -13,15 +13,15 @@ namespace ZenroZo.Utility.Tests
             MainForm form = ProgramStart.Start();
             try
             {
-                Assert.Equal("ROAD", OperateSysValueSetClass.get_SysValueSet("RoadLayerName"));
+                Assert.Equal("LRCL", OperateSysValueSetClass.get_SysValueSet("RoadLayerName"));
                 Assert.Equal("", OperateSysValueSetClass.get_SysValueSet("Missing"));
 
-                Assert.True(OperateSysValueSetClass.set_SysValueSet("RoadLayerName", "O'ROAD"));
-                Assert.Equal("O'ROAD", OperateSysValueSetClass.get_SysValueSet("RoadLayerName"));
+                Assert.True(OperateSysValueSetClass.set_SysValueSet("RoadLayerName", "O'LRCL"));
+                Assert.Equal("O'LRCL", OperateSysValueSetClass.get_SysValueSet("RoadLayerName"));
             }
             finally
             {
-                OperateSysValueSetClass.set_SysValueSet("RoadLayerName", "ROAD");
+                OperateSysValueSetClass.set_SysValueSet("RoadLayerName", "LRCL");
                 ProgramStart.Close(form);
             }
         }

@@ -8,15 +8,15 @@ INSERT INTO SubDataBaseList VALUES ('1', '地下管线', '管线', '_QDGX', '500
 INSERT INTO SubDataBaseList VALUES ('2', '基础地理', '基础', '', '500');
 
 -- Layers; TYPE P point, L line, R area; ISMEET 'TRUE' for the pipe layers that the label commands list; FIELDINFO the
--- fields that label a feature in a CAD drawing (';'-separated; 094_PLOutputs.sql gives the pipe and GCFW layers theirs as
+-- fields that label a feature in a CAD drawing (';'-separated; 094_PLOutputs.sql gives the pipe and area layers theirs as
 -- name,type,length).
 INSERT INTO layerlist VALUES ('SSPOINT_QDGX', 'SSPOINT', '给水管点', '1', '1', 'P', 'TRUE', '管点编号;');
 INSERT INTO layerlist VALUES ('SSLINE_QDGX', 'SSLINE', '给水管线', '1', '1', 'L', 'TRUE', '管径;材质;');
 INSERT INTO layerlist VALUES ('TRPOINT_QDGX', 'TRPOINT', '燃气管点', '1', '1', 'P', 'TRUE', '管点编号;');
 INSERT INTO layerlist VALUES ('TRLINE_QDGX', 'TRLINE', '燃气管线', '1', '1', 'L', 'TRUE', '管径;材质;');
 INSERT INTO layerlist VALUES ('INDEX500', 'INDEX500', '图幅结合表', '2', '2', 'R', 'FALSE', 'TFH;');
-INSERT INTO layerlist VALUES ('ROAD', 'ROAD', '道路', '2', '2', 'L', 'FALSE', 'ROADNAME;');
-INSERT INTO layerlist VALUES ('GCFW', 'GCFW', '工程范围', '2', '2', 'R', 'FALSE', '工程编号;');
+INSERT INTO layerlist VALUES ('LRCL', 'LRCL', '道路', '2', '2', 'L', 'FALSE', 'ROADNAME;');
+INSERT INTO layerlist VALUES ('UPDATEAREA_QDGX', 'UPDATEAREA', '工程范围', '1', NULL, 'R', 'FALSE', '工程编号;');
 INSERT INTO layerlist VALUES ('DW', 'DW', '单位', '2', '2', 'P', 'FALSE', 'DWMC;');
 INSERT INTO layerlist VALUES ('BOUA', 'BOUA', '行政区', '2', '2', 'R', 'FALSE', 'MC;');
 
@@ -46,8 +46,8 @@ INSERT INTO fieldlist SELECT layers.name, '1', fields.name, fields.name, fields.
 
 -- Index layers (015 Chi2EngConversion GetIndexManageLayer/Field; 016 and 010 sheet pickers read 图幅号索引定位).
 INSERT INTO IndexManageMent VALUES ('图幅号索引定位', 'INDEX500', '1:500图幅', 'TFH', '1');
-INSERT INTO IndexManageMent VALUES ('路名索引定位', 'ROAD', '道路', 'ROADNAME', '1');
-INSERT INTO IndexManageMent VALUES ('更新范围索引定位', 'GCFW', '工程范围', '工程编号', '1');
+INSERT INTO IndexManageMent VALUES ('路名索引定位', 'LRCL', '道路', 'ROADNAME', '1');
+INSERT INTO IndexManageMent VALUES ('更新范围索引定位', 'UPDATEAREA_QDGX', '工程范围', '工程编号', '1');
 INSERT INTO IndexManageMent VALUES ('单位索引定位', 'DW', '单位', 'DWMC', '1');
 
 -- Code lists: a coded attribute's stored value (CODE) and its short name (KIND), per sub-database. The units (权属单位)
@@ -84,7 +84,7 @@ INSERT INTO version_time VALUES ('20210701000000', 'P2', 'admin', 'localhost', '
 -- reads (keys POINTCODE, LINECODE); the update-range layer.
 INSERT INTO Check_ValueSet VALUES ('POINTCODE', '要素代码', '1');
 INSERT INTO Check_ValueSet VALUES ('LINECODE', '要素代码', '1');
-INSERT INTO Check_ValueSet VALUES ('UpdateAreaName', 'GCFW', '1');
+INSERT INTO Check_ValueSet VALUES ('UpdateAreaName', 'UPDATEAREA_QDGX', '1');
 -- Pipe_SPJJ (029): the least horizontal clearance (m) between pipes, one row (pipecode) and one column per kind as 029
 -- getPipeJJInfo.GetPipeFeatureSPKind names them: JS1 water > DN200, JS2 water <= DN200; PS drainage (the rain network);
 -- gas by its 压力值, RQ22 中压, RQ32 高压 and RQ1 any other (低压 or empty); heat RL1 buried (埋设方式 直埋 or empty), RL2

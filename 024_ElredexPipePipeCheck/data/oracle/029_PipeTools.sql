@@ -58,5 +58,5 @@ INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '管沟', '管沟');
 INSERT INTO AttCodeConversion VALUES ('埋设方式', '1', '顶管', '顶管');
 
 -- 横断面分析 reads the road's name and cross-section (道路断面结构, sde/029_Planning.sql) by their standard names.
-INSERT INTO fieldlist VALUES ('ROAD', '2', 'ROADNAME', '道路名称', '道路名称');
-INSERT INTO fieldlist VALUES ('ROAD', '2', '道路断面结构', '道路断面结构', '道路断面结构');
+INSERT INTO fieldlist VALUES ('LRCL', '2', 'ROADNAME', '道路名称', '道路名称');
+INSERT INTO fieldlist VALUES ('LRCL', '2', '道路断面结构', '道路断面结构', '道路断面结构');

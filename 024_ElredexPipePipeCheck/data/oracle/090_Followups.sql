@@ -21,7 +21,7 @@ INSERT INTO Pipe_CZJJ VALUES ('DX2', '0.15', '0.15', '0.15', '0.15', '0.50', '0.
 -- DataSetList: besides DATASETFULLNAME (the SDE feature dataset), the code reads each dataset's ID (layerlist.DATASETID
 -- names it), its Chinese name DATASETCHNNAME and its sub-database DATABASEID (007 数据入库's tree, 012's rights, 029's
 -- network list). The pipe datasets are of the pipe sub-database, each with its layers; the roads ROADNET of the base map
--- (2), whose layer ROAD it alone holds (the base map's other layers sit in no dataset).
+-- (2), whose layer LRCL it alone holds (the base map's other layers sit in no dataset).
 ALTER TABLE DataSetList ADD COLUMN ID VARCHAR2(20);
 ALTER TABLE DataSetList ADD COLUMN DATASETCHNNAME VARCHAR2(100);
 ALTER TABLE DataSetList ADD COLUMN DATABASEID VARCHAR2(20);
@@ -32,4 +32,4 @@ UPDATE DataSetList SET ID = '5', DATASETCHNNAME = '排水', DATABASEID = '1' WHE
 UPDATE DataSetList SET ID = '2', DATASETCHNNAME = '道路', DATABASEID = '2' WHERE DATASETFULLNAME = 'ROADNET';
 UPDATE layerlist SET DATASETID = '3' WHERE LAYERFULLNAME IN ('TRPOINT_QDGX', 'TRLINE_QDGX');
 UPDATE layerlist SET DATASETID = '4' WHERE LAYERFULLNAME IN ('GHPOINT_QDGX', 'GHLINE_QDGX');
-UPDATE layerlist SET DATASETID = NULL WHERE DATASETID = '2' AND LAYERFULLNAME <> 'ROAD';
+UPDATE layerlist SET DATASETID = NULL WHERE DATASETID = '2' AND LAYERFULLNAME <> 'LRCL';

@@ -5,7 +5,7 @@
 INSERT INTO Check_ValueSet VALUES ('JoinField', '特征', '1');
 INSERT INTO Check_ValueSet VALUES ('JoinFieldValue', '出测区', '1');
 -- 管线更新情况记录表 (written by 007 frmInsetInfo after an import, read by 014 frmGCStatic 项目信息统计 joined to the
--- update-range layer GCFW by 工程编号): per project, pipe kind (pipekind.PIPEKIND), geometry (P/L) and update
+-- update-range layer UPDATEAREA_QDGX by 工程编号): per project, pipe kind (pipekind.PIPEKIND), geometry (P/L) and update
 -- operation (the imported rows' 更新状态), the count and the lines' length in metres. The SDE sample's two projects
 -- as their rows came in: GC2020-001 the water's 8 points and 7 lines (672 m), GC2020-002 the gas's 10 points and
 -- 8 lines (719.5 m).

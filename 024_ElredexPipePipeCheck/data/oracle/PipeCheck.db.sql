@@ -8,7 +8,7 @@ INSERT INTO sysvalueset VALUES ('SDEPreStr', 'SDE.');
 INSERT INTO sysvalueset VALUES ('SDEDefault', 'SDE.');
 INSERT INTO sysvalueset VALUES ('STARTTIME', 'STARTTIME');
 INSERT INTO sysvalueset VALUES ('ENDTIME', 'ENDTIME');
-INSERT INTO sysvalueset VALUES ('RoadLayerName', 'ROAD');
+INSERT INTO sysvalueset VALUES ('RoadLayerName', 'LRCL');
 INSERT INTO sysvalueset VALUES ('RoadCodeField', 'ROADCODE');
 INSERT INTO sysvalueset VALUES ('RoadNameField', 'ROADNAME');
 INSERT INTO sysvalueset VALUES ('BelongUnit', '权属单位');

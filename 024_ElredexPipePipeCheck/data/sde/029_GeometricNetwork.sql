@@ -6,7 +6,7 @@ CREATE TABLE GDB_GeometricNetworks (NetworkName TEXT(255), DatasetName TEXT(255)
 -- FeatureType: esriFTSimpleEdge 8 (the pipe lines), esriFTSimpleJunction 7 (the pipe points).
 INSERT INTO GDB_GeometricNetworks VALUES ('SDE.JS_Net', 'SDE.JS', 'SDE.SSLINE_QDGX', 8), ('SDE.JS_Net', 'SDE.JS', 'SDE.SSPOINT_QDGX', 7),
   ('SDE.RQ_Net', 'SDE.RQ', 'SDE.TRLINE_QDGX', 8), ('SDE.RQ_Net', 'SDE.RQ', 'SDE.TRPOINT_QDGX', 7);
-INSERT INTO GDB_FeatureDatasets VALUES ('SDE.ROADNET', 'SDE.ROAD');
+INSERT INTO GDB_FeatureDatasets VALUES ('SDE.ROADNET', 'SDE.LRCL');
 -- The burst analysis (NetWorkTool) takes the valves of the picked pipe's network as barriers by their SUBSID, the
 -- dataset's title (DataSetList) joined to 阀门井.
 ALTER TABLE "SDE.SSPOINT_QDGX" ADD COLUMN SUBSID TEXT(50);

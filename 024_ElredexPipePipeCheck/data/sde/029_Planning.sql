@@ -11,5 +11,5 @@ CREATE VIEW "GHPOINT_QDGX" AS SELECT * FROM "SDE.GHPOINT_QDGX";
 
 -- 横断面分析 (HDMToolNew) draws a road's cross-section from its 道路断面结构 (lanes left to right: p 人行道, b 非机动车道,
 -- a 机动车道, g 绿化带, each with its width in metres): both sample roads are 30 m wide.
-ALTER TABLE "SDE.ROAD" ADD COLUMN 道路断面结构 TEXT(50);
-UPDATE "SDE.ROAD" SET 道路断面结构 = 'p4b3a8a8b3p4';
+ALTER TABLE "SDE.LRCL" ADD COLUMN 道路断面结构 TEXT(50);
+UPDATE "SDE.LRCL" SET 道路断面结构 = 'p4b3a8a8b3p4';
