@@ -147,8 +147,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 .Concat(Points("JS", "40197,30098", "40300,30098", "40300,30098", "40390,30098"))
                 .Concat(Points("RQ", "40203,30102", "40300,30102", "40390,30102"))), Sorted(SavedDrawing(Path.Combine(dir, "30.00-40.25.dwg"), out attributes)));
 
-            // 数据库管理输出设置: the preset 图幅(含属性) chosen, 图廓 (INDEX500) ticked too: the map sheets come out on BACKGROUND,
-            // whole as this output leaves every feature: sheet 30.25-40.25 and the three that touch it.
+            // 数据库管理输出设置: the preset 图幅(含属性) chosen, 图廓 (INDEX500), 工程, 消防站, 道路中心线 and 兴趣点 (the classes
+            // UPDATEAREA_QDGX, XFZ_QDGX, LRCL, RANP) ticked too.
             string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
             byte[] shipped = File.ReadAllBytes(settings);
             try
@@ -157,15 +157,30 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
                 DevExpress.XtraEditors.ComboBoxEdit cad = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit2");
                 cad.SelectedItem = cad.Properties.Items.Cast<object>().Single(i => i.ToString() == "图幅(含属性)");
-                Field<TreeView>(frm, "treeView1").Nodes.Find("INDEX500", true).Single().Checked = true;
+                foreach (string leaf in new[] { "INDEX500", "UPDATEAREA_QDGX", "XFZ_QDGX", "LRCL", "RANP" })
+                    Field<TreeView>(frm, "treeView1").Nodes.Find(leaf, true).Single().Checked = true;
                 Assert.Equal(new[] { "保存成功！" }, Run(() => frm.GetType().GetMethod("simpleButton1_Click", Any).Invoke(frm, new object[] { frm, EventArgs.Empty })));
                 frm.Close();
-                Assert.Empty(Run(() => { user.Ribbon("按图幅输出CAD(含属性)"); PickSheets("30.25-40.25"); }));
+                File.Delete(Path.Combine(dir, "30.00-40.00.dwg"));
+                Assert.Empty(Run(() => { user.Ribbon("按图幅输出CAD(含属性)"); PickSheets("30.00-40.00,30.25-40.25"); }));
             }
             finally { File.WriteAllBytes(settings, shipped); }
+            // The map sheets come out on BACKGROUND, whole as this output leaves every feature: sheet 30.25-40.25 and the three
+            // that touch it.
             List<string> sheets = SavedDrawing(Path.Combine(dir, "30.25-40.25.dwg"), out attributes).Where(e => e.StartsWith("BACKGROUND ")).ToList();
             Assert.Equal(4, sheets.Count);
             Assert.Contains("BACKGROUND LINE 40250,30250,40250,30500,40500,30500,40500,30250", sheets);
+            // Sheet 30.00-40.00, besides its pipes above and the four sheets: the two project areas and the fire station
+            // 解放路消防站 on layers of their own, the roads (解放路 and 人民路, split where they cross) and the points of
+            // interest 解放路公交站 and 城东医院 on BACKGROUND, all whole; none is listed as missed (no .txt).
+            Assert.Equal(new[] { "BACKGROUND LINE 40000,30000,40000,30250,40250,30250,40250,30000", "BACKGROUND LINE 40000,30100,40200,30100",
+                "BACKGROUND LINE 40000,30250,40000,30500,40250,30500,40250,30250", "BACKGROUND LINE 40200,30000,40200,30100",
+                "BACKGROUND LINE 40200,30100,40200,30400", "BACKGROUND LINE 40200,30100,40400,30100",
+                "BACKGROUND LINE 40250,30000,40250,30250,40500,30250,40500,30000", "BACKGROUND LINE 40250,30250,40250,30500,40500,30500,40500,30250",
+                "BACKGROUND POINT 40080,30200", "BACKGROUND POINT 40160,30106", "UPDATEAREA LINE 40000,30090,40000,30110,40400,30110,40400,30090",
+                "UPDATEAREA LINE 40190,30000,40190,30310,40210,30310,40210,30000", "XFZ POINT 40050,30020" },
+                Sorted(SavedDrawing(Path.Combine(dir, "30.00-40.00.dwg"), out attributes).Where(e => !e.StartsWith("JS ") && !e.StartsWith("RQ "))));
+            Assert.False(File.Exists(Path.Combine(dir, "30.00-40.00.txt")));
         }
 
         [Fact]

@@ -130,6 +130,52 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             messages = ByProject("按工程输出GIS", "GC2020-002", mdb2);
             Assert.Equal(new[] { "导出成功！" }, messages);
             Assert.Equal(4, Rows(mdb2, "SSLINE_QDGX"));
+
+            // 数据库管理输出设置: the chosen GIS preset 工程 (picked again, after another) with 工程, 消防站, 道路中心线 and 兴趣点 (the
+            // classes UPDATEAREA_QDGX, XFZ_QDGX, LRCL, RANP) ticked too.
+            string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
+            byte[] shipped = File.ReadAllBytes(settings);
+            string mdb3 = Path.Combine(dir, "GC2020-001b.mdb");
+            try
+            {
+                user.Ribbon("数据库管理输出设置");
+                SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
+                DevExpress.XtraEditors.ComboBoxEdit gis = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit5");
+                foreach (string preset in new[] { "图幅", "工程" })
+                    gis.SelectedItem = gis.Properties.Items.Cast<object>().Single(i => i.ToString() == preset);
+                foreach (string leaf in new[] { "UPDATEAREA_QDGX", "XFZ_QDGX", "LRCL", "RANP" })
+                    Field<TreeView>(frm, "treeView1").Nodes.Find(leaf, true).Single().Checked = true;
+                using (Dialogs dialogs = new Dialogs(null))
+                {
+                    Call(frm, "simpleButton1_Click");
+                    Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
+                }
+                frm.Close();
+                Assert.Equal(new[] { "导出成功！" }, ByProject("按工程输出GIS", "GC2020-001", mdb3));
+            }
+            finally { File.WriteAllBytes(settings, shipped); }
+            // Each as the SDE holds it, the features that meet the project's area (y 30090-30110): both project areas, the four
+            // road pieces, the point of interest 解放路公交站; no fire station is there, so none is written.
+            string sde = Path.Combine(Application.StartupPath, "sde", "PipeSDE.db");
+            foreach (string[] written in new[] { new[] { "UPDATEAREA_QDGX", "1, 2" }, new[] { "LRCL", "1, 2, 3, 4" }, new[] { "RANP", "1" } })
+                Assert.Equal(Table(sde, "select * from \"SDE." + written[0] + "\" where OBJECTID in (" + written[1] + ")"), Table(mdb3, "select * from \"" + written[0] + "\""));
+            Assert.Empty(Table(mdb3, "select name from sqlite_master where name = 'XFZ_QDGX'"));
+        }
+
+        /// <summary>The rows of a query of a geodatabase file, each as "name=value|…" (a shape as its bytes), sorted.</summary>
+        private static List<string> Table(string db, string sql)
+        {
+            List<string> rows = new List<string>();
+            using (Mono.Data.Sqlite.SqliteConnection c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + db))
+            {
+                c.Open();
+                using (Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand(sql, c))
+                using (Mono.Data.Sqlite.SqliteDataReader r = cmd.ExecuteReader())
+                    while (r.Read())
+                        rows.Add(string.Join("|", Enumerable.Range(0, r.FieldCount).Select(i => r.GetName(i) + "=" +
+                            (r.GetValue(i) is byte[] ? BitConverter.ToString((byte[])r.GetValue(i)) : Convert.ToString(r.GetValue(i))))));
+            }
+            return rows.OrderBy(row => row, StringComparer.Ordinal).ToList();
         }
 
         [Fact]

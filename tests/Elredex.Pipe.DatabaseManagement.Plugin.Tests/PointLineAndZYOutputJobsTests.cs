@@ -101,6 +101,40 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             // beyond it); the gas main beside it is GC2020-002's, but lies in the outline too.
             Assert.Equal(new[] { "J1|J2|300", "J1|J2|300", "J2|J3|300", "J3|J4|300", "J3|J6|200", "J4|J5|300" }, Rows("select 起始点号, 终止点号, 管径 from JSLINE order by 1, 2"));
             Assert.Equal(new[] { "J1", "J2", "J3", "J4", "J4", "J5", "J6" }, Rows("select 管点编号 from JSPOINT order by 1"));
+
+            // 数据库管理输出设置: the chosen 点线表 preset 工程 (picked again, after another) with 工程, 消防站, 道路中心线 and 兴趣点
+            // (the classes UPDATEAREA_QDGX, XFZ_QDGX, LRCL, RANP) ticked too; the project output again.
+            string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
+            byte[] shipped = File.ReadAllBytes(settings);
+            try
+            {
+                user.Ribbon("数据库管理输出设置");
+                SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
+                DevExpress.XtraEditors.ComboBoxEdit pl = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit1");
+                foreach (string preset in new[] { "图幅", "工程" })
+                    pl.SelectedItem = pl.Properties.Items.Cast<object>().Single(i => i.ToString() == preset);
+                foreach (string leaf in new[] { "UPDATEAREA_QDGX", "XFZ_QDGX", "LRCL", "RANP" })
+                    Field<TreeView>(frm, "treeView1").Nodes.Find(leaf, true).Single().Checked = true;
+                using (Dialogs dialogs = new Dialogs(null))
+                {
+                    Call(frm, "simpleButton1_Click");
+                    Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
+                }
+                frm.Close();
+                form.OwnedForms.OfType<Form_XMQuery>().Single().Close();
+                File.Delete(file);
+                Assert.Equal(new[] { "成功导出!" }, Run("按工程输出点线表", () => Project("GC2020-001")));
+            }
+            finally { File.WriteAllBytes(settings, shipped); }
+            // The features that meet the outline, as the SDE holds them, in their 点线表 tables and columns (check_pipelayerconver,
+            // check_pipefieldconver): both project areas (the update area's table AREA, with their outlines' corners), the four
+            // road pieces, the point of interest 解放路公交站; no fire station is there, so no table XFZ.
+            Assert.Equal(new[] { "GC2020-001|2020-06-01|40000,30090,40000,30110,40400,30110,40400,30090", "GC2020-002|2021-07-01|40190,30000,40190,30310,40210,30310,40210,30000" },
+                Rows("select Area_No, Sur_Date, XY坐标 from AREA order by 1"));
+            Assert.Equal(new[] { "R001|解放路|p4b3a8a8b3p4", "R001|解放路|p4b3a8a8b3p4", "R002|人民路|p4b3a8a8b3p4", "R002|人民路|p4b3a8a8b3p4" },
+                Rows("select ROADCODE, ROADNAME, 道路断面结构 from LRCL order by 1"));
+            Assert.Equal(new[] { "解放路公交站" }, Rows("select MC from RANP"));
+            Assert.Empty(Rows("select name from sqlite_master where name = 'XFZ'"));
         }
 
         [Fact]
