@@ -153,14 +153,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             byte[] shipped = File.ReadAllBytes(settings);
             try
             {
-                user.Ribbon("数据库管理输出设置");
-                SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
-                DevExpress.XtraEditors.ComboBoxEdit cad = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit2");
-                cad.SelectedItem = cad.Properties.Items.Cast<object>().Single(i => i.ToString() == "图幅(含属性)");
-                foreach (string leaf in new[] { "INDEX500", "UPDATEAREA_QDGX", "XFZ_QDGX", "LRCL", "RANP" })
-                    Field<TreeView>(frm, "treeView1").Nodes.Find(leaf, true).Single().Checked = true;
-                Assert.Equal(new[] { "保存成功！" }, Run(() => frm.GetType().GetMethod("simpleButton1_Click", Any).Invoke(frm, new object[] { frm, EventArgs.Empty })));
-                frm.Close();
+                OutputSettings.Save(user, "comboBoxEdit2", new[] { "图幅(含属性)" }, "INDEX500", "UPDATEAREA_QDGX", "XFZ_QDGX", "LRCL", "RANP");
                 File.Delete(Path.Combine(dir, "30.00-40.00.dwg"));
                 Assert.Empty(Run(() => { user.Ribbon("按图幅输出CAD(含属性)"); PickSheets("30.00-40.00,30.25-40.25"); }));
             }

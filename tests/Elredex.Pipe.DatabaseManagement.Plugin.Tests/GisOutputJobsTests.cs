@@ -138,19 +138,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             string mdb3 = Path.Combine(dir, "GC2020-001b.mdb");
             try
             {
-                user.Ribbon("数据库管理输出设置");
-                SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
-                DevExpress.XtraEditors.ComboBoxEdit gis = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit5");
-                foreach (string preset in new[] { "图幅", "工程" })
-                    gis.SelectedItem = gis.Properties.Items.Cast<object>().Single(i => i.ToString() == preset);
-                foreach (string leaf in new[] { "UPDATEAREA_QDGX", "XFZ_QDGX", "LRCL", "RANP" })
-                    Field<TreeView>(frm, "treeView1").Nodes.Find(leaf, true).Single().Checked = true;
-                using (Dialogs dialogs = new Dialogs(null))
-                {
-                    Call(frm, "simpleButton1_Click");
-                    Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
-                }
-                frm.Close();
+                OutputSettings.Save(user, "comboBoxEdit5", new[] { "图幅", "工程" }, "UPDATEAREA_QDGX", "XFZ_QDGX", "LRCL", "RANP");
                 Assert.Equal(new[] { "导出成功！" }, ByProject("按工程输出GIS", "GC2020-001", mdb3));
             }
             finally { File.WriteAllBytes(settings, shipped); }

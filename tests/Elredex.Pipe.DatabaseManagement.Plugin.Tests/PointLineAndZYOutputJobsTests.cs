@@ -108,19 +108,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             byte[] shipped = File.ReadAllBytes(settings);
             try
             {
-                user.Ribbon("数据库管理输出设置");
-                SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
-                DevExpress.XtraEditors.ComboBoxEdit pl = Field<DevExpress.XtraEditors.ComboBoxEdit>(frm, "comboBoxEdit1");
-                foreach (string preset in new[] { "图幅", "工程" })
-                    pl.SelectedItem = pl.Properties.Items.Cast<object>().Single(i => i.ToString() == preset);
-                foreach (string leaf in new[] { "UPDATEAREA_QDGX", "XFZ_QDGX", "LRCL", "RANP" })
-                    Field<TreeView>(frm, "treeView1").Nodes.Find(leaf, true).Single().Checked = true;
-                using (Dialogs dialogs = new Dialogs(null))
-                {
-                    Call(frm, "simpleButton1_Click");
-                    Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
-                }
-                frm.Close();
+                OutputSettings.Save(user, "comboBoxEdit1", new[] { "图幅", "工程" }, "UPDATEAREA_QDGX", "XFZ_QDGX", "LRCL", "RANP");
                 form.OwnedForms.OfType<Form_XMQuery>().Single().Close();
                 File.Delete(file);
                 Assert.Equal(new[] { "成功导出!" }, Run("按工程输出点线表", () => Project("GC2020-001")));
