@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 using Elredex.Framework;
@@ -39,9 +40,23 @@ internal static class ProgramStart
             System.Diagnostics.Process.Start("ln", "-sfn \"" + Path.Combine(bin, name) + "\" \"" + Path.Combine(Application.StartupPath, name) + "\"").WaitForExit();
     }
 
+    [DllImport("libc")] private static extern int sched_getcpu();
+    [DllImport("libc")] private static extern int sched_setaffinity(int tid, IntPtr size, ref ulong mask);
+
+    // Mono's WinForms leaves to the finalizer the Graphics of an X window that each new Form measures its font with
+    // (XplatUIX11.GetAutoScaleSize), and cairo drops such a surface from its screen's list without a lock: the Finalizer
+    // thread doing so while this thread draws corrupts the heap (issue 44). The test host's threads keep to one processor.
+    private static void OneProcessor()
+    {
+        ulong mask = 1UL << sched_getcpu();
+        foreach (string task in Directory.GetDirectories("/proc/self/task"))
+            sched_setaffinity(int.Parse(Path.GetFileName(task)), (IntPtr)sizeof(ulong), ref mask);
+    }
+
     /// <summary>Starts the program with the given start arguments (none, or account, password and systemid).</summary>
     public static MainForm Start(params string[] args)
     {
+        OneProcessor();
         LinkProgramFolder();
         // Without its SDE geodatabase the start stops at its settings dialog (FrmSystemSetting): said here instead.
         foreach (string key in ConfigurationManager.AppSettings.AllKeys)
