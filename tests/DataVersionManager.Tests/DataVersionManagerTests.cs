@@ -1,11 +1,10 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.Geodatabase;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
 using ZenroZo.FrameWork;
@@ -66,8 +65,7 @@ namespace DataVersionManager.Tests
         [Fact]
         public void TimePointRollBack_GivesEveryPipeClassBackAsItWasThen()
         {
-            string[] files = { "sde/PipeSDE.db", "oracle/PipeCheck.db" };
-            byte[][] kept = files.Select(f => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f))).ToArray();
+            Dictionary<string, byte[]> kept = ProgramStart.KeepDatabases();
             string before = State();
             Sql("sde/PipeSDE.db", @"
                 UPDATE ""SDE.SSLINE_QDGX"" SET ENDTIME = '20211015093000' WHERE OBJECTID = 7;
@@ -113,14 +111,7 @@ namespace DataVersionManager.Tests
             finally
             {
                 ProgramStart.Close(form);
-                for (int i = 0; i < files.Length; i++) File.WriteAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, files[i]), kept[i]);
-                // The geodatabases this process keeps open are read again from their files by the next start.
-                IDictionary open = (IDictionary)typeof(MemoryWorkspaceFactory).GetField("workspaces", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-                lock (open)
-                {
-                    foreach (object ws in open.Values) ws.GetType().GetMethod("Dropped", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(ws, null);
-                    open.Clear();
-                }
+                ProgramStart.PutBack(kept);
             }
         }
     }

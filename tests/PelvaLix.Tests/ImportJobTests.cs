@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -20,34 +19,15 @@ namespace PelvaLix.Tests
     public class ImportJobTests : StartedProgram
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly Dictionary<string, byte[]> databases = new Dictionary<string, byte[]>();
-
-        public ImportJobTests()
-        {
-            // Kept by the file's real path (the program folder's entries are links to a bin/), to be put back there.
-            foreach (string db in new[] { "sde/PipeSDE.db", "oracle/PipeCheck.db" })
-            {
-                string file = new FileInfo(Path.Combine(Application.StartupPath, db)).FullName;
-                System.Diagnostics.Process readlink = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("readlink", "-f \"" + file + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
-                file = readlink.StandardOutput.ReadToEnd().Trim();
-                readlink.WaitForExit();
-                databases[file] = File.ReadAllBytes(file);
-            }
-        }
+        // The SDE and Oracle-side files, put back after each test.
+        private readonly Dictionary<string, byte[]> databases = ProgramStart.KeepDatabases();
 
         public override void Dispose()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
                 f.Close();
             base.Dispose();
-            foreach (KeyValuePair<string, byte[]> db in databases) File.WriteAllBytes(db.Key, db.Value);
-            // The geodatabases this process keeps open are read again from their files by the next start.
-            IDictionary open = (IDictionary)typeof(MemoryWorkspaceFactory).GetField("workspaces", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            lock (open)
-            {
-                foreach (object ws in open.Values) ws.GetType().GetMethod("Dropped", Any).Invoke(ws, null);
-                open.Clear();
-            }
+            ProgramStart.PutBack(databases);
         }
 
         private static int Rows(string sdeClass, string where = null)

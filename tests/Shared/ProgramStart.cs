@@ -101,6 +101,34 @@ internal static class ProgramStart
             field.Key.SetValue(null, field.Value);
     }
 
+    /// <summary>The SDE sample and the Oracle-side database (bin/'s files, to which the program folder links) as they are
+    /// now, for <see cref="PutBack"/>.</summary>
+    public static Dictionary<string, byte[]> KeepDatabases()
+    {
+        Dictionary<string, byte[]> kept = new Dictionary<string, byte[]>();
+        foreach (string db in new[] { "sde/PipeSDE.db", "oracle/PipeCheck.db" })
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, db);
+            kept[file] = File.ReadAllBytes(file);
+        }
+        return kept;
+    }
+
+    /// <summary>Writes the kept databases back; the geodatabases this process keeps open are read again from their files by
+    /// the next start.</summary>
+    public static void PutBack(Dictionary<string, byte[]> kept)
+    {
+        foreach (KeyValuePair<string, byte[]> db in kept) File.WriteAllBytes(db.Key, db.Value);
+        System.Collections.IDictionary open = (System.Collections.IDictionary)typeof(ESRI.ArcGIS.Geodatabase.MemoryWorkspaceFactory)
+            .GetField("workspaces", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        lock (open)
+        {
+            foreach (object ws in open.Values)
+                ws.GetType().GetMethod("Dropped", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(ws, null);
+            open.Clear();
+        }
+    }
+
     private static Dictionary<FieldInfo, object> sharedBefore = new Dictionary<FieldInfo, object>();
 
     private static Dictionary<FieldInfo, object> Shared()

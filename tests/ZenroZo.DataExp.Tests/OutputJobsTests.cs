@@ -25,7 +25,7 @@ namespace ZenroZo.DataExp.Tests
         // The program's folder, where it reads its databases (under dotnet test, the test host's folder, linked to bin/).
         private static readonly string Bin = Application.StartupPath;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "dataexpjobs" + Guid.NewGuid().ToString("N"));
-        private readonly Dictionary<string, byte[]> databases = new Dictionary<string, byte[]>();
+        private readonly Dictionary<string, byte[]> databases;
         private readonly MainForm form;
         private readonly UserInput user;
 
@@ -34,14 +34,7 @@ namespace ZenroZo.DataExp.Tests
             Directory.CreateDirectory(dir);
             form = ProgramStart.Start("admin", "admin", "1");
             user = new UserInput(form);
-            // Kept by the file's real path (the program folder's entries are links to a bin/), to be put back there.
-            foreach (string db in new[] { "sde/PipeSDE.db", "oracle/PipeCheck.db" })
-            {
-                System.Diagnostics.Process readlink = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("readlink", "-f \"" + Path.Combine(Bin, db) + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
-                string file = readlink.StandardOutput.ReadToEnd().Trim();
-                readlink.WaitForExit();
-                databases[file] = File.ReadAllBytes(file);
-            }
+            databases = ProgramStart.KeepDatabases();
             user.Ribbon("打开默认地图");
             user.ShowMap();
         }
@@ -50,14 +43,7 @@ namespace ZenroZo.DataExp.Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text.StartsWith("AutoCAD")).ToArray()) f.Dispose();
             ProgramStart.Close(form);
-            foreach (KeyValuePair<string, byte[]> db in databases) File.WriteAllBytes(db.Key, db.Value);
-            // The geodatabases this process keeps open are read again from their files by the next start.
-            System.Collections.IDictionary open = (System.Collections.IDictionary)typeof(ESRI.ArcGIS.Geodatabase.MemoryWorkspaceFactory).GetField("workspaces", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            lock (open)
-            {
-                foreach (object ws in open.Values) ws.GetType().GetMethod("Dropped", Any).Invoke(ws, null);
-                open.Clear();
-            }
+            ProgramStart.PutBack(databases);
             Directory.Delete(dir, true);
         }
 
