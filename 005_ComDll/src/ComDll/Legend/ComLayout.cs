@@ -371,10 +371,10 @@ namespace ComDll.Legend
                 IEnvelope env = new EnvelopeClass();
                 env.XMin = (envelopes[j * m_rowCount] as IEnvelope).XMax;
                 env.XMax = (envelopes[j * m_rowCount] as IEnvelope).XMax + ComLayout.m_InnerSpaceX;
-                env.YMin = (envelopes[0] as IEnvelope).YMax;
+                env.YMin = m_frame.YMin;
                 // The vertical band runs from the first cell's top down to the frame's bottom
                 // edge.
-                env.YMax = m_frame.YMin;
+                env.YMax = (envelopes[0] as IEnvelope).YMax;
                 GridLineItem gridline = gridlines[j + m_rowCount] as GridLineItem;
                 gridline.m_Vertical = true;
                 gridline.Layout(env);
