@@ -105,8 +105,19 @@ namespace ComDll.Legend
                 }
                 else //图例符号元素未生成时，只显示图例说明
                 {
-                    // This branch reads m_description without creating it, so it relies on a
-                    // caption having been set beforehand.
+                    // This branch creates a default caption when none has been set beforehand.
+                    if (m_description == null) //图例说明未创建，构造默认图例说明
+                    {
+                        m_description = new StandardDescriptionItem(m_PageLayout);
+                        IEnvelope pDescriptionEv = new EnvelopeClass();
+                        pDescriptionEv.XMin = 1.979;
+                        pDescriptionEv.YMin = 0.4263;
+                        pDescriptionEv.XMax = 3.0;
+                        pDescriptionEv.YMax = 3.0;
+                        m_description.m_Envelope = pDescriptionEv;
+                        m_description.m_Text = "图例";
+                        m_description.Create();
+                    }
                     ITextSymbol pTextSymbol = new TextSymbolClass();
                     pTextSymbol.Color = Converter.ToRGBColor(Color.Black);
                     // HorizontalAlignment is set to centre here and then overwritten with left
