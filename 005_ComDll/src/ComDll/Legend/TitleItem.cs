@@ -259,6 +259,7 @@ namespace ComDll.Legend
                 {
                     ILegendItem2 pLegendItem = m_legend[i] as ILegendItem2;
                     IGeoFeatureLayer pGeoFeatureLayer = pLegendItem.Layer as IGeoFeatureLayer;
+                    if (pGeoFeatureLayer == null) continue;
                     // Draws the item's graphics against a throwaway display and default format
                     // just to get elements that can be copied.
                     pLegendItem.CreateGraphics(pDisplay, pLegendFormat);
