@@ -186,6 +186,19 @@ namespace ComDll.Tests
         }
 
         [Fact]
+        public void Wizard_TwoLayersOfOneName_OffersTheLayersBelowThemToo()
+        {
+            Layer(workspace, "管线", esriGeometryType.esriGeometryPolyline, "GXLX", esriFieldType.esriFieldTypeString, "给水", Line(10, 10, 40, 10));
+            Layer(workspace, "阀门", esriGeometryType.esriGeometryPoint, "BH", esriFieldType.esriFieldTypeString, "F1", Point(20, 20));
+            // A second layer named 阀门 (of another class) on top of the map.
+            Layer(workspace, "阀门2", esriGeometryType.esriGeometryPoint, "BH", esriFieldType.esriFieldTypeString, "F2", Point(30, 30)).Name = "阀门";
+
+            CustomLegendFrm frm = ShowWizard();
+
+            Assert.Equal(new[] { "管线", "阀门" }, frm.m_LegendItems.Cast<ILayer>().Select(l => l.Name).OrderBy(n => n));
+        }
+
+        [Fact]
         public void Legend_NumericRendererValues_KeepRowsOfValuesInFrame()
         {
             // A unique value renderer on an integer field holds the values as text.

@@ -351,8 +351,8 @@ namespace ComDll.Legend.UI
         /// <param name="pLayer"></param>
         private void NewLoadMapLayer(ILayer pLayer)
         {
-            // Any exception here, including a duplicate name in PartLayerChnAndEngName, rises to
-            // InitLayerListView's catch and ends the scan of the remaining layers.
+            // Any exception here rises to InitLayerListView's catch and ends the scan of the
+            // remaining layers. A name already in PartLayerChnAndEngName is skipped.
             if (pLayer as IGroupLayer != null)
             {
                 ICompositeLayer pCompositeLayerTemp = pLayer as ICompositeLayer;
@@ -370,7 +370,7 @@ namespace ComDll.Legend.UI
                 if (boo)
                 {
                     IMapLayers pMapLayers = m_PageLayoutControl.ActiveView.FocusMap as IMapLayers;
-                    if (pMapLayers.IsLayerVisible(pLayer))
+                    if (pMapLayers.IsLayerVisible(pLayer) && !ParamClass.PartLayerChnAndEngName.ContainsKey(pLayer.Name.ToString()))
                     {
                         this.LegendItemList.Items.Add(pLayer.Name);
                         ParamClass.PartLayerChnAndEngName.Add(pLayer.Name.ToString(), pLayer);
@@ -420,13 +420,14 @@ namespace ComDll.Legend.UI
         /// </summary>
         private void ToRightOne()
         {
-            // The name is added to the list before the dictionary Add. If the name is already
-            // present, Add throws after the list entry is made, and the remaining selected items
-            // are not moved.
+            // The name is added to the list before the dictionary Add. Names already in the
+            // legend list or dictionary are skipped.
             try
             {
                 for (int j = 0; j < this.MapLayersList.SelectedItems.Count; j++)
                 {
+                    if (this.LegendItemList.Items.Contains(this.MapLayersList.SelectedItems[j].ToString()) || ParamClass.PartLayerChnAndEngName.ContainsKey(this.MapLayersList.SelectedItems[j].ToString()))
+                        continue;
                     this.LegendItemList.Items.Add(this.MapLayersList.SelectedItems[j].ToString());
                     ParamClass.PartLayerChnAndEngName.Add(this.MapLayersList.SelectedItems[j].ToString(), ParamClass.FullLayerChnAndEngName[this.MapLayersList.SelectedItems[j].ToString()]);
                 }
@@ -453,6 +454,9 @@ namespace ComDll.Legend.UI
                 //生成的图例图层列表
                 for (int i = 0; i < this.MapLayersList.Items.Count; i++)
                 {
+                    // A name listed twice on the left (two layers of one name) is taken once.
+                    if (this.LegendItemList.Items.Contains(this.MapLayersList.Items[i].ToString()))
+                        continue;
                     this.LegendItemList.Items.Add(this.MapLayersList.Items[i].ToString());
                     // Names without an entry in FullLayerChnAndEngName are still listed but get no
                     // dictionary entry.
