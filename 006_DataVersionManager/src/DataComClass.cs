@@ -184,7 +184,7 @@ namespace DataVersionManager
             ESRI.ArcGIS.Carto.IGroupLayer pLayer = new ESRI.ArcGIS.Carto.GroupLayerClass();
             pLayer.Name = "历史库";
             // Only top-level layers are walked here. Group layers recurse through getHisTreeNode,
-            // and any layer that is neither a group nor a feature layer fails the cast.
+            // and any layer that is neither a group nor a feature layer is skipped.
             for (int i = 0; i < pMap.LayerCount; i++)
             {
                 if (pMap.get_Layer(i) is IGroupLayer)
@@ -194,7 +194,7 @@ namespace DataVersionManager
                     pLayer.Add(getHisTreeNode(pFeatureWorkSpace, pGroupLayer, m_Hash, m_HashFix));
                     #endregion
                 }
-                else if (((ESRI.ArcGIS.Carto.IFeatureLayer)pMap.get_Layer(i)).DataSourceType == "SDE Feature Class" || ((ESRI.ArcGIS.Carto.IFeatureLayer)pMap.get_Layer(i)).DataSourceType == "SDE 要素类")
+                else if (pMap.get_Layer(i) is ESRI.ArcGIS.Carto.IFeatureLayer && (((ESRI.ArcGIS.Carto.IFeatureLayer)pMap.get_Layer(i)).DataSourceType == "SDE Feature Class" || ((ESRI.ArcGIS.Carto.IFeatureLayer)pMap.get_Layer(i)).DataSourceType == "SDE 要素类"))
                 {
                     #region 图层
                     ESRI.ArcGIS.Carto.IFeatureLayer pFeatureLayer = pMap.get_Layer(i) as ESRI.ArcGIS.Carto.IFeatureLayer;
@@ -241,7 +241,7 @@ namespace DataVersionManager
                     pGroupLayerN.Add(getHisTreeNode(pFeatureWorkSpace, pGroupLayer1, m_Hash, m_HashFix));
                     #endregion
                 }
-                else if (((ESRI.ArcGIS.Carto.IFeatureLayer)pCompLayer.get_Layer(i)).DataSourceType == "SDE Feature Class" || ((ESRI.ArcGIS.Carto.IFeatureLayer)pCompLayer.get_Layer(i)).DataSourceType == "SDE 要素类")
+                else if (pCompLayer.get_Layer(i) is ESRI.ArcGIS.Carto.IFeatureLayer && (((ESRI.ArcGIS.Carto.IFeatureLayer)pCompLayer.get_Layer(i)).DataSourceType == "SDE Feature Class" || ((ESRI.ArcGIS.Carto.IFeatureLayer)pCompLayer.get_Layer(i)).DataSourceType == "SDE 要素类"))
                 {
                     #region 图层
                     ESRI.ArcGIS.Carto.IFeatureLayer pFeatureLayer = pCompLayer.get_Layer(i) as ESRI.ArcGIS.Carto.IFeatureLayer;
