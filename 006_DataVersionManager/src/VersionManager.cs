@@ -715,9 +715,9 @@ namespace DataVersionManager
                 bool record_His = true;
                 IFeatureWorkspace pFtWsp_His = null;
                 #region 判断历史库及其存在性【
-                // The three Move boxes keep whatever was last shown for each level. A "否" left
-                // over from an earlier selection also turns off history deletion here.
-                if (textBox_EMove.Text == "否" || textBox_PMove.Text == "否" || textBox_TMove.Text == "否")
+                // Only the Move box of the selected node's level is read, because the other boxes
+                // may still hold values from an earlier selection.
+                if ((treeView1.SelectedNode.Level == 1 && textBox_EMove.Text == "否") || (treeView1.SelectedNode.Level == 2 && textBox_PMove.Text == "否") || (treeView1.SelectedNode.Level == 3 && textBox_TMove.Text == "否"))
                     record_His = false;
                 if (record_His)
                 {
@@ -1009,14 +1009,14 @@ namespace DataVersionManager
 
 
                 ArrayList sqlArray = new ArrayList();
-                // The maximum is three less than the row count. After the loop it is reset to the
-                // full count.
-                progressBar1.Maximum = dataLy.Rows.Count - 3;//包括背景库
+                // The maximum is the row count, so skipped layers never push Value past it. After
+                // the loop it is reset to the full count.
+                progressBar1.Maximum = dataLy.Rows.Count;//包括背景库
                 progressBar1.Value = 0;
                 bool record_His = true;
                 IFeatureWorkspace pFtWsp_His = null;
                 IQueryFilter pQueryFilter_His = new QueryFilterClass();
-                if (textBox_EMove.Text == "否" || textBox_PMove.Text == "否" || textBox_TMove.Text == "否")
+                if ((treeView1.SelectedNode.Level == 1 && textBox_EMove.Text == "否") || (treeView1.SelectedNode.Level == 2 && textBox_PMove.Text == "否") || (treeView1.SelectedNode.Level == 3 && textBox_TMove.Text == "否"))
                     record_His = false;
                 if (record_His)
                 {
