@@ -840,8 +840,8 @@ namespace PelvaLix
         }
 
         /// <summary>
-        /// Checking a leaf also applies the same state to a sibling that has the same Name but
-        /// different text. Cascading runs only for user actions: changes made in code report
+        /// Checking a leaf also applies the same state to a sibling that has the same non-empty Name
+        /// but different text. Cascading runs only for user actions: changes made in code report
         /// TreeViewAction.Unknown. Because of this, the nested Checked assignments in
         /// SetNodeCheckStatus and ParentCheck do not cascade again.
         /// </summary>
@@ -850,7 +850,7 @@ namespace PelvaLix
             TreeNode node = e.Node;
             if (node != null)
             {
-                if (node.LastNode == null)
+                if ((node.LastNode == null) && (node.Parent != null) && !string.IsNullOrEmpty(node.Name))
                 {
                     foreach (TreeNode node2 in node.Parent.Nodes)
                     {
@@ -871,9 +871,9 @@ namespace PelvaLix
 
         /// <summary>
         /// Builds sub-database nodes, each with its dataset children, in a detached TreeView. The
-        /// placeholder node makes index 0 exist so it can be replaced by assignment. Errors are
-        /// shown to the user and do not propagate, and the collection is returned as far as it was
-        /// built.
+        /// placeholder node makes index 0 exist so it can be replaced by assignment; a node is
+        /// added for each further sub-database. Errors are shown to the user and do not propagate,
+        /// and the collection is returned as far as it was built.
         /// </summary>
         public TreeNodeCollection GetTreeDataset(string databaseid)
         {
@@ -897,6 +897,8 @@ namespace PelvaLix
                 }
                 for (int j = 0; j < fieldValue.Count; j++)
                 {
+                    if (j >= nodes.Count)
+                        nodes.Add(new TreeNode());
                     nodes[j] = new TreeNode(fieldValue[j].ToString(), 0, 0);
                     ArrayList list3 = new ArrayList();
                     string str4 = "select distinct datasetchnname from datasetlist where databaseid='" + SqlText(list2[j]) + "'";
