@@ -787,7 +787,7 @@ namespace PelvaLix
                                                     else
                                                     {                                                        
                                                         if (pFeatureSde.get_Value(k).ToString() != "System.__ComObject")
-                                                            pBuf.set_Value(index, pFeaturemdb.get_Value(k));
+                                                            pBuf.set_Value(index, pFeatureSde.get_Value(k));
                                                     }
                                                 }
                                             }
@@ -1011,6 +1011,7 @@ namespace PelvaLix
                 queryString = "管点编号='" + SqlText(pointNo) + "'";
             }
 
+            if (queryString == "") return null;
             IQueryFilter pQuery = new QueryFilterClass(); 
             pQuery.WhereClause = queryString;
             IFeatureCursor pFeaturesdeCursor = pFeatureClasssde.Search(pQuery, false);
