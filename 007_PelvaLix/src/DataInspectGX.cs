@@ -987,6 +987,8 @@ namespace PelvaLix
                 pointValue = pFeaturemdb.get_Value(pFeaturemdb.Fields.FindField("管点编号")).ToString();
                 whereClause = "管点编号='" + EscapeSql(pointValue) + "'";
             }
+            if (whereClause == "") return null;
+            whereClause = whereClause + " and " + ComClass.p_endtime + "='99999999999999'";
 
             IQueryFilter queryFilter = new QueryFilterClass();
             queryFilter.WhereClause = whereClause;
@@ -1050,10 +1052,7 @@ namespace PelvaLix
             ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(fetCursor);
             if (fet != null)
             {
-                if (fet.Equals(pFeaturemdb))
-                {
-                    flag = true;
-                }
+                flag = true;
             }
 
             return flag;
@@ -1160,7 +1159,7 @@ namespace PelvaLix
                         sdeset = fcsde as IDataset;
                         fcsdeName = sdeset.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
                         DataRow[] drs = m_LayerListDT.Select("LayerFullName='" + fcsdeName + "'");
-                        if ((m_Impsdelayer == "" || !m_Impsdelayer.Contains(fcsdeName)) && drs.Length > 0)
+                        if ((m_Impsdelayer == "" || m_Impsdelayer.Contains(fcsdeName)) && drs.Length > 0)
                         {
                             String type = drs[0]["Type"].ToString();
                             sdeFClass = Global.SdeFeatureWorkspace.OpenFeatureClass(fcsdeName);
@@ -1218,24 +1217,20 @@ namespace PelvaLix
                                     list.Add(fet.get_Value(pointNo).ToString());
                                 }
                             }
-                            if (NeedOldData2History)
-                            {
-                                DeleteFeatToHistoryDB(fet);
-                            }
+                            DeleteFeatToHistoryDB(fet);
                             oid = ids.Next();
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
-                        XtraMessageBox.Show(ex.Message);
+                        throw;
                     }
                 }
 
-                if (type == "P" && list.Count > 0)
+                if (type == "P")
                 {
-                    // Dictionary.Add throws if the same layer is processed twice in one run. The
-                    // outer catch then shows the message.
-                    m_HistoryExp_No.Add(SdeLayerName, list);
+                    // The latest retired numbers replace any earlier entry for the same layer.
+                    m_HistoryExp_No[SdeLayerName] = list;
                 }
 
                 //对于线要素的处理：空间图幅检查+修改
@@ -1255,10 +1250,7 @@ namespace PelvaLix
                         while (oid != -1)
                         {
                             fet = pFeatureClass.GetFeature(oid);
-                            if (NeedOldData2History)
-                            {
-                                DeleteFeatToHistoryDB(fet);
-                            }
+                            DeleteFeatToHistoryDB(fet);
                             oid = ids.Next();
                         }
                     }
@@ -1267,6 +1259,7 @@ namespace PelvaLix
             catch (Exception ex)
             {
                 XtraMessageBox.Show(ex.Message);
+                throw;
             }
         }
 
@@ -1795,6 +1788,8 @@ namespace PelvaLix
                         // cleared so the next point starts fresh.
                         if (fetL1 == null || fetL2 == null)
                         {
+                            ptonewfet.Remove(flagField);
+                            ptonewfet.Remove(anotherPoint);
                             fetL1 = null;
                             fetL2 = null;
                             oid = ids2.Next();
@@ -1925,8 +1920,8 @@ namespace PelvaLix
 
         /// <summary>
         /// With history enabled the feature stays in place and its end time is closed at the
-        /// version time. Otherwise it is deleted. Errors are shown but not rethrown, so processing
-        /// continues.
+        /// version time. Otherwise it is deleted. Errors are shown and rethrown, so the file's
+        /// import stops and its edits are rolled back.
         /// </summary>
         private void DeleteFeatToHistoryDB(IFeature feat)
         {
@@ -1946,7 +1941,7 @@ namespace PelvaLix
                 catch (System.Exception ee)
                 {
                     XtraMessageBox.Show(ee.Message, "ssss");
-
+                    throw;
                 }
             }
         }
