@@ -446,6 +446,8 @@ namespace PelvaLix
 				//数据集名转化为TreeNodeCollection
 				for (int a = 0; a < reinfor_cate.Count; a++)
 				{
+					if (a >= tnode2.Count)
+						tnode2.Add(new TreeNode());
 					tnode2[a] = new TreeNode(reinfor_cate[a].ToString(), 0, 0);
 					ArrayList str2 = new ArrayList();
 					//根据数据集编号读取数据集下的所有小类名（如供热管线）
