@@ -38,6 +38,7 @@ namespace PelvaLix
             // The three entry points below differ only in the inspector class and settings dialog;
             // m_DataImp and m_probar are replaced on each run, so handlers refer to the latest
             // run.
+            DataInspectI lastImp = m_DataImp;
             m_DataImp = new NewDataInspectGX();
             m_DataImp.SetMapCtl(Global.axMapControl);
             m_DataImp.CompleteDataInspect += new CompleteDataInspectEventHandler(m_DataImp_CompleteDataInspect);
@@ -57,12 +58,17 @@ namespace PelvaLix
                 // version-dependent views can reload.
                 Global.FireCurMapVersionTimeStrNeedRefreshEvent();
             }
+            else
+            {
+                m_DataImp = lastImp;
+            }
         }
         /// <summary>
         /// 野外成果管线赋值
         /// </summary>
         public void MdbDataFielesSet()
         {
+            DataInspectI lastImp = m_DataImp;
             m_DataImp = new DataInspectGX();
             m_DataImp.SetMapCtl(Global.axMapControl);
             m_DataImp.CompleteDataInspect += new CompleteDataInspectEventHandler(m_DataImp_CompleteDataInspect);
@@ -79,12 +85,17 @@ namespace PelvaLix
                 m_DataImp.DoInspect();
                 Global.FireCurMapVersionTimeStrNeedRefreshEvent();
             }
+            else
+            {
+                m_DataImp = lastImp;
+            }
         }
         /// <summary>
         /// Arcgis地形赋值
         /// </summary>
         public void DXDataFielesSet()
         {
+            DataInspectI lastImp = m_DataImp;
             m_DataImp = new DataInspectDX();
             m_DataImp.SetMapCtl(Global.axMapControl);
             m_DataImp.CompleteDataInspect += new CompleteDataInspectEventHandler(m_DataImp_CompleteDataInspect);
@@ -100,6 +111,10 @@ namespace PelvaLix
                 Application.DoEvents();
                 m_DataImp.DoInspect();
                 Global.FireCurMapVersionTimeStrNeedRefreshEvent();
+            }
+            else
+            {
+                m_DataImp = lastImp;
             }
         }
 
