@@ -104,7 +104,7 @@ namespace PelvaLix
                             XHValue = m_LayerInfo[ci.tagStr][checkedListBox_XH.CheckedItems[i].ToString()][j];
                             // Only records flagged 否 (no pipeline starts or ends at this point
                             // number) are deleted. Points linked to a pipe stay in the group.
-                            if (XHValue.Contains("否"))
+                            if (XHValue.Contains("否") && m_LayerInfo[ci.tagStr][checkedListBox_XH.CheckedItems[i].ToString()].Count > 1)
                             {
                                 string[] strTemp = XHValue.Split("/".ToCharArray());
                                 // Field 4 of the record is the ObjectID, which is used to fetch
