@@ -83,6 +83,11 @@ namespace PelvaLix
             return value == null ? "" : value.Replace("'", "''");
         }
 
+        private static string SqlDate(DateTime value)
+        {
+            return value == DateTime.MinValue ? "null" : "cast('" + value.ToString("yyyy-MM-dd") + "' as date)";
+        }
+
         private void simpleButton_OK_Click(object sender, EventArgs e)
         {
             try
@@ -115,19 +120,21 @@ namespace PelvaLix
                 string sql = "";
                 string sql1;
                 
-                // The date editors are written as yyyy-MM-dd text and cast to date in SQL. The
-                // time of day is dropped, so 2014-05-13 10:33:52 is stored as 2014-05-13.
-                CLSJ = this.dateEdit_CLSJ.DateTime.ToString("yyyy-MM-dd");
-                GXRQ = this.dateEdit_GXRQ.DateTime.ToString("yyyy-MM-dd");
-                DYRQ = this.dateDYRQ.DateTime.ToString("yyyy-MM-dd");
+                // A set date editor is written as yyyy-MM-dd text and cast to date in SQL; an empty
+                // one is written as null. The time of day is dropped, so 2014-05-13 10:33:52 is
+                // stored as 2014-05-13.
+                CLSJ = SqlDate(this.dateEdit_CLSJ.DateTime);
+                GXRQ = SqlDate(this.dateEdit_GXRQ.DateTime);
+                DYRQ = SqlDate(this.dateDYRQ.DateTime);
                 //更新数据库 工程信息录入
                 sql = "update " + strTable + " set 工程编号='" + proid + "',工程名称='" + proName + "',工程地点='" + location + "',管线种类='" + PipeType + "',";
-                sql = sql + "任务描述='" + taskmiaosu + "',勘测单位='" + kcdw + "',测量员='" + CLY + "',检查员='" + JCY + "',绘图员='" + HTY + "',测量时间=cast('" + CLSJ + "' as date),坐标系统='" + zbx + "',";
-                sql = sql + "高程基准='" + gcjz+ "',建设单位='" + jsdw + "',权属单位='" + wtdw + "',监理单位='" + jldw + "',更新日期=cast('" + GXRQ + "'as date),更新人员='" + GXRY + "',备注='" + BZ + "',调用时间=cast('"+DYRQ+"'as date),调用人员='" + DYRY + "'";
-                // The project number is the only row key, so editing it in the dialog updates rows
-                // matching the new number, not the feature that was loaded. CurVersionWhereClause
+                sql = sql + "任务描述='" + taskmiaosu + "',勘测单位='" + kcdw + "',测量员='" + CLY + "',检查员='" + JCY + "',绘图员='" + HTY + "',测量时间=" + CLSJ + ",坐标系统='" + zbx + "',";
+                sql = sql + "高程基准='" + gcjz+ "',建设单位='" + jsdw + "',权属单位='" + wtdw + "',监理单位='" + jldw + "',更新日期=" + GXRQ + ",更新人员='" + GXRY + "',备注='" + BZ + "',调用时间=" + DYRQ + ",调用人员='" + DYRY + "'";
+                // The project number loaded with the feature is the row key, so editing it in the
+                // dialog still updates the rows of the feature that was loaded. CurVersionWhereClause
                 // limits the update to the current version.
-                sql = sql + " where 工程编号='" + proid + "' and " + Global.CurVersionWhereClause;
+                string oldProid = SqlText(m_UpdateFeature.get_Value(m_UpdateFeature.Fields.FindField("工程编号")).ToString());
+                sql = sql + " where 工程编号='" + oldProid + "' and " + Global.CurVersionWhereClause;
                 DbUtil.GetInstance.GetDBTable(sql);
                 sql1 = "insert into 管线更新情况记录表(工程编号,管线种类,几何类别,更新操作,数量,长度,备注) values('";
                 //记录跟新信息
