@@ -301,7 +301,8 @@ namespace ZenroZo.ElementTools
                             fieldSplit = fieldInfo.Substring(fieldInfo.IndexOf(field) + field.Length + 1).Split(',')[0]; //type类型
                             if (fieldSplit == "DB" || fieldSplit == "F") //如果该字段为数值型，则按小数点两位显示
                             {
-                                 value = string.Format("{0:F}", Convert.ToDouble(m_FeatureList[i].get_Value(colIndex)));
+                                 object rawValue = m_FeatureList[i].get_Value(colIndex);
+                                 value = (rawValue is DBNull) ? "" : string.Format("{0:F}", Convert.ToDouble(rawValue));
                             }
                             else
                             {
