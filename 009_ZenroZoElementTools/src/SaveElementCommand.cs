@@ -137,8 +137,9 @@ namespace ZenroZo.ElementTools
                     XtraMessageBox.Show("保存成功！");
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                XtraMessageBox.Show("保存失败：" + ex.Message, "错误", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
 
         }
