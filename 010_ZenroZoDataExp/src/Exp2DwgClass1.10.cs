@@ -36,7 +36,7 @@ namespace ZenroZo.DataExp
                             AcadText text2 = null;
                             IRgbColor color = new RgbColorClass();
                             double[] point = new double[] { geometry.X, geometry.Y, 0.0 };
-                            angle = element2.Symbol.Angle;
+                            angle = (element2.Symbol.Angle * this.PAI) / 180.0;
                             // A rotation of exactly 289 degrees is treated as no rotation. This
                             // needs the float result to equal 289.0 exactly.
                             if ((angle * 180.0) / this.PAI == 289.0)
