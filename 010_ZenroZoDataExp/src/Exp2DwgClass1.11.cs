@@ -422,17 +422,17 @@ namespace ZenroZo.DataExp
                 IPolyline pPolyline = pElement.Geometry as IPolyline;
                 ISegmentCollection pSegmentcollection = new PolylineClass();
                 pSegmentcollection = pPolyline as ISegmentCollection;
-                // Only the first segment decides whether the whole polyline goes to Do_EE or Do_EC
-                // or is drawn vertex by vertex.
+                // A polyline made of a single arc segment goes to Do_EE or Do_EC; any other
+                // polyline is drawn vertex by vertex.
                 ISegment pSegment = pSegmentcollection.get_Segment(0);
 
                 IEllipticArc pellipticArc = pSegment as IEllipticArc;
                 ICircularArc pCircularArc = pSegment as ICircularArc;
-                if (pellipticArc != null)
+                if (pellipticArc != null && pSegmentcollection.SegmentCount == 1)
                 {
                     this.Do_EE(pellipticArc, acadColor);
                 }
-                else if (pCircularArc != null)
+                else if (pCircularArc != null && pSegmentcollection.SegmentCount == 1)
                 {
                     this.Do_EC(pCircularArc, acadColor);
                 }
