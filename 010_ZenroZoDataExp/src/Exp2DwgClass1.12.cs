@@ -66,17 +66,14 @@ namespace ZenroZo.DataExp
                 {
                     //ER部分边框
                     pSegmentCollection = pGeometryCollection.get_Geometry(i) as ISegmentCollection;
-                    // Each vertex takes two slots, X then Y. Slot 0–1 holds the envelope's
-                    // top-left corner, and each segment's start point follows. Example: a ring of
-                    // 4 segments gives (4+1)*2 = 10 doubles, which is 5 vertices.
-                    double[] dArray = new double[(pSegmentCollection.SegmentCount + 1) * 2];
-                    dArray[0] = pElement.Geometry.Envelope.XMin;
-                    dArray[1] = pElement.Geometry.Envelope.YMax;
+                    // Each vertex takes two slots, X then Y, holding each segment's start point in
+                    // order. Example: a ring of 4 segments gives 4*2 = 8 doubles, which is 4 vertices.
+                    double[] dArray = new double[pSegmentCollection.SegmentCount * 2];
                     for (int j = 0; j < pSegmentCollection.SegmentCount; j++)
                     {
-                        // Segment j starts vertex j+1, because vertex 0 is the envelope corner.
-                        dArray[j * 2 + 2] = pSegmentCollection.get_Segment(j).FromPoint.X;
-                        dArray[j * 2 + 3] = pSegmentCollection.get_Segment(j).FromPoint.Y;
+                        // Segment j starts at vertex j.
+                        dArray[j * 2] = pSegmentCollection.get_Segment(j).FromPoint.X;
+                        dArray[j * 2 + 1] = pSegmentCollection.get_Segment(j).FromPoint.Y;
                     }
                     pHatching = m_tAcadDoc.ModelSpace.AddLightWeightPolyline(dArray); //画封闭边框
                     AcadAcCmColor pColor = pHatching.TrueColor;
@@ -164,10 +161,10 @@ namespace ZenroZo.DataExp
             {
                 LastPoint = new double[] { pCircularArc.CenterPoint.X, pCircularArc.CenterPoint.Y, 0 };
                 double dRadius = pCircularArc.Radius;
-                // The arc is drawn from FromAngle to ToAngle in radians, as read from the source
-                // arc.
-                double dStartAngle = pCircularArc.FromAngle;
-                double dEndAngle = pCircularArc.ToAngle;
+                // The arc is drawn counterclockwise in radians, so a clockwise source arc is drawn
+                // from ToAngle to FromAngle.
+                double dStartAngle = pCircularArc.IsCounterClockwise ? pCircularArc.FromAngle : pCircularArc.ToAngle;
+                double dEndAngle = pCircularArc.IsCounterClockwise ? pCircularArc.ToAngle : pCircularArc.FromAngle;
                 pArc = m_tAcadDoc.ModelSpace.AddArc(LastPoint, dRadius, dStartAngle, dEndAngle);
                 AcadAcCmColor pColor = pArc.TrueColor;
                 pColor.SetRGB(pRgbColor.Red, pRgbColor.Green, pRgbColor.Blue);

@@ -17,6 +17,8 @@ namespace ESRI.ArcGIS.Geometry
         public double FromAngle { get; private set; }
         public double CentralAngle { get; private set; }
         public double ToAngle { get { return FromAngle + CentralAngle; } }
+        /// <summary>Whether the arc runs counter-clockwise from its start to its end.</summary>
+        public bool IsCounterClockwise { get { return CentralAngle >= 0; } }
 
         /// <summary>The full circle of the given centre and radius, starting and ending east of the centre.</summary>
         public void ConstructCircle(IPoint centerPoint, double radius, bool isCCW)

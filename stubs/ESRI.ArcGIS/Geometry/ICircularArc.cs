@@ -1,4 +1,4 @@
-// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Geometry.ICircularArc): a circular arc segment: its centre, radius and angles (radians).
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.Geometry.ICircularArc): a circular arc segment: its centre, radius, angles (radians) and direction.
 namespace ESRI.ArcGIS.Geometry
 {
     public interface ICircularArc : ISegment
@@ -8,5 +8,6 @@ namespace ESRI.ArcGIS.Geometry
         double CentralAngle { get; }
         double FromAngle { get; }
         double ToAngle { get; }
+        bool IsCounterClockwise { get; }
     }
 }
