@@ -63,6 +63,7 @@ namespace ZenroZo.DataExp
             string layerKindCode = "";
             string entityname;  //图元名称:变量
             string myCoding;
+            string lastLookupLayer = "";
             string[] LabelFields = null;
             string[] editBlockRotationDelta = new string[3];
             string PipeDataBaseId = ZenroZo.FrameWork.Global.PipeDataBaseId;
@@ -168,9 +169,10 @@ namespace ZenroZo.DataExp
                     pQueryExtFeatures = GetPointFeature(pfea, pMapControlDefault, "起点点号");
                     foreach (IFeature YwPtFea in pQueryExtFeatures)
                     {
-                        // Nothing stops duplicates: a node shared by two selected lines can be
-                        // added twice and then drawn twice.
-                        SelectFeatures.Add(YwPtFea);
+                        // A node already in the list, such as one shared by two selected lines,
+                        // is not added again.
+                        if (!SelectFeatures.Any(f => f.OID == YwPtFea.OID && (f.Class as IDataset).Name == (YwPtFea.Class as IDataset).Name))
+                            SelectFeatures.Add(YwPtFea);
                     }
                     
                 }
@@ -186,7 +188,8 @@ namespace ZenroZo.DataExp
 
                     foreach (IFeature YwPtFea in pQueryExtFeatures)
                     {
-                        SelectFeatures.Add(YwPtFea);
+                        if (!SelectFeatures.Any(f => f.OID == YwPtFea.OID && (f.Class as IDataset).Name == (YwPtFea.Class as IDataset).Name))
+                            SelectFeatures.Add(YwPtFea);
                     }
                 }
             }
@@ -253,6 +256,7 @@ namespace ZenroZo.DataExp
                 {
                     myCoding = "0000";
                     m_CodeValue = myCoding;
+                    lastLookupLayer = LayerFullName;
                     myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                     if (myFindRow.Length == 0)
                     {
@@ -271,13 +275,14 @@ namespace ZenroZo.DataExp
                     myCoding = pfea.get_Value(pfea.Fields.FindField(m_MainFieldName)).ToString();
                 }
 
-                // The table lookup is redone only when the code differs from the previous
-                // feature's code. Consecutive features with the same code reuse myFindRow, and in
-                // the "0000" path m_CodeValue has already been set, so the background rows found
+                // The table lookup is redone only when the code or layer differs from the previous
+                // feature's. Consecutive features of one layer with the same code reuse myFindRow, and in
+                // the "0000" path m_CodeValue and the layer have already been set, so the background rows found
                 // above are kept.
-                if (myCoding != m_CodeValue)
+                if (myCoding != m_CodeValue || LayerFullName != lastLookupLayer)
                 {
                     m_CodeValue = myCoding;
+                    lastLookupLayer = LayerFullName;
                     myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                 }
 
@@ -416,6 +421,7 @@ namespace ZenroZo.DataExp
                 {
                     myCoding = "0000";
                     m_CodeValue = myCoding;
+                    lastLookupLayer = LayerFullName;
                     myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                     if (myFindRow.Length == 0)
                     {
@@ -434,9 +440,10 @@ namespace ZenroZo.DataExp
                     myCoding = Lfea.get_Value(Lfea.Fields.FindField(m_MainFieldName)).ToString();
                 }
 
-                if (myCoding != m_CodeValue)
+                if (myCoding != m_CodeValue || LayerFullName != lastLookupLayer)
                 {
                     m_CodeValue = myCoding;
+                    lastLookupLayer = LayerFullName;
                     myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                 }
 
@@ -557,6 +564,7 @@ namespace ZenroZo.DataExp
                 {
                     myCoding = "0000";
                     m_CodeValue = myCoding;
+                    lastLookupLayer = LayerFullName;
                     myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername2 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                     if (myFindRow.Length == 0)
                     {
@@ -582,9 +590,10 @@ namespace ZenroZo.DataExp
                     myCoding = pfea.get_Value(pfea.Fields.FindField(m_MainFieldName)).ToString();
                 }
 
-                if (myCoding != m_CodeValue)
+                if (myCoding != m_CodeValue || LayerFullName != lastLookupLayer)
                 {
                     m_CodeValue = myCoding;
+                    lastLookupLayer = LayerFullName;
                     myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername2 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                 }
 
