@@ -149,6 +149,7 @@ namespace ZenroZo.DataExp
 
                     pFeatureCursor = pFeatureLayer.FeatureClass.Search(pQueryFilter, false);
                     List<TextStruct> pAnnoTextArr = new List<TextStruct>();
+                    m_CodeValue = null;
 
                     if (pFeatureCursor != null)
                     {
@@ -296,7 +297,7 @@ namespace ZenroZo.DataExp
                                             // otherwise the pass after the loop draws them.
                                             string AnnoSign = OperateSysValueSetClass.get_SysValueSet("AnnoSign").ToUpper();
                                             //触发重排的标注
-                                            if (!FrmLayerConfig2.IsReRang || LayerFullName.Contains(AnnoSign))
+                                            if (!FrmLayerConfig2.IsReRang || !LayerFullName.Contains(AnnoSign))
                                             {
                                                 Do_A(pFeature, entityName, fieldinfo, NeedExpXdata);
                                             }
