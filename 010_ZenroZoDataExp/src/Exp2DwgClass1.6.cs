@@ -265,13 +265,13 @@ namespace ZenroZo.DataExp
         /// Writes annotation features as AutoCAD entities according to each item's entityname: TEXT
         /// gives text or multiline text, and BLOCK gives a block named after the feature's OID.
         /// Text content is ShortName plus the 1-based position, for example ShortName "GX" and j =
-        /// 0 give "GX1". Other entity names are ignored. The loop stops before the last item in the
+        /// 0 give "GX1". Other entity names are ignored. The loop covers every item in the
         /// list.
         /// </summary>
         private void Do_A_ReRang(List<TextStruct> pFeatureTexts, string ShortName, string[] fields, bool NeedExpXdata)
         {
 
-            for (int j = 0; j < pFeatureTexts.Count-1; j++)
+            for (int j = 0; j < pFeatureTexts.Count; j++)
             {
                 IFeature pFeature = pFeatureTexts[j].AnnoFeature as IFeature;
 
@@ -308,14 +308,14 @@ namespace ZenroZo.DataExp
                         pTextEle = pEle as ITextElement;
                         Index = pFeature.Fields.FindField("angle");
                         // An "angle" field value is in degrees and is converted to radians.
-                        // Without it, the symbol's own angle is used.
+                        // Without it, the symbol's own angle, also in degrees, is converted.
                         if ((Index >= 0) && (pFeature.get_Value(Index).ToString() != ""))
                         {
                             anRot = Convert.ToDouble(pFeature.get_Value(Index)) * PAI / 180;
                         }
                         else
                         {
-                            anRot = pTextEle.Symbol.Angle;
+                            anRot = pTextEle.Symbol.Angle * PAI / 180;
                         }
                         // This one exact angle value is exported flat, then centred and obliqued
                         // below instead of rotated.
@@ -430,11 +430,11 @@ namespace ZenroZo.DataExp
                                     }
                                 }
 
-                                // With no remaining xdata, the whole method returns at this point
-                                // instead of moving on to the next item.
+                                // With no remaining xdata, no xdata is set and the loop moves on
+                                // to the next item.
                                 if (pNewShort.GetLength(0) == 0)
                                 {
-                                    return;
+                                    continue;
                                 }
 
                                 pAcadText.SetXData(pNewShort, pNewObject);
@@ -497,7 +497,7 @@ namespace ZenroZo.DataExp
 
                                 if (pNewShort.GetLength(0) == 0)
                                 {
-                                    return;
+                                    continue;
                                 }
                                 MText.SetXData(pNewShort, pNewObject);
                             }
@@ -528,7 +528,7 @@ namespace ZenroZo.DataExp
                             }
                             else
                             {
-                                anRot = pTextEle.Symbol.Angle;
+                                anRot = pTextEle.Symbol.Angle * PAI / 180;
                             }
                             pStrExp = ShortName + k;
                             Index = pFeature.Fields.FindField("FONTSIZE");
@@ -591,7 +591,7 @@ namespace ZenroZo.DataExp
                                     }
                                     else
                                     {
-                                        anRot = pTextEle.Symbol.Angle;
+                                        anRot = pTextEle.Symbol.Angle * PAI / 180;
                                     }
                                     // Text inside a group keeps the symbol's own text rather than
                                     // the generated ShortName label.
@@ -661,11 +661,11 @@ namespace ZenroZo.DataExp
                                 }
                             }
                         }
-                        // The block is inserted at (2,2,0) with unit scale and no rotation. Its
-                        // content keeps its own coordinates, so it appears offset by (2,2) from
-                        // where the features are.
-                        ppp[0] = 2;
-                        ppp[1] = 2;
+                        // The block is inserted at (0,0,0) with unit scale and no rotation. Its
+                        // content keeps its own coordinates, so it appears where the features
+                        // are.
+                        ppp[0] = 0;
+                        ppp[1] = 0;
                         ppp[2] = 0;
                         acadblock = m_tAcadDoc.ModelSpace.InsertBlock(ppp, pFeature.OID.ToString(), 1, 1, 1, 0, null);
                         #region 添加Xdata
@@ -700,7 +700,7 @@ namespace ZenroZo.DataExp
 
                             if (pNewShort.GetLength(0) == 0)
                             {
-                                return;
+                                continue;
                             }
 
                             acadblock.SetXData(pNewShort, pNewObject);
