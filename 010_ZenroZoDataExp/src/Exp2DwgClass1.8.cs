@@ -40,12 +40,12 @@ namespace ZenroZo.DataExp
                 double Angle;
                 if ((idx < 0) || (pFeature.get_Value(idx).ToString() == ""))
                 {
-                    Angle = pText.Symbol.Angle;
+                    Angle = pText.Symbol.Angle * PAI / 180;
                 }
                 else
                 {
                     // The angle field is stored in degrees and converted to radians. When the
-                    // field is missing or empty, the symbol angle is used as it stands.
+                    // field is missing or empty, the symbol angle, also in degrees, is converted.
                     Angle = System.Convert.ToDouble(pFeature.get_Value(idx)) * PAI / 180;
                 }
               
@@ -241,7 +241,7 @@ namespace ZenroZo.DataExp
                     double Angle;
                     if ((idx < 0) || (pFeature.get_Value(idx).ToString() == ""))
                     {
-                        Angle = pText.Symbol.Angle;
+                        Angle = pText.Symbol.Angle * PAI / 180;
                     }
                     else
                     {
@@ -264,6 +264,8 @@ namespace ZenroZo.DataExp
                
 
                     pPoint = pEle.Geometry as IPoint;
+                    if (pPoint == null)
+                        pPoint = (pEle.Geometry as IPolyline).FromPoint;
                     InsertPoint[0] = pPoint.X;
                     InsertPoint[1] = pPoint.Y;
 
@@ -310,7 +312,7 @@ namespace ZenroZo.DataExp
                             double Angle;
                             if ((idx < 0) || (pFeature.get_Value(idx).ToString() == ""))
                             {
-                                Angle = pText.Symbol.Angle;
+                                Angle = pText.Symbol.Angle * PAI / 180;
                             }
                             else
                             {
@@ -372,7 +374,7 @@ namespace ZenroZo.DataExp
                         }
                         else  if (pG.get_Element(i).Geometry.GeometryType == esriGeometryType.esriGeometryPolyline)
                             {
-                                IPolyline ppline = pG.get_Element(i) as IPolyline;
+                                IPolyline ppline = pG.get_Element(i).Geometry as IPolyline;
                                 ISegmentCollection psegCol = new PolylineClass();
 
                                 psegCol = ppline as ISegmentCollection;
@@ -393,11 +395,11 @@ namespace ZenroZo.DataExp
                     }
                 }
 
-                // The reference is inserted at (2, 2, 0) with unit scale and no rotation. The
+                // The reference is inserted at (0, 0, 0) with unit scale and no rotation. The
                 // block contents keep their original coordinates relative to the block's origin
                 // base point.
-                dbBlockInsert[0] = 2;
-                dbBlockInsert[1] = 2;
+                dbBlockInsert[0] = 0;
+                dbBlockInsert[1] = 0;
                 dbBlockInsert[2] = 0;
 
                  AcadBlockReference LinkBlock = m_tAcadDoc.ModelSpace.InsertBlock(dbBlockInsert, pFeature.OID.ToString(), 1, 1, 1, 0, null);
@@ -454,14 +456,14 @@ namespace ZenroZo.DataExp
             ISegment pSeg = pSegCollection.get_Segment(0);
             IEllipticArc EArc = pSeg as IEllipticArc;
             ICircularArc CArc = pSeg as ICircularArc;
-            // Only the first segment is tested. If it is an elliptic or circular arc, the whole
-            // feature goes to Do_E or Do_C and the remaining segments are not handled here.
-            if (EArc != null)
+            // A polyline made of a single arc segment goes to Do_E or Do_C; any other polyline
+            // is drawn part by part below.
+            if (EArc != null && pSegCollection.SegmentCount == 1)
             {
                 Do_E(EArc, true, pFeature, NeedExpXdata, fields);
                 return;
             }
-            else if (CArc != null)
+            else if (CArc != null && pSegCollection.SegmentCount == 1)
             {
                 Do_C(CArc, true, pFeature,NeedExpXdata,fields);
                 return;
@@ -556,14 +558,10 @@ namespace ZenroZo.DataExp
                         }
 
                  
-                        // When no extended data is left after filtering, the method returns at
-                        // once. The draw-order step below is skipped, and so are any later parts
-                        // of a multipart feature.
-                        if (NewtypeCode2.GetLength(0) == 0)
-                            return;
-
-
-                        pLinePolyline.SetXData(NewtypeCode2, NewdataValue2);
+                        // When no extended data is left after filtering, SetXData is not called;
+                        // the draw-order step and later parts still follow.
+                        if (NewtypeCode2.GetLength(0) != 0)
+                            pLinePolyline.SetXData(NewtypeCode2, NewdataValue2);
                         
                     }
                     // Line type generation makes the pattern run continuously across the vertices
