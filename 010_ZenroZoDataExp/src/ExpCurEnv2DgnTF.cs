@@ -42,7 +42,8 @@ namespace ZenroZo.DataExp
             frm_Tf = new Form_TFQuery(m_MapControl);
             frm_Tf.Owner = Global.SysMainFrm;
             frm_Tf.OkButtonName = "输出(&T)";
-            frm_Tf.SelectMessage += new Form_TFQuery.OKEventHandler(frmTF_SelectMessage);
+            Form_TFQuery frmThis = frm_Tf;
+            frm_Tf.SelectMessage += delegate { frm_Tf = frmThis; frmTF_SelectMessage(); };
             frm_Tf.Show();
             
         }
