@@ -40,12 +40,13 @@ namespace ZenroZo.DataExp
             if (m_pMapControl != null)
             {
                 // The form is modeless; the export runs only when it raises its selection event.
-                frmTF = new frmSelectTF(m_pMapControl);
+                frmSelectTF form = new frmSelectTF(m_pMapControl);
+                frmTF = form;
                 frmTF.Show();
                   frmTF.Owner = FrameWork.Global.SysMainFrm;
                 // A new form and handler are made on every click; each form exports on its own
                 // selection.
-                frmTF.SelectMessage += new frmSelectTF.OKEventHandler(frmTF_SelectMessage);
+                frmTF.SelectMessage += delegate { frmTF = form; frmTF_SelectMessage(); };
 
             }
         }
