@@ -44,10 +44,10 @@ namespace ZenroZo.DataExp
             {
                 // A new sheet form is created and subscribed on every click, so each open form
                 // raises its own export when confirmed.
-                frmTF = new frmSelectTF(this.m_pMapControl);
+                frmSelectTF form = frmTF = new frmSelectTF(this.m_pMapControl);
                 frmTF.Show();
                 frmTF.Owner = Global.SysMainFrm;
-                frmTF.SelectMessage += new frmSelectTF.OKEventHandler(frmTF_SelectMessage);
+                frmTF.SelectMessage += delegate { frmTF = form; frmTF_SelectMessage(); };
             }
         }
         /// <summary>
