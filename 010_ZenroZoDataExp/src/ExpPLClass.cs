@@ -163,7 +163,7 @@ namespace ZenroZo.DataExp
                             // this line layer.
                             if (isExsit1(sdeLayername, pLayerList))
                             {
-                                if (isExsit(sdeLayername, pLayerList))
+                                if (pLayerList.Cast<ILayer>().Any(l => (l as IDataset).BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "").Trim() == sdeLayername.Replace("LINE", "POINT").Trim()))
                                 {
                                     // The partner point layer is looked up on the map by name, as
                                     // done for point layers above.
@@ -442,6 +442,7 @@ namespace ZenroZo.DataExp
                 if (GetFeature1(pLayer1, wherecause) != null)
                     pflist1 = GetFeature(pLayer1, wherecause, pflist1);
             }
+            pflist1 = pflist1.GroupBy(p => p.OID).Select(grp => grp.First()).ToList();
             CreateT(pflist1, sdeLayername1, mdbLayername1);
         }
 
@@ -563,9 +564,9 @@ namespace ZenroZo.DataExp
                             {
                                 // Text longer than 255 becomes Memo. For example, "备注,C,300" gives
                                 // a Memo column and "材质,C,20" gives Text(20). A non-numeric or
-                                // missing length throws, and the empty catch then drops the
-                                // column.
-                                if (int.Parse(field[2].ToUpper()) > 255)
+                                // missing length also gives a Memo column.
+                                int textLen;
+                                if (field.Length < 3 || !int.TryParse(field[2], out textLen) || textLen > 255)
                                 {
                                     addColums = addColums + "[" + convert[0]["SFIELD"].ToString() + "] Memo,";
                                 }
@@ -967,7 +968,8 @@ namespace ZenroZo.DataExp
                         if (field.Length > 1)
                         {
                             //考虑到传进去的字段不存在，导致输出数据不匹配的情况下
-                            value = pFeat.get_Value(pFeat.Fields.FindField(field[0]));
+                            int fieldIndex = pFeat.Fields.FindField(field[0]);
+                            value = fieldIndex == -1 ? (object)System.DBNull.Value : pFeat.get_Value(fieldIndex);
 
                             // DBNull becomes the SQL literal Null without quotes.
                             if (value.GetType() == typeof(System.DBNull))

@@ -35,14 +35,14 @@ namespace ZenroZo.DataExp.Tests
         }
 
         /// <summary>Clicks the command; its layer dialog gets the sample's water and gas layers and the project areas (UPDATEAREA_QDGX)
-        /// ticked (or, asDefault, keeps its default: every layer); the save dialog the file.</summary>
-        private List<string> Run(string caption, Action started = null, bool asDefault = false)
+        /// ticked (or, asDefault, keeps its default: every layer; or those whose node name ticked takes); the save dialog the file.</summary>
+        private List<string> Run(string caption, Action started = null, bool asDefault = false, Func<string, bool> ticked = null)
         {
             using (Dialogs dialogs = new Dialogs(file, f =>
             {
                 TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
                 foreach (TreeNode layer in tree.Nodes[0].Nodes)
-                    layer.Checked = asDefault ? layer.Checked : layer.Name.StartsWith("SS") || layer.Name.StartsWith("TR") || layer.Name == "UPDATEAREA_QDGX";
+                    layer.Checked = asDefault ? layer.Checked : ticked != null ? ticked(layer.Name) : layer.Name.StartsWith("SS") || layer.Name.StartsWith("TR") || layer.Name == "UPDATEAREA_QDGX";
                 f.GetType().GetMethod("simpleButton1_Click").Invoke(f, new object[] { f, EventArgs.Empty });
                 f.DialogResult = DialogResult.OK;
             }))
@@ -131,6 +131,17 @@ namespace ZenroZo.DataExp.Tests
             // J1-J2 (entered twice) and Q1-Q2 inside, J2-J3 and Q2-Q3 leaving it, with their points J3 and Q3 outside.
             Assert.Equal(new[] { "J1|J2", "J1|J2", "J2|J3" }, Rows("select 起始点号, 终止点号 from JSLINE order by 1, 2"));
             Assert.Equal(new[] { "Q1", "Q2", "Q3" }, Rows("select 管点编号 from RQPOINT order by 1"));
+        }
+
+        [Fact]
+        public void RangeOutput_OfTheWaterLinesAlone_WritesEachOfTheirEndPointsOnce()
+        {
+            List<string> messages = Run("自定义范围输出点线表", () => user.Polygon(39990, 30050, 40150, 30050, 40150, 30150, 39990, 30150),
+                ticked: name => name == "SSLINE_QDGX");
+
+            Assert.Equal(new[] { "成功导出!" }, messages);
+            // J1-J2 (entered twice) and J2-J3 share the points J1 and J2.
+            Assert.Equal(new[] { "J1", "J2", "J3" }, Rows("select 管点编号 from JSPOINT order by 1"));
         }
     }
 }
