@@ -123,8 +123,8 @@ namespace ZenroZo.DataExp
                     {
                         bool blOutput = false;
                         // Layers whose feature class has no feature dataset give null here; the
-                        // resulting exception is swallowed by the empty catch, so those layers are
-                        // silently skipped.
+                        // resulting exception is reported by the catch below, so those layers are
+                        // skipped with a message.
                         IFeatureDataset pFtrDataset = pFeatLayer.FeatureClass.FeatureDataset;//为管线时，可找到所属数据集名称
                         // Records the dataset name as a side effect, so a later layer from the
                         // same dataset returns here.
@@ -157,15 +157,16 @@ namespace ZenroZo.DataExp
                         }
                         {
                             IDataExtraction pDataExtraction = new ESRI.ArcGIS.GeoDatabaseDistributed.DataExtractionClass();
-                            // Errors from extraction are swallowed, so a failed dataset leaves no
-                            // message and the loop goes on.
+                            // Errors from extraction are reported in a message for the layer, and
+                            // the loop goes on.
                             pDataExtraction.Extract(pReplicaDesc, true);
                         }
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                XtraMessageBox.Show("导出" + pLayer.Name + "数据失败：" + ex.Message);
             }
         }
         /// <summary>
