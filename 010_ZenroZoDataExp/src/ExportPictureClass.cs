@@ -48,15 +48,21 @@ namespace ZenroZo.DataExp
             ZenroZo.PipeTools.frmExportPicture frm = new ZenroZo.PipeTools.frmExportPicture();
             if ((frm.ShowDialog() == DialogResult.OK))
             {
-                // Only an empty box is rejected; non-numeric text makes Convert.ToInt32 throw
-                // before any dialog or wait form opens.
+                // An empty box or non-numeric text is rejected before any dialog or wait form
+                // opens.
                 if (frm.textBox1.Text == "")
                 {
                     XtraMessageBox.Show("分辨率不能为空！请重新填写！");
                     return;
                 }
 
-                this.iOutputResolution = Convert.ToInt32(frm.textBox1.Text);
+                int iParsedResolution;
+                if (!int.TryParse(frm.textBox1.Text, out iParsedResolution))
+                {
+                    XtraMessageBox.Show("分辨率必须为整数！请重新填写！");
+                    return;
+                }
+                this.iOutputResolution = iParsedResolution;
                 //功能应用操作日志 （项目，功能名称，日期）
                 FrameWork.Global.OutputMessage(this, "输出图片");
                 SaveFileDialog dlg = new SaveFileDialog();

@@ -275,6 +275,15 @@ namespace ZenroZo.DataExp.Tests
         }
 
         [Fact]
+        public void PictureOutputWithAResolutionThatIsNoNumberAsksAgain()
+        {
+            // 输出图片 (010's, the first of that caption) with the resolution typed as words.
+            List<string> messages = Run("输出图片", f => { Field<TextBox>(f, "textBox1").Text = "高"; f.DialogResult = DialogResult.OK; });
+
+            Assert.Equal(new[] { "分辨率必须为整数！请重新填写！" }, messages);
+        }
+
+        [Fact]
         public void ProjectCadOutputWithTheDefaultLayersDrawsTheProjectAndTheEndsOfItsPipes()
         {
             // 工程范围输出CAD: project GC2020-001 picked by its number; the layer dialog's default (every layer, 道路 among them), OK.
