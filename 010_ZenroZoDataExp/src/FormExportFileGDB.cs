@@ -303,6 +303,7 @@ namespace ZenroZo.DataExp
             }
             catch (Exception ex)
             {
+                mlist.Items.Clear();
                 DevExpress.XtraEditors.XtraMessageBox.Show(ex.Message,"导出");
             }
         }
@@ -325,6 +326,7 @@ namespace ZenroZo.DataExp
             {
                 // The extent is captured when this option is picked. Panning or zooming afterwards
                 // does not change the exported range unless the option is picked again.
+                mCurTool = tagToolConst.TOOL_DEFAULT;
                 m_trackGeometry = m_pMapControl.Extent;
             }
             else if (radioGroup1.SelectedIndex == 3)
@@ -430,16 +432,17 @@ namespace ZenroZo.DataExp
                         bool leayNameHavealreadyadded = false;
 
                         IFeatureDataset pFeatureDataset = layer.FeatureClass.FeatureDataset;
+                        IDataset pExportDataset = pFeatureDataset != null ? (IDataset)pFeatureDataset : (IDataset)layer.FeatureClass;
 
                         // Extraction works on whole feature datasets, so several checked layers
                         // can share one dataset. This check lets the first layer copy it and skips
-                        // the rest. The record is cleared only after a successful export.
-                        if (IsOutPuted(pFeatureDataset.Name))
+                        // the rest. The record is cleared when the export ends.
+                        if (IsOutPuted(pExportDataset.Name))
                         {
                             return;
                         }
                         IEnumNameEdit pEnumNewName = new NamesEnumeratorClass();
-                        pEnumNewName.Add(pFeatureDataset.FullName);//name 源数据集完全限定的名称
+                        pEnumNewName.Add(pExportDataset.FullName);//name 源数据集完全限定的名称
                         IReplicaDescription pNewR_Des = new ReplicaDescriptionClass();
                         IReplicaFilterDescriptionEdit rfde = null;
                         // The replica description is built from the fully qualified dataset name,
@@ -526,6 +529,7 @@ namespace ZenroZo.DataExp
             }
             catch ( Exception e)
             {
+                throw;
             }
         }
         /// <summary>
