@@ -80,8 +80,8 @@ namespace ZenroZo.DataExp
             //将地图的数据源修改为临时mdb
              IMap pTemp=m_pMapControl.ActiveView.FocusMap;
              // The map is pointed at the local temp mdb before extraction, so its layers are not
-             // reading the SDE data while it is replaced. The second setDataSource call restores
-             // the map only after a successful extract.
+             // reading the SDE data while it is replaced. The map is restored after the extract
+             // or when the backup cannot be opened or extracted.
              Global.setDataSource(Application.StartupPath + "\\Project\\temp\\data.mdb", ref pTemp);
 
             //创建目标工作空间属性
@@ -95,12 +95,14 @@ namespace ZenroZo.DataExp
             try
             {
                 pWorkspacefac = new ESRI.ArcGIS.DataSourcesGDB.FileGDBWorkspaceFactoryClass();
-                // If the backup cannot be opened, the error is shown and m_GDBwsp stays as it was.
+                // If the backup cannot be opened, the error is shown and m_GDBwsp is cleared.
                 m_GDBwsp = pWorkspacefac.OpenFromFile(m_GdbFileName, 0);
             }
             catch (Exception ex)
             {
+                m_GDBwsp = null;
                 XtraMessageBox.Show(ex.ToString());
+                Global.setDataSource(ref pTemp);
             }
 
             #endregion
@@ -167,6 +169,7 @@ namespace ZenroZo.DataExp
                     catch (Exception ex)
                     {
                         XtraMessageBox.Show(ex.Message, "提示信息");
+                        Global.setDataSource(ref pTemp);
                     }
                 }
             }
