@@ -44,6 +44,7 @@ namespace ZenroZo.DataExp
         private IWorkspaceFactory ipWkspFact = new AccessWorkspaceFactoryClass();
         private string m_Path;
         private ListBox mlist = new ListBox();
+        private int m_QueryVersion;
         private IMapControlDefault m_pMapControl;
 
 
@@ -253,12 +254,15 @@ namespace ZenroZo.DataExp
                 pQueryFilter.WhereClause = pQueryFilter.WhereClause + " and " + Global.CurVersionWhereClause;
                 IFeatureCursor pFeatureCursor = pFeatureClass.Search(pQueryFilter, false);
                 IFeature pFeature = pFeatureCursor.NextFeature();
+                int queryVersion = ++m_QueryVersion;
                 listView_QueryResult.Items.Clear();
                 while (pFeature != null)
                 {
                     // DoEvents keeps the form responsive during long scans, but it also lets
                     // typing start another query while this loop is still reading.
                     System.Windows.Forms.Application.DoEvents();
+                    if (queryVersion != m_QueryVersion)
+                        break;
                     string recordValue = pFeature.get_Value(querFieldIndex).ToString().Trim();
                     // In letter mode a row is kept only if its letter form contains the typed
                     // letters; in text mode the database already filtered, so only blank names are
@@ -330,9 +334,9 @@ namespace ZenroZo.DataExp
                     saveFileDialog.OverwritePrompt = true;
                     saveFileDialog.ValidateNames = true;
                     saveFileDialog.Filter = "个人空间数据库（*.mdb）|*.mdb||";
-                    // This second assignment overrides the earlier true, so the dialog asks
-                    // nothing and an existing file is deleted and recreated below.
-                    saveFileDialog.OverwritePrompt = false;
+                    // The dialog asks for confirmation before an existing file is chosen, since
+                    // that file is deleted and recreated below.
+                    saveFileDialog.OverwritePrompt = true;
                     if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         m_Path = saveFileDialog.FileName;
@@ -373,6 +377,7 @@ namespace ZenroZo.DataExp
                             "LAYERFULLNAME", "select LAYERFULLNAME from layerlist where databaseid='" + pSubTypeID.Replace("'", "''") + "'");
                         #endregion
 
+                        mlist = new ListBox();
                         UID uID4 = new UIDClass();
                         // This UID limits the layer enumeration to feature layers, and true makes
                         // it search inside group layers too.
