@@ -504,11 +504,11 @@ namespace ZenroZo.DataExp
 							IDataset pTable = pFeaLyr as IDataset;
 							temNode = new TreeNode();
 							temNode.Text = pLayer.Name.ToUpper().Replace(ComClass.SdeSeverPre, "");
-							// Name and Tag hold the uppercased browse name with the SDE prefix
-							// removed. simpleButton1_Click finds nodes by this key, so both places
-							// must build it the same way.
+							// Name holds the uppercased browse name with the SDE prefix removed, and
+							// Tag holds the layer itself. simpleButton1_Click finds nodes by this key,
+							// so both places must build it the same way.
 							temNode.Name = (pTable.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, ""));
-							temNode.Tag = (pTable.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, ""));
+							temNode.Tag = pLayer;
 
 							if(pFeaLyr.FeatureClass.FeatureType==esriFeatureType.esriFTAnnotation)
 							{
@@ -606,7 +606,7 @@ namespace ZenroZo.DataExp
 							temNode = new TreeNode();
 							temNode.Text = pLayer.Name.ToUpper().Replace(ComClass.SdeSeverPre, "");
 							temNode.Name = (pTable.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, ""));
-							temNode.Tag = (pTable.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, ""));
+							temNode.Tag = pLayer;
 
 							if(pFeaLyr.FeatureClass.FeatureType==esriFeatureType.esriFTAnnotation)
 							{
@@ -667,13 +667,12 @@ namespace ZenroZo.DataExp
 					{
 						var pFeaLyr = pLayer as IFeatureLayer;
 						var pTable = pFeaLyr as IDataset;
-						// Find searches the whole tree. Every checked node carrying this key adds
-						// the layer once more, so a feature class listed under several groups can
-						// be added repeatedly.
+						// Find searches the whole tree, so only the node whose Tag is this very
+						// layer decides whether it is added.
 						aryNode = treeView1.Nodes.Find(pTable.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, ""), true);
 						foreach(TreeNode uNode in aryNode)
 						{
-							if(uNode.Checked)
+							if(uNode.Checked && uNode.Tag == (object)pLayer)
 							{
 								m_arrCheckFtrLyr.Add(pLayer);
 								ComExpClass.m_CheckLayer.Add(pLayer.Name);
@@ -713,7 +712,7 @@ namespace ZenroZo.DataExp
 						TreeNode[] aryNode = treeView1.Nodes.Find(pTable.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, ""), true);
 						foreach(TreeNode uNode in aryNode)
 						{
-							if(uNode.Checked)
+							if(uNode.Checked && uNode.Tag == (object)pLayer)
 							{
 								m_arrCheckFtrLyr.Add(pLayer);
 								ComExpClass.m_CheckLayer.Add(pLayer.Name);
