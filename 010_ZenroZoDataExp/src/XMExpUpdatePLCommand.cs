@@ -35,8 +35,9 @@ namespace ZenroZo.DataExp
             frm.FormName = "工程输出点线表";
             frm.Show();
             // The handler is attached after Show, so the form must not raise SelectMessage during
-            // Show itself; each click creates a new form and replaces frm.
-            frm.SelectMessage += new Form_XMQuery.OKEventHandler(frm_SelectMessage);
+            // Show itself; each click creates a new form, and its handler points frm back at that form.
+            Form_XMQuery form = frm;
+            frm.SelectMessage += new Form_XMQuery.OKEventHandler(delegate { frm = form; frm_SelectMessage(); });
         }
 
         private void frm_SelectMessage()
