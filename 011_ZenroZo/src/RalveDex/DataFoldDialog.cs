@@ -813,8 +813,8 @@ namespace ZenroZo.RalveDex
         #region 获取数据类型
         /// <summary>
         /// Maps the "type" column text of a list item to a type code that doubles as an image index
-        /// and selects the next action. Removable drives, CD drives and geodatabases all map to 5,
-        /// local disks to 1, folders to 2, feature datasets to 7, vector layers to 8, SDE items to
+        /// and selects the next action. Geodatabases map to 5, all drives to 1, folders to 2,
+        /// feature datasets to 7, vector layers to 8, SDE items to
         /// 10, and CAD drawings and DGN files to 14. Any text not listed, including "File
         /// Geodatabase", returns -1.
         /// </summary>
@@ -824,14 +824,12 @@ namespace ZenroZo.RalveDex
             int iType = -1;
             switch (item.SubItems[1].Text)
             {
-                // Drives that are not fixed share code 5 with geodatabases; because 5 is neither 1
-                // nor 2, a double click on them goes to InitDataList, which only acts on paths
-                // containing ".MDB" or ".GDB".
-                case "可移动磁盘":
-                case "光驱驱动器":
                 case "Personal Geodatabase":
                     iType = 5;
                     break;
+                // All drives share code 1, so a double click on them lists them as folders.
+                case "可移动磁盘":
+                case "光驱驱动器":
                 case "本地磁盘":
                     iType = 1;
                     break;
@@ -975,8 +973,9 @@ namespace ZenroZo.RalveDex
                     {
                         lvi = new System.Windows.Forms.ListViewItem(pLyr.Name, 28);                   
                     }
-                    // Only point, line, polyline and polygon layers get an item; any other shape
-                    // type leaves lvi null, and the exception stops the rest of the list.
+                    // Point, line, polyline and polygon layers get their own image; any other
+                    // shape type uses the general vector layer image.
+                    if (lvi == null) lvi = new System.Windows.Forms.ListViewItem(pLyr.Name, 4);
                     lvi.SubItems.Add("矢量图层");
                     lvi.Tag = pLyr;
                     listView1.Items.Add(lvi);
