@@ -29,9 +29,8 @@ namespace ZenroZo.RalveDex
                 // Bookmarks are matched by item text, not Tag, so the file is always looked up as
                 // StartupPath\BookMarks\<name>.mxd.
                 string filename = Application.StartupPath + @"\BookMarks\" + listView1.SelectedItems[0].Text + ".mxd";
-                // usingfile is updated before CheckMxFile runs, so even if the file is not a valid
-                // map document, later deletes treat this bookmark as the one in use.
-                usingfile = listView1.SelectedItems[0].Text;
+                // usingfile is updated only after CheckMxFile passes, so an invalid map document
+                // is never treated by later deletes as the bookmark in use.
                 if (m_pMapcontrol.CheckMxFile(filename))
                 {
                     // The global current bookmark is changed only after the file passes
@@ -135,7 +134,8 @@ namespace ZenroZo.RalveDex
                 // PictureBox and can later be deleted.
                 System.IO.Stream stream = new System.IO.FileStream(filename, System.IO.FileMode.Open);
                 System.Drawing.Image image = System.Drawing.Image.FromStream(stream);
-                pictureBox1.Image = image;
+                pictureBox1.Image = new System.Drawing.Bitmap(image);
+                image.Dispose();
                 stream.Dispose();   
             }
         }
