@@ -201,6 +201,11 @@ namespace ZenroZo.RalveDex
 								pFeatureLayer=pFDOFactory.OpenGraphicsLayer(pDataset.Workspace as IFeatureWorkspace,null,pDataset.Name)as IFeatureLayer;
 
 							}
+							else
+							{
+								pFeatureLayer=new FeatureLayerClass();
+								pFeatureLayer.FeatureClass=pFC;
+							}
 
 						}
 						else if(pFC.FeatureType==esriFeatureType.esriFTCoverageAnnotation)
