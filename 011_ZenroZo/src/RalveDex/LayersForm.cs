@@ -156,6 +156,10 @@ namespace ZenroZo.RalveDex
             if (m_pMap != null)
             {
                 TreeNode node = treeView1.SelectedNode;
+                if (node == null)
+                {
+                    return;
+                }
                 int intIndex = treeView1.SelectedNode.Index;
 
                 // Index 0 is already at the top. For top-level nodes the tree index equals the map
