@@ -315,10 +315,6 @@ namespace ZenroZo.RalveDex
                 {
                     string project = this.listBoxControl1.SelectedItem.ToString();
                     string path = System.IO.Path.GetDirectoryName(this.GetType().Assembly.Location)+ "\\Project\\";
-                    if (System.IO.File.Exists(path + project + ".prj"))
-                    {
-                        System.IO.File.Delete(path + project + ".prj");
-                    }
                     if (System.IO.File.Exists(path + project + ".mxd"))
                     {
                         // The previewed .mxd is held open by pMapDoc and its thumbnail bitmap by
@@ -332,6 +328,10 @@ namespace ZenroZo.RalveDex
                             this.pictureEdit1.Image = null;
                         }
                         System.IO.File.Delete(path + project + ".mxd");
+                    }
+                    if (System.IO.File.Exists(path + project + ".prj"))
+                    {
+                        System.IO.File.Delete(path + project + ".prj");
                     }
                     // The list entry is removed only if no delete above threw; a failed delete
                     // leaves it in place.
@@ -406,6 +406,12 @@ namespace ZenroZo.RalveDex
                                 file = file.Substring(0, file.Length - 3) + "mxd";
                                 if (System.IO.File.Exists(file))
                                 {
+                                    if (pMapDoc != null)
+                                    {
+                                        this.pictureEdit1.Image = null;
+                                        pMapDoc.Close();
+                                        pMapDoc = null;
+                                    }
                                     FileInfo infor = new FileInfo(file);
                                     infor.MoveTo(path + dlg.ProjectName + ".mxd");
                                 }
@@ -496,8 +502,12 @@ namespace ZenroZo.RalveDex
 
                     if (System.IO.File.Exists(path + project + ".mxd"))
                     {
-                        // Each selection opens a new MapDocumentClass and keeps only the latest in
-                        // pMapDoc.
+                        // Each selection closes the previous document and opens a new
+                        // MapDocumentClass in pMapDoc.
+                        if (pMapDoc != null)
+                        {
+                            pMapDoc.Close();
+                        }
                         pMapDoc = new MapDocumentClass();
                         pMapDoc.Open(path + project + ".mxd", "");
                         // Image.FromHbitmap copies the thumbnail bitmap into a GDI+ Image shown in
