@@ -97,6 +97,7 @@ namespace AlsaRel
                 // text before the first "#" is used as the parent list.
                 if (sLink.Contains("#"))
                 {
+                    flag = false;
                     temp = sLink.Split("#".ToCharArray());
                     foreach (string str in temp)
                     {
