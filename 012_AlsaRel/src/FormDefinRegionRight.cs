@@ -83,7 +83,7 @@ namespace AlsaRel
                 DevExpress.XtraEditors.XtraMessageBox.Show("该范围权限已存在！", "提示");
                 return;
             }
-            // DoShape closes the ring on the last row, so the first point is added once more at the end.
+            // The first point is added once more at the end, so the ring is closed and DoShape adds no row to the grid's table.
             m_Points.Rows.Add(m_Points.Rows[0].ItemArray);
             IGeometry polygon = ManageModul.DoShape(m_Points);
             m_Points.Rows.RemoveAt(m_Points.Rows.Count - 1);

@@ -700,7 +700,7 @@ namespace AlsaRel
         /// <returns></returns>
         public static bool IsBelongSingleRole(int rightID)
         {
-            string str = "select * from SECURITY_USER_ROLE WHERE USER_ID='" + rightID + "'";
+            string str = "select * from SECURITY_ROLE_RIGHT WHERE RIGHT_ID='" + rightID + "'";
             DataTable dt = DbUtil.GetInstance.GetDBTable(str);
             if (dt.Rows.Count > 1)
             {
@@ -1211,8 +1211,10 @@ namespace AlsaRel
             if ((table.Rows[0][2].ToString() != table.Rows[table.Rows.Count - 1][2].ToString())
                 || (table.Rows[0][3].ToString() != table.Rows[table.Rows.Count - 1][3].ToString()))
             {
-                table.Rows[table.Rows.Count - 1][2] = table.Rows[0][2].ToString();//end_x,
-                table.Rows[table.Rows.Count - 1][3] = table.Rows[0][3].ToString();//end_y;
+                DataRow closeRow = table.NewRow();
+                closeRow[2] = table.Rows[0][2];//end_x,
+                closeRow[3] = table.Rows[0][3];//end_y;
+                table.Rows.Add(closeRow);
             }
             object missing = Type.Missing;
             for (int i = 0; i < table.Rows.Count - 1; i++)
@@ -1538,8 +1540,16 @@ namespace AlsaRel
             var userRight = dc.Element("res").Element("userright").Elements("rights");
             var RightSB = userRight.Where(el => el.Attribute("type").Value == "B").FirstOrDefault();
             XElement compareRoot = null;
+            if (RightSB == null)
+            {
+                return ret;
+            }
             var RightSon = RightSB.Elements("right_s").Where(el => el.Attribute("name").Value == systemname).FirstOrDefault();
             compareRoot = RightSon;
+            if (compareRoot == null)
+            {
+                return ret;
+            }
             var ChildList = compareRoot.Elements("right_s");
             foreach (XElement cd in ChildList)
             {
@@ -1575,6 +1585,10 @@ namespace AlsaRel
             XDocument dc = getUserRight(type, userid, orgid, isadmin);
             var userRight = dc.Element("res").Element("userright").Elements("rights");
             var RightSB = userRight.Where(el => el.Attribute("type").Value == "B").FirstOrDefault();
+            if (RightSB == null)
+            {
+                return ret;
+            }
             foreach (XElement cd in RightSB.Elements("right_s"))
             {
                 XElement compareRoot = cd;
