@@ -105,8 +105,8 @@ namespace ZenroZo.FrameWork.Snap
         private TreeNode ppParentNode = new TreeNode();
         /// <summary>
         /// Walks the map's top-level layers and returns a tree of feature and group layers, or null
-        /// when no node was added. It also fills LayerNameClassTag, which is never cleared, so
-        /// entries from earlier calls stay.
+        /// when no node was added. It also fills LayerNameClassTag, which getSnapSetsFromMap
+        /// clears before each call.
         /// </summary>
         private TreeNode InitialTree(ESRI.ArcGIS.Carto.IMap m_pMap)
         {
@@ -294,6 +294,7 @@ namespace ZenroZo.FrameWork.Snap
                     return null;
                 if (mMapCtl == null || mMapCtl.Map == null)
                     return null;
+                LayerNameClassTag.Clear();
                 ppParentNode = InitialTree(mMapCtl.Map);
                 if (ppParentNode == null)
                     return null;
