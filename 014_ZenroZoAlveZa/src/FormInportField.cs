@@ -141,8 +141,9 @@ namespace ZenroZo.AlveZa
                 }
                 // "所有" is the first item that initcomboBox adds, and it means no unit condition.
                 // Quotes in the unit name are doubled so the SQL literal stays closed.
+                string unitField = comboBoxEdit_DW.Text == "权属单位" ? ComClass.BelongUnitField : (comboBoxEdit_DW.Text == "勘测单位" ? ComClass.SurveyUnitField : comboBoxEdit_DW.Text);
                 if (comboBoxEdit_DWName.Text != "所有")
-                    WhereClause = WhereClause + comboBoxEdit_DW.Text + "='" + comboBoxEdit_DWName.Text.Replace("'", "''") + "' ";
+                    WhereClause = WhereClause + unitField + "='" + comboBoxEdit_DWName.Text.Replace("'", "''") + "' ";
             }
 
             if (checkBox_JS.Checked)
