@@ -453,7 +453,7 @@ namespace ZenroZo.AlveZa
                         {
                             m_arrFtrLyr.Add(pFtrLyr);
 
-                            IDataset pdt = pFtrLyr as IDataset;
+                            IDataset pdt = pFtrLyr.FeatureClass as IDataset;
                             pNode = new TreeNode();
                             pNode.Text = ptmpLyr.Name.ToUpper().Replace(ComClass.SdeSeverPre, "");
                             pNode.Name = pdt.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
