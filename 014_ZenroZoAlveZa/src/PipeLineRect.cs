@@ -84,7 +84,8 @@ namespace ZenroZo.AlveZa
 			//执行简化操作
 			ESRI.ArcGIS.Geometry.ITopologicalOperator pTopo = this.pGeometry as ITopologicalOperator;
 			// Simplify normalises the tracked polygon before it is used as the spatial filter.
-			pTopo.Simplify();
+			if (pTopo != null)
+				pTopo.Simplify();
 
 			//闪烁选择的几何体
 			this.m_pMapControl.FlashShape(this.pGeometry, 3, 300, null);
