@@ -83,7 +83,9 @@ namespace ZenroZo.AlveZa
             if (tChart1.Visible)
             {
                 tChart1.Visible = false;
+                this.gridControl2.Visible = true;
                 this.barButtonItem9.Caption = "统计图表";
+                this.barButtonPrint.Caption = "打印";
                
             }
 
@@ -223,6 +225,8 @@ namespace ZenroZo.AlveZa
                 this.barButtonItem7.Enabled = false;
                 this.barButtonLabel.Enabled = false;
                 this.barButtonItem8.Enabled = false;
+                this.barButtonItem9.Enabled = true;
+                this.barButtonItem10.Enabled = true;
                 this.treeView1.Visible = false;
                 m_dbResultTable = objResult as DataTable;
                 this.gridControl2.DataSource = null;
@@ -241,6 +245,7 @@ namespace ZenroZo.AlveZa
                         ArrayList vArryRemoveCol = new ArrayList();
                         for (int m = 0; m < m_dbResultTable.Columns.Count; m++)
                         {
+                            if (m_dbResultTable.Columns[m].ColumnName == "图幅号") continue;
                             double dblResult = 0;
                             for (int n = 0; n < m_dbResultTable.Rows.Count; n++)
                             {
