@@ -32,13 +32,14 @@ namespace ZenroZo.AlveZa
         public override void OnClick()
         {
             Global.OutputMessage(this, "道路统计： 统计道路附近一定半径内的数据（支持拼音首字母查询，回车确定）");
-            // A new query form is built on every click, and its handler reads frm, so results
-            // always come from the latest form.
+            // A new query form is built on every click, and its handler points frm back at that
+            // form, so results always come from the form the user confirmed.
             frm = new Form_RoadQuery(m_pMapControl);
             frm.KeyFieldName = Chi2EngConversion.GetInstance.GetIndexManageField("路名索引定位", Global.PipeDataBaseId);
             frm.RoadLayerName = Chi2EngConversion.GetInstance.GetIndexManageLayer("路名索引定位", Global.PipeDataBaseId);
             frm.CaptionLabel = "道路统计";
-            frm.SelectMessage += new Form_RoadQuery.OKEventHandler(frmTF_SelectMessage);
+            Form_RoadQuery form = frm;
+            frm.SelectMessage += new Form_RoadQuery.OKEventHandler(delegate { frm = form; frmTF_SelectMessage(); });
             frm.Owner = Global.SysMainFrm;
             frm.Show();
         }
