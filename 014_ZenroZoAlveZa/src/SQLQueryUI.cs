@@ -540,7 +540,7 @@ namespace ZenroZo.AlveZa
 
         private void btnQuery_Click(object sender, EventArgs e)
         {
-            if (this.comboBoxEdit1.Text != "请选择图层")
+            if ((this.comboBoxEdit1.Text != "请选择图层") && (this.treeView1.SelectedNode != null) && (this.treeView1.SelectedNode.Name != ""))
             {
                 base.WindowState = FormWindowState.Minimized;
                 this.dlg = new QueryResultForm();
@@ -651,7 +651,7 @@ namespace ZenroZo.AlveZa
                         }
                     }
                 }
-                else if (dBTable.Columns[0].DataType == typeof(decimal))
+                else if ((dBTable.Columns[0].DataType == typeof(decimal)) && !this.sqlView.isRoadFld(str3))
                 {
                     for (int j = 0; j < dBTable.Rows.Count; j++)
                     {
@@ -963,12 +963,12 @@ namespace ZenroZo.AlveZa
                                                 this.treeView1.Nodes[i].Nodes[j].Nodes[m].Nodes[n].Remove();
                                             }
                                         }
-                                        if (this.treeView1.Nodes[i].Nodes[j].Nodes[m].Nodes.Count == 0)
+                                        if ((this.treeView1.Nodes[i].Nodes[j].Nodes[m].Nodes.Count == 0) && ((this.treeView1.Nodes[i].Nodes[j].Nodes[m].Name == "") || !this.selQS.isSelect(this.treeView1.Nodes[i].Nodes[j].Nodes[m].Tag.ToString())))
                                         {
                                             this.treeView1.Nodes[i].Nodes[j].Nodes[m].Remove();
                                         }
                                     }
-                                    if (this.treeView1.Nodes[i].Nodes[j].Nodes.Count == 0)
+                                    if ((this.treeView1.Nodes[i].Nodes[j].Nodes.Count == 0) && ((this.treeView1.Nodes[i].Nodes[j].Name == "") || !this.selQS.isSelect(this.treeView1.Nodes[i].Nodes[j].Tag.ToString())))
                                     {
                                         this.treeView1.Nodes[i].Nodes[j].Remove();
                                     }
@@ -1047,6 +1047,11 @@ namespace ZenroZo.AlveZa
                 try
                 {
                     dBTable = DbUtil.GetInstance.GetDBTable(this.selStr);
+                    if (dBTable == null)
+                    {
+                        XtraMessageBox.Show("配置的SQL语句语法错误，请检查！");
+                        return;
+                    }
                     base.DialogResult = DialogResult.OK;
                     this.m_SDELayerAlias = this.comboBoxEdit1.Text;
                     this.m_SDELayerName = this.sqlView.tableName;

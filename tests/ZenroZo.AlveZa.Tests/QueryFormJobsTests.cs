@@ -109,5 +109,34 @@ namespace ZenroZo.AlveZa.Tests
             Assert.Equal("给水管点|SSPOINT_QDGX", found.TableName);
             Assert.Equal(new[] { "J2 2" }, found.Rows.Cast<DataRow>().Select(r => r["管点编号"] + " " + r["OBJECTID"]));
         }
+
+        [Fact]
+        public void SqlQuery_OnTheRootNodeQueriesNoLayer()
+        {
+            user.Ribbon("SQL查询");
+            Form query = Shown("SQLQueryUI");
+            TreeView tree = Field<TreeView>(query, "treeView1");
+            tree.SelectedNode = tree.Nodes[0];
+            Call(query, "treeView1_NodeMouseClick", new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 0, 0));
+
+            // 空间数据库 names no layer: 查询 shows nothing (and throws nothing)
+            Call(query, "btnQuery_Click", EventArgs.Empty);
+            Assert.Empty(Application.OpenForms.OfType<QueryResultForm>());
+        }
+
+        [Fact]
+        public void SqlQuery_OnTheSelectionOffersTheSelectedLayer()
+        {
+            // 纵断面分析 selects the water pipe J3-J4 clicked on
+            user.ShowMap();
+            user.Ribbon("ZDMToolNew");
+            user.Click(40250, 30098);
+            user.Ribbon("SQL查询");
+            Form query = Shown("SQLQueryUI");
+            Field<CheckEdit>(query, "checkBox1").Checked = true;
+
+            TreeView tree = Field<TreeView>(query, "treeView1");
+            Assert.Equal(new[] { "给水管线" }, tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text));
+        }
     }
 }
