@@ -65,6 +65,21 @@ namespace ZenroZo.AlveZa
             // through unchanged.
             return value.Replace("'", "''");
         }
+
+        /// <summary>
+        /// 恢复数据库连接
+        /// </summary>
+        /// <param name="myConnection"></param>
+        private static void RestoreConnection(OracleConnection myConnection)
+        {
+            myConnection.Close();
+            myConnection.ConnectionString = @"user id=QDGXGEO;data source =orcl;password=<password>";
+            myConnection.Open();
+            if (myConnection.State == ConnectionState.Open)
+            {
+                DbUtil.GetInstance.SetOraCon(myConnection);
+            }
+        }
         #endregion
 
         #region /***按几何体查询信息***/
@@ -381,8 +396,8 @@ namespace ZenroZo.AlveZa
                 dr1["管点总数(个)"] = PointCount_totle.ToString();
                 dt.Rows.Add(dr1);
                 m_FormWait.Close();
-                // The shared DbUtil connection is switched back only on success; if a query
-                // throws, the catch block leaves DbUtil on the statistics connection.
+                // The shared DbUtil connection is switched back here on success and in the catch
+                // block on failure.
                 myConnection.Close();
                 myConnection.ConnectionString = @"user id=QDGXGEO;data source =orcl;password=<password>";
                 myConnection.Open();
@@ -406,6 +421,7 @@ namespace ZenroZo.AlveZa
             {
                 m_FormWait.Close();
                 XtraMessageBox.Show(ex.Message);
+                RestoreConnection(myConnection);
             }
         }
         #endregion
@@ -498,7 +514,8 @@ namespace ZenroZo.AlveZa
                 }
                 m_FormWait.Close();
                 #endregion
-                // Restored only on the success path, as in the full-map detailed statistic.
+                // Restored here on success and in the catch block on failure, as in the full-map
+                // detailed statistic.
                 myConnection.Close();
                 myConnection.ConnectionString = @"user id=QDGXGEO;data source =orcl;password=<password>";
                 myConnection.Open();
@@ -522,6 +539,7 @@ namespace ZenroZo.AlveZa
             {
                 m_FormWait.Close();
                 XtraMessageBox.Show(ex.Message);
+                RestoreConnection(myConnection);
             }
         }
 
@@ -543,6 +561,8 @@ namespace ZenroZo.AlveZa
             m_FormWait.Owner = FrameWork.Global.SysMainFrm;
             m_FormWait.Show();
             Application.DoEvents();
+            try
+            {
 
             Dictionary<string, string> dtname = new Dictionary<string, string>();
             LoadDictionary(dtname);
@@ -731,6 +751,12 @@ namespace ZenroZo.AlveZa
             if (ReturnResult != null)
             {
                 ReturnResult(Name, oResultControl);
+            }
+            }
+            catch (Exception ex)
+            {
+                m_FormWait.Close();
+                XtraMessageBox.Show(ex.Message);
             }
         }
         #region  装换方法
@@ -1052,10 +1078,9 @@ namespace ZenroZo.AlveZa
                         _valueLst = new ArrayList();
 
                         ICursor _cursor;
-                        // Recycling cursor: rows are added to the list as returned, so later rows
-                        // may reuse the same object. The result control receives these row
-                        // references.
-                        _set.Search(null, true, out _cursor);
+                        // Non-recycling cursor: each row added to the list is its own object. The
+                        // result control receives these row references.
+                        _set.Search(null, false, out _cursor);
                         IRow _row = _cursor.NextRow();
                         while (_row != null)
                         {
