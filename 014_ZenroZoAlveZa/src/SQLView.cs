@@ -279,6 +279,8 @@ namespace ZenroZo.AlveZa
 
         public string GetRoadName(int roadCode)
         {
+            if (roadHash == null)
+                return roadCode.ToString();
             object s = roadHash[roadCode];
             // Unknown codes fall back to the number as text.
             return s == null ? roadCode.ToString() : s.ToString();
@@ -286,9 +288,9 @@ namespace ZenroZo.AlveZa
 
         public int GetRoadCode(string roadName)
         {
-            // A name not in the table may still be a numeric code typed directly; -1 signals
-            // neither worked.
-            int code = roadHash.GetKey(roadName);
+            // A name not in the table (or with no road table loaded) may still be a numeric code
+            // typed directly; -1 signals neither worked.
+            int code = roadHash == null ? -1 : roadHash.GetKey(roadName);
             if (code != -1)
                 return code;
             try
@@ -313,10 +315,10 @@ namespace ZenroZo.AlveZa
 
         public bool isDomainFld(string tblName, string fldName)
         {
-            // With no domain table loaded this overload answers true, while the single-argument
-            // overload answers false.
+            // With no domain table loaded this overload answers false, as does the single-argument
+            // overload.
             if (domainHash == null)
-                return true;
+                return false;
             string fullName = tblName + "_" + fldName;
             return domainHash.Contains(fullName);
         }
