@@ -59,8 +59,11 @@ namespace ZenroZo.AlveZa
                     // Cutting the last three characters drops the trailing "or ", then the bracket
                     // is closed.
                     strTemp = strTemp.Substring(0, strTemp.Length - 3) + ") ";
-                    // Hashtable.Add throws if two layers reduce to the same name.
-                    selHash.Add(lyName, strTemp);
+                    // Layers that reduce to the same name have their conditions OR'd together.
+                    if (selHash.Contains(lyName))
+                        selHash[lyName] = " (" + selHash[lyName].ToString() + "or" + strTemp + ") ";
+                    else
+                        selHash.Add(lyName, strTemp);
                 }
             }
         }
