@@ -39,8 +39,9 @@ namespace ZenroZo.AlveZa
             frm.KeyFieldName = Chi2EngConversion.GetInstance.GetIndexManageField("单位索引定位", Global.PipeDataBaseId);
             frm.LayerName = Chi2EngConversion.GetInstance.GetIndexManageLayer("单位索引定位", Global.PipeDataBaseId);
             frm.CaptionLabel = "单位查询";
-            // The handler reads frm, so frm must still point at this dialog when the event fires.
-            frm.SelectMessage += new Form_UnitQuery.OKEventHandler(frmTF_SelectMessage);
+            // The handler reads frm, so frm is pointed back at this dialog when the event fires.
+            Form_UnitQuery dlg = frm;
+            frm.SelectMessage += new Form_UnitQuery.OKEventHandler(delegate { frm = dlg; frmTF_SelectMessage(); });
             frm.Owner = Global.SysMainFrm;    //解决clickOnce方式运行的窗体层级关系
             frm.Show();
         }
