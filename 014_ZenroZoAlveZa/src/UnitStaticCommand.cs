@@ -35,7 +35,11 @@ namespace ZenroZo.AlveZa
             frm.LayerName = Utility.Chi2EngConversion.GetInstance.GetIndexManageLayer("单位索引定位", ZenroZo.FrameWork.Global.PipeDataBaseId);
             frm.CaptionLabel = "单位统计";
             // Counting runs when the form raises SelectMessage, after the user confirms a result.
-            this.frm.SelectMessage += new Form_UnitQuery.OKEventHandler(this.frmTF_SelectMessage);
+            Form_UnitQuery form = this.frm;
+            this.frm.SelectMessage += new Form_UnitQuery.OKEventHandler(() => { this.frm = form; this.frmTF_SelectMessage(); });
+            IActiveViewEvents_Event pAVEvent = (IActiveViewEvents_Event)this.m_pMapControl.ActiveView;
+            pAVEvent.AfterDraw -= new IActiveViewEvents_AfterDrawEventHandler(this.pAVEvent_AfterDraw);
+            pAVEvent.AfterDraw += new IActiveViewEvents_AfterDrawEventHandler(this.pAVEvent_AfterDraw);
             this.frm.Owner = FrameWork.Global.SysMainFrm;
             this.frm.Show();
         }

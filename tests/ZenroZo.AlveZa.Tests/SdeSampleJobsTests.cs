@@ -193,6 +193,22 @@ namespace ZenroZo.AlveZa.Tests
         }
 
         [Fact]
+        public void UnitStatistics_MeasuresAroundTheUnitOfTheDialogConfirmed()
+        {
+            Form_UnitQuery units = Opened<Form_UnitQuery>("单位统计");
+            // a second 单位统计 dialog, left open
+            user.Ribbon("单位统计");
+            Field<DevExpress.XtraEditors.TextEdit>(units, "textEdit_Query").Text = "szls";
+            Call(units, "simpleButton_Query_Click");
+            Call(units, "listView_QueryResult_MouseDown", At(Field<ListView>(units, "listView_QueryResult").Items[0]));
+            Field<DevExpress.XtraEditors.TextEdit>(units, "textEdit_Radius").Text = "80";
+            Call(units, "simpleButton_Apply_Click");
+
+            KeyValuePair<string, Control> result = Assert.Single(results);
+            Assert.Equal(new[] { "给水 3 277.000 2", "燃气 2 193.000 2", "雨水 3 235.714 2", "合计 8 705.71 6" }, Rows(result.Value));
+        }
+
+        [Fact]
         public void SelectionStatistics_MeasuresTheSelectedPipe()
         {
             user.Ribbon("打开默认地图");
