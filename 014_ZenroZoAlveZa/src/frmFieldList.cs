@@ -174,10 +174,10 @@ namespace ZenroZo.AlveZa
                         {
                             string sql;
                             // DBNull converts to an empty string in GetFieldValue, so an empty
-                            // value is matched with "= null" instead of a quoted literal.
+                            // value is matched with "IS NULL" instead of a quoted literal.
                             if (arrayFields[j].ToString() == "")
                             {
-                                sql = fieldName + " = null";
+                                sql = fieldName + " IS NULL";
                             }
                             else
                             {
@@ -377,19 +377,22 @@ namespace ZenroZo.AlveZa
         /// <param name="fieldStat"></param>
         /// <param name="key"></param>
         /// <returns></returns>
-        private int GetNumAll(DataRow[] drs, string fieldStat, string key)
+        private double GetNumAll(DataRow[] drs, string fieldStat, string key)
         {
-            int totalNum = 0;
-            int MaxNum = 0;
-            int MinNum = 0;
-            int AvgNum = 0;
-            int valueInt = 0;
+            double totalNum = 0;
+            double MaxNum = 0;
+            double MinNum = 0;
+            double AvgNum = 0;
+            double valueInt = 0;
+            int count = 0;
             for (int j = 0; j < drs.GetLength(0); j++)
             {
-                valueInt = Convert.ToInt32(drs[j][fieldStat]);
-                // The first row seeds max and min, so all-negative values still give the right
-                // maximum.
-                if (j == 0)
+                if (drs[j][fieldStat] == DBNull.Value)
+                    continue;
+                valueInt = Convert.ToDouble(drs[j][fieldStat]);
+                // The first non-null value seeds max and min, so all-negative values still give
+                // the right maximum.
+                if (count == 0)
                 {
                     MaxNum = valueInt;
                     MinNum = valueInt;
@@ -398,12 +401,13 @@ namespace ZenroZo.AlveZa
                     MaxNum = valueInt;
                 if (valueInt < MinNum)
                     MinNum = valueInt;
-                totalNum = totalNum + Convert.ToInt32(drs[j][fieldStat]);
+                totalNum = totalNum + valueInt;
+                count++;
             }
-            // With no rows every result stays 0. Otherwise the average uses integer division and
-            // truncates: a total of 7 over 2 rows gives 3.
-            if (drs.GetLength(0) != 0)
-                AvgNum = totalNum / drs.GetLength(0);
+            // With no non-null values every result stays 0. Otherwise the average is the total
+            // divided by the number of non-null values.
+            if (count != 0)
+                AvgNum = totalNum / count;
             if (key == "totalNum") return totalNum;
             else if (key == "MaxNum") return MaxNum;
             else if (key == "MinNum") return MinNum;
