@@ -205,13 +205,13 @@ namespace ZenroZo.AlveZa
 			_DataColumn=new DataColumn();
 			_DataColumn.ColumnName="数量(个)";
 			_DataColumn.Caption="数量(个)";
-			_DataColumn.DataType=typeof(string);
+			_DataColumn.DataType=typeof(double);
 			m_DataTable.Columns.Add(_DataColumn);
 
 			_DataColumn=new DataColumn();
 			_DataColumn.ColumnName="长度(米)";
 			_DataColumn.Caption="长度(米)";
-			_DataColumn.DataType=typeof(string);
+			_DataColumn.DataType=typeof(double);
 			m_DataTable.Columns.Add(_DataColumn);
 			
 		}
@@ -235,10 +235,10 @@ namespace ZenroZo.AlveZa
 					_tempRow["管线种类"]=_Row [3].ToString ();
 					_tempRow["几何类别"]=_Row [4].ToString ();
 					_tempRow["更新操作"]=_Row [5].ToString ();
-					// Count and length are stored as strings, because every table column is typed
-					// string.
-					_tempRow["数量(个)"]=_Row [6].ToString ();
-					_tempRow["长度(米)"]=_Row [7].ToString ();
+					// Count and length are stored as numbers, so the group sums can total them; a
+					// point record's empty length stays empty.
+					_tempRow["数量(个)"]=_Row [6];
+					_tempRow["长度(米)"]=_Row [7].ToString ()=="" ? (object)DBNull.Value : _Row [7];
 				
 					m_DataTable .Rows.Add(_tempRow); 
 				}
@@ -263,8 +263,9 @@ namespace ZenroZo.AlveZa
 		private void gridView1_ColumnChanged(object sender, System.EventArgs e)
 		{
 			DevExpress.XtraGrid.Columns.GridColumn _column=sender as DevExpress.XtraGrid.Columns.GridColumn; 
-			// Group sums are attached when these columns raise ColumnChanged; each further event
-			// for the same column adds another summary item.
+			// Group sums are attached when these columns raise ColumnChanged, once per column.
+			foreach (DevExpress.XtraGrid.GridGroupSummaryItem item in gridView1.GroupSummary)
+				if (item.FieldName == _column.Caption) return;
 			if(_column.Caption =="数量(个)")
 			{
 				//获取数量统计
