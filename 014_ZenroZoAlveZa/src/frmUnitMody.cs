@@ -83,8 +83,8 @@ namespace ZenroZo.AlveZa
 		//新增	
 		private void Button_Add_Click(object sender, System.EventArgs e)
 		{
-			// Blank or whitespace-only input adds nothing; the stored name is trimmed, but the
-			// duplicate check uses the untrimmed text.
+			// Blank or whitespace-only input adds nothing; the stored name is trimmed, and the
+			// duplicate check uses the trimmed text.
 			if (this.textBox_ProName.Text.Trim() == "")
 				return;
 
@@ -184,7 +184,7 @@ namespace ZenroZo.AlveZa
 		private bool theSameName()
 		{
 			DataTable dt = ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("SELECT count(*) FROM ATTCODECONVERSION where DataBaseId='"
-				+ SqlText(m_DatabaseID) + "'and ATTNAME='" + SqlText(m_Unit) + "' and kind='" + SqlText(this.textBox_ProName.Text) + "'");
+				+ SqlText(m_DatabaseID) + "'and ATTNAME='" + SqlText(m_Unit) + "' and kind='" + SqlText(this.textBox_ProName.Text.Trim()) + "'");
 
 			if ( dt.Rows.Count == 1)
 			{
