@@ -56,8 +56,8 @@ namespace ZenroZo.AlveZa
         //初始化表格数据
         private void initTable()
         {
-            // All three columns are strings, so the count column holds text like "12" rather than
-            // a number.
+            // The first two columns are strings; the count column holds an integer so it can be
+            // summed.
             pDataTable = new DataTable("区域统计");
             DataColumn pColumn = new DataColumn();
             pColumn.ColumnName = "图层";
@@ -74,7 +74,7 @@ namespace ZenroZo.AlveZa
             pColumn = new DataColumn();
             pColumn.ColumnName = "数量(个)";
             pColumn.Caption = "数量(个)";
-            pColumn.DataType = Type.GetType("System.String");
+            pColumn.DataType = Type.GetType("System.Int32");
             pDataTable.Columns.Add(pColumn);
         }
 
@@ -227,8 +227,9 @@ namespace ZenroZo.AlveZa
 
         private void gridView1_ColumnChanged(object sender, EventArgs e)
         {
-            // Runs on every ColumnChanged event, so a sum summary item can be added more than
-            // once.
+            // Runs on every ColumnChanged event; the sum summary item is added only once.
+            foreach (DevExpress.XtraGrid.GridGroupSummaryItem item in gridView1.GroupSummary)
+                if (item.FieldName == "数量(个)") return;
             gridView1.GroupSummary.Add(DevExpress.Data.SummaryItemType.Sum, "数量(个)", gridView1.Columns["附属设施"]);
         }
 
