@@ -130,13 +130,13 @@ namespace ZenroZo.Utility
             fillSymbol.Color = color;
             fillSymbol.Style = style;
 
-            // The outline is always red and one unit wide whatever fill colour is asked for; green
-            // and blue stay at the new colour's defaults.
+            // The outline is always red and drawn at the requested width whatever fill colour is
+            // asked for; green and blue stay at the new colour's defaults.
             ISimpleLineSymbol pSimpleLineSymbol = new SimpleLineSymbolClass();
             IRgbColor prgbColor = new RgbColorClass();
             prgbColor.Red = 255;
             pSimpleLineSymbol.Color = prgbColor;
-            pSimpleLineSymbol.Width = 1;
+            pSimpleLineSymbol.Width = dOutLineWidth;
             fillSymbol.Outline = pSimpleLineSymbol;
 
             return fillSymbol;
