@@ -348,6 +348,7 @@ namespace ZenroZo.Utility
 			if(MyConnection==null || MyConnection.State==ConnectionState.Closed)
 				InitDBCon();
 
+			OracleDataReader iReader=null;
 			try
 			{
 				MyCommand=new OracleCommand();
@@ -355,21 +356,28 @@ namespace ZenroZo.Utility
 				MyTransaction=MyConnection.BeginTransaction();
 				MyCommand.Transaction=MyTransaction;
 				MyCommand.CommandText=strSql;
-				OracleDataReader iReader=MyCommand.ExecuteReader();
+				iReader=MyCommand.ExecuteReader();
 				// Only the first row is used. Because the value is written through the LOB locator
 				// of that row, the query must select the LOB column itself, usually with FOR
 				// UPDATE. location is a zero-based column index.
 				iReader.Read();
 				OracleLob myLob=iReader.GetOracleLob(location);
 				myLob.Write(data,0,data.Length);
-				// The commit is what makes the LOB write permanent. On failure the open
-				// transaction is neither committed nor rolled back here.
+				// The commit is what makes the LOB write permanent. On failure the reader is
+				// closed and the open transaction is rolled back.
 				MyTransaction.Commit();
 				iReader.Close();
 				return true;
 			}
 			catch(Exception ex)
 			{
+				if(iReader!=null && !iReader.IsClosed)
+					iReader.Close();
+				if(MyCommand.Transaction!=null)
+				{
+					try { MyCommand.Transaction.Rollback(); }
+					catch(Exception) { }
+				}
 				XtraMessageBox.Show(ex.Message+":"+strSql,"提示信息");
 				return false;
 			}
@@ -642,11 +650,12 @@ namespace ZenroZo.Utility
 			OracleCommand cmd=new OracleCommand();
 		
 			WaitDialogForm m_wdfrm = new WaitDialogForm();
+			OracleTransaction tr = null;
 			try
 			{
 				// All rows are imported in one transaction: either every row commits or the whole
 				// import is rolled back.
-				OracleTransaction tr = MyConnection.BeginTransaction();
+				tr = MyConnection.BeginTransaction();
 				for (int i=0;i<ds.Tables[0].Rows.Count ;i++ )
 				{
 					m_wdfrm.Caption = "正在导出第"+Convert.ToString(i+1)+"行数据..........请等待";
@@ -679,12 +688,12 @@ namespace ZenroZo.Utility
 			}
 			catch
 			{
-				// The transaction is rolled back only if a command in the loop received it. The
+				// The transaction is rolled back only if it was opened. The
 				// connection is then closed and reopened so later calls start from a clean state.
 				// The wait dialog is closed only on this branch.
-				if(cmd.Transaction !=null && MyConnection !=null)
+				if(tr !=null && MyConnection !=null)
 				{
-					cmd.Transaction.Rollback();
+					tr.Rollback();
 					MyConnection.Close();
 					InitDBCon();
 					m_wdfrm.Close();
