@@ -220,6 +220,7 @@ namespace DCIWindows
 				}
 				else
 				{
+					ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor) ;
 					XtraMessageBox.Show("未找到相应道路！","提示",MessageBoxButtons.OK,MessageBoxIcon.Information) ;
 					return;
 				}
