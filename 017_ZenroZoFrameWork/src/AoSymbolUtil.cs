@@ -126,11 +126,11 @@ namespace ZenroZo.FrameWork
 
             ISimpleLineSymbol pOutlineSym = new SimpleLineSymbolClass();
             IRgbColor pOutlineColor = new RgbColorClass();
-            // Only Red is set, so the outline is always red (255,0,0) with width 1. The
-            // dOutLineWidth parameter does not affect the outline.
+            // Only Red is set, so the outline is always red (255,0,0). The
+            // dOutLineWidth parameter sets the outline width.
             pOutlineColor.Red = 255;
             pOutlineSym.Color = pOutlineColor;
-            pOutlineSym.Width = 1;
+            pOutlineSym.Width = dOutLineWidth;
             pFillSym.Outline = pOutlineSym;
             return pFillSym;
         }
