@@ -103,7 +103,7 @@ namespace ZenroZo.FrameWork
                         {
                             if (!CurrentFilelist.Contains(strFileName))
                             {
-                                m_MapControl.Map.DeleteLayer(m_LoadedLayerList[strFileName] as ILayer);
+                                m_pGroupLayer.Delete(m_LoadedLayerList[strFileName] as ILayer);
 
                                 m_LoadedLayerList.Remove(strFileName);
                             }
@@ -113,8 +113,12 @@ namespace ZenroZo.FrameWork
                 else
                 {
                     m_pGroupLayer.Visible = false;
-                    // Clears the bookkeeping only; the layers stay in the group, so zooming back
-                    // in adds duplicate layers for the same files.
+                    foreach (ILayer pLoadedLayer in m_LoadedLayerList.Values)
+                    {
+                        m_pGroupLayer.Delete(pLoadedLayer);
+                    }
+                    // Removes the loaded layers from the group and clears the bookkeeping, so
+                    // zooming back in loads the files again once.
                     m_LoadedLayerList.Clear(); 
                 }
 
