@@ -736,7 +736,7 @@ namespace ZenroZo.FrameWork
                         {
                             IDataset pDataSet = pLayer as IDataset;
                             if (pDataSet.BrowseName.Contains("GH_") == false)
-                                pLayer.FeatureClass = SdeFeatureWorkspace.OpenFeatureClass(pDataSet.BrowseName);
+                                pLayer.FeatureClass = CurWorkspace.OpenFeatureClass(pDataSet.BrowseName);
                         }
 
                     }
