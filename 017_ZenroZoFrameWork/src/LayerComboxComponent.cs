@@ -172,8 +172,8 @@ namespace ZenroZo.FrameWork
                         else if (pLayer is IFeatureLayer)
                         {
                             IFeatureLayer pFeatureLayer = pLayer as IFeatureLayer;
-                            // Only top-level layers are guarded; a broken data source in a nested
-                            // group throws from AddGroupLayer instead of being logged and skipped.
+                            // A broken data source is logged and skipped here; inside nested
+                            // groups AddGroupLayer skips it without logging.
                             try
                             {
                                 // Only simple features (points, lines, polygons) are listed;
@@ -216,7 +216,7 @@ namespace ZenroZo.FrameWork
                 else if (pLayer is IFeatureLayer)
                 {
                     IFeatureLayer pFeatureLayer = pLayer as IFeatureLayer;
-                    if (pFeatureLayer.FeatureClass.FeatureType == esriFeatureType.esriFTSimple)
+                    if (pFeatureLayer.FeatureClass != null && pFeatureLayer.FeatureClass.FeatureType == esriFeatureType.esriFTSimple)
                     {
                         TreeNode node=new TreeNode(pFeatureLayer.Name, 13, 13);
                         parentNode.Nodes.Add(node);
