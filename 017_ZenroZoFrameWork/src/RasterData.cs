@@ -101,11 +101,18 @@ namespace ZenroZo.FrameWork
                         // The cursor is non-recycling, so each feature returned stays valid after
                         // the next NextFeature call while its layer is built.
                         fcursor = fc.Search(filter, false);
-                        feature = fcursor.NextFeature();
-                        while (feature != null)
+                        try
                         {
-                            rasterlayers.Add(CreateRasterLayer(feature));
                             feature = fcursor.NextFeature();
+                            while (feature != null)
+                            {
+                                rasterlayers.Add(CreateRasterLayer(feature));
+                                feature = fcursor.NextFeature();
+                            }
+                        }
+                        finally
+                        {
+                            ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(fcursor);
                         }
                     }
                 }
