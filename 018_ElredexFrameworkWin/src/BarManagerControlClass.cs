@@ -637,7 +637,7 @@ namespace Elredex.Framework.Win
                     }
                 }
                 //未读取数据库权限加载，添加事件时先判断,这样进行权限管理时只对XML配置的菜单,工具项进行判断
-                if (OnBarLoadEvent.Invoke(sReserved[12]))
+                if (OnBarLoadEvent == null || OnBarLoadEvent.Invoke(sReserved[12]))
                 {
                     //增加项
                     pBarManager.Items.Add(pBarItem);
@@ -842,7 +842,7 @@ namespace Elredex.Framework.Win
                 {
                     if (!string.IsNullOrEmpty(pRBI.Id))
                     {
-                        if (OnBarLoadEvent.Invoke(pRBI.Id))
+                        if (OnBarLoadEvent == null || OnBarLoadEvent.Invoke(pRBI.Id))
                         {
                             pBarItem.Add(pRBI);
                             if (pRBI.BeginGroup)   //如果是true表示是个分组
@@ -858,9 +858,9 @@ namespace Elredex.Framework.Win
                                     RibbonBarItem item = pBarItem[i] as RibbonBarItem;
 
                                     NavBarItem navitem = new NavBarItem(item.Text);
-                                    // The check uses the group item's path and class, but creates
-                                    // the command from each buffered item's own values.
-                                    if (!string.IsNullOrEmpty(pRBI.Path) && !string.IsNullOrEmpty(pRBI.ClassName))
+                                    // The check and the command both use each buffered item's own
+                                    // path and class.
+                                    if (!string.IsNullOrEmpty(item.Path) && !string.IsNullOrEmpty(item.ClassName))
                                     {
                                         pCommand = CreateCommand(item.Path, item.ClassName);
                                         navitem.Tag = pCommand;
