@@ -298,7 +298,7 @@ namespace Elredex.GIS.Desktop.Framework
         /// <summary>
         /// 所包装的对象
         /// </summary>
-        public object Object { get { return m_pobject; } set { m_pobject = null; } }
+        public object Object { get { return m_pobject; } set { m_pobject = value; } }
 
         /// <summary>
         /// 重载ToString函数
