@@ -93,7 +93,7 @@ namespace Elredex.GIS.Desktop.Framework
                 // Here identity is by ID rather than type, unlike DockWindow.
                 if (pDockableWindow.ID == (m_pArray.get_Element(i) as IDockableWindow).ID)
                 {
-                    (pDockableWindow as DockControl).Show();
+                    (m_pArray.get_Element(i) as DockControl).Show();
                     return;
                 }
             }
