@@ -95,11 +95,12 @@ namespace Elredex.GIS.Desktop.Framework
             else
             {
                 m_MdiForm.InvokeIfRequired<string>(ChangeTitle, "无标题文档");
+                return;
             }
             
             // The document named by the event is opened into a temporary MapDocument, and its
             // content is copied into the focus map of the open view. The document is closed after
-            // the copy. A null name still reaches Open here.
+            // the copy. A null name returns above and does not reach Open.
             IMapDocument pMapDoc = new MapDocumentClass() as IMapDocument;
             pMapDoc.Open(sMapDocument, string.Empty);
             IHookHelperEx hookHelper = new HookHelperExClass();
@@ -928,9 +929,8 @@ namespace Elredex.GIS.Desktop.Framework
             {
                 ICommandLine cmdLine = m_AllCommandLine[i];
                 string regeditSubPath = regeditPath + cmdLine.GetType().FullName;
-                // The key is opened for writing under HKEY_LOCAL_MACHINE. Without write access,
-                // OpenSubKey throws instead of returning null.
-                Microsoft.Win32.RegistryKey subKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regeditSubPath, true);
+                // The key is opened read-only under HKEY_LOCAL_MACHINE.
+                Microsoft.Win32.RegistryKey subKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regeditSubPath, false);
                 if (subKey != null)
                 {
                     object value = subKey.GetValue("FullName");
@@ -953,7 +953,7 @@ namespace Elredex.GIS.Desktop.Framework
             {
                 ICommandCommandLine commandCommandLine = commandCommandLines[i];
                 string regeditSubPath = regeditPath + commandCommandLine.GetType().FullName;
-                Microsoft.Win32.RegistryKey subKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regeditSubPath, true);
+                Microsoft.Win32.RegistryKey subKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regeditSubPath, false);
                 if (subKey != null)
                 {
                     object value = subKey.GetValue("FullName");
