@@ -118,6 +118,8 @@ namespace Elredex.GIS.Desktop.Framework
             // layout at the time of the call.
             get
             {
+                if (m_pBar == null)
+                    return m_State;
                 m_State.Text = m_pBar.Text;                
                 m_State.DockRow = m_pBar.DockRow;
                 m_State.DockCol = m_pBar.DockCol;
