@@ -784,6 +784,10 @@ namespace Elredex.GIS.Desktop.Framework
                     repositoryItemComboBox.Name = pCommand.Name + "_ItemComboBox";
                     (pCommand as IBarEditItem).BarEditItem = barItem as BarEditItem;
                 }
+                else//以按钮方式加入
+                {
+                    barItem = new BarButtonItem();
+                }
             }
             else if (pCommand is IBarButtonItem)//按钮
             {
