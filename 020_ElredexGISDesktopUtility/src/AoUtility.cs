@@ -78,7 +78,7 @@ namespace Elredex.GIS.Desktop.Utility
                     {
                         // A missing .gdb folder is created before it is opened.
                         string folder = Path.GetDirectoryName(fileName);//获取文件夹目录
-                        string pName = Path.GetFullPath(fileName);
+                        string pName = Path.GetFileName(fileName);
                         wspFct.Create(folder, pName, null, 0);
                     }
                     if (!wspFct.IsWorkspace(fileName))
