@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Linq.Expressions;
+using System.Text.RegularExpressions;
 using System.Data.SqlClient;
 using System.Collections;
 using System.Security;
@@ -788,10 +789,8 @@ namespace Elredex.GIS.Desktop.Utility
                         case "d":
                             return dttmp2.Day;
                         case "w":
-                            // Sunday becomes 1 as in VB, but the result is a DayOfWeek enum, so
-                            // its text is an enum name (Sunday+1 is Monday), or the bare number 7
-                            // for Saturday.
-                            return (DayOfWeek)(dttmp2.DayOfWeek + 1);
+                            // Sunday becomes 1 and Saturday 7, as in VB.
+                            return (int)dttmp2.DayOfWeek + 1;
                         case "ww":
                             // Weeks are counted from January 1 in 7-day blocks; day 8 of the year
                             // gives 2.
@@ -981,8 +980,8 @@ namespace Elredex.GIS.Desktop.Utility
             {
                 IField field = iFields.get_Field(i);
                 // Fields can be written as [NAME] or as the bare name, matched in capitals. The
-                // bare name is replaced anywhere it appears in the text, including inside other
-                // names and literals, so a short field name can damage a longer one.
+                // bare name is replaced only where it stands as a whole word, which includes
+                // inside literals.
                 string temp = string.Format("[{0}]", field.Name.ToUpper());
                 // The value is turned into culture-formatted text. String and date values get
                 // quotes so they survive the literal check and keep their spaces. A value that
@@ -996,7 +995,7 @@ namespace Elredex.GIS.Desktop.Utility
                 }
                 else if (sbExpression.ToString().Contains(field.Name.ToUpper()))
                 {
-                    sbExpression.Replace(field.Name.ToUpper(), val);
+                    sbExpression = new StringBuilder(Regex.Replace(sbExpression.ToString(), @"(?<!\w)" + Regex.Escape(field.Name.ToUpper()) + @"(?!\w)", m => val));
                 }
             }
             return sbExpression.ToString();
