@@ -715,9 +715,20 @@ namespace Elredex.GIS.Desktop.Utility
                         if (pArea != null)
                         {
                             // A negative area is the value this code treats as needing a flip, so
-                            // only those rings are reversed in place. Rings whose area is zero or
-                            // positive are left as they are.
-                            if (pArea.Area < 0)
+                            // only outer rings with such an area are reversed in place. A ring that
+                            // lies inside another ring is a hole and stays counterclockwise; rings
+                            // whose area is zero or positive are left as they are.
+                            bool bHole = false;
+                            for (int j = 0; j < pGeometryCollection.GeometryCount && !bHole && pArea.Area < 0; j++)
+                            {
+                                if (j == i) continue;
+                                object missing = Type.Missing;
+                                IGeometryCollection pOuter = new PolygonClass();
+                                pOuter.AddGeometry(((IClone)pGeometryCollection.get_Geometry(j)).Clone() as IGeometry, ref missing, ref missing);
+                                ((ITopologicalOperator)pOuter).Simplify();
+                                bHole = ((IRelationalOperator)pOuter).Contains(((IPointCollection)pSubGeometry).get_Point(0));
+                            }
+                            if (pArea.Area < 0 && !bHole)
                             {
                                 IRing pRing = pSubGeometry as IRing;
                                 if (pRing != null)
