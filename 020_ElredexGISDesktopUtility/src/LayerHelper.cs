@@ -334,13 +334,49 @@ namespace Elredex.GIS.Desktop.Utility
         /// <param name="pMap"></param>
         public static void RemoveLayerByName(string pLayerName, IMap pMap)
         {
-            // Only the first layer found by name is removed, and removal goes through the map,
-            // which is only guaranteed to act on top-level layers.
+            // Only the first layer found by name is removed; a layer inside a group is removed
+            // from its group, any other layer through the map.
             ILayer pLayer = GetLayerByName(pLayerName, pMap);
             if (pLayer != null)
             {                
-                pMap.DeleteLayer(pLayer);
+                IGroupLayer pParent = null;
+                for (int i = 0; i < pMap.LayerCount && pParent == null; i++)
+                {
+                    if (pMap.get_Layer(i) is IGroupLayer)
+                    {
+                        pParent = GetParentGroup(pLayer, pMap.get_Layer(i) as ICompositeLayer);
+                    }
+                }
+                if (pParent != null)
+                {
+                    pParent.Delete(pLayer);
+                }
+                else
+                {
+                    pMap.DeleteLayer(pLayer);
+                }
             }
+        }
+
+        private static IGroupLayer GetParentGroup(ILayer pTarget, ICompositeLayer pComposite)
+        {
+            for (int i = 0; i < pComposite.Count; i++)
+            {
+                ILayer pChild = pComposite.get_Layer(i);
+                if (pChild == pTarget)
+                {
+                    return pComposite as IGroupLayer;
+                }
+                if (pChild is IGroupLayer)
+                {
+                    IGroupLayer pFound = GetParentGroup(pTarget, pChild as ICompositeLayer);
+                    if (pFound != null)
+                    {
+                        return pFound;
+                    }
+                }
+            }
+            return null;
         }
 
         /// <summary>
