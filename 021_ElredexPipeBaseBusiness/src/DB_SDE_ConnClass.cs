@@ -33,7 +33,7 @@ namespace Elredex.Pipe.BaseBusiness
             bool boo = false;
             while (boo == false)
             {
-                RegistryKey SysOpenDCIGX = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", true);
+                RegistryKey SysOpenDCIGX = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", false);
                 if (SysOpenDCIGX != null)
                 {
                     try
@@ -73,7 +73,7 @@ namespace Elredex.Pipe.BaseBusiness
             boo = false;
             while (boo == false)
             {
-                RegistryKey RK1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", true);
+                RegistryKey RK1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", false);
                 if (RK1 != null)
                 {
                     try
