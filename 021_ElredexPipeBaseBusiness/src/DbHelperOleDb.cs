@@ -579,6 +579,7 @@ namespace Elredex.Pipe.BaseBusiness
             string keyname = type1.Name + "_ID";
 
             keyname = keyname.ToUpper();
+            if (keyname == "TDLYXZFLMJSJB_ID") keyname = "XZSJ_ID";
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("DELETE FROM ");
 			strSql.Append(type1.Name);
