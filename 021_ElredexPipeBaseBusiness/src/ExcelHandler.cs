@@ -32,7 +32,7 @@ namespace Elredex.Pipe.BaseBusiness
             }
             string extension = finfo.Extension;
             //若该属性（HDR）设置为 Yes，则将会把第一行视为包含了列名，而不是从数据中读取。
-            switch (extension)
+            switch (extension.ToLowerInvariant())
             {
                 case ".xls":
                     // HDR=Yes takes the first row as column names; IMEX=1 makes mixed-type columns
@@ -42,8 +42,8 @@ namespace Elredex.Pipe.BaseBusiness
                 case ".xlsx":
                     connString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + pathName + ";Extended Properties='Excel 12.0;HDR=Yes;IMEX=1;'";
                     break;
-                // Any other extension, including uppercase ".XLS" or ".XLSX" since the switch is
-                // case-sensitive, is opened with the Jet provider.
+                // Any other extension is opened with the Jet provider; the extension is compared
+                // without regard to case.
                 default:
                     connString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + pathName + ";Extended Properties='Excel 8.0;HDR=Yes;IMEX=1;'";
                     break;
@@ -77,7 +77,7 @@ namespace Elredex.Pipe.BaseBusiness
             }
             string extension = finfo.Extension;
             //若该属性（HDR）设置为 Yes，则将会把第一行视为包含了列名，而不是从数据中读取。
-            switch (extension)
+            switch (extension.ToLowerInvariant())
             {
                 case ".xls":
                     connString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + pathName + ";Extended Properties='Excel 8.0;HDR=Yes;IMEX=1;'";
@@ -107,7 +107,7 @@ namespace Elredex.Pipe.BaseBusiness
             {
                 // Every "$" is removed, including any inside the name, and the trimmed name is
                 // used both in the query and as the DataSet table name.
-                string aSheetString = aSheetName[i].Replace("$", "");
+                string aSheetString = aSheetName[i].Replace("$", "").Trim('\'');
                 strExcel = string.Format("select * from [{0}$]", aSheetString);
                 myCommand = new OleDbDataAdapter(strExcel, myConn);
                 myCommand.Fill(ds,aSheetString);
