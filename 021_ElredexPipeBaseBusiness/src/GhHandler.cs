@@ -39,9 +39,9 @@ namespace Elredex.Pipe.BaseBusiness
             {
                 if ((pfeatureLayer.FeatureClass as IDataset).BrowseName.Contains("GH_"))
                 {
-                    // Goes through the feature dataset, so a standalone feature class (no dataset)
-                    // makes this throw.
-                    return pfeatureLayer.FeatureClass.FeatureDataset.Workspace;
+                    // Reads the workspace from the feature class dataset itself, so a standalone
+                    // feature class (no feature dataset) is handled too.
+                    return (pfeatureLayer.FeatureClass as IDataset).Workspace;
                 }
             }
             return null;
