@@ -76,6 +76,7 @@ namespace Elredex.Pipe.BaseBusiness
             Instance.CurrentSystemID = systemid;
             scope = AdminProxy.GetAdminScope(account);
             // The administrator check runs only when the account has a non-empty admin scope.
+            Instance.IsAdministrator = false;
             if (!string.IsNullOrEmpty(scope))
                 Instance.IsAdministrator = AdminProxy.LoginInfoValidation(account, password, scope);
             if (Instance.IsAdministrator)
@@ -189,6 +190,8 @@ namespace Elredex.Pipe.BaseBusiness
         /// </summary>
         private void AuthorityNodes(System.Xml.XmlNode pXmlNode, IList<FunctionClass> pFuncList)
         {
+            if (pXmlNode.NodeType != XmlNodeType.Element)
+                return;
             bool isremove = false;
             if (pFuncList.ToList().Find(f => f.Id == pXmlNode.Attributes["编号"].Value) == null)
             {
