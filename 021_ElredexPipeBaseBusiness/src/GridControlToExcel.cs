@@ -28,9 +28,9 @@ namespace Elredex.Pipe.BaseBusiness
 
             Workbooks excelDocs = excelApp.Workbooks;
             _Workbook excelDoc = (_Workbook)(excelDocs.Add(objMissing));
-            // Adds gridView.Count - 1 sheets to the new workbook, which already starts with at
+            // Adds gridView.Count - 1 sheets (at least one) to the new workbook, which already starts with at
             // least one sheet, so every grid gets a sheet at Worksheets[1..Count].
-            _Worksheet xlSheet = (_Worksheet)(excelDoc.Worksheets.Add(objMissing, objMissing, gridView.Count - 1, (XlSheetType)XlSheetType.xlWorksheet));
+            _Worksheet xlSheet = (_Worksheet)(excelDoc.Worksheets.Add(objMissing, objMissing, Math.Max(gridView.Count - 1, 1), (XlSheetType)XlSheetType.xlWorksheet));
             try
             {
                 int sheetIndex = 1;
@@ -87,6 +87,7 @@ namespace Elredex.Pipe.BaseBusiness
             {
                 // Workbooks are closed and Excel is quit before the COM references are released,
                 // so the hidden Excel process can exit.
+                excelApp.DisplayAlerts = false;
                 excelDocs.Close();
                 excelApp.Quit();
                 ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlSheet);

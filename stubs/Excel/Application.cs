@@ -8,6 +8,9 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>There is no window to show; the flag is only kept.</summary>
         public bool Visible { get; set; }
 
+        /// <summary>There is no prompt to show; the flag is only kept.</summary>
+        public bool DisplayAlerts { get; set; }
+
         public Workbooks Workbooks
         {
             get { return m_Workbooks; }
