@@ -23,8 +23,13 @@ namespace Elredex.Pipe.BaseBusiness
                 // each removal.
                 foreach (XmlNode pXmlNode in pxmlDocument.ChildNodes.Cast<XmlNode>().ToList())
                 {
+                    if (pXmlNode.NodeType != XmlNodeType.Element)
+                    {
+                        continue;
+                    }
+
                     bool isRemove = false;
-                    // Every top-level node must carry a "guid" attribute; a node without one
+                    // Every top-level element must carry a "guid" attribute; an element without one
                     // throws here rather than being kept or removed.
                     if (pFuncList.ToList().Find(f => f.Id == pXmlNode.Attributes["guid"].Value) == null) //当前权限里没有找到菜单ID
                     {
@@ -63,6 +68,11 @@ namespace Elredex.Pipe.BaseBusiness
         /// <param name="pFuncList"></param>
         private static void AuthorityNodes(XmlNode pXmlNode, IList<FunctionClass> pFuncList)
         {
+            if (pXmlNode.NodeType != XmlNodeType.Element)
+            {
+                return;
+            }
+
             bool isRemove = false;
 
             // A node missing from pFuncList is removed with its whole subtree, so its children are
