@@ -359,9 +359,19 @@ namespace Elredex.Pipe.BusinessModules
                             }
                         }
                         if (!HandlePointData(pGxGroupClass, pGxDataClass.PointDataList, pGxDataClass.UpdatePointDataList, pGxDataClass.LineDataList, pGxDataClass.UpdateLineDataList, pPointUpdateInfo, pLineUpdateInfo))
+                        {
+                            pWSE.AbortEditOperation();
+                            pWSE.StopEditing(false);
+                            m_IsRightData = false;
                             return false;
+                        }
                         if (!HandleLineData(pGxGroupClass, pGxDataClass.LineDataList, pGxDataClass.UpdateLineDataList, pLineUpdateInfo))
+                        {
+                            pWSE.AbortEditOperation();
+                            pWSE.StopEditing(false);
+                            m_IsRightData = false;
                             return false;
+                        }
                     }
                     m_IsRightData = true;
                 }
@@ -946,6 +956,9 @@ namespace Elredex.Pipe.BusinessModules
                         {
                             pTarEntity2 = null;
                             pTarEntity3 = null;
+                            DeleteFeatureList.Remove(TarPointCode);
+                            DeleteFeatureList.Remove(SrcPointCode);
+                            iPointID = pID.Next();
                             continue;
                         }
                         strPFrom = pTarEntity2.get_Value(pTarEntity2.Fields.FindField(m_S_Point)).ToString();
@@ -1233,10 +1246,10 @@ namespace Elredex.Pipe.BusinessModules
                         pGxGroupClass.UpdateLineFeatureClass = Global.SdeFeatureWorkspace.OpenFeatureClass(SdeLineName);
                         pGxGroupClass.HisLineFeatureClass = Global.SdeFeatureWorkspace.OpenFeatureClass("H_" + SdeLineName);
                         // A line layer is paired with the point layer of the same name with LINE
-                        // replaced by POINT. The pairing happens only when that point name appears
-                        // in m_Impsdelayer.
+                        // replaced by POINT. The pairing happens when m_Impsdelayer is empty or
+                        // that point name appears in it.
                         SdeLineName = SdeLineName.Replace("LINE", "POINT");
-                        if (m_Impsdelayer.Contains(SdeLineName))
+                        if (m_Impsdelayer == "" || m_Impsdelayer.Contains(SdeLineName))
                         {
                             for (int j = 0; j < alPointClass.Count; j++)
                             {
@@ -1516,6 +1529,8 @@ namespace Elredex.Pipe.BusinessModules
         #region 数据处理
         private bool HandlePointData(GXGroupCass pGxGroupClass, List<PointDataClass> pPointDataList, List<PointDataClass> pUpdatePointDataList, List<LineDataClass> pLineDataList, List<LineDataClass> pUpdateLineDataList, UpdateInfo pPointPipeTypeInfo, UpdateInfo pLinePipeTypeInfo)
         {
+            if (pGxGroupClass.PointFeatureClass == null)
+                return true;
             string strLayerName = (pGxGroupClass.PointFeatureClass as IDataset).BrowseName.ToUpper().Trim();
             string strChiLayerName = Chi2EngConversion.GetInstance.GetChiLayerName(strLayerName);
             // Check fields are picked per layer type by LAYERNAME, 管点 for points and 管线 for lines.
@@ -1589,8 +1604,9 @@ namespace Elredex.Pipe.BusinessModules
         {
             if (pGxGroupClass.LineFeatureClass != null)
             {
-                // The layer name shown in line errors comes from the paired point class.
-                string strLayerName = (pGxGroupClass.PointFeatureClass as IDataset).BrowseName.ToUpper().Trim();
+                // The layer name shown in line errors comes from the paired point class, or from
+                // the line class when none is paired.
+                string strLayerName = ((pGxGroupClass.PointFeatureClass ?? pGxGroupClass.LineFeatureClass) as IDataset).BrowseName.ToUpper().Trim();
                 string strChiLayerName = Chi2EngConversion.GetInstance.GetChiLayerName(strLayerName);
                 List<CheckField> pCheckFields = m_pCheckFields.Where(f => f.LAYERNAME == "管线").ToList();
                 foreach (LineDataClass pLineData in pLineDataList)
