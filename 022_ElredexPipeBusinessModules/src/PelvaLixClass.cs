@@ -28,14 +28,15 @@ namespace Elredex.Pipe.BusinessModules
 
         public void NewMdbDataFielesSet()
         {
-            // Each entry point replaces m_DataImp and m_probar; the CAD import and error view act
+            // Each confirmed entry point replaces m_DataImp and m_probar; the CAD import and error view act
             // on whichever job was started last.
-            m_DataImp = new NewDataInspectGX();
-            m_DataImp.SetMapCtl(Global.axMapControl);
-            m_DataImp.CompleteDataInspect += new CompleteDataInspectEventHandler(m_DataImp_CompleteDataInspect);
-            GXDataSet dataset = new GXDataSet(m_DataImp, "管线");
+            PelvaLix.DataInspectI dataImp = new NewDataInspectGX();
+            dataImp.SetMapCtl(Global.axMapControl);
+            dataImp.CompleteDataInspect += new CompleteDataInspectEventHandler(m_DataImp_CompleteDataInspect);
+            GXDataSet dataset = new GXDataSet(dataImp, "管线");
             if (dataset.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                m_DataImp = dataImp;
                 m_probar = new ProgressBar(m_DataImp);
                 m_probar.GotoViewErrorEvent += new ProgressBar.GotoViewErrorEventHandler(m_probar_GotoViewErrorEvent);
                 m_probar.CadFileImpEvent += new ProgressBar.CadFileImpEventHandler(m_probar_CadFileImpEvent);
@@ -52,13 +53,14 @@ namespace Elredex.Pipe.BusinessModules
         }
         public void MdbDataFielesSet()
         {
-            m_DataImp = new DataInspectGX();
-            m_DataImp.SetMapCtl(Global.axMapControl);
-            m_DataImp.CompleteDataInspect += new CompleteDataInspectEventHandler(m_DataImp_CompleteDataInspect);
+            PelvaLix.DataInspectI dataImp = new DataInspectGX();
+            dataImp.SetMapCtl(Global.axMapControl);
+            dataImp.CompleteDataInspect += new CompleteDataInspectEventHandler(m_DataImp_CompleteDataInspect);
 
-            GXDataSet dataset = new GXDataSet(m_DataImp, "管线");
+            GXDataSet dataset = new GXDataSet(dataImp, "管线");
             if (dataset.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                m_DataImp = dataImp;
                 m_probar = new ProgressBar(m_DataImp);
                 m_probar.GotoViewErrorEvent += new ProgressBar.GotoViewErrorEventHandler(m_probar_GotoViewErrorEvent);
                 m_probar.CadFileImpEvent += new ProgressBar.CadFileImpEventHandler(m_probar_CadFileImpEvent);
@@ -74,15 +76,16 @@ namespace Elredex.Pipe.BusinessModules
 
         public void DXDataFielesSet()
         {
-            m_DataImp = new DataInspectDX();
-            m_DataImp.SetMapCtl(Global.axMapControl);
-            m_DataImp.CompleteDataInspect += new CompleteDataInspectEventHandler(m_DataImp_CompleteDataInspect);
+            PelvaLix.DataInspectI dataImp = new DataInspectDX();
+            dataImp.SetMapCtl(Global.axMapControl);
+            dataImp.CompleteDataInspect += new CompleteDataInspectEventHandler(m_DataImp_CompleteDataInspect);
 
             // Terrain job: uses DXDataSet and the "地形" label, while the two pipeline entry points
             // use GXDataSet with "管线".
-            DXDataSet dataset = new DXDataSet(m_DataImp, "地形");
+            DXDataSet dataset = new DXDataSet(dataImp, "地形");
             if (dataset.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                m_DataImp = dataImp;
                 m_probar = new ProgressBar(m_DataImp);
                 m_probar.GotoViewErrorEvent += new ProgressBar.GotoViewErrorEventHandler(m_probar_GotoViewErrorEvent);
                 m_probar.CadFileImpEvent += new ProgressBar.CadFileImpEventHandler(m_probar_CadFileImpEvent);
