@@ -75,7 +75,7 @@ namespace Elredex.Pipe.BusinessModules
                 if (m_CurOperationType == OperationType.DrawLine)
                 {
                     // The feedback is created once per sketch. While it exists, further presses
-                    // are ignored here.
+                    // add vertices to it.
                     if (m_pDisplayFeedback == null)
                     {
                         m_pDisplayFeedback = new NewLineFeedback();
@@ -83,6 +83,10 @@ namespace Elredex.Pipe.BusinessModules
                         // active view's screen.
                         m_pDisplayFeedback.Display = ZenroZo.FrameWork.Global.Framework.Application.ActiveView.ScreenDisplay;
                         (m_pDisplayFeedback as INewLineFeedback).Start(pMapPoint);
+                    }
+                    else
+                    {
+                        (m_pDisplayFeedback as INewLineFeedback).AddPoint(pMapPoint);
                     }
                 }
             }
@@ -107,6 +111,13 @@ namespace Elredex.Pipe.BusinessModules
                     // Stop ends the rubber band and returns the polyline built from the sketched
                     // points.
                     IPolyline pPolyline = (m_pDisplayFeedback as INewLineFeedback).Stop();
+                    m_pDisplayFeedback = null;
+                    if (pPolyline != null && m_pLineClass != null)
+                    {
+                        IFeature pFeature = m_pLineClass.CreateFeature();
+                        pFeature.Shape = pPolyline;
+                        pFeature.Store();
+                    }
                 }
             }
         }
@@ -139,7 +150,7 @@ namespace Elredex.Pipe.BusinessModules
             // later clicks skip this block even when another layer is chosen.
             if (m_pLineClass != null && m_pWorkspaceEdit == null)
             {
-                m_pWorkspaceEdit = (m_pLineClass.FeatureDataset.Workspace as IWorkspaceEdit);
+                m_pWorkspaceEdit = ((m_pLineClass as IDataset).Workspace as IWorkspaceEdit);
                 // If the workspace is already being edited, neither a session nor an edit
                 // operation is started here.
                 if (!m_pWorkspaceEdit.IsBeingEdited())
