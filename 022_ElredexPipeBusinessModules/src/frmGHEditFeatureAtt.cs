@@ -357,7 +357,10 @@ namespace Elredex.Pipe.BusinessModules {
 
                 // pNode.Name is the empty key set in init, so this value carries no layer name.
                 string layerName = pNode.Name;
-                ((TreeNodeTag)pNode.Tag).OldFeat.set_Value(((TreeNodeTag)pNode.Tag).OldFeat.Fields.FindField(fieldName), fieldValue);
+                object storeValue = fieldValue;
+                if (fieldValue == "" && fieldinfo[0] != "esriFieldTypeString")
+                    storeValue = DBNull.Value;
+                ((TreeNodeTag)pNode.Tag).OldFeat.set_Value(((TreeNodeTag)pNode.Tag).OldFeat.Fields.FindField(fieldName), storeValue);
                 ((TreeNodeTag)pNode.Tag).OldFeat.Store();
             }
         }
