@@ -283,9 +283,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         TempPipe.QDDH = pFeature.get_Value(pFeature.Fields.FindField("起点点号")).ToString().Trim();
                         TempPipe.ZDDH = pFeature.get_Value(pFeature.Fields.FindField("终点点号")).ToString().Trim();
                         TempPipe.OBJECTID = pFeature.OID;
-                        // 管径 is read only in this branch. When no geometry is given, GJ is left
-                        // unset.
+                        // 管径 and the end elevations are read in both branches.
                         TempPipe.GJ = pFeature.get_Value(pFeature.Fields.FindField("管径")).ToString().Trim();
+                        TempPipe.QDGC = GetLineGC(pFeature, "起点高程");
+                        TempPipe.ZDGC = GetLineGC(pFeature, "终点高程");
                         TempPipe.ErrorType = "";
                         m_FeatureList.Add(TempPipe);
                         pFeature = pFeatureCursor.NextFeature();
@@ -313,6 +314,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         TempPipe.QDDH = pFeature.get_Value(pFeature.Fields.FindField("起点点号")).ToString().Trim();
                         TempPipe.ZDDH = pFeature.get_Value(pFeature.Fields.FindField("终点点号")).ToString().Trim();
                         TempPipe.OBJECTID = pFeature.OID;
+                        TempPipe.GJ = pFeature.get_Value(pFeature.Fields.FindField("管径")).ToString().Trim();
+                        TempPipe.QDGC = GetLineGC(pFeature, "起点高程");
+                        TempPipe.ZDGC = GetLineGC(pFeature, "终点高程");
                         TempPipe.ErrorType = "";
                         m_FeatureList.Add(TempPipe);
                         pFeature = pFeatureCursor.NextFeature();
@@ -321,6 +325,15 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 }
             }
             return m_FeatureList;
+        }
+
+        private double GetLineGC(IFeature pFeature, string FieldName)
+        {
+            double GC = 0.0;
+            int index = pFeature.Fields.FindField(FieldName);
+            if (index >= 0)
+                double.TryParse(pFeature.get_Value(index).ToString().Trim(), out GC);
+            return GC;
         }
 
         /// <summary>
@@ -336,8 +349,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             List<PipeLineClass> pPipeLineClassList = LineList.Where(p => p.QDDH == GDBH).ToList();
             if (pPipeLineClassList.Count > 0)
             {
-                // QDGC and ZDGC are never filled in by GetFeatureLineList, so the returned
-                // elevation is whatever default PipeLineClass holds.
+                // QDGC and ZDGC are filled in by GetFeatureLineList from the line's elevation
+                // fields.
                 GC = pPipeLineClassList[0].QDGC;
                 GJJS.GJJS(pPipeLineClassList[0].GJ, out pHigth, out pWidth);
             }
@@ -507,9 +520,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             frmProgress.Show();
             frmProgress.SetLength(4);
             List<PipePointClass> ResultList = new List<PipePointClass>();
-            // Dictionary.Add throws on a duplicate key, so calling GDBHCheck a second time on the
-            // same instance throws an ArgumentException.
-            LoadDictionary();
+            // Dictionary.Add throws on a duplicate key, so the dictionary is loaded only once per
+            // instance.
+            if (QYDictionary.Count == 0) LoadDictionary();
             List<PipePointClass> m_FeatureList = null;
             frmProgress.StepIt("正在处理第1部分");
             m_FeatureList = GetFeaturePointList(TCList, pGeometry);
@@ -1239,13 +1252,12 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             double JLY = GetJL(PointCrosss, (pFeature2.ShapeCopy as IPolyline).FromPoint);
             double GCChazhi = Math.Abs(pFeature1QDGC - pFeature1ZDGC);
             double GCChazhi1 = Math.Abs(pFeature2QDGC - pFeature2ZDGC);
-            // This is a linear interpolation of elevation along the line, but it always starts
-            // from the lower end elevation. For example, with end elevations 10 and 8, DBJL1=20
-            // and JLX=5: GCChazhi=2, so the result is 2*5/20+8=8.5. Distance is measured from
-            // FromPoint, so when the start point is the higher end the value ramps up from the
-            // wrong end. A zero-length line gives division by zero.
-            double dbCrossGC1 = pFeature1QDGC > pFeature1ZDGC ? GCChazhi * JLX / DBJL1 + pFeature1ZDGC : GCChazhi * JLX / DBJL1 + pFeature1QDGC;
-            double dbCrossGC2 = pFeature2QDGC > pFeature2ZDGC ? GCChazhi1 * JLY / DBJL2 + pFeature2ZDGC : GCChazhi1 * JLY / DBJL2 + pFeature2QDGC;
+            // This is a linear interpolation of elevation along the line, starting from the start
+            // elevation, since distance is measured from FromPoint. For example, with a start
+            // elevation of 10, an end of 8, DBJL1=20 and JLX=5: GCChazhi=2, so the result is
+            // 10-2*5/20=9.5. A zero-length line gives division by zero.
+            double dbCrossGC1 = pFeature1QDGC > pFeature1ZDGC ? pFeature1QDGC - GCChazhi * JLX / DBJL1 : GCChazhi * JLX / DBJL1 + pFeature1QDGC;
+            double dbCrossGC2 = pFeature2QDGC > pFeature2ZDGC ? pFeature2QDGC - GCChazhi1 * JLY / DBJL2 : GCChazhi1 * JLY / DBJL2 + pFeature2QDGC;
             if (CheckGCIntersectMSFS(dbCrossGC1, dbCrossGC2, pHigth1, pHigth2, MSFS))
             {
                 return true;
@@ -1338,7 +1350,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             double DBJL2 = GetJL((pFeature2.ShapeCopy as IPolyline).FromPoint, (pFeature2.ShapeCopy as IPolyline).ToPoint);
             double JLY = GetJL(ToPointCross, (pFeature2.ShapeCopy as IPolyline).FromPoint);
             double GCChazhi = Math.Abs(pFeature2QDGC - pFeature2ZDGC);
-            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? GCChazhi * JLY / DBJL2 + pFeature2ZDGC : GCChazhi * JLY / DBJL2 + pFeature2QDGC;
+            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? pFeature2QDGC - GCChazhi * JLY / DBJL2 : GCChazhi * JLY / DBJL2 + pFeature2QDGC;
             if (TouchFZNMSFS(dbCrossGC, pFeature1ZDGC, pHigth1, pHigth2, MSFS))
             {
                 return true;
@@ -1373,7 +1385,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             double DBJL2 = GetJL((pFeature2.ShapeCopy as IPolyline).FromPoint, (pFeature2.ShapeCopy as IPolyline).ToPoint);
             double JLY = GetJL(ToPointCross, (pFeature2.ShapeCopy as IPolyline).FromPoint);
             double GCChazhi = Math.Abs(pFeature2QDGC - pFeature2ZDGC);
-            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? GCChazhi * JLY / DBJL2 + pFeature2ZDGC : GCChazhi * JLY / DBJL2 + pFeature2QDGC;
+            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? pFeature2QDGC - GCChazhi * JLY / DBJL2 : GCChazhi * JLY / DBJL2 + pFeature2QDGC;
             if (TouchFZNMSFS(dbCrossGC, pFeature1QDGC, pHigth1, pHigth2, MSFS))
             {
                 return true;
@@ -1409,7 +1421,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             double DBJL2 = GetJL((pFeature2.ShapeCopy as IPolyline).FromPoint, (pFeature2.ShapeCopy as IPolyline).ToPoint);
             double JLY = GetJL(FromPointCross, (pFeature2.ShapeCopy as IPolyline).FromPoint);
             double GCChazhi = Math.Abs(pFeature2QDGC - pFeature2ZDGC);
-            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? GCChazhi * JLY / DBJL2 + pFeature2ZDGC : GCChazhi * JLY / DBJL2 + pFeature2QDGC;
+            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? pFeature2QDGC - GCChazhi * JLY / DBJL2 : GCChazhi * JLY / DBJL2 + pFeature2QDGC;
             if (TouchFZNMSFS(dbCrossGC, pFeature1ZDGC, pHigth1, pHigth2, MSFS))
             {
                 return true;
@@ -1444,7 +1456,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             double DBJL2 = GetJL((pFeature2.ShapeCopy as IPolyline).FromPoint, (pFeature2.ShapeCopy as IPolyline).ToPoint);
             double JLY = GetJL(FromPointCross, (pFeature2.ShapeCopy as IPolyline).FromPoint);
             double GCChazhi = Math.Abs(pFeature2QDGC - pFeature2ZDGC);
-            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? GCChazhi * JLY / DBJL2 + pFeature2ZDGC : GCChazhi * JLY / DBJL2 + pFeature2QDGC;
+            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? pFeature2QDGC - GCChazhi * JLY / DBJL2 : GCChazhi * JLY / DBJL2 + pFeature2QDGC;
             if (TouchFZNMSFS(dbCrossGC, pFeature1QDGC, pHigth1, pHigth2, MSFS))
             {
                 return true;
@@ -1518,10 +1530,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             double pFeature2ZDGC = double.Parse(pFeature2.get_Value(pFeature2.Fields.FindField("终点高程")).ToString());
             double DBJL2 = GetJL((pFeature2.ShapeCopy as IPolyline).FromPoint, (pFeature2.ShapeCopy as IPolyline).ToPoint);
             double JLX1 = GetJL(FromPointCross, (pFeature2.ShapeCopy as IPolyline).FromPoint);
-            double JLY1 = GetJL(ToPointCross, (pFeature2.ShapeCopy as IPolyline).ToPoint);
+            double JLY1 = GetJL(ToPointCross, (pFeature2.ShapeCopy as IPolyline).FromPoint);
             double GCChazhi = Math.Abs(pFeature2QDGC - pFeature2ZDGC);
-            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? GCChazhi * JLX1 / DBJL2 + pFeature2ZDGC : GCChazhi * JLX1 / DBJL2 + pFeature2QDGC;
-            double dbCrossGC1 = pFeature2QDGC > pFeature2ZDGC ? GCChazhi * JLY1 / DBJL2 + pFeature2ZDGC : GCChazhi * JLY1 / DBJL2 + pFeature2QDGC;
+            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? pFeature2QDGC - GCChazhi * JLX1 / DBJL2 : GCChazhi * JLX1 / DBJL2 + pFeature2QDGC;
+            double dbCrossGC1 = pFeature2QDGC > pFeature2ZDGC ? pFeature2QDGC - GCChazhi * JLY1 / DBJL2 : GCChazhi * JLY1 / DBJL2 + pFeature2QDGC;
             if (CheckGCMSFS(dbCrossGC, dbCrossGC1, pFeature1QDGC, pFeature1ZDGC, pHigth1, pHigth2, MSFS))
             {
                 return true;
@@ -1555,10 +1567,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             double pFeature2ZDGC = double.Parse(pFeature2.get_Value(pFeature2.Fields.FindField("终点高程")).ToString());
             double DBJL2 = GetJL((pFeature2.ShapeCopy as IPolyline).FromPoint, (pFeature2.ShapeCopy as IPolyline).ToPoint);
             double JLX1 = GetJL(FromPointCross, (pFeature2.ShapeCopy as IPolyline).FromPoint);
-            double JLY1 = GetJL(ToPointCross, (pFeature2.ShapeCopy as IPolyline).ToPoint);
+            double JLY1 = GetJL(ToPointCross, (pFeature2.ShapeCopy as IPolyline).FromPoint);
             double GCChazhi = Math.Abs(pFeature2QDGC - pFeature2ZDGC);
-            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? GCChazhi * JLX1 / DBJL2 + pFeature2ZDGC : GCChazhi * JLX1 / DBJL2 + pFeature2QDGC;
-            double dbCrossGC1 = pFeature2QDGC > pFeature2ZDGC ? GCChazhi * JLY1 / DBJL2 + pFeature2ZDGC : GCChazhi * JLY1 / DBJL2 + pFeature2QDGC;
+            double dbCrossGC = pFeature2QDGC > pFeature2ZDGC ? pFeature2QDGC - GCChazhi * JLX1 / DBJL2 : GCChazhi * JLX1 / DBJL2 + pFeature2QDGC;
+            double dbCrossGC1 = pFeature2QDGC > pFeature2ZDGC ? pFeature2QDGC - GCChazhi * JLY1 / DBJL2 : GCChazhi * JLY1 / DBJL2 + pFeature2QDGC;
             if (CheckGCMSFS(dbCrossGC, pFeature2ZDGC, pFeature1QDGC, pFeature1ZDGC, pHigth1, pHigth2, MSFS) && CheckGCMSFS(dbCrossGC1, pFeature2QDGC, pFeature1QDGC, pFeature1ZDGC, pHigth1, pHigth2, MSFS))
             {
                 return true;
@@ -1592,11 +1604,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             double pFeature2ZDGC = double.Parse(pFeature2.get_Value(pFeature2.Fields.FindField("终点高程")).ToString());
             double DBJL1 = GetJL((pFeature1.ShapeCopy as IPolyline).FromPoint, (pFeature1.ShapeCopy as IPolyline).ToPoint);
             double JLX1 = GetJL(FromPointCross, (pFeature1.ShapeCopy as IPolyline).FromPoint);
-            double JLY1 = GetJL(ToPointCross, (pFeature2.ShapeCopy as IPolyline).ToPoint);
+            double JLY1 = GetJL(ToPointCross, (pFeature1.ShapeCopy as IPolyline).FromPoint);
 
             double GCChazhi = Math.Abs(pFeature1QDGC - pFeature1ZDGC);
-            double dbCrossGC = pFeature1QDGC > pFeature1ZDGC ? GCChazhi * JLX1 / DBJL1 + pFeature1ZDGC : GCChazhi * JLX1 / DBJL1 + pFeature1QDGC;
-            double dbCrossGC1 = pFeature1QDGC > pFeature1ZDGC ? GCChazhi * JLY1 / DBJL1 + pFeature1ZDGC : GCChazhi * JLY1 / DBJL1 + pFeature1QDGC;
+            double dbCrossGC = pFeature1QDGC > pFeature1ZDGC ? pFeature1QDGC - GCChazhi * JLX1 / DBJL1 : GCChazhi * JLX1 / DBJL1 + pFeature1QDGC;
+            double dbCrossGC1 = pFeature1QDGC > pFeature1ZDGC ? pFeature1QDGC - GCChazhi * JLY1 / DBJL1 : GCChazhi * JLY1 / DBJL1 + pFeature1QDGC;
             if (CheckGCMSFS(dbCrossGC, dbCrossGC1, pFeature2QDGC, pFeature2ZDGC, pHigth2, pHigth1, MSFS))
             {
                 return true;
