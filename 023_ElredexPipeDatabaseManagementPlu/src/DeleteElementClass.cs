@@ -36,6 +36,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 pGraphicsContainer.DeleteElement(pElement);
                 pElement = pElements.Next();
             }
+            m_pMapControl.ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGraphics, null, null);
         }
         public string Message
         {
