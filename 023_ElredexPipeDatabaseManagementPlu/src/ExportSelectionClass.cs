@@ -118,7 +118,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 while (pFeatureTemp != null)
                 {
                     // A feature can fall into more than one list. A polygon whose class name
-                    // contains LRCL is exported by both the polygon pass and the other-layer pass.
+                    // contains LRCL is exported only by the polygon pass.
                     if (IsExsit(arrList, pFeatureTemp))
                     {
                         // Lines are sorted by both geometry type and class name. A polyline in a
@@ -135,7 +135,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         {
                             pFeatureListCLRange.Add(pFeatureTemp);
                         }
-                        if ((pFeatureTemp.Class as IDataset).Name.ToUpper().Contains("LRCL") || (pFeatureTemp.Class as IDataset).Name.ToUpper().Contains("RANP") || (pFeatureTemp.Class as IDataset).Name.ToUpper().Contains("XFZ"))
+                        else if ((pFeatureTemp.Class as IDataset).Name.ToUpper().Contains("LRCL") || (pFeatureTemp.Class as IDataset).Name.ToUpper().Contains("RANP") || (pFeatureTemp.Class as IDataset).Name.ToUpper().Contains("XFZ"))
                         {
                             pFeatureListOrtherlayer.Add(pFeatureTemp);
                         }
@@ -416,13 +416,14 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                                 {
                                     continue;//进入下一个属性的循环
                                 }
-                                if (fieldWithAlias[1].ToUpper() == "F" || fieldWithAlias[1] == "DB")
+                                if (fieldWithAlias[1].ToUpper() == "F" || fieldWithAlias[1].ToUpper() == "DB")
                                     columns1 = columns1 + "[" + templist[0]["SFIELD"].ToString() + "] Double,";
                                 else if (fieldWithAlias[1].ToUpper() == "I")
                                     columns1 = columns1 + "[" + templist[0]["SFIELD"].ToString() + "] Integer,";
                                 else if (fieldWithAlias[1].ToUpper() == "C")
                                 {
-                                    if (int.Parse(fieldWithAlias[2].ToUpper()) > 255)
+                                    int textLength;
+                                    if (fieldWithAlias.Length < 3 || !int.TryParse(fieldWithAlias[2], out textLength) || textLength > 255)
                                         columns1 = columns1 + "[" + templist[0]["SFIELD"].ToString() + "] Memo,";
                                     else
                                         columns1 = columns1 + "[" + templist[0]["SFIELD"].ToString() + "] Text(" + fieldWithAlias[2] + "),";
@@ -507,7 +508,15 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         }
                         if (fieldWithAlias.Length > 1)
                         {
-                            pValue = pFeat.get_Value(pFeat.Fields.FindField(fieldWithAlias[0]));
+                            int fieldIndex = pFeat.Fields.FindField(fieldWithAlias[0]);
+                            try
+                            {
+                                pValue = fieldIndex < 0 ? (object)System.DBNull.Value : pFeat.get_Value(fieldIndex);
+                            }
+                            catch
+                            {
+                                pValue = System.DBNull.Value;
+                            }
                             if (pValue.GetType() == typeof(System.DBNull))
                             {
                                 columnName += "Null" + ",";
@@ -545,9 +554,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
             #region 插入坐标记录
             string xyPoints = "";
-            // This compares against the upper-cased m_UpdateAreaName, so it only matches when
-            // sdeLayerName is already upper-case.
-            if (sdeLayerName == this.m_UpdateAreaName)//如果是更新区域数据，进行转点的处理
+            // sdeLayerName is upper-cased to compare against the upper-cased m_UpdateAreaName,
+            // matching the check in CreateT.
+            if (sdeLayerName.ToUpper() == this.m_UpdateAreaName)//如果是更新区域数据，进行转点的处理
             {
                 IPointCollection pPoints = pFeat.Shape as IPointCollection;
                 // The last vertex of a polygon ring repeats the first, so it is left out. A
