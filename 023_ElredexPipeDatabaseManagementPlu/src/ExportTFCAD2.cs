@@ -124,9 +124,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         PropertyInfo[] property = Global.SCSZ.CADLIST[0].CADXX[i].TCLIST[0].GetType().GetProperties();
                         foreach (PropertyInfo p in property)
                         {
-                            // Here the property values are read from entry 1 while the property
-                            // list comes from entry i, so this branch needs at least two entries.
-                            if (p.GetValue(Global.SCSZ.CADLIST[0].CADXX[1].TCLIST[0], null).ToString().ToLower() == "true")
+                            // Here the property values are read from entry i, the same entry the
+                            // property list comes from.
+                            if (p.GetValue(Global.SCSZ.CADLIST[0].CADXX[i].TCLIST[0], null).ToString().ToLower() == "true")
                             {
                                 pFL = LayerHelper.GetFeatureLayerFromMap(p.Name, m_pMapControl.Map);
                                 layerCls.Add(pFL);
@@ -173,7 +173,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         PropertyInfo[] property = Global.SCSZ.CADLIST[0].CADXX[i].TCLIST[0].GetType().GetProperties();
                         foreach (PropertyInfo p in property)
                         {
-                            if (p.GetValue(Global.SCSZ.CADLIST[0].CADXX[1].TCLIST[0], null).ToString().ToLower() == "true")
+                            if (p.GetValue(Global.SCSZ.CADLIST[0].CADXX[i].TCLIST[0], null).ToString().ToLower() == "true")
                             {
                                  pFL = LayerHelper.GetFeatureLayerFromMap(p.Name, m_pMapControl.Map);
                                 layerCls.Add(pFL);

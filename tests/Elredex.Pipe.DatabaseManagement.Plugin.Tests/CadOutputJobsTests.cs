@@ -193,6 +193,22 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 Sorted(SavedDrawing(Path.Combine(dir, "30.25-40.00.dwg"), out attributes)));
         }
 
+        [Fact]
+        public void SheetsWithoutAttributes_OfTheChosenPreset_WriteItsLayers()
+        {
+            // 数据库管理输出设置: the preset 图幅(无属性) chosen, 消防站 (XFZ_QDGX) ticked too: the drawing takes that preset's layers.
+            string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
+            byte[] shipped = File.ReadAllBytes(settings);
+            try
+            {
+                OutputSettings.Save(user, "comboBoxEdit2", new[] { "图幅(无属性)" }, "XFZ_QDGX");
+                Assert.Empty(Run(() => { user.Ribbon("按图幅输出CAD(无属性)"); PickSheets("30.00-40.00"); }));
+            }
+            finally { File.WriteAllBytes(settings, shipped); }
+            bool attributes;
+            Assert.Contains("XFZ POINT 40050,30020", SavedDrawing(Path.Combine(dir, "30.00-40.00.dwg"), out attributes));
+        }
+
         /// <summary>The custom-area tool: the square x 40050-40150, y 30050-30150 drawn on the map.</summary>
         private void CustomArea(string caption)
         {
