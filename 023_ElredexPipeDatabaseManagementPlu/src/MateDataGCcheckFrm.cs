@@ -144,7 +144,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 m_DataRow["绘图员"] = this.textEdit_HTY.Text;
                 // Dates are written as yyyy-MM-dd and the time part is dropped; for example
                 // 2010-09-14 10:38 is stored as 2010-09-14 00:00:00.
-                m_DataRow["测量时间"] = CL(m_DataRow["测量时间"], this.dateEdit_CLSJ.DateTime.ToString("yyyy-MM-dd").Trim());
+                m_DataRow["测量时间"] = CL(m_DataRow["测量时间"], this.dateEdit_CLSJ.DateTime == DateTime.MinValue ? "" : this.dateEdit_CLSJ.DateTime.ToString("yyyy-MM-dd").Trim());
                 m_DataRow["坐标系统"] = this.comboBoxEdit_ZBX.EditValue.ToString();
                 // This field is not loaded on open. The editor is read-only with a designer
                 // default, so the value comes from the designer, not from the row.
@@ -152,10 +152,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 m_DataRow["建设单位"] = this.textEdit_JSDW.Text;
                 m_DataRow["权属单位"] = this.comboBoxEdit_QSDW.EditValue.ToString();
                 m_DataRow["监理单位"] = this.textEdit_JLDW.Text;
-                m_DataRow["更新日期"] = CL(m_DataRow["更新日期"], this.dateEdit_GXRQ.DateTime.ToString("yyyy-MM-dd").Trim());
+                m_DataRow["更新日期"] = CL(m_DataRow["更新日期"], this.dateEdit_GXRQ.DateTime == DateTime.MinValue ? "" : this.dateEdit_GXRQ.DateTime.ToString("yyyy-MM-dd").Trim());
                 m_DataRow["更新人员"] = this.textEdit_GXRY.Text;
                 m_DataRow["备注"] = this.textEdit_BZ.Text;
-                m_DataRow["调用时间"] = CL(m_DataRow["调用时间"], this.dateDYRQ.DateTime.ToString("yyyy-MM-dd").Trim());
+                m_DataRow["调用时间"] = CL(m_DataRow["调用时间"], this.dateDYRQ.DateTime == DateTime.MinValue ? "" : this.dateDYRQ.DateTime.ToString("yyyy-MM-dd").Trim());
                 m_DataRow["调用人员"] = this.txtDYRY.Text;
                 // The :p0..:p20 placeholders are matched by position to the fields array below:
                 // the parameter at index i is named "p" + i, so adding, removing or reordering a
