@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ZenroZo.Utility;
 using System.Windows.Forms;
 using System.Data;
@@ -218,10 +219,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                        "',PipeName ='" + SqlText(this.textPipeName.Text.ToString()) +
 
                         "',MeasureArea ='" + SqlText(this.textMeasureArea.Text.ToString()) +
-                        "',MeasureStartTime = to_date('" + dateMeasureStartTime.DateTime + "','yyyy-MM-dd hh24:mi:ss')" +
-                        ",MeasureEndTime = to_date('" + dateMeasureEndTime.DateTime + "','yyyy-MM-dd hh24:mi:ss')" +
-                        ",Measuredate = to_date('" + dateMeasuredate.DateTime + "','yyyy-MM-dd hh24:mi:ss')" +
-                        ",SurDate = to_date('" + dateSurDate.DateTime + "','yyyy-MM-dd hh24:mi:ss')" +
+                        "',MeasureStartTime = " + SqlDate(dateMeasureStartTime.DateTime) +
+                        ",MeasureEndTime = " + SqlDate(dateMeasureEndTime.DateTime) +
+                        ",Measuredate = " + SqlDate(dateMeasuredate.DateTime) +
+                        ",SurDate = " + SqlDate(dateSurDate.DateTime) +
                         ",Method ='" + SqlText(this.textMethod.Text.ToString()) +
                         "',Coord ='" + SqlText(this.textCoord.Text.ToString()) +
                         "',Elev ='" + SqlText(this.textElev.Text.ToString()) +
@@ -363,6 +364,16 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             if (s == null)
                 return "";
             return s.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// Builds the SQL date value for an editor's date. An empty editor gives NULL.
+        /// </summary>
+        private string SqlDate(DateTime d)
+        {
+            if (d == DateTime.MinValue)
+                return "NULL";
+            return "to_date('" + d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','yyyy-MM-dd hh24:mi:ss')";
         }
     }
 }
