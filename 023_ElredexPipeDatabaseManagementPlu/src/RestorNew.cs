@@ -84,6 +84,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     pWorkSpaceFactory = new FileGDBWorkspaceFactoryClass();
                     // If opening fails, the exception text is shown and pGDBwsp stays null, so the
                     // restore is skipped without any further message.
+                    pGDBwsp = null;
                     pGDBwsp = pWorkSpaceFactory.OpenFromFile(m_GdbFileName, 0);
                 }
                 catch (Exception eError)
@@ -124,10 +125,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         {
                             IReplicaDescription pReplicaDescription = new ReplicaDescriptionClass();
                             pReplicaDescription.ReplicaModelType = esriReplicaModelType.esriModelTypeCustom;
-                            // The "true" argument together with esriExtractSchemaOnly is what Init
+                            // The "true" argument together with esriDataExtraction is what Init
                             // receives. Only the datasets gathered in pEnumName are included, and
                             // an empty enumerator gives a description with nothing in it.
-                            pReplicaDescription.Init(pEnumName as IEnumName, pWSName, true, esriDataExtractionType.esriExtractSchemaOnly);
+                            pReplicaDescription.Init(pEnumName as IEnumName, pWSName, true, esriDataExtractionType.esriDataExtraction);
                             IReplicaFilterDescriptionEdit pReplicaFilter;
                             pReplicaFilter = pReplicaDescription as IReplicaFilterDescriptionEdit;
 
@@ -209,9 +210,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             IWorkspaceFactory pWorkSpaceFactory;
 
                             pWorkSpaceFactory = new AccessWorkspaceFactoryClass();
-                            // A failed open leaves pMDBwsp null, or it may still hold the
-                            // workspace from an earlier successful open on this form, because the
-                            // field is never reset.
+                            // A failed open leaves pMDBwsp null.
+                            pMDBwsp = null;
                             pMDBwsp = pWorkSpaceFactory.OpenFromFile(strPersonalDBPath, 0);
                         }
                         catch (Exception eError)
@@ -249,7 +249,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                                 {
                                     IReplicaDescription pReplicaDescription = new ReplicaDescriptionClass();
                                     pReplicaDescription.ReplicaModelType = esriReplicaModelType.esriModelTypeCustom;
-                                    pReplicaDescription.Init(pEnumName as IEnumName, pWSName, true, esriDataExtractionType.esriExtractSchemaOnly);
+                                    pReplicaDescription.Init(pEnumName as IEnumName, pWSName, true, esriDataExtractionType.esriDataExtraction);
                                     IReplicaFilterDescriptionEdit pReplicaFilter;
                                     pReplicaFilter = pReplicaDescription as IReplicaFilterDescriptionEdit;
 

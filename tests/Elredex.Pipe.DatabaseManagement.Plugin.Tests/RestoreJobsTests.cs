@@ -17,10 +17,13 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string gdb = Path.Combine(Path.GetTempPath(), "restore" + Guid.NewGuid().ToString("N") + ".gdb");
+        // The SDE and Oracle-side files, put back after the test: the restore writes the SDE classes' rows.
+        private readonly System.Collections.Generic.Dictionary<string, byte[]> databases = ProgramStart.KeepDatabases();
 
         public override void Dispose()
         {
             base.Dispose();
+            ProgramStart.PutBack(databases);
             if (Directory.Exists(gdb)) Directory.Delete(gdb, true);
         }
 
@@ -61,12 +64,12 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 Application.DoEvents();
                 Assert.Equal(new[] { "数据库恢复操作不可逆，是否继续？", "成功还原空间数据库！" }, dialogs.Messages);
             }
-            // The restore extracts the schema only: the SDE classes of the same names (SDE.SSLINE_QDGX in SDE.JS) are
-            // reused, none is added, and their rows stay as they are (the same rows, OBJECTID 1-7: none written anew).
+            // The restore extracts the data: the SDE classes of the same names (SDE.SSLINE_QDGX in SDE.JS) are reused, none
+            // is added, and their rows are the backup's, written anew (the same 7 rows, after OBJECTID 1-7).
             Assert.Equal(classes, Names((IWorkspace)Global.SdeFeatureWorkspace));
             ITable lines = (ITable)Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSLINE_QDGX");
             Assert.Equal(7, lines.RowCount(null));
-            Assert.Equal(7, lines.RowCount(new QueryFilterClass { WhereClause = "OBJECTID <= 7" }));
+            Assert.Equal(7, lines.RowCount(new QueryFilterClass { WhereClause = "OBJECTID > 7" }));
         }
 
         /// <summary>The workspace's feature datasets, classes and tables, with the classes of each dataset.</summary>
