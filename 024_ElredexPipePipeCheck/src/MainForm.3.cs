@@ -153,7 +153,7 @@ namespace Elredex.Pipe.PipeCheck
             {
                 return;
             }
-            SystemHandler.Instance.TableType = "管线表";
+            SystemHandler.Instance.TableType = (trvPipe.SelectedNode.Tag is PipeCatalog && (trvPipe.SelectedNode.Tag as PipeCatalog).Name.Trim().ToUpper().IndexOf("POINT") != -1) ? "管点表" : "管线表";
             appFramework.UpdateContent();
             SysConfig.LastMarkStr = PipeParamConfig.GetInstance.GetMarkName("2");
             this.Cursor = Cursors.WaitCursor;
@@ -456,8 +456,12 @@ namespace Elredex.Pipe.PipeCheck
             ESRI.ArcGIS.Carto.IFeatureSelection featureSel = null;
             int rowid = gridView2.FocusedRowHandle;
             TopoCheckItem item = gridView2.GetRow(rowid) as TopoCheckItem;
-            // A negative handle makes GetRow return no item, and item is then dereferenced. A row
+            // A negative handle makes GetRow return no item, and then nothing is located. A row
             // must be focused.
+            if (item == null)
+            {
+                return;
+            }
             IFeatureLayer pFeatureLayer = Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(item.LayerName, ZenroZo.FrameWork.Global.MapControl.Map);
             if (pFeatureLayer != null)
             {
@@ -643,7 +647,7 @@ namespace Elredex.Pipe.PipeCheck
                                 // Only polyline classes whose alias, trimmed and upper-cased,
                                 // equals sLineLayer are changed. sLineLayer must therefore be
                                 // given in upper case.
-                                if (!(pFeatureLayer.FeatureClass == null || (pFeatureLayer.FeatureClass.ShapeType != esriGeometryType.esriGeometryPolyline || pFeatureLayer.FeatureClass.AliasName.Trim().ToUpper().CompareTo(sLineLayer) != 0)))
+                                if (pFeatureLayer != null && !(pFeatureLayer.FeatureClass == null || (pFeatureLayer.FeatureClass.ShapeType != esriGeometryType.esriGeometryPolyline || pFeatureLayer.FeatureClass.AliasName.Trim().ToUpper().CompareTo(sLineLayer) != 0)))
                                 {
                                     // The number is upper-cased for the query, so stored numbers
                                     // must be upper case to be found. Quotes are doubled for the

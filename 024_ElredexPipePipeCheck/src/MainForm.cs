@@ -519,9 +519,13 @@ namespace Elredex.Pipe.PipeCheck
 				return;
 			}
 			int focusedRowHandle = this.gridView2.FocusedRowHandle;
-			// GetRow returns null when the focused row is not a TopoCheckItem, and the next line
-			// would then throw.
+			// GetRow returns null when the focused row is not a TopoCheckItem, and then nothing is
+			// located.
 			TopoCheckItem item = this.gridView2.GetRow(focusedRowHandle) as TopoCheckItem;
+			if (item == null)
+			{
+				return;
+			}
 			ESRI.ArcGIS.Carto.IFeatureLayer featureLayer = LayerHelper.GetFeatureLayerFromMap(item.LayerName, ZenroZo.FrameWork.Global.MapControl.Map);
 			if (featureLayer == null)
 			{
