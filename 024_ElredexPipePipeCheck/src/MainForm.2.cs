@@ -428,9 +428,12 @@ namespace Elredex.Pipe.PipeCheck
                 XtraMessageBox.Show(ex.ToString());
             }
 
+            // These three mapping entries must exist. If one is missing, nothing is edited.
+            if ((hash["一般管点主字段"] == null) || (hash["一般管线起点点号"] == null) || (hash["一般管线终点点号"] == null))
+            {
+                return;
+            }
             string[] fieldNames = new string[5];
-            // If the mapping query fails or a key is missing, the indexer returns null and
-            // ToString throws here.
             fieldNames[0] = hash["一般管点主字段"].ToString().Trim();
             fieldNames[1] = hash["一般管线起点点号"].ToString().Trim();
             fieldNames[2] = hash["一般管线终点点号"].ToString().Trim();
@@ -465,7 +468,13 @@ namespace Elredex.Pipe.PipeCheck
 
                     // The last argument to frmErrEdit selects the record kind: 2 for a pipe line,
                     // 1 for a pipe point.
-                    frmErrEdit f = new frmErrEdit(GetPipeLineData(s1, s2, s4, fieldNames[1], fieldNames[2]), s4, conn, 2);
+                    DataRow row = GetPipeLineData(s1, s2, s4, fieldNames[1], fieldNames[2]);
+                    if (row == null)
+                    {
+                        XtraMessageBox.Show("无法定位到错误记录，建议手动查找修改标准库！");
+                        return;
+                    }
+                    frmErrEdit f = new frmErrEdit(row, s4, conn, 2);
                     f.ShowDialog();
                 }
             }
@@ -489,7 +498,13 @@ namespace Elredex.Pipe.PipeCheck
                     s2 = s2.Substring(s2.LastIndexOf("(") + 1, 2);
                     string s3 = gridViewPoint.GetRowCellValue(rows, "检查项").ToString() + " -- " + gridViewPoint.GetRowCellValue(rows, "错误信息").ToString();
 
-                    frmErrEdit f = new frmErrEdit(GetPipePointData(s1, s2, fieldNames[0]), s2, conn, 1);
+                    DataRow row = GetPipePointData(s1, s2, fieldNames[0]);
+                    if (row == null)
+                    {
+                        XtraMessageBox.Show("无法定位到错误记录，建议手动查找修改标准库！");
+                        return;
+                    }
+                    frmErrEdit f = new frmErrEdit(row, s2, conn, 1);
                     f.ShowDialog();
                 }
             }
@@ -534,6 +549,11 @@ namespace Elredex.Pipe.PipeCheck
                     XtraMessageBox.Show(ex.ToString());
                 }
 
+                // These three mapping entries must exist. If one is missing, nothing is located.
+                if ((hash["一般管点主字段"] == null) || (hash["一般管线起点点号"] == null) || (hash["一般管线终点点号"] == null))
+                {
+                    return;
+                }
                 string[] fieldNames = new string[5];
                 // Field names are made upper case here so they match the column names used by the
                 // browse grid. The edit handler keeps the mapped case as it is.

@@ -266,9 +266,12 @@ namespace Elredex.Pipe.PipeCheck
                 DevExpress.XtraEditors.XtraMessageBox.Show(err.ToString());
             }
 
+            // These three mapping entries must exist. If one is missing, nothing is edited.
+            if ((condition["一般管点主字段"] == null) || (condition["一般管线起点点号"] == null) || (condition["一般管线终点点号"] == null))
+            {
+                return;
+            }
             string[] pointfield = new string[5];
-            // A key missing from the mapping table gives null here, and ToString then throws. The
-            // three mapping entries must exist.
             pointfield[0] = condition["一般管点主字段"].ToString().Trim().ToUpper();
             pointfield[1] = condition["一般管线起点点号"].ToString().Trim().ToUpper();
             pointfield[2] = condition["一般管线终点点号"].ToString().Trim().ToUpper();
@@ -283,7 +286,13 @@ namespace Elredex.Pipe.PipeCheck
                 }
                 else
                 {
-                    frmErrEdit frm = new frmErrEdit(GetPipePointData(gdbh, pipeType, pointfield[0]), pipeType, conn, 1);
+                    DataRow row = GetPipePointData(gdbh, pipeType, pointfield[0]);
+                    if (row == null)
+                    {
+                        DevExpress.XtraEditors.XtraMessageBox.Show("无法定位到错误记录，建议手动查找修改标准库！");
+                        return;
+                    }
+                    frmErrEdit frm = new frmErrEdit(row, pipeType, conn, 1);
                     frm.ShowDialog();
                     // The table is reloaded after the dialog closes so the grid shows any changes
                     // saved in the editor.
@@ -312,7 +321,13 @@ namespace Elredex.Pipe.PipeCheck
                 }
                 else
                 {
-                    frmErrEdit frm = new frmErrEdit(GetPipeLineData(qddh, zddh, pipeType, startField, endField), pipeType, conn, 2);
+                    DataRow row = GetPipeLineData(qddh, zddh, pipeType, startField, endField);
+                    if (row == null)
+                    {
+                        DevExpress.XtraEditors.XtraMessageBox.Show("无法定位到错误记录，建议手动查找修改标准库！");
+                        return;
+                    }
+                    frmErrEdit frm = new frmErrEdit(row, pipeType, conn, 2);
                     frm.ShowDialog();
                     SystemHandler.Instance.PipeDB.BrowsePipeData(m_TreeNodeName, 2);
                 }
@@ -624,6 +639,11 @@ namespace Elredex.Pipe.PipeCheck
                     DevExpress.XtraEditors.XtraMessageBox.Show(err.ToString());
                 }
 
+                // These three mapping entries must exist. If one is missing, nothing is renumbered.
+                if ((condition["一般管点主字段"] == null) || (condition["一般管线起点点号"] == null) || (condition["一般管线终点点号"] == null))
+                {
+                    return;
+                }
                 string[] pointfield = new string[5];
                 pointfield[0] = condition["一般管点主字段"].ToString().Trim().ToUpper();
                 pointfield[1] = condition["一般管线起点点号"].ToString().Trim().ToUpper();

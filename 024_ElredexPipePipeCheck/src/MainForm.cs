@@ -401,14 +401,14 @@ namespace Elredex.Pipe.PipeCheck
 			{
 				adapter.Dispose();
 			}
-			// Rows[0] throws when no row matches, or when the fill failed and the error was only
+			// Null is returned when no row matches, or when the fill failed and the error was only
 			// shown.
-			return table.Rows[0];
+			return table.Rows.Count > 0 ? table.Rows[0] : null;
 		}
 
 		/// <summary>
 		/// Returns the first row of the point table (pipe name followed by "POINT") whose key field
-		/// equals m_ExpNO. With no match, Rows[0] throws in the same way.
+		/// equals m_ExpNO. With no match, null is returned in the same way.
 		/// </summary>
 		public DataRow GetPipePointData(string m_ExpNO, string PipeName, string Fields)
 		{
@@ -429,7 +429,7 @@ namespace Elredex.Pipe.PipeCheck
 			{
 				adapter.Dispose();
 			}
-			return table.Rows[0];
+			return table.Rows.Count > 0 ? table.Rows[0] : null;
 		}
 
 		/// <summary>
@@ -459,9 +459,13 @@ namespace Elredex.Pipe.PipeCheck
 			catch (Exception exception)
 			{
 				XtraMessageBox.Show(exception.ToString());
+				return;
 			}
-			// These three mapping entries must exist. If one is missing, or the load failed, the
-			// indexer returns null and ToString throws.
+			// These three mapping entries must exist. If one is missing, nothing is opened.
+			if ((hashtable["一般管点主字段"] == null) || (hashtable["一般管线起点点号"] == null) || (hashtable["一般管线终点点号"] == null))
+			{
+				return;
+			}
 			string[] strArray = new string[] { hashtable["一般管点主字段"].ToString().Trim().ToUpper(), hashtable["一般管线起点点号"].ToString().Trim().ToUpper(), hashtable["一般管线终点点号"].ToString().Trim().ToUpper() };
 			int focusedRowHandle = this.gridView1.FocusedRowHandle;
 			if (this.m_LastNode != null)
