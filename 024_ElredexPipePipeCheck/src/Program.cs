@@ -75,6 +75,13 @@ namespace Elredex.Pipe.PipeCheck
 
                     if ((context.Tag as string[]).Length > 0)
                     {
+                        //登录需要帐号、密码和系统编号三个参数，参数不全按登录失败处理，程序结束
+                        if ((context.Tag as string[]).Length < 3)
+                        {
+                            MessageBoxUtils.ShowInfoMessageOK("用户名或密码输入错误！");
+                            Environment.Exit(0);
+                            return;
+                        }
                         //写入数据库连接文件
                         EnterpriseLibHandler.WriteDatabaseConfig();
                         //取得业务数据库连接信息                                                
