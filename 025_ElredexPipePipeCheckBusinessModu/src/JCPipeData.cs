@@ -883,12 +883,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 else
                 {
                     IPolyline pPolyline = listFe[0].ShapeCopy as IPolyline;
-                    // This is the ratio dy/dx of the arc's end points, not an arctangent. From
-                    // (0,0) to (1,1) gives 1. Equal X values divide by zero and give an infinity
-                    // or NaN.
-                    double angle = (pPolyline.FromPoint.Y - pPolyline.ToPoint.Y) / (pPolyline.FromPoint.X - pPolyline.ToPoint.X);
-                    // Values that are not positive are shifted by 3.1415926. A ratio of -1 becomes
-                    // about 2.1416, and a ratio of exactly 0 becomes 3.1415926.
+                    // This is the arctangent of the ratio dy/dx of the arc's end points, in
+                    // radians. From (0,0) to (1,1) gives about 0.7854. Equal X values give plus or
+                    // minus pi/2.
+                    double angle = Math.Atan((pPolyline.FromPoint.Y - pPolyline.ToPoint.Y) / (pPolyline.FromPoint.X - pPolyline.ToPoint.X));
+                    // Values that are not positive are shifted by 3.1415926. An angle of -0.7854
+                    // becomes about 2.3562, and an angle of exactly 0 becomes 3.1415926.
                     angle = angle > 0 ? angle : angle + 3.1415926;
                     // The direction field must parse as a number. Empty or text values throw, and
                     // nothing here catches it.
@@ -898,7 +898,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     string CheckPara = MDBAccessC.GetInstance.Get_Data("select * from SomeCheckParas").GetFieldValue("mKey='A31'", "mValue");//读取比较误差阙值
                     double angleThreshold = double.Parse(CheckPara);
                     // The absolute difference between the direction field and the value above must
-                    // not exceed the A31 threshold. A field of 1.2 against a ratio of 1 with
+                    // not exceed the A31 threshold. A field of 1.2 against an angle of 1 with
                     // threshold 0.5 passes.
                     if (Math.Abs(DirField - angle) > angleThreshold)
                     {
@@ -1236,14 +1236,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             // row.
             MdbName = FileToInspect.Substring(FileToInspect.LastIndexOf('\\') + 1);
             DataTable resultDt = JCStructure.GetInspectResultTableOfNull();//创建表格1
-            // These lists live for the whole run and are passed by ref into B01, B02 and B08. One
-            // counter, repeatedAreaNum, is shared by all three, so a B01 run moves the window used
-            // by a later B02 or B08 run.
+            // These lists live for the whole run and are passed by ref into B01, B02 and B08. B01
+            // keeps its own counter, repeatedPointNum, and repeatedAreaNum is shared by B02 and
+            // B08.
             List<string> AllARCPIndexLst = new List<string>();//此图层中不相等管点编码-
             List<string> AllARCLPIndexLst = new List<string>();//此图层中不相等管线编码
-            // Shared window length for the cover lists. It is set to the list's full count after
-            // each B01, B02 or B08 run.
+            // Shared window length for the line cover list. It is set to the list's full count
+            // after each B02 or B08 run.
             int repeatedAreaNum = 0;
+            // Window length for the point cover list, set after each B01 run.
+            int repeatedPointNum = 0;
             DataTable dt = MDBAccessC.GetInstance.Get_Data("select * from 管线定义表");//定义查询
             DataTable dtTypes = MDBAccessC.GetInstance.Get_Data("select * from AllGeoObjNums");//点是管点的还是其他符号
             IWorkspaceFactory pWspFactory = null;
@@ -1365,7 +1367,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         break;
 
                     case "B01"://检查图层间点压盖
-                        GetCoverPoints(pFeatureClass, pNewRule, ref repeatedAreaNum, ref AllARCPIndexLst, ref resultDt);
+                        GetCoverPoints(pFeatureClass, pNewRule, ref repeatedPointNum, ref AllARCPIndexLst, ref resultDt);
                         break;
 
                     case "B02"://检查图层间线压盖
