@@ -27,10 +27,10 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             try
             {
                 // The template is always opened as a file geodatabase. The checked data is opened
-                // as a personal geodatabase only when the path ends in lowercase "mdb".
+                // as a personal geodatabase only when the path ends in "mdb", in any case.
                 LoadGDBdata(strTargetDB, DicStand);
 
-                if (MdbFileToInspect.Substring(MdbFileToInspect.Length - 3, 3) == "mdb")
+                if (string.Equals(MdbFileToInspect.Substring(MdbFileToInspect.Length - 3, 3), "mdb", StringComparison.OrdinalIgnoreCase))
                 {
                     LoadMDBdata(MdbFileToInspect, DicCheck);
                 }
