@@ -253,8 +253,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                 pgbCheck.Hide();
             }
-            catch
+            catch (Exception ex)
             {
+                this.m_ResultRecordSet = null;
+                pgbCheck.Hide();
+                DevExpress.XtraEditors.XtraMessageBox.Show(ex.ToString());
             }
         }
 
@@ -455,6 +458,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             catch
             {
                 return null;
+            }
+            finally
+            {
+                connection2.Dispose();
+                connection.Dispose();
             }
         }
 
