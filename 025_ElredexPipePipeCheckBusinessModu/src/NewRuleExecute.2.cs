@@ -107,7 +107,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 // example, 1.8 and 1.2 with Parameter 0.5 give diff 0.6, which is reported. A
                 // difference equal to the limit is not reported. double.Parse uses the current
                 // culture, so the decimal separator must match it.
-                this.strSql = string.Concat(new object[] { "Select ", this.m_Field_ExpNO, ",", str6, " - ", str7, " as diff from ", this.m_TableName, " where abs(", str6, " - ", str7, ") > ", double.Parse(this.m_Rule.Parameter) });
+                this.strSql = string.Concat(new object[] { "Select *, ", str6, " - ", str7, " as diff from ", this.m_TableName, " where abs(", str6, " - ", str7, ") > ", double.Parse(this.m_Rule.Parameter) });
                 this.pCmd = new OleDbCommand(this.strSql, this.m_PipeConn);
                 this.pReader = this.pCmd.ExecuteReader();
                 while (this.pReader.Read())
@@ -166,16 +166,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         this.m_StartExpNO = this.pReader[this.m_Field_SPoint].ToString();
                         this.m_EndExpNO = this.pReader[this.m_Field_EPoint].ToString();
                         string str4 = this.pReader[this.m_FieldName].ToString();
-                        // An empty or non-numeric depth throws and ends the whole check, not just
-                        // this line.
-                        double num2 = double.Parse(this.pReader[str].ToString());
-                        double num3 = double.Parse(this.pReader[str2].ToString());
+                        // An empty or non-numeric depth marks only this line as possibly illegal.
+                        double num2;
+                        double num3;
+                        bool flag2 = double.TryParse(this.pReader[str].ToString(), out num2) & double.TryParse(this.pReader[str2].ToString(), out num3);
 
                         PipePoint startpipepoint = pp.Find(this.m_StartExpNO);
                         PipePoint endpipepoint = pp.Find(this.m_EndExpNO);
                         // A line whose start or end point is not in the point table is reported as
                         // well.
-                        if (startpipepoint == null || endpipepoint == null)
+                        if (startpipepoint == null || endpipepoint == null || !flag2)
                         {
                             flag = true;
                         }
@@ -348,7 +348,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                 for (int i = 0; i < list.Count; i++)
                 {
-                    if ((str2 == "System.String") || (str2 == "System.DateTime"))
+                    if ((str == "System.String") || (str == "System.DateTime"))
                     {
                         this.strSql = "Select * from " + this.m_TableName + " where " + str3 + " = '" + list[i].ToString().Replace("'", "''") + "'";
                     }
@@ -481,6 +481,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             }
                             else
                             {
+                                flag = false;
                                 for (int i = 1; i < list3.Count; i++)
                                 {
                                     // Values are compared with Equals on the boxed database
@@ -530,6 +531,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                     else
                     {
+                        flag = false;
                         for (int j = 1; j < list3.Count; j++)
                         {
                             flag |= !list3[j - 1].Equals(list3[j]);
@@ -610,12 +612,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 {
                     // Matching is by substring, so a pair contained inside a longer pair also
                     // counts as found.
-                    if (!str5.Contains(table.Rows[k][temp1].ToString().Trim() + "/" + table.Rows[k]["要素代码"].ToString().Trim()))
+                    if (!str5.Contains(table.Rows[k][temp1].ToString().Trim() + "/" + table.Rows[k]["S_CODE"].ToString().Trim()))
                     {
                         this.m_Value = this.m_Rule.HelpInfo;
                         if (this.m_Rule.TypeValue == "1")
                         {
-                            this.m_StartExpNO = table.Rows[k]["管点编号"].ToString();
+                            this.m_StartExpNO = table.Rows[k]["Exp_No"].ToString();
                             this.m_EndExpNO = "";
                             this.m_ErrInfo = this.m_Value;
                         }
@@ -649,7 +651,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             try
             {
                 // LinkIDs must be "field/pattern". The field is matched with LIKE against the
-                // pattern, with quotes doubled; a missing "/" throws and ends the check silently.
+                // pattern, with quotes doubled; a missing "/" throws and ends the check with a message.
                 str3 = linkIDs.Split(new char[] { '/' })[0];
                 str2 = linkIDs.Split(new char[] { '/' })[1];
                 this.m_FieldName = this.m_Rule.Fields;
@@ -677,10 +679,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             }
                             else
                             {
+                                flag = false;
                                 for (int i = 1; i < list3.Count; i++)
                                 {
                                     // A null or non-numeric depth makes double.Parse throw, which
-                                    // ends the whole check silently.
+                                    // ends the whole check with a message.
                                     double num2 = double.Parse(list3[i - 1].ToString()) - double.Parse(list3[i].ToString());
                                     // Depths within 0.001 are treated as equal. For example, 1.2
                                     // and 1.2005 count as the same, but 1.2 and 1.202 do not.
@@ -744,6 +747,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                     else
                     {
+                        flag = false;
                         for (int j = 1; j < list3.Count; j++)
                         {
                             double num4 = double.Parse(list3[j - 1].ToString()) - double.Parse(list3[j].ToString());
@@ -767,8 +771,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 this.pReader = null;
                 this.pCmd.Dispose();
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                XtraMessageBox.Show(exception.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
