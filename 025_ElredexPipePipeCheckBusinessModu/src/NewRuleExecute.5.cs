@@ -285,7 +285,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             checkTypeFieldValue = m_Rule.LinkIDs.Split('/')[1].Trim();
                         }
                         if (((values.Length != 2) || (_util.TypeIsInt32(values.GetValue(0)) == false) ||
-                            (_util.TypeIsInt32(values.GetValue(1)) == false)) && (pReader[checkTypeFieldName].ToString().Trim()==checkTypeFieldValue))
+                            (_util.TypeIsInt32(values.GetValue(1)) == false)) && (checkTypeFieldName == "" || pReader[checkTypeFieldName].ToString().Trim()==checkTypeFieldValue))
                         {
                             if (m_Rule.TypeValue == "1")
                             {
@@ -520,11 +520,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                     // Rows arrive sorted by point number, so all lines meeting at one
                     // straight-through point come in a row. A group is judged when the point
-                    // number changes, and is then replaced by a new group for the new point.
-                    while (pReader.Read())
+                    // number changes or the rows run out, and is then replaced by a new group for
+                    // the new point.
+                    bool hasRow;
+                    while ((hasRow = pReader.Read()) || valueList != null)
                     {
                         //取出起点号
-                        m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                        m_StartExpNO = hasRow ? pReader[m_Field_ExpNO].ToString() : null;
                         //判定当前点号和起点号是否相同
                         if (startPoint != m_StartExpNO)
                         {
@@ -605,6 +607,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                 valueList.Clear();
                                 boolList.Clear();
                             }
+                            if (!hasRow)
+                                break;
                             // The new point becomes current, and its first line starts fresh
                             // value, start-point and flag lists with one false flag per rule
                             // field.
@@ -684,6 +688,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     string pDS = pReader["管径"].ToString();
                     string pTotalNum = pReader["总孔数"].ToString();
                     int pDS1 = 0;
+                    bool badValue = false;
                     string[] pDSS = pDS.Split('/');
                     for (int i = 0; i < pDSS.Length; i++)
                     {
@@ -691,20 +696,34 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         int index = pDSS[i].IndexOf("φ");
                         // index > 0 needs at least one character before φ, so an entry like "φ100"
                         // adds nothing. Example: 管径 "2φ100/3φ50" gives 2 + 3 = 5.
+                        short count;
                         if (index > 0)
                         {
                             //累加φ前的孔数
-                            pDS1 += Convert.ToInt16(pDSS[i].Substring(0, index));
+                            if (short.TryParse(pDSS[i].Substring(0, index), out count))
+                                pDS1 += count;
+                            else
+                                badValue = true;
 
                         }
                     }
                     // The check applies only when 总孔数 is filled and 管径 has a φ after its first
                     // character. Example: 总孔数 6 against the sum 5 above is reported.
-                    if (pTotalNum.Trim().Length > 0 && pDS.IndexOf("φ")>0 && Convert.ToInt16(pTotalNum) != pDS1)
+                    short total;
+                    if (pTotalNum.Trim().Length > 0 && pDS.IndexOf("φ")>0 && (badValue || !short.TryParse(pTotalNum, out total) || total != pDS1))
                     {
                         m_ErrInfo = "管径φ前为总孔数,与总孔数数据不对应!";
-                        // This check sets no point numbers itself, so the record carries
-                        // m_StartExpNO and m_EndExpNO as earlier checks left them.
+                        // The point numbers are taken from the current row by rule type.
+                        if (m_Rule.TypeValue == "1")
+                        {
+                            m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                            m_EndExpNO = "";
+                        }
+                        else if (m_Rule.TypeValue == "2")
+                        {
+                            m_StartExpNO = pReader[m_Field_SPoint].ToString();
+                            m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                        }
                         m_RecordSet.Add(m_Rule.ID, m_Rule.Description,
                                         m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO,
                                         m_ErrInfo, "", m_Rule.TypeValue, true);
@@ -890,10 +909,15 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 string JudgePara = m_Rule.LinkIDs.Trim();
                 if (m_FieldType == "System.String")
                 {
-                    // The query is built only for string fields. Otherwise the statement left in
-                    // strSql by an earlier check runs.
+                    // String fields also exclude values that trim to ''. Other fields exclude
+                    // only null and empty values.
                     strSql = "Select * from " + m_TableName + " where (IsNull(" + m_FieldName + ") = false and IsEmpty(" +
                              m_FieldName + ") = false  and trim(" + m_FieldName + ") <>'') ";
+                }
+                else
+                {
+                    strSql = "Select * from " + m_TableName + " where (IsNull(" + m_FieldName + ") = false and IsEmpty(" +
+                             m_FieldName + ") = false) ";
                 }
                 pCmd = new OleDbCommand(strSql, m_PipeConn);
                 pReader = pCmd.ExecuteReader();
