@@ -95,12 +95,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 				// Rows arrive ordered by point number, so all segments meeting one branch point
 				// are contiguous; a change of point number triggers the check on the group
 				// gathered so far.
-				while (pReader.Read())
+				bool hasRow = true;
+				while (hasRow)
 				{
-					m_StartExpNO = pReader[m_Field_ExpNO].ToString();
-					// The group is evaluated only when the next point starts, so the rows of the
-					// last point in the result set are gathered but never compared after the loop
-					// ends.
+					hasRow = pReader.Read();
+					m_StartExpNO = hasRow ? pReader[m_Field_ExpNO].ToString() : null;
+					// The group is evaluated only when the next point starts; one extra pass after
+					// the last row evaluates the final group and then leaves the loop.
 					if (m_Pipepoint != m_StartExpNO)
 					{
 						ifError = false;
@@ -108,9 +109,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 						// (the very first row) makes the loop below run zero times.
 						if (points.Count != 1)
 						{
-							// Only adjacent pairs are compared and each pair overwrites ifError,
-							// so the group is reported only when the last compared pair differs by
-							// more than the rule parameter.
+							// Only adjacent pairs are compared; the group is reported when any
+							// compared pair differs by more than the rule parameter.
 							for (int ii = 1; ii < points.Count; ii ++)
 							{
 								// When a segment's start point equals the branch point its start
@@ -123,25 +123,25 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 									// 1.20 + 0.15 = 1.35.
 									double hd1 = double.Parse(deeps[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
 									double hd2 = double.Parse(deeps[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
-									ifError = System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
+									ifError |= System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
 								}
 								else if (points[ii - 1].ToString() == m_Pipepoint && points[ii].ToString() != m_Pipepoint)
 								{
 									double hd1 = double.Parse(deeps[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
 									double hd2 = double.Parse(deeps_e[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
-									ifError = System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
+									ifError |= System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
 								}
 								else if (points[ii - 1].ToString() != m_Pipepoint && points[ii].ToString() == m_Pipepoint)
 								{
 									double hd1 = double.Parse(deeps_e[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
 									double hd2 = double.Parse(deeps[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
-									ifError = System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
+									ifError |= System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
 								}
 								else
 								{
 									double hd1 = double.Parse(deeps_e[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
 									double hd2 = double.Parse(deeps_e[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
-									ifError = System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
+									ifError |= System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
 								}
 							}
 							if (ifError)
@@ -150,6 +150,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 								m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_Pipepoint, "", m_ErrInfo, "", m_Rule.TypeValue, true);
 							}
 						}
+						if (!hasRow) break;
 						// The four lists stay index-aligned: entry i in each list describes the
 						// same joined segment, so they must always be cleared and appended
 						// together.
@@ -235,7 +236,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 				}
 				// Each point is counted once for every line that starts or ends at it; a point
 				// joined by fewer than two lines is reported as a dangling point.
-				strSql = "Select p." + m_Field_ExpNO + ",count(*) as pipecount from " + m_Pipe.Code + "POINT as p," + m_Pipe.Code + "LINE as l where " + strFeature + strAttach.Replace("and","") + "  (l." + m_Field_SPoint + " = p." + m_Field_ExpNO + " or l." + m_Field_EPoint + " = p." + m_Field_ExpNO + ") group by p." + m_Field_ExpNO;
+				strSql = "Select p." + m_Field_ExpNO + ",count(*) as pipecount from " + m_Pipe.Code + "POINT as p," + m_Pipe.Code + "LINE as l where " + strFeature + strAttach + "  (l." + m_Field_SPoint + " = p." + m_Field_ExpNO + " or l." + m_Field_EPoint + " = p." + m_Field_ExpNO + ") group by p." + m_Field_ExpNO;
 				pCmd = new OleDbCommand(strSql, m_PipeConn);
 				pReader = pCmd.ExecuteReader();
 				while (pReader.Read())
