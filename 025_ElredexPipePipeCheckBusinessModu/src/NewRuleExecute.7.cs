@@ -361,7 +361,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             string guize =Condition + ",则"+ m_FieldName + r.HelpInfo;
             // This is the inverse of the not-null filter. Every row whose field holds something is
             // reported, and the value itself becomes the error text.
-            string newWhere = where + " and (IsNull(" + m_FieldName + ") = false and IsEmpty(" + m_FieldName + ") = false)";
+            string newWhere = where + " and (IsNull(" + m_FieldName + ") = false and IsEmpty(" + m_FieldName + ") = false and trim(" + m_FieldName + ") <>'')";
             try
             {
                 strSql = "Select * from " + m_TableName + " where " + newWhere;
@@ -677,7 +677,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     m_StartExpNO = pReader[m_Field_SPoint].ToString();
                     m_EndExpNO = pReader[m_Field_EPoint].ToString();
                     // The previous point's group is evaluated only when a new point number
-                    // arrives. The rows of the last point are never evaluated after the loop ends.
+                    // arrives. The rows of the last point are evaluated after the loop ends.
                     if (expNo != m_ExpNO)
                     {
                         if (tempals != null)
@@ -736,6 +736,19 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     expNo = m_ExpNO;
 
 
+                }
+                if (tempals != null && tempals.Count >= 2)
+                {
+                    havaError = false;
+                    for (int k = 1; k < tempals.Count; k++)
+                    {
+                        havaError = havaError | !tempals[k - 1].Equals(tempals[k]);
+                    }
+                    if (havaError)
+                    {
+                        m_ErrInfo = "管线压力值变化";
+                        m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", expNo, "", m_ErrInfo, "", m_Rule.TypeValue, true);
+                    }
                 }
                 pReader.Close();
                 pReader = null;
@@ -939,6 +952,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             System.Collections.ArrayList arraylist4 = new System.Collections.ArrayList();
             System.Collections.ArrayList arraylist5 = new System.Collections.ArrayList();
             bool werror = false;
+            double wellDeep, lineDeep;
             try
             {
                 string WellBottomField = "B_Deep";
@@ -968,7 +982,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     m_StartExpNO = pReader[m_Field_ExpNO].ToString();
 
                     // Like the pressure check, this relies on the rows being ordered by point
-                    // number. The group of the last point is not evaluated after the loop.
+                    // number. The group of the last point is evaluated after the loop.
                     if (preExpNO != m_StartExpNO)
                     {
                         j = 0;
@@ -980,13 +994,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             if (arraylist1[j].ToString() == preExpNO)
                             {
                                 // Unlike the newer version, there is no tolerance here. A strictly
-                                // greater line depth is reported, and a non-numeric value throws
-                                // and ends the whole check.
-                                werror = double.Parse(preValue) < double.Parse(arraylist4[j].ToString());
+                                // greater line depth is reported, and a non-numeric value is not
+                                // reported.
+                                werror = double.TryParse(preValue, out wellDeep) && double.TryParse(arraylist4[j].ToString(), out lineDeep) && wellDeep < lineDeep;
                             }
                             else
                             {
-                                werror = double.Parse(preValue) < double.Parse(arraylist5[j].ToString());
+                                werror = double.TryParse(preValue, out wellDeep) && double.TryParse(arraylist5[j].ToString(), out lineDeep) && wellDeep < lineDeep;
 
                             }
                             if (werror)
@@ -1021,6 +1035,22 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
 
 
+                }
+                for (j = 0; j < arraylist1.Count; j++)
+                {
+                    if (arraylist1[j].ToString() == preExpNO)
+                    {
+                        werror = double.TryParse(preValue, out wellDeep) && double.TryParse(arraylist4[j].ToString(), out lineDeep) && wellDeep < lineDeep;
+                    }
+                    else
+                    {
+                        werror = double.TryParse(preValue, out wellDeep) && double.TryParse(arraylist5[j].ToString(), out lineDeep) && wellDeep < lineDeep;
+                    }
+                    if (werror)
+                    {
+                        m_ErrInfo = arraylist1[j].ToString() + "-" + arraylist2[j].ToString() + "：大于井底埋深";
+                        m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", preExpNO, "", m_ErrInfo, "", m_Rule.TypeValue, true);
+                    }
                 }
                 pReader.Close();
                 pReader = null;
