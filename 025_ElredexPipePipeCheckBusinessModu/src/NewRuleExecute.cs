@@ -797,7 +797,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                 // Every row of the pipe table is compared, including rows with empty values. An
                 // empty pair is accepted only when neither value is in the lookup, or when both
-                // first occur in the same lookup row.
+                // occur in the same lookup row.
                 strSql = "Select * from " + m_TableName;
 
                 pCmd = new OleDbCommand(strSql, m_PipeConn);
@@ -809,11 +809,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     v2 = pReader[pFieldName2].ToString();
 
                     // A pair matches only when both values sit at the same position in the lookup
-                    // lists. IndexOf gives the first occurrence, so with lookup rows (A,x),(B,y)
+                    // lists. IndexOf gives the first occurrence, and later rows are searched when the
+                    // first occurrences differ, so with lookup rows (A,x),(B,y)
                     // the pair A/x gives 0 and 0 and passes, while A/y gives 0 and 1 and is
                     // recorded. A pair where neither value is in the lookup gives -1 and -1 and is
                     // not recorded.
-                    if (pValue1.IndexOf(v1) != pValue2.IndexOf(v2))
+                    if (pValue1.IndexOf(v1) != pValue2.IndexOf(v2) && !ContainsPair(pValue1, pValue2, v1, v2))
                     {
                         if (m_Rule.TypeValue == "1")
                         {
@@ -840,6 +841,18 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show(ex.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+        }
+
+        private static bool ContainsPair(System.Collections.ArrayList pList1, System.Collections.ArrayList pList2, string v1, string v2)
+        {
+            for (int k = 0; k < pList1.Count; k++)
+            {
+                if (pList1[k].ToString() == v1 && pList2[k].ToString() == v2)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
@@ -875,7 +888,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     // mid takes one character at position pLen. For example, with LinkIDs "2" and
                     // a value of "ABC", the character is "B". Rows whose second field is blank are
                     // left out.
-                    pDataAdpter = new OleDbDataAdapter("Select mid(" + pFieldName1 + "," + pLen + ",1)," + pFieldName2 + "," + pFieldName1 + " from " + m_TableName
+                    pDataAdpter = new OleDbDataAdapter("Select mid(" + pFieldName1 + "," + pLen + ",1)," + pFieldName2 + "," + pFieldName1 + (m_Rule.TypeValue == "2" ? "," + m_Field_SPoint + "," + m_Field_EPoint : "") + " from " + m_TableName
                         + " where IsNull(" + pFieldName2 + ") = false and IsEmpty(" + pFieldName2 + ") = false and trim(" + pFieldName2 + ") <>'' ", m_PipeConn);
                     pDataAdpter.Fill(pTempTable);
 
@@ -896,8 +909,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             }
                             else if (m_Rule.TypeValue == "2")
                             {
-                                m_StartExpNO = pReader[m_Field_SPoint].ToString();
-                                m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                                m_StartExpNO = pDataRow[m_Field_SPoint].ToString();
+                                m_EndExpNO = pDataRow[m_Field_EPoint].ToString();
                                 m_ErrInfo = m_Rule.HelpInfo;
                             }
 
