@@ -86,9 +86,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 for (int i = 0; i < mapControl.Map.LayerCount; i++)
                 {
                     Application.DoEvents();
-                    // The cast yields null for a layer that is not a feature layer, and the Name
-                    // access on the next line would then throw.
+                    // The cast yields null for a layer that is not a feature layer, and such a
+                    // layer is skipped.
                     IFeatureLayer pSelectLayer = mapControl.Map.get_Layer(i) as IFeatureLayer;
+                    if (pSelectLayer == null)
+                    {
+                        continue;
+                    }
                     m_progressWnd.StepIt("开始分析 " + pSelectLayer.Name + "...");
                     IFeatureCursor pCu = pSelectLayer.Search(null, false);
                     IFeature pFt = pCu.NextFeature();
@@ -323,10 +327,10 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             ReadRadius(strDS, out dWidth, out dHeight);
 
             // ReadRadius has already halved a round diameter, so for a round pipe the value is
-            // halved twice here. For example, "300" becomes 0.15 and then 0.075.
+            // doubled here before the final halving. For example, "300" stays 0.15.
             if (dHeight == 0)
             {
-                dDs = dWidth;
+                dDs = dWidth * 2;
             }
             else
             {
@@ -513,17 +517,30 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 IFeatureLayer layer = GetFeatureLayer("规划管点");
                 IFeature sP = GetPipePoint(spt, layer.FeatureClass);
                 IFeature eP = GetPipePoint(ept, layer.FeatureClass);
-                p1.x = double.Parse(FindFieldValue(sP, "X").ToString());
-                p1.y = double.Parse(FindFieldValue(sP, "Y").ToString());
-                double deep = double.Parse(FindFieldValue(pFeat1, "S_Deep").ToString());
-                double sfjg = double.Parse(FindFieldValue(sP, "地表高程").ToString());
-                p1.z = sfjg - deep;
+                if (sP == null || eP == null)
+                {
+                    p1.x = from.X;
+                    p1.y = from.Y;
+                    p1.z = from.Z;
 
-                p2.x = double.Parse(FindFieldValue(eP, "X").ToString());
-                p2.y = double.Parse(FindFieldValue(eP, "Y").ToString());
-                deep = double.Parse(FindFieldValue(pFeat1, "E_Deep").ToString());
-                sfjg = double.Parse(FindFieldValue(eP, "地表高程").ToString());
-                p2.z = sfjg - deep;
+                    p2.x = to.X;
+                    p2.y = to.Y;
+                    p2.z = to.Z;
+                }
+                else
+                {
+                    p1.x = double.Parse(FindFieldValue(sP, "X").ToString());
+                    p1.y = double.Parse(FindFieldValue(sP, "Y").ToString());
+                    double deep = double.Parse(FindFieldValue(pFeat1, "S_Deep").ToString());
+                    double sfjg = double.Parse(FindFieldValue(sP, "地表高程").ToString());
+                    p1.z = sfjg - deep;
+
+                    p2.x = double.Parse(FindFieldValue(eP, "X").ToString());
+                    p2.y = double.Parse(FindFieldValue(eP, "Y").ToString());
+                    deep = double.Parse(FindFieldValue(pFeat1, "E_Deep").ToString());
+                    sfjg = double.Parse(FindFieldValue(eP, "地表高程").ToString());
+                    p2.z = sfjg - deep;
+                }
             }
             else
             {
@@ -546,17 +563,30 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 IFeatureLayer layer = GetFeatureLayer("规划管点");
                 IFeature sP = GetPipePoint(spt, layer.FeatureClass);
                 IFeature eP = GetPipePoint(ept, layer.FeatureClass);
-                p3.x = double.Parse(FindFieldValue(sP, "X").ToString());
-                p3.y = double.Parse(FindFieldValue(sP, "Y").ToString());
-                double deep = double.Parse(FindFieldValue(pFeat2, "S_Deep").ToString());
-                double sfjg = double.Parse(FindFieldValue(sP, "地表高程").ToString());
-                p3.z = sfjg - deep;
+                if (sP == null || eP == null)
+                {
+                    p3.x = tfrom.X;
+                    p3.y = tfrom.Y;
+                    p3.z = tfrom.Z;
 
-                p4.x = double.Parse(FindFieldValue(eP, "X").ToString());
-                p4.y = double.Parse(FindFieldValue(eP, "Y").ToString());
-                deep = double.Parse(FindFieldValue(pFeat2, "E_Deep").ToString());
-                sfjg = double.Parse(FindFieldValue(eP, "地表高程").ToString());
-                p4.z = sfjg - deep;
+                    p4.x = tto.X;
+                    p4.y = tto.Y;
+                    p4.z = tto.Z;
+                }
+                else
+                {
+                    p3.x = double.Parse(FindFieldValue(sP, "X").ToString());
+                    p3.y = double.Parse(FindFieldValue(sP, "Y").ToString());
+                    double deep = double.Parse(FindFieldValue(pFeat2, "S_Deep").ToString());
+                    double sfjg = double.Parse(FindFieldValue(sP, "地表高程").ToString());
+                    p3.z = sfjg - deep;
+
+                    p4.x = double.Parse(FindFieldValue(eP, "X").ToString());
+                    p4.y = double.Parse(FindFieldValue(eP, "Y").ToString());
+                    deep = double.Parse(FindFieldValue(pFeat2, "E_Deep").ToString());
+                    sfjg = double.Parse(FindFieldValue(eP, "地表高程").ToString());
+                    p4.z = sfjg - deep;
+                }
             }
             else
             {
