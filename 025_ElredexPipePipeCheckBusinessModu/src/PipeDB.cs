@@ -187,16 +187,21 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 OleDbCommand MyCommand = new OleDbCommand(strSQL, this.m_Conn);
                 OleDbDataReader rs = MyCommand.ExecuteReader();
 
-
-                if (rs.Read())
+                try
                 {
-                    // A null configured name becomes an empty column name, which fails the lookup
-                    // and lands in the catch.
-                    retValue.FillInfo(rs[rAreaNo ?? ""].ToString(), rs[rSurDate ?? ""].ToString(), rs[rDbDate ?? ""].ToString(), rs[rECode ?? ""].ToString());
+                    if (rs.Read())
+                    {
+                        // A null configured name becomes an empty column name, which fails the lookup
+                        // and lands in the catch.
+                        retValue.FillInfo(rs[rAreaNo ?? ""].ToString(), rs[rSurDate ?? ""].ToString(), rs[rDbDate ?? ""].ToString(), rs[rECode ?? ""].ToString());
+                    }
                 }
-                rs.Close();
-                rs = null;
-                MyCommand.Dispose();
+                finally
+                {
+                    rs.Close();
+                    rs = null;
+                    MyCommand.Dispose();
+                }
 
                 return retValue;
             }
