@@ -518,17 +518,23 @@ namespace PelvaLix
                             // Points go first. A changed point position can move its linked lines,
                             // and HandleRelationGeometry then removes those lines from
                             // LineDataList, so HandleLineData does not process them a second time.
-                            if (!HandlePointData(GxGroupClass, pGXDataClass.PointDataList, pGXDataClass.UpdatePointDataList, pGXDataClass.LineDataList, pGXDataClass.UpdateLineDataList, pPointPipeTypeInfo, pLinePipeTypeInfo))
+                            if (!HandlePointData(GxGroupClass, pGXDataClass.PointDataList, pGXDataClass.UpdatePointDataList, pGXDataClass.LineDataList, pGXDataClass.UpdateLineDataList, pPointPipeTypeInfo, pLinePipeTypeInfo)) {
+                                pWSE.StopEditing(false);
+                                m_IsRightData = false;
                                 return false;
+                            }
                         }
                         if (pGXDataClass.LineDataList.Count > 0) {
-                            if (!HandleLineData(GxGroupClass, pGXDataClass.LineDataList, pGXDataClass.UpdateLineDataList, pLinePipeTypeInfo))
+                            if (!HandleLineData(GxGroupClass, pGXDataClass.LineDataList, pGXDataClass.UpdateLineDataList, pLinePipeTypeInfo)) {
+                                pWSE.StopEditing(false);
+                                m_IsRightData = false;
                                 return false;
+                            }
                         }
                     }
                     // Both handlers return false on the first feature with an empty shape or a
-                    // zero-length line. That return leaves the rest of the file unprocessed and
-                    // skips this line.
+                    // zero-length line. That return drops the file's edits, leaves the rest of the
+                    // file unprocessed and skips this line.
                     m_IsRightData = true;
                 } catch (Exception err) {
                     pWSE.StopEditing(false);
@@ -542,8 +548,8 @@ namespace PelvaLix
                 }
             } finally {
                 // Edits are saved only while m_IsRightData is true. A file refused before it passed the
-                // update-extent check, and the catch branch, leave it false. A false return of
-                // HandlePointData or HandleLineData leaves it true, so what was done is saved.
+                // update-extent check, a false return of HandlePointData or HandleLineData, and the
+                // catch branch leave it false, so nothing of such a file is saved.
                 if (m_IsRightData) {
                     pWSE.StopEditOperation();
                     pWSE.StopEditing(true);
@@ -1596,8 +1602,7 @@ namespace PelvaLix
                             break;
                     }
                 } else {
-                    // Returning false here aborts the file, but the edit session is still saved by
-                    // the finally block in CheckStructAndImp.
+                    // Returning false here aborts the file; CheckStructAndImp then drops its edits.
                     return false;
                 }
             }
