@@ -56,13 +56,17 @@ namespace ZenroZo.AlveZa
             // The road field and road layer names come from the "路名索引定位" index entry for the
             // current pipe database.
             Global.OutputMessage(this, "道路查询： 查询道路附近一定半径内的数据（支持拼音首字母查询，回车确定）");
-            // Every click opens a new road form and attaches a new handler to it; earlier forms
-            // are not closed.
+            // Every click opens a new road form and attaches a new handler to it, which points frm
+            // back at that form; earlier forms are not closed.
             frm = new Form_RoadQuery(m_pMapControl);
             frm.KeyFieldName = Chi2EngConversion.GetInstance.GetIndexManageField("路名索引定位", Global.PipeDataBaseId);
             frm.RoadLayerName = Chi2EngConversion.GetInstance.GetIndexManageLayer("路名索引定位", Global.PipeDataBaseId);
             frm.CaptionLabel = "道路查询";
-            frm.SelectMessage += new DCIWindows.Form_RoadQuery.OKEventHandler(frmTF_SelectMessage);
+            DCIWindows.Form_RoadQuery dlg = frm;
+            frm.SelectMessage += new DCIWindows.Form_RoadQuery.OKEventHandler(delegate { frm = dlg; frmTF_SelectMessage(); });
+            IActiveViewEvents_Event pAVEvent = (IActiveViewEvents_Event)m_pMapControl.ActiveView;
+            pAVEvent.AfterDraw -= new IActiveViewEvents_AfterDrawEventHandler(pAVEvent_AfterDraw);
+            pAVEvent.AfterDraw += new IActiveViewEvents_AfterDrawEventHandler(pAVEvent_AfterDraw);
             frm.Owner = (Form)Global.SysMainFrm;
             frm.Show();
         }
