@@ -58,11 +58,16 @@ namespace ZenroZo.AlveZa
         public override void OnClick()
         {
             Global.OutputMessage(this, "图幅统计：统计所选图幅内的所有数据");
-            // Each click creates a new form with its own handler.
+            // Each click creates a new form with its own handler, which points frm back at that
+            // form.
             frm = new Form_TFQuery(m_MapControl);
             frm.Owner = (Form)Global.SysMainFrm;
             frm.OkButtonName = "统计(&T)";
-            frm.SelectMessage += new DCIWindows.Form_TFQuery.OKEventHandler(frmTF_SelectMessage);
+            DCIWindows.Form_TFQuery dlg = frm;
+            frm.SelectMessage += new DCIWindows.Form_TFQuery.OKEventHandler(delegate { frm = dlg; frmTF_SelectMessage(); });
+            IActiveViewEvents_Event pAVEvent = (IActiveViewEvents_Event)m_MapControl.ActiveView;
+            pAVEvent.AfterDraw -= new IActiveViewEvents_AfterDrawEventHandler(pAVEvent_AfterDraw);
+            pAVEvent.AfterDraw += new IActiveViewEvents_AfterDrawEventHandler(pAVEvent_AfterDraw);
             frm.Show();
         }
         #endregion
