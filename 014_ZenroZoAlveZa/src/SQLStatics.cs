@@ -416,8 +416,13 @@ namespace ZenroZo.AlveZa
             frm.KeyFieldName = Chi2EngConversion.GetInstance.GetIndexManageField("单位索引定位", Global.PipeDataBaseId);
             frm.LayerName = Chi2EngConversion.GetInstance.GetIndexManageLayer("单位索引定位", Global.PipeDataBaseId);
             frm.CaptionLabel = "单位统计";
-            // Statistics run only when the form raises its select event, not when it closes.
-            frm.SelectMessage += new Form_UnitQuery.OKEventHandler(frmTF_SelectMessage);
+            // Statistics run only when the form raises its select event, not when it closes; the
+            // handler points frm back at this form.
+            Form_UnitQuery dlg = frm;
+            frm.SelectMessage += new Form_UnitQuery.OKEventHandler(delegate { frm = dlg; frmTF_SelectMessage(); });
+            IActiveViewEvents_Event pAVEvent = (IActiveViewEvents_Event)m_pMapControl.ActiveView;
+            pAVEvent.AfterDraw -= new IActiveViewEvents_AfterDrawEventHandler(pAVEvent_AfterDraw);
+            pAVEvent.AfterDraw += new IActiveViewEvents_AfterDrawEventHandler(pAVEvent_AfterDraw);
             frm.Owner = Global.SysMainFrm;
             frm.Show();
 
