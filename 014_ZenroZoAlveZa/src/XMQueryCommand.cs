@@ -30,14 +30,15 @@ namespace ZenroZo.AlveZa
 		public override void OnClick()
 		{
             Global.OutputMessage(this, "项目查询：查询所选工程内的所有数据"); 
-            // A new form is built on every click, and frm always points at the latest one, so the
-            // handler reads the result from that form.
+            // A new form is built on every click, and its handler points frm back at that form, so
+            // the result is read from the form the user confirmed.
             frm = new Form_XMQuery((IMapControlDefault)m_MapControl);
             frm.KeyFieldName = Chi2EngConversion.GetInstance.GetIndexManageField("更新范围索引定位", Global.PipeDataBaseId);
             frm.FeatureClassName = Chi2EngConversion.GetInstance.GetIndexManageLayer("更新范围索引定位", Global.PipeDataBaseId);
  			frm.FormName = "项目查询";
             frm.Owner = Global.SysMainFrm; 
-            frm.SelectMessage += new DCIWindows.Form_XMQuery.OKEventHandler(frmTF_SelectMessage);
+            Form_XMQuery dlg = frm;
+            frm.SelectMessage += new DCIWindows.Form_XMQuery.OKEventHandler(delegate { frm = dlg; frmTF_SelectMessage(); });
             frm.Show();
         }
         /// <summary>
