@@ -423,7 +423,7 @@ namespace ZenroZo.DataExp
                                             }
                                             // Annotation text is only collected for layer-wide
                                             // rearranging. It is drawn immediately when
-                                            // rearranging is off, or when the layer name contains
+                                            // rearranging is off, or when the layer name lacks
                                             // the AnnoSign value.
                                             IAnnotationFeature tAnnoFeature1 = pFeature as IAnnotationFeature;
                                             IElement tAnno = tAnnoFeature1.Annotation;
@@ -437,7 +437,7 @@ namespace ZenroZo.DataExp
 
                                             string tSvalue = OperateSysValueSetClass.get_SysValueSet("AnnoSign").ToUpper();
 
-                                            if (!FrmLayerConfig2.IsReRang || LayerFullName.Contains(tSvalue))
+                                            if (!FrmLayerConfig2.IsReRang || !LayerFullName.Contains(tSvalue))
                                             {
                                                 Do_A(pFeature, entityname, m_Temps,NeedExpXdata);
                                             }
