@@ -195,8 +195,9 @@ namespace ZenroZo.DataExp
                         }
                         // From here on, m_DataBaseID, m_MainFieldName, m_CodeValue and
                         // dataRowArray act as caches carried from one feature to the next. A
-                        // lookup is repeated only when the database id or the code value changes,
+                        // lookup is repeated only when the database id, the layer or the code value changes,
                         // so the order of the features affects how many table selects are run.
+                        string lastLookupLayer = "";
                         foreach (var item in featureStation)
                         {
                             LayerFullName = ((item.Class as IDataset).Name.Replace(ComClass.SdeSeverPre, "")).Trim();
@@ -245,6 +246,7 @@ namespace ZenroZo.DataExp
                             {
                                 str6 = "0000";
                                 m_CodeValue = str6;
+                                lastLookupLayer = LayerFullName;
                                 dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                                 if (dataRowArray.Length == 0)
                                 {
@@ -262,11 +264,13 @@ namespace ZenroZo.DataExp
                             {
                                 str6 = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
                             }
-                            // When 0000 was just set above, str6 equals m_CodeValue, so the
-                            // fallback rows chosen above are kept and not overwritten here.
-                            if (str6 != m_CodeValue)
+                            // When 0000 was just set above, str6 equals m_CodeValue and the layer
+                            // is the looked-up one, so the fallback rows chosen above are kept and
+                            // not overwritten here.
+                            if (str6 != m_CodeValue || LayerFullName != lastLookupLayer)
                             {
                                 m_CodeValue = str6;
+                                lastLookupLayer = LayerFullName;
                                 dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                             }
                             // When dataRowArray is still null, because the first feature had its
@@ -388,6 +392,7 @@ namespace ZenroZo.DataExp
                             {
                                 str6 = "0000";
                                 m_CodeValue = str6;
+                                lastLookupLayer = LayerFullName;
                                 dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                                 if (dataRowArray.Length == 0)
                                 {
@@ -405,9 +410,10 @@ namespace ZenroZo.DataExp
                             {
                                 str6 = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
                             }
-                            if (str6 != m_CodeValue)
+                            if (str6 != m_CodeValue || LayerFullName != lastLookupLayer)
                             {
                                 m_CodeValue = str6;
+                                lastLookupLayer = LayerFullName;
                                 dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                             }
                             if (dataRowArray.Length > 0)
@@ -515,6 +521,7 @@ namespace ZenroZo.DataExp
                             {
                                 str6 = "0000";
                                 m_CodeValue = str6;
+                                lastLookupLayer = LayerFullName;
                                 dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                                 if (dataRowArray.Length == 0)
                                 {
@@ -544,9 +551,10 @@ namespace ZenroZo.DataExp
                             {
                                 str6 = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
                             }
-                            if (str6 != m_CodeValue)
+                            if (str6 != m_CodeValue || LayerFullName != lastLookupLayer)
                             {
                                 m_CodeValue = str6;
+                                lastLookupLayer = LayerFullName;
                                 dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                             }
                             if (dataRowArray.Length > 0)
@@ -684,6 +692,7 @@ namespace ZenroZo.DataExp
                             {
                                 str6 = "0000";
                                 m_CodeValue = str6;
+                                lastLookupLayer = LayerFullName;
                                 dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                                 if (dataRowArray.Length == 0)
                                 {
@@ -704,9 +713,10 @@ namespace ZenroZo.DataExp
                             {
                                 str6 = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
                             }
-                            if (str6 != m_CodeValue)
+                            if (str6 != m_CodeValue || LayerFullName != lastLookupLayer)
                             {
                                 m_CodeValue = str6;
+                                lastLookupLayer = LayerFullName;
                                 dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                             }
                             if (dataRowArray.Length > 0)
