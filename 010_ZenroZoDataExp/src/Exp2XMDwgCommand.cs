@@ -42,8 +42,9 @@ namespace ZenroZo.DataExp
             frm.FormName = "工程输出DWG";
             frm.Show();
             // The handler is attached after Show; the export runs only when the query form raises
-            // SelectMessage.
-            frm.SelectMessage += new Form_XMQuery.OKEventHandler(frm_SelectMessage);
+            // SelectMessage, and the handler points frm back at that form.
+            Form_XMQuery form = frm;
+            frm.SelectMessage += new Form_XMQuery.OKEventHandler(delegate { frm = form; frm_SelectMessage(); });
         }
 
         void frm_SelectMessage()
