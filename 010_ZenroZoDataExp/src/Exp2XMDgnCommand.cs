@@ -39,8 +39,9 @@ namespace ZenroZo.DataExp
             frm.FormName = "工程输出DWG";
             frm.Show();
             // The handler is attached after Show and a new form is made per click, so each form
-            // triggers its own export.
-            frm.SelectMessage += new Form_XMQuery.OKEventHandler(frm_SelectMessage);
+            // triggers its own export, pointing frm back at that form.
+            Form_XMQuery form = frm;
+            frm.SelectMessage += new Form_XMQuery.OKEventHandler(delegate { frm = form; frm_SelectMessage(); });
 
         }
 
