@@ -159,7 +159,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             }
             else if (field.Unique != col.Unique)
             {
-                if (field.Unique)
+                if (col.Unique)
                 {
                     ErrInfo = "【" + field.Name + "】字段为唯一字段";
                     HelpInfo = "应该是不为唯一值字段";
