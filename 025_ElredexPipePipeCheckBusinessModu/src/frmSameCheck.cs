@@ -95,8 +95,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 XtraMessageBox.Show(eX.ToString());
             }
 
-            // Only three of the five slots are filled. If the mapping table could not be read, or
-            // a key is absent, the hashtable lookup returns null and ToString throws here.
+            // These three mapping entries must exist. If the mapping table could not be read, or a
+            // key is absent, nothing is filled.
+            if ((hashTable["一般管点主字段"] == null) || (hashTable["一般管线起点点号"] == null) || (hashTable["一般管线终点点号"] == null))
+            {
+                return;
+            }
+            // Only three of the five slots are filled.
             var keys = new string[5];
             keys[0] = hashTable["一般管点主字段"].ToString().Trim().ToUpper();
             keys[1] = hashTable["一般管线起点点号"].ToString().Trim().ToUpper();
