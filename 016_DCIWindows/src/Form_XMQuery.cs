@@ -277,17 +277,14 @@ namespace DCIWindows
                     }
                     
                 }
-                // When nothing matched, the method returns before ReleaseCOMObject, so the cursor
-                // is released only when there are hits.
+                // The cursor is released whether or not anything matched.
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
                 if (lItems.Count > 0)
                 {
                     ListViewItem[] pItems = new ListViewItem[lItems.Count];
                     lItems.CopyTo(pItems);
                     this.listView_QueryResult.Items.AddRange(pItems);
                 }
-                else
-                    return;
-                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             }
             catch (System.Exception ex)
             {               
