@@ -47,7 +47,7 @@ namespace Elredex.Pipe.BaseBusiness
             string strSql = "select mvalue from sysvalueset where keyname='SDEDefault'";
             string sdedefault = DbUtil.GetInstance.ExecuteScalar(strSql).ToString();
 
-            RegistryKey RK1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", true);
+            RegistryKey RK1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", false);
             if (RK1 != null)
             {
                 // These reads sit outside the try, so a missing value throws to the caller instead
@@ -76,7 +76,7 @@ namespace Elredex.Pipe.BaseBusiness
         /// </summary>
         public static bool ConnectToOrcl()
         {
-            RegistryKey SysOpenDCIGX = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", true);
+            RegistryKey SysOpenDCIGX = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", false);
             if (SysOpenDCIGX != null)
             {
                 // Any failure below, including a missing SDE registry value, is reported as an
