@@ -136,7 +136,7 @@ namespace Elredex.Pipe.BusinessModules
             // dataset workspace.
             if (m_pLineClass != null && m_pWorkspaceEdit == null)
             {
-                m_pWorkspaceEdit = m_pLineClass.FeatureDataset.Workspace as IWorkspaceEdit;
+                m_pWorkspaceEdit = (m_pLineClass as IDataset).Workspace as IWorkspaceEdit;
                 if (!m_pWorkspaceEdit.IsBeingEdited())
                 {
                     // An edit session that is already open is joined rather than restarted, and
