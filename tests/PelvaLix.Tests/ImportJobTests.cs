@@ -112,10 +112,10 @@ namespace PelvaLix.Tests
 
         // 按工程输出GIS of the gas project GC2020-002 (the pipes in its area, each with its 唯一标识), returned by the survey as
         // changed, then 数据入库 of it, 按范围更新; gives the import's settings form. The project form's 调用时间 and 调用人员 as
-        // shown each time go to shown.
+        // shown each time go to shown; a number given is entered there as the project's 工程编号.
         private readonly List<string> shown = new List<string>();
 
-        private Form RangeUpdate(Action<IFeatureWorkspace> change)
+        private Form RangeUpdate(Action<IFeatureWorkspace> change, string number = null)
         {
             string mdb = Path.Combine(Path.GetTempPath(), "GC2020-002" + Guid.NewGuid().ToString("N") + ".mdb");
             user.Ribbon("按工程输出GIS");
@@ -159,6 +159,7 @@ namespace PelvaLix.Tests
                     Control by = (Control)f.GetType().GetField("txtDYRY", Any).GetValue(f);
                     shown.Add(date.DateTime.ToString("yyyy-MM-dd") + " " + by.Text);
                     if (shown.Count == 1) { date.DateTime = new DateTime(2021, 3, 4); by.Text = "张三"; }
+                    if (number != null) ((Control)f.GetType().GetField("textEdit_ProNo", Any).GetValue(f)).Text = number;
                     f.BeginInvoke((Action)(() => ((Button)f.GetType().GetField("simpleButton_OK", Any).GetValue(f)).PerformClick()));
                 }
             }))
@@ -218,6 +219,16 @@ namespace PelvaLix.Tests
             Assert.Equal(new[] { "2014-05-13 ", "2021-03-04 张三" }, shown);
             Assert.Equal("2021-03-04 张三", ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 工程编号, 调用时间, 调用人员 from SDE.UPDATEAREA_QDGX").Rows.Cast<System.Data.DataRow>()
                 .Where(r => r["工程编号"].ToString() == "GC2020-002").Select(r => Convert.ToDateTime(r["调用时间"]).ToString("yyyy-MM-dd") + " " + r["调用人员"]).Single());
+        }
+
+        [Fact]
+        public void RangeUpdate_WithTheProjectNumberEdited_RenumbersTheProjectsArea()
+        {
+            user.Ribbon("打开默认地图");
+            // Returned unchanged; the project form's 工程编号 edited to GC2020-009 and confirmed.
+            RangeUpdate(file => { }, "GC2020-009");
+            Assert.Equal(new[] { "GC2020-001", "GC2020-009" }, ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 工程编号 from SDE.UPDATEAREA_QDGX")
+                .Rows.Cast<System.Data.DataRow>().Select(r => r["工程编号"].ToString()).OrderBy(n => n).ToArray());
         }
     }
 }
