@@ -230,5 +230,32 @@ namespace PelvaLix.Tests
             Assert.Equal(new[] { "GC2020-001", "GC2020-009" }, ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 工程编号 from SDE.UPDATEAREA_QDGX")
                 .Rows.Cast<System.Data.DataRow>().Select(r => r["工程编号"].ToString()).OrderBy(n => n).ToArray());
         }
+
+        [Fact]
+        public void RangeUpdate_OfAnOutputWithAPipeOfNoLength_ChangesNothing()
+        {
+            user.Ribbon("打开默认地图");
+            // Returned with the point Q6's 特征 changed and a new pipe whose ends meet (更新状态 新增): the file fails.
+            RangeUpdate(file =>
+            {
+                IFeature point = file.OpenFeatureClass("TRPOINT_QDGX").Search(new QueryFilterClass { WhereClause = "管点编号 = 'Q6'" }, false).NextFeature();
+                point.set_Value(point.Fields.FindField("特征"), "三通");
+                point.Store();
+                IPolyline path = new PolylineClass();
+                path.FromPoint = new PointClass { X = 40195, Y = 30020 };
+                path.ToPoint = new PointClass { X = 40195, Y = 30020 };
+                IFeature pipe = file.OpenFeatureClass("TRLINE_QDGX").CreateFeature();
+                pipe.Shape = path;
+                pipe.set_Value(pipe.Fields.FindField("起点点号"), "Q11");
+                pipe.set_Value(pipe.Fields.FindField("终点点号"), "Q12");
+                pipe.set_Value(pipe.Fields.FindField("更新状态"), "新增");
+                pipe.Store();
+            });
+
+            // Nothing of the file is saved: Q6 keeps its 特征 and gets no history copy.
+            Assert.Equal(new[] { "预留口" }, ZenroZo.Utility.DbUtil.GetInstance.GetDBTable("select 特征 from SDE.TRPOINT_QDGX where 管点编号 = 'Q6'")
+                .Rows.Cast<System.Data.DataRow>().Select(r => r["特征"].ToString()).ToArray());
+            Assert.Equal(0, Rows("SDE.H_TRPOINT_QDGX"));
+        }
     }
 }
