@@ -257,5 +257,47 @@ namespace PelvaLix.Tests
                 .Rows.Cast<System.Data.DataRow>().Select(r => r["特征"].ToString()).ToArray());
             Assert.Equal(0, Rows("SDE.H_TRPOINT_QDGX"));
         }
+
+        [Fact]
+        public void SamePointDelete_OfAPointEnteredTwiceOnNoPipe_KeepsOneCopy()
+        {
+            user.Ribbon("打开默认地图");
+            // Returned with a new point Q11 entered twice at one place, at no pipe's end (更新状态 新增).
+            RangeUpdate(file =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    IFeature point = file.OpenFeatureClass("TRPOINT_QDGX").CreateFeature();
+                    point.Shape = new PointClass { X = 40195, Y = 30020 };
+                    point.set_Value(point.Fields.FindField("管点编号"), "Q11");
+                    point.set_Value(point.Fields.FindField("更新状态"), "新增");
+                    point.Store();
+                }
+            });
+
+            // 重复点检查 in the project GC2020-002; its group (the two Q11, 否) ticked and 自动删除 confirmed.
+            user.Ribbon("SamePointCheckCommand");
+            frmEdgeCheck1 check = Application.OpenForms.OfType<frmEdgeCheck1>().Single();
+            check.GetType().GetMethod("simpleButton_Project_Click", Any).Invoke(check, new object[] { check, EventArgs.Empty });
+            DCIWindows.Form_XMQuery picker = Application.OpenForms.OfType<DCIWindows.Form_XMQuery>().Single();
+            ((Control)picker.GetType().GetField("textEdit_Query", Any).GetValue(picker)).Text = "GC2020-002";
+            ListView found = (ListView)picker.GetType().GetField("listView_QueryResult", Any).GetValue(picker);
+            found.Items[0].Selected = true;
+            found.Items[0].Focused = true;
+            picker.GetType().GetMethod("simpleButton_Apply_Click", Any).Invoke(picker, new object[] { picker, EventArgs.Empty });
+            Application.DoEvents();
+            ((CheckedListBox)check.GetType().GetField("checkedListBox_XH", Any).GetValue(check)).SetItemChecked(0, true);
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().GetField("msgbox_text", Any) != null).ToArray())
+                    box.DialogResult = ((string)box.GetType().GetField("msgbox_text", Any).GetValue(box)).StartsWith("是否") ? DialogResult.Yes : DialogResult.OK;
+            };
+            answer.Start();
+            check.GetType().GetMethod("button_Edge_Click", Any).Invoke(check, new object[] { check, EventArgs.Empty });
+            answer.Dispose();
+
+            Assert.Equal(1, Rows("SDE.TRPOINT_QDGX", "管点编号 = 'Q11'"));
+        }
     }
 }
