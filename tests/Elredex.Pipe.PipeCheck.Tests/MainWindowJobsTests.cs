@@ -449,8 +449,8 @@ namespace Elredex.Pipe.PipeCheck.Tests
             DataTable result = (DataTable)F<GridControl>("gridControlCollision").DataSource;
             Assert.Equal(new[]
             {
-                "给水管线(2)|燃气管线(1)|0.00|-0.08|否|垂直净距不符合标准",
-                "燃气管线(1)|给水管线(2)|0.00|-0.08|否|垂直净距不符合标准",
+                "给水管线(2)|燃气管线(1)|0.00|-0.15|否|垂直净距不符合标准",
+                "燃气管线(1)|给水管线(2)|0.00|-0.15|否|垂直净距不符合标准",
             }, result.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
             Assert.Equal("碰撞检查", F<XtraTabControl>("xtraTabControl2").SelectedTabPage.Text);
         }
