@@ -408,6 +408,9 @@ namespace Elredex.Pipe.PipeCheck.Tests
 
             map.ClearSelection();
             CheckTab(7);
+            // With no topology error listed, locating selects nothing.
+            Call("mnuTopLocation_Click");
+            Assert.Equal(0, map.SelectionCount);
             // A topology check names the map layer it found the point in.
             F<GridControl>("gridCheckTopo").DataSource = new List<TopoCheckItem> { new TopoCheckItem { LayerName = "给水管点", GDBH = "J3" } };
             Call("mnuTopLocation_Click");
