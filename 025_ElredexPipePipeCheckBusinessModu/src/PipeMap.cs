@@ -701,7 +701,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                     ptStart.Y = pList[strStart].y;
                                     ptEnd.X = pList[strEnd].x;
                                     ptEnd.Y = pList[strEnd].y;
-                                    ImportPipeAssLine(Ltablename, pLPLFeatureClass, rowLPL, ptStart, ptEnd);
+                                    ImportPipeAssLine(Ltablename, pLPPAssFeatureClass, rowLPL, ptStart, ptEnd);
                                 }
                                 else if (!pList.ContainsKey(strStart) && pList.ContainsKey(strEnd))
                                 {
@@ -715,7 +715,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                         ptEnd = new PointClass();
                                         ptEnd.X = pList[strEnd].x;
                                         ptEnd.Y = pList[strEnd].y;
-                                        ImportPipeLine(Ltablename, pLPLFeatureClass, rowLPL, pt, ptEnd);
+                                        ImportPipeAssLine(Ltablename, pLPPAssFeatureClass, rowLPL, pt, ptEnd);
                                     }
                                 }
                                 else if (pList.ContainsKey(strStart) && !pList.ContainsKey(strEnd))
@@ -730,7 +730,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                         ptStart = new PointClass();
                                         ptStart.X = pList[strStart].x;
                                         ptStart.Y = pList[strStart].y;
-                                        ImportPipeLine(Ltablename, pLPLFeatureClass, rowLPL, ptStart, pt);
+                                        ImportPipeAssLine(Ltablename, pLPPAssFeatureClass, rowLPL, ptStart, pt);
                                     }
                                 }
                                 else
@@ -778,11 +778,14 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         #endregion
 
                         // Editing is stopped, with saving, after each group that reaches this
-                        // point. Any exception ends the conversion through the outer catch.
+                        // point, and restarted for the next group. Any exception ends the
+                        // conversion through the outer catch.
                         try
                         {
                             pWse.StopEditOperation();
                             pWse.StopEditing(true);
+                            pWse.StartEditing(true);
+                            pWse.StartEditOperation();
                         }
                         catch (Exception e)
                         {
@@ -790,6 +793,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         }
                     }
                 }
+                pWse.StopEditOperation();
+                pWse.StopEditing(true);
                 XtraMessageBox.Show("管线成图完成");
                 logWrite.Close();
                 // The log is closed before it is opened in the system's viewer, so every line is flushed to disk; where no
