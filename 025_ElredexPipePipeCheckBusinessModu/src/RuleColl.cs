@@ -224,9 +224,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 RuleColl aColl = new RuleColl();
                 foreach (Rule aRule in this)
                 {
-                    // Unlike the one-argument overload, this filter does not test Selected, so it
-                    // returns every rule of the type and point kind.
-                    if (aRule.PipeType == PipeType && aRule.IsPoint == IsPoint)
+                    // Like the one-argument overload, this filter tests Selected, so it returns
+                    // only the selected rules of the type and point kind.
+                    if (aRule.PipeType == PipeType && aRule.IsPoint == IsPoint && aRule.Selected)
                     {
                         aColl.Add(aRule);
                     }
