@@ -525,8 +525,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 pReader = null;
                 pCmd.Dispose();
             }
-            catch (Exception)
+            catch (Exception exp)
             {
+                XtraMessageBox.Show(exp.Message, "配置表配置错误", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
             }
         }
         /// <summary>
@@ -607,7 +608,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 new OleDbDataAdapter("Select " + fieldList + " from " + m_TableName + " where " + condition,
                                      m_PipeConn).Fill(fieldTable);
                 var valueTable = new DataTable();
-                new OleDbDataAdapter("Select distinct " + parameter + " from " + lookupTable, m_PipeConn).Fill(valueTable);
+                new OleDbDataAdapter("Select distinct " + parameter + " from " + lookupTable + " where " + parameter + " is not null", m_PipeConn).Fill(valueTable);
                 // A primary key on the single lookup column lets Rows.Contains find a value by
                 // key. A duplicate value here would make setting the key fail, which the distinct
                 // in the query prevents.
