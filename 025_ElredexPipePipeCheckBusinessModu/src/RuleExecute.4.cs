@@ -475,6 +475,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     if (m_Rule.IsPoint)
                     {
                         m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                        m_EndExpNO = "";
+                        m_ErrInfo = "值错误";
+                    }
+                    else
+                    {
+                        m_StartExpNO = pReader[m_Field_SPoint].ToString();
+                        m_EndExpNO = pReader[m_Field_EPoint].ToString();
                         m_ErrInfo = "值错误";
                     }
                     m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", m_Rule.IsPoint, true);
@@ -552,7 +559,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                 char[] valueSeparator = new char[] { '/' };
                                 linkValue = m_Rule.LinkIDs.Split(valueSeparator)[1].Trim();
                             }
-                            if (((parts.Length != 2) || !util.TypeIsInt32(parts.GetValue(0)) || !util.TypeIsInt32(parts.GetValue(1))) && (pReader[linkField].ToString().Trim() == linkValue))
+                            if (((parts.Length != 2) || !util.TypeIsInt32(parts.GetValue(0)) || !util.TypeIsInt32(parts.GetValue(1))) && ((linkField == "") || (pReader[linkField].ToString().Trim() == linkValue)))
                             {
                                 if (m_Rule.IsPoint)
                                 {
@@ -763,12 +770,17 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     this.strSql = "Select p." + this.m_Field_ExpNO + ",l." + this.m_Field_SPoint + ",l." + this.m_Field_EPoint + fieldList + " from " + this.m_Pipe.Name + "管点 as p," + this.m_Pipe.Name + "管线 as l where  (p." + featureField + " = '直通点' or (IsNull(p." + featureField + ") = true or IsEmpty(p." + featureField + ") = true)) and  (l." + this.m_Field_SPoint + " = p." + this.m_Field_ExpNO + " or l." + this.m_Field_EPoint + " = P." + this.m_Field_ExpNO + ") order by p." + this.m_Field_ExpNO;
                     this.pCmd = new OleDbCommand(this.strSql, this.m_PipeConn);
                     this.pReader = this.pCmd.ExecuteReader();
-                    while (this.pReader.Read())
+                    bool more = true;
+                    while (more)
                     {
-                        this.m_StartExpNO = this.pReader[this.m_Field_ExpNO].ToString();
-                        // A change of point number closes the previous group. That group is
-                        // evaluated before a new one starts.
-                        if (currentExpNO != this.m_StartExpNO)
+                        more = this.pReader.Read();
+                        if (more)
+                        {
+                            this.m_StartExpNO = this.pReader[this.m_Field_ExpNO].ToString();
+                        }
+                        // A change of point number, or the end of the rows, closes the previous
+                        // group. That group is evaluated before a new one starts.
+                        if (!more || currentExpNO != this.m_StartExpNO)
                         {
                             if (rows != null)
                             {
@@ -848,6 +860,10 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                 rows.Clear();
                                 differs.Clear();
                             }
+                            if (!more)
+                            {
+                                break;
+                            }
                             currentExpNO = this.m_StartExpNO;
                             rowValues = "";
                             rows = new ArrayList();
@@ -895,8 +911,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                XtraMessageBox.Show(exception.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
     }
