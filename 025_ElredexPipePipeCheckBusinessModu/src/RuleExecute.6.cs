@@ -210,6 +210,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             m_EndExpNO = pReader[m_Field_EPoint].ToString();
                             m_ErrInfo = m_Value + "  非法";
                         }
+                        else
+                        {
+                            m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                            m_EndExpNO = "";
+                            m_ErrInfo = m_Value + "  非法";
+                        }
                         m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", m_Rule.IsPoint,true);
 
                     }
@@ -587,8 +593,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 while (pReader.Read())
                 {
                     m_Value = pReader[m_FieldName].ToString();
-                    m_StartExpNO = pReader[m_Field_SPoint].ToString();
-                    m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                    if (r.IsPoint)
+                    {
+                        m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                        m_EndExpNO = "";
+                    }
+                    else
+                    {
+                        m_StartExpNO = pReader[m_Field_SPoint].ToString();
+                        m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                    }
                     m_ErrInfo = "空";
                     m_RecordSet.Add(r.ID, info, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", r.IsPoint, true);
 
@@ -629,8 +643,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 while (pReader.Read())
                 {
                     m_Value = pReader[m_FieldName].ToString();
-                    m_StartExpNO = pReader[m_Field_SPoint].ToString();
-                    m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                    if (r.IsPoint)
+                    {
+                        m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                        m_EndExpNO = "";
+                    }
+                    else
+                    {
+                        m_StartExpNO = pReader[m_Field_SPoint].ToString();
+                        m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                    }
                     m_ErrInfo = m_Value;
                     m_RecordSet.Add(r.ID, info, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", r.IsPoint, true);
 
@@ -899,6 +921,19 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                     strId = m_ExpNO;
 
+                }
+                //最后一个管点的集合
+                if (ls3 != null && ls3.Count >= 2)
+                {
+                    boolFlag = false;
+                    for (int i = 1; i < ls3.Count; i++)
+                    {
+                        boolFlag |= !(ls3[i - 1].Equals(ls3[i]));
+                    }
+                    if (boolFlag)
+                    {
+                        m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", strId, "", "管线压力值变化", "", m_Rule.IsPoint,true);
+                    }
                 }
                 pReader.Close(); pReader = null; pCmd.Dispose();
                 #endregion
