@@ -242,6 +242,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         this.m_EndExpNO = pReader[m_Field_EPoint].ToString();
                         this.m_ErrInfo = "值错误";
                     }
+                    else
+                    {
+                        this.m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                        this.m_EndExpNO = "";
+                        this.m_ErrInfo = "值错误";
+                    }
                     m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", m_Rule.IsPoint, true);
                 }
                 pReader.Close();
@@ -295,6 +301,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         {
                             this.m_StartExpNO = pReader[m_Field_SPoint].ToString();
                             this.m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                            this.m_ErrInfo = this.m_Value + "  非法";
+                        }
+                        else
+                        {
+                            this.m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                            this.m_EndExpNO = "";
                             this.m_ErrInfo = this.m_Value + "  非法";
                         }
                         m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", m_Rule.IsPoint, true);
@@ -558,7 +570,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     // Here LinkIDs is a 1-based character position, and mid takes one character of
                     // field01 at that position. For example, position 3 of "AB5C" gives "5". Rows
                     // with a blank second field are not checked.
-                    OleDbDataAdapter pDataAdapter2 = new OleDbDataAdapter("Select mid(" + field01 + "," + linkIDs + ",1)," + field02 + "," + field01 + " from " + m_TableName + " where IsNull(" + field02 + ") = false and IsEmpty(" + field02 + ") = false and trim(" + field02 + ") <>'' ", m_PipeConn);
+                    OleDbDataAdapter pDataAdapter2 = new OleDbDataAdapter("Select mid(" + field01 + "," + linkIDs + ",1)," + field02 + "," + field01 + (m_Rule.IsPoint ? "" : "," + m_Field_SPoint + "," + m_Field_EPoint) + " from " + m_TableName + " where IsNull(" + field02 + ") = false and IsEmpty(" + field02 + ") = false and trim(" + field02 + ") <>'' ", m_PipeConn);
                     pDataAdapter2.Fill(pDataTable2);
                     foreach (System.Data.DataRow row in pDataTable2.Rows)
                     {
@@ -581,8 +593,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             }
                             else
                             {
-                                this.m_StartExpNO = pReader[m_Field_SPoint].ToString();
-                                this.m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                                this.m_StartExpNO = row[m_Field_SPoint].ToString();
+                                this.m_EndExpNO = row[m_Field_EPoint].ToString();
                                 this.m_ErrInfo = m_Rule.HelpInfo;
                             }
                             m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", m_Rule.IsPoint, true);
@@ -683,7 +695,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 // Parameter is the allowed absolute difference. For example, values of 5.3 and 5.0
                 // with a limit of 0.2 give a signed diff of 0.3, which is reported. If Parameter
                 // is not numeric, double.Parse throws before the query runs.
-                strSql = "Select " + m_Field_ExpNO + "," + strField1 + " - " + strField2 + " as diff from " + m_TableName + " where abs(" + (strField1 + " - " + strField2) + ") > " + double.Parse(m_Rule.Parameter);
+                strSql = "Select " + (m_Rule.IsPoint ? m_Field_ExpNO : m_Field_SPoint + "," + m_Field_EPoint) + "," + strField1 + " - " + strField2 + " as diff from " + m_TableName + " where abs(" + (strField1 + " - " + strField2) + ") > " + double.Parse(m_Rule.Parameter);
                 pCmd = new OleDbCommand(strSql, m_PipeConn);
                 pReader = pCmd.ExecuteReader();
                 while (pReader.Read())
@@ -748,14 +760,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     //流向
                     string folow = pReader[m_FieldName].ToString();
                     //起点埋深
-                    double sZ = double.Parse(pReader[startDeep].ToString());
+                    double sZ;
                     //终点埋深
-                    double EZ = double.Parse(pReader[endDeep].ToString());
+                    double EZ;
+                    bool deepRead = double.TryParse(pReader[startDeep].ToString(), out sZ) & double.TryParse(pReader[endDeep].ToString(), out EZ);
                     //连接管点
                     PipePoint pipePiontA = pipePoins.Find(m_StartExpNO);
                     PipePoint pipePiontB = pipePoins.Find(m_EndExpNO);
-                    // A line whose start or end point is not found among the points is reported.
-                    if (pipePiontA == null || pipePiontB == null)
+                    // A line whose start or end point is not found among the points, or whose
+                    // depth is empty or not a number, is reported.
+                    if (pipePiontA == null || pipePiontB == null || !deepRead)
                     {
                         flag = true;
                     }
