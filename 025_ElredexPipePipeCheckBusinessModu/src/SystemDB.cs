@@ -47,10 +47,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             this.m_MdbPath = "";
             try
             {
-                // Throws NullReferenceException, which is not caught, if Open never created a
-                // connection.
-                this.m_Conn.Close();
-                this.m_Conn.Dispose();
+                // Nothing to close if Open never created a connection.
+                if (this.m_Conn != null)
+                {
+                    this.m_Conn.Close();
+                    this.m_Conn.Dispose();
+                }
             }
             catch (OleDbException exc)
             {
