@@ -135,8 +135,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 //---整个表---
             else
             {
-                for (i=0;i<this.gridView.RowCount ;i++)
+                for (int k = 1; k <= this.gridView.RowCount; k++)
                 {
+                    i = (Math.Max(this.m_LastRow, -1) + k) % this.gridView.RowCount;
                     nRow = this.gridView.GetRowHandle(i);
                     strContent =this.gridView.GetRowCellValue(nRow, this.cboDomain.SelectedItem.ToString()).ToString();
                     if (this.chkComplete.Checked)
