@@ -39,8 +39,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 var pBH = txtBH.Text.ToString();
                 DataTable pTable = ((System.Data.DataSet)(SystemHandler.Instance.GridBrowse.DataSource)).Tables[0];
                 // Matching is a case-sensitive substring match, so "12" also finds "A120". A null
-                // survey number throws here.
-                var pResult = from order in pTable.AsEnumerable() where order.Field<string>("物探点号").Contains(pBH) select order;
+                // survey number never matches.
+                var pResult = from order in pTable.AsEnumerable() where order.Field<string>("物探点号") != null && order.Field<string>("物探点号").Contains(pBH) select order;
                 // Mono has no LinqDataView (AsDataView throws PlatformNotSupportedException): the matches are counted as rows.
 
                 if (!pResult.Any())
