@@ -175,6 +175,8 @@ namespace Elredex.Pipe.PipeCheck.Plugin
                 //目前只获取第1个图层的相关信息，如果需要，可以修改这段代码实现其它图层
                 pIdentifyObj = pArray.get_Element(0) as IIdentifyObj;
                 pFeatureLayer = pIdentifyObj.Layer as IFeatureLayer;
+                if (pFeatureLayer == null)
+                    return;
 
                 // The list and the tree are cleared together so their indexes stay aligned.
                 m_List.Clear();
@@ -282,6 +284,15 @@ namespace Elredex.Pipe.PipeCheck.Plugin
             if ((m_frmIdentify == null) || (m_frmIdentify.Created == false))
             {
                 m_frmIdentify = new frmIdentify();
+                m_frmIdentify.FormClosing += new FormClosingEventHandler(m_frmIdentify_FormClosing);
+                m_frmIdentify.treeView1.AfterSelect += new TreeViewEventHandler(treeView1_AfterSelect);
+                m_frmIdentify.treeView1.MouseDown += new MouseEventHandler(treeView1_MouseDown);
+            }
+            else
+            {
+                m_frmIdentify.FormClosing -= new FormClosingEventHandler(m_frmIdentify_FormClosing);
+                m_frmIdentify.treeView1.AfterSelect -= new TreeViewEventHandler(treeView1_AfterSelect);
+                m_frmIdentify.treeView1.MouseDown -= new MouseEventHandler(treeView1_MouseDown);
                 m_frmIdentify.FormClosing += new FormClosingEventHandler(m_frmIdentify_FormClosing);
                 m_frmIdentify.treeView1.AfterSelect += new TreeViewEventHandler(treeView1_AfterSelect);
                 m_frmIdentify.treeView1.MouseDown += new MouseEventHandler(treeView1_MouseDown);
