@@ -149,7 +149,7 @@ namespace Elredex.Pipe.PipeCheck.Plugin
         {
             get
             {
-                if (BusinessModules.SystemHandler.Instance.PipeColl == null || BusinessModules.SystemHandler.Instance.PipeDB == null)
+                if (BusinessModules.SystemHandler.Instance.PipeColl == null || BusinessModules.SystemHandler.Instance.PipeDB == null || BusinessModules.SystemHandler.Instance.PipeDBCheck == null)
                     return false;
                 else
                     return true;
