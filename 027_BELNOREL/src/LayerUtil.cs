@@ -375,6 +375,11 @@ namespace BELNOREL
                             pFLayer = new CoverageAnnotationLayer();
                             pFLayer.FeatureClass = pFClass;
                         }
+                        else
+                        {
+                            pFLayer = new FeatureLayer();
+                            pFLayer.FeatureClass = pFClass;
+                        }
                     }
                     else
                     {
