@@ -18,9 +18,9 @@ namespace MarkerLib
             {       
                
                 IEnvelope pEnv = geo.Envelope;
-                // Because asRatio is false, these are absolute amounts added in total, so each
+                // Because asRatio is false, these are absolute amounts added to each side, so each
                 // side moves out by pixelLength.
-                pEnv.Expand(2 * pixelLength, 2 * pixelLength, false);
+                pEnv.Expand(pixelLength, pixelLength, false);
                 object missingType = Type.Missing;
                 PolygonClass pPolygon=new PolygonClass();
                 pPolygon.AddPoint(pEnv.LowerLeft, ref missingType, ref missingType);
