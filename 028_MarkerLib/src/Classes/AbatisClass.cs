@@ -56,7 +56,7 @@ namespace MarkerLib.Classes
             double PathLen = ArrowCommonClass.PathLen(m_CtrlPts);
 
             //插值减少点数
-            Point[] pInterPoints = new Point[(int)PathLen / 30];
+            Point[] pInterPoints = new Point[Math.Max(2, (int)PathLen / 30)];
             ArrowCommonClass.CalInterPoints(
             m_CtrlPts.Length,
                 2,
