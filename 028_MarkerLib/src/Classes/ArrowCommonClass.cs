@@ -226,9 +226,9 @@ namespace MarkerLib.Classes
             try
             {
                 // The coordinates are ints, so this test means the X values are equal. Vertical
-                // segments pointing either up or down therefore both return 0.
+                // segments return 0 when pt1 is above pt2 and π when it is below.
                 if (System.Math.Abs(pt1.X - pt2.X) < System.Math.Pow(10, -5))
-                    return 0;
+                    return pt1.Y < pt2.Y ? System.Math.PI : 0;
                 // When the Y values are equal, the division yields ±infinity and Atan gives ±π/2,
                 // so no exception occurs. Example: pt1 (1,1) and pt2 (0,0) give π/4.
                 double dlta = System.Math.Atan((pt1.X - pt2.X) / (double)(pt1.Y - pt2.Y));
@@ -784,9 +784,10 @@ namespace MarkerLib.Classes
                 // The fraction and the integer part are formatted separately. Example: 1234567.4
                 // gives "1,234,567" + ".4". A zero fraction still yields ".0". Values beyond the
                 // int range fail the cast inside FormatIntNumber's caller and return "".
-                dltTmp = dNumber - Math.Truncate(dNumber);
+                dNumber = Math.Round(dNumber, 1, MidpointRounding.AwayFromZero);
+                dltTmp = Math.Abs(dNumber - Math.Truncate(dNumber));
                 strNumber = dltTmp.ToString(".0");
-                strNumber = FormatIntNumber((int)(Math.Truncate(dNumber))) + strNumber; 
+                strNumber = (dNumber < 0 ? "-" : "") + FormatIntNumber((int)Math.Abs(Math.Truncate(dNumber))) + strNumber; 
 
             }
             catch (Exception ee)
