@@ -59,6 +59,9 @@ namespace MarkerLib.Classes
 
       control1 = new Point();
       control2 = new Point();
+      lpnt = new Point[4];
+      cpnt = new Point[4];
+      rpnt = new Point[4];
     }
     public DoubleArrowClass()
     {
