@@ -162,6 +162,7 @@ namespace MarkerLib.Classes
                 {
                     intQuotient = m_CtrlPts.Length / 3;
                 }
+                intCood = new Point[3]; intCood1 = null; intCood2 = null; DouArrP = new Point[4][];
                 //根据点的个数初始化intCood
                 switch (m_CtrlPts.Length)
                 {
