@@ -134,7 +134,8 @@ namespace MarkerLib.Classes
                 // A third point sharing an X or Y with either other point makes one of the slopes
                 // below infinite or zero, so no outline is produced for it.
                 if (m_CtrlPts[2].X == m_CtrlPts[1].X || m_CtrlPts[2].Y == m_CtrlPts[1].Y
-                    || m_CtrlPts[2].X == m_CtrlPts[0].X || m_CtrlPts[2].Y == m_CtrlPts[0].Y)
+                    || m_CtrlPts[2].X == m_CtrlPts[0].X || m_CtrlPts[2].Y == m_CtrlPts[0].Y
+                    || m_CtrlPts[0].X == m_CtrlPts[1].X)
                 {
                     return null;
                 }
@@ -418,8 +419,7 @@ namespace MarkerLib.Classes
             double B = (2 * k * (b - y) - 2 * x);
             double C = ((b - y) * (b - y)) + x * x - distance * distance;
             // An infinite k, from a vertical line, gives NaN, which the int cast cannot represent.
-            // The check on the corners above rules this case out only for the sides touching
-            // m_CtrlPts[2].
+            // The check on the corners above rules this case out for every side.
             LeftPt.X = (int)((-B - System.Math.Sqrt(B * B - 4 * A * C)) / (2 * A));
             RightPt.X = (int)((-B + System.Math.Sqrt(B * B - 4 * A * C)) / (2 * A));
             LeftPt.Y = (int)(k * LeftPt.X + b);
