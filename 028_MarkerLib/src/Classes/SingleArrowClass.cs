@@ -113,7 +113,7 @@ namespace MarkerLib.Classes
                 }
                 double length = 0; //比较绘制箭头的长度之和
                 //绘制箭头
-                if (m_CtrlPts[1].X == m_CtrlPts[2].X || m_CtrlPts[1].Y == m_CtrlPts[2].Y)
+                if (m_CtrlPts[1].X == m_CtrlPts[2].X && m_CtrlPts[1].Y == m_CtrlPts[2].Y)
                 {
                     return null;
                 }
