@@ -189,11 +189,21 @@ namespace MarkerLib.Classes
                 IMultiLayerLineSymbol line = symbol as IMultiLayerLineSymbol;
 
                 MarkerProperties.BaseLineProperty lp = new MarkerProperties.BaseLineProperty();
-                // Scans every layer. A later layer of the same kind overwrites values set by an
-                // earlier one.
+                // Scans every layer. Layer 0 is the top one: when layers 0 and 1 are simple lines,
+                // layer 0 is the main line and layer 1 the outline under it, as getArrowLineSymbol
+                // and UpdateSymbol build them. A later layer of the same kind overwrites values
+                // set by an earlier one.
                 for (int i = 0; i < line.LayerCount; i++)
                 {
-                    if (line.get_Layer(i) is ISimpleLineSymbol)
+                    if (i == 0 && line.LayerCount > 1 && line.get_Layer(0) is ISimpleLineSymbol && line.get_Layer(1) is ISimpleLineSymbol)
+                    {
+                        ISimpleLineSymbol mainline = line.get_Layer(i) as ISimpleLineSymbol;
+
+                        lp.Color = Converter.FromRGBColor(mainline.Color as IRgbColor);
+                        lp.Width = (int)mainline.Width;
+                        lp.Style = (LineStyle)mainline.Style;
+                    }
+                    else if (line.get_Layer(i) is ISimpleLineSymbol)
                     {
                         ISimpleLineSymbol outline = line.get_Layer(i) as ISimpleLineSymbol;
 
@@ -219,10 +229,12 @@ namespace MarkerLib.Classes
 
                 MarkerProperties.BaseLineProperty lp = new MarkerProperties.BaseLineProperty();
 
-                // A cartographic line's colour and width are reported as outline values, while
-                // UpdateSymbol writes them from Color and Width.
+                // A cartographic line's colour and width are reported as outline values and also
+                // as Color and Width, which UpdateSymbol writes back.
                 lp.OutLineColor = Converter.FromRGBColor(line.Color as IRgbColor);
                 lp.OutLineWidth = (int)line.Width;
+                lp.Color = Converter.FromRGBColor(line.Color as IRgbColor);
+                lp.Width = (int)line.Width;
 
                 sp = lp;
             }
@@ -371,7 +383,7 @@ namespace MarkerLib.Classes
                     }
                 }
 
-                else if (line.get_Layer(0) is IMarkerLineSymbol)
+                else if (line.get_Layer(0) is IMarkerLineSymbol && line.get_Layer(1) is ISimpleLineSymbol)
                 {
                     ISimpleLineSymbol newline = line.get_Layer(1) as ISimpleLineSymbol;
 
