@@ -250,7 +250,12 @@ namespace MarkerLib
                 boundary.SetEmpty();
                 // Boundary is a buffer around the line 2 * scale wide, where scale is a quarter of
                 // the map length Common.GetMapLength returns for 3 (so 1.5 times that length).
-                // Geometry must be a polyline.
+                // A polygon geometry is copied into the boundary as it is.
+                if (Geometry is IPolygon)
+                {
+                    ((IClone)boundary).Assign((IClone)Geometry);
+                    return;
+                }
                 double scale = Common.GetMapLength(displayTransform, 3) / 4;
                 ArcgisCalculate.GetPolygon(Geometry as IPolyline, 2 * scale, ref boundary);
             }
