@@ -81,12 +81,12 @@ namespace MarkerLib
             }
           }
         /// <summary>
-        /// Compares only Color, and throws when this symbol's Color has never been set.
+        /// Compares only Color; two symbols whose Color has never been set count as equal.
         /// </summary>
         public bool IsEqual(IClone other)
         {
             if (other is CustomLineSymbol)
-                if (m_Color.Equals(((ILineSymbol)(other)).Color))
+                if (object.Equals(m_Color, ((ILineSymbol)(other)).Color))
                     return true;
             return false;
         }
