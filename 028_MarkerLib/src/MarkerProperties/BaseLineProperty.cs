@@ -315,9 +315,17 @@ namespace MarkerLib.MarkerProperties
         /// <returns>bool</returns>
         public override bool IsEqual(IClone other)
         {
-            // Any other BaseLineProperty counts as equal here, whatever its field values.
-            if (other is BaseLineProperty)
-                return true;
+            // Another BaseLineProperty counts as equal when all style fields copied by Assign match.
+            BaseLineProperty lineProp = other as BaseLineProperty;
+            if (lineProp != null)
+                return m_OutLinePosion == lineProp.OutLinePosion
+                    && m_Width == lineProp.Width
+                    && m_Style == lineProp.Style
+                    && m_Color.ToArgb() == lineProp.Color.ToArgb()
+                    && m_ShowOutLine == lineProp.ShowOutLine
+                    && m_OutLineWidth == lineProp.OutLineWidth
+                    && m_OutLineStyle == lineProp.OutLineStyle
+                    && m_OutLineColor.ToArgb() == lineProp.OutLineColor.ToArgb();
             return false;
         }
         /// <summary>
