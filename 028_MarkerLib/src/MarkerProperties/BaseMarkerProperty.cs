@@ -170,8 +170,7 @@ namespace MarkerLib.MarkerProperties
         public override IClone Clone()
         {
             BaseMarkerProperty l_PropertyClone = new BaseMarkerProperty();
-            // Assign copies size, fixed-size, angle and colour; height and width keep the
-            // constructor defaults.
+            // Assign copies size, fixed-size, angle, colour, height and width.
             l_PropertyClone.Assign(this);
             return (IClone)l_PropertyClone;
         }
@@ -185,21 +184,24 @@ namespace MarkerLib.MarkerProperties
                 this.m_FixedSize = l_Property.FixedSize;
                 this.m_Angle = l_Property.Angle;
                 this.m_Color = l_Property.Color;
+                this.m_Height = l_Property.Height;
+                this.m_Width = l_Property.Width;
             }
         }
 
         public override bool IsEqual(IClone other)
         {
-            // Any BaseMarkerProperty counts as equal and identical here, whatever its field
-            // values.
-            if (other is BaseMarkerProperty) return true;
-            else return false;
+            // A BaseMarkerProperty counts as equal when all its field values match.
+            BaseMarkerProperty l_Property = other as BaseMarkerProperty;
+            if (l_Property == null) return false;
+            return m_Size == l_Property.Size && m_FixedSize == l_Property.FixedSize
+                && m_Angle == l_Property.Angle && m_Color.ToArgb() == l_Property.Color.ToArgb()
+                && m_Height == l_Property.Height && m_Width == l_Property.Width;
         }
 
         public override bool IsIdentical(IClone other)
         {
-            if (other is BaseMarkerProperty) return true;
-            else return false;
+            return object.ReferenceEquals(this, other);
         }
 
         #endregion
