@@ -280,7 +280,19 @@ namespace MarkerLib.MarkerProperties
                 }
                 return this.m_TextFont;
             }
-            set { this.m_TextFont = value; }
+            set
+            {
+                this.m_TextFont = value;
+                if (value != null)
+                {
+                    this.m_FontName = value.Name;
+                    this.m_Size = value.SizeInPoints;
+                    this.m_Bold = value.Bold;
+                    this.m_Italic = value.Italic;
+                    this.m_Underline = value.Underline;
+                    this.m_Strikeout = value.Strikeout;
+                }
+            }
 
         }
         /// <summary>
@@ -396,6 +408,7 @@ namespace MarkerLib.MarkerProperties
                     this.m_FrameColor = Color.FromArgb(index);
                     index = System.Convert.ToInt32(Stream.Read());
                     this.m_BackColor = Color.FromArgb(index);
+                    this.m_TextFont = GetFont();
                 }
             }
             catch (Exception Exp)
@@ -476,20 +489,27 @@ namespace MarkerLib.MarkerProperties
         }
 
         /// <summary>
-        /// Any BaseTextProperty counts as equal and identical, whatever its field values.
+        /// Equal compares the stored field values; identical means the same instance.
         /// </summary>
         public override bool IsEqual(IClone other)
         {
-            if (other is BaseTextProperty)
-                return true;
-            return false;
+            BaseTextProperty o = other as BaseTextProperty;
+            if (o == null)
+                return false;
+            return this.m_Text == o.m_Text && this.m_Size == o.m_Size && this.m_Angle == o.m_Angle
+                && this.m_Color.ToArgb() == o.m_Color.ToArgb()
+                && this.m_HAlignment == o.m_HAlignment && this.m_VAlignment == o.m_VAlignment
+                && this.m_RightToLeft == o.m_RightToLeft && this.m_FontName == o.m_FontName
+                && this.m_Bold == o.m_Bold && this.m_Italic == o.m_Italic
+                && this.m_Underline == o.m_Underline && this.m_Strikeout == o.m_Strikeout
+                && this.m_Shadow == o.m_Shadow && this.m_ShadowColor.ToArgb() == o.m_ShadowColor.ToArgb()
+                && this.m_Frame == o.m_Frame && this.m_FrameColor.ToArgb() == o.m_FrameColor.ToArgb()
+                && this.m_BackColor.ToArgb() == o.m_BackColor.ToArgb();
         }
 
         public override bool IsIdentical(IClone other)
         {
-            if (other is BaseTextProperty)
-                return true;
-            return false;
+            return object.ReferenceEquals(this, other);
         }
 
         #endregion
