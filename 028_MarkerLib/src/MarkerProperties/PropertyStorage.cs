@@ -122,6 +122,10 @@ namespace MarkerLib.MarkerProperties
 
 			type.FromInt(intStorageType); 
 
+			m_PointProperty = null;
+			m_LineProperty = null;
+			m_FillProperty = null;
+			m_TextProperty = null;
 			//点
 			if (type.Point)
 			{
