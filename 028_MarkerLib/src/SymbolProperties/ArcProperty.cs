@@ -60,9 +60,9 @@ namespace MarkerLib.SymbolProperties
             GraphPartCollections gpc = new GraphPartCollections();
             ISegmentCollection segCol = geometry as ISegmentCollection;
             ICircularArc circularArc = segCol.get_Segment(0) as ICircularArc;
-            // The radius is changed to screen points and scaled by 4/3 and by ratio; the centre is
+            // The radius is changed to screen points and scaled by 4/3; like the centre, it is
             // changed without ratio.
-            double r = screenTrans.ToPoints(circularArc.Radius * ratio) * 4 / 3;
+            double r = screenTrans.ToPoints(circularArc.Radius) * 4 / 3;
             PointF fPoint = (PointF)MapCalculate.TransforPoint(circularArc.FromPoint, screenTrans);
             PointF cPoint = (PointF)MapCalculate.TransforPoint(circularArc.CenterPoint, screenTrans);
             PointF tPoint = (PointF)MapCalculate.TransforPoint(circularArc.ToPoint, screenTrans);
