@@ -231,8 +231,8 @@ namespace MarkerLib.SymbolProperties
             //如果是两个以上的节点
             for (int i = 1; i < segcoll.SegmentCount; i++)
             {
-                tmpLine = segcoll.get_Segment(i) as ILine;
-                screenTrans.FromMapPoint(tmpLine.ToPoint, out ftX, out ftY);
+                ISegment tmpSeg = segcoll.get_Segment(i);
+                screenTrans.FromMapPoint(tmpSeg.ToPoint, out ftX, out ftY);
                 graphicPoints[i + 1] = new PointF((float)ftX, (float)ftY);
             }
             path.StartFigure();
@@ -339,6 +339,14 @@ namespace MarkerLib.SymbolProperties
                         // Step 0 means draw straight segment ends with no sampling.
                         if (length == 0)
                         {
+                            int fromx, fromy;
+                            screenTrans.FromMapPoint(tmpSegment.FromPoint, out fromx, out fromy);
+                            if (fromx != beginx || fromy != beginy)
+                            {
+                                path.StartFigure();
+                                beginx = fromx;
+                                beginy = fromy;
+                            }
                             IPoint point = tmpSegment.ToPoint;
                             screenTrans.FromMapPoint(point, out endx, out endy);
                             path.AddLine(beginx, beginy, endx, endy);
@@ -351,7 +359,8 @@ namespace MarkerLib.SymbolProperties
                             path.AddPath(GetCurvePath(tmpSegment, screenTrans, length), false);
                         }
                     }
-                    path.CloseFigure();
+                    if (length != 0)
+                        path.CloseFigure();
                 }
             }
             return path;
@@ -393,7 +402,7 @@ namespace MarkerLib.SymbolProperties
                 }
                 else
                 {
-                    path.AddPath(GetCurvePath(tmpSegment, screenTrans, length), false);
+                    path.AddLines(GetCurvePath(tmpSegment, screenTrans, length).PathPoints);
                 }
             }
             // Closing the figure joins the last vertex back to the first for filling.
