@@ -79,8 +79,8 @@ namespace MarkerLib.SymbolProperties
             int scx, scy;
             double t;
             // About one sample every 3 pixels, e.g. 300 px of outline gives Num = 100; an outline
-            // under 3 px gives Num = 0, and pp then holds only the closing point.
-            int Num = (int)(pWidth / 3);
+            // under 9 px still gives Num = 2, so pp always holds at least three points.
+            int Num = Math.Max(2, (int)(pWidth / 3));
             System.Drawing.Point[] pp = new System.Drawing.Point[Num + 1];
             for (int i = 0; i < Num; i++)
             {
