@@ -79,6 +79,17 @@ namespace MarkerLib.SymbolProperties
                 // can fall on any segment.
                 line.QueryPoint(esriSegmentExtension.esriNoExtension, midRatio, true, midPoint);
                 transformation.FromMapPoint(midPoint, out midX, out midY);
+                int midSegment = points.SegmentCount - 1;
+                double walked = 0.0;
+                for (int k = 0; k < points.SegmentCount; k++)
+                {
+                    walked += points.get_Segment(k).Length;
+                    if (walked >= line.Length * midRatio)
+                    {
+                        midSegment = k;
+                        break;
+                    }
+                }
                 fromPoint = (geometry as IPolyline).FromPoint;
                 toPoint = (geometry as IPolyline).ToPoint;
                 transformation.FromMapPoint(fromPoint, out fromX, out fromY);
@@ -86,8 +97,8 @@ namespace MarkerLib.SymbolProperties
                 GraphicsPath linePath = new GraphicsPath();
                 GraphicsPath circlePath = new GraphicsPath();
                 GraphicsPath fillPath = new GraphicsPath();
-                // The midpoint decoration is drawn only on a segment whose line passes within 3
-                // pixels vertically of the midpoint; other segments are drawn plain.
+                // The midpoint decoration is drawn only on the segment that contains the
+                // midpoint; other segments are drawn plain.
                 for (int i = 0; i < points.SegmentCount; i++)
                 {
                     segment = points.get_Segment(i);
@@ -96,9 +107,9 @@ namespace MarkerLib.SymbolProperties
                     transformation.FromMapPoint(fromPoint, out fromX, out fromY);
                     transformation.FromMapPoint(toPoint, out toX, out toY);
                     // A vertical segment divides by zero here; in double arithmetic this yields
-                    // infinity or NaN rather than throwing, so the 3-pixel test simply fails.
+                    // infinity or NaN rather than throwing.
                     double slope = ((double)(toY - fromY)) / ((double)(toX - fromX));
-                    if (((((double)midY) - fromY) - (slope * (((double)midX) - fromX)) < 3.0) && ((((double)midY) - fromY) - (slope * (((double)midX) - fromX)) > -3.0))
+                    if (i == midSegment)
                     {
                         double angle = MapCalculate.GetAngle(fromPoint, toPoint);
                         // Screen Y grows downward, so the sine term is subtracted to move "ahead"
