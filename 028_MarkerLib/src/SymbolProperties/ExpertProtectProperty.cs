@@ -103,7 +103,7 @@ namespace MarkerLib.SymbolProperties
                 LTmp2 = (double)2;
 
             // This gives about one step per 10 units of tLen, so tLen 200 gives 20 steps. Below
-            // 10, n is 0, the step 1.0/n is infinite, and the loop runs only once.
+            // 10, n is 0, and the loop runs only once.
             int n = (int)(tLen / 10);
 
             pPoint = new PointClass();
@@ -116,10 +116,10 @@ namespace MarkerLib.SymbolProperties
             y = ys;
 
             // The first sample is the start point itself, so the first figure has zero length.
-            // Because the step is added in floating point, the last sample can fall just short of
-            // 1.0.
-            for (double i = 0; i <= 1; i += 1.0 / n)
+            // Samples are counted in whole steps, so the last one lands exactly on 1.0.
+            for (int k = 0; k <= n; k++)
             {
+                double i = n > 0 ? (double)k / n : 0;
               
                 pPoint = new PointClass();
                 curve.QueryPoint(esriSegmentExtension.esriNoExtension, i, true, pPoint);
