@@ -99,13 +99,13 @@ namespace MarkerLib.SymbolProperties
                 }
 
                 // A dash begins every 25*ratio px and runs 15*ratio px; partCount counts on the
-                // unscaled 25, so a ratio other than 1 changes how far the dashes reach.
+                // same scaled step.
                 double actLength = screenTrans.ToPoints(seg.Length) * 4 / 3;
                 int[] dashInterval ={ 15 };   //控制点的设定
 
                 //绘制虚线
                 int svShortLine = 25;   //每段虚线长度
-                int partCount = (int)(actLength / svShortLine);  //总体线段数目
+                int partCount = (int)(actLength / (svShortLine * ratio));  //总体线段数目
 
                 int x1, y1, x2, y2;
                 screenTrans.FromMapPoint(pf, out x1, out y1);
