@@ -109,12 +109,11 @@ namespace MarkerLib.SymbolProperties
                 //绘制架设线
                 double length = pDT.ToPoints(pSegment.Length) * 4 / 3;
                 
-                // Tick spacing in pixels before ratio. splitCount counts how many 25 px steps fit
-                // in the segment length without ratio. When ratio is not 1 the ticks can therefore
-                // overrun or fall short of the segment end.
+                // Tick spacing in pixels before ratio. splitCount counts how many 25·ratio px steps
+                // fit in the segment length, so the ticks stay within the segment.
                 int s = 25;
                 
-                int splitCount = (int)(length / s);
+                int splitCount = (int)(length / (s * ratio));
 
                 int x1, y1;
                 int x2, y2;
