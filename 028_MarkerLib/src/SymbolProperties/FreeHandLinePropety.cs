@@ -84,7 +84,8 @@ namespace MarkerLib.SymbolProperties
                 pCoord[i].Y = y;
 
             }
-            gGP.AddLines(pCoord);
+            if (count > 0)
+                gGP.AddLines(pCoord);
             GraphPart gp = new GraphPart();
             gp.GPath = gGP;
             gp.GType = enumGraphType.Line;
