@@ -106,9 +106,10 @@ namespace MarkerLib.SymbolProperties
             PointF point4;//临时点 
             PointF point5;//临时点 
 
-            // Number of legs: one per 20 * ratio length units; d1 200 at ratio 1 gives 10. A
-            // length below that gives 0, and 1.0 / count is then infinite.
+            // Number of legs: one per 20 * ratio length units; d1 200 at ratio 1 gives 10. At
+            // least two steps are kept so that one leg is always drawn.
             int count = (int)(d1 / (20 * ratio));//把线进行分割，以便确定标枪位刻度数
+            if (count < 2) count = 2;
 
             tempX = x1;//确定第一条标枪其底座中心的坐标
             tempY = y1;
