@@ -109,9 +109,9 @@ namespace MarkerLib.SymbolProperties
             int x, y;
             double ratio1;
 
-            // One sample every 3 length units, plus one extra slot for closing back on the start
-            // point.
-            int count = (int)(d1 / 3);
+            // One sample every 3 length units (at least two), plus one extra slot for closing back
+            // on the start point.
+            int count = Math.Max((int)(d1 / 3), 2);
 
             Point[] pCoord = new Point[count + 1];
             IPoint tempPoint;
