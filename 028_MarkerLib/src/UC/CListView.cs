@@ -29,7 +29,7 @@ namespace MarkerLib.UC
             Rectangle rectItem = e.Item.GetBounds(ItemBoundsPortion.Entire);
             Rectangle rectIcon = e.Item.GetBounds(ItemBoundsPortion.Icon);
             Rectangle rectLabel = e.Item.GetBounds(ItemBoundsPortion.Label);
-            Size size = e.Item.ImageList.ImageSize;
+            Size size = e.Item.ImageList != null ? e.Item.ImageList.ImageSize : rectIcon.Size;
             StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Center;
@@ -44,8 +44,11 @@ namespace MarkerLib.UC
                 // the fill without covering it.
                 e.Graphics.DrawRectangle(this.m_RedPen, rectItem.Left + (rectItem.Width - size.Width) / 2 - 1, rectItem.Top - 1 + (rectIcon.Height - size.Height) / 2, size.Width + 1, size.Height + 1);
             }
-            x = (rectIcon.Width - this.LargeImageList.ImageSize.Width) / 2;
-            e.Graphics.DrawImage(this.LargeImageList.Images[e.Item.ImageIndex], rectIcon.Left + x, rectIcon.Top + y);
+            if (this.LargeImageList != null && e.Item.ImageIndex >= 0)
+            {
+                x = (rectIcon.Width - this.LargeImageList.ImageSize.Width) / 2;
+                e.Graphics.DrawImage(this.LargeImageList.Images[e.Item.ImageIndex], rectIcon.Left + x, rectIcon.Top + y);
+            }
             e.Graphics.DrawString(e.Item.Text, this.Font, new SolidBrush(Color.Black), new RectangleF(rectLabel.Left, rectLabel.Top, rectLabel.Width, sizef.Height), sf);
         }
     }
