@@ -22,7 +22,7 @@ namespace MarkerLib.UC
         private ISymbologyStyleClass symbologyStyleClass;
         /// <summary>
         /// Shared by all three style check boxes. Each handler rebuilds it in full from the current
-        /// size, bold, italic and underline values, so the order in which the boxes are toggled
+        /// typeface, size, bold, italic and underline values, so the order in which the boxes are toggled
         /// does not change the result.
         /// </summary>
         private stdole.IFontDisp m_Font; //字体
@@ -572,6 +572,7 @@ namespace MarkerLib.UC
         {
             if (_StyleClass == esriSymbologyStyleClass.esriStyleClassTextSymbols)
             {
+                m_Font.Name = (m_styleGalleryItem.Item as ITextSymbol).Font.Name;
                 m_Font.Size = numWordSize.Value;
                 m_Font.Underline = chkUnderLine.Checked;
                 m_Font.Italic = chkItalic.Checked;
@@ -580,11 +581,14 @@ namespace MarkerLib.UC
             }
             else if (_StyleClass == esriSymbologyStyleClass.esriStyleClassScaleBars)
             {
+                ITextSymbol textSymbol = (m_styleGalleryItem.Item as IScaleText).Symbol;
+                m_Font.Name = textSymbol.Font.Name;
                 m_Font.Size = numWordSize.Value;
                 m_Font.Underline = chkUnderLine.Checked;
                 m_Font.Italic = chkItalic.Checked;
                 m_Font.Bold = chkBold.Checked;
-                (m_styleGalleryItem.Item as IScaleText).Symbol.Font = m_Font;
+                textSymbol.Font = m_Font;
+                (m_styleGalleryItem.Item as IScaleText).Symbol = textSymbol;
             }
             PreviewImage();
         }
@@ -597,6 +601,7 @@ namespace MarkerLib.UC
         {
             if (_StyleClass == esriSymbologyStyleClass.esriStyleClassTextSymbols)
             {
+                m_Font.Name = (m_styleGalleryItem.Item as ITextSymbol).Font.Name;
                 m_Font.Size = numWordSize.Value;
                 m_Font.Underline = chkUnderLine.Checked;
                 m_Font.Italic = chkItalic.Checked;
@@ -605,11 +610,14 @@ namespace MarkerLib.UC
             }
             else if (_StyleClass == esriSymbologyStyleClass.esriStyleClassScaleBars)
             {
+                ITextSymbol textSymbol = (m_styleGalleryItem.Item as IScaleText).Symbol;
+                m_Font.Name = textSymbol.Font.Name;
                 m_Font.Size = numWordSize.Value;
                 m_Font.Underline = chkUnderLine.Checked;
                 m_Font.Italic = chkItalic.Checked;
                 m_Font.Bold = chkBold.Checked;
-                (m_styleGalleryItem.Item as IScaleText).Symbol.Font = m_Font;
+                textSymbol.Font = m_Font;
+                (m_styleGalleryItem.Item as IScaleText).Symbol = textSymbol;
             }
             PreviewImage();
         }
@@ -621,6 +629,7 @@ namespace MarkerLib.UC
         {
             if (_StyleClass == esriSymbologyStyleClass.esriStyleClassTextSymbols)
             {
+                m_Font.Name = (m_styleGalleryItem.Item as ITextSymbol).Font.Name;
                 m_Font.Size = numWordSize.Value;
                 m_Font.Underline = chkUnderLine.Checked;
                 m_Font.Italic = chkItalic.Checked;
@@ -629,11 +638,14 @@ namespace MarkerLib.UC
             }
             else if (_StyleClass == esriSymbologyStyleClass.esriStyleClassScaleBars)
             {
+                ITextSymbol textSymbol = (m_styleGalleryItem.Item as IScaleText).Symbol;
+                m_Font.Name = textSymbol.Font.Name;
                 m_Font.Size = numWordSize.Value;
                 m_Font.Underline = chkUnderLine.Checked;
                 m_Font.Italic = chkItalic.Checked;
                 m_Font.Bold = chkBold.Checked;
-                (m_styleGalleryItem.Item as IScaleText).Symbol.Font = m_Font;
+                textSymbol.Font = m_Font;
+                (m_styleGalleryItem.Item as IScaleText).Symbol = textSymbol;
             }
             PreviewImage();
         } 
