@@ -47,10 +47,10 @@ namespace MarkerLib.UC
             try
             {
                 richTextBox1.Text = str;
-                // Lines are split on "\r\n". The last line gets no count because no break follows
-                // it.
+                // Lines are split on "\r\n" or "\n". The last line gets no count because no break
+                // follows it.
                 string str1 = str.ToString();
-                string[] strArray = str1.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                string[] strArray = str1.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
                 int[] num = new int[strArray.Length - 1];
                 for (int k = 0; k < strArray.Length - 1; k++)
                 {
@@ -112,6 +112,7 @@ namespace MarkerLib.UC
             // selection only.
             ChangeWordStyle();
             Font ft = this.richTextBox1.SelectionFont;
+            if (ft == null) ft = this.richTextBox1.Font;
             FontFamily ff = new FontFamily(this.cmbFonts.Text);
 
             this.richTextBox1.SelectionFont = new Font(ff, ft.Size, ft.Style);
@@ -127,6 +128,7 @@ namespace MarkerLib.UC
         {
             ChangeWordStyle();
             Font ft = this.richTextBox1.SelectionFont;
+            if (ft == null) ft = this.richTextBox1.Font;
 
             FontStyle fs = ft.Style;
 
@@ -145,6 +147,7 @@ namespace MarkerLib.UC
         {
             ChangeWordStyle();
             Font ft = this.richTextBox1.SelectionFont;
+            if (ft == null) ft = this.richTextBox1.Font;
 
             FontStyle fs = ft.Style;
 
@@ -164,6 +167,7 @@ namespace MarkerLib.UC
         {
             ChangeWordStyle();
             Font ft = this.richTextBox1.SelectionFont;
+            if (ft == null) ft = this.richTextBox1.Font;
 
             FontStyle fs = ft.Style;
 
@@ -182,6 +186,7 @@ namespace MarkerLib.UC
         {
             ChangeWordStyle();
             Font ft = this.richTextBox1.SelectionFont;
+            if (ft == null) ft = this.richTextBox1.Font;
             // The decimal size is converted to a whole number before the font is built.
             this.richTextBox1.SelectionFont = new Font(ft.FontFamily, Convert.ToInt16(this.numWordSize.Value), ft.Style);
         }
@@ -240,7 +245,7 @@ namespace MarkerLib.UC
                              strMxds = strMxds + "<BOL>";
                          }
 
-                         strMxds = strMxds + this.richTextBox1.SelectedText;
+                         strMxds = strMxds + this.richTextBox1.SelectedText.Replace("&", "&amp;").Replace("<", "&lt;");
 
 
                          if (ft.Bold)
