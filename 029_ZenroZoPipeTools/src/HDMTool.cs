@@ -577,6 +577,7 @@ namespace ZenroZo.PipeTools
             catch
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show("请检查配置库的表pipefields中SDELAYERNAME的值为roadline的配置");
+                roadInfo.InterX = 0;
             }
 
             return roadInfo;
