@@ -221,6 +221,13 @@ namespace ZenroZo.PipeTools
                 p1y = yp2 + (p1x - xp2) * lineG;
                 double p2x = xp2 + System.Math.Sqrt(4 / (1 + (lineG * lineG)));
                 double p2y = yp2 + (p2x - xp2) * lineG;
+                if (lineG2P[2] == lineG2P[0])
+                {
+                    p1x = xp2;
+                    p1y = yp2 - 2;
+                    p2x = xp2;
+                    p2y = yp2 + 2;
+                }
                 //判断箭头流向
                 if (p1x != p2x)
                 {
