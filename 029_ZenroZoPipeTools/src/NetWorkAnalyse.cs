@@ -78,8 +78,7 @@ namespace ZenroZo.PipeTools
             // Earlier network state is cleared first so a failed open does not leave a half-mixed
             // old network.
             CloseWorkspace();
-            // InitializeNetworkAndMap always returns true, so this message is never printed;
-            // failures are swallowed inside.
+            // InitializeNetworkAndMap returns false when the network cannot be initialized.
             if (!InitializeNetworkAndMap(FeatureDataset))
                 Console.WriteLine("打开network出错");
         }
@@ -167,6 +166,7 @@ namespace ZenroZo.PipeTools
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
@@ -179,6 +179,7 @@ namespace ZenroZo.PipeTools
             // array size is negative and this throws.
             object[] costs = new object[m_ipPoints.PointCount-1];
             ipTraceFlowSolver.FindPath(esriFlowMethod.esriFMDownstream, esriShortestPathObjFn.esriSPObjFnMinSum, out m_ipEnumNetEID_Junctions, out m_ipEnumNetEID_Edges, m_ipPoints.PointCount-1, ref costs);
+            m_ipPolyline = null;
             this.m_dblPathCost = 0;
             for (int i = 0; i < costs.Length; i++)
             {
@@ -196,6 +197,7 @@ namespace ZenroZo.PipeTools
         {
             //esriFlowElements 超级 带有边、边和交界三种模式；
             ipTraceFlowSolver.FindFlowElements(esriFlowMethod.esriFMDownstream, esriFlowElements.esriFEJunctionsAndEdges, out m_ipEnumNetEID_Junctions, out m_ipEnumNetEID_Edges);
+            m_ipPolyline = null;
         }
 
         /// <summary>
@@ -204,6 +206,7 @@ namespace ZenroZo.PipeTools
         public void NoConnectPath()
         {
             ipTraceFlowSolver.FindFlowUnreachedElements(esriFlowMethod.esriFMDownstream, esriFlowElements.esriFEJunctionsAndEdges, ref m_ipEnumNetEID_Junctions, ref m_ipEnumNetEID_Edges);
+            m_ipPolyline = null;
         }
 
         /// <summary>
@@ -241,6 +244,7 @@ namespace ZenroZo.PipeTools
             }
             catch
             {
+                m_ipPolyline = null;
             }
             return m_ipPolyline;
         }
@@ -278,6 +282,7 @@ namespace ZenroZo.PipeTools
             }
             catch
             {
+                m_ipPolyline = null;
             }
             return m_ipPolyline;
         }
@@ -372,7 +377,8 @@ namespace ZenroZo.PipeTools
             }
             catch
             {
-
+                CloseWorkspace();
+                return false;
             }
             return true;
 
