@@ -358,16 +358,21 @@ namespace ZenroZo.PipeTools
 
 			ESRI.ArcGIS.Carto.IElement pElement = GraphicsContainer.Next();
 
-			// DeleteElement is called while the container is still being walked. Every element
+			// Matching elements are collected during the walk and deleted after it. Every element
 			// named elementname is removed, and the view is refreshed once at the end.
+			List<ESRI.ArcGIS.Carto.IElement> toDelete = new List<ESRI.ArcGIS.Carto.IElement>();
 			while (pElement != null)
 			{
 				ESRI.ArcGIS.Carto.IElementProperties pElementProperties = pElement as ESRI.ArcGIS.Carto.IElementProperties;
 				if (pElementProperties.Name == elementname)
 				{
-					GraphicsContainer.DeleteElement(pElement);
+					toDelete.Add(pElement);
 				}
 				pElement = GraphicsContainer.Next();
+			}
+			foreach (ESRI.ArcGIS.Carto.IElement pDelElement in toDelete)
+			{
+				GraphicsContainer.DeleteElement(pDelElement);
 			}
 			this.m_AxMapControl.ActiveView.Refresh();
 		}
