@@ -121,9 +121,9 @@ namespace ZenroZo.PipeTools
             FeatureGroup = new Dictionary<IFeature, List<IFeature>>();
             int FPos = 0;
             int FLenth = m_ListFeature.Count;
-            // Loop stops at Count - 1, so the last selected pipe never gets a FeatureGroup entry
-            // and is not analysed as a reference pipe. With one selected pipe, nothing is grouped.
-            for (int k = 0; k < m_ListFeature.Count - 1; k++)
+            // The loop visits every selected pipe, so each one gets a FeatureGroup entry and is
+            // analysed as a reference pipe.
+            for (int k = 0; k < m_ListFeature.Count; k++)
             {
                 FPos++;
                 frm.SetLength(FLenth);
@@ -323,6 +323,7 @@ namespace ZenroZo.PipeTools
                     IGeometry JZGeometry = null;
                     int k = 0;
                     int l = featurelist.Count;
+                    int startNum = Num;
 
                     for (int j = 0; j < featurelist.Count; j++)
                     {
@@ -339,8 +340,9 @@ namespace ZenroZo.PipeTools
                         IPoint InterPoint = Global.getPointInter(Rfeature.Shape as IPolyline, featurelist[j].Shape as IPolyline);
                         // In vertical mode only crossing pipes are examined. In horizontal mode
                         // only non-crossing pipes are examined. A pipe that fails its mode's test
-                        // still reaches the row-building code below, using row and xgfx values
-                        // left over from the previous iteration.
+                        // is skipped without building a row.
+                        if ((m_New == "CZJJFX") != (InterPoint != null))
+                            continue;
                         if (m_New == "CZJJFX")
                         {
                             if (InterPoint != null)    //如果相交，则垂直净距分析
@@ -383,16 +385,15 @@ namespace ZenroZo.PipeTools
                                 row[7] = "垂直净距";
                                 // The clearance is the absolute elevation gap plus A, where A
                                 // subtracts the pipe heights. Example: Height 1.2, PipeHight 0.3
-                                // and 0.2 give A = -0.5, so the result is 0.700. The outer Abs
-                                // means row[8] is never negative, so the "数据错误" branch below can
-                                // never be taken.
+                                // and 0.2 give A = -0.5, so the result is 0.700. row[8] shows the
+                                // magnitude; the "数据错误" branch below tests the signed value.
                                 row[8] = Math.Abs(Convert.ToDouble(Math.Abs(Height) + A)).ToString("0.000");
                                 if (jhgg == "可以为任意")
                                 {
                                     row[10] = "符合规范";
                                     xgfx = true;
                                 }
-                                else if (double.Parse(row[8]) < 0)
+                                else if (Math.Abs(Height) + A < 0)
                                 {
                                     row[10] = "数据错误";
                                     xgfx = false;
@@ -514,10 +515,11 @@ namespace ZenroZo.PipeTools
                      frmResult.SPoint = pipeinfo.S_Point;
                      frmResult.EPoint = pipeinfo.E_Point;
                      
-                     // xgfx holds only the last examined pair's outcome. The frmResult summary
+                     // The verdict depends on whether any conflict was counted for this reference
+                     // pipe. The frmResult summary
                      // fields are overwritten for each reference pipe, so after the loop they
                      // describe the last one.
-                     if (xgfx)
+                     if (Num == startNum)
                      {
                          frmResult.Result = "该条管线符合国家规范！";
                      }
