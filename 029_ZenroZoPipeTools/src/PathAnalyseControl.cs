@@ -1172,7 +1172,6 @@ namespace ZenroZo.PipeTools
                 DCIC_PointDataS pValvesPoints = new DCIC_PointDataS();
                 wait.Owner = Global.SysMainFrm;
                 wait.Show();
-                m_InvalidValveList.Add("4JS549");
                 pValvesPoints = analyse.ValveAnalyseByPoint(this.textEdit_ConnectPoint.Text);
                 m_ValvesP = pValvesPoints;
                 // An empty result shows no message; the lists stay cleared.
