@@ -106,7 +106,11 @@ namespace ZenroZo.PipeTools
             }
 
             IFeatureClass pFeaCls = tmpWorkSpace.GetFeatureClass("HDM_RoadInfo");
-            // Search is called before the null check on pFeaCls.
+            if (pFeaCls == null)
+            {
+                return;
+            }
+            // Search is called after the null check on pFeaCls.
             ICursor pCursor = (ICursor)pFeaCls.Search(null, true);
             IRow pRow = pCursor.NextRow();
 
