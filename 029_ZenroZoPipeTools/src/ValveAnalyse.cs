@@ -269,6 +269,7 @@ namespace ZenroZo.PipeTools
             int iLinePoints = 0;
             ArrayList ids = new ArrayList();
             m_LineDrawS = new ArrayList();    //管线分析
+            m_NoLineDrawS = new ArrayList();
             List<DCIC_PointData> pts;
 
             try
@@ -388,8 +389,8 @@ namespace ZenroZo.PipeTools
                               GJJS(sGJ1,out h1,out w1);
                               // Compares the first remaining neighbour with each later one; only
                               // overlapping neighbours are linked from the current point in this
-                              // round, and the first neighbour itself is never linked in this
-                              // branch.
+                              // round, and the first neighbour is linked too when any of them
+                              // overlaps it.
                               for (int i = 1; i < templist.Count; i++)
                               {
                                   sGJ2 = templist[i].XLGX.GJ;
@@ -409,6 +410,10 @@ namespace ZenroZo.PipeTools
 
        
 
+                              }
+                              if (pts.Count > 0)
+                              {
+                                  pts.Add(dcid_pt0);
                               }
                               for (int i = 0; i < pts.Count; i++)
                               {
