@@ -352,9 +352,10 @@ namespace ZenroZo.PipeTools
 						sSur_H2 = m_ZDMArray[iSequence].StartElve / lM + sY;
 						eElve1 = sElve1 + m_ZDMArray[iSequence].Length / lKm;
 						eSur_H2 = m_ZDMArray[iSequence].EndElve / lM + sY;
-						// Slope is the vertical map distance divided by the real length, formatted
-						// to three decimals. It is the absolute value, so direction is not shown.
-						gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) / m_ZDMArray[iSequence].Length)).ToString("0.000");
+						// Slope is the vertical map distance converted back to metres, divided by the
+						// real length, formatted to three decimals. It is the absolute value, so
+						// direction is not shown.
+						gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) * lM / m_ZDMArray[iSequence].Length)).ToString("0.000");
 
 						// The flow arrow is drawn half a diameter below the pipe line. Here D_S is
 						// treated as metres in the same units as the elevations.
@@ -376,7 +377,7 @@ namespace ZenroZo.PipeTools
 							sSur_H2 = m_ZDMArray[iSequence].StartElve / lM + sY;
 							eElve1 = sElve1 + m_ZDMArray[iSequence].Length / lKm ;
 							eSur_H2 = m_ZDMArray[iSequence].EndElve / lM + sY; 
-							gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) / m_ZDMArray[iSequence].Length)).ToString("0.000");
+							gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) * lM / m_ZDMArray[iSequence].Length)).ToString("0.000");
 							if (m_DrainBoolean)
 							{
 								//画流向
@@ -388,7 +389,7 @@ namespace ZenroZo.PipeTools
 							sSur_H2 = m_ZDMArray[iSequence].EndElve / lM + sY;
 							eElve1 = sElve1 + m_ZDMArray[iSequence].Length / lKm;
 							eSur_H2 = m_ZDMArray[iSequence].StartElve / lM + sY;
-							gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) / m_ZDMArray[iSequence].Length)).ToString("0.000");
+							gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) * lM / m_ZDMArray[iSequence].Length)).ToString("0.000");
 							if (m_DrainBoolean)
 							{
 								//画流向
@@ -400,7 +401,7 @@ namespace ZenroZo.PipeTools
 							sSur_H2 = m_ZDMArray[iSequence].EndElve / lM + sY;
 							eElve1 = sElve1 + m_ZDMArray[iSequence].Length / lKm;
 							eSur_H2 = m_ZDMArray[iSequence].StartElve / lM + sY;
-							gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) / m_ZDMArray[iSequence].Length)).ToString("0.000");
+							gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) * lM / m_ZDMArray[iSequence].Length)).ToString("0.000");
 							if (m_DrainBoolean)
 							{
 								//画流向
@@ -412,7 +413,7 @@ namespace ZenroZo.PipeTools
 							sSur_H2 = m_ZDMArray[iSequence].StartElve / lM + sY;
 							eElve1 = sElve1 + m_ZDMArray[iSequence].Length / lKm;
 							eSur_H2 = m_ZDMArray[iSequence].EndElve / lM + sY;
-							gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) / m_ZDMArray[iSequence].Length)).ToString("0.000");
+							gradient = Convert.ToDouble(Math.Abs((sSur_H2 - eSur_H2) * lM / m_ZDMArray[iSequence].Length)).ToString("0.000");
 							if (m_DrainBoolean)
 							{
 								//画流向
