@@ -355,6 +355,7 @@ namespace ZenroZo.PipeTools
                     // sequence. For example, with two pipes already, "1/2/" becomes "3/1/2/".
                     m_LineSequence = Convert.ToString(m_ListFeature.Count + 1) + "/" + m_LineSequence;
                     pPline.ReverseOrientation();
+                    pSegment.ReverseOrientation();
                     Before = 0;
                     pSegmentCollect.AddSegment(pSegment, ref Before, ref Nothing);
                     break;
@@ -377,6 +378,7 @@ namespace ZenroZo.PipeTools
                 {
                     m_LineSequence = m_LineSequence + Convert.ToString(m_ListFeature.Count + 1) + "/";
                     pPline.ReverseOrientation();
+                    pSegment.ReverseOrientation();
                     pSegmentCollect.AddSegment(pSegment, ref Nothing, ref Nothing);
                     break;
                 }
