@@ -286,8 +286,13 @@ namespace ZenroZo.PipeTools
                 // chaining mode.
                 m_Start = 0;
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                clCurrentFeaLayer = null;
+                clCombinePline = null;
+                m_ListFeature = new List<IFeature>();
+                m_Start = 0;
+                Global.OutputMessage(this, ex.Message);
             }
         }
 
@@ -374,6 +379,16 @@ namespace ZenroZo.PipeTools
 
             while (prFeature != null)
             {
+                bool prPicked = false;
+                foreach (IFeature prListed in m_ListFeature)
+                {
+                    if (prListed.OID == prFeature.OID) prPicked = true;
+                }
+                if (prPicked)
+                {
+                    prFeature = pCursor.NextFeature();
+                    continue;
+                }
                 IPolyline prReLine = prFeature.Shape as IPolyline;
                 ISegment prSeg = new LineClass();
                 prSeg.FromPoint = prReLine.FromPoint;
@@ -391,6 +406,7 @@ namespace ZenroZo.PipeTools
                     // "2/1/".
                     m_LineSequence = Convert.ToString(m_ListFeature.Count + 1) + "/" + m_LineSequence;
                     prReLine.ReverseOrientation();
+                    prSeg.ReverseOrientation();
                     // Index 0 inserts the segment before the current start of the chain.
                     object missA = 0;
                     pSegColl.AddSegment(prSeg, ref missA, ref missing);
@@ -414,6 +430,7 @@ namespace ZenroZo.PipeTools
                 {
                     m_LineSequence = m_LineSequence + Convert.ToString(m_ListFeature.Count + 1) + "/";
                     prReLine.ReverseOrientation();
+                    prSeg.ReverseOrientation();
                     pSegColl.AddSegment(prSeg, ref missing, ref missing);
                     break;
                 }
