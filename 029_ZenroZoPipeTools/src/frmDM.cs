@@ -212,13 +212,12 @@ namespace ZenroZo.PipeTools
             pPaper.PrinterName = this.m_PrinterSettings.PrinterName;
             // FormID takes the numeric value of the paper kind chosen in the print settings.
             pPaper.FormID = System.Convert.ToInt16(this.m_PrinterSettings.DefaultPageSettings.PaperSize.Kind);
-            // A landscape angle of 0 maps to orientation 1 and 90 maps to 2; any other angle
-            // leaves the paper's default orientation.
-            if (this.m_PrinterSettings.LandscapeAngle == 0)
+            // A portrait page maps to orientation 1 and a landscape page maps to 2.
+            if (!this.m_PrinterSettings.DefaultPageSettings.Landscape)
             {
                 pPaper.Orientation = 1;
             }
-            else if (this.m_PrinterSettings.LandscapeAngle == 90)
+            else
             {
                 pPaper.Orientation = 2;
             }
@@ -480,9 +479,10 @@ namespace ZenroZo.PipeTools
 
                     foreach (DictionaryEntry D in HT)
                     {
-                        // The bulge passed to AutoCAD is the arc's central angle divided by four;
-                        // a quarter arc of π/2 gives a bulge of about 0.393.
-                        oLine.SetBulge(Convert.ToInt32(D.Key), (Convert.ToDouble(D.Value) / 4));
+                        // The bulge passed to AutoCAD is the tangent of a quarter of the arc's
+                        // central angle, negative for clockwise arcs; a quarter arc of π/2 gives a
+                        // bulge of about 0.414.
+                        oLine.SetBulge(Convert.ToInt32(D.Key), Convert.ToDouble(D.Value));
                         oLine.Update();
                     }
 
@@ -531,6 +531,7 @@ namespace ZenroZo.PipeTools
                 }
                 for (int i = 0; i < pGeometry.GeometryCount; i++)
                 {
+                    HT.Clear();
                     //根据每个面的形状转换成点数组
                     pSegment = pGeometry.get_Geometry(i) as ISegmentCollection;
                     // Rings store only each segment's start point, so n segments give n vertices;
@@ -566,7 +567,7 @@ namespace ZenroZo.PipeTools
 
                     foreach (DictionaryEntry D in HT)
                     {
-                        oLine.SetBulge(Convert.ToInt32(D.Key), (Convert.ToDouble(D.Value) / 4));
+                        oLine.SetBulge(Convert.ToInt32(D.Key), Convert.ToDouble(D.Value));
                         oLine.Update();
                     }
 
@@ -592,9 +593,9 @@ namespace ZenroZo.PipeTools
             double[] dEllipseData = new double[3];
             Insertion1[0] = pEllipticArc.CenterPoint.X;
             Insertion1[1] = pEllipticArc.CenterPoint.Y;
-            dEllipseData[0] = testAngle;
-            dEllipseData[1] = majorSemiAxis;
-            pCADAcadEllipse = m_tAcadDoc.ModelSpace.AddEllipse(Insertion1, dEllipseData, eccentricAngle);
+            dEllipseData[0] = majorSemiAxis * Math.Cos(pEllipticArc.Rotation);
+            dEllipseData[1] = majorSemiAxis * Math.Sin(pEllipticArc.Rotation);
+            pCADAcadEllipse = m_tAcadDoc.ModelSpace.AddEllipse(Insertion1, dEllipseData, testAngle / majorSemiAxis);
             AcadAcCmColor pCADAcColor = pCADAcadEllipse.TrueColor;
             pCADAcColor.SetRGB(pRgbColor.Red, pRgbColor.Green, pRgbColor.Blue);
             pCADAcadEllipse.TrueColor = pCADAcColor;
@@ -627,9 +628,9 @@ namespace ZenroZo.PipeTools
                 Insertion1[0] = pCircularArc.CenterPoint.X;
                 Insertion1[1] = pCircularArc.CenterPoint.Y;
                 double dRadii = pCircularArc.Radius;
-                // The angles are multiplied by π/180, so a value of 90 becomes about 1.571.
-                double dFromAngle = pCircularArc.FromAngle * Math.PI / 180;
-                double dToAngle = pCircularArc.ToAngle * Math.PI / 180;
+                // The angles are already in radians, as AddArc expects.
+                double dFromAngle = pCircularArc.FromAngle;
+                double dToAngle = pCircularArc.ToAngle;
                 pCADAcadArc = m_tAcadDoc.ModelSpace.AddArc(Insertion1, dRadii, dFromAngle, dToAngle);
                 pCADAcColor = pCADAcadArc.TrueColor;
                 pCADAcColor.SetRGB(pRgbColor.Red, pRgbColor.Green, pRgbColor.Blue);
@@ -647,7 +648,7 @@ namespace ZenroZo.PipeTools
         private double GetBulge(ISegment pSegment)
         {
             ICircularArc pCircularArc = pSegment as ICircularArc;
-            return pCircularArc.CentralAngle;
+            return Math.Tan(Math.Abs(pCircularArc.CentralAngle) / 4) * (pCircularArc.IsCounterClockwise ? 1 : -1);
         }
         #endregion
         #endregion

@@ -17,6 +17,9 @@ namespace ESRI.ArcGIS.Geometry
 
         public IPoint CenterPoint { get { return m_center == null ? null : m_center.CopyPoint(); } }
 
+        /// <summary>The rotation (radians) of the ellipse's major axis from the X axis.</summary>
+        public double Rotation { get { return m_rotation; } }
+
         public void GetAxes(ref double semiMajor, ref double semiMinor, ref double minorMajorRatio)
         {
             semiMajor = m_semiMajor;
