@@ -102,7 +102,7 @@ namespace ZenroZo.PipeTools
                     double s2;
                     for (int i = 0; i < s1.Length; i++)
                     {
-                        s2 = Convert.ToDouble(s1[i].Substring(GJ.IndexOf("X") + 1));
+                        s2 = Convert.ToDouble(s1[i].Substring(s1[i].IndexOf("X") + 1));
                         if (GJ2 < s2)
                         {
                             GJ2 = s2;
@@ -340,10 +340,10 @@ namespace ZenroZo.PipeTools
                         while (pFeatureT != null)
                         {
                             pPoint = Global.getPointInter(pLine, pFeatureT.Shape as IPolyline);
-                            // Crossings within 0.1 in X of either end of the profiled line are
+                            // Crossings within 0.1 of either end of the profiled line are
                             // skipped, so pipes joining at its endpoints are not counted as
                             // crossings.
-                            if (pPoint != null && Math.Abs(pPoint.X - pLine.FromPoint.X) > 0.1 && Math.Abs(pPoint.X - pLine.ToPoint.X) > 0.1)
+                            if (pPoint != null && Global.Distance(pPoint.X, pPoint.Y, pLine.FromPoint.X, pLine.FromPoint.Y) > 0.1 && Global.Distance(pPoint.X, pPoint.Y, pLine.ToPoint.X, pLine.ToPoint.Y) > 0.1)
                             {
                                 PipeZHDMInfo pPipeZHDMInfoT = new PipeZHDMInfo();
                                 pPipeZHDMInfoT.Color = pColor;
@@ -366,6 +366,8 @@ namespace ZenroZo.PipeTools
                                     break;
                                 }
                                 DirmeterText = pFeatureT.get_Value(pFeatureT.Fields.FindField(Dirmeter)).ToString();
+                                mLineDirmeter2 = 0;
+                                bIsRoadFSH = false;
                                 if (DirmeterText.Trim() == "")
                                 {
                                     mLineDirmeter = 0;
@@ -377,16 +379,15 @@ namespace ZenroZo.PipeTools
                                     double s3 = 0;
                                     for (int i = 0; i < s1.Length; i++)
                                     {
-                                        s2 = s2 + Convert.ToDouble(s1[i].Substring(0, DirmeterText.IndexOf("X")));
-                                        s3 = Convert.ToDouble(s1[i].Substring(DirmeterText.IndexOf("X") + 1));
+                                        s2 = s2 + Convert.ToDouble(s1[i].Substring(0, s1[i].IndexOf("X")));
+                                        s3 = Convert.ToDouble(s1[i].Substring(s1[i].IndexOf("X") + 1));
                                         if (mLineDirmeter2 < s3)
                                         {
                                             mLineDirmeter2 = s3;
                                         }
                                     }
-                                    // mLineDirmeter2 and bIsRoadFSH are not reset for each
-                                    // feature, so a value from an earlier crossing can carry into
-                                    // this one on the X+ and Y/Z branches.
+                                    // mLineDirmeter2 and bIsRoadFSH are reset for each
+                                    // feature before its diameter text is read.
                                     mLineDirmeter = s2;
                                 }
                                 else if (DirmeterText.Contains("X"))
