@@ -271,10 +271,14 @@ namespace Elredex.Pipe.PipeCheck
 			{
 				string cmdText = "";
 				OleDbCommand comm = null;
-				cmdText = "Delete * from 检查结果表";
-				comm = new OleDbCommand(cmdText, SystemHandler.Instance.SysDB.Connection);
-				comm.ExecuteNonQuery();
-				comm.Dispose();
+				// There is no table to clear if the system database was never opened.
+				if (SystemHandler.Instance.SysDB.Connection != null)
+				{
+					cmdText = "Delete * from 检查结果表";
+					comm = new OleDbCommand(cmdText, SystemHandler.Instance.SysDB.Connection);
+					comm.ExecuteNonQuery();
+					comm.Dispose();
+				}
                 SystemHandler.Instance.SysDB.Close();
 				SystemHandler.Instance.SysDB = null;
 				// ArcObjects is shut down only after the database work is finished.
