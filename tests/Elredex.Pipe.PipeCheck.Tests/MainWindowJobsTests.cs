@@ -291,6 +291,26 @@ namespace Elredex.Pipe.PipeCheck.Tests
         }
 
         [Fact]
+        public void FindInGrid_FindNextOverAllRows_GoesOnToTheNextMatch()
+        {
+            OpenSurvey();
+            SelectCatalog();
+            Call("menuItemPoint_Click");
+            Call("menuItemFind_Click");
+
+            Form find = Application.OpenForms.Cast<Form>().Single(f => f is frmFind);
+            // Whole word, over all rows: the point number J2 is in the second and the fifth row.
+            ((ComboBox)find.Controls.Find("cboDirect", true)[0]).SelectedIndex = 2;
+            ((CheckBox)find.Controls.Find("chkComplete", true)[0]).Checked = true;
+            ((ComboBox)find.Controls.Find("cboContent", true)[0]).Text = "J2";
+            Button findNext = (Button)find.Controls.Find("cmdFind", true)[0];
+            findNext.PerformClick();
+            findNext.PerformClick();
+            find.Close();
+            Assert.Equal(4, F<GridView>("gridView1").FocusedRowHandle);
+        }
+
+        [Fact]
         public void ExportBrowseGrid_WritesTheRowsToXls()
         {
             OpenSurvey();
