@@ -520,6 +520,24 @@ namespace Elredex.Pipe.PipeCheck.Tests
         }
 
         [Fact]
+        public void PointQuery_PassesOverAPointWithoutSurveyNumber()
+        {
+            // A point whose survey number is not yet filled in.
+            Scalar("insert into JSPOINT (管点编号, X坐标, Y坐标) values ('J5', 1090, 1000)");
+            OpenSurvey();
+            SelectCatalog();
+            Call("menuItemPoint_Click");
+            ClickRibbon("PointQueryCommand");
+            frmPointQuery query = Opened<frmPointQuery>();
+
+            Child<Control>(query, "txtBH").Text = "J2";
+            Child<Button>(query, "btnQuery").PerformClick();
+
+            Assert.Equal(2, ((DataTable)Child<GridControl>(query, "gridControl1").DataSource).Rows.Count);
+            query.Close();
+        }
+
+        [Fact]
         public void SameCheck_ListsAPointAndItsLines()
         {
             OpenSurvey();
