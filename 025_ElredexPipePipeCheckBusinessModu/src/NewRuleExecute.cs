@@ -485,8 +485,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                 while (pReader.Read())
                 {
-                    // Only TypeValue "2" sets the point numbers and message here.
-                    if (m_Rule.TypeValue == "2")
+                    if (m_Rule.TypeValue == "1")
+                    {
+                        m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                        m_EndExpNO = "";
+                        m_ErrInfo = "值错误";
+                    }
+                    else if (m_Rule.TypeValue == "2")
                     {
                         m_StartExpNO = pReader[m_Field_SPoint].ToString();
                         m_EndExpNO = pReader[m_Field_EPoint].ToString();
@@ -559,7 +564,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     while (pReader.Read())
                     {
                         m_Value = pReader[m_FieldName].ToString();
-                        if (m_Rule.TypeValue == "2")
+                        if (m_Rule.TypeValue == "1")
+                        {
+                            m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                            m_EndExpNO = "";
+                            m_ErrInfo = m_Value + "  非法";
+                        }
+                        else if (m_Rule.TypeValue == "2")
                         {
                             m_StartExpNO = pReader[m_Field_SPoint].ToString();
                             m_EndExpNO = pReader[m_Field_EPoint].ToString();
