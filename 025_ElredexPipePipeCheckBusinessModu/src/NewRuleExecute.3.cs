@@ -53,7 +53,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 OleDbDataAdapter oda1 = new OleDbDataAdapter("Select " + strfields + " from " + m_TableName  + " where " + wherestr, m_PipeConn);
                 oda1.Fill(file1);
                 DataTable file2 = new DataTable();
-                OleDbDataAdapter oda2 = new OleDbDataAdapter("Select distinct " + pkfield + " from " + usertablename, m_PipeConn);
+                OleDbDataAdapter oda2 = new OleDbDataAdapter("Select distinct " + pkfield + " from " + usertablename + " where " + pkfield + " is not null", m_PipeConn);
                 oda2.Fill(file2);
                 // Rows.Contains looks rows up by primary key, so the key must be set before the
                 // loop. The select is distinct, so duplicate values cannot break the key
