@@ -207,11 +207,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 pReader = pCmd.ExecuteReader();
                 while (pReader.Read())
                 {
-                    // Only point rules set a number and message here. Line rules record whatever
-                    // m_StartExpNO, m_EndExpNO and m_ErrInfo already held.
                     if (m_Rule.TypeValue == "1")
                     {
                         m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                        m_EndExpNO = "";
+                        m_ErrInfo = "值错误";
+                    }
+                    else if (m_Rule.TypeValue == "2")
+                    {
+                        m_StartExpNO = pReader[m_Field_SPoint].ToString();
+                        m_EndExpNO = pReader[m_Field_EPoint].ToString();
                         m_ErrInfo = "值错误";
                     }
                     m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")",
