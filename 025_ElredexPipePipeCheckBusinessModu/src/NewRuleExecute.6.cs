@@ -652,9 +652,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 					while (pReader.Read())
 					{
 						m_Value = pReader[m_FieldName].ToString();
-						// Only line rules set identifiers here; other types reuse the values from
-						// the previous record.
-						if (m_Rule.TypeValue == "2")
+						if (m_Rule.TypeValue == "1")
+						{
+							m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+							m_EndExpNO = "";
+							m_ErrInfo = m_Value + "  非法";
+						}
+						else if (m_Rule.TypeValue == "2")
 						{
 							m_StartExpNO = pReader[m_Field_SPoint].ToString();
 							m_EndExpNO = pReader[m_Field_EPoint].ToString();
