@@ -327,8 +327,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     m_Value = pReader[m_FieldName].ToString();
 
 
-                    m_StartExpNO = pReader[m_Field_SPoint].ToString();
-                    m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                    if (r.TypeValue == "1")
+                    {
+                        m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                        m_EndExpNO = "";
+                    }
+                    else
+                    {
+                        m_StartExpNO = pReader[m_Field_SPoint].ToString();
+                        m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                    }
                     m_ErrInfo = "空";
 
                     m_RecordSet.Add(r.ID, guize, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", r.TypeValue, true);
@@ -372,8 +380,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 {
                     m_Value = pReader[m_FieldName].ToString();
 
-                    m_StartExpNO = pReader[m_Field_SPoint].ToString();
-                    m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                    if (r.TypeValue == "1")
+                    {
+                        m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                        m_EndExpNO = "";
+                    }
+                    else
+                    {
+                        m_StartExpNO = pReader[m_Field_SPoint].ToString();
+                        m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                    }
                     m_ErrInfo = m_Value;
                     m_RecordSet.Add(r.ID, guize, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", r.TypeValue, true);
 
