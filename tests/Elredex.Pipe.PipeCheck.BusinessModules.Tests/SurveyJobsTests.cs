@@ -108,6 +108,27 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         }
 
         [Fact]
+        public void AttributeCheck_ReportsALineRuleAtTheLineItFinds()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            NewRuleColl rules = new NewRuleColl();
+            rules.Fill(sys.Connection);
+            // A line rule after the shipped ones (A22): a 管径 200 line may not be of material 木头.
+            NewRule rule = new NewRule(8, "JS", "材质", "A22", "木头", "2", true, "管径200的管线材质不能为木头");
+            rule.LinkIDs = "管径/200";
+            rules.Add(rule);
+
+            new NewPipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+
+            DataTable result = new DataTable();
+            new OleDbDataAdapter("Select 起始点号,终止点号,错误信息 from 检查结果表 where 规则编码=8", sys.Connection).Fill(result);
+            Assert.Equal(new[] { "J2|J3|值错误" }, result.Rows.Cast<DataRow>()
+                .Select(r => string.Join("|", r.ItemArray.Select(v => v.ToString().Trim()))).ToArray());
+        }
+
+        [Fact]
         public void TableStructureCheck_ListsThePlantedDifferences()
         {
             SystemDB sys = OpenSystemDB();
