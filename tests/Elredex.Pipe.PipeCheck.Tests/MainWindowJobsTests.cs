@@ -458,6 +458,29 @@ namespace Elredex.Pipe.PipeCheck.Tests
         }
 
         [Fact]
+        public void Identify_PickedAgainAfterAnotherTool_ShowsTheClickedPointsFields()
+        {
+            OpenSurvey();
+            AnswerFileDialog(Path.Combine(dir, "map.mdb"));
+            AnswerMessages(1);
+            ClickRibbon("PipeMapCommand");
+            UserInput user = new UserInput(form);
+            user.ShowMap();
+            ClickRibbon("IdentifyTool");
+            user.Click(1000, 1000);
+            // Another tool, then 圆选 again while its window stays open, and a click on the point J4.
+            ClickRibbon("DisTanceToolNew2");
+            ClickRibbon("IdentifyTool");
+
+            user.Click(1060, 1200);
+
+            Form identify = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "frmIdentify");
+            DataTable fields = (DataTable)((GridControl)identify.Controls.Find("gridControl1", true)[0]).DataSource;
+            identify.Close();
+            Assert.Contains(fields.Rows.Cast<DataRow>(), r => "J4".Equals(r["字段值"]));
+        }
+
+        [Fact]
         public void CollisionCheck_ListsTheGasLineCrossingAWaterLine()
         {
             OpenSurvey();
