@@ -81,7 +81,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         }
 
         /// <summary>
-        /// Releases the open pipe database and the catalogue collection. It does not touch the
+        /// Releases the open pipe database, the catalogue collection and its checker. It does not touch the
         /// controls, so ResetControlStates has to be called as well.
         /// </summary>
         public void ResetVars()
@@ -100,6 +100,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             {
             }
             PipeColl = null;
+            PipeDBCheck = null;
 
         }
 
