@@ -371,6 +371,20 @@ namespace Elredex.Pipe.PipeCheck.Tests
         }
 
         [Fact]
+        public void PropertyCheck_AfterOpeningADatabaseWithoutPipeCatalogs_IsNotOffered()
+        {
+            OpenSurvey();
+            // SurveyGX.mdb holds a geodatabase's classes, not the 点线表's tables: the open stops at 没有要检查的管线类别.
+            string gx = Path.Combine(dir, "SurveyGX.mdb");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample", "SurveyGX.mdb"), gx);
+            AnswerFileDialog(gx);
+            AnswerMessages(1);
+            ClickRibbon("OpenPipeDatabaseCommand");
+
+            Assert.False(F<RibbonControl>("ribbon").Items["PropertyCheckCommand"].Enabled);
+        }
+
+        [Fact]
         public void ExportThenImportErrors_RefillsThePointResultGrid()
         {
             OpenSurvey();
