@@ -2200,10 +2200,10 @@ namespace MarkerLib.Classes
             try
             {
                 IEnvelope pEnvelop = geo.Envelope;
-                // Expand with asRatio=false adds the given amount to each dimension. Example: a
+                // Expand with asRatio=false moves each side out by the given amount. Example: a
                 // pixelLength of 5 grows the width and height by 10 each, which is 5 on every
                 // side.
-                pEnvelop.Expand(2 * pixelLength, 2 * pixelLength, false);
+                pEnvelop.Expand(pixelLength, pixelLength, false);
 
                 object Missing = Type.Missing;
 
