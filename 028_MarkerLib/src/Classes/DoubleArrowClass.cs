@@ -188,9 +188,8 @@ namespace MarkerLib.Classes
           }
           m_pWay = CommonFunction.OptionWay(m_CtrlPts[0].X, m_CtrlPts[0].Y, m_CtrlPts[1].X, m_CtrlPts[1].Y, m_CtrlPts[2].X, m_CtrlPts[2].Y);
         }
-        // A third point level with or directly above the second point is rejected before any curve
-        // math runs.
-        if (m_CtrlPts[2].X == m_CtrlPts[1].X || m_CtrlPts[2].Y == m_CtrlPts[1].Y)
+        // A third point on the second point is rejected before any curve math runs.
+        if (m_CtrlPts[2].X == m_CtrlPts[1].X && m_CtrlPts[2].Y == m_CtrlPts[1].Y)
         {
           return null;
         }
