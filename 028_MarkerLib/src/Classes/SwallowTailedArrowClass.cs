@@ -161,9 +161,9 @@ namespace MarkerLib.Classes
                 // 以下开始绘制单头箭头	
 
                 double PathLength = 0; // 路径长度	
-                // Returns no geometry when the bend and the tip share an X or a Y screen
-                // coordinate, which includes the cursor sitting on the last point.
-                if ((m_CtrlPts[1].X == m_CtrlPts[2].X) || (m_CtrlPts[1].Y == m_CtrlPts[2].Y))
+                // Returns no geometry when the bend and the tip coincide on screen, which
+                // includes the cursor sitting on the last point.
+                if ((m_CtrlPts[1].X == m_CtrlPts[2].X) && (m_CtrlPts[1].Y == m_CtrlPts[2].Y))
                 {
                     return null;
                 }
