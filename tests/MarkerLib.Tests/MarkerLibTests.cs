@@ -118,5 +118,24 @@ namespace MarkerLib.Tests
                 Assert.Equal(1, arrow.Width);
             }
         }
+
+        [Fact]
+        public void SingleArrowC001DigitisedAlongAHorizontalLine_IsAnArrowFromTheFirstClickToTheLast()
+        {
+            UCSymbol uc = new UCSymbol();
+            BaseProperty prop = null;
+            BaseSymbolProperty symProp = null;
+            uc.SetSymbolType("C001", "单箭头", ref prop, ref symProp);
+
+            IGeometry arrow = Digitise(prop, 10, 50, 50, 50, 90, 50);
+
+            Assert.NotNull(arrow);
+            IEnvelope env = arrow.Envelope;
+            Assert.Equal(10, env.XMin, 1);
+            Assert.Equal(90, env.XMax, 1);
+            // the tail spreads a 7.5th of the 80 units' length to each side of the line
+            Assert.InRange(env.YMin, 39, 40);
+            Assert.InRange(env.YMax, 60, 61);
+        }
     }
 }
