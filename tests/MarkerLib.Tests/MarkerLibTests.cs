@@ -137,5 +137,19 @@ namespace MarkerLib.Tests
             Assert.InRange(env.YMin, 39, 40);
             Assert.InRange(env.YMax, 60, 61);
         }
+
+        [Fact]
+        public void MultiArrowC003DrawnStraightUp_HasAnOutlineThatDoesNotCrossItself()
+        {
+            UCSymbol uc = new UCSymbol();
+            BaseProperty prop = null;
+            BaseSymbolProperty symProp = null;
+            uc.SetSymbolType("C003", "多箭头", ref prop, ref symProp);
+
+            IGeometry arrow = Digitise(prop, 10, 10, 10, 60, 10, 90);
+
+            Assert.Equal(esriGeometryType.esriGeometryPolygon, arrow.GeometryType);
+            Assert.True(((ITopologicalOperator)arrow).IsSimple, "each side of the shaft runs on its own side of the path");
+        }
     }
 }
