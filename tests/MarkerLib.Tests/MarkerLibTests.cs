@@ -151,5 +151,22 @@ namespace MarkerLib.Tests
             Assert.Equal(esriGeometryType.esriGeometryPolygon, arrow.GeometryType);
             Assert.True(((ITopologicalOperator)arrow).IsSimple, "each side of the shaft runs on its own side of the path");
         }
+
+        [Fact]
+        public void ArrowLineDL12WithItsLineEditedInThePropertyGrid_ShowsTheEditedLineAndTheOutlineWhenReadAgain()
+        {
+            UCSymbol uc = new UCSymbol();
+            BaseProperty prop = null;
+            BaseSymbolProperty symProp = null;
+            ISymbol sym = uc.SetSymbolType("DL12", "钝角箭头", ref prop, ref symProp);
+            // The arrow line is a solid line 3 wide over a dashed outline 2 wide; the line is made 5 wide in the grid.
+            BaseLineProperty edited = (BaseLineProperty)SymbolService.GetSymbolProperties(sym)[0];
+            edited.Width = 5;
+            SymbolService.UpdateSymbol(ref sym, edited);
+
+            BaseLineProperty shown = (BaseLineProperty)SymbolService.GetSymbolProperties(sym)[0];
+
+            Assert.Equal(new object[] { 5.0, LineStyle.Solid, 2.0, LineStyle.Dash }, new object[] { shown.Width, shown.Style, shown.OutLineWidth, shown.OutLineStyle });
+        }
     }
 }
