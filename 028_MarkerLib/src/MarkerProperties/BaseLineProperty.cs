@@ -335,9 +335,7 @@ namespace MarkerLib.MarkerProperties
         /// <returns>bool</returns>
         public override bool IsIdentical(IClone other)
         {
-            if (other is BaseLineProperty)
-                return true;
-            return false;
+            return object.ReferenceEquals(this, other);
         }
 
         #endregion
