@@ -384,20 +384,30 @@ namespace MarkerLib.MarkerProperties
 		}
 
 		/// <summary>
-		/// Compares type only, so any two fill properties count as equal whatever their settings.
+		/// Another fill property counts as equal when all the settings copied by Assign match.
 		/// </summary>
 		public override bool IsEqual(IClone other)
 		{
-			if (other as BaseFillProperty != null)
-				return true;
+			BaseFillProperty pProperty = other as BaseFillProperty;
+			if (pProperty != null)
+				return m_BeginColor.ToArgb() == pProperty.BeginColor.ToArgb()
+					&& m_EndColor.ToArgb() == pProperty.EndColor.ToArgb()
+					&& m_Angle == pProperty.Angle
+					&& m_Count == pProperty.Count
+					&& m_Middle == pProperty.Middle
+					&& m_Style == pProperty.Style
+					&& m_Color.ToArgb() == pProperty.Color.ToArgb()
+					&& m_ShowOutLine == pProperty.ShowOutLine
+					&& m_OutLineWidth == pProperty.OutLineWidth
+					&& m_OutLineStyle == pProperty.OutLineStyle
+					&& m_OutLineColor.ToArgb() == pProperty.OutLineColor.ToArgb()
+					&& m_Transparency == pProperty.Transparency;
 			return false;
 		}
 
 		public override bool IsIdentical(IClone other)
 		{
-			if (other as BaseFillProperty != null)
-				return true;
-			return false;
+			return object.ReferenceEquals(this, other);
 		}
 		#endregion
 
