@@ -95,6 +95,36 @@ namespace Elredex.Pipe.PipeCheck.Tests
         }
 
         [Fact]
+        public void ASecondValvePassAfterAConnectivityRunLeavesOpenOnlyTheValvesUnticked()
+        {
+            Form analyse = OpenWaterNetworkAnalysis();
+            DevExpress.XtraTab.XtraTabControl pages = Find<DevExpress.XtraTab.XtraTabControl>(analyse, "xtraTabControl1");
+            Func<string, DevExpress.XtraTab.XtraTabPage> page = text => pages.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == text);
+            pages.SelectedTabPage = page("爆管分析");
+            Find<TextBox>(analyse, "txtEventID").Text = "J3/J4";
+            Find<Button>(analyse, "simpleButton_AnalyseEvent").PerformClick();
+            Application.DoEvents();
+            // A connectivity run from J1 between the burst's passes.
+            pages.SelectedTabPage = page("连通性分析");
+            Find<TextBox>(analyse, "textEdit_ConnectPoint").Text = "J1";
+            Find<Button>(analyse, "simpleButton_AnalyseConnect").PerformClick();
+            Application.DoEvents();
+
+            // The valve at J2 left open (unticked), the second pass.
+            pages.SelectedTabPage = page("爆管分析");
+            ListView valves = Find<ListView>(analyse, "lstvValveList");
+            valves.Items.Cast<ListViewItem>().Single(i => i.Text == "J2").Checked = false;
+            using (Dialogs messages = new Dialogs(null))
+            {
+                Find<Button>(analyse, "simpleButton_SecontAnalyseValve").PerformClick();
+                Application.DoEvents();
+                Assert.Empty(messages.Messages);
+            }
+            // Past J2 the trace reaches the main's west end J1, which has none: J4 alone is to close.
+            Assert.Equal(new[] { "J4 阀门" }, valves.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text).OrderBy(t => t));
+        }
+
+        [Fact]
         public void TheHydrantAndTheFireStationNearestAFirePointAreListed()
         {
             using (new Dialogs(null))
