@@ -701,9 +701,9 @@ namespace ZenroZo.PipeTools
             }
             catch
             {
-                // Any failure here leaves the partly filled RoadInfo as it is, with InterX still
-                // set, and the road is still used.
+                // Any failure here leaves the road unused, as the checks above do (InterX = 0).
                 XtraMessageBox.Show("请检查配置库的表pipefields中SDELAYERNAME的值为roadline的配置");
+                RoadInfo.InterX = 0;
             }
 
             return RoadInfo;
