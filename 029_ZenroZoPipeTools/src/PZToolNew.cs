@@ -321,6 +321,7 @@ namespace ZenroZo.PipeTools
                     IGeometry pfromgeometry = pMainFeature.Shape;
                     int i = 0;
                     int sum = m_Polyline.Count;
+                    int startN1 = n1;
                     for (int j = 0; j < m_Polyline.Count; j++)
                     {
                         i++;
@@ -497,10 +498,9 @@ namespace ZenroZo.PipeTools
                     frm.SPoint = pipejj.S_Point;
                     frm.EPoint = pipejj.E_Point;
 
-                    // IsSqhf keeps only the result of the last related pipe, so this message
-                    // follows that pair; a pipe with no related pipes keeps the starting value of
-                    // true.
-                    if (IsSqhf)
+                    // The pipe complies while none of its pairs failed (n1 unchanged); a pipe
+                    // with no related pipes complies.
+                    if (n1 == startN1)
                     {
                         frm.Result = "该条管线符合国家规范！";
                     }
