@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Xunit;
 
@@ -13,8 +16,13 @@ namespace ZenroZo.PipeTools.Tests
     /// </summary>
     public class DrainageJobsTests : StartedProgram
     {
+        // A test moves a rain pipe in the SDE sample (the program's folder links to this bin/'s file): put back after each test.
+        private readonly string sde = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sde/PipeSDE.db");
+        private readonly byte[] stored;
+
         public DrainageJobsTests()
         {
+            stored = File.ReadAllBytes(sde);
             user.Ribbon("打开默认地图");
             user.ShowMap();
         }
@@ -24,6 +32,7 @@ namespace ZenroZo.PipeTools.Tests
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
                 f.Close();
             base.Dispose();
+            File.WriteAllBytes(sde, stored);
         }
 
         /// <summary>The flow arrows on the map: each arrow's tip (its first vertex).</summary>
@@ -53,6 +62,26 @@ namespace ZenroZo.PipeTools.Tests
             Assert.Equal(3, tips.Count);
             Assert.Equal(new[] { 40057.0, 40090.7, 40147.0 }, tips.Select(p => System.Math.Round(p.X, 1)));
             Assert.Equal(new[] { 30092.0, 30067.9, 30092.0 }, tips.Select(p => System.Math.Round(p.Y, 1)));
+        }
+
+        [Fact]
+        public void FullExtentFlow_PointsAlongAPipeRunningNorth()
+        {
+            // The inlet Y4-Y2 laid straight north to Y2 (40100, 30092), from (40100, 30040).
+            IFeatureClass lines = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("YSLINE_QDGX");
+            IFeature inlet = lines.GetFeature(3);
+            IPolyline path = new PolylineClass();
+            path.FromPoint = new PointClass { X = 40100, Y = 30040 };
+            path.ToPoint = new PointClass { X = 40100, Y = 30092 };
+            inlet.Shape = path;
+            inlet.Store();
+
+            using (new Dialogs(null))
+                user.Ribbon("全图流向");
+
+            // Its arrow (the others lie on 解放路's pipes at Y 30092) points north along the pipe, 2 m ahead of its middle.
+            IPoint tip = ArrowTips().Single(p => p.Y < 30090);
+            Assert.Equal(new[] { 40100.0, 30068.0 }, new[] { System.Math.Round(tip.X, 1), System.Math.Round(tip.Y, 1) });
         }
 
         [Fact]
