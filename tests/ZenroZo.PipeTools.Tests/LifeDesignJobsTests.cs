@@ -262,5 +262,35 @@ namespace ZenroZo.PipeTools.Tests
             Assert.Equal("Y3", value("起点点号"));
             Assert.Equal("Y2", value("终点点号"));
         }
+
+        [Fact]
+        public void SectionView_OfARoadWhoseLastLaneHasNoWidth_IsDrawnWithoutTheRoad()
+        {
+            // 解放路's 道路断面结构 with no width after its last lane, 人行道.
+            IFeatureClass roads = Global.SdeFeatureWorkspace.OpenFeatureClass("LRCL");
+            IFeatureCursor cursor = roads.Update(new QueryFilterClass { WhereClause = "ROADNAME = '解放路'" }, false);
+            for (IFeature road = cursor.NextFeature(); road != null; road = cursor.NextFeature())
+            {
+                road.set_Value(roads.FindField("道路断面结构"), "p4b3a8a8b3p");
+                road.Store();
+            }
+
+            frmDM[] before = Application.OpenForms.OfType<frmDM>().ToArray();
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                user.Ribbon("HDMToolNew");
+                user.Click(40150, 30050);
+                user.Click(40150, 30150);
+                Assert.Equal(new[] { "请检查配置库的表pipefields中SDELAYERNAME的值为roadline的配置" }, dialogs.Messages);
+            }
+            // The section of the three mains along the drawn line, with a ground line and no lanes.
+            AxMapControl viewMap = (AxMapControl)Find(Application.OpenForms.OfType<frmDM>().Except(before).Single(), c => c is AxMapControl);
+            IGraphicsContainer graphics = (IGraphicsContainer)viewMap.ActiveView;
+            graphics.Reset();
+            IGroupElement section = (IGroupElement)graphics.Next();
+            List<string> texts = Enumerable.Range(0, section.ElementCount).Select(section.get_Element).OfType<ITextElement>().Select(t => t.Text).ToList();
+            Assert.Contains("地面线", texts);
+            Assert.DoesNotContain("人行道", texts);
+        }
     }
 }
