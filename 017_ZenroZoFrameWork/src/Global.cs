@@ -422,21 +422,24 @@ namespace ZenroZo.FrameWork
             IGraphicsContainer pGraphicsContainer = MapControl.ActiveView as IGraphicsContainer;
             pGraphicsContainer.Reset();
             IElement pElement = pGraphicsContainer.Next();
+            List<IElement> pDelElements = new List<IElement>();
             while (pElement!=null)
             {
                 IElementProperties pEleProp = pElement as IElementProperties;
                 if (ElementName == null)
                 {
-                    pGraphicsContainer.DeleteElement(pElement);
+                    pDelElements.Add(pElement);
                 }
                 else { 
                         if (pEleProp.Name.Contains(ElementName))
                         {
-                            pGraphicsContainer.DeleteElement(pElement);
+                            pDelElements.Add(pElement);
                         }
                 }
                 pElement = pGraphicsContainer.Next();
             }
+            foreach (IElement pDelElement in pDelElements)
+                pGraphicsContainer.DeleteElement(pDelElement);
 
             Global.axMapControl.Map.ClearSelection();
             Global.axMapControl.ActiveView.Refresh();
