@@ -195,6 +195,7 @@ namespace ZenroZo.ElementTools
                         string MarkKeyValue = pEleP1.Name;
                         pGraphicsCon.Reset();
                         IElement pEle1 = pGraphicsCon.Next();
+                        List<IElement> pDelElements = new List<IElement>();
                         while (pEle1 != null)
                         {
                             IElementProperties pEleP = pEle1 as IElementProperties;
@@ -202,10 +203,12 @@ namespace ZenroZo.ElementTools
                             // its leader line, but not the anchor itself.
                             if (pEleP.Name != MarkKeyValue && pEleP.Name.Contains(MarkKeyValue))
                             {
-                                pGraphicsCon.DeleteElement(pEle1);
+                                pDelElements.Add(pEle1);
                             }
                             pEle1 = pGraphicsCon.Next();
                         }
+                        foreach (IElement pDelElement in pDelElements)
+                            pGraphicsCon.DeleteElement(pDelElement);
                     }
                     pEle = pEnumEle.Next();
                 }
