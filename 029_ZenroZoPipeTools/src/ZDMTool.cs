@@ -148,8 +148,7 @@ namespace ZenroZo.PipeTools
         }
         /// <summary>
         /// GetResult builds the section from m_ListFeature. It does nothing if no layer was picked.
-        /// All errors are swallowed, so a failure leaves no section and no message, but m_Start may
-        /// stay 1.
+        /// A failure clears the chain and reports its message.
         /// </summary>
         private void GetResult()
         {
@@ -247,8 +246,13 @@ namespace ZenroZo.PipeTools
                 }
                 m_Start = 0;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                clCurrentFeaLayer = null;
+                clCombinePline = null;
+                this.m_ListFeature = new List<IFeature>();
+                m_Start = 0;
+                Global.OutputMessage(this, ex.Message);
             }
         }
         #region 鼠标点击选择管线
@@ -343,6 +347,16 @@ namespace ZenroZo.PipeTools
             double Tolerance = 0.01;
             while (pFeature != null)
             {
+                bool picked = false;
+                foreach (IFeature listed in m_ListFeature)
+                {
+                    if (listed.OID == pFeature.OID) picked = true;
+                }
+                if (picked)
+                {
+                    pFeature = pCursor.NextFeature();
+                    continue;
+                }
                 pPline = pFeature.Shape as IPolyline;
                 pSegment = new LineClass();
                 pSegment.FromPoint = pPline.FromPoint;
