@@ -74,5 +74,21 @@ namespace ZenroZo.PipeTools.Tests
             found = analyse.ValveAnalyseByLine("C", "G");
             Assert.Equal(new[] { "B" }, Enumerable.Range(0, found.Count()).Select(i => found.GetByIndex(i).PointID).Distinct());
         }
+
+        [Fact]
+        public void ABurstAtACrossingOfFourPipesIsShutOffByTheValvesOnAllFour()
+        {
+            // C becomes a crossing of four pipes at one depth: G a valve, and a valve H south of C.
+            Point("G", 20, 10, "FM"); Pipe("C", "G");
+            Point("H", 20, -10, "FM"); Pipe("C", "H");
+            ValveAnalyse analyse = new ValveAnalyse(net, new UserAnalyse2());
+            DCIC_Pt_Filter valves = new DCIC_Pt_Filter();
+            valves.Add("FM");
+            analyse.ValveFilter = valves;
+            analyse.m_Type = 1;
+
+            DCIC_PointDataS found = analyse.ValveAnalyseByPoint("C");
+            Assert.Equal(new[] { "B", "D", "G", "H" }, Enumerable.Range(0, found.Count()).Select(i => found.GetByIndex(i).PointID).OrderBy(s => s));
+        }
     }
 }
