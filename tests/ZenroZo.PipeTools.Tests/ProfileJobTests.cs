@@ -35,5 +35,26 @@ namespace ZenroZo.PipeTools.Tests
             Assert.Contains(lines, l => l.Width > 70 && Math.Abs(l.YMin - tick("10")) < 1e-6 && l.Height == 0);
             Assert.Contains(lines, l => l.Width > 70 && Math.Abs(l.YMin - (tick("8") + tick("9")) / 2) < 1e-6 && l.Height == 0);
         }
+
+        [Fact]
+        public void Profile_OfTheWaterBranchJ3J6RunningNorth_ShowsTheGasMainCrossingIt()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("纵断面分析");
+            // J3 (40197, 30098) to J6 (40197, 30200): its ends share their X.
+            user.Click(40197, 30150);
+
+            frmDM view = Application.OpenForms.OfType<frmDM>().Last();
+            var map = (AxMapControl)typeof(frmDM).GetField("axMapControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            IGraphicsContainer graphics = (IGraphicsContainer)map.ActiveView;
+            graphics.Reset();
+            IGroupElement profile = (IGroupElement)graphics.Next();
+            var texts = Enumerable.Range(0, profile.ElementCount).Select(profile.get_Element).OfType<ITextElement>().Select(t => t.Text).ToList();
+            view.Close();
+
+            // The gas main Q2-Q3 crosses the branch at (40197, 30102), 4 m from J3: the crossing is marked with its kind.
+            Assert.Contains("燃", texts);
+        }
     }
 }
