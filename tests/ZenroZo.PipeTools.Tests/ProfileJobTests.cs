@@ -56,5 +56,26 @@ namespace ZenroZo.PipeTools.Tests
             // The gas main Q2-Q3 crosses the branch at (40197, 30102), 4 m from J3: the crossing is marked with its kind.
             Assert.Contains("燃", texts);
         }
+
+        [Fact]
+        public void Profile_OfTheRainPipeY4Y2_GivesItsSlope()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("纵断面分析");
+            user.Click(40090, 30066);
+
+            frmDM view = Application.OpenForms.OfType<frmDM>().Last();
+            var map = (AxMapControl)typeof(frmDM).GetField("axMapControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            IGraphicsContainer graphics = (IGraphicsContainer)map.ActiveView;
+            graphics.Reset();
+            IGroupElement profile = (IGroupElement)graphics.Next();
+            var texts = Enumerable.Range(0, profile.ElementCount).Select(profile.get_Element).OfType<ITextElement>().Select(t => t.Text).ToList();
+            view.Close();
+
+            // From 9.0 m at Y4 down to 8.6 m at Y2 over its 55.71 m: a slope of 0.4 / 55.71.
+            Assert.Contains("55.71", texts);
+            Assert.Contains("0.007", texts);
+        }
     }
 }
