@@ -86,6 +86,37 @@ namespace MarkerLib.Tests
         }
 
         [Fact]
+        public void CommunicationLineS096DrawnUpTheMap_CarriesItsLabel2BesideTheMidpoint()
+        {
+            UCSymbol uc = new UCSymbol();
+            BaseProperty prop = null;
+            BaseSymbolProperty symProp = null;
+            ISymbol sym = uc.SetSymbolType("S096", "通信光缆线路", ref prop, ref symProp);
+            IGeometry line = Digitise(prop, 50, 20, 50, 80);
+
+            ILineElement element = new LineElementClass();
+            element.Symbol = (ILineSymbol)sym;
+            ((IElement)element).Geometry = line;
+            map.ActiveView.GraphicsContainer.AddElement((IElement)element, 0);
+            map.ActiveView.Refresh();
+
+            using (Bitmap bmp = DrawMap())
+            {
+                int px, py;
+                map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(Point(50, 50), out px, out py);
+                int dark = 0;
+                for (int x = px - 16; x < px - 1; x++)
+                    for (int y = py - 10; y <= py + 10; y++)
+                    {
+                        Color c = bmp.GetPixel(x, y);
+                        if (c.R < 100 && c.G < 100 && c.B < 100)
+                            dark++;
+                    }
+                Assert.True(dark > 0, "the label 2 is written beside the vertical line's midpoint");
+            }
+        }
+
+        [Fact]
         public void ThumbnailOfTheSingleArrowC001IsDrawnOnAWhiteImage_AndTheArrowLineOfTheStyleIsRed()
         {
             UCSymbol uc = new UCSymbol();
