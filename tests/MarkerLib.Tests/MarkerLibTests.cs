@@ -117,6 +117,34 @@ namespace MarkerLib.Tests
         }
 
         [Fact]
+        public void ClosedCurveS005OnlyAFewPixelsAcross_IsStillDrawnAtItsPlace()
+        {
+            UCSymbol uc = new UCSymbol();
+            BaseProperty prop = null;
+            BaseSymbolProperty symProp = null;
+            ISymbol sym = uc.SetSymbolType("S005", "封闭曲面", ref prop, ref symProp);
+            IGeometry area = Digitise(prop, 50, 50, 50.4, 50, 50.2, 50.4);
+            Assert.Equal(esriGeometryType.esriGeometryPolygon, area.GeometryType);
+
+            IFillShapeElement element = new PolygonElementClass();
+            element.Symbol = (IFillSymbol)sym;
+            ((IElement)element).Geometry = area;
+            map.ActiveView.GraphicsContainer.AddElement((IElement)element, 0);
+            map.ActiveView.Refresh();
+
+            using (Bitmap bmp = DrawMap())
+            {
+                int px, py;
+                map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(Point(50, 50), out px, out py);
+                bool drawn = false;
+                for (int x = px - 3; x <= px + 3; x++)
+                    for (int y = py - 3; y <= py + 3; y++)
+                        drawn |= bmp.GetPixel(x, y).ToArgb() != Color.White.ToArgb();
+                Assert.True(drawn, "the closed curve, a few pixels across, is drawn where it was digitised");
+            }
+        }
+
+        [Fact]
         public void ThumbnailOfTheSingleArrowC001IsDrawnOnAWhiteImage_AndTheArrowLineOfTheStyleIsRed()
         {
             UCSymbol uc = new UCSymbol();
