@@ -108,7 +108,7 @@ namespace MarkerLib.SymbolProperties
 
             // Scaling by 4/3 matches the 4/3 factor used for screen lengths in the other symbol
             // classes.
-            Double pixelRadius = pDisTrans.ToPoints(pArc.Radius * ratio) * 4 / 3;
+            Double pixelRadius = pDisTrans.ToPoints(pArc.Radius) * 4 / 3;
 
             PointF mf = (PointF)MapCalculate.TransforPoint(pArc.FromPoint, pDisTrans);
             PointF center = (PointF)MapCalculate.TransforPoint(pArc.CenterPoint, pDisTrans);
