@@ -133,9 +133,9 @@ namespace MarkerLib.SymbolProperties
             pEllipticArc.GetAxes(ref semiMajor, ref semiMinor, ref rotateAngle);
 
             // ToPoints turns map distance into typographic points, and 4/3 converts points to
-            // pixels at 96 dpi. For 30 points and a ratio of 1 the half-axis is 40 px.
-            semiMajor = pDispTrans.ToPoints(semiMajor) * 4 / 3 * ratio;
-            semiMinor = pDispTrans.ToPoints(semiMinor) * 4 / 3 * ratio;
+            // pixels at 96 dpi. For 30 points the half-axis is 40 px.
+            semiMajor = pDispTrans.ToPoints(semiMajor) * 4 / 3;
+            semiMinor = pDispTrans.ToPoints(semiMinor) * 4 / 3;
 
             pPath.StartFigure();
             // The ellipse is first laid out axis-aligned around the screen centre and only
