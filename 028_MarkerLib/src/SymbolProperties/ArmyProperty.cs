@@ -106,7 +106,7 @@ namespace MarkerLib.SymbolProperties
             if (dblarrowSize < 2) width = 2;
 
             // One segment per ten length units, so the body below has about d1/10 pieces; a d1
-            // under 10 gives zero and the step becomes infinite.
+            // under 10 gives zero and only the start point is walked.
             int dthousandth = (int)(d1 / 10);
             IPoint ptBegin = new PointClass();
             // The head is anchored at 1/33 of the curve length from the start.
@@ -124,8 +124,9 @@ namespace MarkerLib.SymbolProperties
 
             // Walks the curve by fraction and adds each step as its own open figure, starting from
             // the screen start point.
-            for (double i = 0; i <= 1; i = i + (1.0 / dthousandth))
+            for (int k = 0; k <= dthousandth; k++)
             {
+                double i = dthousandth > 0 ? (double)k / dthousandth : 0;
 
 
                 IPoint dpoint = new PointClass();
