@@ -85,8 +85,7 @@ namespace MarkerLib.SymbolProperties
             // again, not smallCircleRadius, so it never changes anything.
             double halfLineWidth = length * ratio / 70; if (halfLineWidth < 4) halfLineWidth = 4;
             double smallCircleRadius = length * ratio / 100; if (halfLineWidth < 2) halfLineWidth = 2;
-            // If length is below 10 this is zero, and the step becomes infinity, so the loop runs
-            // only once.
+            // If length is below 10 this is zero, and the loop runs only once.
             int lineDivde = (int)(length / 10);
             ESRI.ArcGIS.Geometry.IPoint pPoint = new ESRI.ArcGIS.Geometry.PointClass();
             //小黑线
@@ -97,8 +96,9 @@ namespace MarkerLib.SymbolProperties
             double aa=x, bb=y ;
             Point tempStartPoint = new Point();
             Point tempEndPoint = new Point();
-            for (double ratio10 = 0; ratio10 <= 1; ratio10 += 1.0 / lineDivde)
+            for (int k = 0; k <= lineDivde; k++)
             {
+                double ratio10 = lineDivde > 0 ? (double)k / lineDivde : 0;
                 ESRI.ArcGIS.Geometry.IPoint tempPoint = new ESRI.ArcGIS.Geometry.PointClass();
                 curve.QueryPoint(esriSegmentExtension.esriNoExtension, ratio10, true, tempPoint);
                 displayTransformation.FromMapPoint(tempPoint, out x, out y);
