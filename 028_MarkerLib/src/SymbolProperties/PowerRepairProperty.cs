@@ -94,8 +94,8 @@ namespace MarkerLib.SymbolProperties
             // The k2 check assigns to k, so k2 is not clamped here; it is recomputed before the
             // arrowhead is drawn.
             if (k2 < 2) k = 2;
-            // One segment for every 10 units of dLength; a dLength under 10 gives an infinite step
-            // and a single loop pass.
+            // One segment for every 10 units of dLength; a dLength under 10 gives a single loop
+            // pass.
             int iCount = (int)(dLength / 10);
             double m_dAngle;
             double[] vertex;
@@ -109,8 +109,9 @@ namespace MarkerLib.SymbolProperties
             nextp = new System.Drawing.Point(x, y);
 
             tempX = _x; tempY = _y;
-            for (double i = 0; i <= 1.0; i += 1.0 / iCount)
+            for (int j = 0; j <= iCount; j++)
             {
+                double i = iCount > 0 ? (double)j / iCount : 0;
                 pnt = new PointClass();
                 curve.QueryPoint(esriSegmentExtension.esriNoExtension, i, true, pnt);
                 t.FromMapPoint(pnt, out x, out y);
