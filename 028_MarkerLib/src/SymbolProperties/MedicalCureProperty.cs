@@ -91,8 +91,7 @@ namespace MarkerLib.SymbolProperties
             if (scaleLength < 4) scaleLength = 4;
             double scaleLength1 = screenLength * ratio / 100;
             if (scaleLength1 < 2) scaleLength1 = 2;
-            // About one sample per 10 px. Below 10 px num is 0, the step 1.0/num is infinite, and
-            // the loop runs once.
+            // About one sample per 10 px. Below 10 px num is 0, and the loop runs once.
             int num = (int)(screenLength / 10.0);
             IPoint p33 = new PointClass();
             // The point 1/33 of the way along sets the marker's direction at the line start.
@@ -101,8 +100,9 @@ namespace MarkerLib.SymbolProperties
             firstPoint = new Point(tempX, tempY);
             ex = fromX;
             ey = fromY;
-            for (double i = 0; i <= 1; i += 1.0 / num)
+            for (int k = 0; k <= num; k++)
             {
+                double i = num > 0 ? (double)k / num : 0;
                 IPoint pt = new PointClass();
                 pC.QueryPoint(esriSegmentExtension.esriNoExtension, i, true, pt);
                 pDT.FromMapPoint(pt, out tempX, out tempY);
