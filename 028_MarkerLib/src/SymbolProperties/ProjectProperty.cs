@@ -115,7 +115,7 @@ namespace MarkerLib.SymbolProperties
             // Only dblDisHead is reset here, so dblDisBody can reach DrawArrow below 2.
             if (dblDisBody < 2) dblDisHead = 2;
             // Number of stroke segments, one per 10 px of length. A curve shorter than 10 px gives
-            // siz = 0, so the step 1.0 / siz is infinity and the loop runs once with i = 0.
+            // siz = 0, so the loop runs once with i = 0.
             int siz = (int)(dblLength / 10);
 
             IPoint pPointQuery = new PointClass();
@@ -126,8 +126,9 @@ namespace MarkerLib.SymbolProperties
             sx = intSX;
             sy = intSY;
             // Each step is its own open figure, so no segment is joined to the next by the path.
-            for (double i = 0.0; i <= 1.0; i += 1.0 / siz)
+            for (int k = 0; k <= siz; k++)
             {
+                double i = siz > 0 ? (double)k / siz : 0;
                 IPoint pPointCurve = new PointClass();
                 Curve.QueryPoint(esriSegmentExtension.esriNoExtension, i, true, pPointCurve);
                 DisplayTrans.FromMapPoint(pPointCurve, out epX, out epY);
