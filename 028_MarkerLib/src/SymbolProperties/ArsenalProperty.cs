@@ -95,7 +95,7 @@ namespace MarkerLib.SymbolProperties
             // arrowhead is drawn.
             if (k2 < 2) k = 2;
             // One segment for every 10 units of dLength; if dLength is under 10, iCount is 0 and
-            // the step becomes infinite, so the loop runs once.
+            // the loop runs once.
             int iCount = (int)(dLength / 10);
             double m_dAngle;
             double[] vertex;
@@ -109,10 +109,11 @@ namespace MarkerLib.SymbolProperties
             nextp = new System.Drawing.Point(x, y);
 
             tempX = _x; tempY = _y;
-            // Because of floating-point steps, the last step may stop just short of 1.0; each
-            // segment is added as its own closed figure.
-            for (double i = 0; i <= 1.0; i += 1.0 / iCount)
+            // Steps are counted whole, so the last one lands on 1.0; each segment is added as its
+            // own closed figure.
+            for (int j = 0; j <= iCount; j++)
             {
+                double i = iCount > 0 ? (double)j / iCount : 0;
                 pnt = new PointClass();
                 curve.QueryPoint(esriSegmentExtension.esriNoExtension, i, true, pnt);
                 t.FromMapPoint(pnt, out x, out y);
