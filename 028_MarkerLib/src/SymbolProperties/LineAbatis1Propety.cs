@@ -83,9 +83,10 @@ namespace MarkerLib.SymbolProperties
             double ex;
             double ey;
             PointF pPoint3,pPoint2,pPoint33,pPoint22;
-            // One zigzag step per 20·ratio screen px. If the line is shorter than that, num is 0,
-            // so 1.0/num is infinite and no steps are drawn.
+            // One zigzag step per 20·ratio screen px, and at least two, so that one leg is always
+            // drawn.
             int num = (int)(screenLength / (20.0f*ratio));
+            if (num < 2) num = 2;
             ex = fromX;
             ey = fromY;
             IPoint p33 = new PointClass();
@@ -99,9 +100,10 @@ namespace MarkerLib.SymbolProperties
             pPoints = ScreenCalculate.GetVertex(fromX, fromY, tempX, tempY, fromX, fromY, scaleLength, false);
             pPoint2 = new PointF((float)pPoints[0], (float)pPoints[1]);
             double angle=0, len=0;
-            // Stepping a double by 1/num can drift, so the final step at exactly 1 may be skipped.
-            for (double i = 1.0 / num; i <= 1; i += (double)1 / num)
+            // Steps are counted whole, so the final step lands exactly on 1.
+            for (int k = 1; k <= num; k++)
             {
+                double i = (double)k / num;
                 double temp = (double)i / num;
                 pC.QueryPoint(esriSegmentExtension.esriNoExtension, i, true, p33);
                 pDT.FromMapPoint(p33, out tempX, out tempY);
