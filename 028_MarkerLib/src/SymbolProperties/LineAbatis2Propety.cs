@@ -115,6 +115,7 @@ namespace MarkerLib.SymbolProperties
 
             // 求取分解点数
             int cutnum = (int)(k / (20 * ratio));
+            if (cutnum < 2) cutnum = 2;
             // 设定前一个顶点的坐标，将其初始化为起点
             x = x1;
 
@@ -143,8 +144,9 @@ namespace MarkerLib.SymbolProperties
             double b = 0;
 
             // 根据该分解点，求取折线两点
-            for (double i = (double)1 / cutnum; i <= 1; i += (double)1 / cutnum)
+            for (int j = 1; j <= cutnum; j++)
             {
+                double i = (double)j / cutnum;
                 kk = (double)i / cutnum;
                 // 查询当前分解点的坐标
                 linr.QueryPoint(esriSegmentExtension.esriNoExtension, i, true, queryPoint);
