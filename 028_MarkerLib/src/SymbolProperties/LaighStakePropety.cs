@@ -132,8 +132,9 @@ namespace MarkerLib.SymbolProperties
 
             // Each step puts a vertex 10 * ratio pixels off the curve, alternating sides via b1 to
             // form the zigzag.
-            for (double i = (1.0 / count); i <= 1; i = i + (1.0 / count))
+            for (int k = 1; k <= count; k++)
             {
+                double i = (double)k / count;
                 double i1 = (double)(i / count);//根据每段长度求得节点
                 plPC.QueryPoint(esriSegmentExtension.esriNoExtension, i, true, pPoint);
 
