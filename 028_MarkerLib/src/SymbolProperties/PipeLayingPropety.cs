@@ -82,9 +82,9 @@ namespace MarkerLib.SymbolProperties
                 // 400 / 25 = 16 tick steps.
                 double lineLength = screenTrans.ToPoints(seg.Length) * 4.0 / 3.0;
                 int eachLength = 25;
-                // Truncation leaves a short tail; a segment under 25 gives zero ticks and only the
-                // closing line.
-                int count = (int)(lineLength / eachLength);
+                // Steps are 25·ratio long. Truncation leaves a short tail; a segment under one step
+                // gives zero ticks and only the closing line.
+                int count = (int)(lineLength / (eachLength * ratio));
 
                 int sX, sY, eX, eY;
                 screenTrans.FromMapPoint(fPoint, out sX, out sY);
