@@ -103,10 +103,8 @@ namespace MarkerLib.SymbolProperties
 
                
                 float total = 25;
-                // num counts whole patterns in the unscaled length while the steps use the scaled
-                // sizes, so at a ratio other than 1 the patterns and the segment end do not line
-                // up.
-                int num = (int)(length / total);
+                // num counts whole patterns of the scaled size, as the steps below use.
+                int num = (int)(length / (total * ratio));
 
 
                 for (int k = 0; k < rect.Length; k++)
