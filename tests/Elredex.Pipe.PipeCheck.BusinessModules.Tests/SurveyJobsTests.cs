@@ -58,6 +58,29 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             return db;
         }
 
+        // 属性检查 on a fresh copy of the sample with the shipped rules and the given ones, as NewPipeDBCheck runs it;
+        // the results are in the system database's 检查结果表.
+        private static SystemDB AttributeCheck(params NewRule[] added)
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            NewRuleColl rules = new NewRuleColl();
+            rules.Fill(sys.Connection);
+            foreach (NewRule rule in added)
+                rules.Add(rule);
+            new NewPipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+            return sys;
+        }
+
+        // The rows of a query on the system database (the check results), each as its trimmed values joined by "|".
+        private static string[] Rows(SystemDB sys, string select)
+        {
+            DataTable result = new DataTable();
+            new OleDbDataAdapter(select, sys.Connection).Fill(result);
+            return result.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(v => v.ToString().Trim()))).ToArray();
+        }
+
         private static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
@@ -83,18 +106,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         [Fact]
         public void AttributeCheck_ListsExactlyThePlantedFaults()
         {
-            SystemDB sys = OpenSystemDB();
-            PipeCatalogColl catalogs;
-            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
-            NewRuleColl rules = new NewRuleColl();
-            rules.Fill(sys.Connection);
+            SystemDB sys = AttributeCheck();
 
-            new NewPipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
-
-            DataTable result = new DataTable();
-            new OleDbDataAdapter("Select 规则编码,起始点号,终止点号,成果类型,错误信息 from 检查结果表", sys.Connection).Fill(result);
-            string[] found = result.Rows.Cast<DataRow>()
-                .Select(r => string.Join("|", r.ItemArray.Select(v => v.ToString().Trim())))
+            string[] found = Rows(sys, "Select 规则编码,起始点号,终止点号,成果类型,错误信息 from 检查结果表")
                 .OrderBy(s => s, StringComparer.Ordinal).ToArray();
             Assert.Equal(new[]
             {
@@ -110,22 +124,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         [Fact]
         public void AttributeCheck_ReportsALineRuleAtTheLineItFinds()
         {
-            SystemDB sys = OpenSystemDB();
-            PipeCatalogColl catalogs;
-            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
-            NewRuleColl rules = new NewRuleColl();
-            rules.Fill(sys.Connection);
             // A line rule after the shipped ones (A22): a 管径 200 line may not be of material 木头.
             NewRule rule = new NewRule(8, "JS", "材质", "A22", "木头", "2", true, "管径200的管线材质不能为木头");
             rule.LinkIDs = "管径/200";
-            rules.Add(rule);
 
-            new NewPipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+            SystemDB sys = AttributeCheck(rule);
 
-            DataTable result = new DataTable();
-            new OleDbDataAdapter("Select 起始点号,终止点号,错误信息 from 检查结果表 where 规则编码=8", sys.Connection).Fill(result);
-            Assert.Equal(new[] { "J2|J3|值错误" }, result.Rows.Cast<DataRow>()
-                .Select(r => string.Join("|", r.ItemArray.Select(v => v.ToString().Trim()))).ToArray());
+            Assert.Equal(new[] { "J2|J3|值错误" }, Rows(sys, "Select 起始点号,终止点号,错误信息 from 检查结果表 where 规则编码=8"));
         }
 
         [Fact]

@@ -540,20 +540,27 @@ namespace Elredex.Pipe.PipeCheck.Tests
             Assert.Contains("给水".PadRight(25) + "5", counts);
         }
 
-        [Fact]
-        public void PointQuery_FindsTheBrowsedPointsOfANumber()
+        // 管点查询 of a survey number on the browsed points of the selected catalog: the rows it lists.
+        private int PointQueryRows(string number)
         {
-            OpenSurvey();
             SelectCatalog();
             Call("menuItemPoint_Click");
             ClickRibbon("PointQueryCommand");
             frmPointQuery query = Opened<frmPointQuery>();
 
-            Child<Control>(query, "txtBH").Text = "J2";
+            Child<Control>(query, "txtBH").Text = number;
             Child<Button>(query, "btnQuery").PerformClick();
 
-            Assert.Equal(2, ((DataTable)Child<GridControl>(query, "gridControl1").DataSource).Rows.Count);
+            int rows = ((DataTable)Child<GridControl>(query, "gridControl1").DataSource).Rows.Count;
             query.Close();
+            return rows;
+        }
+
+        [Fact]
+        public void PointQuery_FindsTheBrowsedPointsOfANumber()
+        {
+            OpenSurvey();
+            Assert.Equal(2, PointQueryRows("J2"));
         }
 
         [Fact]
@@ -562,16 +569,7 @@ namespace Elredex.Pipe.PipeCheck.Tests
             // A point whose survey number is not yet filled in.
             Scalar("insert into JSPOINT (管点编号, X坐标, Y坐标) values ('J5', 1090, 1000)");
             OpenSurvey();
-            SelectCatalog();
-            Call("menuItemPoint_Click");
-            ClickRibbon("PointQueryCommand");
-            frmPointQuery query = Opened<frmPointQuery>();
-
-            Child<Control>(query, "txtBH").Text = "J2";
-            Child<Button>(query, "btnQuery").PerformClick();
-
-            Assert.Equal(2, ((DataTable)Child<GridControl>(query, "gridControl1").DataSource).Rows.Count);
-            query.Close();
+            Assert.Equal(2, PointQueryRows("J2"));
         }
 
         [Fact]

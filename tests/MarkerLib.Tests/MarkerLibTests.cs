@@ -47,6 +47,26 @@ namespace MarkerLib.Tests
             return prop.Calculate(map.ActiveView, null);
         }
 
+        /// <summary>The symbol that UCSymbol builds for a code, and its property class.</summary>
+        private static ISymbol SymbolOf(string code, string name, out BaseProperty prop)
+        {
+            prop = null;
+            BaseSymbolProperty symProp = null;
+            return new UCSymbol().SetSymbolType(code, name, ref prop, ref symProp);
+        }
+
+        private void AddToMap(IElement element, IGeometry geometry)
+        {
+            element.Geometry = geometry;
+            map.ActiveView.GraphicsContainer.AddElement(element, 0);
+            map.ActiveView.Refresh();
+        }
+
+        private void Pixel(double x, double y, out int px, out int py)
+        {
+            map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(Point(x, y), out px, out py);
+        }
+
         private Bitmap DrawMap()
         {
             Bitmap bmp = new Bitmap(400, 400);
@@ -62,24 +82,20 @@ namespace MarkerLib.Tests
         [Fact]
         public void PolylineSymbolS001IsDrawnRedAlongTheDigitisedLineOnTheMap()
         {
-            UCSymbol uc = new UCSymbol();
-            BaseProperty prop = null;
-            BaseSymbolProperty symProp = null;
-            ISymbol sym = uc.SetSymbolType("S001", "多点折线", ref prop, ref symProp);
+            BaseProperty prop;
+            ISymbol sym = SymbolOf("S001", "多点折线", out prop);
             Assert.IsType<CustomLineSymbol>(sym);
             IGeometry line = Digitise(prop, 10, 50, 90, 50);
             Assert.Equal(esriGeometryType.esriGeometryPolyline, line.GeometryType);
 
             ILineElement element = new LineElementClass();
             element.Symbol = (ILineSymbol)sym;
-            ((IElement)element).Geometry = line;
-            map.ActiveView.GraphicsContainer.AddElement((IElement)element, 0);
-            map.ActiveView.Refresh();
+            AddToMap((IElement)element, line);
 
             using (Bitmap bmp = DrawMap())
             {
                 int px, py;
-                map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(Point(50, 50), out px, out py);
+                Pixel(50, 50, out px, out py);
                 Assert.True(Reddish(bmp.GetPixel(px, py)), "the line's middle is drawn in the default red");
                 Assert.False(Reddish(bmp.GetPixel(px, py - 40)), "nothing is drawn 10 map units above it");
             }
@@ -88,22 +104,18 @@ namespace MarkerLib.Tests
         [Fact]
         public void CommunicationLineS096DrawnUpTheMap_CarriesItsLabel2BesideTheMidpoint()
         {
-            UCSymbol uc = new UCSymbol();
-            BaseProperty prop = null;
-            BaseSymbolProperty symProp = null;
-            ISymbol sym = uc.SetSymbolType("S096", "通信光缆线路", ref prop, ref symProp);
+            BaseProperty prop;
+            ISymbol sym = SymbolOf("S096", "通信光缆线路", out prop);
             IGeometry line = Digitise(prop, 50, 20, 50, 80);
 
             ILineElement element = new LineElementClass();
             element.Symbol = (ILineSymbol)sym;
-            ((IElement)element).Geometry = line;
-            map.ActiveView.GraphicsContainer.AddElement((IElement)element, 0);
-            map.ActiveView.Refresh();
+            AddToMap((IElement)element, line);
 
             using (Bitmap bmp = DrawMap())
             {
                 int px, py;
-                map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(Point(50, 50), out px, out py);
+                Pixel(50, 50, out px, out py);
                 int dark = 0;
                 for (int x = px - 16; x < px - 1; x++)
                     for (int y = py - 10; y <= py + 10; y++)
@@ -119,23 +131,19 @@ namespace MarkerLib.Tests
         [Fact]
         public void ClosedCurveS005OnlyAFewPixelsAcross_IsStillDrawnAtItsPlace()
         {
-            UCSymbol uc = new UCSymbol();
-            BaseProperty prop = null;
-            BaseSymbolProperty symProp = null;
-            ISymbol sym = uc.SetSymbolType("S005", "封闭曲面", ref prop, ref symProp);
+            BaseProperty prop;
+            ISymbol sym = SymbolOf("S005", "封闭曲面", out prop);
             IGeometry area = Digitise(prop, 50, 50, 50.4, 50, 50.2, 50.4);
             Assert.Equal(esriGeometryType.esriGeometryPolygon, area.GeometryType);
 
             IFillShapeElement element = new PolygonElementClass();
             element.Symbol = (IFillSymbol)sym;
-            ((IElement)element).Geometry = area;
-            map.ActiveView.GraphicsContainer.AddElement((IElement)element, 0);
-            map.ActiveView.Refresh();
+            AddToMap((IElement)element, area);
 
             using (Bitmap bmp = DrawMap())
             {
                 int px, py;
-                map.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(Point(50, 50), out px, out py);
+                Pixel(50, 50, out px, out py);
                 bool drawn = false;
                 for (int x = px - 3; x <= px + 3; x++)
                     for (int y = py - 3; y <= py + 3; y++)
@@ -147,10 +155,7 @@ namespace MarkerLib.Tests
         [Fact]
         public void ThumbnailOfTheSingleArrowC001IsDrawnOnAWhiteImage_AndTheArrowLineOfTheStyleIsRed()
         {
-            UCSymbol uc = new UCSymbol();
-            BaseProperty prop = null;
-            BaseSymbolProperty symProp = null;
-            ISymbol sym = uc.SetSymbolType("C001", "单箭头", ref prop, ref symProp);
+            ISymbol sym = SymbolOf("C001", "单箭头", out _);
             Assert.IsType<CustomFillSymbol>(sym);
 
             using (Bitmap img = (Bitmap)SymbolService.ConvertWhiteImage(sym, 32, 32))
@@ -181,10 +186,8 @@ namespace MarkerLib.Tests
         [Fact]
         public void SingleArrowC001DigitisedAlongAHorizontalLine_IsAnArrowFromTheFirstClickToTheLast()
         {
-            UCSymbol uc = new UCSymbol();
-            BaseProperty prop = null;
-            BaseSymbolProperty symProp = null;
-            uc.SetSymbolType("C001", "单箭头", ref prop, ref symProp);
+            BaseProperty prop;
+            SymbolOf("C001", "单箭头", out prop);
 
             IGeometry arrow = Digitise(prop, 10, 50, 50, 50, 90, 50);
 
@@ -200,10 +203,8 @@ namespace MarkerLib.Tests
         [Fact]
         public void MultiArrowC003DrawnStraightUp_HasAnOutlineThatDoesNotCrossItself()
         {
-            UCSymbol uc = new UCSymbol();
-            BaseProperty prop = null;
-            BaseSymbolProperty symProp = null;
-            uc.SetSymbolType("C003", "多箭头", ref prop, ref symProp);
+            BaseProperty prop;
+            SymbolOf("C003", "多箭头", out prop);
 
             IGeometry arrow = Digitise(prop, 10, 10, 10, 60, 10, 90);
 
@@ -214,10 +215,7 @@ namespace MarkerLib.Tests
         [Fact]
         public void ArrowLineDL12WithItsLineEditedInThePropertyGrid_ShowsTheEditedLineAndTheOutlineWhenReadAgain()
         {
-            UCSymbol uc = new UCSymbol();
-            BaseProperty prop = null;
-            BaseSymbolProperty symProp = null;
-            ISymbol sym = uc.SetSymbolType("DL12", "钝角箭头", ref prop, ref symProp);
+            ISymbol sym = SymbolOf("DL12", "钝角箭头", out _);
             // The arrow line is a solid line 3 wide over a dashed outline 2 wide; the line is made 5 wide in the grid.
             BaseLineProperty edited = (BaseLineProperty)SymbolService.GetSymbolProperties(sym)[0];
             edited.Width = 5;
