@@ -11,6 +11,9 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonStatusBar()
         {
             Dock = DockStyle.Bottom;
+            // A fixed height, as the skin gives it: a text shown in it doesn't move the docked controls above.
+            AutoSize = false;
+            Height = 24;
             LinkStrip.Bind(Items, itemLinks, false);
             itemLinks.CollectionChanged += (s, e) => { if (ribbon != null) ribbon.AddLinkedItems(itemLinks); };
         }
