@@ -16,7 +16,7 @@ namespace Elredex.Pipe.BaseBusiness.Tests
     {
         private const string SystemId = "PIPECHECK";
 
-        // Ribbon XML (gaps/024.md 0.3) whose nodes carry 编号, with a comment before the root as in the shipped one.
+        // Ribbon XML whose nodes carry 编号, with a comment before the root as in the shipped one.
         private const string RibbonXml =
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<!-- 主窗体 Ribbon 界面 -->\n" +
             "<主界面 编号=\"ROOT\">" +

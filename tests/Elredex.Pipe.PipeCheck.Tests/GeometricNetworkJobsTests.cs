@@ -8,7 +8,7 @@ using Xunit;
 namespace Elredex.Pipe.PipeCheck.Tests
 {
     /// <summary>
-    /// Part 029's geometric-network jobs on the 管线分析 page (issue 15 items 2 and 3), from the program's start with the
+    /// Part 029's geometric-network jobs on the 管线分析 page, from the program's start with the
     /// login admin admin 1 and 打开默认地图, on the sample SDE data (its JS network: the main J1-J5 along y 30098, valves at
     /// J2 and J4, the branch J3-J6-J7 up x 40197), clicked on the ribbon, their windows through their own buttons.
     /// </summary>

@@ -21,7 +21,7 @@ using Xunit;
 namespace Elredex.Pipe.PipeCheck.Tests
 {
     /// <summary>
-    /// The jobs of the main window (issue 2 item 6) on a copy of the sample survey database bin/sample/Survey.mdb:
+    /// The jobs of the main window on a copy of the sample survey database bin/sample/Survey.mdb:
     /// the window is made and wired as Program does it (new MainForm, PreLoad, Show), 026's commands are the ones
     /// the framework loaded from Config\RibbonMainFormUI.xml and are clicked on the ribbon, the window's handlers
     /// are those its designer attaches. Modal dialogs are answered the way a user answers them.

@@ -15,7 +15,7 @@ using Xunit;
 namespace Elredex.Pipe.PipeCheck.Tests
 {
     /// <summary>
-    /// Jobs on the map of the sample SDE data (issue 13), from the program's start: 打开默认地图 loads it, the
+    /// Jobs on the map of the sample SDE data, from the program's start: 打开默认地图 loads it, the
     /// tools are the ribbon's (loaded by the framework from the ribbon XML), and the mouse is pressed, moved and
     /// released on the shown map control as a user does it.
     /// </summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace Elredex.Pipe.PipeCheck.Tests
 {
     /// <summary>
-    /// Part 029's network jobs on the 管线分析 page (issue 15 items 1 and 3), from the program's start with the login
+    /// Part 029's network jobs on the 管线分析 page, from the program's start with the login
     /// admin admin 1, on the sample SDE data: the commands are the ones the framework loaded from the ribbon XML and are
     /// clicked on the ribbon; their forms are driven through their own buttons.
     /// </summary>

@@ -19,7 +19,7 @@ using Global = ZenroZo.FrameWork.Global;
 namespace Elredex.Pipe.PipeCheck.Tests
 {
     /// <summary>
-    /// The shared state and events that the main window sets and listens to for the joined parts (issue 12), each
+    /// The shared state and events that the main window sets and listens to for the joined parts, each
     /// reached from the program's start with the README's login (admin admin 1), clicked on the ribbon by caption.
     /// </summary>
     public class SharedStateTests : IDisposable

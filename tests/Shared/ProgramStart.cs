@@ -45,7 +45,7 @@ internal static class ProgramStart
 
     // Mono's WinForms leaves to the finalizer the Graphics of an X window that each new Form measures its font with
     // (XplatUIX11.GetAutoScaleSize), and cairo drops such a surface from its screen's list without a lock: the Finalizer
-    // thread doing so while this thread draws corrupts the heap (issue 44). The test host's threads keep to one processor.
+    // thread doing so while this thread draws corrupts the heap. The test host's threads keep to one processor.
     private static void OneProcessor()
     {
         ulong mask = 1UL << sched_getcpu();
