@@ -1,4 +1,4 @@
-// The fields of frmGHEditFeatureAtt.TreeNodeTag that the first commit lacks: the selected feature a tree
+// The fields of frmGHEditFeatureAtt.TreeNodeTag that hold features: the selected feature a tree
 // node stands for (OldFeat, edited and flashed) and an edited copy shown instead when set (NewFeat).
 using ESRI.ArcGIS.Geodatabase;
 
