@@ -1,4 +1,4 @@
-// The half of frmCreatProject that the first commit lacks: the constructor (the program's map control and
+// The half of frmCreatProject that holds the constructor (the program's map control and
 // its mouse and active-view events), the create button and the closing handler.
 using System;
 using System.Collections.Generic;
