@@ -1,4 +1,4 @@
-// The Load handler of PlanDesignControl that the first commit lacks (wired in its InitializeComponent); like
+// The Load handler of PlanDesignControl (wired in its InitializeComponent); like
 // frmPlanDesign_Load it fills the list of planned-pipe layers.
 using System;
 
