@@ -4,8 +4,7 @@ using ESRI.ArcGIS.Geometry;
 namespace Elredex.Pipe.DatabaseManagement.Plugin
 {
     // The other halves of this part's partial classes: the map control each one keeps from OnCreate
-    // (or from its creator) and the geometries the forms/handlers keep, which the first commit's files
-    // use but no file declares.
+    // (or from its creator) and the geometries the forms/handlers keep.
     public partial class AllTopoCommand { private IMapControlDefault m_pMapControl; }
     public partial class CFGXCheckCommand { private IMapControlDefault m_pMapControl; }
     public partial class CFGXCheckFrm { private IMapControlDefault m_pMapControl; private IGeometry m_pGeometry; }
