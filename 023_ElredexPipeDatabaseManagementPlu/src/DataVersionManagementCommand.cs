@@ -126,8 +126,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             // selection phases are redrawn over the visible extent.
             new DCIDataVersionManager().ShowVersionManager();
 
-            ((IMapControlDefault)Global.MapControl).ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, ((IMapControlDefault)Global.MapControl).ActiveView.Extent);
-            ((IMapControlDefault)Global.MapControl).ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeoSelection, null, ((IMapControlDefault)Global.MapControl).ActiveView.Extent);
+            Global.MapControl.ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, Global.MapControl.ActiveView.Extent);
+            Global.MapControl.ActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeoSelection, null, Global.MapControl.ActiveView.Extent);
         }
 
         #endregion
