@@ -49,7 +49,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             // Exports every chosen layer inside a selected project area as an updatable CAD
             // drawing.
             Global.OutputMessage(this, "输出可更新CAD文件：输出所选工程范围内的所有数据（CAD）");
-            frm = new DCIWindows.Form_XMQuery((IMapControlDefault)m_MapControl);
+            frm = new DCIWindows.Form_XMQuery(m_MapControl);
 
             // The query window looks up project areas in the layer and key field registered as
             // 更新范围索引定位 for this database.
@@ -110,7 +110,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             pExp.ExpLaber = true;
             pExp.ExpUpdateGX = true;
 
-            pExp.ExportData1(arrFeatures, (IGeometry)this.frm.ResultGeometry, "", this.frm.m_selCurProj, this.m_MapControl);
+            pExp.ExportData1(arrFeatures, this.frm.ResultGeometry, "", this.frm.m_selCurProj, this.m_MapControl);
 
             // The project info step runs after the export, using the point buffer held by the
             // query window.
