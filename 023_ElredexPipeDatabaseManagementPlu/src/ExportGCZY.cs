@@ -35,7 +35,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         public override void OnClick()
         {
             ZenroZo.FrameWork.Global.OutputMessage(this, "输出可更新点线表文件：输出所选工程范围内的所有数据（Access）");
-            frm = new Form_XMQuery((IMapControlDefault)m_MapControl);
+            frm = new Form_XMQuery(m_MapControl);
             frm.FeatureClassName = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetIndexManageLayer("更新范围索引定位", ZenroZo.FrameWork.Global.PipeDataBaseId);
             frm.KeyFieldName = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetIndexManageField("更新范围索引定位", ZenroZo.FrameWork.Global.PipeDataBaseId);
             frm.Owner = ZenroZo.FrameWork.Global.SysMainFrm;
@@ -60,7 +60,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         // a value.
                         if (prop.GetValue(ZenroZo.FrameWork.Global.SCSZ.ZYSJLIST[0].ZYSJXX[r].TCLIST[0], null).ToString().ToLower() == "true")
                         {
-                            pFeatrueLayer = (IFeatureLayer)Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(prop.Name, ((IMapControl3)m_MapControl).Map);
+                            pFeatrueLayer = Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(prop.Name, ((IMapControl3)m_MapControl).Map);
                             LayerList.Add(pFeatrueLayer);
 
                         }
