@@ -35,7 +35,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         {
 
             ZenroZo.FrameWork.Global.OutputMessage(this, "将当前所选图幅范围内数据输出标注点线表格式：输出所选更新范围内的所有数据（Access）");
-            frm_Tf = new Form_TFQuery((IMapControlDefault)m_MapControl);
+            frm_Tf = new Form_TFQuery(m_MapControl);
             this.frm_Tf.Owner = Global.SysMainFrm;
             this.frm_Tf.OkButtonName = "输出(&T)";
 
@@ -85,7 +85,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             #region 输出数据
             ZenroZo.DataExp.ExpPLClass c = new ExpPLClass();
 
-            c.ExpDXData(pArrayList, (IGeometry)frm_Tf.ResultGeometry);
+            c.ExpDXData(pArrayList, frm_Tf.ResultGeometry);
 
             Elredex.Pipe.BusinessModules.frmInfoMaintenance frmInfo = new frmInfoMaintenance();
             frmInfo.ShowDialog();
