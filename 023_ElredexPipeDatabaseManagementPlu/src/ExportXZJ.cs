@@ -47,7 +47,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         // name; a null value throws.
                         if (prop.GetValue(ZenroZo.FrameWork.Global.SCSZ.BZDXBLIST[0].BZDXBXX[p].TCLIST[0], null).ToString().ToLower() == "true")
                         {
-                            pFeatrueLayer = (IFeatureLayer)Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(prop.Name, ((IMapControl3)m_MapControl).Map);
+                            pFeatrueLayer = Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(prop.Name, ((IMapControl3)m_MapControl).Map);
                             LayerList.Add(pFeatrueLayer);
 
                         }
