@@ -57,7 +57,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     // TrackPolygon blocks until the user finishes the polygon, and it returns null
                     // if drawing produced no shape.
-                    IGeometry pGeometry = (IGeometry)m_pMapControl.TrackPolygon();
+                    IGeometry pGeometry = m_pMapControl.TrackPolygon();
                     if (pGeometry != null)
                     {
                         // Sets the map's spatial reference on the drawn shape so the intersection
