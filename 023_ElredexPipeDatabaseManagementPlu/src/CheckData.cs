@@ -760,7 +760,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         /// <returns></returns>
         private bool EquelsList(List<PipePointClass> tempList, IPoint pPoint)
         {
-            bool flag = false;
+            bool matched = false;
             double dbx = pPoint.X;
             double dby = pPoint.Y;
             double xzb = 0;
@@ -775,11 +775,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 // match ends the scan. If the list is empty, the result is false.
                 if (Length <= 0.001)
                 {
-                    flag = true;
+                    matched = true;
                     break;
                 }
             }
-            return flag;
+            return matched;
         }
 
         #endregion
@@ -1277,7 +1277,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         /// <returns></returns>
         private bool CheckGCIntersectMSFS(double pFeature1CrossGC, double pFeature2CrossGC, double pHigth1, double pHigth2, string MSFS)
         {
-            bool flag = false;
+            bool overlaps = false;
             // When MSFS is 管顶, the higher elevation is treated as a pipe top, and subtracting that
             // pipe's height gives its bottom. In the other mode, elevations are inner bottoms, so
             // the lower pipe's height is added instead. A result of true means the two pipes
@@ -1292,14 +1292,14 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     // overlap.
                     if (pFeature1CrossGC - pFeature2CrossGC - pHigth1 <= 0)
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
                 else
                 {
                     if (pFeature2CrossGC - pFeature1CrossGC - pHigth2 <= 0)
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
             }
@@ -1309,7 +1309,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (pFeature1CrossGC - pFeature2CrossGC - pHigth2 <= 0)
                     {
-                        flag = true;
+                        overlaps = true;
 
                     }
                 }
@@ -1317,11 +1317,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (pFeature2CrossGC - pFeature1CrossGC - pHigth1 <= 0)
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
             }
-            return flag;
+            return overlaps;
         }
 
         /// <summary>
@@ -1474,21 +1474,21 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             // interpolated elevation on one line against an end elevation on the other. Note that
             // the choice of which height is subtracted, pHigth1 or pHigth2, is swapped relative to
             // that method.
-            bool flag = false;
+            bool overlaps = false;
             if (MSFS == "管顶")
             {
                 if (CrossGC > GC)
                 {
                     if (CrossGC - pHigth2 - GC <= 0)
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
                 else
                 {
                     if (GC - CrossGC - pHigth1 <= 0)
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
             }
@@ -1498,7 +1498,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (CrossGC - pHigth1 - GC <= 0)
                     {
-                        flag = true;
+                        overlaps = true;
 
                     }
                 }
@@ -1506,11 +1506,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (GC - CrossGC - pHigth2 <= 0)
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
             }
-            return flag;
+            return overlaps;
         }
 
         private bool FTZNCheckGC(IFeature pFeature1, IPoint FromPointCross, IPoint ToPointCross, IFeature pFeature2, string MSFS)
@@ -1630,7 +1630,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         /// <returns></returns>
         private bool CheckGCMSFS(double FromPointCrossGC, double ToPointCrossGC, double QDGC1, double ZDGC1, double pHigth1, double pHigth2, string MSFS)
         {
-            bool flag = false;
+            bool overlaps = false;
             if (MSFS == "管顶")
             {
                 // Each of the four branches covers one ordering of the two crossing elevations
@@ -1642,18 +1642,18 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (FromPointCrossGC - pHigth2 - QDGC1 > 0 && ToPointCrossGC - pHigth2 - ZDGC1 > 0)
                     {
-                        flag = false;
+                        overlaps = false;
                     }
                     else
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
                 else if (FromPointCrossGC > QDGC1 && ToPointCrossGC <= ZDGC1)
                 {
                     if (FromPointCrossGC - pHigth2 - QDGC1 > 0 && ZDGC1 - pHigth1 - ToPointCrossGC > 0)
                     {
-                        flag = false;
+                        overlaps = false;
                     }
                     else
                     {
@@ -1664,7 +1664,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (QDGC1 - pHigth1 - FromPointCrossGC > 0 && ToPointCrossGC - pHigth2 - ZDGC1 > 0)
                     {
-                        flag = false;
+                        overlaps = false;
                     }
                     else
                     {
@@ -1675,7 +1675,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (QDGC1 - pHigth1 - FromPointCrossGC > 0 && ZDGC1 - pHigth1 - ToPointCrossGC > 0)
                     {
-                        flag = false;
+                        overlaps = false;
                     }
                     else
                     {
@@ -1689,49 +1689,49 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (FromPointCrossGC - QDGC1 - pHigth1 > 0 && ToPointCrossGC - ZDGC1 - pHigth1 > 0)
                     {
-                        flag = false;
+                        overlaps = false;
                     }
                     else
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
                 else if (FromPointCrossGC > QDGC1 && ToPointCrossGC <= ZDGC1)
                 {
                     if (FromPointCrossGC - QDGC1 - pHigth1 > 0 && ZDGC1 - ToPointCrossGC - pHigth2 > 0)
                     {
-                        flag = false;
+                        overlaps = false;
                     }
                     else
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
                 else if (FromPointCrossGC <= QDGC1 && ToPointCrossGC > ZDGC1)
                 {
                     if (QDGC1 - FromPointCrossGC - pHigth2 > 0 && ToPointCrossGC - ZDGC1 - pHigth1 > 0)
                     {
-                        flag = false;
+                        overlaps = false;
                     }
                     else
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
                 else if (FromPointCrossGC <= QDGC1 && ToPointCrossGC <= ZDGC1)
                 {
                     if (QDGC1 - FromPointCrossGC - pHigth2 > 0 && ZDGC1 - ToPointCrossGC - pHigth2 > 0)
                     {
-                        flag = false;
+                        overlaps = false;
                     }
                     else
                     {
-                        flag = true;
+                        overlaps = true;
                     }
                 }
             }
 
-            return flag;
+            return overlaps;
         }
 
         /// <summary>
@@ -1801,7 +1801,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         /// <returns></returns>
         private bool CheckIn(IPoint p1, IPoint p2, IPoint p3)
         {
-            bool flag = false;
+            bool inside = false;
             // This compares X coordinates rounded to 6 decimals so that nearly vertical segments
             // fall through to the Y test below. The bounds on p3 are strict, so a foot that lands
             // exactly on an end point counts as outside the segment. If both X and Y of p1 and p2
@@ -1810,7 +1810,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             {
                 if (p3.X > p2.X && p3.X < p1.X)
                 {
-                    flag = true;
+                    inside = true;
                 }
 
             }
@@ -1818,7 +1818,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             {
                 if (p3.X < p2.X && p3.X > p1.X)
                 {
-                    flag = true;
+                    inside = true;
                 }
             }
             else
@@ -1827,7 +1827,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (p3.Y > p2.Y && p3.Y < p1.Y)
                     {
-                        flag = true;
+                        inside = true;
                     }
 
                 }
@@ -1835,11 +1835,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 {
                     if (p3.Y < p2.Y && p3.Y > p1.Y)
                     {
-                        flag = true;
+                        inside = true;
                     }
                 }
             }
-            return flag;
+            return inside;
         }
 
         /// <summary>
@@ -1882,14 +1882,14 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
         /// <returns></returns>
         private bool pEquelsp(IPoint p1, IPoint p2)
         {
-            bool flag = false;
+            bool samePoint = false;
             // Two points count as the same when their X and Y match after rounding to 6 decimals.
             // This is tighter than the 0.001 distance tolerance used by EquelsList.
             if (Math.Round(p1.X, 6) == Math.Round(p2.X, 6) && Math.Round(p1.Y, 6) == Math.Round(p2.Y, 6))
             {
-                flag = true;
+                samePoint = true;
             }
-            return flag;
+            return samePoint;
         }
 
         #endregion
