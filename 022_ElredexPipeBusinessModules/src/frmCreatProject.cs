@@ -284,12 +284,12 @@ namespace Elredex.Pipe.BusinessModules
                         acadApp.Quit();
 
                         // 强制释放进程
-                        int a = System.GC.GetGeneration(acadApp);
+                        int generation = System.GC.GetGeneration(acadApp);
                         ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(acadApp);
                         acadApp = null;
                         // The object's generation is read before the reference is released, so a
                         // collection of that generation can be forced afterwards.
-                        System.GC.Collect(a);
+                        System.GC.Collect(generation);
                     }
 
                     if (Wait != null)
