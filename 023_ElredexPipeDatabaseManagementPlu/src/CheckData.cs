@@ -464,16 +464,16 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             // would also match, but Substring(i, 1) always yields exactly one character.
             for (int i = 0; i < 5; i++)
             {
-                string s = BH.Substring(i, 1);
-                if (!CheckZM(s))
+                string letter = BH.Substring(i, 1);
+                if (!CheckZM(letter))
                 {
                     return false;
                 }
             }
             for (int i = 5; i < 15; i++)
             {
-                string s = BH.Substring(i, 1);
-                if (!CheckSZ(s))
+                string digit = BH.Substring(i, 1);
+                if (!CheckSZ(digit))
                 {
                     return false;
                 }
@@ -861,8 +861,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             // The group number is parsed from FW after its one-character prefix, for example 组12
             // gives 12. A line that was flagged without an FW would fail here, but every flag set
             // by GXCFCheck assigns one.
-            string s = p.FW.Substring(1, p.FW.Length - 1);
-            return int.Parse(s);
+            string groupNumber = p.FW.Substring(1, p.FW.Length - 1);
+            return int.Parse(groupNumber);
         }
 
         /// <summary>
