@@ -83,10 +83,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
             try
             {
-                string s = this.GetType().Name + ".bmp";
+                string bitmapName = this.GetType().Name + ".bmp";
                 // The bitmap resource must be named "ExportXZJCAD1.bmp"; a missing one is only
                 // traced.
-                m_bitmap = new Bitmap(this.GetType(), s);
+                m_bitmap = new Bitmap(this.GetType(), bitmapName);
             }
             catch (Exception ex)
             {
