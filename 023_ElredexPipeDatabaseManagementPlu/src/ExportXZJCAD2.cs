@@ -89,10 +89,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
             try
             {
-                string s = this.GetType().Name + ".bmp";
+                string bitmapName = this.GetType().Name + ".bmp";
                 // The icon is an embedded resource named after the class, "ExportXZJCAD2.bmp"; if
                 // it is missing the command still loads without an image.
-                m_bitmap = new Bitmap(this.GetType(), s);
+                m_bitmap = new Bitmap(this.GetType(), bitmapName);
             }
             catch (Exception ex)
             {
