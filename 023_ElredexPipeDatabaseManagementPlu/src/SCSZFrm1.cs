@@ -116,7 +116,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             {
                 // int.Parse accepts surrounding spaces and a sign, so "-5" passes. A value outside
                 // the Int32 range, such as "3000000000", fails and returns false.
-                int d = int.Parse(s);
+                int value = int.Parse(s);
             }
             catch
             {
