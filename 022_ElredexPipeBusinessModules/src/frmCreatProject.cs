@@ -148,8 +148,8 @@ namespace Elredex.Pipe.BusinessModules
 
         private void textEdit_X_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            // Key value 13 is Enter, which applies the typed coordinates like the modify button.
-            if (e.KeyValue == 13)
+            // Enter applies the typed coordinates like the modify button.
+            if (e.KeyValue == (int)System.Windows.Forms.Keys.Enter)
             {
                 simpleButton_Add_Click(null, null);
             }
@@ -157,7 +157,7 @@ namespace Elredex.Pipe.BusinessModules
 
         private void textEdit_Y_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)System.Windows.Forms.Keys.Enter)
             {
                 simpleButton_Add_Click(null, null);
             }
