@@ -121,48 +121,48 @@ namespace PelvaLix
                     fieldValue = DbUtil.GetInstance.GetFieldValue("databaseid", selectCommandText);
                     // Only the first match of each lookup is used, so duplicate descriptions or
                     // dataset names resolve to whichever row the database returns first.
-                    string str2 = "select id  from datasetlist where datasetchnname='" + SqlText(node.Text) + "'and databaseid='" + SqlText(fieldValue[0]) + "'";
-                    fieldValue = DbUtil.GetInstance.GetFieldValue("id", str2);
-                    string str3 = "select  layerchnname from layerlist where datasetid ='" + SqlText(fieldValue[0]) + "'";
-                    string str4 = "select  type from layerlist where datasetid ='" + SqlText(fieldValue[0]) + "'";
-                    ArrayList list2 = new ArrayList();
-                    int num = 0;
+                    string datasetIdSql = "select id  from datasetlist where datasetchnname='" + SqlText(node.Text) + "'and databaseid='" + SqlText(fieldValue[0]) + "'";
+                    fieldValue = DbUtil.GetInstance.GetFieldValue("id", datasetIdSql);
+                    string layerNameSql = "select  layerchnname from layerlist where datasetid ='" + SqlText(fieldValue[0]) + "'";
+                    string layerTypeSql = "select  type from layerlist where datasetid ='" + SqlText(fieldValue[0]) + "'";
+                    ArrayList layerTypes = new ArrayList();
+                    int imageIndex = 0;
                     // The type list and the name list come from two separate queries and are read
                     // as parallel by index, so entry i of each must describe the same layer.
-                    list2 = DbUtil.GetInstance.GetFieldValue("type", str4);
-                    ArrayList list3 = DbUtil.GetInstance.GetFieldValue("layerchnname", str3);
+                    layerTypes = DbUtil.GetInstance.GetFieldValue("type", layerTypeSql);
+                    ArrayList layerNames = DbUtil.GetInstance.GetFieldValue("layerchnname", layerNameSql);
                     // Each pass over the list adds only one type, which keeps all layers of a type
                     // together under the dataset.
-                    for (int i = 0; i < list3.Count; i++)
+                    for (int i = 0; i < layerNames.Count; i++)
                     {
-                        if (list2[i].ToString().ToUpper() == "A")
+                        if (layerTypes[i].ToString().ToUpper() == "A")
                         {
-                            num = 5;
-                            node.Nodes.Add(new TreeNode(list3[i].ToString(), num, num));
+                            imageIndex = 5;
+                            node.Nodes.Add(new TreeNode(layerNames[i].ToString(), imageIndex, imageIndex));
                         }
                     }
-                    for (int j = 0; j < list3.Count; j++)
+                    for (int j = 0; j < layerNames.Count; j++)
                     {
-                        if (list2[j].ToString().ToUpper() == "P")
+                        if (layerTypes[j].ToString().ToUpper() == "P")
                         {
-                            num = 2;
-                            node.Nodes.Add(new TreeNode(list3[j].ToString(), num, num));
+                            imageIndex = 2;
+                            node.Nodes.Add(new TreeNode(layerNames[j].ToString(), imageIndex, imageIndex));
                         }
                     }
-                    for (int k = 0; k < list3.Count; k++)
+                    for (int k = 0; k < layerNames.Count; k++)
                     {
-                        if (list2[k].ToString().ToUpper() == "L")
+                        if (layerTypes[k].ToString().ToUpper() == "L")
                         {
-                            num = 3;
-                            node.Nodes.Add(new TreeNode(list3[k].ToString(), num, num));
+                            imageIndex = 3;
+                            node.Nodes.Add(new TreeNode(layerNames[k].ToString(), imageIndex, imageIndex));
                         }
                     }
-                    for (int m = 0; m < list3.Count; m++)
+                    for (int m = 0; m < layerNames.Count; m++)
                     {
-                        if (list2[m].ToString().ToUpper() == "R")
+                        if (layerTypes[m].ToString().ToUpper() == "R")
                         {
-                            num = 4;
-                            node.Nodes.Add(new TreeNode(list3[m].ToString(), num, num));
+                            imageIndex = 4;
+                            node.Nodes.Add(new TreeNode(layerNames[m].ToString(), imageIndex, imageIndex));
                         }
                     }
                 }
@@ -172,14 +172,14 @@ namespace PelvaLix
             }
             else
             {
-                ArrayList list4 = new ArrayList();
-                string str7 = "select databaseid from subdatabaselist where subdatabasedes='" + SqlText(node.Text) + "'";
-                string str8 = DbUtil.GetInstance.GetFieldValue("databaseid", str7)[0].ToString();
-                string str9 = "select distinct datasetchnname from datasetlist where databaseid='" + SqlText(str8) + "'";
-                list4 = DbUtil.GetInstance.GetFieldValue("datasetchnname", str9);
-                for (int n = 0; n < list4.Count; n++)
+                ArrayList datasetNames = new ArrayList();
+                string subDatabaseIdSql = "select databaseid from subdatabaselist where subdatabasedes='" + SqlText(node.Text) + "'";
+                string subDatabaseId = DbUtil.GetInstance.GetFieldValue("databaseid", subDatabaseIdSql)[0].ToString();
+                string datasetNameSql = "select distinct datasetchnname from datasetlist where databaseid='" + SqlText(subDatabaseId) + "'";
+                datasetNames = DbUtil.GetInstance.GetFieldValue("datasetchnname", datasetNameSql);
+                for (int n = 0; n < datasetNames.Count; n++)
                 {
-                    node.Nodes.Add("", list4[n].ToString(), 1, 1);
+                    node.Nodes.Add("", datasetNames[n].ToString(), 1, 1);
                 }
             }
         }
@@ -303,7 +303,7 @@ namespace PelvaLix
                 // so two layers a and b give "a;b;".
                 if (this.checkBox6.Checked)
                 {
-                    string str = "";
+                    string layerFullNames = "";
                     for (int i = 0; i < this.treeView1.Nodes.Count; i++)
                     {
                         for (int j = 0; j < this.treeView1.Nodes[i].Nodes.Count; j++)
@@ -313,13 +313,13 @@ namespace PelvaLix
                                 if (this.treeView1.Nodes[i].Nodes[j].Nodes[k].Checked)
                                 {
                                     string selectCommandText = "select LAYERFULLNAME from layerlist where layerchnname='" + SqlText(this.treeView1.Nodes[i].Nodes[j].Nodes[k].Text) + "'";
-                                    string str3 = DbUtil.GetInstance.GetFieldValue("LAYERFULLNAME", selectCommandText)[0].ToString();
-                                    str = str + str3 + ";";
+                                    string layerFullName = DbUtil.GetInstance.GetFieldValue("LAYERFULLNAME", selectCommandText)[0].ToString();
+                                    layerFullNames = layerFullNames + layerFullName + ";";
                                 }
                             }
                         }
                     }
-                    this.m_set.SetImpsdelayer(str);
+                    this.m_set.SetImpsdelayer(layerFullNames);
                 }
                 // The version time comes from the server clock at the moment OK is pressed, not
                 // from the local machine.
@@ -401,14 +401,14 @@ namespace PelvaLix
                     DataTable dBTable = DbUtil.GetInstance.GetDBTable("select * from version_edition where DATABASEID ='" + SqlText(selectedItem.DatabaseID) + "' and end<>'是'");
                     if (dBTable != null)
                     {
-                        TargetPrItem item2 = new TargetPrItem();
+                        TargetPrItem editionItem = new TargetPrItem();
                         foreach (DataRow row in dBTable.Rows)
                         {
-                            item2 = new TargetPrItem();
-                            item2.E_ID = row["E_id"].ToString();
-                            item2.E_Name = row["E_Name"].ToString();
-                            item2.E_Des = row["e_DESCRIBE"].ToString();
-                            this.comTargetPR.Properties.Items.Add(item2);
+                            editionItem = new TargetPrItem();
+                            editionItem.E_ID = row["E_id"].ToString();
+                            editionItem.E_Name = row["E_Name"].ToString();
+                            editionItem.E_Des = row["e_DESCRIBE"].ToString();
+                            this.comTargetPR.Properties.Items.Add(editionItem);
                         }
                         if (this.comTargetPR.Properties.Items.Count > 0)
                         {
@@ -426,26 +426,26 @@ namespace PelvaLix
             try
             {
                 this.treeView1.Nodes.Clear();
-                comboxItem item2 = new comboxItem();
-                item2 = (comboxItem)this.comTargetDB.SelectedItem;
-                TreeNodeCollection treeDataset = this.GetTreeDataset(item2.DatabaseID);
+                comboxItem targetDatabase = new comboxItem();
+                targetDatabase = (comboxItem)this.comTargetDB.SelectedItem;
+                TreeNodeCollection treeDataset = this.GetTreeDataset(targetDatabase.DatabaseID);
                 foreach (TreeNode node in treeDataset)
                 {
-                    int num;
-                    TreeNode node2 = new TreeNode(node.Text);
-                    for (num = 0; num < node.Nodes.Count; num++)
+                    int datasetIndex;
+                    TreeNode subDatabaseNode = new TreeNode(node.Text);
+                    for (datasetIndex = 0; datasetIndex < node.Nodes.Count; datasetIndex++)
                     {
-                        TreeNode node3 = new TreeNode();
-                        node3.Text = node.Nodes[num].Text;
-                        node3.ImageIndex = 1;
-                        node2.Nodes.Add(node3);
+                        TreeNode datasetNode = new TreeNode();
+                        datasetNode.Text = node.Nodes[datasetIndex].Text;
+                        datasetNode.ImageIndex = 1;
+                        subDatabaseNode.Nodes.Add(datasetNode);
                         // Each dataset node is given its layer children here. The tree that
                         // GetTreeDataset returns holds only sub-database and dataset levels.
-                        this.AddLayerTree(node3);
+                        this.AddLayerTree(datasetNode);
                         node.Expand();
                     }
-                    node2.Expand();
-                    this.treeView1.Nodes.Add(node2);
+                    subDatabaseNode.Expand();
+                    this.treeView1.Nodes.Add(subDatabaseNode);
                 }
             }
             catch (Exception exception)
@@ -470,18 +470,18 @@ namespace PelvaLix
                 if (selectedItem != null)
                 {
                     this.txtPrDes.Text = selectedItem.E_Des;
-                    string str = "SELECT distinct P_NAME,P_DESCRIBE,d.P_Id FROM(select p_id from Version_Edition_Project a where a.e_id=" + selectedItem.E_ID + ")c, version_Project d where c.p_id=d.p_id";
-                    DataTable dBTable = DbUtil.GetInstance.GetDBTable(str);
+                    string projectSql = "SELECT distinct P_NAME,P_DESCRIBE,d.P_Id FROM(select p_id from Version_Edition_Project a where a.e_id=" + selectedItem.E_ID + ")c, version_Project d where c.p_id=d.p_id";
+                    DataTable dBTable = DbUtil.GetInstance.GetDBTable(projectSql);
                     if (dBTable != null)
                     {
-                        PrChildItem item2 = new PrChildItem();
+                        PrChildItem childItem = new PrChildItem();
                         foreach (DataRow row in dBTable.Rows)
                         {
-                            item2 = new PrChildItem();
-                            item2.P_NAME = row["P_NAME"].ToString();
-                            item2.P_Id = row["P_Id"].ToString();
-                            item2.P_DESCRIBE = row["P_DESCRIBE"].ToString();
-                            this.comTargetChilever.Properties.Items.Add(item2);
+                            childItem = new PrChildItem();
+                            childItem.P_NAME = row["P_NAME"].ToString();
+                            childItem.P_Id = row["P_Id"].ToString();
+                            childItem.P_DESCRIBE = row["P_DESCRIBE"].ToString();
+                            this.comTargetChilever.Properties.Items.Add(childItem);
                         }
                         if (this.comTargetChilever.Properties.Items.Count > 0)
                         {
@@ -852,11 +852,11 @@ namespace PelvaLix
             {
                 if ((node.LastNode == null) && (node.Parent != null) && !string.IsNullOrEmpty(node.Name))
                 {
-                    foreach (TreeNode node2 in node.Parent.Nodes)
+                    foreach (TreeNode siblingNode in node.Parent.Nodes)
                     {
-                        if (((node2.Name == node.Name) && (node2.Text != node.Text)) && (node2.Checked != node.Checked))
+                        if (((siblingNode.Name == node.Name) && (siblingNode.Text != node.Text)) && (siblingNode.Checked != node.Checked))
                         {
-                            node2.Checked = node.Checked;
+                            siblingNode.Checked = node.Checked;
                             break;
                         }
                     }
@@ -884,28 +884,28 @@ namespace PelvaLix
             try
             {
                 ArrayList fieldValue = new ArrayList();
-                ArrayList list2 = new ArrayList();
+                ArrayList subDatabaseIds = new ArrayList();
                 string selectCommandText = "select distinct subdatabasedes from subdatabaselist where databaseid='" + SqlText(databaseid) + "'";
                 fieldValue = DbUtil.GetInstance.GetFieldValue("subdatabasedes", selectCommandText);
                 for (int i = 0; i < fieldValue.Count; i++)
                 {
                     // A description is mapped back to its id with a separate lookup, and only the
                     // first matching row is used.
-                    string str2 = "select databaseid from subdatabaselist where subdatabasedes='" + SqlText(fieldValue[i]) + "'";
-                    string str3 = DbUtil.GetInstance.GetFieldValue("databaseid", str2)[0].ToString();
-                    list2.Add(str3);
+                    string subDatabaseIdSql = "select databaseid from subdatabaselist where subdatabasedes='" + SqlText(fieldValue[i]) + "'";
+                    string subDatabaseId = DbUtil.GetInstance.GetFieldValue("databaseid", subDatabaseIdSql)[0].ToString();
+                    subDatabaseIds.Add(subDatabaseId);
                 }
                 for (int j = 0; j < fieldValue.Count; j++)
                 {
                     if (j >= nodes.Count)
                         nodes.Add(new TreeNode());
                     nodes[j] = new TreeNode(fieldValue[j].ToString(), 0, 0);
-                    ArrayList list3 = new ArrayList();
-                    string str4 = "select distinct datasetchnname from datasetlist where databaseid='" + SqlText(list2[j]) + "'";
-                    list3 = DbUtil.GetInstance.GetFieldValue("datasetchnname", str4);
-                    for (int k = 0; k < list3.Count; k++)
+                    ArrayList datasetNames = new ArrayList();
+                    string datasetNameSql = "select distinct datasetchnname from datasetlist where databaseid='" + SqlText(subDatabaseIds[j]) + "'";
+                    datasetNames = DbUtil.GetInstance.GetFieldValue("datasetchnname", datasetNameSql);
+                    for (int k = 0; k < datasetNames.Count; k++)
                     {
-                        nodes[j].Nodes.Add("", list3[k].ToString(), 1, 1);
+                        nodes[j].Nodes.Add("", datasetNames[k].ToString(), 1, 1);
                     }
                 }
             }
