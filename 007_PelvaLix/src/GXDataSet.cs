@@ -440,8 +440,8 @@ namespace PelvaLix
 				for (int b = 0; b < reinfor_cate.Count; b++)//通过读取数据集名获取数据集编号
 				{
 					string datasetid = @"select databaseid from subdatabaselist where subdatabasedes='" + SqlStr(reinfor_cate[b]) + "'";
-					string str = ZenroZo.Utility.DbUtil.GetInstance.GetFieldValue("databaseid", datasetid)[0].ToString();
-					id.Add(str);
+					string subDatabaseId = ZenroZo.Utility.DbUtil.GetInstance.GetFieldValue("databaseid", datasetid)[0].ToString();
+					id.Add(subDatabaseId);
 				}
 				//数据集名转化为TreeNodeCollection
 				for (int a = 0; a < reinfor_cate.Count; a++)
@@ -449,15 +449,15 @@ namespace PelvaLix
 					if (a >= tnode2.Count)
 						tnode2.Add(new TreeNode());
 					tnode2[a] = new TreeNode(reinfor_cate[a].ToString(), 0, 0);
-					ArrayList str2 = new ArrayList();
+					ArrayList datasetNames = new ArrayList();
 					//根据数据集编号读取数据集下的所有小类名（如供热管线）
 					string datasetchnname = @"select distinct datasetchnname from datasetlist where databaseid='" + SqlStr(id[a]) + "'";
-					str2 = ZenroZo.Utility.DbUtil.GetInstance.GetFieldValue("datasetchnname", datasetchnname);
+					datasetNames = ZenroZo.Utility.DbUtil.GetInstance.GetFieldValue("datasetchnname", datasetchnname);
 					//将小类名添加为子节点
-					for (int j = 0; j < str2.Count; j++)
+					for (int j = 0; j < datasetNames.Count; j++)
 					{
 						// Dataset nodes use image index 1 and have an empty key.
-						tnode2[a].Nodes.Add("", str2[j].ToString(), 1, 1);
+						tnode2[a].Nodes.Add("", datasetNames[j].ToString(), 1, 1);
 					}
 				}
 			}
@@ -540,8 +540,8 @@ namespace PelvaLix
 				// names.
 				ArrayList reinfor_cate = new ArrayList();
 				String strSql1 = @"select databaseid from subdatabaselist where subdatabasedes='" + SqlStr(node.Text) + "'";
-				string str = ZenroZo.Utility.DbUtil.GetInstance.GetFieldValue("databaseid", strSql1)[0].ToString();
-				string datasetchnname = @"select distinct datasetchnname from datasetlist where databaseid='" + SqlStr(str) + "'";
+				string subDatabaseId = ZenroZo.Utility.DbUtil.GetInstance.GetFieldValue("databaseid", strSql1)[0].ToString();
+				string datasetchnname = @"select distinct datasetchnname from datasetlist where databaseid='" + SqlStr(subDatabaseId) + "'";
 				reinfor_cate = ZenroZo.Utility.DbUtil.GetInstance.GetFieldValue("datasetchnname", datasetchnname);
 
 				for (int j = 0; j < reinfor_cate.Count; j++)
