@@ -849,7 +849,7 @@ namespace PelvaLix
                     // A non-blank FGUID holds the OID of the stored feature this row replaces.
                     // That stored feature is retired before the new data arrives. Convert.ToInt32
                     // throws on a value that is not a number.
-                    if (((object)pUpdateFeat.get_Value(pUpdateFeat.Fields.FindField("FGUID"))).ToString().Trim() != "") {
+                    if (pUpdateFeat.get_Value(pUpdateFeat.Fields.FindField("FGUID")).ToString().Trim() != "") {
                         OldOID = Convert.ToInt32(pUpdateFeat.get_Value(pUpdateFeat.Fields.FindField("FGUID")));
                         pOldFeat = pFeatureClass.GetFeature(OldOID);
                         DeleteFeatToHistoryDB(pOldFeat);
@@ -863,7 +863,7 @@ namespace PelvaLix
                 Cursor = mdbFeatureClass.Search(null, false);
                 pUpdateFeat = Cursor.NextFeature();
                 while (pUpdateFeat != null) {
-                    if (((object)pUpdateFeat.get_Value(pUpdateFeat.Fields.FindField("FGUID"))).ToString().Trim() != "") {
+                    if (pUpdateFeat.get_Value(pUpdateFeat.Fields.FindField("FGUID")).ToString().Trim() != "") {
                         FguidList.Add(Convert.ToInt32(pUpdateFeat.get_Value(pUpdateFeat.Fields.FindField("FGUID"))));
                     }
                     pUpdateFeat = Cursor.NextFeature();
@@ -1558,7 +1558,7 @@ namespace PelvaLix
             foreach (PointDataClass pPointData in pPointDataList) {
                 if (IsPointDataRight(pPointData, strFieldName)) {
                     PointDataClass pPointDataTemp = GetPointDataClass(pPointData, pUpdatePointDataList);
-                    string state = ((object)pPointData.Feature.get_Value(pPointData.Feature.Fields.FindField("更新状态"))).ToString();
+                    string state = pPointData.Feature.get_Value(pPointData.Feature.Fields.FindField("更新状态")).ToString();
                     // A row marked deleted retires its stored match and goes no further.
                     // pPointDataTemp is the stored match found through FGUID.
                     if (mImpkind == ImpKind.YSUpdate && state == "删除") {
@@ -1622,7 +1622,7 @@ namespace PelvaLix
                 foreach (LineDataClass pLineData in pLineDataList) {
                     if (IsLineDataRight(pLineData, strFieldName)) {
                         LineDataClass pPointDataTemp = GetLineDataClass(pLineData, pUpdateLineDataList);
-                        string state = ((object)pLineData.Feature.get_Value(pLineData.Feature.Fields.FindField("更新状态"))).ToString();
+                        string state = pLineData.Feature.get_Value(pLineData.Feature.Fields.FindField("更新状态")).ToString();
                         if (mImpkind == ImpKind.YSUpdate && state == "删除") {
                             HandleDeleteFeature(pGxGroupClass.HisLineFeatureClass, pPointDataTemp.Feature);
                             continue;
@@ -1773,7 +1773,7 @@ namespace PelvaLix
         {
             // Counts are kept per value of 更新状态, for example {"修改":3, "新增":1}. Line tallies also
             // add up length in the same units as the data, so two lines of 12.5 and 7.5 give 20.0.
-            string state = ((object)pSourFeature.get_Value(pSourFeature.Fields.FindField("更新状态"))).ToString();
+            string state = pSourFeature.get_Value(pSourFeature.Fields.FindField("更新状态")).ToString();
             if (pUpdateInfo.UpdateNum.ContainsKey(state)) {
                 pUpdateInfo.UpdateNum[state] += 1;
             } else {
