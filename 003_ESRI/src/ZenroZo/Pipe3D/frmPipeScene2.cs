@@ -518,7 +518,7 @@ namespace ZenroZo.Pipe3D
 				pExport.ExportFileName = System.Windows.Forms.Application.StartupPath+@"\texture\backimage.bmp";
 				pExport.PixelBounds = pEnvelope;
 				int fImageResolution = Convert.ToInt16(pExport.Resolution);
-				pActiveView.Output((int)pExport.StartExporting(), (int)fImageResolution, ref exportRECT, null, null);
+				pActiveView.Output(pExport.StartExporting(), fImageResolution, ref exportRECT, null, null);
 				pExport.FinishExporting();
 			}
 			catch(Exception)
