@@ -485,41 +485,41 @@ namespace PelvaLix
                 // whole load fails.
                 if (dtConfigInfo != null && dtConfigInfo.Rows.Count > 0)
                 {
-                    object o = null;
+                    object configValue = null;
                     foreach (DataRow dr in dtConfigInfo.Rows)
                     {
-                        // o is reassigned before each use, so this object is never read.
-                        o = new object();
+                        // configValue is reassigned before each use, so this object is never read.
+                        configValue = new object();
                         if (dr["KEYNAME"].ToString() == "JointBufferValue")
                         {
-                            o = dr["MVALUE"];
-                            if (o != null && o.ToString() != "")
+                            configValue = dr["MVALUE"];
+                            if (configValue != null && configValue.ToString() != "")
                             {
-                                m_JointBufferValue = Convert.ToDouble(o);
+                                m_JointBufferValue = Convert.ToDouble(configValue);
                             }
                         }
                         else if (dr["KEYNAME"].ToString() == "TKName")
                         {
-                            o = dr["MVALUE"];
-                            if (o != null && o.ToString() != "")
+                            configValue = dr["MVALUE"];
+                            if (configValue != null && configValue.ToString() != "")
                             {
-                                m_TKName = Convert.ToString(o);
+                                m_TKName = Convert.ToString(configValue);
                             }
                         }
                         else if (dr["KEYNAME"].ToString() == "TKLength")
                         {
-                            o = dr["MVALUE"];
-                            if (o != null && o.ToString() != "")
+                            configValue = dr["MVALUE"];
+                            if (configValue != null && configValue.ToString() != "")
                             {
-                                m_TKLength = Convert.ToInt32(o);
+                                m_TKLength = Convert.ToInt32(configValue);
                             }
                         }
                         else if (dr["KEYNAME"].ToString() == "GBName")
                         {
-                            o = dr["MVALUE"];
-                            if (o != null && o.ToString() != "")
+                            configValue = dr["MVALUE"];
+                            if (configValue != null && configValue.ToString() != "")
                             {
-                                m_CODE = Convert.ToString(o);
+                                m_CODE = Convert.ToString(configValue);
                             }
                         }
                     }
@@ -1538,7 +1538,7 @@ namespace PelvaLix
         void DoJointCheck(IFeatureClass pFeatureClass, string layername)
         { 
             //根据记录的边的轨迹，对线的数据和面的数据分别找出符合要求的要素
-            int num = JointLineList.Count;
+            int jointLineCount = JointLineList.Count;
             int count = 0;
             for (int i = 0; i < JointLineList.Count; i++)
             {
@@ -1546,7 +1546,7 @@ namespace PelvaLix
                 if (JNItem.isChecked)
                 {
                     count++;
-                    mChangeStateMsgEvent("需要处理" + num.ToString() + "条边界的接边,正在处理第" + count.ToString() + "条边界......");
+                    mChangeStateMsgEvent("需要处理" + jointLineCount.ToString() + "条边界的接边,正在处理第" + count.ToString() + "条边界......");
                     
                     // Only current features within the joint distance (0.06 by default) of this
                     // frame edge are taken as candidates.
