@@ -548,7 +548,7 @@ namespace PelvaLix
                         // Resolves the field names into the shared m_ fields. Later steps and
                         // DoJoin depend on these values for the current layer type.
                         getFieldName(fcmdbType, fcsdeIsMeet, drs);
-                        int num = 0;
+                        int writtenCount = 0;
                         int NumberCount = fcmdb.FeatureCount(null);
                         // Insert cursors with buffering. Rows are written in batches and pushed by
                         // Flush.
@@ -689,10 +689,10 @@ namespace PelvaLix
                                 #region 没有要修改的实体就插入
                                 if (fetRight == null)
                                 {
-                                    num++;
-                                    ChangeProgressValue(NumberCount, num);
+                                    writtenCount++;
+                                    ChangeProgressValue(NumberCount, writtenCount);
                                     ChangeStateMsg("开始入库更新..." + Path.GetFileName(mdbfilePath) +
-                                        ",共" + LayerList.Count + "个SDE图层，现在第" + (j + 1) + "个图层 " + sdeshowname + "   " + num);
+                                        ",共" + LayerList.Count + "个SDE图层，现在第" + (j + 1) + "个图层 " + sdeshowname + "   " + writtenCount);
                                     for (i_value = 0; i_value < fetForModify.Fields.FieldCount; i_value++)
                                     {
                                         int index = buffer.Fields.FindField(fetForModify.Fields.get_Field(i_value).Name);
@@ -723,10 +723,10 @@ namespace PelvaLix
                                     isneedmodify = !isEdit(fetForModify, fcsde);
                                     if (isneedmodify)
                                     {
-                                        num++;
-                                        ChangeProgressValue(NumberCount, num);
+                                        writtenCount++;
+                                        ChangeProgressValue(NumberCount, writtenCount);
                                         ChangeStateMsg("开始入库更新..." + Path.GetFileName(mdbfilePath) +
-                                            ",共" + LayerList.Count + "个SDE图层，现在第" + (j + 1) + "个图层 " + sdeshowname + "   " + num);
+                                            ",共" + LayerList.Count + "个SDE图层，现在第" + (j + 1) + "个图层 " + sdeshowname + "   " + writtenCount);
                                         // The old values of the existing feature are copied to a
                                         // history buffer first, before being overwritten, so
                                         // history keeps the previous state.
@@ -842,9 +842,9 @@ namespace PelvaLix
                                         insertfetCursor.InsertFeature(buffer);
                                     }
                                 }
-                                // Flushing every 500 counted rows bounds the buffered memory. num
+                                // Flushing every 500 counted rows bounds the buffered memory. writtenCount
                                 // only counts rows that were written.
-                                if (num % 500 == 0)
+                                if (writtenCount % 500 == 0)
                                 {
                                     if (fetRight != null)
                                     {
@@ -1009,7 +1009,7 @@ namespace PelvaLix
         {
             // Builds an equality condition on every editable attribute except the OID, geometry
             // and the two time fields. Empty values become "is null".
-            bool flag = false;
+            bool sameFeatureExists = false;
             string whereClause = "";
             string paraname = "";
             string paravalue = "";
@@ -1052,10 +1052,10 @@ namespace PelvaLix
             ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(fetCursor);
             if (fet != null)
             {
-                flag = true;
+                sameFeatureExists = true;
             }
 
-            return flag;
+            return sameFeatureExists;
         }
 
 
