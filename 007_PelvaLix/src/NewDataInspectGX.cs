@@ -568,7 +568,7 @@ namespace PelvaLix
             IFeature pUpdateFeature = null;
             IFeatureClass pTKMap, pSdeTkMapClass;
             IDataset pUpdateDatas;
-            int num = 0;
+            int updateAreaCount = 0;
             IFeatureCursor pFeatureCursor;
             IGeometry pGeometry = null;
             string szLayername;
@@ -590,7 +590,7 @@ namespace PelvaLix
                 // Every update-area row is counted, and the last one read is kept in
                 // m_UpdateFeature and pGeometry. Anything other than exactly one row rejects the
                 // file.
-                num++;
+                updateAreaCount++;
                 pUpdateFeature = pFeatureCursor.NextFeature();
             }
             if (pFeatureCursor != null)
@@ -598,14 +598,14 @@ namespace PelvaLix
 
             // The error kind 更新范围 groups all update-area rejections in the result list and the
             // log.
-            if (num > 1) {
+            if (updateAreaCount > 1) {
                 InspectResultItem InspectResultItem = new InspectResultItem();
                 InspectResultItem.mResultKind = InspectResultKind.更新范围;
                 InspectResultItem.CadFileName = this.mdbfilePath;
                 InspectResultItem.describe = this.mdbfilePath + "存在多个更新范围，本次入库失败！";
                 m_InspectResultList.Add(InspectResultItem);
                 return false;
-            } else if (num == 0) {
+            } else if (updateAreaCount == 0) {
                 InspectResultItem InspectResultItem = new InspectResultItem();
                 InspectResultItem.mResultKind = InspectResultKind.更新范围;
                 InspectResultItem.CadFileName = this.mdbfilePath;
@@ -665,7 +665,7 @@ namespace PelvaLix
             IFeature pUpdateFeature = null;
             IFeatureClass pTKMap, pSdeTkMapClass;
             IDataset pUpdateDatas;
-            int num = 0;
+            int updateAreaCount = 0;
             IFeatureCursor pFeatureCursor;
             IGeometry pGeometry = null;
             string szLayername;
@@ -685,20 +685,20 @@ namespace PelvaLix
                 pUpdateKeyID = pUpdateFeature.get_Value(pUpdateFeature.Fields.FindField(pUpdateFieldName)).ToString();
                 pGeometry = pUpdateFeature.Shape;
                 m_UpdateFeature = pUpdateFeature;
-                num++;
+                updateAreaCount++;
                 pUpdateFeature = pFeatureCursor.NextFeature();
             }
             if (pFeatureCursor != null)
                 ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
 
-            if (num > 1) {
+            if (updateAreaCount > 1) {
                 InspectResultItem InspectResultItem = new InspectResultItem();
                 InspectResultItem.mResultKind = InspectResultKind.更新范围;
                 InspectResultItem.CadFileName = this.mdbfilePath;
                 InspectResultItem.describe = this.mdbfilePath + "存在多个更新范围，本次入库失败！";
                 m_InspectResultList.Add(InspectResultItem);
                 return false;
-            } else if (num == 0) {
+            } else if (updateAreaCount == 0) {
                 InspectResultItem InspectResultItem = new InspectResultItem();
                 InspectResultItem.mResultKind = InspectResultKind.更新范围;
                 InspectResultItem.CadFileName = this.mdbfilePath;
