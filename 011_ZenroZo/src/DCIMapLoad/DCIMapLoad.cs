@@ -123,8 +123,8 @@ namespace ZenroZo.RalveDex
             {
                 // Project files live in a Project folder beside this assembly; the name "A" gives
                 // Project\A.prj, and SaveProject writes Project\A.mxd next to it.
-                string str = Path.GetDirectoryName(this.GetType().Assembly.Location) + "\\Project\\";
-                string strPrj = str + prjName + ".prj";
+                string projectFolder = Path.GetDirectoryName(this.GetType().Assembly.Location) + "\\Project\\";
+                string strPrj = projectFolder + prjName + ".prj";
                 // An existing project of the same name is never overwritten; the user is told and
                 // false is returned.
                 if (!File.Exists(strPrj))
@@ -172,8 +172,8 @@ namespace ZenroZo.RalveDex
         {
             if (g_PrjName != null && g_PrjName != "")
             {
-                string str = Path.GetDirectoryName(GetType().Assembly.Location) + "\\Project\\";
-                string strMxd = str + g_PrjName + ".mxd";
+                string projectFolder = Path.GetDirectoryName(GetType().Assembly.Location) + "\\Project\\";
+                string strMxd = projectFolder + g_PrjName + ".mxd";
 
                 SaveMapDocument(strMxd);
             }
