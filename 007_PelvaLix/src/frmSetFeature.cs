@@ -14,7 +14,7 @@ using AlsaRel;
 namespace PelvaLix
 {
     /// <summary>
-    /// 特征点赋值 (opened by SetFeatureFieldCommand, which the first commit has without this form): for the pipe point
+    /// 特征点赋值 (opened by SetFeatureFieldCommand): for the pipe point
     /// layers chosen on the map, the 特征 of each point is set from the number of lines of its pipe layer that start or
     /// end at its 物探点号 (直通 2, 三通 3, 四通 4, 多通 5 or more, the connection names the checks of part 025 use).
     /// Only points whose 特征 is empty or one of these names are refreshed: other features (弯头, 预留口, ...) are kept.
