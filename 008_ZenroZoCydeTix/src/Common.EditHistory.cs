@@ -4,7 +4,7 @@ using ComStructEnumLib;
 namespace ZenroZo.CydeTix
 {
     /// <summary>
-    /// The other half of Common: the time stamps of an edited feature (start/end time fields,
+    /// The half of Common that holds the time stamps of an edited feature (start/end time fields,
     /// "99999999999999" = current), undo, dropping a session's edits, and archiving a deleted feature.
     /// </summary>
     public partial class Common
