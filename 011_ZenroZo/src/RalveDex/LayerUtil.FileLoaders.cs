@@ -6,9 +6,9 @@ using ESRI.ArcGIS.Geodatabase;
 
 namespace ZenroZo.RalveDex
 {
-    // The rest of LayerUtil (LayerUtil.cs). The personal GDB, shapefile, raster and CAD loaders stand in
-    // part 027 (BELNOREL.LayerUtil, built); this half points at them. The file GDB (.gdb folder) pair
-    // stands nowhere and is written here after the SDE one in LayerUtil.cs.
+    // The rest of LayerUtil (LayerUtil.cs): the file loaders. The personal GDB, shapefile, raster and CAD
+    // loaders are part 027's (BELNOREL.LayerUtil); this half points at them. The file GDB (.gdb folder)
+    // pair reads a folder as GetDatasetFromSDE in LayerUtil.cs reads a connection file.
     public partial class LayerUtil
     {
         public static bool ValidateGDBMdb(string strMdb) { return BELNOREL.LayerUtil.ValidateGDBMdb(strMdb); }
