@@ -2,8 +2,8 @@ using ESRI.ArcGIS.Controls;
 
 namespace ZenroZo.RalveDex
 {
-    // The other halves of this part's partial classes: the map control each one keeps from OnCreate
-    // (or from its creator), which the first commit's files use but no file declares.
+    // The halves of this part's partial classes that declare the map control each one keeps from
+    // OnCreate (or from its creator) and uses in its other half.
     public partial class AddDataCommand { private IMapControlDefault m_pMapControl; }
     public partial class AddWMSCommand { private IMapControlDefault m_pMapControl; }
     public partial class BookmarkMangClass { private IMapControlDefault m_pMapcontrol; }
