@@ -1313,37 +1313,37 @@ namespace ZenroZo.Pipe3D
 					strOID=pFeatureClass.OIDFieldName;
 				strGeometry=pFeatureClass.ShapeFieldName;
 				strFieldName="";
-				int i1 = pFeature.Fields.FieldCount;
+				int fieldCount = pFeature.Fields.FieldCount;
 				Row nRow;
 				nRow=new Row("图层信息","图层名称",strName);
 				pPrtData.AddRow(nRow);
-				for(int i=0;i<i1;i++)
+				for(int i=0;i<fieldCount;i++)
 				{
 					IField pField = pFeature.Fields.get_Field(i);
 					strFieldName = pField.Name;	
-					object obj = pFeature.get_Value(i);
+					object fieldValue = pFeature.get_Value(i);
 					if(strFieldName == strArea)
 					{
 						// The area is shown as an absolute value because polygon area can be
 						// negative.
-						double dValue=Math.Abs((Double)obj);
+						double dValue=Math.Abs((Double)fieldValue);
 						nRow=new Row("图形信息","面积",dValue.ToString("##.##"));
 						pPrtData.AddRow(nRow);
 					}
 					else if(strFieldName == strLength)
 					{
-						double dValue = (Double)obj;
+						double dValue = (Double)fieldValue;
 						nRow=new Row("图形信息","长度",dValue.ToString("##.##"));
 						pPrtData.AddRow(nRow);
 					}
 					else if(strFieldName == strOID)
 					{
-						nRow=new Row("图形信息","实体编码",obj.ToString());
+						nRow=new Row("图形信息","实体编码",fieldValue.ToString());
 						pPrtData.AddRow(nRow);
 					}
 					else if(strFieldName != strGeometry)
 					{
-						nRow=new Row("属性信息",strFieldName,obj);
+						nRow=new Row("属性信息",strFieldName,fieldValue);
 						pPrtData.AddRow(nRow);
 					}
 				}
