@@ -172,12 +172,12 @@ namespace ZenroZo.CydeTix
                 // no links gets no children.
                 sql = "select b.P_Name,b.P_ID,b.P_Time from(select P_ID from version_edition_project where e_id='" + SqlQuote(edition.Name) + "')a,version_project b where a.p_id=b.p_id";
                 ProjectTable = DbUtil.GetInstance.GetDBTable(sql);
-                foreach (DataRow row1 in ProjectTable.Rows)
+                foreach (DataRow projectRow in ProjectTable.Rows)
                 {
                     project = new TreeNode();
-                    project.Text = row1["P_Name"].ToString();
-                    project.Name = row1["P_ID"].ToString();
-                    project.Tag = row1["P_Time"];
+                    project.Text = projectRow["P_Name"].ToString();
+                    project.Name = projectRow["P_ID"].ToString();
+                    project.Tag = projectRow["P_Time"];
                     edition.Nodes.Add(project);
                 }
             }
