@@ -39,12 +39,12 @@ namespace ZenroZo.ElementTools
                     pMemBS.LoadFromFile(file); //读入元素标注
                     PropertySet pSet = new PropertySetClass(); //属性集
                     (pSet as IPersistStream).Load(pMemBS);//标注读入通过内存文件形式写入属性
-                    object obj = null;
+                    object property = null;
                     for (int i = 0; i < pSet.Count; i++)
                     {
                         //从属性中读取IElement,并添加
-                        obj = pSet.GetProperty("key" + i.ToString());
-                        IElement ele = obj as IElement;
+                        property = pSet.GetProperty("key" + i.ToString());
+                        IElement ele = property as IElement;
                         // A missing key or non-element value gives null here, and adding it throws
                         // into the catch below, which silently stops loading the remaining
                         // elements.
