@@ -460,14 +460,14 @@ namespace ZenroZo.RalveDex
                         listView1.Items.Add(item);
                     }
                 }
-                System.Windows.Forms.ListViewItem item1 = new System.Windows.Forms.ListViewItem("SDE空间数据库",1);
-                item1.SubItems.Add("SDE空间数据库");
-                item1.Tag = System.Environment.GetEnvironmentVariable("APPDATA") + "\\ESRI\\Desktop10.1\\ArcCatalog\\";
-                listView1.Items.Add(item1);
-                item1 = new System.Windows.Forms.ListViewItem("创建SDE空间数据库连接", 1);
-                item1.SubItems.Add("创建SDE空间数据库连接");
-                item1.Tag = System.Environment.GetEnvironmentVariable("APPDATA") + "\\ESRI\\Desktop10.1\\ArcCatalog\\";
-                listView1.Items.Add(item1);
+                System.Windows.Forms.ListViewItem sdeItem = new System.Windows.Forms.ListViewItem("SDE空间数据库",1);
+                sdeItem.SubItems.Add("SDE空间数据库");
+                sdeItem.Tag = System.Environment.GetEnvironmentVariable("APPDATA") + "\\ESRI\\Desktop10.1\\ArcCatalog\\";
+                listView1.Items.Add(sdeItem);
+                sdeItem = new System.Windows.Forms.ListViewItem("创建SDE空间数据库连接", 1);
+                sdeItem.SubItems.Add("创建SDE空间数据库连接");
+                sdeItem.Tag = System.Environment.GetEnvironmentVariable("APPDATA") + "\\ESRI\\Desktop10.1\\ArcCatalog\\";
+                listView1.Items.Add(sdeItem);
             }
             catch (Exception SErr)
             {
@@ -491,8 +491,8 @@ namespace ZenroZo.RalveDex
                 string strPathTemp = "";
                 System.IO.DriveInfo di = null;
                 System.Windows.Forms.TreeNode item = null;
-                System.Windows.Forms.TreeNode item2 = new System.Windows.Forms.TreeNode("目录", 0, 0);
-                treeView1.Nodes.Add(item2);
+                System.Windows.Forms.TreeNode rootNode = new System.Windows.Forms.TreeNode("目录", 0, 0);
+                treeView1.Nodes.Add(rootNode);
                 //首先列出本机所有磁盘
                 string[] drives = System.IO.Directory.GetLogicalDrives();
                 foreach (string strP in drives)
@@ -510,7 +510,7 @@ namespace ZenroZo.RalveDex
                         else item = new System.Windows.Forms.TreeNode("光驱驱动器(" + strP.Replace(":\\", "") + ")");
                         item.ImageIndex = 19;
                         item.Tag = strP;
-                        item2.Nodes.Add(item);
+                        rootNode.Nodes.Add(item);
                     }
                     if (di.DriveType == System.IO.DriveType.Removable)
                     {
@@ -520,7 +520,7 @@ namespace ZenroZo.RalveDex
                             else item = new System.Windows.Forms.TreeNode("可移动磁盘(" + strP.Replace(":\\", "") + ")");
                             item.ImageIndex = 20;
                             item.Tag = strP;
-                            item2.Nodes.Add(item);
+                            rootNode.Nodes.Add(item);
                         }
                     }
                     if (di.DriveType == System.IO.DriveType.Fixed)
@@ -529,7 +529,7 @@ namespace ZenroZo.RalveDex
                         else item = new System.Windows.Forms.TreeNode("本地磁盘(" + strP.Replace(":\\", "") + ")");
                         item.ImageIndex = 21;
                         item.Tag = strP;
-                        item2.Nodes.Add(item);
+                        rootNode.Nodes.Add(item);
                     }
                     strPathTemp = strP;
                     if (strPath != "")
@@ -551,12 +551,12 @@ namespace ZenroZo.RalveDex
                         }
                     }
                 }
-                System.Windows.Forms.TreeNode item1 = new System.Windows.Forms.TreeNode("SDE空间数据库", 1, 1);
-                item1.Tag = System.Environment.GetEnvironmentVariable("APPDATA") + "\\ESRI\\Desktop10.1\\ArcCatalog\\";
-                item2.Nodes.Add(item1);
-                item1 = new System.Windows.Forms.TreeNode("创建SDE空间数据库连接", 1, 1);
-                item1.Tag = System.Environment.GetEnvironmentVariable("APPDATA") + "\\ESRI\\Desktop10.1\\ArcCatalog\\";
-                item2.Nodes.Add(item1);
+                System.Windows.Forms.TreeNode sdeNode = new System.Windows.Forms.TreeNode("SDE空间数据库", 1, 1);
+                sdeNode.Tag = System.Environment.GetEnvironmentVariable("APPDATA") + "\\ESRI\\Desktop10.1\\ArcCatalog\\";
+                rootNode.Nodes.Add(sdeNode);
+                sdeNode = new System.Windows.Forms.TreeNode("创建SDE空间数据库连接", 1, 1);
+                sdeNode.Tag = System.Environment.GetEnvironmentVariable("APPDATA") + "\\ESRI\\Desktop10.1\\ArcCatalog\\";
+                rootNode.Nodes.Add(sdeNode);
                 treeView1.ExpandAll();
             }
             catch (Exception SErr)
