@@ -24,7 +24,7 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class CZJJTool : BaseTool
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook, the first picked pipe and the pipes that cross it.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         private ESRI.ArcGIS.Geodatabase.IFeature m_FirstFeature;
         private System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature> m_ListFeature;
