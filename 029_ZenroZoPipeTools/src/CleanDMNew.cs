@@ -21,7 +21,7 @@ namespace ZenroZo.PipeTools
     [ProgId("DCIPipe.CleanDMNew")]
     public partial class CleanDMNew : BaseCommand, ICommandSubType
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook, and the names of the map elements to clear (set by SetSubType).
         private ESRI.ArcGIS.Controls.IMapControlDefault m_MapControl;
         private string m_ElementName;
 
