@@ -16,7 +16,7 @@ namespace ZenroZo.PipeTools
 {
     public partial class FTSDTool : BaseTool
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook, and the roads that the last search found.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         private System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature> m_ListRoad;
         /// <summary>
