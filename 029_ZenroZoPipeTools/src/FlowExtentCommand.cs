@@ -6,7 +6,7 @@ namespace ZenroZo.PipeTools
 {
     public partial class FlowExtentCommand : BaseCommand
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         /// <summary>
         /// This command analyses flow direction only for drainage pipes within the map extent
