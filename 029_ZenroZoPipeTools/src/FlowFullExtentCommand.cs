@@ -16,7 +16,7 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class FlowFullExtentCommand : BaseCommand
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         public FlowFullExtentCommand()
         {
