@@ -29,7 +29,7 @@ namespace ZenroZo.PipeTools
     [ProgId("PipeTools.HDMTool")]
     public partial class HDMTool : BaseTool
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private ESRI.ArcGIS.Controls.IMapControlDefault clMapControl;
         /// <summary>
         /// Set while building the pipe list, and passed to HDMElement.
