@@ -19,7 +19,7 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class HDMToolNew : ESRI.ArcGIS.ADF.BaseClasses.BaseTool, ESRI.ArcGIS.SystemUI.ICommandSubType
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private ESRI.ArcGIS.Controls.IMapControlDefault clMapControl;
         #region 私有变量
 
