@@ -17,7 +17,7 @@ namespace ZenroZo.PipeTools
 {
     public partial class FlowCustomTool : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         /// <summary>
         /// The map control starts unset; OnCreate assigns it from the hook, and any tool event
