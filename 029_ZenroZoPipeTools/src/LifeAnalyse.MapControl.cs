@@ -1,4 +1,4 @@
-// The other half of LifeAnalyse: the map control its OnCreate keeps for the analysis window.
+// The half of LifeAnalyse that holds the map control its OnCreate keeps for the analysis window.
 using ESRI.ArcGIS.Controls;
 
 namespace ZenroZo.PipeTools
