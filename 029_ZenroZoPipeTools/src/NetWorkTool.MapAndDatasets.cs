@@ -1,4 +1,4 @@
-// The half of NetWorkTool that the first commit lacks: the program's map control and its mouse events, the network
+// The half of NetWorkTool that holds the program's map control and its mouse events, the network
 // analysis it drives and the list of the pipe datasets that hold a geometric network.
 using System;
 using System.Data;
