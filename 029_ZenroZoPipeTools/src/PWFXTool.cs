@@ -7,7 +7,7 @@ namespace ZenroZo.PipeTools
 {
     public class PWFXTool : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
 
         public PWFXTool()
