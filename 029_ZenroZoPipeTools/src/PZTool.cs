@@ -19,7 +19,7 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class PZTool : BaseTool
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook, the picked pipe and the pipes near it that it may collide with.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         private ESRI.ArcGIS.Geodatabase.IFeature m_FirstFeature;
         private System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature> m_ListFeature;
