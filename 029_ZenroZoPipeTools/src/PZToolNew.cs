@@ -24,7 +24,8 @@ namespace ZenroZo.PipeTools
 {
     public partial class PZToolNew : BaseTool
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook, the pipes in the drawn box, each pipe with the pipes it is
+        // checked against, and the node pairs of the pipes examined.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         private System.Collections.Generic.List<NameAndFeature> m_ListFeature;
         private System.Collections.Generic.Dictionary<ESRI.ArcGIS.Geodatabase.IFeature, System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature>> FeatureGroup;
