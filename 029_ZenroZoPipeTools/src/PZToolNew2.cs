@@ -16,7 +16,7 @@ namespace ZenroZo.PipeTools
 {
     public partial class PZToolNew2 : BaseTool, ESRI.ArcGIS.SystemUI.ICommandSubType
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl;
         //1.获取框选范围内的管线
         private List<NameAndFeature> m_ListFeature;
