@@ -1,4 +1,4 @@
-// The half of PathAnalyseControl that the first commit lacks: the program's map control and its mouse events, the picked
+// The half of PathAnalyseControl that holds the program's map control and its mouse events, the picked
 // start and end points, the marker colours and the list of the initialised networks to analyse.
 using System;
 using ComStructEnumLib;
