@@ -16,7 +16,7 @@ namespace ZenroZo.PipeTools
 {
     public partial class PathAnalyseTool : BaseCommand
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private IMapControlDefault m_pMapControl;
         public PathAnalyseTool()
         {
