@@ -6,7 +6,7 @@ namespace ZenroZo.PipeTools
 {
     public partial class SPGJGFUPDATECommand : BaseCommand
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private ESRI.ArcGIS.Controls.IMapControlDefault m_MapControl;
         /// <summary>
         /// This command opens the editor for the horizontal clearance standards.
