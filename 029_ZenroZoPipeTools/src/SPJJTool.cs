@@ -18,7 +18,7 @@ namespace ZenroZo.PipeTools
     /// </summary>
     public partial class SPJJTool : ESRI.ArcGIS.ADF.BaseClasses.BaseTool
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The two picked pipes and the map control that OnCreate takes from the hook.
         private ESRI.ArcGIS.Geodatabase.IFeature m_FirstFeature;
         private ESRI.ArcGIS.Geodatabase.IFeature m_SecondFeature;
         ESRI.ArcGIS.Controls.IMapControlDefault m_pMapControl = null;
