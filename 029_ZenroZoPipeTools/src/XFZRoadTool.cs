@@ -19,7 +19,7 @@ namespace ZenroZo.PipeTools
 {
     public partial class XFZRoadTool:BaseCommand
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook.
         private IMapControlDefault m_MapControl;
         public XFZRoadTool()
         {
