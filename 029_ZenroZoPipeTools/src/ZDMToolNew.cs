@@ -21,7 +21,7 @@ namespace ZenroZo.PipeTools
 {
     public partial class ZDMToolNew : ESRI.ArcGIS.ADF.BaseClasses.BaseTool, ESRI.ArcGIS.SystemUI.ICommandSubType
     {
-        // Declared nowhere in the first commit (the other half of the class is missing).
+        // The map control that OnCreate takes from the hook, and the pipes picked for the section.
         private ESRI.ArcGIS.Controls.IMapControlDefault clMapControl;
         private System.Collections.Generic.List<ESRI.ArcGIS.Geodatabase.IFeature> m_ListFeature;
         /// <summary>
