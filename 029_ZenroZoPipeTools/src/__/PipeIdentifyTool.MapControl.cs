@@ -1,4 +1,4 @@
-// The other half of PipeIdentifyTool: the map control it was created on (the section or profile viewer's map).
+// The half of PipeIdentifyTool that holds the map control it was created on (the section or profile viewer's map).
 using ESRI.ArcGIS.Controls;
 
 namespace ZenroZo.PipeTools.公用
