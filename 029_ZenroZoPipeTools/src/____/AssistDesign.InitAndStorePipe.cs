@@ -1,6 +1,6 @@
-// The half of AssistDesign that the first commit lacks: Init (the program's map control and its events, the planned line
+// The half of AssistDesign that holds Init (the program's map control and its events, the planned line
 // and point classes named by sysvalueset GHLineName, the panel's lists), the pipes a clearance check collects, and the end
-// of a drawing (Enter stores the planned pipe in 008's edit session, Esc drops it).
+// of a drawing (Enter stores the planned pipe in ZenroZo.CydeTix's edit session, Esc drops it).
 using System;
 using System.Collections.Generic;
 using ComStructEnumLib;
