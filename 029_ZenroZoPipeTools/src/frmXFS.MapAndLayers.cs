@@ -1,4 +1,4 @@
-// The part of frmXFS that the first commit lacks: the program's map control and its mouse events, the hydrants and fire
+// The part of frmXFS that holds the program's map control and its mouse events, the hydrants and fire
 // stations found, the layers the searches read (the fire-station layer and the road layer on the map, the water point
 // layer and its hydrant code) and the clean-up when the form closes (Dispose2).
 using System;
