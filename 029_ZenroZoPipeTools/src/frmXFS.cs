@@ -171,21 +171,21 @@ namespace ZenroZo.PipeTools
             m_FirePoint.X  = double.Parse(textBox_X.Text);
             m_FirePoint.Y = double.Parse(textBox_Y.Text);
 
-            int m_count = 0;
-            int num = 0;
+            int stationCount = 0;
+            int ring = 0;
             ITopologicalOperator op = (ITopologicalOperator)m_FirePoint;
             // The search ring grows by 1000 map units each pass (1000, 2000, 3000...) until at
             // least the requested number of stations is found. A count of 0 skips the loop; without
             // the station layer (searchXFZ says so) it stops. If the layer holds fewer stations
             // than requested, the loop never ends.
             // Each searchXFZ call replaces m_ListXFZPoint, so only the last ring counts.
-            while (m_count < numericUpDown_XFZ.Value)
+            while (stationCount < numericUpDown_XFZ.Value)
             {
-                num++;
-                IGeometry m_Geometry = op.Buffer(1000 * num);
-                searchXFZ(m_Geometry);
+                ring++;
+                IGeometry searchArea = op.Buffer(1000 * ring);
+                searchXFZ(searchArea);
                 if (m_XHZLayer == null) break;
-                m_count = m_ListXFZPoint.Count;
+                stationCount = m_ListXFZPoint.Count;
             }
             // The last ring can hold more stations than requested. Filter keeps only the nearest
             // N.
@@ -195,22 +195,22 @@ namespace ZenroZo.PipeTools
 
         private void btnPointQuery_Click(object sender, EventArgs e)
         {
-            int m_count = 0; 
-            int num = 0;
+            int hydrantCount = 0; 
+            int ring = 0;
             // m_FirePoint must already be set here. This handler does not check for it.
             ITopologicalOperator op = (ITopologicalOperator)m_FirePoint;
 
             // Same growing search as for stations, but in 100-unit steps: 100, 200, 300...
-            while (m_count < numericUpDown1.Value)
+            while (hydrantCount < numericUpDown1.Value)
             {
                 m_ListPoint = new List<IFeature>();
                 m_ListPoint.Clear();
-                num++;
+                ring++;
                 // The buffer is kept in the field m_Geometry, so the final ring stays on screen
                 // through AfterDraw.
-                m_Geometry = op.Buffer(100 * num);
+                m_Geometry = op.Buffer(100 * ring);
                 serchLocation(m_Geometry);
-                m_count = m_ListPoint.Count;
+                hydrantCount = m_ListPoint.Count;
             }
             m_ListPoint = Filter(m_ListPoint, numericUpDown1.Value);
 
@@ -317,39 +317,39 @@ namespace ZenroZo.PipeTools
 
             #region 获取结点
             List<IFeature> listroad = new List<IFeature>();
-            int m_count = 0;//缓冲区计数
+            int ring = 0;//缓冲区计数
             ITopologicalOperator op = (ITopologicalOperator)m_FirePoint;
             // The ring around the fire point grows by 15 units each pass until at least one road
             // falls inside it. If the road layer has no features in reach, the loop never ends.
             while (listroad.Count == 0)
             {
-                m_count++;
-                IGeometry m_Geometry = op.Buffer(15 * m_count);
-                listroad = serchRoad(m_Geometry);
+                ring++;
+                IGeometry searchArea = op.Buffer(15 * ring);
+                listroad = serchRoad(searchArea);
             }
             //获取距离近的道路对象
-            IFeature m_FileroadFeature = MinDisRoad(m_FirePoint, listroad);
+            IFeature fireRoad = MinDisRoad(m_FirePoint, listroad);
             // DoEvents lets the wait form paint during the long synchronous work. It also lets
             // other UI events run in between.
             Application.DoEvents();
-            IPoint m_XHZPoint = new PointClass();
+            IPoint stationPoint = new PointClass();
             // The start of the route is the station selected in listView1, read back from its
             // rounded coordinate columns.
-            m_XHZPoint.X = double.Parse(listView1.SelectedItems[0].SubItems[2].Text);
-            m_XHZPoint.Y = double.Parse(listView1.SelectedItems[0].SubItems[3].Text);
+            stationPoint.X = double.Parse(listView1.SelectedItems[0].SubItems[2].Text);
+            stationPoint.Y = double.Parse(listView1.SelectedItems[0].SubItems[3].Text);
             
             listroad.Clear();
-            m_count = 0;//缓冲区计数
-            op = (ITopologicalOperator)m_XHZPoint;
+            ring = 0;//缓冲区计数
+            op = (ITopologicalOperator)stationPoint;
             // Same growing 15-unit search, this time around the station.
             while (listroad.Count == 0)
             {
-                m_count++;
-                IGeometry m_Geometry = op.Buffer(15 * m_count);
-                listroad = serchRoad(m_Geometry);
+                ring++;
+                IGeometry searchArea = op.Buffer(15 * ring);
+                listroad = serchRoad(searchArea);
             }
             //获取距离近的道路对象
-            IFeature m_XHZFileroadFeature = MinDisRoad(m_XHZPoint, listroad);
+            IFeature stationRoad = MinDisRoad(stationPoint, listroad);
             Application.DoEvents();
             object miss = Type.Missing;
             #endregion
@@ -377,14 +377,14 @@ namespace ZenroZo.PipeTools
             // The order is station first, then fire.
             m_NetWorkAnalyse.StopPoints = new MultipointClass();
 
-            IPolyline pLine = m_XHZFileroadFeature.Shape as IPolyline;
-            IPolyline m_FireLine = m_FileroadFeature.Shape as IPolyline;
+            IPolyline stationRoadLine = stationRoad.Shape as IPolyline;
+            IPolyline fireRoadLine = fireRoad.Shape as IPolyline;
             // Stops are snapped onto the nearest road lines, because the points themselves may lie
             // off the network.
-            IPoint m_FirePoint1 = Global.GetPointPointToLine(pLine, m_XHZPoint);
-            IPoint m_FirePoint2 = Global.GetPointPointToLine(m_FireLine, m_FirePoint);
-            m_NetWorkAnalyse.StopPoints.AddPoint(m_FirePoint1, ref miss, ref miss);
-            m_NetWorkAnalyse.StopPoints.AddPoint(m_FirePoint2, ref miss, ref miss);
+            IPoint stationStop = Global.GetPointPointToLine(stationRoadLine, stationPoint);
+            IPoint fireStop = Global.GetPointPointToLine(fireRoadLine, m_FirePoint);
+            m_NetWorkAnalyse.StopPoints.AddPoint(stationStop, ref miss, ref miss);
+            m_NetWorkAnalyse.StopPoints.AddPoint(fireStop, ref miss, ref miss);
             
 
             m_NetWorkAnalyse.SolvePath("Weight");
@@ -417,11 +417,11 @@ namespace ZenroZo.PipeTools
             ILine xiuline = new LineClass();
             IPoint pt = new PointClass();
             //修正起点到最近的线要素上            
-            double d = Global.GetDisAlongCurve(pLine, m_FirePoint1);           
+            double d = Global.GetDisAlongCurve(stationRoadLine, stationStop);           
             // The normal at distance d along the station's road is one unit long. Extending it
             // back one unit from its start gives a cutter that runs from one side of the road to
             // the other, centred on the stop.
-            pLine.QueryNormal(esriSegmentExtension.esriNoExtension, d, true, 1, xiuline);
+            stationRoadLine.QueryNormal(esriSegmentExtension.esriNoExtension, d, true, 1, xiuline);
             xiuline.QueryPoint(esriSegmentExtension.esriExtendAtFrom, -1, true, pt);
             XiuLine.FromPoint = pt;
             XiuLine.ToPoint = xiuline.ToPoint;
@@ -440,22 +440,22 @@ namespace ZenroZo.PipeTools
 
             // The fire stop is snapped again onto the path itself so it lies exactly on the piece
             // that is kept.
-            m_FirePoint2 = Global.GetPointPointToLine(m_PathLine, m_FirePoint);
+            fireStop = Global.GetPointPointToLine(m_PathLine, m_FirePoint);
             IRelationalOperator ro = pOut1 as IRelationalOperator;
-            IPolyline tempPoint = pOut1 as IPolyline;
+            IPolyline cutPiece = pOut1 as IPolyline;
             // A zero-length pOut1 means the cutter missed the path, and the path is kept whole.
             // Otherwise the piece that touches the fire stop is kept.
-            if (tempPoint.Length != 0)
+            if (cutPiece.Length != 0)
             {
-                if (ro.Touches(m_FirePoint2) ||
-                          ro.Contains(m_FirePoint2))
+                if (ro.Touches(fireStop) ||
+                          ro.Contains(fireStop))
                     m_PathLine = pOut1 as IPolyline;
                 else
                     m_PathLine = pOut2 as IPolyline;
             }
 
             //终点
-            d = Global.GetDisAlongCurve(m_PathLine, m_FirePoint2);
+            d = Global.GetDisAlongCurve(m_PathLine, fireStop);
             // The same cut is made at the fire end, and the piece that holds the station stop is
             // kept.
             m_PathLine.QueryNormal(esriSegmentExtension.esriNoExtension, d, true, 1, xiuline);
@@ -467,15 +467,15 @@ namespace ZenroZo.PipeTools
             pTop2.IsKnownSimple_2 = false;
             pTop2.Simplify();
             pTop.Cut(XiuLine, out pOut1, out pOut2);            
-            tempPoint = pOut1 as IPolyline;
-            if (tempPoint.Length != 0)
+            cutPiece = pOut1 as IPolyline;
+            if (cutPiece.Length != 0)
             {
                 //判断短线方位
-                m_FirePoint1 = Global.GetPointPointToLine(m_PathLine, m_XHZPoint);
+                stationStop = Global.GetPointPointToLine(m_PathLine, stationPoint);
                 ro = pOut1 as IRelationalOperator; //被切开线
-                if (ro.Touches(m_FirePoint1) ||
-                    ro.Contains(m_FirePoint1) ||
-                    (!ro.Disjoint(m_FirePoint1)))
+                if (ro.Touches(stationStop) ||
+                    ro.Contains(stationStop) ||
+                    (!ro.Disjoint(stationStop)))
                     m_PathLine = pOut1 as IPolyline;
                 else
                     m_PathLine = pOut2 as IPolyline;
@@ -484,8 +484,8 @@ namespace ZenroZo.PipeTools
             // Straight connectors from the station to its snapped stop, and from the fire's
             // snapped stop to the fire, are joined so the drawn route reaches both real points.
             IPolyline line1 = new PolylineClass();
-            line1.FromPoint = m_FirePoint1;
-            line1.ToPoint = m_XHZPoint;
+            line1.FromPoint = stationStop;
+            line1.ToPoint = stationPoint;
             pTop = m_PathLine as ITopologicalOperator2;
             pTop.IsKnownSimple_2 = false;
             pTop.Simplify();
@@ -496,7 +496,7 @@ namespace ZenroZo.PipeTools
 
 
             IPolyline line2 = new PolylineClass();
-            line2.FromPoint = m_FirePoint2;
+            line2.FromPoint = fireStop;
             line2.ToPoint = m_FirePoint;
 
             pTop = m_PathLine as ITopologicalOperator2;
@@ -603,7 +603,7 @@ namespace ZenroZo.PipeTools
         {
             //物探点号
             string m_FieldCode = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("物探点号", m_layerFullName);
-            double num = 0;
+            double distance = 0;
             IPoint m_pPoint = new PointClass();
             lstviewPassPoint.Items.Clear();
             foreach (IFeature pFeature in m_ListPoint)
@@ -612,8 +612,8 @@ namespace ZenroZo.PipeTools
                 ListViewItem item = lstviewPassPoint.Items.Add(pFeature.get_Value(pFeature.Fields.FindField(m_FieldCode)).ToString());
                 // The distance column always measures from the current fire point, which must not
                 // be null.
-                num = Global.Distance(m_pPoint.X, m_pPoint.Y, m_FirePoint.X, m_FirePoint.Y);
-                item.SubItems.Add(num.ToString("00.00"));
+                distance = Global.Distance(m_pPoint.X, m_pPoint.Y, m_FirePoint.X, m_FirePoint.Y);
+                item.SubItems.Add(distance.ToString("00.00"));
                 item.SubItems.Add(m_pPoint.X.ToString("00.00"));
                 item.SubItems.Add(m_pPoint.Y.ToString("00.00"));
             }
@@ -703,15 +703,15 @@ namespace ZenroZo.PipeTools
         {           
             // The name field comes from the XFZName setting, upper-cased before the lookup.
             string m_FieldCode = OperateSysValueSetClass.get_SysValueSet("XFZName").ToUpper();
-            double num = 0;
+            double distance = 0;
             IPoint m_pPoint = new PointClass();
             listView1.Items.Clear();
             foreach (IFeature pFeature in m_ListXFZPoint)
             {
                 m_pPoint = pFeature.Shape as IPoint;
                 ListViewItem item = listView1.Items.Add(pFeature.get_Value(pFeature.Fields.FindField(m_FieldCode)).ToString());
-                num = Global.Distance(m_pPoint.X, m_pPoint.Y, m_FirePoint.X, m_FirePoint.Y);
-                item.SubItems.Add(num.ToString("00.00"));
+                distance = Global.Distance(m_pPoint.X, m_pPoint.Y, m_FirePoint.X, m_FirePoint.Y);
+                item.SubItems.Add(distance.ToString("00.00"));
                 item.SubItems.Add(m_pPoint.X.ToString("00.00"));
                 item.SubItems.Add(m_pPoint.Y.ToString("00.00"));
             }
@@ -762,7 +762,7 @@ namespace ZenroZo.PipeTools
         private IFeature MinDisRoad(IPoint pPoint, List<IFeature> ListRoad)
         {
             List<double> n = new List<double>();
-            double num = 0;
+            double distance = 0;
             double MinDis = 99999;
             IPolyline pLine;
 
@@ -770,11 +770,11 @@ namespace ZenroZo.PipeTools
             for (int i = 0; i < ListRoad.Count; i++)
             {
                 pLine = ListRoad[i].Shape as IPolyline;
-                num = Global.GetPointToLine(pLine, pPoint);
-                if (MinDis > num)
+                distance = Global.GetPointToLine(pLine, pPoint);
+                if (MinDis > distance)
                 {
                     minIndex = i;
-                    MinDis = num;
+                    MinDis = distance;
                 }
             }
             return ListRoad[minIndex];
@@ -784,45 +784,45 @@ namespace ZenroZo.PipeTools
         /// <summary>
         /// 按距离过滤要素
         /// </summary>
-        /// <param name="m_list">过滤要素</param>
-        /// <param name="num">设定值</param>
+        /// <param name="features">过滤要素</param>
+        /// <param name="maxCount">设定值</param>
         /// <returns>满足条件的结果要素集合</returns>
-        private List<IFeature> Filter(List<IFeature> m_list, decimal num)
+        private List<IFeature> Filter(List<IFeature> features, decimal maxCount)
         {
-            List<double> n = new List<double>();
-            double num1 = 0;
+            List<double> distances = new List<double>();
+            double distance = 0;
             IPoint pPoint;
-            foreach (IFeature pFeature in m_list)
+            foreach (IFeature pFeature in features)
             {
                 pPoint = pFeature.Shape as IPoint;
-                num1 = Global.Distance(m_FirePoint.X, m_FirePoint.Y, pPoint.X, pPoint.Y);
-                n.Add(num1);
+                distance = Global.Distance(m_FirePoint.X, m_FirePoint.Y, pPoint.X, pPoint.Y);
+                distances.Add(distance);
             }
-            for (int i = 0; i < n.Count; i++)
+            for (int i = 0; i < distances.Count; i++)
             {
-                for (int j = 0; j < n.Count - 1; j++)
+                for (int j = 0; j < distances.Count - 1; j++)
                 {
-                    if (n[j] > n[j + 1])
+                    if (distances[j] > distances[j + 1])
                     {
-                        num1 = n[j];
-                        n[j] = n[j + 1];
-                        n[j + 1] = num1;
+                        distance = distances[j];
+                        distances[j] = distances[j + 1];
+                        distances[j + 1] = distance;
 
-                        IFeature pFeature = m_list[j];
-                        m_list[j] = m_list[j + 1];
-                        m_list[j + 1] = pFeature;
+                        IFeature pFeature = features[j];
+                        features[j] = features[j + 1];
+                        features[j + 1] = pFeature;
                     }
                 }
             }
-            for (int j = m_list.Count -1; j >=0; j--)
+            for (int j = features.Count -1; j >=0; j--)
             {              
                 // Indexes are removed from the end backward so earlier positions do not shift.
-                if (j >= num)
+                if (j >= maxCount)
                 {
-                    m_list.RemoveAt(j);
+                    features.RemoveAt(j);
                 }
             }
-            return m_list;
+            return features;
         }
 
         private void frmXFS_FormClosing(object sender, FormClosingEventArgs e)
