@@ -761,7 +761,6 @@ namespace ZenroZo.PipeTools
         /// </summary>
         private IFeature MinDisRoad(IPoint pPoint, List<IFeature> ListRoad)
         {
-            List<double> n = new List<double>();
             double distance = 0;
             double MinDis = 99999;
             IPolyline pLine;
