@@ -530,9 +530,8 @@ namespace ZenroZo.PipeTools
         /// </summary>
         private void textBox_X_KeyUp(object sender, KeyEventArgs e)
         {
-            // Key code 13 is Enter. Only then is the typed coordinate applied, centred on and
-            // marked.
-            if (e.KeyValue == 13)
+            // Only on Enter is the typed coordinate applied, centred on and marked.
+            if (e.KeyValue == (int)Keys.Enter)
             {
                 if (textBox_X.Text.Trim() != "" && textBox_Y.Text.Trim() != "")
                 {
@@ -553,7 +552,7 @@ namespace ZenroZo.PipeTools
         /// </summary>
         private void textBox_Y_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
             {
                 if (textBox_X.Text.Trim() != "" && textBox_Y.Text.Trim() != "")
                 {
