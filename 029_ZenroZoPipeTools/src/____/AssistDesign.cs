@@ -283,7 +283,7 @@ namespace ZenroZo.PipeTools.辅助设计
             if (pFm.ShowDialog() == DialogResult.OK)
             {
                 IWorkspaceFactory pWsFactory = new SdeWorkspaceFactoryClass();
-                IFeatureWorkspace pF = null;
+                IFeatureWorkspace targetWorkspace = null;
                 IPropertySet pProSde = new PropertySetClass();
                 pProSde.SetProperty("SERVER", pFm.SdeServer);
                 pProSde.SetProperty("USER", pFm.SdeUser);
@@ -295,8 +295,8 @@ namespace ZenroZo.PipeTools.辅助设计
                
                 try
                 {
-                    IWorkspace pW = pWsFactory.Open(pProSde, 0);
-                    pF = pW as IFeatureWorkspace;
+                    IWorkspace workspace = pWsFactory.Open(pProSde, 0);
+                    targetWorkspace = workspace as IFeatureWorkspace;
                 }
                 catch (Exception e1)
                 {
@@ -305,8 +305,8 @@ namespace ZenroZo.PipeTools.辅助设计
                 }
 
                 // Lines are moved before points. Both use the same open target workspace.
-                GHDataMove(pF, m_GHLineClass, ComClass.LineLayerLag);
-                GHDataMove(pF, m_GHPointClass, ComClass.PointLayerLag);
+                GHDataMove(targetWorkspace, m_GHLineClass, ComClass.LineLayerLag);
+                GHDataMove(targetWorkspace, m_GHPointClass, ComClass.PointLayerLag);
                 m_AxMapControl.ActiveView.Refresh();
                 ZenroZo.FrameWork.Global.OutputMessage(this, "数据迁移成功！"); 
             }
@@ -484,7 +484,7 @@ namespace ZenroZo.PipeTools.辅助设计
                 string LayerName_t = "";
                 int fieldIdx;
                 string TablNname_t="";
-                string tmp = "";string ClassTag = "";
+                string pipeKind = "";string ClassTag = "";
 
                 IDataset pDtabase = sFeatureClass as IDataset;
                 string ClassName = pDtabase.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
@@ -495,19 +495,19 @@ namespace ZenroZo.PipeTools.辅助设计
 
                 // The SQL sorts rows by pipetype so that features of one type come in a row. The
                 // target feature class is then reopened only when the type changes.
-                string sql1 = "select objectid from " + pDtabase.BrowseName + " where " + ComClass.p_endtime + "='99999999999999' order by pipetype";
-                ArrayList list1 = DbUtil.GetInstance.GetFieldValue("objectid", sql1);
-                for (int i = 0; i < list1.Count; i++)
+                string objectIdSql = "select objectid from " + pDtabase.BrowseName + " where " + ComClass.p_endtime + "='99999999999999' order by pipetype";
+                ArrayList objectIds = DbUtil.GetInstance.GetFieldValue("objectid", objectIdSql);
+                for (int i = 0; i < objectIds.Count; i++)
                 {
-                    IFeature pFeature = sFeatureClass.GetFeature(int.Parse(list1[i].ToString()));
+                    IFeature pFeature = sFeatureClass.GetFeature(int.Parse(objectIds[i].ToString()));
 
                     if (pFeature != null)
                     {
-                        tmp = pFeature.get_Value(pFeature.Fields.FindField(FiledName)).ToString() ;
-                        if (ClassTag != tmp)
+                        pipeKind = pFeature.get_Value(pFeature.Fields.FindField(FiledName)).ToString() ;
+                        if (ClassTag != pipeKind)
                         {
-                            ClassTag = tmp;
-                            LayerName_t = Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(tmp, "PIPEKINDCODE");             
+                            ClassTag = pipeKind;
+                            LayerName_t = Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(pipeKind, "PIPEKINDCODE");             
                             // The target table name is the pipe kind code, then the layer tag,
                             // then the sub-database's class postfix.
                             TablNname_t = LayerName_t + LayerType + Chi2EngConversion.GetInstance.GetSubBaseCustomInfo(dbid, "DATACLASS_POSTFIX");
