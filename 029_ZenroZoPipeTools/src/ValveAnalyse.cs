@@ -98,14 +98,14 @@ namespace ZenroZo.PipeTools
             set
             {
                 this.m_ValveFilter = value;
-                ArrayList plist = new ArrayList();
+                ArrayList valvePoints = new ArrayList();
                 m_ValveList = new Hashtable();
-                m_NetWork.GetPointsByFilter(this.m_ValveFilter, ref plist);
-                for (int i = 0; i < plist.Count; i++)
+                m_NetWork.GetPointsByFilter(this.m_ValveFilter, ref valvePoints);
+                for (int i = 0; i < valvePoints.Count; i++)
                 {
-                    DCIC_PointData TempPt = plist[i] as DCIC_PointData;
-                    DCIC_PointData obj1 = m_ValveList[TempPt.PointID] as DCIC_PointData;
-                    if (obj1 == null)
+                    DCIC_PointData TempPt = valvePoints[i] as DCIC_PointData;
+                    DCIC_PointData listedValve = m_ValveList[TempPt.PointID] as DCIC_PointData;
+                    if (listedValve == null)
                     {
                         m_ValveList.Add(TempPt.PointID, TempPt);
                     }
@@ -119,16 +119,16 @@ namespace ZenroZo.PipeTools
         /// <param name="ptID">阀门的关系编码</param>
         public void PutPtToInvalidation(string ptID, bool ClearList)
         {   
-            string obj = null;
+            string listedID = null;
             if (ClearList)
             {
                 this.m_InvalidationList = new Hashtable();
             }
             if (m_InvalidationList.Contains(ptID))
             {
-                obj = m_InvalidationList[ptID].ToString();
+                listedID = m_InvalidationList[ptID].ToString();
             }
-            if (obj == null)
+            if (listedID == null)
             {
                 this.m_InvalidationList.Add(ptID, ptID);
             }
@@ -294,10 +294,10 @@ namespace ZenroZo.PipeTools
                // same SortedList can fail on comparison once a second entry is added.
                this.m_OpenList.Add(0, m_StartPoint);
                ChangePtStatu(m_StartPoint.PointID, PtStatue.InOpenList);
-               System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
+               System.Collections.Hashtable unreachedPoints = new System.Collections.Hashtable();
                // Working copy of every network point; points are removed as they are reached, so
                // what remains afterwards is the set never reached from the start.
-               hashtable = m_NetWork.m_PointsTbl.Clone() as System.Collections.Hashtable;
+               unreachedPoints = m_NetWork.m_PointsTbl.Clone() as System.Collections.Hashtable;
                 //循环结束条件为没有搜索点
                 while (this.m_OpenList.Count > 0)
                 {
@@ -305,9 +305,9 @@ namespace ZenroZo.PipeTools
                     // SortedList order, not the one added first, so visiting order follows key
                     // sorting.
                     currPt = (this.m_OpenList.GetByIndex(0) as DCIC_PointData);
-                    if (hashtable.ContainsKey(currPt.PointID))
+                    if (unreachedPoints.ContainsKey(currPt.PointID))
                     {
-                        hashtable.Remove(currPt.PointID);
+                        unreachedPoints.Remove(currPt.PointID);
                     }
                     // Keeps the UI responsive during long walks; events handled here can re-enter
                     // this method while the lists are in use.
@@ -346,16 +346,16 @@ namespace ZenroZo.PipeTools
                       ids.Clear();
                       m_NetWork.GetOterPointFromPointID1(currPt.PointID, ref pts, false, currPt.LJORLC);
                      // Points flagged ISPS are dropped before any connection is considered.
-                     List<DCIC_PointData> templist= pts.Where(p=>p.ISPS==false).ToList();
+                     List<DCIC_PointData> neighbours= pts.Where(p=>p.ISPS==false).ToList();
                       // With four or more neighbours the point is treated as a stacked crossing,
                       // and neighbours are linked only in pairs whose depths overlap; fewer
                       // neighbours are all linked directly.
-                      if (templist.Count >= 4)
+                      if (neighbours.Count >= 4)
                       {
-                          while (templist.Count > 0)
+                          while (neighbours.Count > 0)
                           {
                               pts.Clear();
-                              DCIC_PointData dcid_pt0 = templist[0];
+                              DCIC_PointData firstNeighbour = neighbours[0];
                               double h1 = 0.0;
                               double w1 = 0.0;
                               double h2 = 0.0;
@@ -366,46 +366,46 @@ namespace ZenroZo.PipeTools
                               string MSFS2 = "";
                               double GC1 = 0.0;
                               double GC2 = 0.0;
-                              sGJ1 = dcid_pt0.XLGX.GJ;
+                              sGJ1 = firstNeighbour.XLGX.GJ;
                               // A neighbour with no size text cannot be compared by depth, so it
                               // is dropped from pairing.
                               if (sGJ1.Trim() == "")
                               {
-                                  templist.Remove(dcid_pt0);
+                                  neighbours.Remove(firstNeighbour);
                                   continue;
                               }
 
-                              MSFS1 = dcid_pt0.XLGX.MSFS;
+                              MSFS1 = firstNeighbour.XLGX.MSFS;
                               // Takes the elevation at the end of the pipe that meets this point:
                               // start elevation when the neighbour is the end point, otherwise end
                               // elevation.
-                              if (dcid_pt0.ZWD == "终点")
+                              if (firstNeighbour.ZWD == "终点")
                               {
-                                  GC1 = dcid_pt0.XLGX.QDGC;
+                                  GC1 = firstNeighbour.XLGX.QDGC;
 
                               }
                               else
-                              { GC1 = dcid_pt0.XLGX.ZDGC; }
+                              { GC1 = firstNeighbour.XLGX.ZDGC; }
                               GJJS(sGJ1,out h1,out w1);
                               // Compares the first remaining neighbour with each later one; only
                               // overlapping neighbours are linked from the current point in this
                               // round, and the first neighbour is linked too when any of them
                               // overlaps it.
-                              for (int i = 1; i < templist.Count; i++)
+                              for (int i = 1; i < neighbours.Count; i++)
                               {
-                                  sGJ2 = templist[i].XLGX.GJ;
-                                  MSFS2 = templist[i].XLGX.MSFS;
+                                  sGJ2 = neighbours[i].XLGX.GJ;
+                                  MSFS2 = neighbours[i].XLGX.MSFS;
                                   GJJS(sGJ2, out h2, out w2);
                    
-                                     if (templist[i].ZWD == "终点")
+                                     if (neighbours[i].ZWD == "终点")
                                      {
-                                         GC2 = templist[i].XLGX.QDGC;
+                                         GC2 = neighbours[i].XLGX.QDGC;
                                      }
                                      else
-                                     { GC2 = templist[i].XLGX.ZDGC; }
+                                     { GC2 = neighbours[i].XLGX.ZDGC; }
                                   if (PanduanGJ(MSFS1, MSFS2, h1, h2, GC1, GC2))
                                   {
-                                      pts.Add(templist[i]);
+                                      pts.Add(neighbours[i]);
                                   } 
 
        
@@ -413,14 +413,14 @@ namespace ZenroZo.PipeTools
                               }
                               if (pts.Count > 0)
                               {
-                                  pts.Add(dcid_pt0);
+                                  pts.Add(firstNeighbour);
                               }
                               for (int i = 0; i < pts.Count; i++)
                               {
                                   DCIC_PointData tmp_pt = pts[i];
                                   if (tmp_pt == null)
                                   {
-                                      templist.Clear();
+                                      neighbours.Clear();
                                       break;
                                   }
                                   // LJORLC "0" draws the line from the current point to the
@@ -446,9 +446,9 @@ namespace ZenroZo.PipeTools
                                       m_LineDrawS.Add(lineDraw);
                                   }
                                   //如果要保留未连通图形
-                                  if (m_NoConncet && hashtable.ContainsKey(tmp_pt.PointID))
+                                  if (m_NoConncet && unreachedPoints.ContainsKey(tmp_pt.PointID))
                                   {
-                                      hashtable.Remove(tmp_pt.PointID);
+                                      unreachedPoints.Remove(tmp_pt.PointID);
                                   }
                                   iLinePoints++;
                                     //加到搜索表中
@@ -458,12 +458,12 @@ namespace ZenroZo.PipeTools
                                         ChangePtStatu(tmp_pt.PointID, PtStatue.InOpenList);
                                     }                               
                               }
-                              templist.Remove(dcid_pt0);
+                              neighbours.Remove(firstNeighbour);
                           }
                       }
                       else
                       {
-                          pts = templist;
+                          pts = neighbours;
                           for (int i = 0; i < pts.Count; i++)
                           {
                               DCIC_PointData tmp_pt = pts[i];
@@ -492,9 +492,9 @@ namespace ZenroZo.PipeTools
                                   m_LineDrawS.Add(lineDraw);
                               }
                               //如果要保留未连通图形
-                              if (m_NoConncet && hashtable.ContainsKey(tmp_pt.PointID))
+                              if (m_NoConncet && unreachedPoints.ContainsKey(tmp_pt.PointID))
                               {
-                                  hashtable.Remove(tmp_pt.PointID);
+                                  unreachedPoints.Remove(tmp_pt.PointID);
                               }
                               iLinePoints++;
                               //加到搜索表中
@@ -517,12 +517,12 @@ namespace ZenroZo.PipeTools
                 if (m_NoConncet)
                 {                    
                     analysisResult = new DCIC_PointDataS();                    
-                    bool bl = true;
-                    foreach (DictionaryEntry dy in hashtable)
+                    bool notListed = true;
+                    foreach (DictionaryEntry entry in unreachedPoints)
                     {
-                        currPt = (dy.Value as DCIC_PointData);
+                        currPt = (entry.Value as DCIC_PointData);
                         pts=new List<DCIC_PointData>();
-                        m_NetWork.GetOterPointFromPointID(dy.Key.ToString(), ref pts, false);
+                        m_NetWork.GetOterPointFromPointID(entry.Key.ToString(), ref pts, false);
                         for (int i = 0; i < pts.Count; i++)
                         {
                             DCIC_PointData tmp_pt = pts[i];
@@ -542,14 +542,14 @@ namespace ZenroZo.PipeTools
                             {
                                 if (analysisResult.GetByIndex(j).PointID== currPt.PointID)
                                 {
-                                    bl = false;
+                                    notListed = false;
                                 }
                             }
-                            if (bl)
+                            if (notListed)
                             {
                                 analysisResult.Add(currPt);
                             }
-                            bl = true;
+                            notListed = true;
                         }                        
                     }
                 }
