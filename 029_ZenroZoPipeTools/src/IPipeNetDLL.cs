@@ -474,18 +474,18 @@ namespace ZenroZo.PipeTools
                 // Pipes whose first segment is 2 map units or shorter get no arrow.
                 if (line.Length > 2)
                 {
-                    IPoint point1 = new PointClass();
+                    IPoint arrowTip = new PointClass();
                     // The tip sits 1 unit ahead of the chord midpoint, along the angle.
-                    point1.X = (pLinePoint.FromPoint.X + pLinePoint.ToPoint.X) / 2 + Math.Cos(angle) * 1;
-                    point1.Y = (pLinePoint.FromPoint.Y + pLinePoint.ToPoint.Y) / 2 + Math.Sin(angle) * 1;
-                    IPoint point2 = new PointClass();
-                    IPoint point3 = new PointClass();
+                    arrowTip.X = (pLinePoint.FromPoint.X + pLinePoint.ToPoint.X) / 2 + Math.Cos(angle) * 1;
+                    arrowTip.Y = (pLinePoint.FromPoint.Y + pLinePoint.ToPoint.Y) / 2 + Math.Sin(angle) * 1;
+                    IPoint leftWing = new PointClass();
+                    IPoint rightWing = new PointClass();
                     // The two wings sit 0.25 units to either side, perpendicular to the angle.
                     // Together with the tip this forms an open V, 0.5 wide and 1 deep.
-                    point2.X = (pLinePoint.FromPoint.X + pLinePoint.ToPoint.X) / 2 + Math.Cos(angle + ha / 2) * 1 / 4;
-                    point2.Y = (pLinePoint.FromPoint.Y + pLinePoint.ToPoint.Y) / 2 + Math.Sin(angle + ha / 2) * 1 / 4;
-                    point3.X = (pLinePoint.FromPoint.X + pLinePoint.ToPoint.X) / 2 + Math.Cos(angle - ha / 2) * 1 / 4;
-                    point3.Y = (pLinePoint.FromPoint.Y + pLinePoint.ToPoint.Y) / 2 + Math.Sin(angle - ha / 2) * 1 / 4;
+                    leftWing.X = (pLinePoint.FromPoint.X + pLinePoint.ToPoint.X) / 2 + Math.Cos(angle + ha / 2) * 1 / 4;
+                    leftWing.Y = (pLinePoint.FromPoint.Y + pLinePoint.ToPoint.Y) / 2 + Math.Sin(angle + ha / 2) * 1 / 4;
+                    rightWing.X = (pLinePoint.FromPoint.X + pLinePoint.ToPoint.X) / 2 + Math.Cos(angle - ha / 2) * 1 / 4;
+                    rightWing.Y = (pLinePoint.FromPoint.Y + pLinePoint.ToPoint.Y) / 2 + Math.Sin(angle - ha / 2) * 1 / 4;
                     //可选中存在的管线绘制颜色设置
                     IRgbColor white = new RgbColorClass();
 
@@ -523,9 +523,9 @@ namespace ZenroZo.PipeTools
 
                     // Points are added in the order wing, tip, wing, so the polyline draws the V
                     // without a closing base.
-                    pptCollection.AddPoint(point2, ref m, ref m);
-                    pptCollection.AddPoint(point1, ref m, ref m);
-                    pptCollection.AddPoint(point3, ref m, ref m);
+                    pptCollection.AddPoint(leftWing, ref m, ref m);
+                    pptCollection.AddPoint(arrowTip, ref m, ref m);
+                    pptCollection.AddPoint(rightWing, ref m, ref m);
 
                     IElement pTriangleElement2 = Global.AddLineElement((IPolyline)pptCollection, "SpaceFlow",
 
