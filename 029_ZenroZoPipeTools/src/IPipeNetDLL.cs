@@ -317,14 +317,14 @@ namespace ZenroZo.PipeTools
                 ILine pLine = new LineClass();
                 pLine.FromPoint = pFromPoint;
                 pLine.ToPoint = pToPoint;
-                psegment = (ISegment)pLine;
+                psegment = pLine;
                 pPath = new ESRI.ArcGIS.Geometry.Polyline() as ISegmentCollection;
                 object m = Type.Missing;
                 pPath.AddSegment(psegment, ref m, ref m);
                 // This temporary polyline runs from p1 to p2, 4 units long and centred on the
                 // chord midpoint.
                 ICurve pSCspline = ((ICurve)pPath);
-                IPoint pEndPoint = (IPoint)pToPoint;//箭头的尖端
+                IPoint pEndPoint = pToPoint;//箭头的尖端
 
                 ILine pTangent = new LineClass();
                 // The normal at half the length (the pipe midpoint) is 1 unit long. Its two halves
