@@ -112,7 +112,7 @@ namespace ZenroZo.PipeTools
             // This UID restricts get_Layers to feature layers, which makes the cast of each Next()
             // result valid.
             pID.Value = "{40A9E885-5533-11d0-98BE-00805F7CED21}";
-            IEnumLayer ls = (IEnumLayer)this.m_pMapControl.Map.get_Layers(pID, true);
+            IEnumLayer ls = this.m_pMapControl.Map.get_Layers(pID, true);
             IMapLayers mapLayers = this.m_pMapControl.Map as IMapLayers;
             ls.Reset();
             IFeatureLayer pFeatureLayer = (IFeatureLayer)ls.Next();
