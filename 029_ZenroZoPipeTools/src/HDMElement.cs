@@ -266,22 +266,22 @@ namespace ZenroZo.PipeTools
             m_YScale = 4.000 * m_FrameHigh / 13.000 / findMaxDeep();
             tmpLine.FromPoint = p1;
             tmpLine.ToPoint = p2;
-            tmpLinePart = (ISegment)tmpLine;
+            tmpLinePart = tmpLine;
             tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
             tmpLine = new LineClass();
             tmpLine.FromPoint = p2;
             tmpLine.ToPoint = p3;
-            tmpLinePart = (ISegment)tmpLine;
+            tmpLinePart = tmpLine;
             tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
             tmpLine = new LineClass();
             tmpLine.FromPoint = p3;
             tmpLine.ToPoint = p4;
-            tmpLinePart = (ISegment)tmpLine;
+            tmpLinePart = tmpLine;
             tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
             tmpLine = new LineClass();
             tmpLine.FromPoint = p4;
             tmpLine.ToPoint = p1;
-            tmpLinePart = (ISegment)tmpLine;
+            tmpLinePart = tmpLine;
             tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
             pLineELe = Global.AddLineElement((IPolyline)tmpLines, "", esriSimpleLineStyle.esriSLSSolid, 1.0, null);
             m_GroupElement.AddElement(pLineELe);
@@ -422,7 +422,7 @@ namespace ZenroZo.PipeTools
                 p2.X = (double)(m_FirstPoint.X + width * m_XScale);
                 p2.Y = (double)m_CenterPoint.Y;
                 tmpLine.ToPoint = p2;
-                tmpLinePart = (ISegment)tmpLine;
+                tmpLinePart = tmpLine;
                 m_LeftRoad.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
                 // Left is false, so the red marker sits at the middle of the section.
                 DrawRoadLocation((double)tmpLine.FromPoint.X, width, "机动车道", false);
@@ -464,7 +464,7 @@ namespace ZenroZo.PipeTools
             // The sidewalk is drawn as a raised block 1 unit above road level.
             p2.Y = (double)(m_FirstPoint.Y + 1);
             tmpLine.ToPoint = p2;
-            tmpLinePart = (ISegment)tmpLine;
+            tmpLinePart = tmpLine;
             m_LeftRoad.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
 
             ILine tmpLine2 = new LineClass();
@@ -473,7 +473,7 @@ namespace ZenroZo.PipeTools
             p3.X = (double)(p2.X + width * m_XScale);
             p3.Y = (double)p2.Y;
             tmpLine2.ToPoint = p3;
-            tmpLinePart = (ISegment)tmpLine2;
+            tmpLinePart = tmpLine2;
             m_LeftRoad.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
 
             IPointCollection pointCollection = new PolygonClass();
@@ -494,7 +494,7 @@ namespace ZenroZo.PipeTools
             IPolyline tmpRoadHeightLine = new PolylineClass();
             IPoint Point1 = new PointClass();
             IPoint Point2 = new PointClass();
-            Point1.Y = (double)m_RoadLineY;
+            Point1.Y = m_RoadLineY;
             Point1.X = (double)m_FirstPoint.X;
             Point2.Y = (double)(m_RoadLineY + 1);
             Point2.X = (double)m_FirstPoint.X;
@@ -532,7 +532,7 @@ namespace ZenroZo.PipeTools
                 p2.X = (double)(m_FirstPoint.X + width * m_XScale);
                 p2.Y = (double)m_FirstPoint.Y;
                 tmpLine.ToPoint = p2;
-                tmpLinePart = (ISegment)tmpLine;
+                tmpLinePart = tmpLine;
                 m_LeftRoad.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
                 DrawRoadLocation((double)tmpLine.FromPoint.X, width, "非机动车道", false);
 
@@ -540,7 +540,7 @@ namespace ZenroZo.PipeTools
                 IPolyline tmpRoadHeightLine = new PolylineClass();
                 IPoint Point1 = new PointClass();
                 IPoint Point2 = new PointClass();
-                Point1.Y = (double)m_RoadLineY;
+                Point1.Y = m_RoadLineY;
                 Point1.X = (double)m_FirstPoint.X;
                 Point2.Y = (double)(m_RoadLineY + 1);
                 Point2.X = (double)m_FirstPoint.X;
@@ -579,14 +579,14 @@ namespace ZenroZo.PipeTools
                 p2.X = m_FirstPoint.X;
                 p2.Y = m_FirstPoint.Y + 1;
                 tmpLine.ToPoint = p2;
-                tmpLinePart = (ISegment)tmpLine;
+                tmpLinePart = tmpLine;
                 m_LeftRoad.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
 
                 p3.X = p2.X + width * m_XScale;
                 p3.Y = p2.Y;
                 tmpLine2.FromPoint = p2;
                 tmpLine2.ToPoint = p3;
-                tmpLinePart = (ISegment)tmpLine2;
+                tmpLinePart = tmpLine2;
                 m_LeftRoad.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
 
                 ILine tmpLine3 = new LineClass();
@@ -594,7 +594,7 @@ namespace ZenroZo.PipeTools
                 p4.Y = p3.Y - 1;
                 tmpLine3.FromPoint = p3;
                 tmpLine3.ToPoint = p4;
-                tmpLinePart = (ISegment)tmpLine3;
+                tmpLinePart = tmpLine3;
                 m_LeftRoad.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
 
                 //绘制图片
@@ -653,7 +653,7 @@ namespace ZenroZo.PipeTools
             }
             tmpLine.FromPoint = p1;
             tmpLine.ToPoint = p2;
-            tmpLinePart = (ISegment)tmpLine;
+            tmpLinePart = tmpLine;
             tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
             IElement pLineELe = Global.AddLineElement((IPolyline)tmpLines, "", esriSimpleLineStyle.esriSLSSolid, 1.0, null);
             m_GroupElement.AddElement(pLineELe);
@@ -667,7 +667,7 @@ namespace ZenroZo.PipeTools
                 p2.Y = p2.Y + 3;
                 tmpLine.FromPoint = p1;
                 tmpLine.ToPoint = p2;
-                tmpLinePart = (ISegment)tmpLine;
+                tmpLinePart = tmpLine;
                 tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
                 pLineELe = Global.AddLineElement((IPolyline)tmpLines, "", esriSimpleLineStyle.esriSLSSolid, 1.0, null);
                 m_GroupElement.AddElement(pLineELe);
@@ -1067,13 +1067,13 @@ namespace ZenroZo.PipeTools
             IPoint t3 = new PointClass();
             IPoint t4 = new PointClass();
             t1.X = (double)m_CenterPoint.X - width / 2.000 * m_XScale;
-            t1.Y = (double)m_RoadLineY + 1.000;
+            t1.Y = m_RoadLineY + 1.000;
             t2.X = (double)m_CenterPoint.X - width / 2.000 * m_XScale;
-            t2.Y = (double)m_RoadLineY;
+            t2.Y = m_RoadLineY;
             t3.X = (double)m_CenterPoint.X + width / 2.000 * m_XScale;
-            t3.Y = (double)m_RoadLineY;
+            t3.Y = m_RoadLineY;
             t4.X = (double)m_CenterPoint.X + width / 2.000 * m_XScale;
-            t4.Y = (double)m_RoadLineY + 1.000;
+            t4.Y = m_RoadLineY + 1.000;
             pointCollection.AddPoint(t1, ref mtMissing, ref mtMissing);
             pointCollection.AddPoint(t2, ref mtMissing, ref mtMissing);
             pointCollection.AddPoint(t3, ref mtMissing, ref mtMissing);
@@ -1083,13 +1083,13 @@ namespace ZenroZo.PipeTools
 
             IPoint pTextPnt = new PointClass();
             pTextPnt.X = m_CenterPoint.X;
-            pTextPnt.Y = (double)m_RoadLineY - 2;
+            pTextPnt.Y = m_RoadLineY - 2;
             IElement pTextEle2 = Global.AddTextElement(pTextPnt, width.ToString(), "", 10.000, null, esriTextHorizontalAlignment.esriTHACenter);
             m_GroupElement.AddElement(pTextEle2);
 
             // The "units: metres" note is placed 55 units right of centre on the dimension row.
             pTextPnt.X = m_CenterPoint.X + 55;
-            pTextPnt.Y = (double)m_RoadLineY - 2;
+            pTextPnt.Y = m_RoadLineY - 2;
             IElement pTextEle3 = Global.AddTextElement(pTextPnt, "单位：米", "", 10.000, null, esriTextHorizontalAlignment.esriTHACenter);
             m_GroupElement.AddElement(pTextEle3);
         }
@@ -1269,7 +1269,7 @@ namespace ZenroZo.PipeTools
                     {
                         Point1.X = (double)tmpX;
                         Point1.Y = (double)(m_DownY + ltr - 4);
-                        Point2.X = (double)m_forwardX;
+                        Point2.X = m_forwardX;
                         Point2.Y = (double)(m_DownY + ltr - 4);
                         tmpLine.FromPoint = Point1;
                         tmpLine.ToPoint = Point2;
@@ -1316,7 +1316,7 @@ namespace ZenroZo.PipeTools
                     pLineELe = Global.AddLineElement(tmpLine, "", esriSimpleLineStyle.esriSLSSolid, 1.0, null);
                     m_GroupElement.AddElement(pLineELe);
                     //绘制横线--左
-                    Point1.X = (double)(tmpMarkX - m_RoadInfo.LeftRoadWidth*(double)m_XScale);
+                    Point1.X = (double)(tmpMarkX - m_RoadInfo.LeftRoadWidth*m_XScale);
                     Point1.Y = (double)(m_DownY + ltr);
                     Point2.X = (double)tmpX;
                     Point2.Y = (double)(m_DownY + ltr);
@@ -1329,7 +1329,7 @@ namespace ZenroZo.PipeTools
                     Point1.X = (double)tmpX;
                     Point1.Y = (double)(m_DownY + ltr - 3);
                     // The label X is written back into the shared pipe info.
-                    m_PipeInfo[i].LeftX = (double)Point1.X;
+                    m_PipeInfo[i].LeftX = Point1.X;
                     //判断管线的左右位置
                     int tmpMod;
                     tmpMod = 0;
@@ -1476,10 +1476,10 @@ namespace ZenroZo.PipeTools
                     tmpL4.FromPoint = tmpPoint2;
                     tmpL4.ToPoint = tmpPoint1;
 
-                    m_Section.AddSegment((ISegment)tmpL1, ref mtMissing, ref mtMissing);
-                    m_Section.AddSegment((ISegment)tmpL2, ref mtMissing, ref mtMissing);
-                    m_Section.AddSegment((ISegment)tmpL3, ref mtMissing, ref mtMissing);
-                    m_Section.AddSegment((ISegment)tmpL4, ref mtMissing, ref mtMissing);
+                    m_Section.AddSegment(tmpL1, ref mtMissing, ref mtMissing);
+                    m_Section.AddSegment(tmpL2, ref mtMissing, ref mtMissing);
+                    m_Section.AddSegment(tmpL3, ref mtMissing, ref mtMissing);
+                    m_Section.AddSegment(tmpL4, ref mtMissing, ref mtMissing);
                     ITopologicalOperator2 tmpTopo = (ITopologicalOperator2)m_Section;
                     // Marked not simple so Simplify really runs on the four segments of the box.
                     tmpTopo.IsKnownSimple = false;
@@ -2024,21 +2024,21 @@ namespace ZenroZo.PipeTools
                     leftDown.Y = rightUp.Y;
                     tmpLine.FromPoint = rightUp;
                     tmpLine.ToPoint = leftUp;
-                    tmpLinePart = (ISegment)tmpLine;
+                    tmpLinePart = tmpLine;
                     // tmpLines is shared across all pipes, so each pipe's element also contains
                     // every earlier box.
                     tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
                     tmpLine2.FromPoint = leftUp;
                     tmpLine2.ToPoint = rightDown;
-                    tmpLinePart = (ISegment)tmpLine2;
+                    tmpLinePart = tmpLine2;
                     tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
                     tmpLine3.FromPoint = rightDown;
                     tmpLine3.ToPoint = leftDown;
-                    tmpLinePart = (ISegment)tmpLine3;
+                    tmpLinePart = tmpLine3;
                     tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
                     tmpLine4.FromPoint = leftDown;
                     tmpLine4.ToPoint = rightUp;
-                    tmpLinePart = (ISegment)tmpLine4;
+                    tmpLinePart = tmpLine4;
                     tmpLines.AddSegment(tmpLinePart, ref mtMissing, ref mtMissing);
                     IElement pEle = Global.AddLineElement((IPolyline)tmpLines, "", esriSimpleLineStyle.esriSLSSolid, 1.0, null);
                     m_GroupElement.AddElement(pEle);
