@@ -147,7 +147,7 @@ namespace ZenroZo.PipeTools
                     m_Count++;
 
                     ISpatialFilter pSpatialFilter = new SpatialFilterClass();
-                    pSpatialFilter.Geometry = m_PolylineFirst as IGeometry;
+                    pSpatialFilter.Geometry = m_PolylineFirst;
                     pSpatialFilter.GeometryField = "shape";
                     pSpatialFilter.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
                     pSpatialFilter.WhereClause = Global.CurVersionWhereClause;
@@ -342,8 +342,8 @@ namespace ZenroZo.PipeTools
             IElement pElement = pLineElement as IElement;
 
             pSimpleLineSymbol.Width = 1;
-            pLineElement.Symbol = pSimpleLineSymbol as ILineSymbol;
-            pElement.Geometry = roadPline as IGeometry;
+            pLineElement.Symbol = pSimpleLineSymbol;
+            pElement.Geometry = roadPline;
             IElementProperties pEPro = pElement as IElementProperties;
             // Annotation mode tags the line with the diagram number so it can be matched with its
             // group. View mode reuses one fixed name for every run.
@@ -381,8 +381,8 @@ namespace ZenroZo.PipeTools
             IElement pElement = pLineElement as IElement;
 
             pSimpleLineSymbol.Width = 1;
-            pLineElement.Symbol = pSimpleLineSymbol as ILineSymbol;
-            pElement.Geometry = HDMPline as IGeometry;
+            pLineElement.Symbol = pSimpleLineSymbol;
+            pElement.Geometry = HDMPline;
             IElementProperties pEPro = pElement as IElementProperties;
             if (m_New == "HdmNew")
             {
@@ -601,7 +601,7 @@ namespace ZenroZo.PipeTools
             IDataset pDataset;
             ISpatialFilter pSpatialFilter = new SpatialFilterClass();
             string name = "";
-            pSpatialFilter.Geometry = pHDMLine as IGeometry;
+            pSpatialFilter.Geometry = pHDMLine;
             pSpatialFilter.GeometryField = "shape";
             pSpatialFilter.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
             pSpatialFilter.WhereClause = Global.CurVersionWhereClause;
