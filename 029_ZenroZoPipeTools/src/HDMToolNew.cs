@@ -249,7 +249,7 @@ namespace ZenroZo.PipeTools
                     }
 
                     PipeHDMInfo[] pPipeHDMInfo;
-                    pPipeHDMInfo = DoPipe(pRoadFeature as IFeature, m_PolylineFirst, RoadInfo);
+                    pPipeHDMInfo = DoPipe(pRoadFeature, m_PolylineFirst, RoadInfo);
                     // DoPipe always returns one more slot than the pipes found, so a length of 1
                     // or less means no pipe crossed the line.
                     if (pPipeHDMInfo.Length <= 1)
