@@ -332,7 +332,7 @@ namespace ZenroZo.PipeTools
                 pSCspline.QueryNormal(esriSegmentExtension.esriExtendAtTo, pSCspline.Length / 2, false, 1, pTangent);
 
                 //根据目标、线的角度值计算出箭头尾部的坐标值
-                ICurve pcurve = pTangent as ICurve;
+                ICurve pcurve = pTangent;
                 double dList = pcurve.Length;
                 IPoint fPoint = new PointClass();
                 // Half a unit along the normal on one side.
