@@ -191,7 +191,7 @@ namespace ZenroZo.PipeTools
 
                 // Only visible polyline layers whose name isPipeLine accepts are collected, and
                 // the same filter is used in selectPipe2.
-                if (pFeatureclass.ShapeType == esriGeometryType.esriGeometryPolyline && pMaplayers.IsLayerVisible(pFtL as ILayer) && Chi2EngConversion.GetInstance.isPipeLine(fieldName))
+                if (pFeatureclass.ShapeType == esriGeometryType.esriGeometryPolyline && pMaplayers.IsLayerVisible(pFtL) && Chi2EngConversion.GetInstance.isPipeLine(fieldName))
                 {
                     IFeatureCursor m_FeatureCursor = pFtL.Search(pSpatialFilter, false);
                     m_Feature = m_FeatureCursor.NextFeature();
@@ -252,7 +252,7 @@ namespace ZenroZo.PipeTools
                 fieldName = pDS.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
 
 
-                if (pFeatureclass.ShapeType == esriGeometryType.esriGeometryPolyline && pMaplayers.IsLayerVisible(pFtL as ILayer) && Chi2EngConversion.GetInstance.isPipeLine(fieldName))
+                if (pFeatureclass.ShapeType == esriGeometryType.esriGeometryPolyline && pMaplayers.IsLayerVisible(pFtL) && Chi2EngConversion.GetInstance.isPipeLine(fieldName))
                 {
                     IFeatureCursor pFtcursor = pFtL.Search(pSpatialFilter, false);
                     IFeature pFeature = pFtcursor.NextFeature();
