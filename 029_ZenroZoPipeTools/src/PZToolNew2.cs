@@ -163,7 +163,7 @@ namespace ZenroZo.PipeTools
             IFeatureLayer pLayer = (IFeatureLayer)pLayerList.Next();
             while (pLayer != null)
             {
-                IFeatureClass pFclass = pLayer.FeatureClass as IFeatureClass;
+                IFeatureClass pFclass = pLayer.FeatureClass;
                 IDataset pSdeDataset = pLayer as IDataset;
                 // The uppercased browse name, with the server prefix removed, is the key used by
                 // isPipeLine. It is also stored with each feature and later compared with layer
@@ -233,7 +233,7 @@ namespace ZenroZo.PipeTools
             IFeatureLayer pLayer = (IFeatureLayer)pLayerList.Next();
             while (pLayer != null)
             {
-                IFeatureClass pFclass = pLayer.FeatureClass as IFeatureClass;
+                IFeatureClass pFclass = pLayer.FeatureClass;
                 IDataset pSdeDataset = pLayer as IDataset;
                 string layerName = pSdeDataset.BrowseName.ToUpper().Replace(ComStructEnumLib.ComClass.SdeSeverPre, "");
 
