@@ -784,7 +784,7 @@ namespace ZenroZo.PipeTools
 
             // Create a new line element and associate it with the Line symbol  
             pLineElement = new ESRI.ArcGIS.Carto.LineElementClass();
-            pLineElement.Symbol = pLineSymbol as ESRI.ArcGIS.Display.ILineSymbol;
+            pLineElement.Symbol = pLineSymbol;
 
 
             // Set the geometry of the line element using the input line (which is polyline1)    
@@ -1009,7 +1009,7 @@ namespace ZenroZo.PipeTools
 
             // Create a new line element and associate it with the Line symbol  
             ESRI.ArcGIS.Carto.ILineElement pLineElement = new ESRI.ArcGIS.Carto.LineElementClass();
-            pLineElement.Symbol = pLineSymbol as ESRI.ArcGIS.Display.ILineSymbol;
+            pLineElement.Symbol = pLineSymbol;
 
 
             // Set the geometry of the line element using the input line (which is polyline1)    
@@ -1019,7 +1019,7 @@ namespace ZenroZo.PipeTools
             pElementPos = pElement as IElementProperties;
             pElementPos.Name = ElementName;
             // Add the line element to the map’s graphic container    
-            m_AxMapControl.ActiveView.GraphicsContainer.AddElement((ESRI.ArcGIS.Carto.IElement)pElement, 0);
+            m_AxMapControl.ActiveView.GraphicsContainer.AddElement(pElement, 0);
         }
 
         /// <summary>
