@@ -549,9 +549,9 @@ namespace ZenroZo.PipeTools
 					p2.PutCoords(eElve1, eSur_H1);
 					pLine.FromPoint = p1;
 					pLine.ToPoint = p2;
-					ISegment pSeg = pLine as ISegment;
+					ISegment pSeg = pLine;
 					pPolyLine1.AddSegment(pSeg, ref mtMissing, ref mtMissing);
-					ICurve pCurve = pLine as ICurve;
+					ICurve pCurve = pLine;
 					// After the first segment, only the far-end ground height is labelled, because
 					// the near end was already labelled by the previous segment.
 					if (i == 0)
@@ -1318,7 +1318,7 @@ namespace ZenroZo.PipeTools
 			//绘制椭圆
 			IEllipticArc pEllipticArc = new ESRI.ArcGIS.Geometry.EllipticArcClass();
 			pEllipticArc.PutCoords(false, pCenter, pMajorEnd, pBottomEnd, 0, 1, esriArcOrientation.esriArcClockwise);
-			ISegment pSegment = pEllipticArc as ISegment;
+			ISegment pSegment = pEllipticArc;
 			//获取段集合
 			ISegmentCollection pPolygon = new PolygonClass();
 			pPolygon.AddSegment(pSegment, ref mtMissing, ref mtMissing);
@@ -1428,7 +1428,7 @@ namespace ZenroZo.PipeTools
 			ILine pLine = new LineClass();
 			pLine.FromPoint = point1;
 			pLine.ToPoint = point2;
-			pSegment = pLine as ISegment;
+			pSegment = pLine;
 			pPoly.AddSegment(pSegment, ref mtMissing, ref mtMissing);
 			pElement = Global.AddLineElement(pPoly as IPolyline, "", esriSimpleLineStyle.esriSLSSolid, 1, null);
 			m_GroupElement.AddElement(pElement);
@@ -1445,7 +1445,7 @@ namespace ZenroZo.PipeTools
 			pCurve.QueryNormal(esriSegmentExtension.esriExtendAtTo, pCurve.Length / 2, false, 1.5, TmpLine);
 
 			//获取垂线的中点左右两侧的两个点
-			ICurve TmpCurve = TmpLine as ICurve;
+			ICurve TmpCurve = TmpLine;
 			IPoint point3 = new ESRI.ArcGIS.Geometry.PointClass();
 			TmpCurve.QueryPoint(esriSegmentExtension.esriNoExtension, TmpCurve.Length / 4, false, point3);
 
