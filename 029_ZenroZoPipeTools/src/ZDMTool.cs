@@ -295,7 +295,7 @@ namespace ZenroZo.PipeTools
                     LayerName = nDataset.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
                     if (Chi2EngConversion.GetInstance.isPipeLine(LayerName) == true && pmap.IsLayerVisible(pRet) == true && pRet.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline)//地下管线
                     {
-                        IFeatureCursor pCursor = (IFeatureCursor)pRet.Search(queryFilter, false);
+                        IFeatureCursor pCursor = pRet.Search(queryFilter, false);
                         IFeature pFeature = pCursor.NextFeature();
                         if (pFeature != null)
                         {
@@ -340,7 +340,7 @@ namespace ZenroZo.PipeTools
             queryFilter.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
             queryFilter.WhereClause = Global.CurVersionWhereClause;
             //查询并选择要素
-            IFeatureCursor pCursor = (IFeatureCursor)prFeaLayer.Search(queryFilter, false);
+            IFeatureCursor pCursor = prFeaLayer.Search(queryFilter, false);
             IFeature pFeature = pCursor.NextFeature();
             IPolyline pPline;
             ISegment pSegment;
