@@ -189,10 +189,10 @@ namespace ZenroZo.PipeTools
                     // holds "R/G/B", e.g. "255/0/0".
                     string PipeColor = "";
 
-                    ESRI.ArcGIS.Carto.IGeoFeatureLayer pGeoFeaLayer = (ESRI.ArcGIS.Carto.IGeoFeatureLayer)(clCurrentFeaLayer as IGeoFeatureLayer);
+                    ESRI.ArcGIS.Carto.IGeoFeatureLayer pGeoFeaLayer = clCurrentFeaLayer as IGeoFeatureLayer;
                     if (pGeoFeaLayer.Renderer is ISimpleRenderer)
                     {
-                        ISimpleRenderer pBaseRender = (ISimpleRenderer)(pGeoFeaLayer.Renderer as ISimpleRenderer);
+                        ISimpleRenderer pBaseRender = pGeoFeaLayer.Renderer as ISimpleRenderer;
                         if (pBaseRender.Symbol is ISimpleLineSymbol)
                         {
                             ISimpleLineSymbol pSimpleLineSymbol = (ESRI.ArcGIS.Display.ISimpleLineSymbol)pBaseRender.Symbol;
@@ -210,16 +210,16 @@ namespace ZenroZo.PipeTools
                     {
                         // Only the symbol of the first unique value is read, so a layer with
                         // several classes takes its colour from class 0.
-                        IUniqueValueRenderer pBaseRender = (ESRI.ArcGIS.Carto.IUniqueValueRenderer)(pGeoFeaLayer.Renderer as IUniqueValueRenderer);
+                        IUniqueValueRenderer pBaseRender = pGeoFeaLayer.Renderer as IUniqueValueRenderer;
                         if (pBaseRender.get_Symbol(pBaseRender.get_Value(0)) is ISimpleLineSymbol)
                         {
-                            ISimpleLineSymbol pSimpleLineSymbol = (ESRI.ArcGIS.Display.ISimpleLineSymbol)(pBaseRender.get_Symbol(pBaseRender.get_Value(0)) as ISimpleLineSymbol);
+                            ISimpleLineSymbol pSimpleLineSymbol = pBaseRender.get_Symbol(pBaseRender.get_Value(0)) as ISimpleLineSymbol;
                             _RGBColor.RGB = pSimpleLineSymbol.Color.RGB;
                             PipeColor = _RGBColor.Red + "/" + _RGBColor.Green + "/" + _RGBColor.Blue;
                         }
                         else if (pBaseRender.get_Symbol(pBaseRender.get_Value(0)) is IMultiLayerLineSymbol)
                         {
-                            IMultiLayerLineSymbol pSimpleLineSymbol = (ESRI.ArcGIS.Display.IMultiLayerLineSymbol)(pBaseRender.get_Symbol(pBaseRender.get_Value(0)) as IMultiLayerLineSymbol);
+                            IMultiLayerLineSymbol pSimpleLineSymbol = pBaseRender.get_Symbol(pBaseRender.get_Value(0)) as IMultiLayerLineSymbol;
                             _RGBColor.RGB = pSimpleLineSymbol.Color.RGB;
                             PipeColor = _RGBColor.Red + "/" + _RGBColor.Green + "/" + _RGBColor.Blue;
                         }
@@ -267,7 +267,7 @@ namespace ZenroZo.PipeTools
                     }
                     else
                     {
-                        ESRI.ArcGIS.Geometry.IEnvelope pEnv = new ESRI.ArcGIS.Geometry.Envelope() as IEnvelope;
+                        ESRI.ArcGIS.Geometry.IEnvelope pEnv = new ESRI.ArcGIS.Geometry.Envelope();
                         // View window extent is 120 by 80 map units centred on the anchor. For an
                         // anchor at (500,300) it spans (440,260) to (560,340).
                         pEnv.PutCoords(FromPoint1.X - 60, FromPoint1.Y - 40, FromPoint1.X + 60, FromPoint1.Y + 40);
@@ -459,7 +459,7 @@ namespace ZenroZo.PipeTools
                 ILineElement pLineE = new LineElementClass();
                 IElement pElement = pLineE as IElement;
                 pSimpleLineSymbol.Width = 1;
-                pLineE.Symbol = pSimpleLineSymbol as ILineSymbol;
+                pLineE.Symbol = pSimpleLineSymbol;
                 pElement.Geometry = clCombinePline;
                 IElementProperties pEleProperties = pElement as IElementProperties;
                 pEleProperties.Name = "FixedRefSpaceZDMGroup_" + m_Count.ToString();
