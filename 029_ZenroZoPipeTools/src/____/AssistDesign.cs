@@ -243,7 +243,7 @@ namespace ZenroZo.PipeTools.辅助设计
             {
                 // Drawing needs an edit session on the SDE workspace, and the planned line layer
                 // must be the current edit layer. The match is made by alias name.
-                ZenroZo.CydeTix.Common.StartEdit(m_AxMapControl, (IFeatureWorkspace)Global.SdeFeatureWorkspace, false);
+                ZenroZo.CydeTix.Common.StartEdit(m_AxMapControl, Global.SdeFeatureWorkspace, false);
             }
             if (Global.CurrentFeatureLayer == null ||
                 Global.CurrentFeatureLayer.FeatureClass.AliasName != m_GHLineClass.AliasName)
