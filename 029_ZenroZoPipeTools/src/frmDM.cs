@@ -64,11 +64,11 @@ namespace ZenroZo.PipeTools
         //打印
         private void simpleButton1_Click(object sender, EventArgs e)
         {
-            ((DevExpress.XtraTab.XtraTabPage)Global.xtraTabFileVie.TabPages[1]).Tag = this.axMapControl1.Map;
+            Global.xtraTabFileVie.TabPages[1].Tag = this.axMapControl1.Map;
             // The print tab receives this map through its Tag before it is shown, so it must read
             // the Tag when selected.
             Global.xtraTabFileVie.SelectedTabPage = Global.xtraTabFileVie.TabPages[1];
-            ((DevExpress.XtraTab.XtraTabPage)Global.xtraTabFileVie.TabPages[1]).Show();
+            Global.xtraTabFileVie.TabPages[1].Show();
             // The viewer is minimized so the print tab is left in front.
             this.WindowState = FormWindowState.Minimized;
         }
@@ -129,7 +129,7 @@ namespace ZenroZo.PipeTools
 
                     double res = pExport.Resolution;
                     //出图
-                    this.axMapControl1.ActiveView.Output((int)hDC, (int)res, ref deviceRECT, null, null);
+                    this.axMapControl1.ActiveView.Output(hDC, (int)res, ref deviceRECT, null, null);
 
                     // FinishExporting must run before Cleanup, and both must run after Output has
                     // drawn into the export's device context.
@@ -192,7 +192,7 @@ namespace ZenroZo.PipeTools
 
                     // m_Envelope is passed as the visible bounds, so the printed area is the whole
                     // drawing envelope rather than the current view.
-                    this.axMapControl1.ActiveView.Output((int)hDC, (int)ipPrinter.Resolution, ref drawRECT, m_Envelope, null);
+                    this.axMapControl1.ActiveView.Output(hDC, (int)ipPrinter.Resolution, ref drawRECT, m_Envelope, null);
                     ipPrinter.FinishPrinting();
                 }
             }
