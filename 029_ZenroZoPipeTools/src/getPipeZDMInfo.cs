@@ -196,7 +196,7 @@ namespace ZenroZo.PipeTools
                 IPoint pPoint = new ESRI.ArcGIS.Geometry.PointClass();
                 ISpatialFilter pFilter = new SpatialFilterClass();
                 string pClassStrT = "";
-                pFilter.Geometry = pLine as IGeometry;
+                pFilter.Geometry = pLine;
                 pFilter.GeometryField = "shape";
                 pFilter.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
                 pFilter.WhereClause = Global.CurVersionWhereClause;
@@ -219,7 +219,7 @@ namespace ZenroZo.PipeTools
                 while (pLayer != null)
                 {
                     IFeatureClass pFeatureclass = pLayer.FeatureClass;
-                    IDataset pDataset = (IDataset)pLayer as IDataset;
+                    IDataset pDataset = (IDataset)pLayer;
                     pClassStrT = pDataset.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
                     // Only visible polyline layers that the configuration marks as pipelines take
                     // part, so hiding a layer removes its crossings from the profile.
@@ -240,13 +240,13 @@ namespace ZenroZo.PipeTools
                                 if (pSimpleRenderer.Symbol is ISimpleLineSymbol)
                                 {
                                     ISimpleLineSymbol pMarkSymbol = (ISimpleLineSymbol)pSimpleRenderer.Symbol;
-                                    pRGBColor.RGB = (int)pMarkSymbol.Color.RGB;
+                                    pRGBColor.RGB = pMarkSymbol.Color.RGB;
                                     pColor = pRGBColor.Red + "/" + pRGBColor.Green + "/" + pRGBColor.Blue;
                                 }
                                 else if (pSimpleRenderer.Symbol is IMultiLayerLineSymbol)
                                 {
                                     IMultiLayerLineSymbol pMLineSymbol =pSimpleRenderer.Symbol as IMultiLayerLineSymbol;
-                                    pRGBColor.RGB = (int)pMLineSymbol.Color.RGB;
+                                    pRGBColor.RGB = pMLineSymbol.Color.RGB;
                                     pColor = pRGBColor.Red + "/" + pRGBColor.Green + "/" + pRGBColor.Blue;
                                 }
 
@@ -259,13 +259,13 @@ namespace ZenroZo.PipeTools
                                 if (pUniqueRenderer.get_Symbol(pUniqueRenderer.get_Value(0)) is ISimpleLineSymbol)
                                 {
                                     ISimpleLineSymbol pMarkSymbol = (ISimpleLineSymbol)pUniqueRenderer.get_Symbol(pUniqueRenderer.get_Value(0));
-                                    pRGBColor.RGB = (int)pMarkSymbol.Color.RGB;
+                                    pRGBColor.RGB = pMarkSymbol.Color.RGB;
                                     pColor = pRGBColor.Red + "/" + pRGBColor.Green + "/" + pRGBColor.Blue;
                                 }
                                 else if (pUniqueRenderer.get_Symbol(pUniqueRenderer.get_Value(0)) is IMultiLayerLineSymbol)
                                 {
                                     IMultiLayerLineSymbol pMLineSymbol =pUniqueRenderer.get_Symbol(pUniqueRenderer.get_Value(0)) as IMultiLayerLineSymbol;
-                                    pRGBColor.RGB = (int)pMLineSymbol.Color.RGB;
+                                    pRGBColor.RGB = pMLineSymbol.Color.RGB;
                                     pColor = pRGBColor.Red + "/" + pRGBColor.Green + "/" + pRGBColor.Blue;
                                 }
 
