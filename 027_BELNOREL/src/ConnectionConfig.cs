@@ -249,16 +249,16 @@ namespace BELNOREL
         {
             try
             {
-                string str1 = this.textServer.Text;
-                string str2 = this.textInstance.Text;
-                string str3 = this.textUSER.Text;
-                string str4 = this.textPassword.Text;
+                string server = this.textServer.Text;
+                string instance = this.textInstance.Text;
+                string user = this.textUSER.Text;
+                string password = this.textPassword.Text;
                 pPropertySet = new PropertySetClass();
                 pSDEFact = new SdeWorkspaceFactoryClass();
-                pPropertySet.SetProperty("server", str1);
-                pPropertySet.SetProperty("Instance", str2);
-                pPropertySet.SetProperty("user", str3);
-                pPropertySet.SetProperty("password", str4);
+                pPropertySet.SetProperty("server", server);
+                pPropertySet.SetProperty("Instance", instance);
+                pPropertySet.SetProperty("user", user);
+                pPropertySet.SetProperty("password", password);
                 pPropertySet.SetProperty("version", "SDE.DEFAULT");
                 IWorkspace pWorkspace = pSDEFact.Open(pPropertySet, 0);
                 if (pWorkspace != null)
@@ -281,27 +281,27 @@ namespace BELNOREL
         {
             try
             {
-                string str1 = this.textServer.Text;
-                string str2 = this.textInstance.Text;
-                string str3 = this.textUSER.Text;
-                string str4 = this.textPassword.Text;
+                string server = this.textServer.Text;
+                string instance = this.textInstance.Text;
+                string user = this.textUSER.Text;
+                string password = this.textPassword.Text;
                 pPropertySet = new PropertySetClass();
                 pSDEFact = new SdeWorkspaceFactoryClass();
-                pPropertySet.SetProperty("server", str1);
-                pPropertySet.SetProperty("Instance", str2);
-                pPropertySet.SetProperty("user", str3);
-                pPropertySet.SetProperty("password", str4);
+                pPropertySet.SetProperty("server", server);
+                pPropertySet.SetProperty("Instance", instance);
+                pPropertySet.SetProperty("user", user);
+                pPropertySet.SetProperty("password", password);
                 pPropertySet.SetProperty("version", "SDE.DEFAULT");
                 // The file name depends only on the server. Different instances or users on the
                 // same server therefore replace each other's file.
-                string sPath = dirPath + "Connection to " + str1 + ".sde";
+                string sPath = dirPath + "Connection to " + server + ".sde";
                 if (System.IO.File.Exists(sPath))
                 {
                     // An existing file of the same name is removed first so the new settings take
                     // its place.
                     System.IO.File.Delete(sPath);
                 }
-                pSDEFact.Create(dirPath, "Connection to " + str1 + ".sde", pPropertySet, 0);
+                pSDEFact.Create(dirPath, "Connection to " + server + ".sde", pPropertySet, 0);
             }
             catch (System.Exception ex)
             {
