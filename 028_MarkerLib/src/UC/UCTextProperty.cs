@@ -49,16 +49,16 @@ namespace MarkerLib.UC
                 richTextBox1.Text = str;
                 // Lines are split on "\r\n" or "\n". The last line gets no count because no break
                 // follows it.
-                string str1 = str.ToString();
-                string[] strArray = str1.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
-                int[] num = new int[strArray.Length - 1];
-                for (int k = 0; k < strArray.Length - 1; k++)
+                string text = str.ToString();
+                string[] lines = text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
+                int[] lineCharCounts = new int[lines.Length - 1];
+                for (int k = 0; k < lines.Length - 1; k++)
                 {
-                    string str2 = strArray[k];
+                    string line = lines[k];
                     // Each character written by CreateScript has its own closing FNT tag. So this
                     // count is the number of characters on line k.
-                    int num1 = str2.Split(new string[] { "</FNT>" }, StringSplitOptions.None).Length - 1;
-                    num[k] = num1;
+                    int charCount = line.Split(new string[] { "</FNT>" }, StringSplitOptions.None).Length - 1;
+                    lineCharCounts[k] = charCount;
                 }
 
                 // This keeps the selection visible while focus is on the font, colour and style
@@ -81,18 +81,18 @@ namespace MarkerLib.UC
                     // InnerText drops all tags. The line breaks are put back below at offsets
                     // worked out from the per-line counts.
                     string s = node.InnerText;
-                    for (int i = 0; i < num.Length; i++)
+                    for (int i = 0; i < lineCharCounts.Length; i++)
                     {
-                        // Offset of break i is num[0] + sum over k=1..i of (num[k] + 1), where the
-                        // +1 skips a break already inserted. For example, num = [2, 1] turns
+                        // Offset of break i is lineCharCounts[0] + sum over k=1..i of (lineCharCounts[k] + 1), where the
+                        // +1 skips a break already inserted. For example, lineCharCounts = [2, 1] turns
                         // "abcd" into "ab\nc\nd", with breaks at 2 and then 4.
-                        int l = num[0];
+                        int offset = lineCharCounts[0];
                         for (int k = 1; k <= i; k++)
                         {
-                            l = l + num[k];
-                            l = l + 1;
+                            offset = offset + lineCharCounts[k];
+                            offset = offset + 1;
                         }
-                        s = s.Insert(l, "\n");
+                        s = s.Insert(offset, "\n");
                     }
 
                     richTextBox1.Text = s;
