@@ -1677,27 +1677,27 @@ namespace MarkerLib.UC
                             // For example "S001" becomes "S" and "DL04" becomes "D". The length
                             // check just above guarantees at least one character, so Remove(1, 0)
                             // on a one-letter code is valid and returns it unchanged.
-                            string str = code.Remove(1, code.Length - 1);
+                            string codePrefix = code.Remove(1, code.Length - 1);
 
                             // Codes starting with D, T, C or S get their thumbnail from a bitmap
                             // named after the display value. Every other code uses the thumbnail
                             // rendered from the style file in InitPicture. The label table in
                             // AddLabels also accepts "J" as a prefix, but here "J" codes take the
                             // style-file branch.
-                            if (str == "D" || str == "T" || str == "C" || str == "S")
+                            if (codePrefix == "D" || codePrefix == "T" || codePrefix == "C" || codePrefix == "S")
                             {
                                 // The embedded image source is tried first. The bitmap under the
                                 // startup folder is only a fallback when it returns null.
                                 Image imageBH = sourcedb.Images.GetBHImage(value + ".bmp");
                                 if (imageBH == null)
                                 {
-                                    string s = symbolPath + value + ".bmp";
-                                    if (File.Exists(s))
+                                    string bitmapPath = symbolPath + value + ".bmp";
+                                    if (File.Exists(bitmapPath))
                                     {
                                         // Image.FromFile keeps the file open for as long as the
                                         // Image lives. The image is handed to the image list and
                                         // is not disposed here.
-                                        imageBH = Image.FromFile(s);
+                                        imageBH = Image.FromFile(bitmapPath);
                                     }
                                 }
                                 // An item with no image from either source is left out of the list
@@ -1987,21 +1987,21 @@ namespace MarkerLib.UC
                             continue;
                         // Same first-character prefix as in AddPictureToListView. Both branches
                         // below store the same pair, so the prefix does not change the result.
-                        string str = code.Remove(1, code.Length - 1);
+                        string codePrefix = code.Remove(1, code.Length - 1);
                         string key;
-                        string obj;
-                        if (str == "D" || str == "T" || str=="J"|| str == "C" || str == "S")
+                        string label;
+                        if (codePrefix == "D" || codePrefix == "T" || codePrefix=="J"|| codePrefix == "C" || codePrefix == "S")
                         {
                             key =code;
-                            obj = value;
+                            label = value;
                             // The indexer overwrites, so if a code appears more than once across
                             // the tree, the last value read is kept.
-                            m_LabelIDTable[key] = obj;
+                            m_LabelIDTable[key] = label;
                         }
                         else
                         {
                             key = code;
-                            obj =value;
+                            label =value;
                             m_LabelIDTable[code] = value;
                         }
                     }
