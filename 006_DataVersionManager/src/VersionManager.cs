@@ -991,8 +991,8 @@ namespace DataVersionManager
                 string EndTime = "";
                 // BackTime fills EndTime. A true result means the selection is already the newest,
                 // so there is nothing to roll back.
-                bool flag = DataComClass.BackTime(treeView1.SelectedNode, m_DataBaseID, ref EndTime);
-                if (flag == true)
+                bool isNewest = DataComClass.BackTime(treeView1.SelectedNode, m_DataBaseID, ref EndTime);
+                if (isNewest == true)
                 {
                     DevExpress.XtraEditors.XtraMessageBox.Show("选中的版本是最新版本，无需回溯操作！", "消息");
                     return;
