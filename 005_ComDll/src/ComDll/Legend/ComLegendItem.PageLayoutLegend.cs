@@ -263,18 +263,18 @@ namespace ComDll.Legend
             try
             {
                 frm.StepIt("正在生成图例，请稍等...");
-                int num = 0;
+                int itemNumber = 0;
                 int count = m_Elements.Count;
 
                 IGroupElement pGroupElement = new GroupElementClass();
                 for (int i = 0; i < m_Elements.Count; i++)
                 {
-                    num = num + 1;
+                    itemNumber = itemNumber + 1;
                     // SetLength resets the position to 0 on every pass, and the SetPosition that
                     // follows restores it.
                     frm.SetLength(count);
-                    frm.SetPosition(num);
-                    frm.StepIt("正在生成第" + num + "/" + count + "个图例，请耐心等待...");
+                    frm.SetPosition(itemNumber);
+                    frm.StepIt("正在生成第" + itemNumber + "/" + count + "个图例，请耐心等待...");
                     PageLayoutLegendItem element = (PageLayoutLegendItem)m_Elements[i];
                     // Each item draws into this shared group rather than into the page directly.
                     element.m_Group = pGroupElement;
