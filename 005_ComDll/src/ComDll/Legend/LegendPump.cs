@@ -303,8 +303,8 @@ namespace ComDll.Legend
                 ArrayList gridLineItems = new ArrayList();
                 // One line per boundary for a row-by-column grid: for example 3 rows and 2 columns
                 // give 3 + 2 - 1 = 4 items.
-                int num = row + col - 1;
-                for (int i = 0; i < num; i++)
+                int lineCount = row + col - 1;
+                for (int i = 0; i < lineCount; i++)
                 {
                     GridLineItem item = new GridLineItem(pageLayout);
                     item.Create();
