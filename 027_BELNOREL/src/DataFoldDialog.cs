@@ -925,7 +925,7 @@ namespace BELNOREL
 		/// </summary>
 		private void listView1_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			string str="";
+			string names="";
 			int icount=listView1.SelectedItems.Count;
 			this.Cursor=Cursors.WaitCursor;
 			for(int i=0;i<icount;i++)
@@ -937,11 +937,11 @@ namespace BELNOREL
 				if(nType>2 && nType!=5)
 				{
 					//只有是要素类和数据集才被添加
-					if(str=="")str=item.Text;
-					else str=str+","+item.Text;
+					if(names=="")names=item.Text;
+					else names=names+","+item.Text;
 				}
 			}
-			editBoxName.Text=str;
+			editBoxName.Text=names;
 			this.Cursor=Cursors.Default;
 		}
 		/// <summary>
