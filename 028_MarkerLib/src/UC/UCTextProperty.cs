@@ -49,8 +49,7 @@ namespace MarkerLib.UC
                 richTextBox1.Text = str;
                 // Lines are split on "\r\n" or "\n". The last line gets no count because no break
                 // follows it.
-                string text = str.ToString();
-                string[] lines = text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
+                string[] lines = str.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
                 int[] lineCharCounts = new int[lines.Length - 1];
                 for (int k = 0; k < lines.Length - 1; k++)
                 {
