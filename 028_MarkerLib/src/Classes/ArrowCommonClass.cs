@@ -378,12 +378,12 @@ namespace MarkerLib.Classes
                 Ax[i] = Px[i + 1] - Px[i];
                 Ay[i] = Py[i + 1] - Py[i];
             }
-            l1 = (double)System.Math.Sqrt(Ax[0] * Ax[0] + Ay[0] * Ay[0]);
+            l1 = System.Math.Sqrt(Ax[0] * Ax[0] + Ay[0] * Ay[0]);
             // k[i] is the ratio of chord i to chord i+1. Two consecutive equal control points make
             // a chord length of 0 and the ratio infinite. The last ratio is fixed at 1.
             for (int i = 0; i <= NP - 3; i++)
             {
-                l0 = (double)System.Math.Sqrt(Ax[i + 1] * Ax[i + 1] + Ay[i + 1] * Ay[i + 1]);
+                l0 = System.Math.Sqrt(Ax[i + 1] * Ax[i + 1] + Ay[i + 1] * Ay[i + 1]);
                 k[i] = l1 / l0; l1 = l0;
             }
             k[NP - 2] = 1.0;
