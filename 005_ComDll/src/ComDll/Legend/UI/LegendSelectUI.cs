@@ -366,8 +366,8 @@ namespace ComDll.Legend.UI
             {
                 // The spatial query runs before the visibility check, so hidden layers are still
                 // queried.
-                bool boo = GetFeatureInGeometry(pLayer as IFeatureLayer, ParamClass.pGeometry);
-                if (boo)
+                bool hasFeature = GetFeatureInGeometry(pLayer as IFeatureLayer, ParamClass.pGeometry);
+                if (hasFeature)
                 {
                     IMapLayers pMapLayers = m_PageLayoutControl.ActiveView.FocusMap as IMapLayers;
                     if (pMapLayers.IsLayerVisible(pLayer) && !ParamClass.PartLayerChnAndEngName.ContainsKey(pLayer.Name.ToString()))
@@ -521,7 +521,7 @@ namespace ComDll.Legend.UI
         /// </summary>
         private bool GetFeatureInGeometry(IFeatureLayer pFeatureLayer, IGeometry pGeometry)
         {
-            bool boo = false;
+            bool hasFeature = false;
             ISpatialFilter pSpatialFilterTemp = new SpatialFilterClass();
             pSpatialFilterTemp.Geometry = pGeometry;
             pSpatialFilterTemp.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
@@ -531,9 +531,9 @@ namespace ComDll.Legend.UI
             int pIDTemp = QueryIDsTemp.Next();
             if (pIDTemp >= 0)
             {
-                boo = true;
+                hasFeature = true;
             }
-            return boo;
+            return hasFeature;
         }
         #endregion
         #endregion
