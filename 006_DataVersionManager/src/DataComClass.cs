@@ -28,9 +28,9 @@ namespace DataVersionManager
             DataTable dt_e = new DataTable();
             DataTable dt_p = new DataTable();
             DataTable dt_t = new DataTable();
-            string tmpStr = "select E_Name,E_ID,E_Time from version_edition where databaseid='" + EscapeSql(DataBaseID) + "'";
+            string sql = "select E_Name,E_ID,E_Time from version_edition where databaseid='" + EscapeSql(DataBaseID) + "'";
             
-            dt_e = DbUtil.GetInstance.GetDBTable(tmpStr);
+            dt_e = DbUtil.GetInstance.GetDBTable(sql);
             tree.Nodes.Clear();
             TreeNode tn1 = new TreeNode();
             TreeNode tn2 = new TreeNode();
@@ -46,8 +46,8 @@ namespace DataVersionManager
                 tn1.Tag = dr["E_Time"];
 
                 rootNode.Nodes.Add(tn1);
-                tmpStr = "select b.P_Name,b.P_ID,b.P_Time from(select P_ID from version_edition_project where e_id='" + EscapeSql(tn1.Name) + "')a,version_project b where a.p_id=b.p_id";
-                dt_p = DbUtil.GetInstance.GetDBTable(tmpStr);
+                sql = "select b.P_Name,b.P_ID,b.P_Time from(select P_ID from version_edition_project where e_id='" + EscapeSql(tn1.Name) + "')a,version_project b where a.p_id=b.p_id";
+                dt_p = DbUtil.GetInstance.GetDBTable(sql);
                 foreach (DataRow dr_p in dt_p.Rows)
                 {
                     tn2 = new TreeNode();
@@ -56,8 +56,8 @@ namespace DataVersionManager
                     tn2.Tag = dr_p["P_Time"];
                     tn1.Nodes.Add(tn2);
 
-                    tmpStr = "select time from version_time where p_id='" + EscapeSql(tn2.Name) + "'";
-                    dt_t = DbUtil.GetInstance.GetDBTable(tmpStr);
+                    sql = "select time from version_time where p_id='" + EscapeSql(tn2.Name) + "'";
+                    dt_t = DbUtil.GetInstance.GetDBTable(sql);
                     foreach (DataRow dr_t in dt_t.Rows)
                     {
                         tn3 = new TreeNode();
@@ -278,15 +278,15 @@ namespace DataVersionManager
             // The text after the last underscore is the key into m_HashFix; a name with no
             // underscore uses the whole name.
             string[] sArray = Chi_layername.Split("_".ToCharArray());
-            string tmp = sArray[sArray.Length - 1];
+            string suffix = sArray[sArray.Length - 1];
             string layer = Chi_layername;
-            if (m_HashFix.Contains(tmp))
+            if (m_HashFix.Contains(suffix))
             {
                 // Element 0 of the ArrayList acts as a flag. When it is false, every layer under
                 // that key is taken; otherwise only layers listed in the same ArrayList are taken.
-                if (!(bool)((System.Collections.ArrayList)m_Hash[m_HashFix[tmp]])[0])
+                if (!(bool)((System.Collections.ArrayList)m_Hash[m_HashFix[suffix]])[0])
                     return true;
-                if (((System.Collections.ArrayList)m_Hash[m_HashFix[tmp]]).Contains(layer))
+                if (((System.Collections.ArrayList)m_Hash[m_HashFix[suffix]]).Contains(layer))
                     return true;
                 else return false;
             }
