@@ -608,7 +608,7 @@ namespace BELNOREL
 		/// <param name="strPath">当前路径</param>
 		private void InitDataList(int iType,string strPath)
 		{
-			string n="";
+			string fileName="";
 			int index=-1;
 			ArrayList arrList;
 			if(iType==3)
@@ -616,9 +616,9 @@ namespace BELNOREL
 				// The path is split at its last backslash into folder and file name. For example,
 				// "D:\data\a.dwg" gives the folder "D:\data" and the name "a.dwg".
 				index=strPath.LastIndexOf("\\");
-				n=strPath.Substring(index+1,strPath.Length-index-1);
+				fileName=strPath.Substring(index+1,strPath.Length-index-1);
 				strPath=strPath.Substring(0,index);
-				arrList=LayerUtil.AddCADFeatureLayers(strPath,n);
+				arrList=LayerUtil.AddCADFeatureLayers(strPath,fileName);
 				listView1.Items.Clear();
 				for(int i=0;i<arrList.Count;i++)
 				{
@@ -689,14 +689,14 @@ namespace BELNOREL
 					{
 						ListViewItem item=new ListViewItem(id.Name,4);
 						item.SubItems.Add("矢量图层");
-						ESRI.ArcGIS.Geodatabase.IFeatureClass fcass=id as ESRI.ArcGIS.Geodatabase.IFeatureClass;
+						ESRI.ArcGIS.Geodatabase.IFeatureClass featureClass=id as ESRI.ArcGIS.Geodatabase.IFeatureClass;
 						// Classes with an extension are only given a layer if they are IAnnoClass
 						// annotation or coverage annotation. For any other extension the item's
 						// Tag stays null.
-						if(fcass.Extension!=null)
+						if(featureClass.Extension!=null)
 						{
 							ESRI.ArcGIS.Carto.IFeatureLayer fl=null;
-							if(fcass.Extension is ESRI.ArcGIS.Carto.IAnnoClass)
+							if(featureClass.Extension is ESRI.ArcGIS.Carto.IAnnoClass)
 							{
 								fl=new ESRI.ArcGIS.Carto.FeatureLayerClass();
 								ESRI.ArcGIS.Carto.IFDOGraphicsLayerFactory gFactory=new ESRI.ArcGIS.Carto.FDOGraphicsLayerFactoryClass();
@@ -705,10 +705,10 @@ namespace BELNOREL
 								// the line before is replaced by this result.
 								fl=(ESRI.ArcGIS.Carto.IFeatureLayer)gFactory.OpenGraphicsLayer(id.Workspace as ESRI.ArcGIS.Geodatabase.IFeatureWorkspace,null,id.Name);
 							}
-							else if(fcass.FeatureType==ESRI.ArcGIS.Geodatabase.esriFeatureType.esriFTCoverageAnnotation)
+							else if(featureClass.FeatureType==ESRI.ArcGIS.Geodatabase.esriFeatureType.esriFTCoverageAnnotation)
 							{
 								fl=new ESRI.ArcGIS.Carto.CoverageAnnotationLayerClass();
-								fl.FeatureClass=fcass;
+								fl.FeatureClass=featureClass;
 							}
 							item.Tag=fl;
 						}
