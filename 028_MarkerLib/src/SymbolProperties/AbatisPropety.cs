@@ -129,17 +129,17 @@ namespace MarkerLib.SymbolProperties
             // 1, 3, 2.
             Point[] point2 = new Point[(point.Length) * 4 - 4];
             double s =  5.0f * ratio;
-            bool flag = true;
+            bool onLeft = true;
             for (int i = 0; i < pointTemp.Length - 1; i++)
             {
                 // A vertical segment flips the side on which the bumps are placed.
                 if (pointTemp[i].X == pointTemp[i + 1].X)
                 {
-                    flag = false;
+                    onLeft = false;
                 }
                 else
                 {
-                    flag = true;
+                    onLeft = true;
                 }
                 double h = ArrowCommonClass.Length(
                     pointTemp[i],
@@ -153,7 +153,7 @@ namespace MarkerLib.SymbolProperties
                     2 * s,
                     ref PToShow,
                     ref PToShow,
-                    flag);
+                    onLeft);
                 point2[i * 4 + 1] = PToShow;
                 ArrowCommonClass.CalLinePerpenPoints(
                     pointTemp[i],
@@ -162,7 +162,7 @@ namespace MarkerLib.SymbolProperties
                     2 * s,
                     ref PToShow,
                     ref PToShow,
-                    flag);
+                    onLeft);
 
                 point2[i * 4 + 3] = PToShow;
                 ArrowCommonClass.CalLinePerpenPoints(
@@ -172,7 +172,7 @@ namespace MarkerLib.SymbolProperties
                     3 * s,
                     ref PToShow,
                     ref PToShow,
-                    flag);
+                    onLeft);
 
                 point2[i * 4 + 2] = PToShow;
             }
