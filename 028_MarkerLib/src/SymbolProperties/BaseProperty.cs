@@ -183,8 +183,7 @@ namespace MarkerLib.SymbolProperties
             {
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 string AssemblyName = this.GetType().FullName;
-                object obj = assembly.CreateInstance(AssemblyName);
-                BaseProperty pBP = obj as BaseProperty;
+                BaseProperty pBP = assembly.CreateInstance(AssemblyName) as BaseProperty;
                 pBP.GeoType = m_GeoType;
                 pBP.Smooth = m_Smooth;
                 pBP.Name = m_Name;
