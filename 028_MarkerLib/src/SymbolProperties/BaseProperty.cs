@@ -182,8 +182,8 @@ namespace MarkerLib.SymbolProperties
             try
             {
                 Assembly assembly = Assembly.GetExecutingAssembly();
-                string AssemblyName = this.GetType().FullName;
-                BaseProperty pBP = assembly.CreateInstance(AssemblyName) as BaseProperty;
+                string typeName = this.GetType().FullName;
+                BaseProperty pBP = assembly.CreateInstance(typeName) as BaseProperty;
                 pBP.GeoType = m_GeoType;
                 pBP.Smooth = m_Smooth;
                 pBP.Name = m_Name;
