@@ -192,8 +192,7 @@ namespace MarkerLib.UC
                     m_SelectedName = selectItem.Text;
                     if (selectItem.Tag != null)
                     {
-                        object o = selectItem.Tag;
-                        string symbolID = o.ToString();
+                        string symbolID = selectItem.Tag.ToString();
                         
                         // A tag that is empty or only whitespace is treated as "no symbol" and
                         // leaves m_Symbol null.
