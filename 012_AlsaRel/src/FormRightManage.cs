@@ -431,29 +431,29 @@ namespace AlsaRel
                     // "道路" under dataset "交通" under sub-database "基础库", the read check matches
                     // name "基础库-道路" and description "读:交通.道路".
                     string canreadflag = "select count(*) from security_right where ENABLE_FLAG=1 and RIGHT_TYPE=2 and RIGHT_DESCRIPTION='读:" + SqlText(node.Parent.Text) + "." + SqlText(node.Text) + "' and right_name='" + SqlText(node.Parent.Parent.Text) + "-" + SqlText(node.Text) + "'";
-                    object flag1 = DbUtil.GetInstance.ExecuteScalar(canreadflag);
-                    if (Convert.ToInt32(flag1) > 0)
+                    object readCount = DbUtil.GetInstance.ExecuteScalar(canreadflag);
+                    if (Convert.ToInt32(readCount) > 0)
                     {
                         node.Nodes[0].Checked = true;
                     }
 
                     string canwriteflag = "select count(*) from security_right where ENABLE_FLAG=1 and RIGHT_TYPE=3 and RIGHT_DESCRIPTION='写:" + SqlText(node.Parent.Text) + "." + SqlText(node.Text) + "' and right_name='" + SqlText(node.Parent.Parent.Text) + "-" + SqlText(node.Text) + "'";
-                    object flag2 = DbUtil.GetInstance.ExecuteScalar(canwriteflag);
-                    if (Convert.ToInt32(flag2) > 0)
+                    object writeCount = DbUtil.GetInstance.ExecuteScalar(canwriteflag);
+                    if (Convert.ToInt32(writeCount) > 0)
                     {
                         node.Nodes[1].Checked = true;
                     }
 
                     string canoutputflag = "select count(*) from security_right where ENABLE_FLAG=1 and RIGHT_TYPE=4 and RIGHT_DESCRIPTION='输出:" + SqlText(node.Parent.Text) + "." + SqlText(node.Text) + "' and right_name='" + SqlText(node.Parent.Parent.Text) + "-" + SqlText(node.Text) + "'";
-                    object flag3 = DbUtil.GetInstance.ExecuteScalar(canoutputflag);
-                    if (Convert.ToInt32(flag3) > 0)
+                    object exportCount = DbUtil.GetInstance.ExecuteScalar(canoutputflag);
+                    if (Convert.ToInt32(exportCount) > 0)
                     {
                         node.Nodes[2].Checked = true;
                     }
 
                     string canprintflag = "select count(*) from security_right where ENABLE_FLAG=1 and RIGHT_TYPE=5 and RIGHT_DESCRIPTION='打印:" + SqlText(node.Parent.Text) + "." + SqlText(node.Text) + "' and right_name='" + SqlText(node.Parent.Parent.Text) + "-" + SqlText(node.Text) + "'";
-                    object flag4 = DbUtil.GetInstance.ExecuteScalar(canprintflag);
-                    if (Convert.ToInt32(flag4) > 0)
+                    object printCount = DbUtil.GetInstance.ExecuteScalar(canprintflag);
+                    if (Convert.ToInt32(printCount) > 0)
                     {
                         node.Nodes[3].Checked = true;
                     }
@@ -605,19 +605,18 @@ namespace AlsaRel
         private int GetDataBaseNum()
         {
             string sql = @"select * from subdatabaselist";
-            int i = DbUtil.GetInstance.GetDBTable(sql).Rows.Count;
-            return i;
+            return DbUtil.GetInstance.GetDBTable(sql).Rows.Count;
         }
         public TreeNodeCollection GetTreeDataset()
         {
             // The TreeView is created only to own the collection. The nodes returned stay attached
             // to it.
             TreeView tree = new TreeView();
-            int num = GetDataBaseNum();
+            int databaseCount = GetDataBaseNum();
 
             // One placeholder root is made per row in subdatabaselist. The loop below overwrites
             // roots only for distinct descriptions, so any placeholders left over stay blank.
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < databaseCount; i++)
             {
                 TreeNode rootnodde = new TreeNode();
                 tree.Nodes.Add(rootnodde);
