@@ -546,41 +546,41 @@ namespace ZenroZo.AlveZa
                 this.dlg = new QueryResultForm();
                 this.dlg.mapControl = this.mapControl;
                 DataSet set = new DataSet();
-                string str = "select ";
-                string str2 = "";
+                string selectSql = "select ";
+                string columnAlias = "";
                 for (int i = 0; i < this.lvwFields.Items.Count; i++)
                 {
                     if (this.lvwFields.Items[i].Checked && (this.lvwFields.Items[i].Text != "DDESCRFIELD"))
                     {
-                        str2 = this.lvwFields.Items[i].Text.Replace("(", "").Replace(")", "").Replace("（", "").Replace("）", "").Replace("/", "");
-                        str = str + " a." + Chi2EngConversion.GetInstance.GetEngFieldName(this.lvwFields.Items[i].Text, this.treeView1.SelectedNode.Name) + " " + str2 + ",";
+                        columnAlias = this.lvwFields.Items[i].Text.Replace("(", "").Replace(")", "").Replace("（", "").Replace("）", "").Replace("/", "");
+                        selectSql = selectSql + " a." + Chi2EngConversion.GetInstance.GetEngFieldName(this.lvwFields.Items[i].Text, this.treeView1.SelectedNode.Name) + " " + columnAlias + ",";
                     }
                 }
                 if (this.treeView1.SelectedNode.ImageIndex == 0x8f)
                 {
-                    str = str + "a.shape.area,a.shape.len";
+                    selectSql = selectSql + "a.shape.area,a.shape.len";
                 }
                 else if (this.treeView1.SelectedNode.ImageIndex == 0x90)
                 {
-                    str = str + "a.shape.len";
+                    selectSql = selectSql + "a.shape.len";
                 }
                 else
                 {
-                    str = str.TrimEnd(",".ToCharArray());
+                    selectSql = selectSql.TrimEnd(",".ToCharArray());
                 }
-                str = str + " from " + ComClass.SdeSeverPre.ToLower() + this.sqlView.tableName + " a where a." + this.txtSQL.Text;
-                if (str.Contains("where"))
+                selectSql = selectSql + " from " + ComClass.SdeSeverPre.ToLower() + this.sqlView.tableName + " a where a." + this.txtSQL.Text;
+                if (selectSql.Contains("where"))
                 {
-                    str = str + " and " + Global.CurVersionWhereClause;
+                    selectSql = selectSql + " and " + Global.CurVersionWhereClause;
                 }
                 if (this.checkBox1.Checked)
                 {
                     string where = this.selQS.GetWhere(this.sqlView.tableName);
                     where = where.Replace(ComClass.SdeSeverPre + this.sqlView.tableName.ToLower(), "a");
-                    str = str + " and " + where;
+                    selectSql = selectSql + " and " + where;
                 }
                 DataTable dBTable = null;
-                dBTable = DbUtil.GetInstance.GetDBTable(str);
+                dBTable = DbUtil.GetInstance.GetDBTable(selectSql);
                 if (dBTable == null)
                 {
                     XtraMessageBox.Show("配置的SQL语句语法错误，请检查！");
@@ -621,15 +621,15 @@ namespace ZenroZo.AlveZa
             this.lvwValues.Clear();
             if ((this.lvwFields.SelectedItems != null) && (this.lvwFields.SelectedItems.Count > 0))
             {
-                string str = Chi2EngConversion.GetInstance.GetEngFieldName(this.lvwFields.SelectedItems[0].Text, this.treeView1.SelectedNode.Name);
-                string str2 = "";
-                string str3 = "";
-                str2 = this.treeView1.SelectedNode.Tag.ToString().ToUpper();
-                str3 = str;
-                string sqlstring = "select distinct " + str3 + " from " + ComClass.SdeSeverPre + str2;
+                string engFieldName = Chi2EngConversion.GetInstance.GetEngFieldName(this.lvwFields.SelectedItems[0].Text, this.treeView1.SelectedNode.Name);
+                string tableName = "";
+                string fieldName = "";
+                tableName = this.treeView1.SelectedNode.Tag.ToString().ToUpper();
+                fieldName = engFieldName;
+                string sqlstring = "select distinct " + fieldName + " from " + ComClass.SdeSeverPre + tableName;
                 if (this.checkBox1.Checked)
                 {
-                    sqlstring = sqlstring + " where " + this.selQS.GetWhere(str2);
+                    sqlstring = sqlstring + " where " + this.selQS.GetWhere(tableName);
                 }
                 DataTable dBTable = DbUtil.GetInstance.GetDBTable(sqlstring);
                 if ((dBTable == null) || (dBTable.Rows.Count == 0))
@@ -651,14 +651,14 @@ namespace ZenroZo.AlveZa
                         }
                     }
                 }
-                else if ((dBTable.Columns[0].DataType == typeof(decimal)) && !this.sqlView.isRoadFld(str3))
+                else if ((dBTable.Columns[0].DataType == typeof(decimal)) && !this.sqlView.isRoadFld(fieldName))
                 {
                     for (int j = 0; j < dBTable.Rows.Count; j++)
                     {
                         this.lvwValues.Items.Add(dBTable.Rows[j][0].ToString());
                     }
                 }
-                else if ((dBTable.Columns[0].DataType == typeof(decimal)) && this.sqlView.isRoadFld(str3))
+                else if ((dBTable.Columns[0].DataType == typeof(decimal)) && this.sqlView.isRoadFld(fieldName))
                 {
                     for (int k = 0; k < dBTable.Rows.Count; k++)
                     {
@@ -707,63 +707,63 @@ namespace ZenroZo.AlveZa
 
         private void InitQueryTable()
         {
-            TreeNode node;
+            TreeNode groupNode;
             this.treeView1.Nodes.Clear();
             this.treeView1.CheckBoxes = false;
-            TreeNode node2 = new TreeNode("空间数据库", 0x57, 0x57);
-            this.treeView1.Nodes.Add(node2);
+            TreeNode rootNode = new TreeNode("空间数据库", 0x57, 0x57);
+            this.treeView1.Nodes.Add(rootNode);
             IFeatureWorkspace sdeFeatureWorkspace = Global.SdeFeatureWorkspace;
             for (int i = 0; i < this.m_pMap.LayerCount; i++)
             {
-                IFeatureLayer layer2;
-                TreeNode node4;
+                IFeatureLayer featureLayer;
+                TreeNode layerNode;
                 IDataset dataset;
                 ILayer layer = this.m_pMap.get_Layer(i);
                 if (!(layer == null))
                 {
                     if (layer is IFeatureLayer)
                     {
-                        layer2 = layer as IFeatureLayer;
-                        if (layer2.FeatureClass != null)
+                        featureLayer = layer as IFeatureLayer;
+                        if (featureLayer.FeatureClass != null)
                         {
                             dataset = layer as IDataset;
-                            node4 = new TreeNode();
-                            node4.Text = layer.Name.ToUpper().Replace(ComClass.SdeSeverPre, "");
-                            node4.Name = dataset.BrowseName.Replace(ComClass.SdeSeverPre, "");
-                            node4.Tag = dataset.BrowseName.Replace(ComClass.SdeSeverPre, "");
-                            if (layer2.FeatureClass.FeatureType == esriFeatureType.esriFTAnnotation)
+                            layerNode = new TreeNode();
+                            layerNode.Text = layer.Name.ToUpper().Replace(ComClass.SdeSeverPre, "");
+                            layerNode.Name = dataset.BrowseName.Replace(ComClass.SdeSeverPre, "");
+                            layerNode.Tag = dataset.BrowseName.Replace(ComClass.SdeSeverPre, "");
+                            if (featureLayer.FeatureClass.FeatureType == esriFeatureType.esriFTAnnotation)
                             {
-                                node4.ImageIndex = 0x94;
-                                node4.SelectedImageIndex = 0x94;
+                                layerNode.ImageIndex = 0x94;
+                                layerNode.SelectedImageIndex = 0x94;
                             }
-                            if (layer2.FeatureClass.ShapeType == esriGeometryType.esriGeometryPoint)
+                            if (featureLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPoint)
                             {
-                                node4.ImageIndex = 0x8e;
-                                node4.SelectedImageIndex = 0x8e;
+                                layerNode.ImageIndex = 0x8e;
+                                layerNode.SelectedImageIndex = 0x8e;
                             }
-                            if ((layer2.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline) || (layer2.FeatureClass.ShapeType == esriGeometryType.esriGeometryPath))
+                            if ((featureLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline) || (featureLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPath))
                             {
-                                node4.ImageIndex = 0x90;
-                                node4.SelectedImageIndex = 0x90;
+                                layerNode.ImageIndex = 0x90;
+                                layerNode.SelectedImageIndex = 0x90;
                             }
-                            if (layer2.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolygon)
+                            if (featureLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolygon)
                             {
-                                node4.ImageIndex = 0x8f;
-                                node4.SelectedImageIndex = 0x8f;
+                                layerNode.ImageIndex = 0x8f;
+                                layerNode.SelectedImageIndex = 0x8f;
                             }
-                            node2.Nodes.Add(node4);
+                            rootNode.Nodes.Add(layerNode);
                         }
                     }
                     if (layer is IGroupLayer)
                     {
-                        node = new TreeNode();
-                        node.Text = layer.Name;
-                        node.ImageIndex = 0x3b;
-                        node.SelectedImageIndex = 0x3b;
-                        node.Tag = layer.Name;
-                        node2.Nodes.Add(node);
+                        groupNode = new TreeNode();
+                        groupNode.Text = layer.Name;
+                        groupNode.ImageIndex = 0x3b;
+                        groupNode.SelectedImageIndex = 0x3b;
+                        groupNode.Tag = layer.Name;
+                        rootNode.Nodes.Add(groupNode);
                         ICompositeLayer grpLayer = layer as ICompositeLayer;
-                        this.AddGroupLayer(grpLayer, node);
+                        this.AddGroupLayer(grpLayer, groupNode);
                     }
                 }
             }
@@ -773,57 +773,57 @@ namespace ZenroZo.AlveZa
 
         private void AddGroupLayer(ICompositeLayer grpLayer, TreeNode ParentNode)
         {
-            IFeatureLayer layer = null;
-            TreeNode node = new TreeNode();
+            IFeatureLayer featureLayer = null;
+            TreeNode groupNode = new TreeNode();
             if (grpLayer != null)
             {
                 for (int i = 0; i < grpLayer.Count; i++)
                 {
-                    TreeNode node2;
-                    IDataset dataset2;
-                    ILayer layer3 = grpLayer.get_Layer(i);
-                    if ((layer3 is ICompositeLayer) && !(layer3 is IAnnotationLayer))
+                    TreeNode layerNode;
+                    IDataset dataset;
+                    ILayer childLayer = grpLayer.get_Layer(i);
+                    if ((childLayer is ICompositeLayer) && !(childLayer is IAnnotationLayer))
                     {
-                        node = new TreeNode();
-                        node.Text = layer3.Name;
-                        node.Tag = layer3.Name;
-                        node.ImageIndex = 0x3b;
-                        node.SelectedImageIndex = 0x3b;
-                        ParentNode.Nodes.Add(node);
-                        ICompositeLayer layer5 = layer3 as ICompositeLayer;
-                        this.AddGroupLayer(layer5, node);
+                        groupNode = new TreeNode();
+                        groupNode.Text = childLayer.Name;
+                        groupNode.Tag = childLayer.Name;
+                        groupNode.ImageIndex = 0x3b;
+                        groupNode.SelectedImageIndex = 0x3b;
+                        ParentNode.Nodes.Add(groupNode);
+                        ICompositeLayer childGroupLayer = childLayer as ICompositeLayer;
+                        this.AddGroupLayer(childGroupLayer, groupNode);
                     }
-                    if (layer3 is IFeatureLayer)
+                    if (childLayer is IFeatureLayer)
                     {
-                        layer = layer3 as IFeatureLayer;
-                        if (layer.FeatureClass != null)
+                        featureLayer = childLayer as IFeatureLayer;
+                        if (featureLayer.FeatureClass != null)
                         {
-                            dataset2 = layer3 as IDataset;
-                            node2 = new TreeNode();
-                            node2.Text = layer3.Name.ToUpper().Replace(ComClass.SdeSeverPre, "");
-                            node2.Name = dataset2.BrowseName.Replace(ComClass.SdeSeverPre, "");
-                            node2.Tag = dataset2.BrowseName.Replace(ComClass.SdeSeverPre, "");
-                            if (layer.FeatureClass.FeatureType == esriFeatureType.esriFTAnnotation)
+                            dataset = childLayer as IDataset;
+                            layerNode = new TreeNode();
+                            layerNode.Text = childLayer.Name.ToUpper().Replace(ComClass.SdeSeverPre, "");
+                            layerNode.Name = dataset.BrowseName.Replace(ComClass.SdeSeverPre, "");
+                            layerNode.Tag = dataset.BrowseName.Replace(ComClass.SdeSeverPre, "");
+                            if (featureLayer.FeatureClass.FeatureType == esriFeatureType.esriFTAnnotation)
                             {
-                                node2.ImageIndex = 0x94;
-                                node2.SelectedImageIndex = 0x94;
+                                layerNode.ImageIndex = 0x94;
+                                layerNode.SelectedImageIndex = 0x94;
                             }
-                            if (layer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPoint)
+                            if (featureLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPoint)
                             {
-                                node2.ImageIndex = 0x8e;
-                                node2.SelectedImageIndex = 0x8e;
+                                layerNode.ImageIndex = 0x8e;
+                                layerNode.SelectedImageIndex = 0x8e;
                             }
-                            if ((layer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline) || (layer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPath))
+                            if ((featureLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline) || (featureLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPath))
                             {
-                                node2.ImageIndex = 0x90;
-                                node2.SelectedImageIndex = 0x90;
+                                layerNode.ImageIndex = 0x90;
+                                layerNode.SelectedImageIndex = 0x90;
                             }
-                            if (layer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolygon)
+                            if (featureLayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolygon)
                             {
-                                node2.ImageIndex = 0x8f;
-                                node2.SelectedImageIndex = 0x8f;
+                                layerNode.ImageIndex = 0x8f;
+                                layerNode.SelectedImageIndex = 0x8f;
                             }
-                            ParentNode.Nodes.Add(node2);
+                            ParentNode.Nodes.Add(layerNode);
                         }
                     }
                 }
@@ -839,50 +839,47 @@ namespace ZenroZo.AlveZa
         {
             if ((this.lvwValues.Items.Count > 0) && (this.lvwFields.SelectedItems != null))
             {
-                string str = Chi2EngConversion.GetInstance.GetEngFieldName(this.lvwFields.SelectedItems[0].Text, this.treeView1.SelectedNode.Name);
-                string str2 = "";
-                string str3 = "";
-                if (!(str.IndexOf('_') == -1))
+                string engFieldName = Chi2EngConversion.GetInstance.GetEngFieldName(this.lvwFields.SelectedItems[0].Text, this.treeView1.SelectedNode.Name);
+                string tableName = "";
+                string fieldName = "";
+                if (!(engFieldName.IndexOf('_') == -1))
                 {
-                    str2 = this.treeView1.SelectedNode.Tag.ToString().ToUpper();
-                    str3 = str;
+                    tableName = this.treeView1.SelectedNode.Tag.ToString().ToUpper();
+                    fieldName = engFieldName;
                 }
                 else
                 {
-                    str2 = this.treeView1.SelectedNode.Tag.ToString().ToUpper();
-                    str3 = str;
+                    tableName = this.treeView1.SelectedNode.Tag.ToString().ToUpper();
+                    fieldName = engFieldName;
                 }
-                string sqlstring = "select sde_type from " + ComClass.SdeDefault + "column_registry where table_name = '" + str2.Replace("'", "''") + "' and column_name = '" + str3.Replace("'", "''") + "' and owner='" + ComClass.SdeSeverPre.Replace(".", "").Replace("'", "''") + "'";
+                string sqlstring = "select sde_type from " + ComClass.SdeDefault + "column_registry where table_name = '" + tableName.Replace("'", "''") + "' and column_name = '" + fieldName.Replace("'", "''") + "' and owner='" + ComClass.SdeSeverPre.Replace(".", "").Replace("'", "''") + "'";
                 if ((DbUtil.GetInstance.GetDBTable(sqlstring) == null) || (DbUtil.GetInstance.GetDBTable(sqlstring).Rows.Count == 0))
                 {
                     return;
                 }
-                int num = int.Parse(DbUtil.GetInstance.GetDBTable(sqlstring).Rows[0][0].ToString());
-                if ((num == 1) || (num == 2) || (num == 3) || (num == 4))
+                int sdeType = int.Parse(DbUtil.GetInstance.GetDBTable(sqlstring).Rows[0][0].ToString());
+                if ((sdeType == 1) || (sdeType == 2) || (sdeType == 3) || (sdeType == 4))
                 {
-                    if (this.sqlView.isDomainFld(str2, str3))
+                    if (this.sqlView.isDomainFld(tableName, fieldName))
                     {
                         this.txtSQL.Text = this.txtSQL.Text + this.lvwValues.SelectedItems[0].Text.Trim();
                     }
-                    else if (this.sqlView.isRoadFld(str3))
+                    else if (this.sqlView.isRoadFld(fieldName))
                     {
-                        TextEdit local1 = this.txtSQL;
-                        local1.Text = local1.Text + this.sqlView.GetRoadCode(this.lvwValues.SelectedItems[0].Text);
+                        this.txtSQL.Text = this.txtSQL.Text + this.sqlView.GetRoadCode(this.lvwValues.SelectedItems[0].Text);
                     }
                     else
                     {
                         this.txtSQL.Text = this.txtSQL.Text + this.lvwValues.SelectedItems[0].Text;
                     }
                 }
-                else if ((num == 5) || (num == 14))
+                else if ((sdeType == 5) || (sdeType == 14))
                 {
-                    TextEdit edit = this.txtSQL;
-                    edit.Text = edit.Text + "'" + this.lvwValues.SelectedItems[0].Text.Replace("'", "''") + "'";
+                    this.txtSQL.Text = this.txtSQL.Text + "'" + this.lvwValues.SelectedItems[0].Text.Replace("'", "''") + "'";
                 }
-                else if (num == 7)
+                else if (sdeType == 7)
                 {
-                    TextEdit edit2 = this.txtSQL;
-                    edit2.Text = edit2.Text + "to_date('" + this.lvwValues.SelectedItems[0].Text + "','yyyy-MM-dd')";
+                    this.txtSQL.Text = this.txtSQL.Text + "to_date('" + this.lvwValues.SelectedItems[0].Text + "','yyyy-MM-dd')";
                 }
             }
         }
@@ -903,8 +900,7 @@ namespace ZenroZo.AlveZa
         private void ButtonRel_Click(object sender, EventArgs e)
         {
             SimpleButton button = sender as SimpleButton;
-            TextEdit edit = this.txtSQL;
-            edit.Text = edit.Text + " " + button.Text + " ";
+            this.txtSQL.Text = this.txtSQL.Text + " " + button.Text + " ";
         }
 
         private void comboBoxEdit1_TextChanged(object sender, EventArgs e)
@@ -920,15 +916,15 @@ namespace ZenroZo.AlveZa
             {
                 return null;
             }
-            string str2 = dBTable.Rows[0]["fieldinfo"].ToString();
-            ArrayList list = new ArrayList();
-            string[] strArray = str2.Split(new char[] { ';' });
-            for (int i = 0; i < strArray.GetLength(0); i++)
+            string fieldInfo = dBTable.Rows[0]["fieldinfo"].ToString();
+            ArrayList fieldNames = new ArrayList();
+            string[] fieldEntries = fieldInfo.Split(new char[] { ';' });
+            for (int i = 0; i < fieldEntries.GetLength(0); i++)
             {
-                string str3 = strArray[i].Split(new char[] { ',' })[0].ToString();
-                list.Add(str3);
+                string fieldName = fieldEntries[i].Split(new char[] { ',' })[0].ToString();
+                fieldNames.Add(fieldName);
             }
-            return list;
+            return fieldNames;
         }
 
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
@@ -994,20 +990,20 @@ namespace ZenroZo.AlveZa
             if (e.Node.Name != "")
             {
                 this.sqlView = SQLView.newSQLView(e.Node, this.mapControl);
-                ArrayList list = new ArrayList();
+                ArrayList fieldNames = new ArrayList();
                 if (e.Node.Tag != null)
                 {
-                    list = this.GetLayerField(e.Node.Tag.ToString().ToUpper());
-                    if ((list == null) || (list.Count == 0))
+                    fieldNames = this.GetLayerField(e.Node.Tag.ToString().ToUpper());
+                    if ((fieldNames == null) || (fieldNames.Count == 0))
                     {
                         return;
                     }
-                    list.Add("OBJECTID");
-                    for (num = 0; num < list.Count; num++)
+                    fieldNames.Add("OBJECTID");
+                    for (num = 0; num < fieldNames.Count; num++)
                     {
-                        if (list[num].ToString() != "")
+                        if (fieldNames[num].ToString() != "")
                         {
-                            this.lvwFields.Items.Add(Chi2EngConversion.GetInstance.GetChiFieldName(list[num].ToString(), e.Node.Name));
+                            this.lvwFields.Items.Add(Chi2EngConversion.GetInstance.GetChiFieldName(fieldNames[num].ToString(), e.Node.Name));
                         }
                     }
                     for (num = 0; num < this.lvwFields.Items.Count; num++)
@@ -1028,13 +1024,11 @@ namespace ZenroZo.AlveZa
                 {
                     if (this.lvwFields.Items[i].Checked)
                     {
-                        SQLQueryUI sqluiui = this;
-                        sqluiui.selStr = sqluiui.selStr + " a." + this.sqlView.OldColName[i].ToString() + " " + this.sqlView.NewColName[i].ToString() + ",";
+                        this.selStr = this.selStr + " a." + this.sqlView.OldColName[i].ToString() + " " + this.sqlView.NewColName[i].ToString() + ",";
                     }
                 }
                 this.selStr = this.selStr + "b.area,b.len";
-                SQLQueryUI local = this;
-                local.selStr = local.selStr + " from " + ComClass.SdeSeverPre + this.sqlView.tableName + " a," + this.sqlView.G_TableName + " b where a." + this.txtSQL.Text;
+                this.selStr = this.selStr + " from " + ComClass.SdeSeverPre + this.sqlView.tableName + " a," + this.sqlView.G_TableName + " b where a." + this.txtSQL.Text;
                 if (this.selStr.Contains("where"))
                 {
                     this.selStr = this.selStr + " and a.shape = b.fid ";
