@@ -130,7 +130,7 @@ namespace ZenroZo.AlveZa
                                 {
                                     System.Collections.ArrayList vArryRows = vKeyEnum.Value as System.Collections.ArrayList;
                                     DataTable pTable = initTable(pLayer);
-                                    object obj = new object();
+                                    object fieldValue = new object();
                                     for (int j = 0; j < vArryRows.Count; j++)
                                     {
                                         IRow vRow = vArryRows[j] as IRow;
@@ -147,12 +147,12 @@ namespace ZenroZo.AlveZa
                                             // string.
                                             if (sColumn.IndexOf("埋深") > 0 || sColumn.IndexOf("高程") > 0)
                                             {
-                                                obj = new object();
-                                                obj = vRow.get_Value(vRow.Fields.FindField(sColumn));
-                                                if (obj != null && !(obj is DBNull))
+                                                fieldValue = new object();
+                                                fieldValue = vRow.get_Value(vRow.Fields.FindField(sColumn));
+                                                if (fieldValue != null && !(fieldValue is DBNull))
                                                 {
-                                                    double max = Convert.ToDouble(obj);
-                                                    vNewRow[sColumn] = Math.Round(max, 2);
+                                                    double value = Convert.ToDouble(fieldValue);
+                                                    vNewRow[sColumn] = Math.Round(value, 2);
                                                 }
                                                 else
                                                     vNewRow[sColumn] = DBNull.Value;
@@ -178,7 +178,7 @@ namespace ZenroZo.AlveZa
                                 {
                                     System.Collections.ArrayList vArryRows = vKeyEnum.Value as System.Collections.ArrayList;
                                     DataTable pTable = initTable(pLayer);
-                                    object obj = new object();
+                                    object fieldValue = new object();
                                     for (int j = 0; j < vArryRows.Count; j++)
                                     {
                                         IRow vRow = vArryRows[j] as IRow;
@@ -190,12 +190,12 @@ namespace ZenroZo.AlveZa
                                             string sColumn = pTable.Columns[n].ColumnName;
                                             if (sColumn.IndexOf("埋深") > 0 || sColumn.IndexOf("高程") > 0)
                                             {
-                                                obj = new object();
-                                                obj = vRow.get_Value(vRow.Fields.FindField(sColumn));
-                                                if (obj != null && !(obj is DBNull))
+                                                fieldValue = new object();
+                                                fieldValue = vRow.get_Value(vRow.Fields.FindField(sColumn));
+                                                if (fieldValue != null && !(fieldValue is DBNull))
                                                 {
-                                                    double max = Convert.ToDouble(obj);
-                                                    vNewRow[sColumn] = Math.Round(max, 2);
+                                                    double value = Convert.ToDouble(fieldValue);
+                                                    vNewRow[sColumn] = Math.Round(value, 2);
                                                 }
                                                 else
                                                     vNewRow[sColumn] = DBNull.Value;
@@ -384,37 +384,37 @@ namespace ZenroZo.AlveZa
                         this.tChart1.Series.Clear();
 
 
-                        Bar bar1 = new Bar();
-                        bar1.ColorEach = false;
-                        bar1.Color = Color.Blue;
-                        bar1.Title = "管线总长度";
-                        this.tChart1.Series.Add(bar1);
-                        bar1.DataSource = pTable;
+                        Bar lengthBar = new Bar();
+                        lengthBar.ColorEach = false;
+                        lengthBar.Color = Color.Blue;
+                        lengthBar.Title = "管线总长度";
+                        this.tChart1.Series.Add(lengthBar);
+                        lengthBar.DataSource = pTable;
                         // All three area series share the "管线" column as category labels; the
                         // table must contain "管线总长度(米)", "管线段数(条)" and "管点总数(个)" columns.
-                        bar1.LabelMember = "管线";
-                        bar1.YValues.DataMember = "管线总长度(米)";
-                        bar1.Marks.Style = Steema.TeeChart.Styles.MarksStyles.Value;
+                        lengthBar.LabelMember = "管线";
+                        lengthBar.YValues.DataMember = "管线总长度(米)";
+                        lengthBar.Marks.Style = Steema.TeeChart.Styles.MarksStyles.Value;
                         
-                        Bar bar2 = new Bar();
-                        bar2.ColorEach = false;
-                        bar2.Color = Color.Red;
-                        bar2.Title = "数量";
-                        this.tChart1.Series.Add(bar2);
-                        bar2.DataSource = pTable;
-                        bar2.LabelMember = "管线";
-                        bar2.YValues.DataMember = "管线段数(条)";
-                        bar2.Marks.Style = Steema.TeeChart.Styles.MarksStyles.Value;
+                        Bar countBar = new Bar();
+                        countBar.ColorEach = false;
+                        countBar.Color = Color.Red;
+                        countBar.Title = "数量";
+                        this.tChart1.Series.Add(countBar);
+                        countBar.DataSource = pTable;
+                        countBar.LabelMember = "管线";
+                        countBar.YValues.DataMember = "管线段数(条)";
+                        countBar.Marks.Style = Steema.TeeChart.Styles.MarksStyles.Value;
                         
-                        Bar bar3 = new Bar();
-                        bar3.ColorEach = false;
-                        bar3.Color = Color.Green;
-                        bar3.Title = "管点总数";
-                        this.tChart1.Series.Add(bar3);
-                        bar3.DataSource = pTable;
-                        bar3.LabelMember = "管线";
-                        bar3.YValues.DataMember = "管点总数(个)";
-                        bar3.Marks.Style = Steema.TeeChart.Styles.MarksStyles.Value;
+                        Bar pointCountBar = new Bar();
+                        pointCountBar.ColorEach = false;
+                        pointCountBar.Color = Color.Green;
+                        pointCountBar.Title = "管点总数";
+                        this.tChart1.Series.Add(pointCountBar);
+                        pointCountBar.DataSource = pTable;
+                        pointCountBar.LabelMember = "管线";
+                        pointCountBar.YValues.DataMember = "管点总数(个)";
+                        pointCountBar.Marks.Style = Steema.TeeChart.Styles.MarksStyles.Value;
 
                     }
                     else if (pTable.TableName == "图幅统计")
