@@ -89,7 +89,7 @@ namespace ZenroZo.AlveZa
                 {
                     this.checkedListBoxControl1.Items.Add(dt.Columns[i].ColumnName, false);
 
-                    string str = dt.Columns[i].DataType.ToString().Trim();
+                    string typeName = dt.Columns[i].DataType.ToString().Trim();
                     if (dt.Columns[i].DataType.ToString().Trim() == "System.Double" || dt.Columns[i].DataType.ToString().Trim() == "System.Int32"
                         || dt.Columns[i].DataType.ToString().Trim() == "System.Decimal")
                     {
@@ -107,16 +107,16 @@ namespace ZenroZo.AlveZa
         /// <returns></returns>
         private bool IsHaveColumns(string columnsName)
         {
-            bool flag = false;
+            bool exists = false;
             for (int j = 0; j < dt1.Columns.Count; j++)
             {
                 if (dt1.Columns[j].ColumnName == columnsName)
                 {
-                    flag = true;
+                    exists = true;
                     break;
                 }
             }
-            return flag;
+            return exists;
         }
 
         /// <summary>
@@ -317,12 +317,12 @@ namespace ZenroZo.AlveZa
             }
             else
             {
-                string str = null;
+                string groupFields = null;
                 for (int i = 0; i < this.checkedListBoxControl1.CheckedItems.Count; i++)
                 {
-                    str += this.checkedListBoxControl1.CheckedItems[i].ToString() + @";";
+                    groupFields += this.checkedListBoxControl1.CheckedItems[i].ToString() + @";";
                 }
-                frmFilter frmf = new frmFilter(this.dt,str);
+                frmFilter frmf = new frmFilter(this.dt,groupFields);
                 frmf.ShowDialog();
                 sqlTxt = frmf.txtSQL.Text;
             }
