@@ -281,9 +281,9 @@ namespace ZenroZo.AlveZa
         {
             if (roadHash == null)
                 return roadCode.ToString();
-            object s = roadHash[roadCode];
+            object roadName = roadHash[roadCode];
             // Unknown codes fall back to the number as text.
-            return s == null ? roadCode.ToString() : s.ToString();
+            return roadName == null ? roadCode.ToString() : roadName.ToString();
         }
 
         public int GetRoadCode(string roadName)
