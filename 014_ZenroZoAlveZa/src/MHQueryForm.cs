@@ -788,7 +788,7 @@ namespace ZenroZo.AlveZa
         {
             if (node.Parent != null)
             {
-                bool b = true;
+                bool allAgree = true;
                 for (int i = 0; i < node.Parent.Nodes.Count; i++)
                 {
 
@@ -796,11 +796,11 @@ namespace ZenroZo.AlveZa
                     // has not flipped yet.
                     if (bCheck != node.Parent.Nodes[i].Checked && node != node.Parent.Nodes[i])
                     {
-                        b = false;
+                        allAgree = false;
                         break;
                     }
                 }
-                node.Parent.Checked = b ? bCheck : true;
+                node.Parent.Checked = allAgree ? bCheck : true;
                 // Higher levels use the one-argument overload, which reads the parent's state just
                 // set above.
                 SetCheckedParentNodes(node.Parent);
