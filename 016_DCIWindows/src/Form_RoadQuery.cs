@@ -174,7 +174,7 @@ namespace DCIWindows
 					}
 					if(strFieldValue != "")
 					{
-						bool b = false;
+						bool merged = false;
 						// Roads with the same trimmed name become one list item. Its Tag holds the
 						// union of all their shapes, so choosing a name selects the whole road.
 						foreach (ListViewItem aRoadItme in allRoadList)
@@ -198,11 +198,11 @@ namespace DCIWindows
 								(unionGeometry as ITopologicalOperator2).IsKnownSimple_2 = false;
 								(unionGeometry as ITopologicalOperator2).Simplify();
 								aRoadItme.Tag = unionGeometry;
-								b = true;
+								merged = true;
 								break;
 							}
 						}
-						if(!b)
+						if(!merged)
 						{
 							ListViewItem item = new ListViewItem();
 							item.Text = strFieldValue;	//关键字段的值
