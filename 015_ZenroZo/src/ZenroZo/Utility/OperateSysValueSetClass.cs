@@ -62,13 +62,13 @@ namespace ZenroZo.Utility
         /// </summary>
         public static bool set_SysValueSet(string keyName, string mValue)
         {
-            string str;
-            System.Collections.ArrayList list = new System.Collections.ArrayList();
-            str = "delete from sysvalueset where keyname='" + EscapeLiteral(keyName) + "' ";
-            list.Add(str);
-            str = "insert into sysvalueset(keyname,mvalue) values('" + EscapeLiteral(keyName) + "','" + EscapeLiteral(mValue) + "')";
-            list.Add(str);
-            return DbUtil.GetInstance.Command(list);
+            string sql;
+            System.Collections.ArrayList statements = new System.Collections.ArrayList();
+            sql = "delete from sysvalueset where keyname='" + EscapeLiteral(keyName) + "' ";
+            statements.Add(sql);
+            sql = "insert into sysvalueset(keyname,mvalue) values('" + EscapeLiteral(keyName) + "','" + EscapeLiteral(mValue) + "')";
+            statements.Add(sql);
+            return DbUtil.GetInstance.Command(statements);
         }
 
         /// <summary>
