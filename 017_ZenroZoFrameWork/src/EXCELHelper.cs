@@ -220,11 +220,11 @@ namespace ZenroZo.FrameWork
         /// </summary>
         private int GetSheetCount(int rowCount,int rows)
         {
-            int num = rowCount % rows;
-            if (num == 0)
+            int remainder = rowCount % rows;
+            if (remainder == 0)
                 return rowCount / rows;
             else
-                return Convert.ToInt32(rowCount / rows) + 1;
+                return rowCount / rows + 1;
         }
         #endregion
     }
