@@ -4,8 +4,8 @@ namespace ZenroZo.FrameWork
 {
     /// <summary>
     /// 汉字转拼音首字母（用于按首字母查询名称）。
-    /// Missing from the first commit; written here from its callers (016 Form_XMQuery/Form_RoadQuery,
-    /// 010 Form_XMExpMdb). It belongs to ZenroZo.FrameWork (part 017) and can move there unchanged.
+    /// Used by 016 Form_XMQuery/Form_RoadQuery and 010 Form_XMExpMdb.
+    /// It belongs to ZenroZo.FrameWork (part 017) and can move there unchanged.
     /// </summary>
     public class ChineseToLetter
     {
