@@ -259,10 +259,10 @@ namespace ZenroZo.AlveZa
                             pFLayerPoint = Global.GetSDELayer(pDsName.Replace(ComStructEnumLib.ComClass.LineLayerLag, ComStructEnumLib.ComClass.PointLayerLag));
                             if (pFLayerPoint != null)
                             {
-                                string sql1 = "select count(objectid) from " + ComStructEnumLib.ComClass.SdeSeverPre + pDsName.Replace(ComStructEnumLib.ComClass.LineLayerLag, ComStructEnumLib.ComClass.PointLayerLag).ToUpper() + " t  where " + FrameWork.Global.CurVersionWhereClause;
-                                DataTable dt2 = DbUtil.GetInstance.GetDBTable(sql1);
-                                TempCounts = Convert.ToInt32(dt2.Rows[0][0].ToString());
-                                dr[3] = dt2.Rows[0][0].ToString();
+                                string pointSql = "select count(objectid) from " + ComStructEnumLib.ComClass.SdeSeverPre + pDsName.Replace(ComStructEnumLib.ComClass.LineLayerLag, ComStructEnumLib.ComClass.PointLayerLag).ToUpper() + " t  where " + FrameWork.Global.CurVersionWhereClause;
+                                DataTable pointTable = DbUtil.GetInstance.GetDBTable(pointSql);
+                                TempCounts = Convert.ToInt32(pointTable.Rows[0][0].ToString());
+                                dr[3] = pointTable.Rows[0][0].ToString();
                                 PointCount_totle += TempCounts;
                             }
 
@@ -271,14 +271,14 @@ namespace ZenroZo.AlveZa
                     }
                     pFLayer = layers.Next() as IFeatureLayer;
                 }
-                System.Data.DataRow dr1 = dt.NewRow();
-                dr1[0] = "合计";
-                dr1[1] = FeatureCount_totle.ToString();
+                System.Data.DataRow totalRow = dt.NewRow();
+                totalRow[0] = "合计";
+                totalRow[1] = FeatureCount_totle.ToString();
                 // The "##.##" pattern omits leading zeros, so a total below 1 metre shows as ".5"
                 // and an exact zero shows as an empty string, unlike the per-row "0.000" format.
-                dr1[2] = lineLength_totle.ToString("##.##");
-                dr1[3] = PointCount_totle.ToString();
-                dt.Rows.Add(dr1);
+                totalRow[2] = lineLength_totle.ToString("##.##");
+                totalRow[3] = PointCount_totle.ToString();
+                dt.Rows.Add(totalRow);
                 m_FormWait.Close();
                 ResultControl oResultControl = new ResultControl();
                 oResultControl.m_pMapControl = m_pMapControl;
@@ -342,26 +342,26 @@ namespace ZenroZo.AlveZa
                 DataRow dr = dt.NewRow();
 
                 string sql = "";
-                DataTable dt1 = new DataTable();
-                DataTable dt2 = new DataTable();
+                DataTable lineTable = new DataTable();
+                DataTable pointTable = new DataTable();
                 for (int i = 0; i < LayerNames.Length; i++)
                 {
                     Application.DoEvents();
-                    dt1 = new DataTable();
-                    dt2 = new DataTable();
+                    lineTable = new DataTable();
+                    pointTable = new DataTable();
                     dr = dt.NewRow();
 
                     // Length is computed by Oracle Spatial with a tolerance of 0.01, so it can
                     // differ slightly from ArcGIS shape lengths.
                     sql = "select Count(objectid),sum(sdo_geom.sdo_length(shape,0.01)) from " + LayerNames[i] + "LINE_QDGX";
-                    dt1 = DbUtil.GetInstance.GetDBTable(sql);
+                    lineTable = DbUtil.GetInstance.GetDBTable(sql);
 
                     sql = "select Count(objectid) from " + LayerNames[i] + "POINT_QDGX";
-                    dt2 = DbUtil.GetInstance.GetDBTable(sql);
+                    pointTable = DbUtil.GetInstance.GetDBTable(sql);
 
                     // A pipe type is left out only when both its segment count and its point count
                     // are zero.
-                    if (double.Parse(dt1.Rows[0][0].ToString()) == 0 && double.Parse(dt2.Rows[0][0].ToString()) == 0)
+                    if (double.Parse(lineTable.Rows[0][0].ToString()) == 0 && double.Parse(pointTable.Rows[0][0].ToString()) == 0)
                     {
                         continue;
                     }
@@ -369,10 +369,10 @@ namespace ZenroZo.AlveZa
                     {
                         // SUM over no rows returns NULL, which reaches the table as an empty
                         // string; the length then shows as "0.00".
-                        if (dt1.Rows[0][1].ToString().Trim() != "")
+                        if (lineTable.Rows[0][1].ToString().Trim() != "")
                         {
-                            LineLength_totle += double.Parse(dt1.Rows[0][1].ToString());
-                            dr["管线总长度(米)"] = double.Parse(dt1.Rows[0][1].ToString()).ToString("0.00"); ;
+                            LineLength_totle += double.Parse(lineTable.Rows[0][1].ToString());
+                            dr["管线总长度(米)"] = double.Parse(lineTable.Rows[0][1].ToString()).ToString("0.00"); ;
                         }
                         else
                         {
@@ -380,21 +380,21 @@ namespace ZenroZo.AlveZa
                         }
 
                         dr["管线"] = dtname[LayerNames[i].ToString()].ToString();
-                        dr["管线段数(条)"] = dt1.Rows[0][0].ToString();
-                        dr["管点总数(个)"] = dt2.Rows[0][0].ToString();
+                        dr["管线段数(条)"] = lineTable.Rows[0][0].ToString();
+                        dr["管点总数(个)"] = pointTable.Rows[0][0].ToString();
 
-                        LineCount_totle += double.Parse(dt1.Rows[0][0].ToString());
-                        PointCount_totle += double.Parse(dt2.Rows[0][0].ToString());
+                        LineCount_totle += double.Parse(lineTable.Rows[0][0].ToString());
+                        PointCount_totle += double.Parse(pointTable.Rows[0][0].ToString());
                         dt.Rows.Add(dr);
                     }
                 }
 
-                DataRow dr1 = dt.NewRow();
-                dr1["管线"] = "合计";
-                dr1["管线段数(条)"] = LineCount_totle.ToString();
-                dr1["管线总长度(米)"] = LineLength_totle.ToString("0.00");
-                dr1["管点总数(个)"] = PointCount_totle.ToString();
-                dt.Rows.Add(dr1);
+                DataRow totalRow = dt.NewRow();
+                totalRow["管线"] = "合计";
+                totalRow["管线段数(条)"] = LineCount_totle.ToString();
+                totalRow["管线总长度(米)"] = LineLength_totle.ToString("0.00");
+                totalRow["管点总数(个)"] = PointCount_totle.ToString();
+                dt.Rows.Add(totalRow);
                 m_FormWait.Close();
                 // The shared DbUtil connection is switched back here on success and in the catch
                 // block on failure.
@@ -465,8 +465,8 @@ namespace ZenroZo.AlveZa
                 DataRow dr = dt.NewRow();
 
                 string sql = "";
-                DataTable dt1 = new DataTable();
-                DataTable dt2 = new DataTable();
+                DataTable lineTable = new DataTable();
+                DataTable pointTable = new DataTable();
                 // The query count is owners × 36 pipe types × 2, since each combination runs a
                 // line query and a point query.
                 for (int j = 0; j < QSDW.Count; j++)
@@ -474,30 +474,30 @@ namespace ZenroZo.AlveZa
                     for (int i = 0; i < LayerNames.Length; i++)
                     {
                         Application.DoEvents();
-                        dt1 = new DataTable();
-                        dt2 = new DataTable();
+                        lineTable = new DataTable();
+                        pointTable = new DataTable();
                         dr = dt.NewRow();
 
                         // Owner, start time and end time are quoted and escaped; both times must
                         // match the "yyyy-MM-dd hh24:mi:ss" mask given to to_date, or Oracle
                         // rejects the query. The range includes both ends.
                         sql = "select Count(objectid),sum(sdo_geom.sdo_length(shape,0.01)) from " + LayerNames[i] + "LINE_QDGX where 权属单位='" + EscapeSqlValue(QSDW[j].ToString()) + "' and 建设日期>=to_date('" + EscapeSqlValue(StartTime) + "','yyyy-MM-dd hh24:mi:ss')and 建设日期 <=to_date('" + EscapeSqlValue(EndTime) + "','yyyy-MM-dd hh24:mi:ss')";
-                        dt1 = DbUtil.GetInstance.GetDBTable(sql);
+                        lineTable = DbUtil.GetInstance.GetDBTable(sql);
 
                         sql = "select Count(objectid) from " + LayerNames[i] + "POINT_QDGX where 权属单位='" + EscapeSqlValue(QSDW[j].ToString()) + "' and 建设日期>=to_date('" + EscapeSqlValue(StartTime) + "','yyyy-MM-dd hh24:mi:ss')and 建设日期 <=to_date('" + EscapeSqlValue(EndTime) + "','yyyy-MM-dd hh24:mi:ss')";
-                        dt2 = DbUtil.GetInstance.GetDBTable(sql);
+                        pointTable = DbUtil.GetInstance.GetDBTable(sql);
 
                         // Owners and pipe types with neither segments nor points in the time range
                         // produce no row, so an owner can be missing from the result entirely.
-                        if (double.Parse(dt1.Rows[0][0].ToString()) == 0 && double.Parse(dt2.Rows[0][0].ToString()) == 0)
+                        if (double.Parse(lineTable.Rows[0][0].ToString()) == 0 && double.Parse(pointTable.Rows[0][0].ToString()) == 0)
                         {
                             continue;
                         }
                         else
                         {
-                            if (dt1.Rows[0][1].ToString().Trim() != "")
+                            if (lineTable.Rows[0][1].ToString().Trim() != "")
                             {
-                                dr["管线总长度(米)"] = double.Parse(dt1.Rows[0][1].ToString()).ToString("0.00"); ;
+                                dr["管线总长度(米)"] = double.Parse(lineTable.Rows[0][1].ToString()).ToString("0.00"); ;
                             }
                             else
                             {
@@ -506,8 +506,8 @@ namespace ZenroZo.AlveZa
 
                             dr["权属单位"] = QSDW[j].ToString();
                             dr["管线类别"] = dtname[LayerNames[i].ToString()].ToString();
-                            dr["管线段数(条)"] = dt1.Rows[0][0].ToString();
-                            dr["管点总数(个)"] = dt2.Rows[0][0].ToString();
+                            dr["管线段数(条)"] = lineTable.Rows[0][0].ToString();
+                            dr["管点总数(个)"] = pointTable.Rows[0][0].ToString();
                             dt.Rows.Add(dr);
                         }
                     }
@@ -570,24 +570,24 @@ namespace ZenroZo.AlveZa
             string[] LayerNames = new string[] { "DC", "GD", "GG", "LD", "XH", "BM", "EX", "GB", "JK", "JY", "TV", "TX", "GT", "PZ", "SY", "TQ", "TY", "YQ", "AS", "DS", "FS", "LS", "SS", "XS", "ZS", "AQ", "HS", "WS", "YS", "RS", "ZQ", "MQ", "TR", "YH", "WZ", "ZH" };
             DataTable dt = initStaticArea();
 
-            List<IFeature> ListPoints = null;       //面内的线要素集
+            List<IFeature> ListInnerLines = null;       //面内的线要素集
             List<IFeature> ListAllPoints = null;    //面内的管点集
             List<IFeature> ListPointsfirst = null;  //线要素的起点点集(起点点号)
             List<IFeature> ListPointsend = null;    //线要素的止点点集(终点点号)
 
             List<IFeature> Listlines = null;        //与面外环相交的线要素集
-            ISpatialFilter spatialFilter1 = null;   //线面
-            IGeometry pgeo2 = null;                 //所选面的外环
-            ISpatialFilter spatialFilter2 = null;   //面内包含的要素
+            ISpatialFilter ringFilter = null;   //线面
+            IGeometry ring = null;                 //所选面的外环
+            ISpatialFilter containsFilter = null;   //面内包含的要素
             DataRow dr = null;                      //建立Datatable行
             PipePoint PointFirst = null;            //线要素的起点点
             PipePoint PointEnd = null;              //线要素的止点点
 
 
-            string fid = "";                         //线图层名称
-            string Tid = "";                         //点图层名称
-            IFeatureLayer pfLayer1 = null;
-            IQueryFilter pqinter = null;
+            string lineClassName = "";                         //线图层名称
+            string pointLayerName = "";                         //点图层名称
+            IFeatureLayer pointLayer = null;
+            IQueryFilter pointQuery = null;
             IFeature feat = null;
             IFeatureCursor pCursor = null;
 
@@ -604,17 +604,17 @@ namespace ZenroZo.AlveZa
 
                 // The boundary of the polygon is used so that a segment only partly inside the
                 // region is picked up by the ring filter.
-                pgeo2 = (frmgrid.Feature.ShapeCopy as ITopologicalOperator).Boundary as IPolyline;
+                ring = (frmgrid.Feature.ShapeCopy as ITopologicalOperator).Boundary as IPolyline;
 
-                spatialFilter1 = new SpatialFilterClass();
-                spatialFilter1.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
-                spatialFilter1.Geometry = pgeo2;      //设置图层线图层和所选面要素的外环相交检索条件
+                ringFilter = new SpatialFilterClass();
+                ringFilter.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+                ringFilter.Geometry = ring;      //设置图层线图层和所选面要素的外环相交检索条件
 
 
                 IGeometry pgeo = frmgrid.Feature.ShapeCopy;
-                spatialFilter2 = new SpatialFilterClass();
-                spatialFilter2.SpatialRel = esriSpatialRelEnum.esriSpatialRelContains;
-                spatialFilter2.Geometry = pgeo;       //设置图层线图层和所选面要素的内容相交检索条件
+                containsFilter = new SpatialFilterClass();
+                containsFilter.SpatialRel = esriSpatialRelEnum.esriSpatialRelContains;
+                containsFilter.Geometry = pgeo;       //设置图层线图层和所选面要素的内容相交检索条件
                 #endregion
 
 
@@ -622,7 +622,7 @@ namespace ZenroZo.AlveZa
                 {
                     Application.DoEvents();
                     #region 1按空间关系求相交得到点集和线集
-                    ListPoints = new List<IFeature>();
+                    ListInnerLines = new List<IFeature>();
                     ListAllPoints = new List<IFeature>();
                     ListPointsfirst = new List<IFeature>();
                     ListPointsend = new List<IFeature>();
@@ -630,13 +630,13 @@ namespace ZenroZo.AlveZa
                     Listlines = new List<IFeature>();
                     // Each lookup assumes the named layer is in the map; GetList dereferences its
                     // FeatureClass without a null check.
-                    ListAllPoints = GetList(LayerNames[j] + "POINT_QDGX", spatialFilter2, m_pMapControl);
-                    ListPoints = GetList(LayerNames[j] + "LINE_QDGX", spatialFilter2, m_pMapControl);
+                    ListAllPoints = GetList(LayerNames[j] + "POINT_QDGX", containsFilter, m_pMapControl);
+                    ListInnerLines = GetList(LayerNames[j] + "LINE_QDGX", containsFilter, m_pMapControl);
 
                     // Segments crossing the boundary are found by intersecting the outer ring,
                     // while contained segments use "contains" on the polygon. The two sets do not
                     // overlap, so adding their counts gives each segment once.
-                    Listlines = GetList(LayerNames[j] + "LINE_QDGX", spatialFilter1, m_pMapControl);
+                    Listlines = GetList(LayerNames[j] + "LINE_QDGX", ringFilter, m_pMapControl);
                     #endregion
 
                     #region 1.1循环求点集的长度
@@ -645,7 +645,7 @@ namespace ZenroZo.AlveZa
                     double sPLine = 0;
 
 
-                    foreach (var item in ListPoints)
+                    foreach (var item in ListInnerLines)
                     {
                         // Endpoints are matched only among the points that lie inside the same
                         // polygon, so a segment is counted toward the lengths only when both its
@@ -676,16 +676,16 @@ namespace ZenroZo.AlveZa
                     foreach (var item in Listlines)
                     {
 
-                        fid = (item.Class as IDataset).Name.ToUpper().Replace(ComStructEnumLib.ComClass.SdeSeverPre, "");
+                        lineClassName = (item.Class as IDataset).Name.ToUpper().Replace(ComStructEnumLib.ComClass.SdeSeverPre, "");
                         // The point layer name is derived by swapping "LINE" for "POINT" in the
                         // line class name, so both classes must follow that naming pair.
-                        Tid = fid.ToUpper().Replace("LINE", "POINT");
-                        pfLayer1 = Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(Tid, m_pMapControl.Map);
-                        pqinter = new QueryFilterClass();
+                        pointLayerName = lineClassName.ToUpper().Replace("LINE", "POINT");
+                        pointLayer = Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(pointLayerName, m_pMapControl.Map);
+                        pointQuery = new QueryFilterClass();
                         // Each end point of a crossing segment is fetched from the whole point
                         // layer, not just the region, because one end lies outside the polygon.
-                        pqinter.WhereClause = "管点编号='" + EscapeSqlValue(item.get_Value(item.Fields.FindField("起点点号")).ToString()) + "'";
-                        pCursor = pfLayer1.FeatureClass.Search(pqinter, false);
+                        pointQuery.WhereClause = "管点编号='" + EscapeSqlValue(item.get_Value(item.Fields.FindField("起点点号")).ToString()) + "'";
+                        pCursor = pointLayer.FeatureClass.Search(pointQuery, false);
                         feat = pCursor.NextFeature();
                         ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                         // A crossing segment whose start or end point cannot be found, or lacks
@@ -694,12 +694,12 @@ namespace ZenroZo.AlveZa
                         if (feat == null) continue;    //线的起点点储存在点图层中
                         PointFirst = ToPipePoint(feat);
 
-                        fid = (item.Class as IDataset).Name.ToUpper().Replace(ComStructEnumLib.ComClass.SdeSeverPre, "");
-                        Tid = fid.ToUpper().Replace("LINE", "POINT");
-                        pfLayer1 = Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(Tid, m_pMapControl.Map);
-                        pqinter = new QueryFilterClass();
-                        pqinter.WhereClause = "管点编号='" + EscapeSqlValue(item.get_Value(item.Fields.FindField("终点点号")).ToString()) + "'";
-                        pCursor = pfLayer1.FeatureClass.Search(pqinter, false);
+                        lineClassName = (item.Class as IDataset).Name.ToUpper().Replace(ComStructEnumLib.ComClass.SdeSeverPre, "");
+                        pointLayerName = lineClassName.ToUpper().Replace("LINE", "POINT");
+                        pointLayer = Elredex.GIS.Desktop.Utility.LayerHelper.GetFeatureLayerFromMap(pointLayerName, m_pMapControl.Map);
+                        pointQuery = new QueryFilterClass();
+                        pointQuery.WhereClause = "管点编号='" + EscapeSqlValue(item.get_Value(item.Fields.FindField("终点点号")).ToString()) + "'";
+                        pCursor = pointLayer.FeatureClass.Search(pointQuery, false);
                         feat = pCursor.NextFeature();
                         ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
                         if (feat == null) continue;
@@ -724,7 +724,7 @@ namespace ZenroZo.AlveZa
                     #endregion
 
                     //2若当前图层的点数、长度和线数均为0，继续循环，不予显示
-                    if (ListAllPoints.Count <= 0 && plength <= 0 && sPLine <= 0 && ListPoints.Count + Listlines.Count <= 0)
+                    if (ListAllPoints.Count <= 0 && plength <= 0 && sPLine <= 0 && ListInnerLines.Count + Listlines.Count <= 0)
                         continue;
 
                     #region 2.1给dataset赋值
@@ -732,7 +732,7 @@ namespace ZenroZo.AlveZa
                     dr["区域名称"] = frmgrid.MC.ToString();
                     dr["管线类别"] = dtname[LayerNames[j]].ToString();
                     dr["管点总数(个)"] = ListAllPoints.Count;
-                    dr["管线段数(条)"] = ListPoints.Count + Listlines.Count;//含有的线要素数目
+                    dr["管线段数(条)"] = ListInnerLines.Count + Listlines.Count;//含有的线要素数目
                     dr["管线总长度(米)"] = plength.ToString("0.00");
                     dr["管线投影总长度(米)"] = sPLine.ToString("0.00"); //投影长度
                     dt.Rows.Add(dr);
@@ -777,8 +777,7 @@ namespace ZenroZo.AlveZa
                 double DB_Y = double.Parse(((pFeature.get_Value(pFeature.Fields.FindField("Y坐标")))).ToString());
                 double DB_H = double.Parse(((pFeature.get_Value(pFeature.Fields.FindField("地面高程")))).ToString());
 
-                PipePoint temp = new PipePoint { ExpNO = Point_DH, x = DB_X, y = DB_Y, z = DB_H };
-                return temp;
+                return new PipePoint { ExpNO = Point_DH, x = DB_X, y = DB_Y, z = DB_H };
             }
             else
             {
@@ -949,12 +948,12 @@ namespace ZenroZo.AlveZa
 
                     }
 
-                    System.Data.DataRow dr1 = dt.NewRow();
-                    dr1[0] = "合计";
-                    dr1[1] = LineCount_totle.ToString();
-                    dr1[2] = LineLength_totle.ToString("0.00");
-                    dr1[3] = PointCount_totle.ToString();
-                    dt.Rows.Add(dr1);
+                    System.Data.DataRow totalRow = dt.NewRow();
+                    totalRow[0] = "合计";
+                    totalRow[1] = LineCount_totle.ToString();
+                    totalRow[2] = LineLength_totle.ToString("0.00");
+                    totalRow[3] = PointCount_totle.ToString();
+                    dt.Rows.Add(totalRow);
                 }
 
 
@@ -1230,14 +1229,14 @@ namespace ZenroZo.AlveZa
                     pFLayer = layers.Next() as IFeatureLayer;
                 }
                 #endregion
-                System.Data.DataRow dr1 = dt.NewRow();
-                dr1[0] = "合计";
-                dr1[1] = FeatureCount_totle.ToString();
+                System.Data.DataRow totalRow = dt.NewRow();
+                totalRow[0] = "合计";
+                totalRow[1] = FeatureCount_totle.ToString();
                 // Same "##.##" total format as the full-map statistic; a zero total length appears
                 // blank.
-                dr1[2] = lineLength_totle.ToString("##.##");
-                dr1[3] = PointCount_totle.ToString();
-                dt.Rows.Add(dr1);
+                totalRow[2] = lineLength_totle.ToString("##.##");
+                totalRow[3] = PointCount_totle.ToString();
+                dt.Rows.Add(totalRow);
                 m_FormWait.Close();
                 ResultControl oResultControl = new ResultControl();
                 oResultControl.m_pMapControl = m_pMapControl;
@@ -1503,13 +1502,13 @@ namespace ZenroZo.AlveZa
                     XtraMessageBox.Show("选择集为空,请选择需要统计的要素!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
-                System.Data.DataRow dr1 = dt.NewRow();
-                dr1[0] = "合计";
-                dr1[1] = FeatureCount_totle.ToString();
+                System.Data.DataRow totalRow = dt.NewRow();
+                totalRow[0] = "合计";
+                totalRow[1] = FeatureCount_totle.ToString();
                 // Same "##.##" total format; a zero total length appears blank.
-                dr1[2] = lineLength_totle.ToString("##.##");
-                dr1[3] = PointCount_totle.ToString();
-                dt.Rows.Add(dr1);
+                totalRow[2] = lineLength_totle.ToString("##.##");
+                totalRow[3] = PointCount_totle.ToString();
+                dt.Rows.Add(totalRow);
                 m_FormWait.Close();
                 //解决返回结果
                 ResultControl oResultControl = new ResultControl();
