@@ -148,24 +148,24 @@ namespace ZenroZo.AlveZa
 
             if (checkBox_JS.Checked)
             {
-                DateTime t11 = (DateTime)dateEdit_Pre.EditValue;
-                DateTime t21 = (DateTime)dateEdit_Last.EditValue;
+                DateTime startDate = (DateTime)dateEdit_Pre.EditValue;
+                DateTime endDate = (DateTime)dateEdit_Last.EditValue;
                 DateTime tmpDate;
                 // The two dates are swapped when entered in reverse order, so either order gives
                 // the same range. Only the date parts are compared.
-                if (t11.Date > t21.Date)
+                if (startDate.Date > endDate.Date)
                 {
-                    tmpDate = t11;
-                    t11 = t21;
-                    t21 = tmpDate;
+                    tmpDate = startDate;
+                    startDate = endDate;
+                    endDate = tmpDate;
                 }
                 // The bounds are widened to whole days: 00:00:01 on the first day through 23:59:59
                 // on the last, so 2006-10-06 to 2006-10-06 still covers that one day.
-                t11 = new DateTime(t11.Year, t11.Month, t11.Day, 00, 00, 01);
-                t21 = new DateTime(t21.Year, t21.Month, t21.Day, 23, 59, 59);
+                startDate = new DateTime(startDate.Year, startDate.Month, startDate.Day, 00, 00, 01);
+                endDate = new DateTime(endDate.Year, endDate.Month, endDate.Day, 23, 59, 59);
 
-                string begintime = Global.DoTime(t11);
-                string endtime = Global.DoTime(t21);
+                string begintime = Global.DoTime(startDate);
+                string endtime = Global.DoTime(endDate);
 
                 string CreateDataField = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("建设日期");
                 if (WhereClause != "")
@@ -362,7 +362,7 @@ namespace ZenroZo.AlveZa
         private void searchData(string WhereClause)
         {
             string name = "";
-            string WhereClause1 = "";
+            string statisticSql = "";
             DataTable PipeGDT, PipeDDT;
             List<string> listLayername = Chi2EngConversion.GetInstance.GetPipeCheckLayerName();
             List<string> listNames = new List<string>();
@@ -391,15 +391,15 @@ namespace ZenroZo.AlveZa
                             // With grouping, the length query returns one row per unit value:
                             // column 0 is the summed length and column 1 is the unit value. The
                             // merge code below relies on that column order.
-                            WhereClause1 = "select sum(a.shape.len)," + CHNUserFiledName + " from " + pDataset.BrowseName + " a " + WhereClause + " GROUP BY " + CHNUserFiledName;
+                            statisticSql = "select sum(a.shape.len)," + CHNUserFiledName + " from " + pDataset.BrowseName + " a " + WhereClause + " GROUP BY " + CHNUserFiledName;
                         }
                         else
                         {
 
-                            WhereClause1 = "select sum(a.shape.len) from " + pDataset.BrowseName + " a " + WhereClause;
+                            statisticSql = "select sum(a.shape.len) from " + pDataset.BrowseName + " a " + WhereClause;
                         }
 
-                        PipeGDT = DbUtil.GetInstance.GetDBTable(WhereClause1);
+                        PipeGDT = DbUtil.GetInstance.GetDBTable(statisticSql);
                         if (checkBox_DW.Checked)
                         {
                             string PipeType = pDataset.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "").Trim();
@@ -408,14 +408,14 @@ namespace ZenroZo.AlveZa
                             // by swapping the line-layer tag for the point-layer tag. The same
                             // WHERE clause is applied, so the point table needs the same filter
                             // fields.
-                            WhereClause1 = "select count(*)," + CHNUserFiledName + " from " + pDataset.BrowseName.Replace(ComClass.LineLayerLag, ComClass.PointLayerLag) + WhereClause + " GROUP BY " + CHNUserFiledName;
+                            statisticSql = "select count(*)," + CHNUserFiledName + " from " + pDataset.BrowseName.Replace(ComClass.LineLayerLag, ComClass.PointLayerLag) + WhereClause + " GROUP BY " + CHNUserFiledName;
                         }
                         else
                         {
-                            WhereClause1 = "select count(*) from " + pDataset.BrowseName.Replace(ComClass.LineLayerLag, ComClass.PointLayerLag) + WhereClause;
+                            statisticSql = "select count(*) from " + pDataset.BrowseName.Replace(ComClass.LineLayerLag, ComClass.PointLayerLag) + WhereClause;
                         }
 
-                        PipeDDT = DbUtil.GetInstance.GetDBTable(WhereClause1);
+                        PipeDDT = DbUtil.GetInstance.GetDBTable(statisticSql);
 
 
 
