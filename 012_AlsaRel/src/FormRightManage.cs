@@ -229,10 +229,10 @@ namespace AlsaRel
                 foreach (System.Data.DataRow row in Table.Rows)
                 {
                     //获得空间数据库名称
-                    string sql2 = "select subdatabasedes from subdatabaselist where databaseid='" + SqlText(DataBaseIDList[i]) + "'";
+                    string subDatabaseSql = "select subdatabasedes from subdatabaselist where databaseid='" + SqlText(DataBaseIDList[i]) + "'";
                     // This takes the first description returned for the database id. An empty
                     // result throws here.
-                    subdatabasedes = DbUtil.GetInstance.GetFieldValue("subdatabasedes", sql2)[0].ToString();
+                    subdatabasedes = DbUtil.GetInstance.GetFieldValue("subdatabasedes", subDatabaseSql)[0].ToString();
 
                     //获得英文数据集名称
                     EngDataSetName = row["DATASETFULLNAME"].ToString();
@@ -638,9 +638,9 @@ namespace AlsaRel
                 // 获得目录名称
                 for (int i = 0; i < nodesName.Count; i++)
                 {
-                    string sql2 = @"select databaseid from subdatabaselist where subdatabasedes='" + SqlText(nodesName[i]) + "'";
+                    string databaseIdSql = @"select databaseid from subdatabaselist where subdatabasedes='" + SqlText(nodesName[i]) + "'";
                     // When several databases share one description, only the first id is used.
-                    string databaseid = DbUtil.GetInstance.GetFieldValue("databaseid", sql2)[0].ToString();
+                    string databaseid = DbUtil.GetInstance.GetFieldValue("databaseid", databaseIdSql)[0].ToString();
                     catalogues.Add(databaseid);
                 }
 
@@ -691,8 +691,8 @@ namespace AlsaRel
                     databaseidlist = DbUtil.GetInstance.GetFieldValue("databaseid", sql);
                     // The dataset is found by its Chinese name within the first matching database.
                     // The same list variable is then reused to hold the dataset id.
-                    string sql2 = "select id  from datasetlist where datasetchnname='" + SqlText(node.Text) + "'" + "and databaseid='" + SqlText(databaseidlist[0]) + "'";
-                    databaseidlist = DbUtil.GetInstance.GetFieldValue("id", sql2);
+                    string datasetIdSql = "select id  from datasetlist where datasetchnname='" + SqlText(node.Text) + "'" + "and databaseid='" + SqlText(databaseidlist[0]) + "'";
+                    databaseidlist = DbUtil.GetInstance.GetFieldValue("id", datasetIdSql);
                      
 
                     // Both queries sort by type, so the names and the types line up by position as
@@ -762,8 +762,8 @@ namespace AlsaRel
                 string sql = @"select databaseid from subdatabaselist where subdatabasedes='" + SqlText(node.Text) + "'";
                 // This throws when the description has no database row.
                 string databaseid = DbUtil.GetInstance.GetFieldValue("databaseid", sql)[0].ToString();
-                string sql2 = @"select distinct datasetchnname from datasetlist where databaseid='" + SqlText(databaseid) + "'";
-                nodesName = DbUtil.GetInstance.GetFieldValue("datasetchnname", sql2);
+                string datasetNameSql = @"select distinct datasetchnname from datasetlist where databaseid='" + SqlText(databaseid) + "'";
+                nodesName = DbUtil.GetInstance.GetFieldValue("datasetchnname", datasetNameSql);
 
                 for (int j = 0; j < nodesName.Count; j++)
                 {
