@@ -51,12 +51,12 @@ namespace ZenroZo.FrameWork
             Excel.Application xlApp = new Excel.ApplicationClass();            
             afterTime=DateTime.Now;
             //打开Excel模板
-            Excel.Workbook xlBook0 = xlApp.Workbooks.Open(templetFile, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
-            Excel.Worksheet xlSheet0 = (Excel.Worksheet)xlBook0.Sheets[1];//获取模板表中的第一个sheet
+            Excel.Workbook xlBook = xlApp.Workbooks.Open(templetFile, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
+            Excel.Worksheet xlFirstSheet = (Excel.Worksheet)xlBook.Sheets[1];//获取模板表中的第一个sheet
             //复制Sheet
             for (int i = 1; i < sheetCount; i++)
             {                
-                ((Excel.Worksheet)xlBook0.Worksheets[i]).Copy(missing, xlBook0.Worksheets[1]);
+                ((Excel.Worksheet)xlBook.Worksheets[i]).Copy(missing, xlBook.Worksheets[1]);
             }
             //在新建的Excel表中写入数据
             for (int k = 1; k <= sheetCount; k++)
@@ -65,7 +65,7 @@ namespace ZenroZo.FrameWork
                 int rowMax = k * rows;            //最大行数
                 // The last sheet stops at the real row count instead of a full block of rows.
                 if (k == sheetCount) rowMax = colCount;
-                Excel.Worksheet xlSheet = (Excel.Worksheet)xlBook0.Worksheets[k];
+                Excel.Worksheet xlSheet = (Excel.Worksheet)xlBook.Worksheets[k];
                 xlSheet.Name = sheetPrefixName + " - " + k;
 
                 //写入列头
@@ -88,16 +88,16 @@ namespace ZenroZo.FrameWork
             try
             {
                 // xlNoChange keeps the access mode of the opened template.
-                xlBook0.SaveAs(outputFile, missing, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlNoChange, missing, missing, missing, missing, missing);
-                xlBook0.Close(null, null, null); 
+                xlBook.SaveAs(outputFile, missing, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlNoChange, missing, missing, missing, missing, missing);
+                xlBook.Close(null, null, null); 
                 xlApp.Workbooks.Close();
                 xlApp.Application.Quit(); 
                 xlApp.Quit(); 
-                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlSheet0); 
-                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlBook0); 
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlFirstSheet); 
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlBook); 
                 ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlApp);
-                xlSheet0 = null; 
-                xlBook0 = null; 
+                xlFirstSheet = null; 
+                xlBook = null; 
                 xlApp = null;
                 GC.Collect();                                   
             }
@@ -142,18 +142,18 @@ namespace ZenroZo.FrameWork
             Excel.Application xlApp = new Excel.ApplicationClass();
             afterTime = DateTime.Now;
             //打开Excel模板
-            Excel.Workbook xlBook0 = xlApp.Workbooks.Open(templetFile, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
-            Excel.Worksheet xlSheet0 = (Excel.Worksheet)xlBook0.Sheets[1];//获取模板表中的第一个sheet
+            Excel.Workbook xlBook = xlApp.Workbooks.Open(templetFile, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
+            Excel.Worksheet xlFirstSheet = (Excel.Worksheet)xlBook.Sheets[1];//获取模板表中的第一个sheet
             //复制Sheet
             for (int i = 1; i < dtList.Count; i++)
             {
-                ((Excel.Worksheet)xlBook0.Worksheets[1]).Copy(missing, xlBook0.Worksheets[1]);
+                ((Excel.Worksheet)xlBook.Worksheets[1]).Copy(missing, xlBook.Worksheets[1]);
             }
             //在新建的Excel表中写入数据
             for (int k = 1; k <= dtList.Count; k++)
             {
                 DataTable dt = dtList[k - 1];         //数据表
-                Excel.Worksheet xlSheet = (Excel.Worksheet)xlBook0.Worksheets[k];
+                Excel.Worksheet xlSheet = (Excel.Worksheet)xlBook.Worksheets[k];
                 // Sheet names come from sheetPrefixName by position, so that list needs at least
                 // as many entries as dtList.
                 xlSheet.Name = sheetPrefixName[k-1];
@@ -177,16 +177,16 @@ namespace ZenroZo.FrameWork
             
             try
             {
-                xlBook0.SaveAs(outputFile, missing, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlNoChange, missing, missing, missing, missing, missing);
-                xlBook0.Close(null, null, null); 
+                xlBook.SaveAs(outputFile, missing, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlNoChange, missing, missing, missing, missing, missing);
+                xlBook.Close(null, null, null); 
                 xlApp.Workbooks.Close();
                 xlApp.Application.Quit(); 
                 xlApp.Quit(); 
-                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlSheet0); 
-                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlBook0); 
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlFirstSheet); 
+                ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlBook); 
                 ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(xlApp);
-                xlSheet0 = null; 
-                xlBook0 = null; 
+                xlFirstSheet = null; 
+                xlBook = null; 
                 xlApp = null;
                 GC.Collect();                                   
             }
