@@ -42,27 +42,27 @@ namespace ZenroZo.FrameWork
         {
             add
             {
-                Global.OutputMessageEventHandler outputMessageEventHandler = Global.mOutputMessageEvent;
-                Global.OutputMessageEventHandler outputMessageEventHandler2;
+                Global.OutputMessageEventHandler current = Global.mOutputMessageEvent;
+                Global.OutputMessageEventHandler expected;
                 do
                 {
-                    outputMessageEventHandler2 = outputMessageEventHandler;
-                    Global.OutputMessageEventHandler value2 = (Global.OutputMessageEventHandler)Delegate.Combine(outputMessageEventHandler2, value);
-                    outputMessageEventHandler = System.Threading.Interlocked.CompareExchange<Global.OutputMessageEventHandler>(ref Global.mOutputMessageEvent, value2, outputMessageEventHandler2);
+                    expected = current;
+                    Global.OutputMessageEventHandler updated = (Global.OutputMessageEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<Global.OutputMessageEventHandler>(ref Global.mOutputMessageEvent, updated, expected);
                 }
-                while (outputMessageEventHandler != outputMessageEventHandler2);
+                while (current != expected);
             }
             remove
             {
-                Global.OutputMessageEventHandler outputMessageEventHandler = Global.mOutputMessageEvent;
-                Global.OutputMessageEventHandler outputMessageEventHandler2;
+                Global.OutputMessageEventHandler current = Global.mOutputMessageEvent;
+                Global.OutputMessageEventHandler expected;
                 do
                 {
-                    outputMessageEventHandler2 = outputMessageEventHandler;
-                    Global.OutputMessageEventHandler value2 = (Global.OutputMessageEventHandler)Delegate.Remove(outputMessageEventHandler2, value);
-                    outputMessageEventHandler = System.Threading.Interlocked.CompareExchange<Global.OutputMessageEventHandler>(ref Global.mOutputMessageEvent, value2, outputMessageEventHandler2);
+                    expected = current;
+                    Global.OutputMessageEventHandler updated = (Global.OutputMessageEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<Global.OutputMessageEventHandler>(ref Global.mOutputMessageEvent, updated, expected);
                 }
-                while (outputMessageEventHandler != outputMessageEventHandler2);
+                while (current != expected);
             }
         }
         private static Global.CurentLayerEventHandler mCurentLayerEvent;
@@ -71,27 +71,27 @@ namespace ZenroZo.FrameWork
         {
             add
             {
-                Global.CurentLayerEventHandler curentLayerEventHandler = Global.mCurentLayerEvent;
-                Global.CurentLayerEventHandler curentLayerEventHandler2;
+                Global.CurentLayerEventHandler current = Global.mCurentLayerEvent;
+                Global.CurentLayerEventHandler expected;
                 do
                 {
-                    curentLayerEventHandler2 = curentLayerEventHandler;
-                    Global.CurentLayerEventHandler value2 = (Global.CurentLayerEventHandler)Delegate.Combine(curentLayerEventHandler2, value);
-                    curentLayerEventHandler = System.Threading.Interlocked.CompareExchange<Global.CurentLayerEventHandler>(ref Global.mCurentLayerEvent, value2, curentLayerEventHandler2);
+                    expected = current;
+                    Global.CurentLayerEventHandler updated = (Global.CurentLayerEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<Global.CurentLayerEventHandler>(ref Global.mCurentLayerEvent, updated, expected);
                 }
-                while (curentLayerEventHandler != curentLayerEventHandler2);
+                while (current != expected);
             }
             remove
             {
-                Global.CurentLayerEventHandler curentLayerEventHandler = Global.mCurentLayerEvent;
-                Global.CurentLayerEventHandler curentLayerEventHandler2;
+                Global.CurentLayerEventHandler current = Global.mCurentLayerEvent;
+                Global.CurentLayerEventHandler expected;
                 do
                 {
-                    curentLayerEventHandler2 = curentLayerEventHandler;
-                    Global.CurentLayerEventHandler value2 = (Global.CurentLayerEventHandler)Delegate.Remove(curentLayerEventHandler2, value);
-                    curentLayerEventHandler = System.Threading.Interlocked.CompareExchange<Global.CurentLayerEventHandler>(ref Global.mCurentLayerEvent, value2, curentLayerEventHandler2);
+                    expected = current;
+                    Global.CurentLayerEventHandler updated = (Global.CurentLayerEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<Global.CurentLayerEventHandler>(ref Global.mCurentLayerEvent, updated, expected);
                 }
-                while (curentLayerEventHandler != curentLayerEventHandler2);
+                while (current != expected);
             }
         }
 
@@ -104,27 +104,27 @@ namespace ZenroZo.FrameWork
         {
             add
             {
-                Global.MapVersionTimeStrNeedRefresh curMapVersionTimeStrNeedRefresh = Global.mCurMapVersionTimeStrNeedRefresh;
-                Global.MapVersionTimeStrNeedRefresh curMapVersionTimeStrNeedRefresh2;
+                Global.MapVersionTimeStrNeedRefresh current = Global.mCurMapVersionTimeStrNeedRefresh;
+                Global.MapVersionTimeStrNeedRefresh expected;
                 do
                 {
-                    curMapVersionTimeStrNeedRefresh2 = curMapVersionTimeStrNeedRefresh;
-                    Global.MapVersionTimeStrNeedRefresh value2 = (Global.MapVersionTimeStrNeedRefresh)Delegate.Combine(curMapVersionTimeStrNeedRefresh2, value);
-                    curMapVersionTimeStrNeedRefresh = System.Threading.Interlocked.CompareExchange<Global.MapVersionTimeStrNeedRefresh>(ref Global.mCurMapVersionTimeStrNeedRefresh, value2, curMapVersionTimeStrNeedRefresh2);
+                    expected = current;
+                    Global.MapVersionTimeStrNeedRefresh updated = (Global.MapVersionTimeStrNeedRefresh)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<Global.MapVersionTimeStrNeedRefresh>(ref Global.mCurMapVersionTimeStrNeedRefresh, updated, expected);
                 }
-                while (curMapVersionTimeStrNeedRefresh != curMapVersionTimeStrNeedRefresh2);
+                while (current != expected);
             }
             remove
             {
-                Global.MapVersionTimeStrNeedRefresh curMapVersionTimeStrNeedRefresh = Global.mCurMapVersionTimeStrNeedRefresh;
-                Global.MapVersionTimeStrNeedRefresh curMapVersionTimeStrNeedRefresh2;
+                Global.MapVersionTimeStrNeedRefresh current = Global.mCurMapVersionTimeStrNeedRefresh;
+                Global.MapVersionTimeStrNeedRefresh expected;
                 do
                 {
-                    curMapVersionTimeStrNeedRefresh2 = curMapVersionTimeStrNeedRefresh;
-                    Global.MapVersionTimeStrNeedRefresh value2 = (Global.MapVersionTimeStrNeedRefresh)Delegate.Remove(curMapVersionTimeStrNeedRefresh2, value);
-                    curMapVersionTimeStrNeedRefresh = System.Threading.Interlocked.CompareExchange<Global.MapVersionTimeStrNeedRefresh>(ref Global.mCurMapVersionTimeStrNeedRefresh, value2, curMapVersionTimeStrNeedRefresh2);
+                    expected = current;
+                    Global.MapVersionTimeStrNeedRefresh updated = (Global.MapVersionTimeStrNeedRefresh)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<Global.MapVersionTimeStrNeedRefresh>(ref Global.mCurMapVersionTimeStrNeedRefresh, updated, expected);
                 }
-                while (curMapVersionTimeStrNeedRefresh != curMapVersionTimeStrNeedRefresh2);
+                while (current != expected);
             }
         }
 
