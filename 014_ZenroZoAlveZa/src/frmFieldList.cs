@@ -28,7 +28,7 @@ namespace ZenroZo.AlveZa
         private DataTable dt;
 
         private ArrayList arrayFields;
-        private DataTable dt1;
+        private DataTable resultTable;
         private string sqlTxt = null;
         DevExpress.XtraGrid.Views.Grid.GridView gridView2;
         public DevExpress.XtraGrid.Views.Grid.GridView GridView2
@@ -108,9 +108,9 @@ namespace ZenroZo.AlveZa
         private bool IsHaveColumns(string columnsName)
         {
             bool exists = false;
-            for (int j = 0; j < dt1.Columns.Count; j++)
+            for (int j = 0; j < resultTable.Columns.Count; j++)
             {
-                if (dt1.Columns[j].ColumnName == columnsName)
+                if (resultTable.Columns[j].ColumnName == columnsName)
                 {
                     exists = true;
                     break;
@@ -126,11 +126,11 @@ namespace ZenroZo.AlveZa
         {
             #region 显示在DataGrid控件上
             // The result table is rebuilt on every click, so earlier results are discarded.
-            this.dt1 = new DataTable("tt");
-            DataColumn dc1 = new DataColumn("统计列");
-            DataColumn dc2 = new DataColumn("统计项");
-            this.dt1.Columns.Add(dc1);
-            this.dt1.Columns.Add(dc2);
+            this.resultTable = new DataTable("tt");
+            DataColumn fieldColumn = new DataColumn("统计列");
+            DataColumn itemColumn = new DataColumn("统计项");
+            this.resultTable.Columns.Add(fieldColumn);
+            this.resultTable.Columns.Add(itemColumn);
             #endregion
 
             if (this.checkedListBoxControl1.CheckedItems.Count == 0 || this.checkedListBoxControl2.CheckedItems.Count == 0)
@@ -147,11 +147,11 @@ namespace ZenroZo.AlveZa
                     arrayNameStat.Add(this.checkedListBoxControl2.CheckedItems[i].ToString());
                     #region 显示在DataGrid控件上
                     // CheckedItems is not guaranteed unique by name, so the column is added only
-                    // if dt1 does not already have it.
+                    // if resultTable does not already have it.
                     if (!IsHaveColumns(this.checkedListBoxControl2.CheckedItems[i].ToString()))
                     {
                         DataColumn dcShow = new DataColumn(this.checkedListBoxControl2.CheckedItems[i].ToString());
-                        this.dt1.Columns.Add(dcShow);
+                        this.resultTable.Columns.Add(dcShow);
                     }
                     #endregion
                 }
@@ -192,7 +192,7 @@ namespace ZenroZo.AlveZa
                             }
                             catch
                             {
-                                // Select or GetNum failed. Rows already added to dt1 stay there,
+                                // Select or GetNum failed. Rows already added to resultTable stay there,
                                 // but the grid is not rebound.
                                 XtraMessageBox.Show("没有查到相应的记录！");
                                 return;
@@ -217,10 +217,10 @@ namespace ZenroZo.AlveZa
                 #region 显示在控件上
                 //跳到查询页面
                 this.xtraTabControl1.SelectedTabPageIndex = 2;
-                // Columns are cleared first so the grid builds new ones from dt1's current schema
+                // Columns are cleared first so the grid builds new ones from resultTable's current schema
                 // instead of keeping the previous run's.
                 this.gridView2.Columns.Clear();
-                this.gridControl1.DataSource = this.dt1;
+                this.gridControl1.DataSource = this.resultTable;
                 // Column 0 is "统计列", so the five statistic rows of each filter are grouped under
                 // that filter.
                 this.gridView2.Columns[0].GroupIndex = 0;
@@ -244,7 +244,7 @@ namespace ZenroZo.AlveZa
             int AvgNum = 0;
             int valueInt = 0;
             #region 记录个数
-            DataRow dr = this.dt1.NewRow();
+            DataRow dr = this.resultTable.NewRow();
             dr["统计列"] = "(" + sql + ")";
             dr["统计项"] = "记录个数";
             for (int i = 0; i < fieldStat.Count; i++)
@@ -252,52 +252,52 @@ namespace ZenroZo.AlveZa
                 // The count is the same for every statistic field: the number of matched rows.
                 dr[fieldStat[i].ToString()] = drs.GetLength(0);
             }
-            dt1.Rows.Add(dr);
+            resultTable.Rows.Add(dr);
             #endregion
 
             #region 总和
-            dr = this.dt1.NewRow();
+            dr = this.resultTable.NewRow();
             dr["统计列"] = "(" + sql + ")";
             dr["统计项"] = "总和";
             for (int i = 0; i < fieldStat.Count; i++)
             {
                 dr[fieldStat[i].ToString()] = this.GetNumAll(drs, fieldStat[i].ToString(), "totalNum");
             }
-            dt1.Rows.Add(dr);
+            resultTable.Rows.Add(dr);
             #endregion
 
 
             #region 最大值
-            dr = this.dt1.NewRow();
+            dr = this.resultTable.NewRow();
             dr["统计列"] = "(" + sql + ")";
             dr["统计项"] = "最大值";
             for (int i = 0; i < fieldStat.Count; i++)
             {
                 dr[fieldStat[i].ToString()] = this.GetNumAll(drs, fieldStat[i].ToString(), "MaxNum");
             }
-            dt1.Rows.Add(dr);
+            resultTable.Rows.Add(dr);
             #endregion
 
             #region 最小值
-            dr = this.dt1.NewRow();
+            dr = this.resultTable.NewRow();
             dr["统计列"] = "(" + sql + ")";
             dr["统计项"] = "最小值";
             for (int i = 0; i < fieldStat.Count; i++)
             {
                 dr[fieldStat[i].ToString()] = this.GetNumAll(drs, fieldStat[i].ToString(), "MinNum");
             }
-            dt1.Rows.Add(dr);
+            resultTable.Rows.Add(dr);
             #endregion
 
             #region 平均值
-            dr = this.dt1.NewRow();
+            dr = this.resultTable.NewRow();
             dr["统计列"] = "(" + sql + ")";
             dr["统计项"] = "平均值";
             for (int i = 0; i < fieldStat.Count; i++)
             {
                 dr[fieldStat[i].ToString()] = this.GetNumAll(drs, fieldStat[i].ToString(), "AvgNum");
             }
-            dt1.Rows.Add(dr);
+            resultTable.Rows.Add(dr);
             #endregion
 
         }
