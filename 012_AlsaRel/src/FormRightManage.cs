@@ -220,8 +220,8 @@ namespace AlsaRel
             for (int i = 0; i < DataBaseIDList.Count; i++)
             {
                 //获得空间数据库中所有的数据集
-                string sql1 = "select * from datasetlist where databaseid='" + SqlText(DataBaseIDList[i]) + "'";
-                DataTable Table = DbUtil.GetInstance.GetDBTable(sql1);
+                string datasetSql = "select * from datasetlist where databaseid='" + SqlText(DataBaseIDList[i]) + "'";
+                DataTable Table = DbUtil.GetInstance.GetDBTable(datasetSql);
                 // A database with no datasets stops the scan at this point.
                 if (!(Table.Rows.Count > 0)) return;
 
@@ -653,14 +653,14 @@ namespace AlsaRel
 
                     //得到datasetchnname
 
-                    ArrayList nodesName2 = new ArrayList();
-                    string sql3 = @"select distinct datasetchnname from datasetlist where databaseid='" + SqlText(catalogues[i]) + "'";
-                    nodesName2 = DbUtil.GetInstance.GetFieldValue("datasetchnname", sql3);
+                    ArrayList datasetNames = new ArrayList();
+                    string datasetNameSql = @"select distinct datasetchnname from datasetlist where databaseid='" + SqlText(catalogues[i]) + "'";
+                    datasetNames = DbUtil.GetInstance.GetFieldValue("datasetchnname", datasetNameSql);
 
-                    for (int j = 0; j < nodesName2.Count; j++)
+                    for (int j = 0; j < datasetNames.Count; j++)
                     {
                         // The dataset nodes have an empty key and use image 1.
-                        nodes[i].Nodes.Add("", nodesName2[j].ToString(), 1, 1);
+                        nodes[i].Nodes.Add("", datasetNames[j].ToString(), 1, 1);
 
                     }
                 }
@@ -697,15 +697,15 @@ namespace AlsaRel
 
                     // Both queries sort by type, so the names and the types line up by position as
                     // long as the types are distinct enough to keep the same row order.
-                    string sql1 = "select  layerchnname from layerlist where datasetid ='" + SqlText(databaseidlist[0]) + "' order by type";
+                    string layerNameSql = "select  layerchnname from layerlist where datasetid ='" + SqlText(databaseidlist[0]) + "' order by type";
                     ArrayList nodesName = new ArrayList();
-                    nodesName = DbUtil.GetInstance.GetFieldValue("layerchnname", sql1);
+                    nodesName = DbUtil.GetInstance.GetFieldValue("layerchnname", layerNameSql);
 
-                    string sql3 = "select  type from layerlist where datasetid ='" + SqlText(databaseidlist[0]) + "' order by type";
+                    string layerTypeSql = "select  type from layerlist where datasetid ='" + SqlText(databaseidlist[0]) + "' order by type";
                     ArrayList nodesType = new ArrayList();
                     int imgIndex = 0;
                     //图形类型主要有一共5种(4种+G)，G表示图像
-                    nodesType = DbUtil.GetInstance.GetFieldValue("type", sql3);
+                    nodesType = DbUtil.GetInstance.GetFieldValue("type", layerTypeSql);
 
                     // The types P, L, R and A map to images 2 to 5. Any other type, such as G,
                     // keeps the image of the previous layer, or 0 for the first layer.
