@@ -500,10 +500,9 @@ namespace ZenroZo.FrameWork
         }
         public static double Distance(double x1,double y1,double x2,double y2)
         {
-            double l1 = (x1 - x2) * (x1 - x2);
-            double l2 = (y1 - y2) * (y1 - y2);
-            double l3 = Math.Sqrt(l1 + l2);
-            return l3;
+            double dxSquared = (x1 - x2) * (x1 - x2);
+            double dySquared = (y1 - y2) * (y1 - y2);
+            return Math.Sqrt(dxSquared + dySquared);
         }
         public static IPoint getPointInter(IPolyline  hLine, IPolyline pLine)//获取两线段的焦点
         {
