@@ -4,8 +4,7 @@ namespace ZenroZo.FrameWork
 {
     /// <summary>
     /// 汉字转拼音首字母（用于按首字母查询名称）。
-    /// Used by 016 Form_XMQuery/Form_RoadQuery and 010 Form_XMExpMdb.
-    /// It belongs to ZenroZo.FrameWork (part 017) and can move there unchanged.
+    /// Used by DCIWindows' Form_XMQuery/Form_RoadQuery and ZenroZo.DataExp's Form_XMExpMdb.
     /// </summary>
     public class ChineseToLetter
     {
