@@ -47,7 +47,7 @@ namespace ZenroZo.DataExp
                             color = textElement.Symbol.Color as IRgbColor;
                             // Symbol sizes are divided by 8 to get the CAD text height. Example: a
                             // size of 10 becomes a height of 1.25.
-                            size = ((double) textElement.Symbol.Size) / 8.0;
+                            size = textElement.Symbol.Size / 8.0;
                             acadText = this.m_tAcadDoc.ModelSpace.AddText(text, point, size);
                             AcadAcCmColor trueColor = acadText.TrueColor;
                             // Black text is written as white. This matches the white drawing layer
@@ -55,7 +55,7 @@ namespace ZenroZo.DataExp
                             // background.
                             if (((color.Blue == 0) && (color.Red == 0)) && (color.Green == 0))
                             {
-                                trueColor.SetRGB(0xff, 0xff, 0xff);
+                                trueColor.SetRGB(255, 255, 255);
                             }
                             else
                             {
@@ -115,7 +115,7 @@ namespace ZenroZo.DataExp
                         oTextName = "1:1000";
                         scale = 2.0;
                     }
-                    else if (Convert.ToInt32(xlength) == 0x3e8)
+                    else if (Convert.ToInt32(xlength) == 1000)
                     {
                         oTextName = "1:2000";
                         scale = 4.0;
@@ -153,9 +153,9 @@ namespace ZenroZo.DataExp
             AcadLWPolyline tickLine;
             // Runs over interior columns only: i goes from 1 to 4. The left and right edges
             // already have lines drawn by AddTK.
-            for (int i = 1; i < Convert.ToInt32((double) (Xlength / tickSpacing)); i++)
+            for (int i = 1; i < Convert.ToInt32(Xlength / tickSpacing); i++)
             {
-                for (int j = 0; j <= Convert.ToInt32((double) (Ylength / tickSpacing)); j++)
+                for (int j = 0; j <= Convert.ToInt32(Ylength / tickSpacing); j++)
                 {
                     tickEnds = new double[] { LeftDownPoint.X + (i * (Xlength / 5.0)), 0.0, LeftDownPoint.X + (i * (Xlength / 5.0)), 0.0 };
                     // On the bottom edge the tick points inward, up by 2.5 × scale. On the top
@@ -166,7 +166,7 @@ namespace ZenroZo.DataExp
                         tickEnds[1] = (LeftDownPoint.Y + (j * (Xlength / 5.0))) + (2.5 * scale);
                         tickEnds[3] = LeftDownPoint.Y + (j * (Xlength / 5.0));
                     }
-                    else if (j == Convert.ToInt32((double) (Ylength / (Xlength / 5.0))))
+                    else if (j == Convert.ToInt32(Ylength / (Xlength / 5.0)))
                     {
                         tickEnds[1] = LeftDownPoint.Y + (j * (Xlength / 5.0));
                         tickEnds[3] = (LeftDownPoint.Y + (j * (Xlength / 5.0))) - (2.5 * scale);
@@ -182,9 +182,9 @@ namespace ZenroZo.DataExp
             }
             // The horizontal ticks mirror the vertical ones. k runs over interior rows, and m == 0
             // or the last column draws a one-sided tick pointing into the frame.
-            for (int k = 1; k < Convert.ToInt32((double) (Ylength / tickSpacing)); k++)
+            for (int k = 1; k < Convert.ToInt32(Ylength / tickSpacing); k++)
             {
-                for (int m = 0; m <= Convert.ToInt32((double) (Xlength / tickSpacing)); m++)
+                for (int m = 0; m <= Convert.ToInt32(Xlength / tickSpacing); m++)
                 {
                     tickEnds = new double[] { 0.0, LeftDownPoint.Y + (k * (Xlength / 5.0)), 0.0, LeftDownPoint.Y + (k * (Xlength / 5.0)) };
                     if (m == 0)
@@ -192,7 +192,7 @@ namespace ZenroZo.DataExp
                         tickEnds[0] = LeftDownPoint.X + (m * (Xlength / 5.0));
                         tickEnds[2] = (LeftDownPoint.X + (m * (Xlength / 5.0))) + (2.5 * scale);
                     }
-                    else if (m == Convert.ToInt32((double) (Xlength / tickSpacing)))
+                    else if (m == Convert.ToInt32(Xlength / tickSpacing))
                     {
                         tickEnds[0] = LeftDownPoint.X + (m * (Xlength / 5.0));
                         tickEnds[2] = (LeftDownPoint.X + (m * (Xlength / 5.0))) - (2.5 * scale);
@@ -223,7 +223,7 @@ namespace ZenroZo.DataExp
             {
                 // A third digit of 9 becomes "10" here, so the result gets one more character than
                 // usual. Example: "3195" gives "31.10".
-                return (label + Convert.ToString((int) (Convert.ToInt32(Value.Substring(2, 1)) + 1)));
+                return (label + Convert.ToString(Convert.ToInt32(Value.Substring(2, 1)) + 1));
             }
             return (label + Value.Substring(2, 2));
         }
