@@ -39,25 +39,25 @@ namespace ZenroZo.DataExp
                     if (OpenCAD(expfilePath))
                     {
                         List<IFeature> featureStation = new List<IFeature>();
-                        List<IFeature> featureRegin = new List<IFeature>();
+                        List<IFeature> fetchedFeatures = new List<IFeature>();
                         List<IFeature> featurePolygon = new List<IFeature>();
-                        List<IFeature> featureRegin1 = new List<IFeature>();
-                        List<IFeature> featureRegin2 = new List<IFeature>();
-                        List<IFeature> featureRegin3 = new List<IFeature>();
+                        List<IFeature> matchedFeatures = new List<IFeature>();
+                        List<IFeature> roadAndStationFeatures = new List<IFeature>();
+                        List<IFeature> lineFeatures = new List<IFeature>();
                         IFeatureLayer tFeatureLayer;
                         ISpatialFilter tSpatialFilter = new SpatialFilterClass();
                         ISelectionSet tSelectionSet;
                         System.Data.DataRow[] dataRowArray = null;
-                        string str1 = "";
-                        string str2 = "", str3, str8, str4, str5, str6;
-                        string[] strr = null;
+                        string layerEngName = "";
+                        string pipeKindCode = "", layerDatabaseId, codeKeyName, layerType, fieldInfo, codeValue;
+                        string[] layerFields = null;
                         AcadLayer tAcadLayer;
                         AcadAcCmColor tAcadAcCmColor;
                         string[] RGB = new string[3];
                         string strGraphic;
                         int R, G, B;
                         string strSign;
-                        object oBlockRGB;
+                        object userScale;
                         double[] TRGB = new double[2];
                         string prjdatabaseid = ZenroZo.FrameWork.Global.PipeDataBaseId;
                         Global.leng = 0;
@@ -68,22 +68,22 @@ namespace ZenroZo.DataExp
                         m_frmProgress.SetProg1MaxValue(4);
                         m_frmProgress.SetStatus1("正在导出数据");
                         Application.DoEvents();
-                        string strCssName = "USERR1";
+                        string scaleVariableName = "USERR1";
                         // USERR1 is read from the open drawing and doubled to give the base symbol
                         // scale. For example, a USERR1 of 1.0 gives m_DwgScale 2.0, which the
                         // database scale then adjusts.
-                        oBlockRGB = m_tAcadDoc.GetVariable(strCssName);
-                        m_DwgScale = Convert.ToDouble(oBlockRGB) * 2;
+                        userScale = m_tAcadDoc.GetVariable(scaleVariableName);
+                        m_DwgScale = Convert.ToDouble(userScale) * 2;
                         string todwgblkpath = Application.StartupPath + "\\todwg\\BLOCKS\\";
                         m_BugList = new List<string>(10);
                         // The database id is taken from the first layer only, so every layer in
                         // the list is assumed to share that layer's scale setting.
-                        IDataset tIDataset1 = LayerList[0] as IFeatureLayer as IDataset;
-                        ArrayList arrayList1 = DbUtil.GetInstance.GetFieldValue("mValue", "select mValue from check_valueset where keyname='UpdateAreaName'");
+                        IDataset firstLayerDataset = LayerList[0] as IFeatureLayer as IDataset;
+                        ArrayList updateAreaNames = DbUtil.GetInstance.GetFieldValue("mValue", "select mValue from check_valueset where keyname='UpdateAreaName'");
                         // This indexes the first returned value directly, so a missing
                         // UpdateAreaName row in check_valueset throws here.
-                        m_UpdateAreaName = arrayList1[0].ToString().ToUpper();
-                        databaseid = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(tIDataset1.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, ""));
+                        m_UpdateAreaName = updateAreaNames[0].ToString().ToUpper();
+                        databaseid = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(firstLayerDataset.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, ""));
                         if (databaseid != "")
                         {
                             // m_DwgScale is halved for 1:500 and doubled for 1:2000, and any other
@@ -106,7 +106,7 @@ namespace ZenroZo.DataExp
                         #region 遍历所有图层，得到管点、管线、面以及道路中心线、兴趣点、消防站的集合。
                         // A feature can land in more than one collection, because the checks are
                         // independent ifs. A polygon class whose name contains LRCL goes into both
-                        // featurePolygon and featureRegin2 and is exported twice.
+                        // featurePolygon and roadAndStationFeatures and is exported twice.
                         for (int i = 0; i < LayerList.Count; i++)
                         {
                             // A new filter is built per layer, and each layer is limited to the
@@ -115,8 +115,8 @@ namespace ZenroZo.DataExp
                             tSpatialFilter.Geometry = OutputRegion;
                             tSpatialFilter.SpatialRel = ESRI.ArcGIS.Geodatabase.esriSpatialRelEnum.esriSpatialRelIntersects;
                             tSpatialFilter.WhereClause = ZenroZo.FrameWork.Global.CurVersionWhereClause;
-                            IFeatureCursor muFeatureCursor = (LayerList[i] as IFeatureLayer).FeatureClass.Search(tSpatialFilter, false);
-                            IFeature tFeature = muFeatureCursor.NextFeature();
+                            IFeatureCursor featureCursor = (LayerList[i] as IFeatureLayer).FeatureClass.Search(tSpatialFilter, false);
+                            IFeature tFeature = featureCursor.NextFeature();
                             while (tFeature != null)
                             {
                                 // Only polylines from classes whose name contains LINE count as
@@ -125,7 +125,7 @@ namespace ZenroZo.DataExp
                                 if (tFeature.ShapeCopy.GeometryType == esriGeometryType.esriGeometryPolyline && (tFeature.Class as IDataset).Name.ToUpper().Contains("LINE"))
                                 {
                                     Global.RecordPipLEN(tFeature);//记录管线长
-                                    featureRegin3.Add(tFeature);
+                                    lineFeatures.Add(tFeature);
                                 }
                                 if (tFeature.ShapeCopy.GeometryType == esriGeometryType.esriGeometryPoint && (tFeature.Class as IDataset).Name.ToUpper().Contains("POINT"))
                                 {
@@ -138,16 +138,16 @@ namespace ZenroZo.DataExp
                                 if ((tFeature.Class as IDataset).Name.ToUpper().Contains("LRCL") || (tFeature.Class as IDataset).Name.ToUpper().Contains("RANP")
                                     || (tFeature.Class as IDataset).Name.ToUpper().Contains("XFZ"))
                                 {
-                                    featureRegin2.Add(tFeature);
+                                    roadAndStationFeatures.Add(tFeature);
                                 }
 
-                                tFeature = muFeatureCursor.NextFeature();
+                                tFeature = featureCursor.NextFeature();
                             }
-                            if (muFeatureCursor != null)
+                            if (featureCursor != null)
                             {
                                 // The cursor is released after each layer, so a COM cursor is
                                 // never kept open across layers.
-                                ComReleaser.ReleaseCOMObject(muFeatureCursor);
+                                ComReleaser.ReleaseCOMObject(featureCursor);
                             }
                         }
                         #endregion
@@ -164,32 +164,32 @@ namespace ZenroZo.DataExp
                         // present in featureStation for the line's point class is looked up through
                         // GetPointFeature and appended. Matching compares a point's 管点编号 with the
                         // line's 起点点号 and 终点点号, as GetPointFeature queries it.
-                        foreach (var item in featureRegin3)
+                        foreach (var item in lineFeatures)
                         {
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
-                            featureRegin = new List<IFeature>();
-                            featureRegin1 = new List<IFeature>();
+                            fetchedFeatures = new List<IFeature>();
+                            matchedFeatures = new List<IFeature>();
                             // Points are matched on the start point number only within the point
                             // class of the line's class (LINE read as POINT, as GetPointFeature
                             // finds it). The same point number in another pipe class does not
                             // count.
-                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("起点点号")).ToString() && (a.Class as IDataset).Name == (item.Class as IDataset).Name.Replace("LINE", "POINT")).ToList();
-                            if (featureRegin1.Count <= 0)
+                            matchedFeatures = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("起点点号")).ToString() && (a.Class as IDataset).Name == (item.Class as IDataset).Name.Replace("LINE", "POINT")).ToList();
+                            if (matchedFeatures.Count <= 0)
                             {
-                                featureRegin = GetPointFeature(item, pMapControlDefault, "起点点号");
-                                foreach (var item1 in featureRegin)
+                                fetchedFeatures = GetPointFeature(item, pMapControlDefault, "起点点号");
+                                foreach (var fetchedFeature in fetchedFeatures)
                                 {
-                                    featureStation.Add(item1); //如果点符号没有跟着线，那么把再管线中到找到的点符号一起输出，否则会输出 管线符号的报错信息。
+                                    featureStation.Add(fetchedFeature); //如果点符号没有跟着线，那么把再管线中到找到的点符号一起输出，否则会输出 管线符号的报错信息。
                                 }
                             }
-                            featureRegin1 = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("终点点号")).ToString() && (a.Class as IDataset).Name == (item.Class as IDataset).Name.Replace("LINE", "POINT")).ToList();
-                            if (featureRegin1.Count <= 0)
+                            matchedFeatures = featureStation.Where(a => a.get_Value(a.Fields.FindField("管点编号")).ToString() == item.get_Value(item.Fields.FindField("终点点号")).ToString() && (a.Class as IDataset).Name == (item.Class as IDataset).Name.Replace("LINE", "POINT")).ToList();
+                            if (matchedFeatures.Count <= 0)
                             {
-                                featureRegin = GetPointFeature(item, pMapControlDefault, "终点点号");
-                                foreach (var item1 in featureRegin)
+                                fetchedFeatures = GetPointFeature(item, pMapControlDefault, "终点点号");
+                                foreach (var fetchedFeature in fetchedFeatures)
                                 {
-                                    featureStation.Add(item1);
+                                    featureStation.Add(fetchedFeature);
                                 }
                             }
                         }
@@ -201,42 +201,42 @@ namespace ZenroZo.DataExp
                         foreach (var item in featureStation)
                         {
                             LayerFullName = ((item.Class as IDataset).Name.Replace(ComClass.SdeSeverPre, "")).Trim();
-                            str1 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
-                            str3 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
-                            str2 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
-                            str4 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "Type");
-                            m_LayerChiName = str1;
+                            layerEngName = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
+                            layerDatabaseId = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
+                            pipeKindCode = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
+                            layerType = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "Type");
+                            m_LayerChiName = layerEngName;
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
-                            str5 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO");
-                            strr = str5.Split(";".ToCharArray());
-                            str8 = "";
+                            fieldInfo = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO");
+                            layerFields = fieldInfo.Split(";".ToCharArray());
+                            codeKeyName = "";
                             // For the project database, the code field name depends on the layer
                             // type: POINTCODE for P and LINECODE for L. If the type is neither,
-                            // str8 stays empty and the lookup runs with an empty keyname. Other
+                            // codeKeyName stays empty and the lookup runs with an empty keyname. Other
                             // databases use CODE, and it is looked up again only when the database
                             // id changes.
-                            if (str3 == prjdatabaseid)
+                            if (layerDatabaseId == prjdatabaseid)
                             {
-                                m_DataBaseID = str3;
-                                if (str4 == "P")
+                                m_DataBaseID = layerDatabaseId;
+                                if (layerType == "P")
                                 {
-                                    str8 = "POINTCODE";
+                                    codeKeyName = "POINTCODE";
                                 }
-                                else if (str4 == "L")
+                                else if (layerType == "L")
                                 {
-                                    str8 = "LINECODE";
+                                    codeKeyName = "LINECODE";
                                 }
-                                m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + str8 + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
+                                m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + codeKeyName + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
 
                             }
                             else
                             {
-                                if (str3 != m_DataBaseID)
+                                if (layerDatabaseId != m_DataBaseID)
                                 {
-                                    m_DataBaseID = str3;
-                                    str8 = "CODE";
-                                    m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + str8 + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
+                                    m_DataBaseID = layerDatabaseId;
+                                    codeKeyName = "CODE";
+                                    m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + codeKeyName + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
                                 }
                             }
                             // A feature with no code field is matched under the code 0000. If the
@@ -244,10 +244,10 @@ namespace ZenroZo.DataExp
                             // type is used, or the A row for annotation classes.
                             if (item.Fields.FindField(m_MainFieldName) == -1)
                             {
-                                str6 = "0000";
-                                m_CodeValue = str6;
+                                codeValue = "0000";
+                                m_CodeValue = codeValue;
                                 lastLookupLayer = LayerFullName;
-                                dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                                dataRowArray = m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                                 if (dataRowArray.Length == 0)
                                 {
                                     if (((item.Class as IFeatureClass).FeatureType != esriFeatureType.esriFTAnnotation))
@@ -262,16 +262,16 @@ namespace ZenroZo.DataExp
                             }
                             else
                             {
-                                str6 = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
+                                codeValue = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
                             }
-                            // When 0000 was just set above, str6 equals m_CodeValue and the layer
+                            // When 0000 was just set above, codeValue equals m_CodeValue and the layer
                             // is the looked-up one, so the fallback rows chosen above are kept and
                             // not overwritten here.
-                            if (str6 != m_CodeValue || LayerFullName != lastLookupLayer)
+                            if (codeValue != m_CodeValue || LayerFullName != lastLookupLayer)
                             {
-                                m_CodeValue = str6;
+                                m_CodeValue = codeValue;
                                 lastLookupLayer = LayerFullName;
-                                dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                                dataRowArray = m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                             }
                             // When dataRowArray is still null, because the first feature had its
                             // code equal to the initial m_CodeValue, Length throws here.
@@ -312,10 +312,10 @@ namespace ZenroZo.DataExp
                                         tAcadLayer.color = AcColor.acWhite;
                                     }
                                 }
-                                Do_P(item as IFeature, strGraphic, strr, this.NeedExpXdata);
+                                Do_P(item as IFeature, strGraphic, layerFields, this.NeedExpXdata);
                                 if (ExpLaber)
                                 {
-                                    Do_Laber(item as IFeature, this.m_PointFields, tAcadLayer.color, str4);
+                                    Do_Laber(item as IFeature, this.m_PointFields, tAcadLayer.color, layerType);
                                 }
 
                             }
@@ -331,69 +331,69 @@ namespace ZenroZo.DataExp
 
                         #region 输出管线数据
                         m_frmProgress.SetStatus2("正在导出图层:正在导出管线");
-                        m_frmProgress.SetProg2MaxValue(featureRegin3.Count);
+                        m_frmProgress.SetProg2MaxValue(lineFeatures.Count);
                         Application.DoEvents();
 
                         // This is the mirror of the pass above. For each point, if no pipeline of
                         // its kind starts or ends at its 管点编号, lines are fetched through
-                        // GetLineFeature and appended to featureRegin3.
+                        // GetLineFeature and appended to lineFeatures.
                         foreach (var item in featureStation)
                         {
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
-                            featureRegin = new List<IFeature>();
-                            featureRegin1 = new List<IFeature>();
-                            featureRegin1 = featureRegin3.Where(a => (a.get_Value(a.Fields.FindField("起点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString() || a.get_Value(a.Fields.FindField("终点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString()) && (a.Class as IDataset).Name.Replace("LINE", "POINT") == (item.Class as IDataset).Name).ToList();
-                            if (featureRegin1.Count <= 0)
+                            fetchedFeatures = new List<IFeature>();
+                            matchedFeatures = new List<IFeature>();
+                            matchedFeatures = lineFeatures.Where(a => (a.get_Value(a.Fields.FindField("起点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString() || a.get_Value(a.Fields.FindField("终点点号")).ToString() == item.get_Value(item.Fields.FindField("管点编号")).ToString()) && (a.Class as IDataset).Name.Replace("LINE", "POINT") == (item.Class as IDataset).Name).ToList();
+                            if (matchedFeatures.Count <= 0)
                             {
-                                featureRegin = GetLineFeature(item, pMapControlDefault);
-                                foreach (var item1 in featureRegin)
+                                fetchedFeatures = GetLineFeature(item, pMapControlDefault);
+                                foreach (var fetchedFeature in fetchedFeatures)
                                 {
-                                    featureRegin3.Add(item1);
+                                    lineFeatures.Add(fetchedFeature);
                                 }
                             }
                         }
-                        foreach (var item in featureRegin3)
+                        foreach (var item in lineFeatures)
                         {
                             LayerFullName = ((item.Class as IDataset).Name.Replace(ComClass.SdeSeverPre, "")).Trim();
-                            str1 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
-                            str3 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
-                            str2 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
-                            str4 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "Type");
-                            m_LayerChiName = str1;
+                            layerEngName = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
+                            layerDatabaseId = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
+                            pipeKindCode = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
+                            layerType = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "Type");
+                            m_LayerChiName = layerEngName;
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
-                            str5 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO");
-                            strr = str5.Split(";".ToCharArray());
-                            str8 = "";
-                            if (str3 == prjdatabaseid)
+                            fieldInfo = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO");
+                            layerFields = fieldInfo.Split(";".ToCharArray());
+                            codeKeyName = "";
+                            if (layerDatabaseId == prjdatabaseid)
                             {
-                                m_DataBaseID = str3;
-                                if (str4 == "P")
+                                m_DataBaseID = layerDatabaseId;
+                                if (layerType == "P")
                                 {
-                                    str8 = "POINTCODE";
+                                    codeKeyName = "POINTCODE";
                                 }
-                                else if (str4 == "L")
+                                else if (layerType == "L")
                                 {
-                                    str8 = "LINECODE";
+                                    codeKeyName = "LINECODE";
                                 }
-                                m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + str8 + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
+                                m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + codeKeyName + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
                             }
                             else
                             {
-                                if (str3 != m_DataBaseID)
+                                if (layerDatabaseId != m_DataBaseID)
                                 {
-                                    m_DataBaseID = str3;
-                                    str8 = "CODE";
-                                    m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + str8 + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
+                                    m_DataBaseID = layerDatabaseId;
+                                    codeKeyName = "CODE";
+                                    m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + codeKeyName + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
                                 }
                             }
                             if (item.Fields.FindField(m_MainFieldName) == -1)
                             {
-                                str6 = "0000";
-                                m_CodeValue = str6;
+                                codeValue = "0000";
+                                m_CodeValue = codeValue;
                                 lastLookupLayer = LayerFullName;
-                                dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                                dataRowArray = m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                                 if (dataRowArray.Length == 0)
                                 {
                                     if ((item.Class as IFeatureClass).FeatureType != esriFeatureType.esriFTAnnotation)
@@ -408,13 +408,13 @@ namespace ZenroZo.DataExp
                             }
                             else
                             {
-                                str6 = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
+                                codeValue = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
                             }
-                            if (str6 != m_CodeValue || LayerFullName != lastLookupLayer)
+                            if (codeValue != m_CodeValue || LayerFullName != lastLookupLayer)
                             {
-                                m_CodeValue = str6;
+                                m_CodeValue = codeValue;
                                 lastLookupLayer = LayerFullName;
-                                dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                                dataRowArray = m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                             }
                             if (dataRowArray.Length > 0)
                             {
@@ -456,10 +456,10 @@ namespace ZenroZo.DataExp
                                         tAcadLayer.color = AcColor.acWhite;
                                     }
                                 }
-                                Do_L(item as IFeature, strGraphic, strr, this.NeedExpXdata);
+                                Do_L(item as IFeature, strGraphic, layerFields, this.NeedExpXdata);
                                 if (ExpLaber)
                                 {
-                                    Do_Laber(item as IFeature, this.m_LineFields, tAcadLayer.color, str4);
+                                    Do_Laber(item as IFeature, this.m_LineFields, tAcadLayer.color, layerType);
                                 }
 
                             }
@@ -472,57 +472,57 @@ namespace ZenroZo.DataExp
 
                         #region 输出道路中心线、兴趣点、消防站
                         m_frmProgress.SetStatus2("正在导出图层:正在导出道路中心线、兴趣点和消防站");
-                        m_frmProgress.SetProg2MaxValue(featureRegin2.Count);
+                        m_frmProgress.SetProg2MaxValue(roadAndStationFeatures.Count);
                         Application.DoEvents();
                         // Road centre lines, points of interest and fire stations take the point
                         // or line path based on the layer Type. Types other than P and L match the
                         // switch with no case, so nothing is drawn and nothing is logged.
-                        foreach (var item in featureRegin2)
+                        foreach (var item in roadAndStationFeatures)
                         {
                             // The bar is advanced twice for each feature in this loop and in the
                             // two loops after it, so it reaches its maximum at half the items.
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
                             LayerFullName = ((item.Class as IDataset).Name.Replace(ComClass.SdeSeverPre, "")).Trim();
-                            str1 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
-                            str3 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
-                            str2 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
-                            str4 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "Type");
-                            m_LayerChiName = str1;
+                            layerEngName = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
+                            layerDatabaseId = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
+                            pipeKindCode = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
+                            layerType = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "Type");
+                            m_LayerChiName = layerEngName;
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
-                            str5 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO");
-                            strr = str5.Split(";".ToCharArray());
-                            str8 = "";
-                            if (str3 == prjdatabaseid)
+                            fieldInfo = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO");
+                            layerFields = fieldInfo.Split(";".ToCharArray());
+                            codeKeyName = "";
+                            if (layerDatabaseId == prjdatabaseid)
                             {
-                                m_DataBaseID = str3;
-                                if (str4 == "P")
+                                m_DataBaseID = layerDatabaseId;
+                                if (layerType == "P")
                                 {
-                                    str8 = "POINTCODE";
+                                    codeKeyName = "POINTCODE";
                                 }
-                                else if (str4 == "L")
+                                else if (layerType == "L")
                                 {
-                                    str8 = "LINECODE";
+                                    codeKeyName = "LINECODE";
                                 }
-                                m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + str8 + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
+                                m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + codeKeyName + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
 
                             }
                             else
                             {
-                                if (str3 != m_DataBaseID)
+                                if (layerDatabaseId != m_DataBaseID)
                                 {
-                                    m_DataBaseID = str3;
-                                    str8 = "CODE";
-                                    m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + str8 + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
+                                    m_DataBaseID = layerDatabaseId;
+                                    codeKeyName = "CODE";
+                                    m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + codeKeyName + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
                                 }
                             }
                             if (item.Fields.FindField(m_MainFieldName) == -1)
                             {
-                                str6 = "0000";
-                                m_CodeValue = str6;
+                                codeValue = "0000";
+                                m_CodeValue = codeValue;
                                 lastLookupLayer = LayerFullName;
-                                dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                                dataRowArray = m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                                 if (dataRowArray.Length == 0)
                                 {
                                     if ((item.Class as IFeatureClass).FeatureType != esriFeatureType.esriFTAnnotation)
@@ -549,13 +549,13 @@ namespace ZenroZo.DataExp
                             }
                             else
                             {
-                                str6 = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
+                                codeValue = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
                             }
-                            if (str6 != m_CodeValue || LayerFullName != lastLookupLayer)
+                            if (codeValue != m_CodeValue || LayerFullName != lastLookupLayer)
                             {
-                                m_CodeValue = str6;
+                                m_CodeValue = codeValue;
                                 lastLookupLayer = LayerFullName;
-                                dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                                dataRowArray = m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                             }
                             if (dataRowArray.Length > 0)
                             {
@@ -563,7 +563,7 @@ namespace ZenroZo.DataExp
                                 m_tAcadDoc.ActiveLayer = tAcadLayer;
                                 tAcadAcCmColor = tAcadLayer.TrueColor;
                                 strGraphic = (dataRowArray[0]["entityname"]).ToString();
-                                switch (str4)
+                                switch (layerType)
                                 {
                                     case "P":
                                         if ((dataRowArray[0]["BLOCKCOLOR"]).ToString() == "")
@@ -590,10 +590,10 @@ namespace ZenroZo.DataExp
                                                 tAcadLayer.color = AcColor.acWhite;
                                             }
                                         }
-                                        Do_P(item as IFeature, strGraphic, strr, this.NeedExpXdata);
+                                        Do_P(item as IFeature, strGraphic, layerFields, this.NeedExpXdata);
                                         if (ExpLaber)
                                         {
-                                            Do_Laber(item as IFeature, this.m_PointFields, tAcadLayer.color, str4);
+                                            Do_Laber(item as IFeature, this.m_PointFields, tAcadLayer.color, layerType);
                                         }
                                         break;
                                     case "L":
@@ -629,10 +629,10 @@ namespace ZenroZo.DataExp
                                                 tAcadLayer.color = AcColor.acWhite;
                                             }
                                         }
-                                        Do_L(item as IFeature, strGraphic, strr, this.NeedExpXdata);
+                                        Do_L(item as IFeature, strGraphic, layerFields, this.NeedExpXdata);
                                         if (ExpLaber)
                                         {
-                                            Do_Laber(item as IFeature, this.m_LineFields, tAcadLayer.color, str4);
+                                            Do_Laber(item as IFeature, this.m_LineFields, tAcadLayer.color, layerType);
                                         }
                                         break;
                                 }
@@ -655,45 +655,45 @@ namespace ZenroZo.DataExp
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
                             LayerFullName = ((item.Class as IDataset).Name.Replace(ComClass.SdeSeverPre, "")).Trim();
-                            str1 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
-                            str3 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
-                            str2 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
-                            str4 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "Type");
-                            m_LayerChiName = str1;
+                            layerEngName = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
+                            layerDatabaseId = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
+                            pipeKindCode = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
+                            layerType = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "Type");
+                            m_LayerChiName = layerEngName;
                             m_frmProgress.UpdateBarValue(true);
                             Application.DoEvents();
-                            str5 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO");
-                            strr = str5.Split(";".ToCharArray());
-                            str8 = "";
-                            if (str3 == prjdatabaseid)
+                            fieldInfo = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO");
+                            layerFields = fieldInfo.Split(";".ToCharArray());
+                            codeKeyName = "";
+                            if (layerDatabaseId == prjdatabaseid)
                             {
-                                m_DataBaseID = str3;
-                                if (str4 == "P")
+                                m_DataBaseID = layerDatabaseId;
+                                if (layerType == "P")
                                 {
-                                    str8 = "POINTCODE";
+                                    codeKeyName = "POINTCODE";
                                 }
-                                else if (str4 == "L")
+                                else if (layerType == "L")
                                 {
-                                    str8 = "LINECODE";
+                                    codeKeyName = "LINECODE";
                                 }
-                                m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + str8 + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
+                                m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + codeKeyName + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
 
                             }
                             else
                             {
-                                if (str3 != m_DataBaseID)
+                                if (layerDatabaseId != m_DataBaseID)
                                 {
-                                    m_DataBaseID = str3;
-                                    str8 = "CODE";
-                                    m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + str8 + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
+                                    m_DataBaseID = layerDatabaseId;
+                                    codeKeyName = "CODE";
+                                    m_MainFieldName = ZenroZo.FrameWork.Global.GetFieldValue(m_SysCheckValueDT, "keyname='" + codeKeyName + "' and databaseid='" + m_DataBaseID + "'", "MVALUE").ToLower();
                                 }
                             }
                             if (item.Fields.FindField(m_MainFieldName) == -1)
                             {
-                                str6 = "0000";
-                                m_CodeValue = str6;
+                                codeValue = "0000";
+                                m_CodeValue = codeValue;
                                 lastLookupLayer = LayerFullName;
-                                dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                                dataRowArray = m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                                 if (dataRowArray.Length == 0)
                                 {
                                     if ((item.Class as IFeatureClass).FeatureType != esriFeatureType.esriFTAnnotation)
@@ -711,13 +711,13 @@ namespace ZenroZo.DataExp
                             }
                             else
                             {
-                                str6 = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
+                                codeValue = item.get_Value(item.Fields.FindField(m_MainFieldName)).ToString();
                             }
-                            if (str6 != m_CodeValue || LayerFullName != lastLookupLayer)
+                            if (codeValue != m_CodeValue || LayerFullName != lastLookupLayer)
                             {
-                                m_CodeValue = str6;
+                                m_CodeValue = codeValue;
                                 lastLookupLayer = LayerFullName;
-                                dataRowArray = m_ComparisonDT.Select("shplayername='" + str1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                                dataRowArray = m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                             }
                             if (dataRowArray.Length > 0)
                             {
@@ -727,7 +727,7 @@ namespace ZenroZo.DataExp
                                 strGraphic = (dataRowArray[0]["entityname"]).ToString();
                                 // Only layers of Type R are drawn. Polygons from layers of any
                                 // other type are skipped silently.
-                                switch (str4)
+                                switch (layerType)
                                 {
                                     case "R":
                                         // When the layer's ISHATCH is TRUE, the layer takes
@@ -788,7 +788,7 @@ namespace ZenroZo.DataExp
                                                 }
                                             }
                                         }
-                                        Do_R(item as IFeature, strGraphic, strr, this.NeedExpXdata, strSign);
+                                        Do_R(item as IFeature, strGraphic, layerFields, this.NeedExpXdata, strSign);
                                         break;
                                 }
                             }
@@ -811,7 +811,7 @@ namespace ZenroZo.DataExp
                                 if ((allTextInfo.Count) > 0)
                                 {
                                     allTextInfo.Sort(new TextStructComparerLeftToRight());
-                                    Do_A_ReRang(allTextInfo, str2, strr, this.NeedExpXdata);
+                                    Do_A_ReRang(allTextInfo, pipeKindCode, layerFields, this.NeedExpXdata);
                                 }
                             }
                         }
@@ -848,25 +848,25 @@ namespace ZenroZo.DataExp
                             {
                                 File.CreateText(Application.StartupPath + "\\todwg\\错误记录.txt").Close();
                             }
-                            bool retn = false;
+                            bool isNewLog = false;
                             if (!File.Exists(newexpPath))
                             {
-                                retn = true;
+                                isNewLog = true;
                                 File.Copy(Application.StartupPath + "\\todwg\\错误记录.txt", newexpPath, true);
                             }
                             File.WriteAllLines(newexpPath, bugarray, Encoding.GetEncoding("gb2312"));
                         }
                         // Each command is ended with a carriage return, just as pressing Enter at
                         // the AutoCAD command line would.
-                        char c = (char)13;
-                        char d = (char)10;
-                        string s = c.ToString() + d.ToString();
+                        char carriageReturn = (char)13;
+                        char lineFeed = (char)10;
+                        string enterKeys = carriageReturn.ToString() + lineFeed.ToString();
 
-                        m_tAcadDoc.SendCommand("re" + c);
-                        m_tAcadDoc.SendCommand(s);
+                        m_tAcadDoc.SendCommand("re" + carriageReturn);
+                        m_tAcadDoc.SendCommand(enterKeys);
                         // The view is zoomed to the drawing extents and regenerated, so the
                         // exported entities are in view when the drawing opens.
-                        m_tAcadDoc.SendCommand("zoom" + c + "e" + c);
+                        m_tAcadDoc.SendCommand("zoom" + carriageReturn + "e" + carriageReturn);
                         m_tAcadDoc.Regen(AcRegenType.acAllViewports);
                         if (expfilePath == "")
                         {
@@ -889,8 +889,8 @@ namespace ZenroZo.DataExp
                             }
                             // A garbage collection is forced on the generation that holds the
                             // AutoCAD wrapper, so the COM references can be released.
-                            int i = GC.GetGeneration(m_clAcadApp);
-                            GC.Collect(i);
+                            int generation = GC.GetGeneration(m_clAcadApp);
+                            GC.Collect(generation);
                         }
 
 
