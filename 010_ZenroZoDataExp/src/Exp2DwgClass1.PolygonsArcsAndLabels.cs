@@ -260,27 +260,27 @@ namespace ZenroZo.DataExp
             GetXdata(pFeature, fields, ref FieldTypes, ref FieldValues);
             short[] pFieldType = null;
             object[] pFieldValue = null;
-            int i2 = 0;
+            int filledCount = 0;
             for (int k = 0; k < FieldTypes.GetLength(0); k++)
             {
                 if (FieldTypes[k] == 0 || FieldValues[k] == null)
                 {
                     continue;
                 }
-                i2 += 1;
+                filledCount += 1;
             }
-            pFieldType = new short[i2];
-            pFieldValue = new object[i2];
-            i2 = 0;
+            pFieldType = new short[filledCount];
+            pFieldValue = new object[filledCount];
+            filledCount = 0;
             for (int k = 0; k < FieldTypes.GetLength(0); k++)
             {
                 if (FieldTypes[k] == 0 || FieldValues[k] == null)
                 {
                     continue;
                 }
-                pFieldType[i2] = FieldTypes[k];
-                pFieldValue[i2] = FieldValues[k];
-                i2 += 1;
+                pFieldType[filledCount] = FieldTypes[k];
+                pFieldValue[filledCount] = FieldValues[k];
+                filledCount += 1;
             }
             if (pFieldType.GetLength(0) == 0)
             {
@@ -326,27 +326,27 @@ namespace ZenroZo.DataExp
             GetXdata(pFeature, fields, ref FieldTypes, ref FieldValues);
             short[] pFieldType = null;
             object[] pFieldValue = null;
-            int i2 = 0;
+            int filledCount = 0;
             for (int k = 0; k < FieldTypes.GetLength(0); k++)
             {
                 if (FieldTypes[k] == 0 || FieldValues[k] == null)
                 {
                     continue;
                 }
-                i2 += 1;
+                filledCount += 1;
             }
-            pFieldType = new short[i2];
-            pFieldValue = new object[i2];
-            i2 = 0;
+            pFieldType = new short[filledCount];
+            pFieldValue = new object[filledCount];
+            filledCount = 0;
             for (int k = 0; k < FieldTypes.GetLength(0); k++)
             {
                 if (FieldTypes[k] == 0 || FieldValues[k] == null)
                 {
                     continue;
                 }
-                pFieldType[i2] = FieldTypes[k];
-                pFieldValue[i2] = FieldValues[k];
-                i2 += 1;
+                pFieldType[filledCount] = FieldTypes[k];
+                pFieldValue[filledCount] = FieldValues[k];
+                filledCount += 1;
             }
             if (pFieldType.GetLength(0) == 0)
             {
