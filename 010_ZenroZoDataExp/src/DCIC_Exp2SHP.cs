@@ -1429,12 +1429,12 @@ esriFeatureType.esriFTSimple, "SHAPE", ""));
                 // The array is resized to PointCnt + 1, so UBound equals PointCnt and the callers'
                 // pair loops see only filled slots.
                 pPointArray = (IPoint[])Microsoft.VisualBasic.CompilerServices.Utils.CopyArray((System.Array)pPointArray, new IPoint[((int)(PointCnt) + 1)]);
-                long i1 = PointCnt;
+                long lastIndex = PointCnt;
                 long m;
                 //插值排序
-                for (m = 1; m <= i1; m += 1)
+                for (m = 1; m <= lastIndex; m += 1)
                 {
-                    for (long n = m + 1; n <= i1; n += 1)
+                    for (long n = m + 1; n <= lastIndex; n += 1)
                     {
                         if (Geometry_MakeDis(pFromPoint, pPointArray[(int)(m)]) > Geometry_MakeDis(pFromPoint, pPointArray[(int)(n)]))
                         {
