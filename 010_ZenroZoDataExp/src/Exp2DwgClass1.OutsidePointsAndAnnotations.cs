@@ -32,19 +32,19 @@ namespace ZenroZo.DataExp
         {
             try
             {
-                IFeatureClass pFCline = null;
+                IFeatureClass pointFeatureClass = null;
                 IPoint pPoint1 = new PointClass();
-                IFeature pfeature1, pfeature2;
+                IFeature lineFeature, pointFeature;
                 DataTable dt;
                 IRelationalOperator pRel = (IRelationalOperator)pGeometry;
                 // sqlwhere starts as a one-element array (splitting an empty string yields one
                 // entry), so slot 0 can be filled with the point-number field name later.
                 string[] fds_p=null,sqlwhere="".Split(",".ToCharArray());
                 string sqlstr="",name="",endName="";
-                string strp1,strp2,strp3,strp4;
+                string xFieldName,yFieldName,startNoFieldName,endNoFieldName;
                 // -100 marks "no point found for this end". Both indexes are reset to it after
                 // each line so a previous line's point is not exported again.
-                int index1=-100,index2=-100;
+                int startPointId=-100,endPointId=-100;
                 // Point numbers already exported in this call; lines sharing an end point hit the
                 // database and the drawing only once for it.
                 List<string> pointnumarray = new List<string>();
@@ -72,7 +72,7 @@ namespace ZenroZo.DataExp
                  {
                      this.m_frmProgress.SetStatus2("正在导出图层:" + pointLayername);
                      this.m_frmProgress.SetProg2MaxValue(pSOfFlagg.Count);
-                     pFCline = Global.GetSDELayer(sdePointName).FeatureClass;
+                     pointFeatureClass = Global.GetSDELayer(sdePointName).FeatureClass;
                      // The code field name is lower-cased and later used by ExpOutFeature to read
                      // each point's code.
                      m_MainFieldName = Global.GetFieldValue(m_SysCheckValueDT, "keyname='POINTCODE' and databaseid='" + this.m_DataBaseID + "'", "MVALUE").ToLower();
@@ -88,40 +88,40 @@ namespace ZenroZo.DataExp
                      // run between features.
                      System.Windows.Forms.Application.DoEvents();
 
-                     pfeature1 = pFeatureClass.GetFeature(index_p);
+                     lineFeature = pFeatureClass.GetFeature(index_p);
                      // The coordinate and point-number field names come from the user field
                      // mapping. Start and end numbers are looked up on the line layer, and the
                      // coordinates and point number on the point layer.
-                     strp1 = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("X坐标", sdePointName);
-                     strp2 = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("Y坐标", sdePointName);
-                     strp3 = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("起点点号", sdeLineName);
-                     strp4 = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("终点点号", sdeLineName);
+                     xFieldName = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("X坐标", sdePointName);
+                     yFieldName = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("Y坐标", sdePointName);
+                     startNoFieldName = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("起点点号", sdeLineName);
+                     endNoFieldName = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("终点点号", sdeLineName);
                      sqlwhere[0] = Chi2EngConversion.GetInstance.GetS2UserDataFieldName("物探点号", sdePointName);
-                     name = pfeature1.get_Value(pfeature1.Fields.FindField(strp3)).ToString();
-                     endName = pfeature1.get_Value(pfeature1.Fields.FindField(strp4)).ToString();
+                     name = lineFeature.get_Value(lineFeature.Fields.FindField(startNoFieldName)).ToString();
+                     endName = lineFeature.get_Value(lineFeature.Fields.FindField(endNoFieldName)).ToString();
                      // Start point. It is skipped if the number was already exported earlier in
                      // this call.
                      if (!pointnumarray.Contains(name))
                      {
                          // When the point table has an objectid_1 column, it is selected as column
                          // 2 and preferred over objectid. Otherwise objectid lands in column 2.
-                         if (pFCline.FindField("objectid_1") != -1)
+                         if (pointFeatureClass.FindField("objectid_1") != -1)
                          {
                              // Single quotes in the point number are doubled so the value stays
                              // one SQL string literal.
-                             sqlstr = "select " + strp1 + "," + strp2 + ",objectid_1,objectid from " + ComClass.SdeSeverPre + sdePointName + " where " + sqlwhere[0] + "='" + name.Replace("'", "''") + "' and " + Global.CurVersionWhereClause;
+                             sqlstr = "select " + xFieldName + "," + yFieldName + ",objectid_1,objectid from " + ComClass.SdeSeverPre + sdePointName + " where " + sqlwhere[0] + "='" + name.Replace("'", "''") + "' and " + Global.CurVersionWhereClause;
                          }
                          else
                          {
-                             sqlstr = "select " + strp1 + "," + strp2 + ",objectid from " + ComClass.SdeSeverPre + sdePointName + " where " + sqlwhere[0] + "='" + name.Replace("'", "''") + "' and " + Global.CurVersionWhereClause;
+                             sqlstr = "select " + xFieldName + "," + yFieldName + ",objectid from " + ComClass.SdeSeverPre + sdePointName + " where " + sqlwhere[0] + "='" + name.Replace("'", "''") + "' and " + Global.CurVersionWhereClause;
                          }
                          dt = ZenroZo.Utility.DbUtil.GetInstance.GetDBTable(sqlstr); //根据关系型获取点要素
-                         // With no matching point row, index1 stays -100 and nothing is exported
+                         // With no matching point row, startPointId stays -100 and nothing is exported
                          // for this end.
                          if (dt.Rows.Count != 0)
                          {
 
-                             // Column 0 holds strp1 and column 1 holds strp2. Column 1 is written
+                             // Column 0 holds xFieldName and column 1 holds yFieldName. Column 1 is written
                              // to X and column 0 to Y.
                              pPoint1.X = Convert.ToDouble(dt.Rows[0][1]);
                              pPoint1.Y = Convert.ToDouble(dt.Rows[0][0]);
@@ -136,11 +136,11 @@ namespace ZenroZo.DataExp
                                  // and this branch takes it.
                                  if ((dt.Rows[0][2].ToString() != "") && (dt.Rows[0][2].ToString() != "0"))
                                  {
-                                     index1 = Convert.ToInt32(dt.Rows[0][2].ToString());
+                                     startPointId = Convert.ToInt32(dt.Rows[0][2].ToString());
                                  }
                                  else
                                  {
-                                     index1 = Convert.ToInt32(dt.Rows[0][3].ToString());
+                                     startPointId = Convert.ToInt32(dt.Rows[0][3].ToString());
                                  }
                                  // The number is recorded only once the point is known to be
                                  // outside and will be exported.
@@ -153,13 +153,13 @@ namespace ZenroZo.DataExp
                      // recorded it.
                      if (!pointnumarray.Contains(endName))
                      {
-                         if (pFCline.FindField("objectid_1") != -1)
+                         if (pointFeatureClass.FindField("objectid_1") != -1)
                          {
-                             sqlstr = "select " + strp1 + "," + strp2 + ",objectid_1,objectid from " + ComClass.SdeSeverPre + sdePointName + " where " + sqlwhere[0] + "='" + endName.Replace("'", "''") + "' and " + Global.CurVersionWhereClause;
+                             sqlstr = "select " + xFieldName + "," + yFieldName + ",objectid_1,objectid from " + ComClass.SdeSeverPre + sdePointName + " where " + sqlwhere[0] + "='" + endName.Replace("'", "''") + "' and " + Global.CurVersionWhereClause;
                          }
                          else
                          {
-                             sqlstr = "select " + strp1 + "," + strp2 + ",objectid from " + ComClass.SdeSeverPre + sdePointName + " where " + sqlwhere[0] + "='" + endName.Replace("'", "''") + "' and " + Global.CurVersionWhereClause;
+                             sqlstr = "select " + xFieldName + "," + yFieldName + ",objectid from " + ComClass.SdeSeverPre + sdePointName + " where " + sqlwhere[0] + "='" + endName.Replace("'", "''") + "' and " + Global.CurVersionWhereClause;
                          }
                          dt = ZenroZo.Utility.DbUtil.GetInstance.GetDBTable(sqlstr); //根据关系型获取点要素
                          if (dt.Rows.Count != 0)
@@ -172,11 +172,11 @@ namespace ZenroZo.DataExp
                              {
                                  if ((dt.Rows[0][2].ToString() != "") && (dt.Rows[0][2].ToString() != "0"))
                                  {
-                                     index2 = Convert.ToInt32(dt.Rows[0][2].ToString());
+                                     endPointId = Convert.ToInt32(dt.Rows[0][2].ToString());
                                  }
                                  else
                                  {
-                                     index2 = Convert.ToInt32(dt.Rows[0][3].ToString());
+                                     endPointId = Convert.ToInt32(dt.Rows[0][3].ToString());
                                  }
                                  pointnumarray.Add(endName);
                              }
@@ -184,18 +184,18 @@ namespace ZenroZo.DataExp
                      }
                      // The found object ids are looked up on the point feature class and sent to
                      // the drawing on the point layer's mapped name.
-                     if (index1 != -100)
+                     if (startPointId != -100)
                      {
-                         pfeature2 = pFCline.GetFeature(index1);
-                         this.ExpOutFeature(pfeature2, pointLayername, fds_p);
+                         pointFeature = pointFeatureClass.GetFeature(startPointId);
+                         this.ExpOutFeature(pointFeature, pointLayername, fds_p);
                      }
-                     if (index2 != -100)
+                     if (endPointId != -100)
                      {
-                         pfeature2 = pFCline.GetFeature(index2);
-                         this.ExpOutFeature(pfeature2, pointLayername, fds_p);
+                         pointFeature = pointFeatureClass.GetFeature(endPointId);
+                         this.ExpOutFeature(pointFeature, pointLayername, fds_p);
                      }
-                     index1 = -100;
-                     index2 = -100;
+                     startPointId = -100;
+                     endPointId = -100;
                      index_p = pEnumIDs.Next();
                  }
 
