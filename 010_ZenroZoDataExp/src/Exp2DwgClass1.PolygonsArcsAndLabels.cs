@@ -116,7 +116,7 @@ namespace ZenroZo.DataExp
                     GetXdata(pFeature, fields, ref FieldTypes, ref FieldValues);
                     short[] pFieldType = null;
                     object[] pFieldValue = null;
-                    int j2 = 0;
+                    int filledCount = 0;
 
                     for (int k = 0; k < FieldTypes.GetLength(0); k++)
                     {
@@ -126,20 +126,20 @@ namespace ZenroZo.DataExp
                         }
                         // Two passes: first count the entries with a non-zero type and a non-null
                         // value, then copy only those. This way the XData arrays hold no gaps.
-                        j2 += 1;
+                        filledCount += 1;
                     }
-                    pFieldType = new short[j2];
-                    pFieldValue = new object[j2];
-                    j2 = 0;
+                    pFieldType = new short[filledCount];
+                    pFieldValue = new object[filledCount];
+                    filledCount = 0;
                     for (int k = 0; k < FieldTypes.GetLength(0); k++)
                     {
                         if (FieldTypes[k] == 0 || FieldValues[k] == null)
                         {
                             continue;
                         }
-                        pFieldType[j2] = FieldTypes[k];
-                        pFieldValue[j2] = FieldValues[k];
-                        j2 += 1;
+                        pFieldType[filledCount] = FieldTypes[k];
+                        pFieldValue[filledCount] = FieldValues[k];
+                        filledCount += 1;
                     }
                     if (pFieldType.GetLength(0) == 0)
                     {
