@@ -309,8 +309,8 @@ namespace ZenroZo.DataExp
                 int i = pFeature.Fields.FindField("旋转角度");
                 // The rotation comes from the field named 旋转角度 when it exists and has a value.
                 // Otherwise it is 0, and the same value is passed to InsertBlock.
-                if (i >= 0 && ((object)pFeature.get_Value(i)).ToString() != "")
-                    rat = System.Convert.ToDouble(((object)pFeature.get_Value(i)).ToString());
+                if (i >= 0 && pFeature.get_Value(i).ToString() != "")
+                    rat = System.Convert.ToDouble(pFeature.get_Value(i).ToString());
 
                 AcadBlockReference bref = m_tAcadDoc.ModelSpace.InsertBlock(dec, strBlockPath + strBlockName, m_DwgScale, m_DwgScale, m_DwgScale, rat, null);
          
