@@ -237,7 +237,7 @@ namespace ZenroZo.DataExp
                                 int tempaltcindex=pFeature.Fields.FindField(Chi2EngConversion.GetInstance.GetIndexManageField("更新范围索引定位", databaseOID));
                                 if (tempaltcindex!=-1)
                                 {
-                                    string tempaltstr = ((object)pFeature.get_Value(tempaltcindex)).ToString().Trim();
+                                    string tempaltstr = pFeature.get_Value(tempaltcindex).ToString().Trim();
                                     if (tempaltstr != curProjName.Trim())
                                     {
                                         continue;
@@ -292,7 +292,7 @@ namespace ZenroZo.DataExp
                                 }
                                 else
                                 {
-                                    shpcode = ((object)pFeature.get_Value(pFeature.Fields.FindField(m_MainFieldName))).ToString();
+                                    shpcode = pFeature.get_Value(pFeature.Fields.FindField(m_MainFieldName)).ToString();
                                 }
                                 
                                 // DataRows is looked up again only when the code differs from the
