@@ -86,14 +86,14 @@ namespace GaltaVia
 					}
 					// Each subscribed delegate gets its own sink and its own Advise cookie, so the
 					// same handler added twice receives each event twice.
-					_IDCISceneEvents_SinkHelper obj = new _IDCISceneEvents_SinkHelper();
+					_IDCISceneEvents_SinkHelper sinkHelper = new _IDCISceneEvents_SinkHelper();
 					int pdwCookie = 0;
-					m_ConnectionPoint.Advise(obj, out pdwCookie);
+					m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 					// The cookie must be kept, because Unadvise needs it to detach exactly this
 					// sink.
-					obj.m_dwCookie = pdwCookie;
-					obj.m_SelectObjectDelegate = value;
-					m_aEventSinkHelpers.Add(obj);
+					sinkHelper.m_dwCookie = pdwCookie;
+					sinkHelper.m_SelectObjectDelegate = value;
+					m_aEventSinkHelpers.Add(sinkHelper);
 				}
 				finally
 				{
@@ -110,17 +110,17 @@ namespace GaltaVia
 						// The count is read before any removal; the loop stops right after its one
 						// RemoveAt, so the stale count never causes an out-of-range index.
 						int count = m_aEventSinkHelpers.Count;
-						int num = 0;
+						int sinkIndex = 0;
 						if (0 < count)
 						{
 							do
 							{
-								_IDCISceneEvents_SinkHelper sinkHelper = (_IDCISceneEvents_SinkHelper)m_aEventSinkHelpers[num];
+								_IDCISceneEvents_SinkHelper sinkHelper = (_IDCISceneEvents_SinkHelper)m_aEventSinkHelpers[sinkIndex];
 								// Only the first sink whose delegate equals the one being removed
 								// is detached; a handler added twice needs two removes.
 								if (sinkHelper.m_SelectObjectDelegate != null && ((Delegate)sinkHelper.m_SelectObjectDelegate).Equals(value))
 								{
-									m_aEventSinkHelpers.RemoveAt(num);
+									m_aEventSinkHelpers.RemoveAt(sinkIndex);
 									m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 									// When other sinks are still registered, the connection point
 									// is kept for them.
@@ -135,9 +135,9 @@ namespace GaltaVia
 									m_aEventSinkHelpers = null;
 									break;
 								}
-								num++;
+								sinkIndex++;
 							}
-							while (num < count);
+							while (sinkIndex < count);
 						}
 					}
 				}
