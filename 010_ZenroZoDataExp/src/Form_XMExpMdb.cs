@@ -299,12 +299,12 @@ namespace ZenroZo.DataExp
                     System.Windows.Forms.ListViewItem pLvitem = this.listView_QueryResult.FocusedItem;
                     currentObjectID = int.Parse(pLvitem.Tag.ToString());
                     IFeature pFeature = pFeatureClass.GetFeature(currentObjectID);
-                    IGeometry pGeometry4 = pFeature.Shape;
+                    IGeometry featureShape = pFeature.Shape;
                     // The view is set to the feature's envelope, and DoEvents lets the map redraw
                     // before the shape flashes, so the flash shows at the new extent.
-                    m_pMapControl.ActiveView.Extent = pGeometry4.Envelope;
+                    m_pMapControl.ActiveView.Extent = featureShape.Envelope;
                     System.Windows.Forms.Application.DoEvents();
-                    m_pMapControl.FlashShape(pGeometry4, 3, 300, null);
+                    m_pMapControl.FlashShape(featureShape, 3, 300, null);
 
                 }
                 catch (Exception ex)
@@ -367,7 +367,7 @@ namespace ZenroZo.DataExp
                         System.Windows.Forms.ListViewItem pLvitem = this.listView_QueryResult.FocusedItem;
                         currentObjectID = int.Parse(pLvitem.Tag.ToString());
                         IFeature pFeature = pFeatureClass.GetFeature(currentObjectID);
-                        IGeometry pGeometry4 = pFeature.Shape;
+                        IGeometry featureShape = pFeature.Shape;
 
                         #region 只输出管线，进行管线简化成功，点、附属设施未进行简化，过滤掉，节约时间……
                         // Only layers from the pipeline sub-database are exported; point and
@@ -378,11 +378,11 @@ namespace ZenroZo.DataExp
                         #endregion
 
                         mlist = new ListBox();
-                        UID uID4 = new UIDClass();
+                        UID featureLayerUid = new UIDClass();
                         // This UID limits the layer enumeration to feature layers, and true makes
                         // it search inside group layers too.
-                        uID4.Value = "{40A9E885-5533-11d0-98BE-00805F7CED21}";
-                        IEnumLayer pEnumLayer = m_pMapControl.Map.get_Layers(uID4, true);
+                        featureLayerUid.Value = "{40A9E885-5533-11d0-98BE-00805F7CED21}";
+                        IEnumLayer pEnumLayer = m_pMapControl.Map.get_Layers(featureLayerUid, true);
 
                         pEnumLayer.Reset();
                         ILayer pLayer = pEnumLayer.Next();
@@ -397,7 +397,7 @@ namespace ZenroZo.DataExp
                                 proWait.Caption = "正在导出" + pLayer.Name + "数据……请等待";
                                 System.Windows.Forms.Application.DoEvents();
 
-                                ExtractData(pLayer, pOutWorkspaceName, pGeometry4);
+                                ExtractData(pLayer, pOutWorkspaceName, featureShape);
                             }
                             pLayer = pEnumLayer.Next();
                         }
