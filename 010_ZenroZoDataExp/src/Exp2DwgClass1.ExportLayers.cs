@@ -427,11 +427,11 @@ namespace ZenroZo.DataExp
                                             // the AnnoSign value.
                                             IAnnotationFeature tAnnoFeature1 = pFeature as IAnnotationFeature;
                                             IElement tAnno = tAnnoFeature1.Annotation;
-                                            IPoint tP1 = tAnno.Geometry as IPoint;
+                                            IPoint annoPoint = tAnno.Geometry as IPoint;
                                             TextStruct tTextStrut = new TextStruct();
                                             tTextStrut.AnnoFeature = pFeature;
-                                            tTextStrut.TheX = tP1.X;
-                                            tTextStrut.TheY = tP1.Y;
+                                            tTextStrut.TheX = annoPoint.X;
+                                            tTextStrut.TheY = annoPoint.Y;
                                             tTextStrut.entityname = entityname;
                                             tTextList.Add(tTextStrut);
 
