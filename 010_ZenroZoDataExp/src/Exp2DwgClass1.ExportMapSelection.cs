@@ -199,7 +199,7 @@ namespace ZenroZo.DataExp
             foreach (IFeature pfea in SelectFeatures)//点符号
             {
                 LayerFullName = (pfea.Class as IDataset).Name.Replace(ComClass.SdeSeverPre, "").Trim();
-                string mylayername1 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
+                string layerEngName = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
                 string FeatureDatabaseID = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
                 layerKindCode = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
 
@@ -211,7 +211,7 @@ namespace ZenroZo.DataExp
 
                 #region 判断属性表字段值
 
-                m_LayerChiName = mylayername1;
+                m_LayerChiName = layerEngName;
                 m_frmProgress.UpdateBarValue(true);
                 Application.DoEvents();
                 LabelFields = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO").Split(";".ToCharArray());
@@ -257,7 +257,7 @@ namespace ZenroZo.DataExp
                     myCoding = "0000";
                     m_CodeValue = myCoding;
                     lastLookupLayer = LayerFullName;
-                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                     if (myFindRow.Length == 0)
                     {
                         if ((pfea.Class as IFeatureClass).FeatureType != esriFeatureType.esriFTAnnotation)
@@ -283,7 +283,7 @@ namespace ZenroZo.DataExp
                 {
                     m_CodeValue = myCoding;
                     lastLookupLayer = LayerFullName;
-                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                 }
 
                 #endregion
@@ -373,7 +373,7 @@ namespace ZenroZo.DataExp
             foreach (IFeature Lfea in SelectLineFeatures)
             {
                 LayerFullName = (Lfea.Class as IDataset).Name.Replace(ComClass.SdeSeverPre, "").Trim();
-                string mylayername1 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
+                string layerEngName = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
                 string FeatureDatabaseID = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
                 layerKindCode = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
 
@@ -385,7 +385,7 @@ namespace ZenroZo.DataExp
 
                 #region 判断属性表字段值
 
-                m_LayerChiName = mylayername1;
+                m_LayerChiName = layerEngName;
                 m_frmProgress.UpdateBarValue(true);
                 Application.DoEvents();
                 LabelFields = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO").Split(";".ToCharArray());
@@ -422,7 +422,7 @@ namespace ZenroZo.DataExp
                     myCoding = "0000";
                     m_CodeValue = myCoding;
                     lastLookupLayer = LayerFullName;
-                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                     if (myFindRow.Length == 0)
                     {
                         if ((Lfea.Class as IFeatureClass).FeatureType != esriFeatureType.esriFTAnnotation)
@@ -444,7 +444,7 @@ namespace ZenroZo.DataExp
                 {
                     m_CodeValue = myCoding;
                     lastLookupLayer = LayerFullName;
-                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername1 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                 }
 
                 #endregion
@@ -515,7 +515,7 @@ namespace ZenroZo.DataExp
                 #region 初始化
 
                 LayerFullName = (pfea.Class as IDataset).Name.Replace(ComClass.SdeSeverPre, "").Trim();
-                string mylayername2 = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
+                string layerEngName = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "LAYERENGNAME");
                 string FeatureDatabaseID = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetDatabaseIdFromLayerFullName(LayerFullName).ToUpper();
                 layerKindCode = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetPipeKindCustomInfo(LayerFullName, "PIPEKINDCODE");
 
@@ -528,7 +528,7 @@ namespace ZenroZo.DataExp
                 #endregion
 
                 #region 属性字段管理
-                m_LayerChiName = mylayername2;
+                m_LayerChiName = layerEngName;
                 m_frmProgress.UpdateBarValue(true);
                 Application.DoEvents();
                 LabelFields = ZenroZo.Utility.Chi2EngConversion.GetInstance.GetLayerCustomInfo(LayerFullName, "FIELDINFO").Split(";".ToCharArray());
@@ -565,7 +565,7 @@ namespace ZenroZo.DataExp
                     myCoding = "0000";
                     m_CodeValue = myCoding;
                     lastLookupLayer = LayerFullName;
-                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername2 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                     if (myFindRow.Length == 0)
                     {
                         if ((pfea.Class as IFeatureClass).FeatureType != esriFeatureType.esriFTAnnotation)
@@ -594,7 +594,7 @@ namespace ZenroZo.DataExp
                 {
                     m_CodeValue = myCoding;
                     lastLookupLayer = LayerFullName;
-                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + mylayername2 + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
+                    myFindRow = this.m_ComparisonDT.Select("shplayername='" + layerEngName + "' and shpcode='" + m_CodeValue + "' and databaseid='" + m_DataBaseID + "'");
                 }
 
                 #endregion
