@@ -266,87 +266,87 @@ namespace ZenroZo.DataExp
 
             IFeatureClass pFC = pLayer.FeatureClass;
             IFeatureCursor pFCur = pFC.Search(pF, false);
-            IFeature pF1 = pFCur.NextFeature();
-            List<IFeature> pflist = new List<IFeature>();
-            while (pF1 != null)
+            IFeature pLineFeature = pFCur.NextFeature();
+            List<IFeature> lineList = new List<IFeature>();
+            while (pLineFeature != null)
             {
                 // Only the lines found inside the area add to the pipe-length total. Lines added
                 // later for connected points do not.
                 if (pFC.ShapeType == esriGeometryType.esriGeometryPolyline)
-                    Global.RecordPipLEN(pF1);
-                pflist.Add(pF1);
-                pF1 = pFCur.NextFeature();
+                    Global.RecordPipLEN(pLineFeature);
+                lineList.Add(pLineFeature);
+                pLineFeature = pFCur.NextFeature();
             }
             ComReleaser.ReleaseCOMObject(pFCur);
 
-            ISpatialFilter pF1r = new SpatialFilterClass();
-            pF1r.Geometry = pGeometry;
-            pF1r.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
-            pF1r.WhereClause = Global.CurVersionWhereClause;
+            ISpatialFilter pPointFilter = new SpatialFilterClass();
+            pPointFilter.Geometry = pGeometry;
+            pPointFilter.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+            pPointFilter.WhereClause = Global.CurVersionWhereClause;
 
 
-            IFeatureClass pFC1 = pLayer1.FeatureClass;
-            IFeatureCursor pFCur1 = pFC1.Search(pF1r, false);
-            IFeature pF1s = pFCur1.NextFeature();
-            List<IFeature> pflist1 = new List<IFeature>();
-            while (pF1s != null)
+            IFeatureClass pPointFC = pLayer1.FeatureClass;
+            IFeatureCursor pPointFCur = pPointFC.Search(pPointFilter, false);
+            IFeature pPointFeature = pPointFCur.NextFeature();
+            List<IFeature> pointList = new List<IFeature>();
+            while (pPointFeature != null)
             {
 
-                pflist1.Add(pF1s);
-                pF1s = pFCur1.NextFeature();
+                pointList.Add(pPointFeature);
+                pPointFeature = pPointFCur.NextFeature();
             }
-            ComReleaser.ReleaseCOMObject(pFCur1);
+            ComReleaser.ReleaseCOMObject(pPointFCur);
 
 
             // Pass 1: for each line, a start or end point number (起点点号/终点点号) that is not among the
             // points in the area is fetched from the whole point layer by 管点编号.
-            List<IFeature> newpflist1 = null;
-            foreach (IFeature g in pflist)
+            List<IFeature> matchedPoints = null;
+            foreach (IFeature g in lineList)
             {
                 string wherecause = "";
-                newpflist1 = new List<IFeature>();
+                matchedPoints = new List<IFeature>();
                 string startNo = g.get_Value(g.Fields.FindField("起点点号")).ToString().ToUpper().Trim();
                 string endNo = g.get_Value(g.Fields.FindField("终点点号")).ToString().ToUpper().Trim();
-                newpflist1 = pflist1.Where(p => p.get_Value(p.Fields.FindField("管点编号")).ToString().ToUpper().Trim() == startNo).ToList();
-                if (newpflist1.Count == 0)
+                matchedPoints = pointList.Where(p => p.get_Value(p.Fields.FindField("管点编号")).ToString().ToUpper().Trim() == startNo).ToList();
+                if (matchedPoints.Count == 0)
                     wherecause += " 管点编号='" + startNo.Replace("'", "''") + "'";
-                newpflist1 = pflist1.Where(p => p.get_Value(p.Fields.FindField("管点编号")).ToString().ToUpper().Trim() == endNo).ToList();
-                if (newpflist1.Count == 0)
+                matchedPoints = pointList.Where(p => p.get_Value(p.Fields.FindField("管点编号")).ToString().ToUpper().Trim() == endNo).ToList();
+                if (matchedPoints.Count == 0)
                 {
                     // Joins the two conditions with "or" only when the start condition was also
                     // needed. When both points are already present, the clause stays empty and
                     // nothing is queried.
                     wherecause += (wherecause.Trim() == "" ? "" : " or ") + " 管点编号='" + endNo.Replace("'", "''") + "'";
                 }
-                // GetFeature1 only checks that some feature matches before the matches are
+                // GetFirstFeature only checks that some feature matches before the matches are
                 // appended. No search runs for an empty clause.
-                if (GetFeature1(pLayer1, wherecause) != null)
-                    pflist1 = GetFeature(pLayer1, wherecause, pflist1);
+                if (GetFirstFeature(pLayer1, wherecause) != null)
+                    pointList = GetFeature(pLayer1, wherecause, pointList);
             }
 
 
             // The point table is written only after pass 1, so it also holds the endpoints fetched
             // from outside the area.
-            CreateT(pflist1, sdeLayername1, mdbLayername1);
+            CreateT(pointList, sdeLayername1, mdbLayername1);
            
             // Pass 2: the loop runs over the completed point list. For each point that no
             // collected line uses as start or end, all lines touching it are fetched from the
             // whole line layer.
-            foreach (IFeature g in pflist1)
+            foreach (IFeature g in pointList)
             {
                 string wherecause = "";
-                List<IFeature> pflist2 = new List<IFeature>();
+                List<IFeature> matchedLines = new List<IFeature>();
                 string pointNo = g.get_Value(g.Fields.FindField("管点编号")).ToString().ToUpper().Trim();
-                pflist2 = pflist.Where(p => p.get_Value(p.Fields.FindField("起点点号")).ToString().ToUpper().Trim() == pointNo
+                matchedLines = lineList.Where(p => p.get_Value(p.Fields.FindField("起点点号")).ToString().ToUpper().Trim() == pointNo
                     || p.get_Value(p.Fields.FindField("终点点号")).ToString().ToUpper().Trim() == pointNo).ToList();
-                if (pflist2.Count == 0)
+                if (matchedLines.Count == 0)
                     wherecause += " 起点点号='" + pointNo.Replace("'", "''") + "' or 终点点号='" + pointNo.Replace("'", "''") + "'";
-                if (GetFeature1(pLayer, wherecause) != null)
-                    pflist = GetFeature(pLayer, wherecause, pflist);
+                if (GetFirstFeature(pLayer, wherecause) != null)
+                    lineList = GetFeature(pLayer, wherecause, lineList);
             }
 
             // The line table is written last, so it also holds the lines fetched in pass 2.
-            CreateT(pflist, sdeLayername, mdbLayername);
+            CreateT(lineList, sdeLayername, mdbLayername);
         }
 
         /// <summary>
@@ -372,31 +372,31 @@ namespace ZenroZo.DataExp
 
             IFeatureClass pFC = pLayer1.FeatureClass;
             IFeatureCursor pFCur = pFC.Search(pF, false);
-            IFeature pF1 = pFCur.NextFeature();
-            List<IFeature> pflist = new List<IFeature>();
-            while (pF1 != null)
+            IFeature pPointFeature = pFCur.NextFeature();
+            List<IFeature> pointList = new List<IFeature>();
+            while (pPointFeature != null)
             {
                 if (pFC.ShapeType == esriGeometryType.esriGeometryPolyline)
-                    Global.RecordPipLEN(pF1);
-                pflist.Add(pF1);
-                pF1 = pFCur.NextFeature();
+                    Global.RecordPipLEN(pPointFeature);
+                pointList.Add(pPointFeature);
+                pPointFeature = pFCur.NextFeature();
             }
             ComReleaser.ReleaseCOMObject(pFCur);
             // The point table is written before the line search; the line search does not change
             // it.
-            CreateT(pflist, sdeLayername1, mdbLayername1);
+            CreateT(pointList, sdeLayername1, mdbLayername1);
 
-            List<IFeature> pflist1 = new List<IFeature>();
-            foreach (IFeature g in pflist)
+            List<IFeature> lineList = new List<IFeature>();
+            foreach (IFeature g in pointList)
             {
                 // Lines are matched on their 起点点号/终点点号 against this point's 管点编号, with no area
                 // filter. A line that touches two exported points matches both of them.
                 string wherecause = " 起点点号='" + g.get_Value(g.Fields.FindField("管点编号")).ToString().Trim().Replace("'", "''")
                     + "' or 终点点号='" + g.get_Value(g.Fields.FindField("管点编号")).ToString().Trim().Replace("'", "''") + "'";
-                if (GetFeature1(pLayer, wherecause) != null)
-                    pflist1 = GetFeature(pLayer, wherecause, pflist1);
+                if (GetFirstFeature(pLayer, wherecause) != null)
+                    lineList = GetFeature(pLayer, wherecause, lineList);
             }
-            CreateT(pflist1, sdeLayername, mdbLayername);
+            CreateT(lineList, sdeLayername, mdbLayername);
         }
 
 
@@ -421,29 +421,29 @@ namespace ZenroZo.DataExp
 
             IFeatureClass pFC = pLayer.FeatureClass;
             IFeatureCursor pFCur = pFC.Search(pF, false);
-            IFeature pF1 = pFCur.NextFeature();
-            List<IFeature> pflist = new List<IFeature>();
-            while (pF1 != null)
+            IFeature pLineFeature = pFCur.NextFeature();
+            List<IFeature> lineList = new List<IFeature>();
+            while (pLineFeature != null)
             {
                 if (pFC.ShapeType == esriGeometryType.esriGeometryPolyline)
-                    Global.RecordPipLEN(pF1);
-                pflist.Add(pF1);
-                pF1 = pFCur.NextFeature();
+                    Global.RecordPipLEN(pLineFeature);
+                lineList.Add(pLineFeature);
+                pLineFeature = pFCur.NextFeature();
             }
             ComReleaser.ReleaseCOMObject(pFCur);
-            CreateT(pflist, sdeLayername, mdbLayername);
-            List<IFeature> pflist1 = new List<IFeature>();
-            foreach (IFeature g in pflist)
+            CreateT(lineList, sdeLayername, mdbLayername);
+            List<IFeature> pointList = new List<IFeature>();
+            foreach (IFeature g in lineList)
             {
                 // Points are matched by 管点编号 against the line's start and end numbers, with no
                 // area filter.
                 string wherecause = " 管点编号='" + g.get_Value(g.Fields.FindField("起点点号")).ToString().Trim().Replace("'", "''")
                     + "' or 管点编号='" + g.get_Value(g.Fields.FindField("终点点号")).ToString().Trim().Replace("'", "''") + "'";
-                if (GetFeature1(pLayer1, wherecause) != null)
-                    pflist1 = GetFeature(pLayer1, wherecause, pflist1);
+                if (GetFirstFeature(pLayer1, wherecause) != null)
+                    pointList = GetFeature(pLayer1, wherecause, pointList);
             }
-            pflist1 = pflist1.GroupBy(p => p.OID).Select(grp => grp.First()).ToList();
-            CreateT(pflist1, sdeLayername1, mdbLayername1);
+            pointList = pointList.GroupBy(p => p.OID).Select(grp => grp.First()).ToList();
+            CreateT(pointList, sdeLayername1, mdbLayername1);
         }
 
         /// <summary>
@@ -462,12 +462,12 @@ namespace ZenroZo.DataExp
 
             IFeatureClass pFC = pLayer.FeatureClass;
             IFeatureCursor pFCur = pFC.Search(pF, false);
-            IFeature pF1 = pFCur.NextFeature();
+            IFeature pFeature = pFCur.NextFeature();
             List<IFeature> pflist = new List<IFeature>();
-            while (pF1 != null)
+            while (pFeature != null)
             {
-                pflist.Add(pF1);
-                pF1 = pFCur.NextFeature();
+                pflist.Add(pFeature);
+                pFeature = pFCur.NextFeature();
             }
             ComReleaser.ReleaseCOMObject(pFCur);
             CreateT(pflist, sdeLayername, mdbLayername);
@@ -480,18 +480,18 @@ namespace ZenroZo.DataExp
         /// </summary>
         private List<IFeature> GetFeature(IFeatureLayer PointLayer, string wherecause, List<IFeature> pflist)
         {
-            IQueryFilter pf2 = new QueryFilterClass();
+            IQueryFilter pQueryFilter = new QueryFilterClass();
             if (wherecause.Trim() != "")
             {
-                pf2.WhereClause = wherecause;
-                IFeatureCursor pFC = PointLayer.FeatureClass.Search(pf2, false);
-                IFeature pf1 = pFC.NextFeature();
-                while (pf1 != null)
+                pQueryFilter.WhereClause = wherecause;
+                IFeatureCursor pCursor = PointLayer.FeatureClass.Search(pQueryFilter, false);
+                IFeature pFeature = pCursor.NextFeature();
+                while (pFeature != null)
                 {
-                    pflist.Add(pf1);
-                    pf1 = pFC.NextFeature();
+                    pflist.Add(pFeature);
+                    pFeature = pCursor.NextFeature();
                 }
-                ComReleaser.ReleaseCOMObject(pFC);
+                ComReleaser.ReleaseCOMObject(pCursor);
             }
             return pflist;
         }
@@ -500,16 +500,16 @@ namespace ZenroZo.DataExp
         /// Returns the first feature that matches wherecause, or null when nothing matches or the
         /// clause is blank. The cursor is released before the feature is returned.
         /// </summary>
-        private IFeature GetFeature1(IFeatureLayer PointLayer, string wherecause)
+        private IFeature GetFirstFeature(IFeatureLayer PointLayer, string wherecause)
         {
-            IQueryFilter pf2 = new QueryFilterClass();
+            IQueryFilter pQueryFilter = new QueryFilterClass();
             if (wherecause.Trim() != "")
             {
-                pf2.WhereClause = wherecause;
-                IFeatureCursor pFC = PointLayer.FeatureClass.Search(pf2, false);
-                IFeature pf1 = pFC.NextFeature();
-                ComReleaser.ReleaseCOMObject(pFC);
-                return pf1;
+                pQueryFilter.WhereClause = wherecause;
+                IFeatureCursor pCursor = PointLayer.FeatureClass.Search(pQueryFilter, false);
+                IFeature pFeature = pCursor.NextFeature();
+                ComReleaser.ReleaseCOMObject(pCursor);
+                return pFeature;
             }
             return null;
         }
