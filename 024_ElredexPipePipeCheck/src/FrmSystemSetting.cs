@@ -53,13 +53,13 @@ namespace Elredex.Pipe.PipeCheck
             {
                 try
                 {
-                    string text = string.Concat(key.GetValue("DBname"));
-                    string text2 = string.Concat(key.GetValue("DBUser"));
-                    string text3 = string.Concat(key.GetValue("DBPWD"));
+                    string dbName = string.Concat(key.GetValue("DBname"));
+                    string dbUser = string.Concat(key.GetValue("DBUser"));
+                    string dbPassword = string.Concat(key.GetValue("DBPWD"));
                     OracleConnectionStringBuilder builder = new OracleConnectionStringBuilder();
-                    builder.UserID = text2;
-                    builder.DataSource = text;
-                    builder.Password = text3;
+                    builder.UserID = dbUser;
+                    builder.DataSource = dbName;
+                    builder.Password = dbPassword;
                     OracleConnection connection = new OracleConnection {
                         ConnectionString = builder.ConnectionString
                     };
@@ -88,19 +88,19 @@ namespace Elredex.Pipe.PipeCheck
                 key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\DCIGX", true);
             }
             key.CreateSubKey("SysSetting");
-            RegistryKey key2 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\DCIGX\\SysSetting", true);
-            key2.SetValue("REMOTEUSER", "");
-            key2.SetValue("DBname", "");
-            key2.SetValue("DBUser", "");
-            key2.SetValue("DBPWD", "");
-            key2.SetValue("SDESERVER2", "");
-            key2.SetValue("SDEInstance2", "");
-            key2.SetValue("SDEUSER2", "");
-            key2.SetValue("SDEPWD2", "");
-            key2.SetValue("SDESERVER", "");
-            key2.SetValue("SDEInstance", "");
-            key2.SetValue("SDEUSER", "");
-            key2.SetValue("SDEPWD", "");
+            RegistryKey settingKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\DCIGX\\SysSetting", true);
+            settingKey.SetValue("REMOTEUSER", "");
+            settingKey.SetValue("DBname", "");
+            settingKey.SetValue("DBUser", "");
+            settingKey.SetValue("DBPWD", "");
+            settingKey.SetValue("SDESERVER2", "");
+            settingKey.SetValue("SDEInstance2", "");
+            settingKey.SetValue("SDEUSER2", "");
+            settingKey.SetValue("SDEPWD2", "");
+            settingKey.SetValue("SDESERVER", "");
+            settingKey.SetValue("SDEInstance", "");
+            settingKey.SetValue("SDEUSER", "");
+            settingKey.SetValue("SDEPWD", "");
         }
 
         protected override void Dispose(bool disposing)
