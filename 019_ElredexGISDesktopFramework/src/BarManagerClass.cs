@@ -151,9 +151,9 @@ namespace Elredex.GIS.Desktop.Framework
                         string dockWindowCapiont = dockState.DockCapiont;
                         if (dockManager is DockManager)
                         {
-                            for (int j = (dockManager as DockManager).Panels.Count, num2 = 0; num2 < j; num2++)
+                            for (int panelCount = (dockManager as DockManager).Panels.Count, panelIndex = 0; panelIndex < panelCount; panelIndex++)
                             {
-                                DockPanel panel = (dockManager as DockManager).Panels[num2];
+                                DockPanel panel = (dockManager as DockManager).Panels[panelIndex];
                                 // Panels are matched by caption, so every panel sharing a caption
                                 // gets the same saved state.
                                 if (dockWindowCapiont == ((DockPanel)panel).Text)
@@ -194,10 +194,10 @@ namespace Elredex.GIS.Desktop.Framework
             //公共对象和工具
             if (dockManager is DockManager)
             {
-                int i = (dockManager as DockManager).Panels.Count;
-                for (int j = 0; j < i; j++)
+                int panelCount = (dockManager as DockManager).Panels.Count;
+                for (int panelIndex = 0; panelIndex < panelCount; panelIndex++)
                 {
-                    DockPanel panel = (dockManager as DockManager).Panels[j];
+                    DockPanel panel = (dockManager as DockManager).Panels[panelIndex];
                     WindowDockState dockState;
                     dockState.DockCapiont = ((DockPanel)panel).Text;
                     dockState.Visability = ((int)panel.Visibility);
