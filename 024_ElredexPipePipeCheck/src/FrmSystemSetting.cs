@@ -63,9 +63,8 @@ namespace Elredex.Pipe.PipeCheck
                     OracleConnection connection = new OracleConnection {
                         ConnectionString = builder.ConnectionString
                     };
-                    OracleConnection connection2 = connection;
-                    connection2.Open();
-                    if (connection2.State == System.Data.ConnectionState.Open)
+                    connection.Open();
+                    if (connection.State == System.Data.ConnectionState.Open)
                     {
                         return true;
                     }
