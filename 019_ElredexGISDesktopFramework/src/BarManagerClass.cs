@@ -156,7 +156,7 @@ namespace Elredex.GIS.Desktop.Framework
                                 DockPanel panel = (dockManager as DockManager).Panels[panelIndex];
                                 // Panels are matched by caption, so every panel sharing a caption
                                 // gets the same saved state.
-                                if (dockWindowCapiont == ((DockPanel)panel).Text)
+                                if (dockWindowCapiont == panel.Text)
                                 {
                                     // Docking style and visibility are saved as integers and cast
                                     // back, so they depend on the enum values staying the same.
@@ -199,7 +199,7 @@ namespace Elredex.GIS.Desktop.Framework
                 {
                     DockPanel panel = (dockManager as DockManager).Panels[panelIndex];
                     WindowDockState dockState;
-                    dockState.DockCapiont = ((DockPanel)panel).Text;
+                    dockState.DockCapiont = panel.Text;
                     dockState.Visability = ((int)panel.Visibility);
                     dockState.DockingStyle = ((int)panel.Dock);
                     dockState.FloatPoint = panel.FloatLocation;
@@ -426,7 +426,7 @@ namespace Elredex.GIS.Desktop.Framework
                     {
                         // OnCreate must run before the command is used so that it receives the
                         // framework hook.
-                        pCommand.OnCreate((object)m_pFramework.Hook);
+                        pCommand.OnCreate(m_pFramework.Hook);
 
                         if (pCommand is IToolContextMenu)
                         {
