@@ -175,89 +175,89 @@ namespace Elredex.Pipe.PipeCheck
         {
             if (gridCheckPoint.Visible)
             {
-                int rows = gridViewPoint.FocusedRowHandle;
-                if (rows >= 0)
+                int rowHandle = gridViewPoint.FocusedRowHandle;
+                if (rowHandle >= 0)
                 {
-                    DataRowView dr = gridViewPoint.GetRow(rows) as DataRowView;
+                    DataRowView dr = gridViewPoint.GetRow(rowHandle) as DataRowView;
                     if (dr != null)
                     {
-                        string s = dr["管点编号"].ToString();
-                        string s1 = dr["管点类型"].ToString();
+                        string pointNo = dr["管点编号"].ToString();
+                        string pipeCode = dr["管点类型"].ToString();
                         // The type text is expected to end in "(XX...)": the two characters after
                         // the last "(" are taken as the pipe code. If there is no "(", LastIndexOf
                         // gives -1, so the code is read from the first two characters; a text
                         // shorter than two characters after that point throws.
-                        s1 = s1.Substring(s1.LastIndexOf("(") + 1, 2);
+                        pipeCode = pipeCode.Substring(pipeCode.LastIndexOf("(") + 1, 2);
 
-                        if (BusinessModules.SystemHandler.Instance.PipeMap == null || s1 == "")
+                        if (BusinessModules.SystemHandler.Instance.PipeMap == null || pipeCode == "")
                         {
                             XtraMessageBox.Show("请先进行成图操作，在进行地图定位!", "提示");
                             return;
                         }
-                        BusinessModules.SystemHandler.Instance.PipeMap.LocationPipePoint(s, s1 + PipeParamConfig.GetInstance.GetBaseIDName("Point", "管点标识"));
+                        BusinessModules.SystemHandler.Instance.PipeMap.LocationPipePoint(pointNo, pipeCode + PipeParamConfig.GetInstance.GetBaseIDName("Point", "管点标识"));
                     }
                 }
             }
             else if (gridCheckLine.Visible)
             {
-                int rows = gridViewLine.FocusedRowHandle;
-                if (rows >= 0)
+                int rowHandle = gridViewLine.FocusedRowHandle;
+                if (rowHandle >= 0)
                 {
-                    DataRowView dr = gridViewLine.GetRow(rows) as DataRowView;
+                    DataRowView dr = gridViewLine.GetRow(rowHandle) as DataRowView;
                     if (dr != null)
                     {
-                        string s = dr["起点点号"].ToString();
-                        string s1 = dr["终点点号"].ToString();
-                        string s2 = dr["管线类型"].ToString();
-                        s2 = s2.Substring(s2.LastIndexOf("(") + 1, 2);
+                        string startPointNo = dr["起点点号"].ToString();
+                        string endPointNo = dr["终点点号"].ToString();
+                        string pipeCode = dr["管线类型"].ToString();
+                        pipeCode = pipeCode.Substring(pipeCode.LastIndexOf("(") + 1, 2);
 
-                        if (BusinessModules.SystemHandler.Instance.PipeMap == null || s2 == "")
+                        if (BusinessModules.SystemHandler.Instance.PipeMap == null || pipeCode == "")
                         {
                             XtraMessageBox.Show("请先进行成图操作，在进行地图定位!", "提示");
                             return;
                         }
-                        BusinessModules.SystemHandler.Instance.PipeMap.LocationPipeLine(s, s1, s2 + PipeParamConfig.GetInstance.GetBaseIDName("Line", "管线标识"));
+                        BusinessModules.SystemHandler.Instance.PipeMap.LocationPipeLine(startPointNo, endPointNo, pipeCode + PipeParamConfig.GetInstance.GetBaseIDName("Line", "管线标识"));
                     }
                 }
             }
             else
             {
-                int rows = gridView1.FocusedRowHandle;
-                if (rows >= 0)
+                int rowHandle = gridView1.FocusedRowHandle;
+                if (rowHandle >= 0)
                 {
-                    DataRowView dr = gridView1.GetRow(rows) as DataRowView;
+                    DataRowView dr = gridView1.GetRow(rowHandle) as DataRowView;
                     if (dr != null)
                     {
                         if (dr.DataView.Table.Columns.IndexOf("管点编号") >= 0)
                         {
-                            string s = dr["管点编号"].ToString();
-                            string s1 = dr["管点类型"].ToString();
-                            s1 = s1.Substring(s1.LastIndexOf("(") + 1, 2);
+                            string pointNo = dr["管点编号"].ToString();
+                            string pipeCode = dr["管点类型"].ToString();
+                            pipeCode = pipeCode.Substring(pipeCode.LastIndexOf("(") + 1, 2);
 
-                            if (BusinessModules.SystemHandler.Instance.PipeMap == null || s1 == "")
+                            if (BusinessModules.SystemHandler.Instance.PipeMap == null || pipeCode == "")
                             {
                                 return;
                             }
                             // In this branch the layer name is the pipe code plus the fixed suffix
                             // "POINT", not the configured point identifier used for the check
                             // grids.
-                            BusinessModules.SystemHandler.Instance.PipeMap.LocationPipePoint(s, s1 + "POINT");
+                            BusinessModules.SystemHandler.Instance.PipeMap.LocationPipePoint(pointNo, pipeCode + "POINT");
                         }
                         else
                         {
                             // A table without a 管点编号 column is treated as a line table, so its
                             // rows must carry S_Point and E_Point columns.
-                            string s = dr["S_Point"].ToString();
-                            string s1 = dr["E_Point"].ToString();
-                            string s2 = dr["管线类型"].ToString();
+                            string startPointNo = dr["S_Point"].ToString();
+                            string endPointNo = dr["E_Point"].ToString();
+                            string pipeType = dr["管线类型"].ToString();
 
-                            if (BusinessModules.SystemHandler.Instance.PipeMap == null || s2 == "")
+                            if (BusinessModules.SystemHandler.Instance.PipeMap == null || pipeType == "")
                             {
                                 return;
                             }
                             // The raw 管线类型 value is used here without taking the code out of
                             // parentheses, so that column must already hold the bare code.
-                            BusinessModules.SystemHandler.Instance.PipeMap.LocationPipeLine(s, s1, s2 + "LINE");
+                            BusinessModules.SystemHandler.Instance.PipeMap.LocationPipeLine(startPointNo, endPointNo, pipeType + "LINE");
                         }
                     }
                 }
@@ -297,46 +297,46 @@ namespace Elredex.Pipe.PipeCheck
             f.ExecLocationEvent += new ExecLocateEventHandler(ExecLocationEvent);
             if (gridCheckLine.Visible)
             {
-                int rows = gridViewLine.FocusedRowHandle;
-                if (rows >= 0)
+                int rowHandle = gridViewLine.FocusedRowHandle;
+                if (rowHandle >= 0)
                 {
-                    string s2 = gridViewLine.GetRowCellValue(rows, "起点点号").ToString();
-                    string s3 = gridViewLine.GetRowCellValue(rows, "终点点号").ToString();
-                    string s1 = gridViewLine.GetRowCellValue(rows, "管线类型").ToString();
-                    s1 = s1.Substring(s1.LastIndexOf("(") + 1, 2);
-                    string sType = s1;
+                    string startPointNo = gridViewLine.GetRowCellValue(rowHandle, "起点点号").ToString();
+                    string endPointNo = gridViewLine.GetRowCellValue(rowHandle, "终点点号").ToString();
+                    string pipeCode = gridViewLine.GetRowCellValue(rowHandle, "管线类型").ToString();
+                    pipeCode = pipeCode.Substring(pipeCode.LastIndexOf("(") + 1, 2);
+                    string sType = pipeCode;
                     // The short code from the grid is matched to a catalog entry by Name. If
                     // nothing matches, the code itself is passed on as the type.
                     foreach (PipeCatalog pc in SystemHandler.Instance.PipeColl)
                     {
-                        if (pc.Name == s1)
+                        if (pc.Name == pipeCode)
                         {
                             sType = pc.Type;
                             break;
                         }
                     }
-                    f.FillDataByPipe(s2, s3, sType);
+                    f.FillDataByPipe(startPointNo, endPointNo, sType);
                 }
             }
             else if (gridCheckPoint.Visible)
             {
-                int rows = gridViewPoint.FocusedRowHandle;
-                if (rows >= 0)
+                int rowHandle = gridViewPoint.FocusedRowHandle;
+                if (rowHandle >= 0)
                 {
-                    string s1 = gridViewPoint.GetRowCellValue(rows, "管点类型").ToString();
+                    string pointType = gridViewPoint.GetRowCellValue(rowHandle, "管点类型").ToString();
                     // The point type is compared as the full cell text, with no parentheses
                     // stripped out, unlike the line branch above.
-                    string sType = s1;
-                    string s2 = gridViewPoint.GetRowCellValue(rows, "管点编号").ToString();
+                    string sType = pointType;
+                    string pointNo = gridViewPoint.GetRowCellValue(rowHandle, "管点编号").ToString();
                     foreach (PipeCatalog pc in SystemHandler.Instance.PipeColl)
                     {
-                        if (pc.Name == s1)
+                        if (pc.Name == pointType)
                         {
                             sType = pc.Type;
                             break;
                         }
                     }
-                    f.FillDataByPoint(s2, sType);
+                    f.FillDataByPoint(pointNo, sType);
                 }
             }
             f.Show();
@@ -347,15 +347,15 @@ namespace Elredex.Pipe.PipeCheck
             string sWhere = "";
             if (gridCheckLine.Visible)
             {
-                int rows = gridViewLine.FocusedRowHandle;
-                if (rows >= 0)
+                int rowHandle = gridViewLine.FocusedRowHandle;
+                if (rowHandle >= 0)
                 {
                     // DoEvents lets pending UI messages run before the grid values are read.
                     System.Windows.Forms.Application.DoEvents();
-                    string s1 = gridViewLine.GetRowCellValue(rows, "起点点号").ToString();
-                    string s2 = gridViewLine.GetRowCellValue(rows, "终点点号").ToString();
-                    string s3 = gridViewLine.GetRowCellValue(rows, "管线类型").ToString();
-                    string s4 = gridViewLine.GetRowCellValue(rows, "检查项").ToString();
+                    string startPointNo = gridViewLine.GetRowCellValue(rowHandle, "起点点号").ToString();
+                    string endPointNo = gridViewLine.GetRowCellValue(rowHandle, "终点点号").ToString();
+                    string pipeType = gridViewLine.GetRowCellValue(rowHandle, "管线类型").ToString();
+                    string checkItem = gridViewLine.GetRowCellValue(rowHandle, "检查项").ToString();
                     // The OleDb provider binds "?" placeholders by position, not by name, so the
                     // parameters must be added in the same order as the placeholders: start point,
                     // end point, check item.
@@ -364,27 +364,27 @@ namespace Elredex.Pipe.PipeCheck
                     // The record is deleted from the database first and only then removed from the
                     // grid; if ExecuteNonQuery throws, the grid row stays in place.
                     OleDbCommand odcDelete = new OleDbCommand("delete from 检查结果表 where " + sWhere, connSys);
-                    odcDelete.Parameters.AddWithValue("@p1", s1);
-                    odcDelete.Parameters.AddWithValue("@p2", s2);
-                    odcDelete.Parameters.AddWithValue("@p3", s4);
+                    odcDelete.Parameters.AddWithValue("@p1", startPointNo);
+                    odcDelete.Parameters.AddWithValue("@p2", endPointNo);
+                    odcDelete.Parameters.AddWithValue("@p3", checkItem);
                     odcDelete.ExecuteNonQuery();
                     odcDelete.Dispose();
 
                     // Every result row with the same start point, end point and check item is
                     // deleted from the table, while only the focused grid row is removed from
                     // view.
-                    gridViewLine.DeleteRow(rows);
+                    gridViewLine.DeleteRow(rowHandle);
                     gridViewLine.RefreshData();
                 }
             }
             else
             {
-                int rows = gridViewPoint.FocusedRowHandle;
-                if (rows >= 0)
+                int rowHandle = gridViewPoint.FocusedRowHandle;
+                if (rowHandle >= 0)
                 {
-                    string s1 = gridViewPoint.GetRowCellValue(rows, "管点编号").ToString();
-                    string s2 = gridViewPoint.GetRowCellValue(rows, "管点类型").ToString();
-                    string s3 = gridViewPoint.GetRowCellValue(rows, "检查项").ToString();
+                    string pointNo = gridViewPoint.GetRowCellValue(rowHandle, "管点编号").ToString();
+                    string pointType = gridViewPoint.GetRowCellValue(rowHandle, "管点类型").ToString();
+                    string checkItem = gridViewPoint.GetRowCellValue(rowHandle, "检查项").ToString();
 
                     // Point results are stored with an empty end point number, which is what tells
                     // them apart from line results that share the same start point and check item.
@@ -392,14 +392,14 @@ namespace Elredex.Pipe.PipeCheck
 
                     OleDbCommand odcDelete = new OleDbCommand("delete from 检查结果表 where " + sWhere, connSys);
                     // Two placeholders, two parameters in order: point number, then check item.
-                    odcDelete.Parameters.AddWithValue("@p1", s1);
-                    odcDelete.Parameters.AddWithValue("@p2", s3);
+                    odcDelete.Parameters.AddWithValue("@p1", pointNo);
+                    odcDelete.Parameters.AddWithValue("@p2", checkItem);
                     int count = odcDelete.ExecuteNonQuery();
                     odcDelete.Dispose();
 
                     // DeleteRow uses the same handle that was read before the delete, so the
                     // focused row must not change between reading the cells and removing the row.
-                    gridViewPoint.DeleteRow(rows);
+                    gridViewPoint.DeleteRow(rowHandle);
                     gridViewPoint.RefreshData();
                 }
             }
@@ -412,8 +412,8 @@ namespace Elredex.Pipe.PipeCheck
                 // The field mapping table maps a source key (源) to the real field name (值).
                 // Hashtable.Add throws on a duplicate key, and the catch then leaves the table
                 // partly filled.
-                string sql1 = "Select * from 成图字段映射表";
-                OleDbCommand ocmd = new OleDbCommand(sql1, SystemHandler.Instance.SysDB.Connection);
+                string sql = "Select * from 成图字段映射表";
+                OleDbCommand ocmd = new OleDbCommand(sql, SystemHandler.Instance.SysDB.Connection);
                 OleDbDataReader odr = ocmd.ExecuteReader();
                 while (odr.Read())
                 {
@@ -440,8 +440,8 @@ namespace Elredex.Pipe.PipeCheck
             OleDbConnection conn = BusinessModules.SystemHandler.Instance.PipeDB.Connection;
             if (gridCheckLine.Visible)
             {
-                int rows = gridViewLine.FocusedRowHandle;
-                if (rows >= 0)
+                int rowHandle = gridViewLine.FocusedRowHandle;
+                if (rowHandle >= 0)
                 {
                     string sFldPointS = "";
                     string sFldPointE = "";
@@ -455,56 +455,56 @@ namespace Elredex.Pipe.PipeCheck
                     {
                         sFldPointE = "终点点号";
                     }
-                    string s1 = gridViewLine.GetRowCellValue(rows, sFldPointS).ToString();
-                    string s2 = gridViewLine.GetRowCellValue(rows, sFldPointE).ToString();
-                    if (s1.Trim() == "" || s2.Trim() == "")
+                    string startPointNo = gridViewLine.GetRowCellValue(rowHandle, sFldPointS).ToString();
+                    string endPointNo = gridViewLine.GetRowCellValue(rowHandle, sFldPointE).ToString();
+                    if (startPointNo.Trim() == "" || endPointNo.Trim() == "")
                     {
                         XtraMessageBox.Show("起点点号或终点点号为空，无法定位到错误记录，建议手动查找修改标准库！");
                         return;
                     }
-                    string s4 = gridViewLine.GetRowCellValue(rows, "管线类型").ToString();
-                    s4 = s4.Substring(s4.LastIndexOf("(") + 1, 2);
-                    string s3 = gridViewLine.GetRowCellValue(rows, "检查项").ToString() + " -- " + gridViewLine.GetRowCellValue(rows, "错误信息").ToString();
+                    string pipeCode = gridViewLine.GetRowCellValue(rowHandle, "管线类型").ToString();
+                    pipeCode = pipeCode.Substring(pipeCode.LastIndexOf("(") + 1, 2);
+                    string errorDescription = gridViewLine.GetRowCellValue(rowHandle, "检查项").ToString() + " -- " + gridViewLine.GetRowCellValue(rowHandle, "错误信息").ToString();
 
                     // The last argument to frmErrEdit selects the record kind: 2 for a pipe line,
                     // 1 for a pipe point.
-                    DataRow row = GetPipeLineData(s1, s2, s4, fieldNames[1], fieldNames[2]);
+                    DataRow row = GetPipeLineData(startPointNo, endPointNo, pipeCode, fieldNames[1], fieldNames[2]);
                     if (row == null)
                     {
                         XtraMessageBox.Show("无法定位到错误记录，建议手动查找修改标准库！");
                         return;
                     }
-                    frmErrEdit f = new frmErrEdit(row, s4, conn, 2);
+                    frmErrEdit f = new frmErrEdit(row, pipeCode, conn, 2);
                     f.ShowDialog();
                 }
             }
             else if (gridCheckPoint.Visible)
             {
-                int rows = gridViewPoint.FocusedRowHandle;
-                if (rows >= 0)
+                int rowHandle = gridViewPoint.FocusedRowHandle;
+                if (rowHandle >= 0)
                 {
                     string sFldPointNum = "";
                     if (!string.IsNullOrEmpty(fieldNames[0]) && fieldNames[0] == "物探点号")
                     {
                         sFldPointNum = "管点编号";
                     }
-                    string s1 = gridViewPoint.GetRowCellValue(rows, sFldPointNum).ToString();
-                    if (s1.Trim() == "")
+                    string pointNo = gridViewPoint.GetRowCellValue(rowHandle, sFldPointNum).ToString();
+                    if (pointNo.Trim() == "")
                     {
                         XtraMessageBox.Show("管点编号为空，无法定位到错误记录，建议手动查找修改标准库！");
                         return;
                     }
-                    string s2 = gridViewPoint.GetRowCellValue(rows, "管点类型").ToString();
-                    s2 = s2.Substring(s2.LastIndexOf("(") + 1, 2);
-                    string s3 = gridViewPoint.GetRowCellValue(rows, "检查项").ToString() + " -- " + gridViewPoint.GetRowCellValue(rows, "错误信息").ToString();
+                    string pipeCode = gridViewPoint.GetRowCellValue(rowHandle, "管点类型").ToString();
+                    pipeCode = pipeCode.Substring(pipeCode.LastIndexOf("(") + 1, 2);
+                    string errorDescription = gridViewPoint.GetRowCellValue(rowHandle, "检查项").ToString() + " -- " + gridViewPoint.GetRowCellValue(rowHandle, "错误信息").ToString();
 
-                    DataRow row = GetPipePointData(s1, s2, fieldNames[0]);
+                    DataRow row = GetPipePointData(pointNo, pipeCode, fieldNames[0]);
                     if (row == null)
                     {
                         XtraMessageBox.Show("无法定位到错误记录，建议手动查找修改标准库！");
                         return;
                     }
-                    frmErrEdit f = new frmErrEdit(row, s2, conn, 1);
+                    frmErrEdit f = new frmErrEdit(row, pipeCode, conn, 1);
                     f.ShowDialog();
                 }
             }
@@ -521,20 +521,20 @@ namespace Elredex.Pipe.PipeCheck
         }
         private void menuItemLocation_Click(object sender, EventArgs e)
         {
-            int rows = gridView1.FocusedRowHandle;
+            int rowHandle = gridView1.FocusedRowHandle;
             // The catalog code is read before the focused row is checked, so a tree node must
             // already be selected even when no row is focused.
             string sCode = (this.m_LastNode.Tag as PipeCatalog).Code;
 
-            if (rows >= 0)
+            if (rowHandle >= 0)
             {
                 string sCatlogID = this.m_Type + PipeParamConfig.GetInstance.GetMarkName("1");
 
                 Hashtable hash = new Hashtable();
                 try
                 {
-                    string sql1 = "Select * from 成图字段映射表";
-                    OleDbCommand ocmd = new OleDbCommand(sql1, SystemHandler.Instance.SysDB.Connection);
+                    string sql = "Select * from 成图字段映射表";
+                    OleDbCommand ocmd = new OleDbCommand(sql, SystemHandler.Instance.SysDB.Connection);
                     OleDbDataReader odr = ocmd.ExecuteReader();
                     while (odr.Read())
                     {
@@ -564,26 +564,26 @@ namespace Elredex.Pipe.PipeCheck
                 {
                     // In the browse grid the columns carry the mapped source field names, not the
                     // display names used by the check result grids.
-                    string s1 = gridView1.GetRowCellValue(rows, fieldNames[1]).ToString();
-                    string s2 = gridView1.GetRowCellValue(rows, fieldNames[2]).ToString();
+                    string startPointNo = gridView1.GetRowCellValue(rowHandle, fieldNames[1]).ToString();
+                    string endPointNo = gridView1.GetRowCellValue(rowHandle, fieldNames[2]).ToString();
 
                     if (BusinessModules.SystemHandler.Instance.PipeMap == null)
                     {
                         XtraMessageBox.Show("请先进行成图操作，在进行地图定位!", "提示");
                         return;
                     }
-                    BusinessModules.SystemHandler.Instance.PipeMap.LocationPipeLine(s1, s2, sCode + PipeParamConfig.GetInstance.GetBaseIDName("Line", "管线标识"));
+                    BusinessModules.SystemHandler.Instance.PipeMap.LocationPipeLine(startPointNo, endPointNo, sCode + PipeParamConfig.GetInstance.GetBaseIDName("Line", "管线标识"));
                 }
                 else if (SystemHandler.Instance.TableType == "管点表")
                 {
-                    string s1 = gridView1.GetRowCellValue(rows, fieldNames[0]).ToString();
+                    string pointNo = gridView1.GetRowCellValue(rowHandle, fieldNames[0]).ToString();
 
                     if (BusinessModules.SystemHandler.Instance.PipeMap == null)
                     {
                         XtraMessageBox.Show("请先进行成图操作，在进行地图定位!", "提示");
                         return;
                     }
-                    BusinessModules.SystemHandler.Instance.PipeMap.LocationPipePoint(s1, sCode + PipeParamConfig.GetInstance.GetBaseIDName("Point", "管点标识"));
+                    BusinessModules.SystemHandler.Instance.PipeMap.LocationPipePoint(pointNo, sCode + PipeParamConfig.GetInstance.GetBaseIDName("Point", "管点标识"));
                 }
             }
             xtraTabControl1.SelectedTabPageIndex = 1;
