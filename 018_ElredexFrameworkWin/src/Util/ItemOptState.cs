@@ -1,8 +1,8 @@
 namespace Elredex.Framework.Win.Util
 {
     /// <summary>
-    /// The operation an edit panel (ItemEditTemplete1) is open for. No code in the first commit sets or reads a
-    /// member, so none is declared.
+    /// The operation an edit panel (ItemEditTemplete1) is open for. No code sets or reads a member, so none is
+    /// declared.
     /// </summary>
     public enum ItemOptState
     {
