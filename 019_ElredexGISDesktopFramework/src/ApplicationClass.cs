@@ -31,28 +31,28 @@ namespace Elredex.GIS.Desktop.Framework
             add
             {
                 IActiveViewEvents_ContentsChangedEventHandler handler = m_FoucsMapContentsChanged;
-                IActiveViewEvents_ContentsChangedEventHandler handler2;
+                IActiveViewEvents_ContentsChangedEventHandler snapshot;
                 do
                 {
-                    handler2 = handler;
-                    IActiveViewEvents_ContentsChangedEventHandler value2 = (IActiveViewEvents_ContentsChangedEventHandler)System.Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<IActiveViewEvents_ContentsChangedEventHandler>(ref m_FoucsMapContentsChanged, value2, handler2);
+                    snapshot = handler;
+                    IActiveViewEvents_ContentsChangedEventHandler combined = (IActiveViewEvents_ContentsChangedEventHandler)System.Delegate.Combine(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<IActiveViewEvents_ContentsChangedEventHandler>(ref m_FoucsMapContentsChanged, combined, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
             // Same compare-and-swap loop as add, so concurrent add and remove calls never lose a
             // subscription.
             remove
             {
                 IActiveViewEvents_ContentsChangedEventHandler handler = m_FoucsMapContentsChanged;
-                IActiveViewEvents_ContentsChangedEventHandler handler2;
+                IActiveViewEvents_ContentsChangedEventHandler snapshot;
                 do
                 {
-                    handler2 = handler;
-                    IActiveViewEvents_ContentsChangedEventHandler handler3 = (IActiveViewEvents_ContentsChangedEventHandler)System.Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<IActiveViewEvents_ContentsChangedEventHandler>(ref m_FoucsMapContentsChanged, handler3, handler2);
+                    snapshot = handler;
+                    IActiveViewEvents_ContentsChangedEventHandler remaining = (IActiveViewEvents_ContentsChangedEventHandler)System.Delegate.Remove(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<IActiveViewEvents_ContentsChangedEventHandler>(ref m_FoucsMapContentsChanged, remaining, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
         }
         //引发事件
