@@ -29,8 +29,8 @@ namespace Elredex.GIS.Desktop.Framework
                 do
                 {
                     comparand = onCancel;
-                    OnCancelHandler handler3 = (OnCancelHandler)Delegate.Combine(comparand, value);
-                    onCancel = System.Threading.Interlocked.CompareExchange<ProcessForm.OnCancelHandler>(ref this.m_OnCancel, handler3, comparand);
+                    OnCancelHandler combined = (OnCancelHandler)Delegate.Combine(comparand, value);
+                    onCancel = System.Threading.Interlocked.CompareExchange<ProcessForm.OnCancelHandler>(ref this.m_OnCancel, combined, comparand);
                 }
                 while (onCancel != comparand);
             }
@@ -43,8 +43,8 @@ namespace Elredex.GIS.Desktop.Framework
                 do
                 {
                     comparand = onCancel;
-                    OnCancelHandler handler3 = (OnCancelHandler)Delegate.Remove(comparand, value);
-                    onCancel = System.Threading.Interlocked.CompareExchange<ProcessForm.OnCancelHandler>(ref this.m_OnCancel, handler3, comparand);
+                    OnCancelHandler remaining = (OnCancelHandler)Delegate.Remove(comparand, value);
+                    onCancel = System.Threading.Interlocked.CompareExchange<ProcessForm.OnCancelHandler>(ref this.m_OnCancel, remaining, comparand);
                 }
                 while (onCancel != comparand);
             }
