@@ -639,56 +639,56 @@ namespace Elredex.GIS.Desktop.Utility
                     //vbUpperCase + vbNarrow (9)
                     //vbLowerCase + vbNarrow (10)
                     //vbProperCase + vbNarrow (11)
-                    string string0 = ConvertToString(values[0]);
+                    string convertedText = ConvertToString(values[0]);
                     switch (Convert.ToInt32(values[1]))
                     {
                         case 0:
                             break;
                         case 1:
-                            string0 = string0.ToUpper();
+                            convertedText = convertedText.ToUpper();
                             break;
                         case 2:
-                            string0 = string0.ToLower();
+                            convertedText = convertedText.ToLower();
                             break;
                         case 3:
                             // Only the first character is upper-cased, and an empty string throws
                             // here.
-                            string0 = string0.Substring(0, 1).ToUpper() + string0.Substring(1);
+                            convertedText = convertedText.Substring(0, 1).ToUpper() + convertedText.Substring(1);
                             break;
                         case 4:
-                            string0 = StringHelper.ToSBC(string0);
+                            convertedText = StringHelper.ToSBC(convertedText);
                             break;
                         case 5:
-                            string0 = StringHelper.ToSBC(string0);
-                            string0 = string0.ToUpper();
+                            convertedText = StringHelper.ToSBC(convertedText);
+                            convertedText = convertedText.ToUpper();
                             break;
                         case 6:
-                            string0 = StringHelper.ToSBC(string0);
-                            string0 = string0.ToLower();
+                            convertedText = StringHelper.ToSBC(convertedText);
+                            convertedText = convertedText.ToLower();
                             break;
                         case 7:
-                            string0 = StringHelper.ToSBC(string0);
-                            string0 = string0.Substring(0, 1).ToUpper() + string0.Substring(1);
+                            convertedText = StringHelper.ToSBC(convertedText);
+                            convertedText = convertedText.Substring(0, 1).ToUpper() + convertedText.Substring(1);
                             break;
                         case 8:
-                            string0 = StringHelper.ToDBC(string0);
+                            convertedText = StringHelper.ToDBC(convertedText);
                             break;
                         case 9:
-                            string0 = StringHelper.ToDBC(string0);
-                            string0 = string0.ToUpper();
+                            convertedText = StringHelper.ToDBC(convertedText);
+                            convertedText = convertedText.ToUpper();
                             break;
                         case 10:
-                            string0 = StringHelper.ToDBC(string0);
-                            string0 = string0.ToLower();
+                            convertedText = StringHelper.ToDBC(convertedText);
+                            convertedText = convertedText.ToLower();
                             break;
                         case 11:
-                            string0 = StringHelper.ToDBC(string0);
-                            string0 = string0.Substring(0, 1).ToUpper() + string0.Substring(1);
+                            convertedText = StringHelper.ToDBC(convertedText);
+                            convertedText = convertedText.Substring(0, 1).ToUpper() + convertedText.Substring(1);
                             break;
                         default:
                             throw new ApplicationException("参数必须小于12！");
                     }
-                    return string0;
+                    return convertedText;
 
                 case "STRING":
                     char charString;
@@ -702,8 +702,8 @@ namespace Elredex.GIS.Desktop.Utility
                     else
                         charString = charText.ToCharArray()[0];
                     StringBuilder sbRepeat = new StringBuilder();
-                    int count1 = Convert.ToInt32(values[0]);
-                    for (int i = 0; i < count1; i++)
+                    int repeatCount = Convert.ToInt32(values[0]);
+                    for (int i = 0; i < repeatCount; i++)
                         sbRepeat.Append(charString);
                     return sbRepeat.ToString();
                 case "TRIM":
@@ -716,45 +716,45 @@ namespace Elredex.GIS.Desktop.Utility
                     int val = Convert.ToInt32(values[1]);
                     // The unit codes follow VB: "n" is minutes and "m" is months; "y", "d" and "w"
                     // all add days.
-                    DateTime dttmp1 = Convert.ToDateTime(ConvertToString(values[2]));
+                    DateTime baseDate = Convert.ToDateTime(ConvertToString(values[2]));
                     switch (ConvertToString(values[0]).ToLower())
                     {
 
                         case "yyyy":
-                            return dttmp1.AddYears(val);
+                            return baseDate.AddYears(val);
                         case "q":
-                            return dttmp1.AddMonths(val * 3);
+                            return baseDate.AddMonths(val * 3);
                         case "m":
-                            return dttmp1.AddMonths(val);
+                            return baseDate.AddMonths(val);
                         case "y"://按日加
                         case "d"://按日加
                         case "w"://按日加
-                            return dttmp1.AddDays(val);
+                            return baseDate.AddDays(val);
                         case "ww":
-                            return dttmp1.AddDays(val * 7);
+                            return baseDate.AddDays(val * 7);
                         case "h":
-                            return dttmp1.AddHours(val);
+                            return baseDate.AddHours(val);
                         case "n":
-                            return dttmp1.AddMinutes(val);
+                            return baseDate.AddMinutes(val);
                         case "s":
-                            return dttmp1.AddSeconds(val);
+                            return baseDate.AddSeconds(val);
                         default:
                             throw new ApplicationException("参数不正确！");
                     }
                 case "DATEDIFF":
-                    DateTime dttmp = Convert.ToDateTime(ConvertToString(values[1]));
-                    DateTime dttmp3 = Convert.ToDateTime(ConvertToString(values[2]));
-                    TimeSpan ts = dttmp3 - dttmp;
+                    DateTime fromDate = Convert.ToDateTime(ConvertToString(values[1]));
+                    DateTime toDate = Convert.ToDateTime(ConvertToString(values[2]));
+                    TimeSpan ts = toDate - fromDate;
                     switch (ConvertToString(values[0]).ToLower())
                     {
                         case "yyyy":
-                            return dttmp3.Year - dttmp.Year;
+                            return toDate.Year - fromDate.Year;
                         case "q":
                             // Counts quarter boundaries crossed and ignores the day. From
                             // 2020-03-31 to 2020-04-01: 0*4 + 3/3 - 2/3 = 1.
-                            return (dttmp3.Year - dttmp.Year) * 4 + (dttmp3.Month - 1) / 3 - (dttmp.Month - 1) / 3;
+                            return (toDate.Year - fromDate.Year) * 4 + (toDate.Month - 1) / 3 - (fromDate.Month - 1) / 3;
                         case "m":
-                            return (dttmp3.Year - dttmp.Year) * 12 + (dttmp3.Month - dttmp.Month);
+                            return (toDate.Year - fromDate.Year) * 12 + (toDate.Month - fromDate.Month);
                         case "y"://按日加
                         case "d"://按日加
                         case "w"://按日加
@@ -764,7 +764,7 @@ namespace Elredex.GIS.Desktop.Utility
                         case "ww":
                             // Whole weeks, plus one more when date1's weekday number is greater
                             // than date2's.
-                            return (int)(ts.TotalDays / 7) + ((int)dttmp.DayOfWeek > (int)dttmp3.DayOfWeek ? 1 : 0);
+                            return (int)(ts.TotalDays / 7) + ((int)fromDate.DayOfWeek > (int)toDate.DayOfWeek ? 1 : 0);
                         case "h":
                             return (int)ts.TotalHours;
                         case "n":
@@ -775,32 +775,32 @@ namespace Elredex.GIS.Desktop.Utility
                             throw new ApplicationException("参数不正确！");
                     }
                 case "DATEPART":
-                    DateTime dttmp2 = Convert.ToDateTime(ConvertToString(values[1]));
+                    DateTime dateValue = Convert.ToDateTime(ConvertToString(values[1]));
                     switch (ConvertToString(values[0]).ToLower())
                     {
                         case "yyyy":
-                            return dttmp2.Year;
+                            return dateValue.Year;
                         case "q":
-                            return (dttmp2.Month - 1) / 3 + 1;
+                            return (dateValue.Month - 1) / 3 + 1;
                         case "m":
-                            return dttmp2.Month;
+                            return dateValue.Month;
                         case "y":
-                            return dttmp2.DayOfYear;
+                            return dateValue.DayOfYear;
                         case "d":
-                            return dttmp2.Day;
+                            return dateValue.Day;
                         case "w":
                             // Sunday becomes 1 and Saturday 7, as in VB.
-                            return (int)dttmp2.DayOfWeek + 1;
+                            return (int)dateValue.DayOfWeek + 1;
                         case "ww":
                             // Weeks are counted from January 1 in 7-day blocks; day 8 of the year
                             // gives 2.
-                            return (dttmp2.DayOfYear - 1) / 7 + 1;
+                            return (dateValue.DayOfYear - 1) / 7 + 1;
                         case "h":
-                            return dttmp2.Hour;
+                            return dateValue.Hour;
                         case "n":
-                            return dttmp2.Minute;
+                            return dateValue.Minute;
                         case "s":
-                            return dttmp2.Second;
+                            return dateValue.Second;
                         default:
                             throw new ApplicationException("参数不正确！");
                     }
@@ -863,15 +863,15 @@ namespace Elredex.GIS.Desktop.Utility
                 case "DAY":
                     return Convert.ToDateTime(values[0]).Day;
                 case "HEX":
-                    int val1 = Convert.ToInt32(values[0]);
-                    return StringHelper.ToHex(val1);
+                    int hexValue = Convert.ToInt32(values[0]);
+                    return StringHelper.ToHex(hexValue);
                 case "HOUR":
                     return Convert.ToDateTime(values[0]).Hour;
                 case "ISDATE":
-                    DateTime dt1;
+                    DateTime parsedDate;
                     // The IS... functions return "-1" for true and "0" for false, VB's Boolean
                     // values, as strings.
-                    return DateTime.TryParse(ConvertToString(values[0]), out dt1) ? "-1" : "0";
+                    return DateTime.TryParse(ConvertToString(values[0]), out parsedDate) ? "-1" : "0";
                 case "ISEMPTY":
                     return ConvertToString(values[0]) == "" ? "-1" : "0";
                 case "ISNULL":
@@ -879,15 +879,15 @@ namespace Elredex.GIS.Desktop.Utility
                     // here.
                     return 0;
                 case "ISNUMERIC":
-                    double val2;
-                    return double.TryParse(ConvertToString(values[0]), out val2) ? "-1" : "0";
+                    double parsedNumber;
+                    return double.TryParse(ConvertToString(values[0]), out parsedNumber) ? "-1" : "0";
                 case "MINUTE":
                     return Convert.ToDateTime(values[0]).Minute;
                 case "MONTH":
                     return Convert.ToDateTime(values[0]).Month;
                 case "OCT":
-                    int val3 = Convert.ToInt32(values[0]);
-                    return StringHelper.ToOct(val3);
+                    int octValue = Convert.ToInt32(values[0]);
+                    return StringHelper.ToOct(octValue);
                 case "REPLACE":
                     return ConvertToString(values[0]).Replace(ConvertToString(values[1]), ConvertToString(values[2]));
                 case "RGB":
@@ -902,9 +902,9 @@ namespace Elredex.GIS.Desktop.Utility
                 case "SECOND":
                     return Convert.ToDateTime(values[0]).Second;
                 case "SGN":
-                    double val4 = Convert.ToDouble(values[0]);
+                    double sgnValue = Convert.ToDouble(values[0]);
                     // SGN(-3.2) gives -1, SGN(0) gives 0 and SGN(5) gives 1.
-                    return val4 == 0 ? 0 : (val4 > 0 ? 1 : -1);
+                    return sgnValue == 0 ? 0 : (sgnValue > 0 ? 1 : -1);
                 case "STRCOMP":
                     // Culture-sensitive and case-sensitive; the result's sign matches VB's -1, 0
                     // and 1, but not necessarily its size.
