@@ -307,7 +307,7 @@ namespace Elredex.Pipe.BaseBusiness
 		/// <returns>集合</returns>
 		public static List<T> GetList<T>(string SQLString, string cnn)
 		{
-			Type type1 = typeof(T);
+			Type entityType = typeof(T);
 			
 			List<T> objReturn = new List<T>();
 			using (OleDbConnection connection = new OleDbConnection(cnn))
@@ -320,31 +320,31 @@ namespace Elredex.Pipe.BaseBusiness
 					while (myReader.Read())
 					{
 						//根据类型动态创建
-						T item = (T)(Activator.CreateInstance(type1));
+						T item = (T)(Activator.CreateInstance(entityType));
 						for (int i = 0; i < myReader.FieldCount; i++)
 						{
                             if (myReader.GetValue(i) != DBNull.Value)
                             {
-                                if (type1.GetProperty(myReader.GetName(i)) == null) continue;
-                                if (type1.GetProperty(myReader.GetName(i)).PropertyType.FullName == typeof(System.Guid).FullName)
+                                if (entityType.GetProperty(myReader.GetName(i)) == null) continue;
+                                if (entityType.GetProperty(myReader.GetName(i)).PropertyType.FullName == typeof(System.Guid).FullName)
                                 {
-                                    type1.GetProperty(myReader.GetName(i)).SetValue(item, new System.Guid(myReader.GetValue(i).ToString().ToUpper()), null);
+                                    entityType.GetProperty(myReader.GetName(i)).SetValue(item, new System.Guid(myReader.GetValue(i).ToString().ToUpper()), null);
                                 }
-                                else if (type1.GetProperty(myReader.GetName(i)).PropertyType.FullName == typeof(int).FullName && myReader.GetFieldType(i).FullName == typeof(double).FullName)
+                                else if (entityType.GetProperty(myReader.GetName(i)).PropertyType.FullName == typeof(int).FullName && myReader.GetFieldType(i).FullName == typeof(double).FullName)
                                 {
-                                    type1.GetProperty(myReader.GetName(i)).SetValue(item, Convert.ToInt32(myReader.GetValue(i)), null);
+                                    entityType.GetProperty(myReader.GetName(i)).SetValue(item, Convert.ToInt32(myReader.GetValue(i)), null);
                                 }
-                                else if (type1.GetProperty(myReader.GetName(i)).PropertyType.FullName == typeof(int).FullName)
+                                else if (entityType.GetProperty(myReader.GetName(i)).PropertyType.FullName == typeof(int).FullName)
                                 {
-                                    type1.GetProperty(myReader.GetName(i)).SetValue(item, Convert.ToInt32(myReader.GetValue(i)), null);
+                                    entityType.GetProperty(myReader.GetName(i)).SetValue(item, Convert.ToInt32(myReader.GetValue(i)), null);
                                 }
-                                else if (type1.GetProperty(myReader.GetName(i)).PropertyType.FullName == typeof(double).FullName && myReader.GetFieldType(i).FullName == typeof(decimal).FullName)
+                                else if (entityType.GetProperty(myReader.GetName(i)).PropertyType.FullName == typeof(double).FullName && myReader.GetFieldType(i).FullName == typeof(decimal).FullName)
                                 {
-                                    type1.GetProperty(myReader.GetName(i)).SetValue(item, Convert.ToDouble(myReader.GetValue(i)), null);
+                                    entityType.GetProperty(myReader.GetName(i)).SetValue(item, Convert.ToDouble(myReader.GetValue(i)), null);
                                 }
                                 else
                                 {
-                                    type1.GetProperty(myReader.GetName(i)).SetValue(item, myReader.GetValue(i), null);
+                                    entityType.GetProperty(myReader.GetName(i)).SetValue(item, myReader.GetValue(i), null);
                                 }
                             }
 						}
@@ -404,91 +404,91 @@ namespace Elredex.Pipe.BaseBusiness
 		/// <returns></returns>
 		public static string InsertSqlString<T>(T obj)
 		{
-			Type type1 = obj.GetType();
-            string keyname = type1.Name + "_ID";
+			Type entityType = obj.GetType();
+            string keyname = entityType.Name + "_ID";
 
             keyname = keyname.ToUpper();
 			StringBuilder strSql=new StringBuilder(); 
 			strSql.Append("INSERT INTO ");
-			strSql.Append(type1.Name+"(");
-			PropertyInfo[] arrayPropertyInfo = type1.GetProperties();           //获取T类型的所有属性
-			foreach (PropertyInfo PropertyInfo1 in arrayPropertyInfo)
+			strSql.Append(entityType.Name+"(");
+			PropertyInfo[] arrayPropertyInfo = entityType.GetProperties();           //获取T类型的所有属性
+			foreach (PropertyInfo property in arrayPropertyInfo)
 			{
-                if (PropertyInfo1.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
-                    ((ReadOnlyAttribute)PropertyInfo1.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
+                if (property.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
+                    ((ReadOnlyAttribute)property.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
                 {
                     continue;
                 }
-                strSql.Append(PropertyInfo1.Name + ",");             //遍历所有属性,拼接相应的插入T类型Sql语句
+                strSql.Append(property.Name + ",");             //遍历所有属性,拼接相应的插入T类型Sql语句
             }
             strSql.Remove(strSql.Length - 1, 1);
 			strSql.Append(" ) ");
 			strSql.Append(" VALUES (");
-			foreach (PropertyInfo PropertyInfo2 in arrayPropertyInfo)
+			foreach (PropertyInfo property in arrayPropertyInfo)
 			{
-                if (PropertyInfo2.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
-                    ((ReadOnlyAttribute)PropertyInfo2.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
+                if (property.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
+                    ((ReadOnlyAttribute)property.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
                 {
                     continue;
                 }
-                strSql.Append("#" + PropertyInfo2.Name + "#,");    //便利所有属性，拼接sql动态文本，通过动态文本替换相应的对象属性值，以下同
+                strSql.Append("#" + property.Name + "#,");    //便利所有属性，拼接sql动态文本，通过动态文本替换相应的对象属性值，以下同
             }
             strSql.Remove(strSql.Length - 1, 1);
 			strSql.Append(")");
 
 
-            foreach (PropertyInfo PropertyInfo3 in arrayPropertyInfo)
+            foreach (PropertyInfo property in arrayPropertyInfo)
             {
-                if (PropertyInfo3.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
-                    ((ReadOnlyAttribute)PropertyInfo3.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
+                if (property.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
+                    ((ReadOnlyAttribute)property.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
                 {
                     continue;
                 }
-                if (PropertyInfo3.PropertyType.FullName == typeof(int).FullName || PropertyInfo3.PropertyType.FullName == typeof(double).FullName || PropertyInfo3.PropertyType.FullName == typeof(decimal).FullName || PropertyInfo3.PropertyType.FullName == typeof(float).FullName || PropertyInfo3.PropertyType.FullName == typeof(float).FullName || PropertyInfo3.PropertyType.FullName == typeof(int).FullName)
+                if (property.PropertyType.FullName == typeof(int).FullName || property.PropertyType.FullName == typeof(double).FullName || property.PropertyType.FullName == typeof(decimal).FullName || property.PropertyType.FullName == typeof(float).FullName || property.PropertyType.FullName == typeof(float).FullName || property.PropertyType.FullName == typeof(int).FullName)
                 {
-                    strSql.Replace("#" + PropertyInfo3.Name + "#", type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null).ToString());
+                    strSql.Replace("#" + property.Name + "#", entityType.GetProperty(property.Name).GetValue(obj, null).ToString());
                 }
-                if (PropertyInfo3.PropertyType.FullName == typeof(System.DateTime).FullName)
+                if (property.PropertyType.FullName == typeof(System.DateTime).FullName)
                 {
-                    strSql.Replace("#" + PropertyInfo3.Name + "#", "'" + DateTime.Parse(type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null).ToString()).ToString("yyyy-MM-dd HH:mm:ss") + "'");
+                    strSql.Replace("#" + property.Name + "#", "'" + DateTime.Parse(entityType.GetProperty(property.Name).GetValue(obj, null).ToString()).ToString("yyyy-MM-dd HH:mm:ss") + "'");
                 }
                 else
                 {
-                    if (PropertyInfo3.Name == "GDBHKZZBB_ID" || PropertyInfo3.Name == "XZSJ_ID")
+                    if (property.Name == "GDBHKZZBB_ID" || property.Name == "XZSJ_ID")
                     {
-                        if ((!string.IsNullOrEmpty(type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null).ToString())) &&
-                            (type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null).ToString() != "00000000-0000-0000-0000-000000000000"))
+                        if ((!string.IsNullOrEmpty(entityType.GetProperty(property.Name).GetValue(obj, null).ToString())) &&
+                            (entityType.GetProperty(property.Name).GetValue(obj, null).ToString() != "00000000-0000-0000-0000-000000000000"))
                         {
-                            strSql.Replace("#" + PropertyInfo3.Name + "#", "'" + type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null).ToString().Replace("'", "''") + "'");
+                            strSql.Replace("#" + property.Name + "#", "'" + entityType.GetProperty(property.Name).GetValue(obj, null).ToString().Replace("'", "''") + "'");
                         }
                         else
                         {
                             Guid guid = System.Guid.NewGuid();
-                            type1.GetProperty(PropertyInfo3.Name).SetValue(obj, guid, null);
-                            strSql.Replace("#" + PropertyInfo3.Name + "#", "'" + guid.ToString().ToUpper() + "'");
+                            entityType.GetProperty(property.Name).SetValue(obj, guid, null);
+                            strSql.Replace("#" + property.Name + "#", "'" + guid.ToString().ToUpper() + "'");
                         }
                     }
-                    else if (keyname == PropertyInfo3.Name.ToUpper())
+                    else if (keyname == property.Name.ToUpper())
                     {
-                        if ((!string.IsNullOrEmpty(type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null).ToString())) &&
-                            (type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null).ToString() != "00000000-0000-0000-0000-000000000000"))
+                        if ((!string.IsNullOrEmpty(entityType.GetProperty(property.Name).GetValue(obj, null).ToString())) &&
+                            (entityType.GetProperty(property.Name).GetValue(obj, null).ToString() != "00000000-0000-0000-0000-000000000000"))
                         {
-                            strSql.Replace("#" + PropertyInfo3.Name + "#", "'" + type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null).ToString().Replace("'", "''") + "'");
+                            strSql.Replace("#" + property.Name + "#", "'" + entityType.GetProperty(property.Name).GetValue(obj, null).ToString().Replace("'", "''") + "'");
                         }
                         else
                         {
                             Guid guid = System.Guid.NewGuid();
-                            type1.GetProperty(PropertyInfo3.Name).SetValue(obj, guid, null);
-                            strSql.Replace("#" + PropertyInfo3.Name + "#", "'" + guid.ToString().ToUpper() + "'");
+                            entityType.GetProperty(property.Name).SetValue(obj, guid, null);
+                            strSql.Replace("#" + property.Name + "#", "'" + guid.ToString().ToUpper() + "'");
                         }
                     }
-                    else if (type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null) == null)
+                    else if (entityType.GetProperty(property.Name).GetValue(obj, null) == null)
                     {
-                        strSql.Replace("#" + PropertyInfo3.Name + "#", "''");
+                        strSql.Replace("#" + property.Name + "#", "''");
                     }
                     else
                     {
-                        strSql.Replace("#" + PropertyInfo3.Name + "#", "'" + type1.GetProperty(PropertyInfo3.Name).GetValue(obj, null).ToString().Replace("'", "''") + "'");
+                        strSql.Replace("#" + property.Name + "#", "'" + entityType.GetProperty(property.Name).GetValue(obj, null).ToString().Replace("'", "''") + "'");
                     }
                 }
 			}	// end foreach
@@ -498,54 +498,54 @@ namespace Elredex.Pipe.BaseBusiness
 		#region 修改
 		public static int Update<T>(T obj,string cnn)
 		{
-			Type type1 = obj.GetType();
-            string keyname = type1.Name + "_ID";
+			Type entityType = obj.GetType();
+            string keyname = entityType.Name + "_ID";
 
             keyname = keyname.ToUpper();
             if (keyname == "TDLYXZFLMJSJB_ID") keyname = "XZSJ_ID";
 
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("UPDATE ");
-			strSql.Append(type1.Name);
+			strSql.Append(entityType.Name);
 			strSql.Append(" SET ");
-			PropertyInfo[] arrayPropertyInfo = type1.GetProperties();
-			foreach (PropertyInfo PropertyInfo1 in arrayPropertyInfo)
+			PropertyInfo[] arrayPropertyInfo = entityType.GetProperties();
+			foreach (PropertyInfo property in arrayPropertyInfo)
 			{
-                if (PropertyInfo1.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
-                    ((ReadOnlyAttribute)PropertyInfo1.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
+                if (property.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
+                    ((ReadOnlyAttribute)property.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
                 {
                     continue;
                 }
-                if (keyname != PropertyInfo1.Name.ToUpper()) strSql.Append(PropertyInfo1.Name + " = #" + PropertyInfo1.Name + "#,");
+                if (keyname != property.Name.ToUpper()) strSql.Append(property.Name + " = #" + property.Name + "#,");
 			}
 		    strSql.Remove(strSql.Length - 1, 1);
-            strSql.Append(" WHERE " + keyname + "= '" + type1.GetProperty(keyname).GetValue(obj, null).ToString().ToUpper().Replace("'", "''") + "'");
+            strSql.Append(" WHERE " + keyname + "= '" + entityType.GetProperty(keyname).GetValue(obj, null).ToString().ToUpper().Replace("'", "''") + "'");
 
-            foreach (PropertyInfo PropertyInfo1 in arrayPropertyInfo)
+            foreach (PropertyInfo property in arrayPropertyInfo)
             {
-                if (PropertyInfo1.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
-                    ((ReadOnlyAttribute)PropertyInfo1.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
+                if (property.GetCustomAttributes(typeof(ReadOnlyAttribute), true).Length > 0 &&
+                    ((ReadOnlyAttribute)property.GetCustomAttributes(typeof(ReadOnlyAttribute), true)[0]).IsReadOnly)
                 {
                     continue;
                 }
-                if (keyname == PropertyInfo1.Name.ToUpper()) continue;
-                if (PropertyInfo1.PropertyType.FullName == typeof(int).FullName || PropertyInfo1.PropertyType.FullName == typeof(double).FullName || PropertyInfo1.PropertyType.FullName == typeof(decimal).FullName || PropertyInfo1.PropertyType.FullName == typeof(float).FullName || PropertyInfo1.PropertyType.FullName == typeof(float).FullName || PropertyInfo1.PropertyType.FullName == typeof(int).FullName)
+                if (keyname == property.Name.ToUpper()) continue;
+                if (property.PropertyType.FullName == typeof(int).FullName || property.PropertyType.FullName == typeof(double).FullName || property.PropertyType.FullName == typeof(decimal).FullName || property.PropertyType.FullName == typeof(float).FullName || property.PropertyType.FullName == typeof(float).FullName || property.PropertyType.FullName == typeof(int).FullName)
                 {
-                    strSql.Replace("#" + PropertyInfo1.Name + "#", type1.GetProperty(PropertyInfo1.Name).GetValue(obj, null).ToString());
+                    strSql.Replace("#" + property.Name + "#", entityType.GetProperty(property.Name).GetValue(obj, null).ToString());
                 }
-                if (PropertyInfo1.PropertyType.FullName == typeof(System.DateTime).FullName)
+                if (property.PropertyType.FullName == typeof(System.DateTime).FullName)
                 {
-                    strSql.Replace("#" + PropertyInfo1.Name + "#", "'" + DateTime.Parse(type1.GetProperty(PropertyInfo1.Name).GetValue(obj, null).ToString()).ToString("yyyy-MM-dd HH:mm:ss") + "'");
+                    strSql.Replace("#" + property.Name + "#", "'" + DateTime.Parse(entityType.GetProperty(property.Name).GetValue(obj, null).ToString()).ToString("yyyy-MM-dd HH:mm:ss") + "'");
                 }
                 else
                 {
-                    if (type1.GetProperty(PropertyInfo1.Name).GetValue(obj, null) == null)
+                    if (entityType.GetProperty(property.Name).GetValue(obj, null) == null)
                     {
-                        strSql.Replace("#" + PropertyInfo1.Name + "#", "''");
+                        strSql.Replace("#" + property.Name + "#", "''");
                     }
                     else
                     {
-                        strSql.Replace("#" + PropertyInfo1.Name + "#", "'" + type1.GetProperty(PropertyInfo1.Name).GetValue(obj, null).ToString().Replace("'", "''") + "'");
+                        strSql.Replace("#" + property.Name + "#", "'" + entityType.GetProperty(property.Name).GetValue(obj, null).ToString().Replace("'", "''") + "'");
                     }
                 }
             }
@@ -575,15 +575,15 @@ namespace Elredex.Pipe.BaseBusiness
 		#region 删除
 		public static int Delete<T>(T obj,string cnn)
 		{
-			Type type1 = obj.GetType();
-            string keyname = type1.Name + "_ID";
+			Type entityType = obj.GetType();
+            string keyname = entityType.Name + "_ID";
 
             keyname = keyname.ToUpper();
             if (keyname == "TDLYXZFLMJSJB_ID") keyname = "XZSJ_ID";
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("DELETE FROM ");
-			strSql.Append(type1.Name);
-            strSql.Append(" WHERE " + keyname + " = '" + type1.GetProperty(keyname).GetValue(obj, null).ToString().ToUpper().Replace("'", "''") + "'");
+			strSql.Append(entityType.Name);
+            strSql.Append(" WHERE " + keyname + " = '" + entityType.GetProperty(keyname).GetValue(obj, null).ToString().ToUpper().Replace("'", "''") + "'");
 			using (OleDbConnection connection=new OleDbConnection(cnn))
 			{
 				using (OleDbCommand cmd=new OleDbCommand(strSql.ToString(), connection))
