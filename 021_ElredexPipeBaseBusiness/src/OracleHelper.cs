@@ -12,7 +12,7 @@ namespace Elredex.Pipe.BaseBusiness
     {
         public static List<T> GetList<T>(string SQLString, string cnn)
         {
-            Type type1 = typeof(T);
+            Type entityType = typeof(T);
             List<T> objReturn = new List<T>();
             using (OracleConnection connection = new OracleConnection(cnn))
             {
@@ -22,10 +22,10 @@ namespace Elredex.Pipe.BaseBusiness
                 {
                     while (myReader.Read())
                     {
-                        T item = (T)Activator.CreateInstance(type1, true);
+                        T item = (T)Activator.CreateInstance(entityType, true);
                         for (int i = 0; i < myReader.FieldCount; i++)
                         {
-                            System.Reflection.PropertyInfo property = type1.GetProperty(myReader.GetName(i));
+                            System.Reflection.PropertyInfo property = entityType.GetProperty(myReader.GetName(i));
                             if (property == null || myReader.GetValue(i) == DBNull.Value) continue;
                             property.SetValue(item, Convert.ChangeType(myReader.GetValue(i), property.PropertyType), null);
                         }
