@@ -175,9 +175,9 @@ namespace Elredex.Pipe.BaseBusiness
                     // permitted themselves.
                     if (!isremove && pXmlNode.HasChildNodes)
                     {
-                        foreach (System.Xml.XmlNode pxmlNode1 in pXmlNode.ChildNodes.Cast<System.Xml.XmlNode>().ToList())
+                        foreach (System.Xml.XmlNode childNode in pXmlNode.ChildNodes.Cast<System.Xml.XmlNode>().ToList())
                         {
-                            AuthorityNodes(pxmlNode1, pFuncList);
+                            AuthorityNodes(childNode, pFuncList);
                         }
                     }
                 }
@@ -206,9 +206,9 @@ namespace Elredex.Pipe.BaseBusiness
             if (!isremove && pXmlNode.HasChildNodes)
             {
                 // Copy taken so that removals in the recursive call do not disturb this loop.
-                foreach (System.Xml.XmlNode pXmlNode1 in pXmlNode.ChildNodes.Cast<System.Xml.XmlNode>().ToList())
+                foreach (System.Xml.XmlNode childNode in pXmlNode.ChildNodes.Cast<System.Xml.XmlNode>().ToList())
                 {
-                    AuthorityNodes(pXmlNode1, pFuncList);
+                    AuthorityNodes(childNode, pFuncList);
                 }
             }
         }
