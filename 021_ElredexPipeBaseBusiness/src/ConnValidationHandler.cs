@@ -47,15 +47,15 @@ namespace Elredex.Pipe.BaseBusiness
             string strSql = "select mvalue from sysvalueset where keyname='SDEDefault'";
             string sdedefault = DbUtil.GetInstance.ExecuteScalar(strSql).ToString();
 
-            RegistryKey RK1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", false);
-            if (RK1 != null)
+            RegistryKey settingKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", false);
+            if (settingKey != null)
             {
                 // These reads sit outside the try, so a missing value throws to the caller instead
                 // of showing the message.
-                string SERVERNAME = RK1.GetValue("SDESERVER").ToString();
-                string Instance = RK1.GetValue("SDEInstance").ToString();
-                string SDEUSER = RK1.GetValue("SDEUSER").ToString();
-                string SDEPWD = RK1.GetValue("SDEPWD").ToString();
+                string SERVERNAME = settingKey.GetValue("SDESERVER").ToString();
+                string Instance = settingKey.GetValue("SDEInstance").ToString();
+                string SDEUSER = settingKey.GetValue("SDEUSER").ToString();
+                string SDEPWD = settingKey.GetValue("SDEPWD").ToString();
                 try
                 {
                     ConnectToSDE(SERVERNAME, SDEUSER, Instance, SDEPWD, sdedefault + "DEFAULT");
