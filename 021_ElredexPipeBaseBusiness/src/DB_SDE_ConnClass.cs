@@ -73,19 +73,19 @@ namespace Elredex.Pipe.BaseBusiness
             boo = false;
             while (boo == false)
             {
-                RegistryKey RK1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", false);
-                if (RK1 != null)
+                RegistryKey settingKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DCIGX\\SysSetting", false);
+                if (settingKey != null)
                 {
                     try
                     {
                         // A missing value makes ToString throw; it is caught below and reported as
                         // an SDE failure.
-                        string SERVERNAME = RK1.GetValue("SDESERVER").ToString();
-                        string Instance = RK1.GetValue("SDEInstance").ToString();
-                        string SDEUSER = RK1.GetValue("SDEUSER").ToString();
-                        string SDEPWD = RK1.GetValue("SDEPWD").ToString();
+                        string SERVERNAME = settingKey.GetValue("SDESERVER").ToString();
+                        string Instance = settingKey.GetValue("SDEInstance").ToString();
+                        string SDEUSER = settingKey.GetValue("SDEUSER").ToString();
+                        string SDEPWD = settingKey.GetValue("SDEPWD").ToString();
 
-                        string DbSdeCon = RK1.GetValue("SDEUSER2").ToString();
+                        string DbSdeCon = settingKey.GetValue("SDEUSER2").ToString();
 
                         //sde连接信息
                         DbUtil.GetInstance.SDEConnectionString = "user id=" + SDEUSER + ";data source = " + SERVERNAME + ";password=" + SDEPWD + "";
