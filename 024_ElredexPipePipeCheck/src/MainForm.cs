@@ -157,8 +157,8 @@ namespace Elredex.Pipe.PipeCheck
 		/// </summary>
 		public bool Conn_DB_SDE()
 		{
-			bool flag = false;
-			while (!flag)
+			bool connected = false;
+			while (!connected)
 			{
 				RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\DCIGX\\SysSetting", true);
 				// When the registry key is missing, nothing is shown and the method returns false.
@@ -178,16 +178,16 @@ namespace Elredex.Pipe.PipeCheck
 						if (oraCon.State == ConnectionState.Open)
 						{
 							ZenroZo.Utility.DbUtil.GetInstance.SetOraCon(oraCon);
-							flag = true;
+							connected = true;
 						}
 					}
 					catch (Exception exception)
 					{
 						DevExpress.XtraEditors.XtraMessageBox.Show("Oracle连接失败," + exception.Message);
-						flag = false;
+						connected = false;
 					}
 				}
-				if (!flag)
+				if (!connected)
 				{
 					return false;
 				}
@@ -208,9 +208,9 @@ namespace Elredex.Pipe.PipeCheck
 			}
 			else
 			{
-				bool flag = SystemHandler.Instance.TableType == "管线表";
-				this.menuItemPipeRelation.Visible = !flag;
-				this.menuItemPointRelation.Visible = flag;
+				bool isLineTable = SystemHandler.Instance.TableType == "管线表";
+				this.menuItemPipeRelation.Visible = !isLineTable;
+				this.menuItemPointRelation.Visible = isLineTable;
 			}
 		}
 
@@ -226,13 +226,13 @@ namespace Elredex.Pipe.PipeCheck
 				this.menuItemPoint.Visible = false;
 				List<string> list = new List<string>();
 				list = SysConfig.TableNameList[catalog.Name];
-				foreach (string str in list)
+				foreach (string tableName in list)
 				{
-					if (str.Contains(PipeParamConfig.GetInstance.GetBaseIDName("Line", "管线标识")))
+					if (tableName.Contains(PipeParamConfig.GetInstance.GetBaseIDName("Line", "管线标识")))
 					{
 						this.menuItemPipe.Visible = true;
 					}
-					if (str.Contains(PipeParamConfig.GetInstance.GetBaseIDName("Point", "管点标识")))
+					if (tableName.Contains(PipeParamConfig.GetInstance.GetBaseIDName("Point", "管点标识")))
 					{
 						this.menuItemPoint.Visible = true;
 					}
@@ -306,17 +306,17 @@ namespace Elredex.Pipe.PipeCheck
 			foreach (DataRow row in dt.Rows)
 			{
 				TopoCheckItem item = new TopoCheckItem();
-				int num = 0;
-				while (num < row.Table.Columns.Count)
+				int columnIndex = 0;
+				while (columnIndex < row.Table.Columns.Count)
 				{
-					PropertyInfo property = item.GetType().GetProperty(row.Table.Columns[num].ColumnName);
-					if ((property != null) && (row[num] != DBNull.Value))
+					PropertyInfo property = item.GetType().GetProperty(row.Table.Columns[columnIndex].ColumnName);
+					if ((property != null) && (row[columnIndex] != DBNull.Value))
 					{
 						// SetValue needs the cell type to match the property type. A column whose
 						// name matches but whose type does not throws here.
-						property.SetValue(item, row[num], null);
+						property.SetValue(item, row[columnIndex], null);
 					}
-					num++;
+					columnIndex++;
 				}
 				list.Add(item);
 			}
@@ -350,31 +350,31 @@ namespace Elredex.Pipe.PipeCheck
 
 		/// <summary>
 		/// Builds an eight-digit zero-padded number after the trimmed, upper-cased prefix, e.g.
-		/// ("ys", 42) gives "YS00000042". An empty prefix, a flag below 1, or a flag of 100000000
+		/// ("ys", 42) gives "YS00000042". An empty prefix, a number below 1, or a number of 100000000
 		/// or more gives an empty string.
 		/// </summary>
-		private string GetNewPipeNum(string str, long flag)
+		private string GetNewPipeNum(string prefix, long number)
 		{
-			if ((str.Trim() == "") || (flag < 1L))
+			if ((prefix.Trim() == "") || (number < 1L))
 			{
 				return "";
 			}
-			if (((flag > 0L) && (flag < 10L)))
-				return str.Trim().ToUpper() + "0000000" + flag.ToString();
-			if (((flag >= 10L) && (flag < 100L)))
-				return str.Trim().ToUpper() + "000000" + flag.ToString();
-			if (((flag >= 100L) && (flag < 1000L)))
-				return str.Trim().ToUpper() + "00000" + flag.ToString();
-			if (((flag >= 1000L) && (flag < 10000L)))
-				return str.Trim().ToUpper() + "0000" + flag.ToString();
-			if (((flag >= 10000L) && (flag < 100000L)))
-				return str.Trim().ToUpper() + "000" + flag.ToString();
-			if (((flag >= 100000L) && (flag < 1000000L)))
-				return str.Trim().ToUpper() + "00" + flag.ToString();
-			if (((flag >= 1000000L) && (flag < 10000000L)))
-				return str.Trim().ToUpper() + "0" + flag.ToString();
-			if (((flag >= 10000000L) && (flag < 100000000L)))
-				return str.Trim().ToUpper() + flag.ToString();
+			if (((number > 0L) && (number < 10L)))
+				return prefix.Trim().ToUpper() + "0000000" + number.ToString();
+			if (((number >= 10L) && (number < 100L)))
+				return prefix.Trim().ToUpper() + "000000" + number.ToString();
+			if (((number >= 100L) && (number < 1000L)))
+				return prefix.Trim().ToUpper() + "00000" + number.ToString();
+			if (((number >= 1000L) && (number < 10000L)))
+				return prefix.Trim().ToUpper() + "0000" + number.ToString();
+			if (((number >= 10000L) && (number < 100000L)))
+				return prefix.Trim().ToUpper() + "000" + number.ToString();
+			if (((number >= 100000L) && (number < 1000000L)))
+				return prefix.Trim().ToUpper() + "00" + number.ToString();
+			if (((number >= 1000000L) && (number < 10000000L)))
+				return prefix.Trim().ToUpper() + "0" + number.ToString();
+			if (((number >= 10000000L) && (number < 100000000L)))
+				return prefix.Trim().ToUpper() + number.ToString();
             return "";
 		}
 
@@ -388,11 +388,11 @@ namespace Elredex.Pipe.PipeCheck
 			DataTable table = new DataTable();
 			try
 			{
-				string tabel = PipeName + "LINE";
+				string tableName = PipeName + "LINE";
 				// The table and field names are joined into the SQL text, and only the two values
 				// go in as positional parameters. OLE DB binds "?" by order, so the start value
 				// must be added before the end value.
-				adapter = new OleDbDataAdapter("Select * from " + tabel + " WHERE " + S_Point + "=? and " + E_Point + "=?", SystemHandler.Instance.PipeDB.Connection);
+				adapter = new OleDbDataAdapter("Select * from " + tableName + " WHERE " + S_Point + "=? and " + E_Point + "=?", SystemHandler.Instance.PipeDB.Connection);
 				adapter.SelectCommand.Parameters.AddWithValue("?", strStart ?? "");
 				adapter.SelectCommand.Parameters.AddWithValue("?", strEnd ?? "");
 				adapter.Fill(table);
@@ -420,8 +420,8 @@ namespace Elredex.Pipe.PipeCheck
 			DataTable table = new DataTable();
 			try
 			{
-				string tabel = PipeName + "POINT";
-				adapter = new OleDbDataAdapter("Select * from " + tabel + " WHERE  " + Fields + "=?", SystemHandler.Instance.PipeDB.Connection);
+				string tableName = PipeName + "POINT";
+				adapter = new OleDbDataAdapter("Select * from " + tableName + " WHERE  " + Fields + "=?", SystemHandler.Instance.PipeDB.Connection);
 				adapter.SelectCommand.Parameters.AddWithValue("?", m_ExpNO ?? "");
 				adapter.Fill(table);
 			}
@@ -443,7 +443,7 @@ namespace Elredex.Pipe.PipeCheck
 		/// </summary>
 		private void grdBrowse_DoubleClick(object sender, EventArgs e)
 		{
-			string str = this.m_Type + PipeParamConfig.GetInstance.GetMarkName("1");
+			string pointCodeName = this.m_Type + PipeParamConfig.GetInstance.GetMarkName("1");
 			Hashtable hashtable = new Hashtable();
 			try
 			{
@@ -470,7 +470,7 @@ namespace Elredex.Pipe.PipeCheck
 			{
 				return;
 			}
-			string[] strArray = new string[] { hashtable["一般管点主字段"].ToString().Trim().ToUpper(), hashtable["一般管线起点点号"].ToString().Trim().ToUpper(), hashtable["一般管线终点点号"].ToString().Trim().ToUpper() };
+			string[] fieldNames = new string[] { hashtable["一般管点主字段"].ToString().Trim().ToUpper(), hashtable["一般管线起点点号"].ToString().Trim().ToUpper(), hashtable["一般管线终点点号"].ToString().Trim().ToUpper() };
 			int focusedRowHandle = this.gridView1.FocusedRowHandle;
 			if (this.m_LastNode != null)
 			{
@@ -484,13 +484,13 @@ namespace Elredex.Pipe.PipeCheck
 					points2.ExecLocationEvent += new ExecLocateEventHandler(this.ExecLocationEvent);
 					if (SystemHandler.Instance.TableType == "管线表")
 					{
-						string strStart = this.gridView1.GetRowCellValue(focusedRowHandle, PipeParamConfig.GetInstance.GetBaseIDName(strArray[1], strArray[1]))+"";
-						string strEnd = this.gridView1.GetRowCellValue(focusedRowHandle, PipeParamConfig.GetInstance.GetBaseIDName(strArray[2], strArray[2]))+"";
+						string strStart = this.gridView1.GetRowCellValue(focusedRowHandle, PipeParamConfig.GetInstance.GetBaseIDName(fieldNames[1], fieldNames[1]))+"";
+						string strEnd = this.gridView1.GetRowCellValue(focusedRowHandle, PipeParamConfig.GetInstance.GetBaseIDName(fieldNames[2], fieldNames[2]))+"";
 						points2.FillDataByPipe(strStart, strEnd, strLyr);
 					}
 					else if (SystemHandler.Instance.TableType == "管点表")
 					{
-						string ExpNo = this.gridView1.GetRowCellValue(focusedRowHandle, PipeParamConfig.GetInstance.GetBaseIDName(strArray[0], strArray[0]))+"";
+						string ExpNo = this.gridView1.GetRowCellValue(focusedRowHandle, PipeParamConfig.GetInstance.GetBaseIDName(fieldNames[0], fieldNames[0]))+"";
 						points2.FillDataByPoint(ExpNo, strLyr);
 					}
 					else
