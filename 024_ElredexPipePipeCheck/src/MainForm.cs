@@ -173,11 +173,10 @@ namespace Elredex.Pipe.PipeCheck
 						string password = key.GetValue("DBPWD") + "";
                         System.Data.OracleClient.OracleConnection conn = new System.Data.OracleClient.OracleConnection();
                         conn.ConnectionString = "user id=" + user + ";data source = " + dbname + ";password=" + password;
-                        System.Data.OracleClient.OracleConnection oraCon = conn;
-						oraCon.Open();
-						if (oraCon.State == ConnectionState.Open)
+						conn.Open();
+						if (conn.State == ConnectionState.Open)
 						{
-							ZenroZo.Utility.DbUtil.GetInstance.SetOraCon(oraCon);
+							ZenroZo.Utility.DbUtil.GetInstance.SetOraCon(conn);
 							connected = true;
 						}
 					}
@@ -480,25 +479,24 @@ namespace Elredex.Pipe.PipeCheck
 				{
 					frmPoints points = new frmPoints();
 					points.m_Conn = SystemHandler.Instance.PipeDB.Connection;
-					frmPoints points2 = points;
-					points2.ExecLocationEvent += new ExecLocateEventHandler(this.ExecLocationEvent);
+					points.ExecLocationEvent += new ExecLocateEventHandler(this.ExecLocationEvent);
 					if (SystemHandler.Instance.TableType == "管线表")
 					{
 						string strStart = this.gridView1.GetRowCellValue(focusedRowHandle, PipeParamConfig.GetInstance.GetBaseIDName(fieldNames[1], fieldNames[1]))+"";
 						string strEnd = this.gridView1.GetRowCellValue(focusedRowHandle, PipeParamConfig.GetInstance.GetBaseIDName(fieldNames[2], fieldNames[2]))+"";
-						points2.FillDataByPipe(strStart, strEnd, strLyr);
+						points.FillDataByPipe(strStart, strEnd, strLyr);
 					}
 					else if (SystemHandler.Instance.TableType == "管点表")
 					{
 						string ExpNo = this.gridView1.GetRowCellValue(focusedRowHandle, PipeParamConfig.GetInstance.GetBaseIDName(fieldNames[0], fieldNames[0]))+"";
-						points2.FillDataByPoint(ExpNo, strLyr);
+						points.FillDataByPoint(ExpNo, strLyr);
 					}
 					else
 					{
 						// Other table types open no form at all.
 						return;
 					}
-					points2.Show();
+					points.Show();
 				}
 			}
 		}
