@@ -246,10 +246,10 @@ namespace Elredex.GIS.Desktop.Framework
             if (ribbonControl1 != null)
             {
                 ICommand command = null;
-                string str = string.Empty;
+                string currentToolName = string.Empty;
                 if (pCurrentTool != null)
                 {
-                    str = (pCurrentTool as ICommand).Name;
+                    currentToolName = (pCurrentTool as ICommand).Name;
                 }
                 for (int i = 0; i < ribbonControl1.Items.Count; i++)
                 {
@@ -308,20 +308,20 @@ namespace Elredex.GIS.Desktop.Framework
                     }
                     if (command is IBarButtonItem)
                     {
-                        string str = string.Empty;
+                        string currentToolName = string.Empty;
                         if (m_pFramework != null)
                         {
                             if (m_pFramework.CurrentTool != null)
                             {
                                 // The current tool must be an ICommand, or the cast gives null and
                                 // reading Name throws.
-                                str = (m_pFramework.CurrentTool as ICommand).Name;
+                                currentToolName = (m_pFramework.CurrentTool as ICommand).Name;
                             }
                         }
                         BarButtonItem item = barItem as BarButtonItem;
                         if (item != null)
                         {
-                            if (command.Name == str)
+                            if (command.Name == currentToolName)
                             {
                                 item.ButtonStyle = BarButtonStyle.Check;
                                 item.Down = true;
