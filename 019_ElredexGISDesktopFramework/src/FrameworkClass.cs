@@ -1142,11 +1142,11 @@ namespace Elredex.GIS.Desktop.Framework
             IElement pElement = pCurGraphicsContainer.Next();
             // Elements are added with a running z-order, so their stacking matches the source
             // order.
-            int o = 0;
+            int elementIndex = 0;
             while (pElement != null)
             {
-                ((IGraphicsContainer)pTargetMap).AddElement(pElement, o);
-                o++;
+                ((IGraphicsContainer)pTargetMap).AddElement(pElement, elementIndex);
+                elementIndex++;
                 pElement = pCurGraphicsContainer.Next();
             }
 
