@@ -32,11 +32,11 @@ namespace Elredex.GIS.Desktop.Framework
         {
             // The first comma splits the text, so everything after it, including any further
             // commas such as version parts, becomes the assembly name.
-            int n=class_assembly_Name.IndexOf(",");
+            int commaIndex=class_assembly_Name.IndexOf(",");
             // Text with no comma yields null rather than an exception.
-            if (n < 0) return null; ;
-            string className = class_assembly_Name.Substring(0, n).Trim();
-            string assembyName = class_assembly_Name.Substring(n + 1).Trim();
+            if (commaIndex < 0) return null; ;
+            string className = class_assembly_Name.Substring(0, commaIndex).Trim();
+            string assembyName = class_assembly_Name.Substring(commaIndex + 1).Trim();
             return CreateInstance(assembyName, className);
         }
     }
