@@ -785,11 +785,11 @@ namespace Elredex.GIS.Desktop.Utility
         /// <returns></returns>
         public static string GetStrValueByFieldName(IFeature pFeature, string FieldName)
         {
-            object obj = FeatureHelper.GetFieldValue(pFeature, FieldName);
+            object fieldValue = FeatureHelper.GetFieldValue(pFeature, FieldName);
             // GetFieldValue never returns null, so a missing field gives an empty string here too.
-            if (obj == null)
+            if (fieldValue == null)
                 return "";
-            return obj.ToString();
+            return fieldValue.ToString();
         }
 
         public static IFeature GetNearestFeature(IFeatureLayer pLayer, IPoint pPoint)
