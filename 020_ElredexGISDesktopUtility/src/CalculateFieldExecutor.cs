@@ -149,8 +149,8 @@ namespace Elredex.GIS.Desktop.Utility
             ITable pTable = m_table as ITable;
             StringBuilder script = new StringBuilder(m_expression);
             IFields pFlds = pTable.Fields;
-            int num = pFlds.FieldCount;
-            for (int i = 0; i < num; i++)
+            int fieldCount = pFlds.FieldCount;
+            for (int i = 0; i < fieldCount; i++)
             {
                 IField pFld = pFlds.get_Field(i);
                 string fieldValueString = string.Format("[{0}]", pFld.Name.ToUpper());
