@@ -38,8 +38,7 @@ namespace Elredex.Pipe.Business.Plugin
 
         public override void OnKeyDown(int keyCode, int Shift)
         {
-            // 46: the Delete key.
-            if (keyCode != 46)
+            if (keyCode != (int)System.Windows.Forms.Keys.Delete)
                 return;
             foreach (IFeatureLayer layer in m_pSelectedLayers)
             {
