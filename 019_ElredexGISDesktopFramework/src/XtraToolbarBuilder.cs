@@ -354,7 +354,7 @@ namespace Elredex.GIS.Desktop.Framework
         {
             BarManager barManager = m_pFramework.BarManager.ToolbarContainer as BarManager;
             if (barManager != null)
-                barManager.SetPopupContextMenu((Control)pControl, this.m_pCustomPopupMenu);
+                barManager.SetPopupContextMenu(pControl, this.m_pCustomPopupMenu);
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace Elredex.GIS.Desktop.Framework
         {
             BarManager barManager = m_pFramework.BarManager.ToolbarContainer as BarManager;
             if (barManager != null)
-                barManager.SetPopupContextMenu((Control)pControl, this.m_pDefaultPopupMenu);
+                barManager.SetPopupContextMenu(pControl, this.m_pDefaultPopupMenu);
         }
 
         /// <summary>
