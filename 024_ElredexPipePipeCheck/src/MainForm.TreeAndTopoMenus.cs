@@ -550,8 +550,8 @@ namespace Elredex.Pipe.PipeCheck
                     newDT.Rows.Add(newDR);
                 }
 
-                List<TopoCheckItem> l = ImportExcel(newDT);
-                gridCheckTopo.DataSource = l;
+                List<TopoCheckItem> topoItems = ImportExcel(newDT);
+                gridCheckTopo.DataSource = topoItems;
                 gridCheckTopo.RefreshDataSource();
             }
         }
@@ -673,14 +673,14 @@ namespace Elredex.Pipe.PipeCheck
                                     // must be upper case to be found. Quotes are doubled for the
                                     // literal.
                                     string sQueryNum = sOldNum.Trim().ToUpper().Replace("'", "''");
-                                    ISpatialFilter m_pQuery = new SpatialFilterClass();
-                                    m_pQuery.SubFields = "*";
-                                    m_pQuery.Geometry = pGeo;
-                                    m_pQuery.WhereClause = pointfield[1] + "='" + sQueryNum + "' or " + pointfield[2] + "='" + sQueryNum + "'";
+                                    ISpatialFilter pSpatialFilter = new SpatialFilterClass();
+                                    pSpatialFilter.SubFields = "*";
+                                    pSpatialFilter.Geometry = pGeo;
+                                    pSpatialFilter.WhereClause = pointfield[1] + "='" + sQueryNum + "' or " + pointfield[2] + "='" + sQueryNum + "'";
                                     // The spatial filter limits the rename to lines crossing pGeo.
                                     // Lines elsewhere that share the old number stay unchanged.
-                                    m_pQuery.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
-                                    IQueryFilter pQuery = m_pQuery;
+                                    pSpatialFilter.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+                                    IQueryFilter pQuery = pSpatialFilter;
                                     IFeatureCursor pCursor = pFeatureLayer.Search(pQuery, false);
                                     IFeature pFeature = pCursor.NextFeature();
                                     while (pFeature != null)
