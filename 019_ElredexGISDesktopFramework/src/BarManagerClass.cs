@@ -322,13 +322,13 @@ namespace Elredex.GIS.Desktop.Framework
                     BarItem barItem = barMgr.Items[i];
                     if (barItem != null)
                     {
-                        object obj = barItem.Tag;
-                        if (obj is ICommand)
+                        object tag = barItem.Tag;
+                        if (tag is ICommand)
                         {
-                            if (obj is ICommandCommandLine)
+                            if (tag is ICommandCommandLine)
                             {
-                                string commandCommandLine = (obj as ICommandCommandLine).CommandCommandLineFullName;
-                                string commandShortCommandLine = (obj as ICommandCommandLine).CommandCommandLineShortName;
+                                string commandCommandLine = (tag as ICommandCommandLine).CommandCommandLineFullName;
+                                string commandShortCommandLine = (tag as ICommandCommandLine).CommandCommandLineShortName;
                                 // Matches full or short name ignoring case and surrounding spaces;
                                 // a null name on either side throws.
                                 if ((commandCommandLine.Trim().ToLower() == commandCommandLineName.Trim().ToLower())  ||
@@ -336,9 +336,9 @@ namespace Elredex.GIS.Desktop.Framework
                                 {
                                     // At most one command per class is kept, since the same
                                     // command class may sit behind several bar items.
-                                    if (!IsCommandCommandLineNameInList(obj as ICommandCommandLine,list))
+                                    if (!IsCommandCommandLineNameInList(tag as ICommandCommandLine,list))
                                     {
-                                        list.Add(obj as ICommandCommandLine);
+                                        list.Add(tag as ICommandCommandLine);
                                     }
                                 }
                             }
@@ -363,14 +363,14 @@ namespace Elredex.GIS.Desktop.Framework
                     BarItem barItem = barMgr.Items[i];
                     if (barItem != null)
                     {
-                        object obj = barItem.Tag;
-                        if (obj is ICommand)
+                        object tag = barItem.Tag;
+                        if (tag is ICommand)
                         {
-                            if (obj is ICommandCommandLine)
+                            if (tag is ICommandCommandLine)
                             {
-                                if (!IsCommandCommandLineNameInList(obj as ICommandCommandLine, list))
+                                if (!IsCommandCommandLineNameInList(tag as ICommandCommandLine, list))
                                 {
-                                    list.Add(obj as ICommandCommandLine);
+                                    list.Add(tag as ICommandCommandLine);
                                 }
                             }
                         }
