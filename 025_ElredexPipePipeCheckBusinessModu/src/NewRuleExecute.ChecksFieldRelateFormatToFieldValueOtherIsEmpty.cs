@@ -224,37 +224,37 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         //检查字段取值的连带关系       
         private void Checkfieldvalueanothercondition()
         {
-            string s1 = " where ";
+            string whereClause = " where ";
             string old_field = this.m_Rule.Fields;
             string new_condition = this.m_Rule.Parameter;
-            s1 = s1 + new_condition;
+            whereClause = whereClause + new_condition;
             // The rule's Parameter is used as the whole WHERE condition. The table must contain
             // the fixed columns 管点编号, 偏心井点号, X坐标 and Y坐标.
-            string sql = "select 管点编号,偏心井点号,X坐标,Y坐标 from " + this.m_TableName + s1;
+            string sql = "select 管点编号,偏心井点号,X坐标,Y坐标 from " + this.m_TableName + whereClause;
             try
             {
-                string str4;
-                this.pDbUtil.ParseField(this.m_TableName, old_field, this.m_SysConn, this.m_PipeConn, out old_field, out str4);
+                string fieldType;
+                this.pDbUtil.ParseField(this.m_TableName, old_field, this.m_SysConn, this.m_PipeConn, out old_field, out fieldType);
                 this.pCmd = new OleDbCommand(sql, this.m_PipeConn);
                 this.pReader = this.pCmd.ExecuteReader();
                 while (this.pReader.Read())
                 {
                     // For each point, its offset well is looked up in the same table by point
                     // number. Only the first matching row is used.
-                    OleDbCommand command2 = new OleDbCommand("select X坐标,Y坐标 from " + this.m_TableName + " where 管点编号=?", this.m_PipeConn);
-                    command2.Parameters.AddWithValue("@PointNo", this.pReader["偏心井点号"].ToString());
-                    OleDbDataReader reader2 = command2.ExecuteReader();
+                    OleDbCommand wellCommand = new OleDbCommand("select X坐标,Y坐标 from " + this.m_TableName + " where 管点编号=?", this.m_PipeConn);
+                    wellCommand.Parameters.AddWithValue("@PointNo", this.pReader["偏心井点号"].ToString());
+                    OleDbDataReader wellReader = wellCommand.ExecuteReader();
                     // When no point matches the offset well number, no distance is checked and
                     // nothing is recorded.
-                    if (reader2.Read())
+                    if (wellReader.Read())
                     {
                         // The coordinates are read as text and parsed, so a non-numeric coordinate
                         // throws and ends the whole rule through the catch block.
-                        double x1 = (double.Parse(this.pReader["X坐标"].ToString()) - double.Parse(reader2["X坐标"].ToString())) * (double.Parse(this.pReader["X坐标"].ToString()) - double.Parse(reader2["X坐标"].ToString()));
-                        double y1 = (double.Parse(this.pReader["Y坐标"].ToString()) - double.Parse(reader2["Y坐标"].ToString())) * (double.Parse(this.pReader["Y坐标"].ToString()) - double.Parse(reader2["Y坐标"].ToString()));
+                        double dxSquared = (double.Parse(this.pReader["X坐标"].ToString()) - double.Parse(wellReader["X坐标"].ToString())) * (double.Parse(this.pReader["X坐标"].ToString()) - double.Parse(wellReader["X坐标"].ToString()));
+                        double dySquared = (double.Parse(this.pReader["Y坐标"].ToString()) - double.Parse(wellReader["Y坐标"].ToString())) * (double.Parse(this.pReader["Y坐标"].ToString()) - double.Parse(wellReader["Y坐标"].ToString()));
                         // This is the plane distance between the point and its offset well. For
                         // example, dx = 30 and dy = 40 gives sqrt(900 + 1600) = 50.
-                        double distance = Math.Sqrt(x1 + y1);
+                        double distance = Math.Sqrt(dxSquared + dySquared);
                         // The accepted range is 20 to 100 inclusive. A distance of 50 passes,
                         // while 19.9 or 100.1 is recorded.
                         if (distance < 20L || distance > 100L)
@@ -265,9 +265,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             this.m_RecordSet.Add(this.m_Rule.ID, this.m_Rule.Description, this.m_Pipe.Description + "(" + this.m_Pipe.Code + ")", this.m_StartExpNO, this.m_EndExpNO, this.m_ErrInfo, "", this.m_Rule.TypeValue, true);
                         }
                     }
-                    reader2.Close();
-                    reader2 = null;
-                    command2.Dispose();
+                    wellReader.Close();
+                    wellReader = null;
+                    wellCommand.Dispose();
                 }
                 this.pReader.Close();
                 this.pReader = null;

@@ -416,19 +416,19 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 				{
 					linkField = Connids[0].Substring(0, Connids[0].Length - 1) + " <> '" + Connids[1].Replace("'", "''") + "' ";
 				}
-				foreach (string str in fieldItems)
+				foreach (string fieldItem in fieldItems)
 				{
-					pDbUtil.ParseField(m_TableName, str, m_SysConn, m_PipeConn, out m_FieldName, out m_FieldType);
+					pDbUtil.ParseField(m_TableName, fieldItem, m_SysConn, m_PipeConn, out m_FieldName, out m_FieldType);
 					if (m_FieldType == "System.String")
 					{
 						// ParameterDescription supplies the comparison operator, for example ">".
 						// Every listed field must match it for a row to be reported.
-						condition = condition + " " + str + otherCondition + "'" + pipeValue +
+						condition = condition + " " + fieldItem + otherCondition + "'" + pipeValue +
 									"' and";
 					}
 					else
 					{
-						condition = condition + " " + str + otherCondition + " " + pipeValue + " and";
+						condition = condition + " " + fieldItem + otherCondition + " " + pipeValue + " and";
 					}
 				}
 				// Removes the trailing " and" (3 characters after the space).
@@ -625,16 +625,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 			try
 			{
 				pDbUtil.ParseField(m_TableName, m_Rule.Fields, m_SysConn, m_PipeConn, out m_FieldName, out m_FieldType);
-				string[] str = m_Rule.LinkIDs.Split('/');
+				string[] linkParts = m_Rule.LinkIDs.Split('/');
 				string linkField = "";
 				string linkValue = "";
 				string strEqual = "=";
 				// Only a two-part "field/value" link is handled; any other shape of LinkIDs
 				// quietly runs no check.
-				if (str.Length == 2)
+				if (linkParts.Length == 2)
 				{
-					linkField = str[0].ToString();
-					linkValue = str[1].ToString();
+					linkField = linkParts[0].ToString();
+					linkValue = linkParts[1].ToString();
 					if (linkField.IndexOf("!") < 0)
 					{
 						strEqual = "=";

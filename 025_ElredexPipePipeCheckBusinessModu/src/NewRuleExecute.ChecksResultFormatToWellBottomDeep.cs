@@ -109,11 +109,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     {
                         #region
                         m_Value = pReader[m_FieldName].ToString();
-                        string[] str = m_Value.Split('X');
+                        string[] sizeParts = m_Value.Split('X');
                         // The value must split on the capital 'X' into exactly two integers. For
                         // example, "300X200" passes, while "300x200" and "300X200X100" are
                         // reported.
-                        if (str.Length != 2 || !u.TypeIsInt32(str.GetValue(0)) || !u.TypeIsInt32(str.GetValue(1)))
+                        if (sizeParts.Length != 2 || !u.TypeIsInt32(sizeParts.GetValue(0)) || !u.TypeIsInt32(sizeParts.GetValue(1)))
                         {
                             if (r.TypeValue == "1")
                             {
@@ -144,8 +144,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         // reported there.
                         if (m_Value.IndexOf('X') > 0)
                         {
-                            string[] str = m_Value.Split('X');
-                            if (str.Length != 2 || !u.TypeIsInt32(str.GetValue(0)) || !u.TypeIsInt32(str.GetValue(1)))
+                            string[] sizeParts = m_Value.Split('X');
+                            if (sizeParts.Length != 2 || !u.TypeIsInt32(sizeParts.GetValue(0)) || !u.TypeIsInt32(sizeParts.GetValue(1)))
                             {
                                 if (r.TypeValue == "1")
                                 {
@@ -425,15 +425,15 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                 string guize =Condition + ",则"+ m_FieldName + r.HelpInfo;
 
-                System.Collections.ArrayList ar = new System.Collections.ArrayList();
+                System.Collections.ArrayList allowedValues = new System.Collections.ArrayList();
 
                 // Parameter lists the allowed values separated by '/'. The comparison is exact and
                 // case-sensitive, with no trimming of the stored value.
-                string[] srr = r.Parameter.Split(sp);
+                string[] allowedItems = r.Parameter.Split(sp);
 
-                for (int ss = 0; ss < srr.Length; ss++)
+                for (int ss = 0; ss < allowedItems.Length; ss++)
                 {
-                    ar.Add(srr.GetValue(ss).ToString());
+                    allowedValues.Add(allowedItems.GetValue(ss).ToString());
                 }
 
                 // NULL, empty and whitespace-only values are filtered out before comparing. So
@@ -446,7 +446,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 {
                     m_Value = pReader[m_FieldName].ToString();
 
-                    if (!ar.Contains(m_Value))
+                    if (!allowedValues.Contains(m_Value))
                     {
                         if (r.TypeValue == "1")
                         {
