@@ -27,16 +27,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 pDbUtil.ParseField(m_TableName, m_Rule.Parameter, m_SysConn, m_PipeConn, out m_FieldName, out pDataType1);
                 // Holds each distinct link value once, in first-seen order. Each becomes one group
                 // query below.
-                var array = new System.Collections.ArrayList();
+                var linkValues = new System.Collections.ArrayList();
 
                 pCmd = new OleDbCommand("Select * from " + m_TableName, m_PipeConn);
                 pReader = pCmd.ExecuteReader();
                 while (pReader.Read())
                 {
                     m_Value = pReader[strPipeSysLinkField].ToString();
-                    if (!array.Contains(m_Value))
+                    if (!linkValues.Contains(m_Value))
                     {
-                        array.Add(m_Value);
+                        linkValues.Add(m_Value);
                     }
                 }
                 // The reader is closed before the per-group queries run on the same connection.
@@ -44,21 +44,21 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 pReader = null;
                 pCmd.Dispose();
 
-                for (int index = 0; index < array.Count; index++)
+                for (int index = 0; index < linkValues.Count; index++)
                 {
                     object linkValue;
                     // The text value is turned back into the column's type so the OLE DB parameter
                     // compares with a matching type. A value that does not parse as a date or
                     // number throws, and the catch below shows it as a configuration error.
                     if (pDataType == "System.String")
-                        linkValue = array[index].ToString();
+                        linkValue = linkValues[index].ToString();
                     else if (pDataType == "System.DateTime")
-                        linkValue = DateTime.Parse(array[index].ToString());
+                        linkValue = DateTime.Parse(linkValues[index].ToString());
                     else
-                        linkValue = Double.Parse(array[index].ToString());
+                        linkValue = Double.Parse(linkValues[index].ToString());
                     strSql = "Select * from " + m_TableName + " where " + strPipeSysLinkField + " = ?";
 
-                    var subarray = new System.Collections.ArrayList();
+                    var valuesInGroup = new System.Collections.ArrayList();
 
                     pCmd = new OleDbCommand(strSql, m_PipeConn);
                     pCmd.Parameters.AddWithValue("?", linkValue);
@@ -69,9 +69,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         // The first row with a given value passes, and every later repeat in the
                         // group is logged. For example, values A, A, A in one group give two
                         // records.
-                        if (!subarray.Contains(m_Value))
+                        if (!valuesInGroup.Contains(m_Value))
                         {
-                            subarray.Add(m_Value);
+                            valuesInGroup.Add(m_Value);
                         }
                         else
                         {
@@ -148,7 +148,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             bool result = false;
             string expNo = "";
             string name = "";
-            string temp = "";
+            string changedProperty = "";
             System.Collections.ArrayList startArray = null;
             System.Collections.ArrayList endArray = null;
             System.Collections.ArrayList featureArray = null;
@@ -158,12 +158,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 if (m_Rule.Fields == "管径")
                 {
                     name = "变径";
-                    temp = "管径";
+                    changedProperty = "管径";
                 }
                 else if (m_Rule.Fields == "材质")
                 {
                     name = "变材";
-                    temp = "材质";
+                    changedProperty = "材质";
                 }
                 string strText;
                 int i;
@@ -216,7 +216,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                 }
                                 if (!result)
                                 {
-                                    m_ErrInfo = temp + "相同";
+                                    m_ErrInfo = changedProperty + "相同";
                                 }
                             }
                             featureArray.Clear();
@@ -267,7 +267,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         }
                         if (!result)
                         {
-                            m_ErrInfo = temp + "相同";
+                            m_ErrInfo = changedProperty + "相同";
                         }
 
                     }

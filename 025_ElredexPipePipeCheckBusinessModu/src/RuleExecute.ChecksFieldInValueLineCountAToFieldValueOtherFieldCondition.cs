@@ -368,15 +368,15 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         if (m_Value.IndexOf('X') > 0 && m_Value.IndexOf('φ') > 0 &&
                             m_Value.IndexOf('/') > 0)
                         {
-                            string[] temp = m_Value.Split('φ');
-                            if (util.TypeIsInt32(temp.GetValue(0)))
+                            string[] parts = m_Value.Split('φ');
+                            if (util.TypeIsInt32(parts.GetValue(0)))
                             {
-                                temp = temp.GetValue(1).ToString().Split('/');
-                                if (util.TypeIsInt32(temp.GetValue(0)))
+                                parts = parts.GetValue(1).ToString().Split('/');
+                                if (util.TypeIsInt32(parts.GetValue(0)))
                                 {
-                                    temp = temp.GetValue(1).ToString().Split('X');
-                                    if (util.TypeIsInt32(temp.GetValue(0)) &&
-                                        util.TypeIsInt32(temp.GetValue(1)))
+                                    parts = parts.GetValue(1).ToString().Split('X');
+                                    if (util.TypeIsInt32(parts.GetValue(0)) &&
+                                        util.TypeIsInt32(parts.GetValue(1)))
                                     {
                                         // A value in the expected format is skipped. Only values
                                         // that fail are reported.

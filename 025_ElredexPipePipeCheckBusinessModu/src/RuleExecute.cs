@@ -625,14 +625,14 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 // with that value. For example, "X/a&Y/b" gives " X<>'a' and Y<>'b' and".
                 foreach (var param in strParams.Split('&'))
                 {
-                    string[] temp = param.Split('/');
-                    if (temp[0] == "附属物")
+                    string[] pairParts = param.Split('/');
+                    if (pairParts[0] == "附属物")
                     {
-                        linkSql = linkSql + " " + temp[0] + "<>'" + temp[1].Replace("'", "''") + "' and";
+                        linkSql = linkSql + " " + pairParts[0] + "<>'" + pairParts[1].Replace("'", "''") + "' and";
                     }
                     else
                     {
-                        linkSql = linkSql + " " + temp[0] + "<>'" + temp[1].Replace("'", "''") + "' and";
+                        linkSql = linkSql + " " + pairParts[0] + "<>'" + pairParts[1].Replace("'", "''") + "' and";
                     }
                 }
                 // Removes the trailing "and". An empty Parameter has no second part, so the index
@@ -729,7 +729,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         /// </summary>
         private void CheckDraingeDirectionBetweenTwoPoints()
         {
-            bool flag = false;
+            bool isSuspect = false;
             try
             {
                 m_FieldName = "流向";//起点点号/终点点号/流向
@@ -754,7 +754,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 pReader = pCmd.ExecuteReader();
                 while (pReader.Read())
                 {
-                    flag = false;
+                    isSuspect = false;
                     this.m_StartExpNO = pReader[m_Field_SPoint].ToString();//起点点号
                     this.m_EndExpNO = pReader[m_Field_EPoint].ToString();//终点点号
                     //流向
@@ -771,7 +771,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     // depth is empty or not a number, is reported.
                     if (pipePiontA == null || pipePiontB == null || !deepRead)
                     {
-                        flag = true;
+                        isSuspect = true;
                     }
                     else
                     {
@@ -783,18 +783,18 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         {
                             if (pipePiontA.z - sZ - (pipePiontB.z - EZ) < -diff)
                             {
-                                flag = true;
+                                isSuspect = true;
                             }
                         }
                         else //E>>S ，则 （B.Z-EZ） != (A.Z-sZ) 报错
                         {
                             if (pipePiontB.z - EZ - (pipePiontA.z - sZ) < -diff)
                             {
-                                flag = true;
+                                isSuspect = true;
                             }
                         }
                     }
-                    if (flag)
+                    if (isSuspect)
                     {
                         m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, "流向可能非法", "", m_Rule.IsPoint, true);
                     }
