@@ -691,12 +691,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 IFeature pFeature = null;
                 while ((pFeature = pFeatureCursor.NextFeature()) != null)
                 {
-                    string text = pFeature.get_Value(pFeature.Fields.FindField(pNewRule.Fields)).ToString();
+                    string connectionType = pFeature.get_Value(pFeature.Fields.FindField(pNewRule.Fields)).ToString();
                     string NODEID = pFeature.get_Value(pFeature.Fields.FindField("NODEID")).ToString();
                     // Points with no connection type are not checked.
-                    if (text == "") continue;
+                    if (connectionType == "") continue;
                     int MinCount = -1, Maxcount = -1;
-                    switch (text)
+                    switch (connectionType)
                     {
                         case "直通":
                             Maxcount = 1;
@@ -1280,7 +1280,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 NewRule pNewRule = m_RuleColl[i];
 
                 #region 获取规则对应数据表中的要素
-                string temp = pNewRule.PipeType;
+                string pipeCategory = pNewRule.PipeType;
                 string PipeType = "";
                 switch (pNewRule.TypeValue)
                 {
@@ -1309,7 +1309,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 string arcName = "";
                 // The feature class name is looked up by type and major category in 管线定义表. No
                 // matching row gives the name GetFieldValue returns for no match.
-                arcName = dt.GetFieldValue("类型='" + PipeType + "' and 所属大类='" + temp + "'", "名称");
+                arcName = dt.GetFieldValue("类型='" + PipeType + "' and 所属大类='" + pipeCategory + "'", "名称");
 
                 IFeatureClass pFeatureClass = null;
                 try
@@ -2047,21 +2047,21 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         private void GetFieldEnumerate(IFeatureClass pFeatureClass, NewRule pNewRule, ref DataTable resultDt)
         {
             string fieldName = pNewRule.Fields;
-            List<string> lst = new List<string>();
+            List<string> allowedValues = new List<string>();
             int indx;
-            string temp = pNewRule.Parameter;
+            string remainingText = pNewRule.Parameter;
             // Parameter is split on "/". "是/否" gives 是 and 否. A leading "/" gives indx 0, so the
             // whole remaining text becomes one entry: "/a" gives "/a".
-            while (temp.Length > 0)
+            while (remainingText.Length > 0)
             {
-                indx = temp.IndexOf(@"/");
-                if (indx > 0) { lst.Add(temp.Substring(0, indx)); }
+                indx = remainingText.IndexOf(@"/");
+                if (indx > 0) { allowedValues.Add(remainingText.Substring(0, indx)); }
                 else
                 {
-                    lst.Add(temp);
+                    allowedValues.Add(remainingText);
                     break;
                 }
-                temp = temp.Substring(indx + 1);
+                remainingText = remainingText.Substring(indx + 1);
             }
             if (pFeatureClass.FindField(fieldName) != -1)
             {
@@ -2069,9 +2069,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 IFeature pFeature = pFeatureCursor.NextFeature();
                 while (pFeature != null)
                 {
-                    string str = pFeature.get_Value(pFeature.Fields.FindField(fieldName)).ToString();
+                    string fieldValue = pFeature.get_Value(pFeature.Fields.FindField(fieldName)).ToString();
                     // Empty values are reported, so an enumerated field also acts as required.
-                    if (str != "" && lst.Contains(str))//说明在指定的属性域中
+                    if (fieldValue != "" && allowedValues.Contains(fieldValue))//说明在指定的属性域中
                     {
 
                     }
@@ -2231,11 +2231,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 IFeature pFeature = pFeatureCursor.NextFeature();
                 while (pFeature != null)
                 {
-                    string str = pFeature.get_Value(pFeature.Fields.FindField(fieldName)).ToString();
+                    string fieldValue = pFeature.get_Value(pFeature.Fields.FindField(fieldName)).ToString();
 
                     // Only empty text counts. DBNull turns into "" through ToString, so NULL is
                     // caught as well.
-                    if (str == "")//说明字段为空
+                    if (fieldValue == "")//说明字段为空
                     {
                         DataRow pRow = resultDt.NewRow();
                         pRow[0] = MdbName;
