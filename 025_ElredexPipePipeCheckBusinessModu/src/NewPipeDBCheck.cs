@@ -40,7 +40,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         {
             // Counts rules visited across all layers of the current catalog; it is reset for each
             // catalog and is not read anywhere shown.
-            int num = 0;
+            int rulesVisited = 0;
             string tableName = "";
             NewRuleColl coll = null;
             // The result set is created lazily and dropped after saving, so each call to Check
@@ -86,7 +86,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     // progress within one layer, not the whole run.
                     pgbCheck.SetLength(100);
                     pgbCheck.SetTitle("正在检查" + tableName);
-                    num = 0;
+                    rulesVisited = 0;
 
                     #region 检查管点
                     // The point table name is derived by swapping the line marker for the point
@@ -105,7 +105,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             pgbCheck.SetLength(coll.Count);
                             foreach (NewRule rule in coll)
                             {
-                                num++;
+                                rulesVisited++;
                                 //如果规则是要检查地物点上有无管线则退出
                                 if (rule.RuleCode == "B11")
                                 {
@@ -134,7 +134,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             pgbCheck.SetLength(coll.Count);
                             foreach (NewRule rule in coll)
                             {
-                                num++;
+                                rulesVisited++;
                                 pgbCheck.StepIt("检查" + catalog.Description + "：" + rule.Description);
                                 Application.DoEvents();
                                 execute.Execute(tableName, catalog, rule, ref this.m_ResultRecordSet);
@@ -152,7 +152,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             pgbCheck.SetLength(coll.Count);
                             foreach (NewRule rule in coll)
                             {
-                                num++;
+                                rulesVisited++;
                                 //如果规则是要检查地物点上有无管线则退出
                                 if (rule.RuleCode == "B11")
                                 {
@@ -175,7 +175,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             pgbCheck.SetLength(coll.Count);
                             foreach (NewRule rule in coll)
                             {
-                                num++;
+                                rulesVisited++;
                                 //如果规则是要检查地物点上有无管线则退出
                                 if (rule.RuleCode == "B11")
                                 {
@@ -201,7 +201,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             pgbCheck.SetLength(coll.Count);
                             foreach (NewRule rule in coll)
                             {
-                                num++;
+                                rulesVisited++;
                                 //如果规则是要检查地物点上有无管线则退出
                                 if (rule.RuleCode == "B11")
                                 {
@@ -225,7 +225,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             pgbCheck.SetLength(coll.Count);
                             foreach (NewRule rule in coll)
                             {
-                                num++;
+                                rulesVisited++;
                                 //如果规则是要检查地物点上有无管线则退出
                                 if (rule.RuleCode == "B11")
                                 {
