@@ -29,8 +29,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         public void Fill(OleDbConnection Conn)
         {
              // Reads every rule row; filtering by pipe type or code happens in memory afterwards.
-             string str ="Select * from CheckRuleTest";
-            OleDbCommand Cmd = new OleDbCommand(str, Conn);
+             string sql ="Select * from CheckRuleTest";
+            OleDbCommand Cmd = new OleDbCommand(sql, Conn);
             OleDbDataReader Reader = Cmd.ExecuteReader();
 
             while (Reader.Read())
