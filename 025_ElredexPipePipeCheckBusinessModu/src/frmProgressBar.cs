@@ -335,7 +335,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         }
         private void StatPipeLineLength()
         {
-            string str = "";
+            string lengthReport = "";
             string strPipeName = "";
             double aValue = 0;
             double dclTotlaValue = 0; //管线总长
@@ -345,7 +345,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             this.pgbStat.Maximum = 100;
             int PipesCount = this.m_PipeColl.Count;
             this.txtStat.Clear();
-            str = str + ("管线长度统计").PadLeft(20) + "\n\n";
+            lengthReport = lengthReport + ("管线长度统计").PadLeft(20) + "\n\n";
             PipeSegmentColl aSgs;
             foreach (PipeCatalog aPipe in this.m_PipeColl)
             {
@@ -363,18 +363,18 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 strPipeName = strPipeName.PadRight(25);
                 // Names padded to 25 characters keep the figures roughly aligned in the text box;
                 // "#,##0.###" gives up to three decimals with thousands separators.
-                str = str + strPipeName + aValue.ToString("#,##0.###") + "\n";
+                lengthReport = lengthReport + strPipeName + aValue.ToString("#,##0.###") + "\n";
             }
             strPipeName = "总计";
-            str = str + "\n" + strPipeName.PadRight(25) + dclTotlaValue.ToString("#,##0.###");
-            this.txtStat.Text = str;
+            lengthReport = lengthReport + "\n" + strPipeName.PadRight(25) + dclTotlaValue.ToString("#,##0.###");
+            this.txtStat.Text = lengthReport;
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }
 
 
         private void StatPipePointCount()
         {
-            string str = "";
+            string countReport = "";
             string strPipeName = "";
             int idlt = 0;
             int iPointTotlaValue = 0;
@@ -386,7 +386,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             // Reset because the length pass leaves the bar at 100.
             this.pgbStat.Value = 0;
             this.txtStat2.Clear();
-            str = str + ("管点数量统计").PadLeft(20) + "\n\n";
+            countReport = countReport + ("管点数量统计").PadLeft(20) + "\n\n";
             foreach (PipeCatalog aPipe in this.m_PipeColl)
             {
                 Application.DoEvents();
@@ -401,11 +401,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 idlt = aPips.Count;
                 iPointTotlaValue += idlt;
                 strPipeName = strPipeName.PadRight(25);
-                str = str + strPipeName + idlt + "\n";
+                countReport = countReport + strPipeName + idlt + "\n";
             }
             strPipeName = "总计";
-            str = str + "\n"+ strPipeName.PadRight(25) + iPointTotlaValue;
-            this.txtStat2.Text = str;
+            countReport = countReport + "\n"+ strPipeName.PadRight(25) + iPointTotlaValue;
+            this.txtStat2.Text = countReport;
         }
 
         private void xtraTabControl1_Click(object sender, System.EventArgs e)
