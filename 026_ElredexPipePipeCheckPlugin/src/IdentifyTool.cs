@@ -46,7 +46,7 @@ namespace Elredex.Pipe.PipeCheck.Plugin
 
             try
             {
-                string[] str = this.GetType().Assembly.GetManifestResourceNames();
+                string[] resourceNames = this.GetType().Assembly.GetManifestResourceNames();
                 m_cursor =
                         new System.Windows.Forms.Cursor(
                         this.GetType().Assembly.GetManifestResourceStream("Elredex.Pipe.PipeCheck.Plugin.Identify.cur"));
