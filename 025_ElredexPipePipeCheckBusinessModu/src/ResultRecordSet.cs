@@ -95,7 +95,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         pCmd = new OleDbCommand(sql, m_Conn);
                         // Jet binds ? placeholders by position, not name, so the parameters must
                         // be added in placeholder order.
-                        pCmd.Parameters.AddWithValue("@StartExpNO", (object)StartExpNO ?? "");
+                        pCmd.Parameters.AddWithValue("@StartExpNO", StartExpNO ?? "");
                         object result = pCmd.ExecuteScalar();
                         if (result != null && !result.Equals(null))
                         {
@@ -109,8 +109,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         tableName = PipeType + "管线";
                         sql = "select 备注 from " + tableName + " where  " + "S_Point" + "=? and " + "E_Point" + "=?";
                         pCmd = new OleDbCommand(sql, m_Conn);
-                        pCmd.Parameters.AddWithValue("@StartExpNO", (object)StartExpNO ?? "");
-                        pCmd.Parameters.AddWithValue("@EndExpNO", (object)EndExpNO ?? "");
+                        pCmd.Parameters.AddWithValue("@StartExpNO", StartExpNO ?? "");
+                        pCmd.Parameters.AddWithValue("@EndExpNO", EndExpNO ?? "");
                         object result = pCmd.ExecuteScalar();
                         if (result != null && !result.Equals(null))
                         {
@@ -163,13 +163,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         // One command is reused for every record, so its parameters must be
                         // cleared each time and added in column order.
                         MyCommand.InsertCommand.Parameters.Clear();
-                        MyCommand.InsertCommand.Parameters.AddWithValue("@PipeCatalog", (object)tag.PipeCatalog ?? "");
+                        MyCommand.InsertCommand.Parameters.AddWithValue("@PipeCatalog", tag.PipeCatalog ?? "");
                         MyCommand.InsertCommand.Parameters.AddWithValue("@RuleID", tag.RuleID);
-                        MyCommand.InsertCommand.Parameters.AddWithValue("@StartExpNO", (object)tag.StartExpNO ?? "");
-                        MyCommand.InsertCommand.Parameters.AddWithValue("@EndExpNO", (object)tag.EndExpNO ?? "");
-                        MyCommand.InsertCommand.Parameters.AddWithValue("@Item", (object)tag.Item ?? "");
-                        MyCommand.InsertCommand.Parameters.AddWithValue("@ErrInfo", (object)tag.ErrInfo ?? "");
-                        MyCommand.InsertCommand.Parameters.AddWithValue("@HelpInfo", (object)tag.HelpInfo ?? "");
+                        MyCommand.InsertCommand.Parameters.AddWithValue("@StartExpNO", tag.StartExpNO ?? "");
+                        MyCommand.InsertCommand.Parameters.AddWithValue("@EndExpNO", tag.EndExpNO ?? "");
+                        MyCommand.InsertCommand.Parameters.AddWithValue("@Item", tag.Item ?? "");
+                        MyCommand.InsertCommand.Parameters.AddWithValue("@ErrInfo", tag.ErrInfo ?? "");
+                        MyCommand.InsertCommand.Parameters.AddWithValue("@HelpInfo", tag.HelpInfo ?? "");
                         MyCommand.InsertCommand.Parameters.AddWithValue("@IsPoint", tag.IsPoint);
                         MyCommand.InsertCommand.Parameters.AddWithValue("@IsError", tag.IsError);
                         MyCommand.InsertCommand.ExecuteNonQuery();
