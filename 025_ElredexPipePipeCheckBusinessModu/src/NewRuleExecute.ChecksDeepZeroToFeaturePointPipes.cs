@@ -607,12 +607,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     // substring matching.
                     validPairs = validPairs + codePairRows.Rows[j][checkedField].ToString() + "/" + codePairRows.Rows[j]["要素代码"].ToString() + "、";
                 }
-                string validPairsText = validPairs.Substring(0, validPairs.Length);
                 for (int k = 0; k < pointRows.Rows.Count; k++)
                 {
                     // Matching is by substring, so a pair contained inside a longer pair also
                     // counts as found.
-                    if (!validPairsText.Contains(pointRows.Rows[k][checkedField].ToString().Trim() + "/" + pointRows.Rows[k]["S_CODE"].ToString().Trim()))
+                    if (!validPairs.Contains(pointRows.Rows[k][checkedField].ToString().Trim() + "/" + pointRows.Rows[k]["S_CODE"].ToString().Trim()))
                     {
                         this.m_Value = this.m_Rule.HelpInfo;
                         if (this.m_Rule.TypeValue == "1")
