@@ -49,17 +49,17 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 wherestr = wherestr.Substring(0, wherestr.Length - 4);
                 // Drops the trailing comma from the select list.
                 strfields = strfields.Substring(0, strfields.Length - 1);
-                DataTable file1 = new DataTable();
-                OleDbDataAdapter oda1 = new OleDbDataAdapter("Select " + strfields + " from " + m_TableName  + " where " + wherestr, m_PipeConn);
-                oda1.Fill(file1);
-                DataTable file2 = new DataTable();
-                OleDbDataAdapter oda2 = new OleDbDataAdapter("Select distinct " + pkfield + " from " + usertablename + " where " + pkfield + " is not null", m_PipeConn);
-                oda2.Fill(file2);
+                DataTable checkedRows = new DataTable();
+                OleDbDataAdapter checkedAdapter = new OleDbDataAdapter("Select " + strfields + " from " + m_TableName  + " where " + wherestr, m_PipeConn);
+                checkedAdapter.Fill(checkedRows);
+                DataTable keyRows = new DataTable();
+                OleDbDataAdapter keyAdapter = new OleDbDataAdapter("Select distinct " + pkfield + " from " + usertablename + " where " + pkfield + " is not null", m_PipeConn);
+                keyAdapter.Fill(keyRows);
                 // Rows.Contains looks rows up by primary key, so the key must be set before the
                 // loop. The select is distinct, so duplicate values cannot break the key
                 // constraint.
-                file2.PrimaryKey = new DataColumn[] { file2.Columns[0] };//定义主键
-                foreach (DataRow r in file1.Rows)
+                keyRows.PrimaryKey = new DataColumn[] { keyRows.Columns[0] };//定义主键
+                foreach (DataRow r in checkedRows.Rows)
                 {
                     // When LinkIDs is 管点编号, every selected column is looked up. Otherwise column 0
                     // is skipped and only the later fields are looked up.
@@ -71,11 +71,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     {
                         i = 1;
                     }
-                    for (; i < file1.Columns.Count; i++)
+                    for (; i < checkedRows.Columns.Count; i++)
                     {
                         // Values are compared as strings against the key column. Each column that
                         // is missing adds its own record, so one row can produce several records.
-                        if (!file2.Rows.Contains(r[i].ToString()))
+                        if (!keyRows.Rows.Contains(r[i].ToString()))
                         {
                             m_Value = m_Rule.HelpInfo;
                             if (m_Rule.TypeValue == "1")
@@ -127,22 +127,22 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
             try
             {
-                DataTable file = new DataTable();
+                DataTable pointRows = new DataTable();
                 // Distinct on point number plus field, so a point stored with two different field
                 // values is checked once per value.
-                OleDbDataAdapter oda = new OleDbDataAdapter("select distinct 管点编号," + field + " from " + m_TableName , m_PipeConn);
-                oda.Fill(file);
-                foreach (DataRow d in file.Rows)
+                OleDbDataAdapter pointAdapter = new OleDbDataAdapter("select distinct 管点编号," + field + " from " + m_TableName , m_PipeConn);
+                pointAdapter.Fill(pointRows);
+                foreach (DataRow d in pointRows.Rows)
                 {
-                    DataTable file2 = new DataTable();
+                    DataTable lineGroups = new DataTable();
                     // Grouping by the LinkIDs fields counts distinct connected-line combinations
                     // rather than raw line rows. A point touched by two lines with identical key
                     // values counts once.
-                    OleDbDataAdapter oda2 = new OleDbDataAdapter("select " + pkfields + " from " + tablename + " where  起点点号=? or 终点点号=?" +
+                    OleDbDataAdapter lineGroupAdapter = new OleDbDataAdapter("select " + pkfields + " from " + tablename + " where  起点点号=? or 终点点号=?" +
                          " group by " + pkfields, m_PipeConn);
-                    oda2.SelectCommand.Parameters.AddWithValue("@SPoint", d["管点编号"].ToString());
-                    oda2.SelectCommand.Parameters.AddWithValue("@EPoint", d["管点编号"].ToString());
-                    oda2.Fill(file2);
+                    lineGroupAdapter.SelectCommand.Parameters.AddWithValue("@SPoint", d["管点编号"].ToString());
+                    lineGroupAdapter.SelectCommand.Parameters.AddWithValue("@EPoint", d["管点编号"].ToString());
+                    lineGroupAdapter.Fill(lineGroups);
                     bool inwherecondition = false;
                     // Parameter lists the field values that are exempt. A point whose value is one
                     // of them is never reported, whatever its line count.
@@ -156,7 +156,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                     // A point is reported when more than one distinct line group touches it and
                     // its value is not exempt. Zero or one group passes.
-                    if (file2.Rows.Count > 1 && inwherecondition == false)
+                    if (lineGroups.Rows.Count > 1 && inwherecondition == false)
                     {
                         m_Value = m_Rule.HelpInfo;
                         if (m_Rule.TypeValue == "1")
@@ -230,55 +230,55 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             }
             try
             {
-                DataTable file = new DataTable();
-                string sqlstr="";
-                string sqlstr2="";
+                DataTable pointRows = new DataTable();
+                string pointSql="";
+                string lineGroupSql="";
                 // Type 1 takes point numbers from the checked point table. Type 2 takes them from
-                // the point table paired with the checked line table. Any other type leaves sqlstr
+                // the point table paired with the checked line table. Any other type leaves pointSql
                 // empty, and the fill throws.
                 if (m_Rule.TypeValue == "1")
                 {
                     if (fieldwhere != "")
                     {
-                        sqlstr = "Select distinct 管点编号 from " + m_TableName + " where " + fieldwhere;
+                        pointSql = "Select distinct 管点编号 from " + m_TableName + " where " + fieldwhere;
                     }
                     else
                     {
-                        sqlstr = "select distinct 管点编号 from " + m_TableName;
+                        pointSql = "select distinct 管点编号 from " + m_TableName;
                     }
                 }
                 else if (m_Rule.TypeValue == "2")
                 {
                     if (fieldwhere != "")
                     {
-                        sqlstr = "Select distinct 管点编号 from " + m_TableName.Replace("LINE", "POINT") + " where " + fieldwhere;
+                        pointSql = "Select distinct 管点编号 from " + m_TableName.Replace("LINE", "POINT") + " where " + fieldwhere;
                     }
                     else
                     {
-                        sqlstr = "select distinct 管点编号 from " + m_TableName.Replace("LINE", "POINT");
+                        pointSql = "select distinct 管点编号 from " + m_TableName.Replace("LINE", "POINT");
                     }
                 }
-                OleDbDataAdapter oda = new OleDbDataAdapter(sqlstr, m_PipeConn);
-                oda.Fill(file);
-                foreach (DataRow d in file.Rows)
+                OleDbDataAdapter pointAdapter = new OleDbDataAdapter(pointSql, m_PipeConn);
+                pointAdapter.Fill(pointRows);
+                foreach (DataRow d in pointRows.Rows)
                 {
-                    DataTable file2 = new DataTable();
+                    DataTable lineGroups = new DataTable();
                     if (parawhere != "")
                     {
-                        sqlstr2 = "select " + pkfields + " from " + tablename + " where " + parawhere + " and 起点点号=? or 终点点号=?";
+                        lineGroupSql = "select " + pkfields + " from " + tablename + " where " + parawhere + " and 起点点号=? or 终点点号=?";
                     }
                     else
                     {
-                        sqlstr2 = "select " + pkfields + " from " + tablename + " where  起点点号=? or 终点点号=?";
+                        lineGroupSql = "select " + pkfields + " from " + tablename + " where  起点点号=? or 终点点号=?";
                     }
-                    OleDbDataAdapter oda2 = new OleDbDataAdapter(sqlstr2+
+                    OleDbDataAdapter lineGroupAdapter = new OleDbDataAdapter(lineGroupSql+
                         " group by " + pkfields, m_PipeConn);
-                    oda2.SelectCommand.Parameters.AddWithValue("@SPoint", d["管点编号"].ToString());
-                    oda2.SelectCommand.Parameters.AddWithValue("@EPoint", d["管点编号"].ToString());
-                    oda2.Fill(file2);
+                    lineGroupAdapter.SelectCommand.Parameters.AddWithValue("@SPoint", d["管点编号"].ToString());
+                    lineGroupAdapter.SelectCommand.Parameters.AddWithValue("@EPoint", d["管点编号"].ToString());
+                    lineGroupAdapter.Fill(lineGroups);
 
                     // More than one distinct line group at a point is a violation.
-                    if (file2.Rows.Count > 1)
+                    if (lineGroups.Rows.Count > 1)
                     {
                         m_Value = m_Rule.HelpInfo;
                         if (m_Rule.TypeValue == "1")
@@ -291,19 +291,19 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         }
                         else if (m_Rule.TypeValue == "2")
                         {
-                            // Type 2 reports each line touching the point by its end points. file2
+                            // Type 2 reports each line touching the point by its end points. lineGroups
                             // is cleared first so the grouped rows from the count are not reported
                             // as lines.
-                            string sqlstr3= "select 起点点号, 终点点号 from " + tablename + " where  起点点号=? or 终点点号=?";
-                            OleDbDataAdapter oda3 = new OleDbDataAdapter(sqlstr3, m_PipeConn);
-                            oda3.SelectCommand.Parameters.AddWithValue("@SPoint", d["管点编号"].ToString());
-                            oda3.SelectCommand.Parameters.AddWithValue("@EPoint", d["管点编号"].ToString());
-                            file2.Clear();
-                            oda3.Fill(file2);                           
-                            foreach (DataRow d1 in file2.Rows)
+                            string touchingLinesSql= "select 起点点号, 终点点号 from " + tablename + " where  起点点号=? or 终点点号=?";
+                            OleDbDataAdapter touchingLinesAdapter = new OleDbDataAdapter(touchingLinesSql, m_PipeConn);
+                            touchingLinesAdapter.SelectCommand.Parameters.AddWithValue("@SPoint", d["管点编号"].ToString());
+                            touchingLinesAdapter.SelectCommand.Parameters.AddWithValue("@EPoint", d["管点编号"].ToString());
+                            lineGroups.Clear();
+                            touchingLinesAdapter.Fill(lineGroups);                           
+                            foreach (DataRow lineRow in lineGroups.Rows)
                             {
-                                m_StartExpNO = d1["起点点号"].ToString();
-                                m_EndExpNO = d1["终点点号"].ToString();
+                                m_StartExpNO = lineRow["起点点号"].ToString();
+                                m_EndExpNO = lineRow["终点点号"].ToString();
                                 m_ErrInfo = m_Value;
                                 m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO,
                                      m_EndExpNO, m_ErrInfo, "", m_Rule.TypeValue, true);
@@ -357,43 +357,43 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             }
             try
             {
-                DataTable file = new DataTable();
-                string sqlstr = "";
-                string sqlstr2 = "";
+                DataTable pointRows = new DataTable();
+                string pointSql = "";
+                string lineGroupSql = "";
                 // Unlike the method above, this always reads from m_TableName. The type only
                 // chooses which point numbers are recorded.
                 if (fieldwhere != "")
                 {
-                    sqlstr = "Select distinct 管点编号 from " + m_TableName + " where " + fieldwhere;
+                    pointSql = "Select distinct 管点编号 from " + m_TableName + " where " + fieldwhere;
                 }
                 else
                 {
-                    sqlstr = "select distinct 管点编号 from " + m_TableName;
+                    pointSql = "select distinct 管点编号 from " + m_TableName;
                 }
-                OleDbDataAdapter oda = new OleDbDataAdapter(sqlstr, m_PipeConn);
-                oda.Fill(file);
-                foreach (DataRow d in file.Rows)
+                OleDbDataAdapter pointAdapter = new OleDbDataAdapter(pointSql, m_PipeConn);
+                pointAdapter.Fill(pointRows);
+                foreach (DataRow d in pointRows.Rows)
                 {
-                    DataTable file2 = new DataTable();
+                    DataTable lineGroups = new DataTable();
                     if (parawhere != "")
                     {
-                        sqlstr2 = "select " + pkfields + " from " + tablename + " where " + parawhere + " and 起点点号=? or 终点点号=?";
+                        lineGroupSql = "select " + pkfields + " from " + tablename + " where " + parawhere + " and 起点点号=? or 终点点号=?";
                     }
                     else
                     {
-                        sqlstr2 = "select " + pkfields + " from " + tablename + " where  起点点号=? or 终点点号=?";
+                        lineGroupSql = "select " + pkfields + " from " + tablename + " where  起点点号=? or 终点点号=?";
                     }
-                    OleDbDataAdapter oda2 = new OleDbDataAdapter(sqlstr2 +
+                    OleDbDataAdapter lineGroupAdapter = new OleDbDataAdapter(lineGroupSql +
                         " group by " + pkfields, m_PipeConn);
-                    oda2.SelectCommand.Parameters.AddWithValue("@SPoint", d["管点编号"].ToString());
-                    oda2.SelectCommand.Parameters.AddWithValue("@EPoint", d["管点编号"].ToString());
-                    oda2.Fill(file2);
+                    lineGroupAdapter.SelectCommand.Parameters.AddWithValue("@SPoint", d["管点编号"].ToString());
+                    lineGroupAdapter.SelectCommand.Parameters.AddWithValue("@EPoint", d["管点编号"].ToString());
+                    lineGroupAdapter.Fill(lineGroups);
 
                     // ParameterDescription is the minimum number of distinct connected line
                     // groups. Fewer is a violation. A point with no lines gives 0 and is always
                     // reported when the minimum is at least 1. A non-numeric value throws
                     // FormatException on the first point, and the rule ends in the handler.
-                    if (file2.Rows.Count < int.Parse(m_Rule.ParameterDescription))
+                    if (lineGroups.Rows.Count < int.Parse(m_Rule.ParameterDescription))
                     {
                         m_Value = m_Rule.HelpInfo;
                         if (m_Rule.TypeValue == "1")
@@ -449,10 +449,10 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             tablecondition = tablecondition.Substring(0, tablecondition.Length - 4)+" and "+pkFields;
             try
             {
-                DataTable file = new DataTable();
-                OleDbDataAdapter oda = new OleDbDataAdapter("Select 管点编号,起点点号,终点点号 from " + m_TableName + "," + tablename + tablecondition, m_PipeConn);
-                oda.Fill(file);
-                foreach (DataRow d in file.Rows)
+                DataTable pointLineRows = new DataTable();
+                OleDbDataAdapter pointLineAdapter = new OleDbDataAdapter("Select 管点编号,起点点号,终点点号 from " + m_TableName + "," + tablename + tablecondition, m_PipeConn);
+                pointLineAdapter.Fill(pointLineRows);
+                foreach (DataRow d in pointLineRows.Rows)
                 {
                     // Column 0 is 管点编号, so the message names the point.
                     m_Value = d[0].ToString();
@@ -509,10 +509,10 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             tablecondition = tablecondition.Substring(0, tablecondition.Length - 4) + " and (" + pkFields+")";
             try
             {
-                DataTable file = new DataTable();
-                OleDbDataAdapter oda = new OleDbDataAdapter("Select 管点编号,起点点号,终点点号 from " + m_TableName + "," + tablename + tablecondition, m_PipeConn);
-                oda.Fill(file);
-                foreach (DataRow d in file.Rows)
+                DataTable pointLineRows = new DataTable();
+                OleDbDataAdapter pointLineAdapter = new OleDbDataAdapter("Select 管点编号,起点点号,终点点号 from " + m_TableName + "," + tablename + tablecondition, m_PipeConn);
+                pointLineAdapter.Fill(pointLineRows);
+                foreach (DataRow d in pointLineRows.Rows)
                 {
                     m_Value = "";
                     if (m_Rule.TypeValue == "1")
