@@ -121,27 +121,27 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 									// The centre height is depth plus half the D_S value divided
 									// by 1000, i.e. D_S/2000. Example: depth 1.20 and D_S 300 give
 									// 1.20 + 0.15 = 1.35.
-									double hd1 = double.Parse(deeps[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
-									double hd2 = double.Parse(deeps[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
-									ifError |= System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
+									double previousCenterDepth = double.Parse(deeps[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
+									double centerDepth = double.Parse(deeps[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
+									ifError |= System.Math.Abs(previousCenterDepth - centerDepth) > double.Parse(m_Rule.Parameter);
 								}
 								else if (points[ii - 1].ToString() == m_Pipepoint && points[ii].ToString() != m_Pipepoint)
 								{
-									double hd1 = double.Parse(deeps[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
-									double hd2 = double.Parse(deeps_e[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
-									ifError |= System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
+									double previousCenterDepth = double.Parse(deeps[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
+									double centerDepth = double.Parse(deeps_e[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
+									ifError |= System.Math.Abs(previousCenterDepth - centerDepth) > double.Parse(m_Rule.Parameter);
 								}
 								else if (points[ii - 1].ToString() != m_Pipepoint && points[ii].ToString() == m_Pipepoint)
 								{
-									double hd1 = double.Parse(deeps_e[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
-									double hd2 = double.Parse(deeps[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
-									ifError |= System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
+									double previousCenterDepth = double.Parse(deeps_e[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
+									double centerDepth = double.Parse(deeps[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
+									ifError |= System.Math.Abs(previousCenterDepth - centerDepth) > double.Parse(m_Rule.Parameter);
 								}
 								else
 								{
-									double hd1 = double.Parse(deeps_e[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
-									double hd2 = double.Parse(deeps_e[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
-									ifError |= System.Math.Abs(hd1 - hd2) > double.Parse(m_Rule.Parameter);
+									double previousCenterDepth = double.Parse(deeps_e[ii - 1].ToString()) + double.Parse(deeps_s[ii - 1].ToString()) / 2000;
+									double centerDepth = double.Parse(deeps_e[ii].ToString()) + double.Parse(deeps_s[ii].ToString()) / 2000;
+									ifError |= System.Math.Abs(previousCenterDepth - centerDepth) > double.Parse(m_Rule.Parameter);
 								}
 							}
 							if (ifError)
@@ -528,7 +528,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 			try
 			{
 				m_FieldName = "Line_Style";
-				double value1 = double.Parse(m_Rule.Parameter);
+				double maxXGap = double.Parse(m_Rule.Parameter);
 				PipePointColl colpipePoints = new PipePointColl();
 				colpipePoints.Fill(m_Pipe.Code + "POINT", m_PipeConn);
 				if (colpipePoints.Count != 0)
@@ -552,7 +552,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 						{
 							isError = false;
 						}
-						else if (xLocation == "3" && System.Math.Abs(spipePoint.x - epipePoint.x) > value1)
+						else if (xLocation == "3" && System.Math.Abs(spipePoint.x - epipePoint.x) > maxXGap)
 						{
 							isError = true;
 						}

@@ -492,35 +492,35 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         {
             try
             {
-                DataTable dts1 = new DataTable();
-                DataTable dts2 = new DataTable();
-                OleDbDataAdapter ado1 = new OleDbDataAdapter("select NodeID,X,Y from tbPoint where Code=?", m_PipeConn);
-                ado1.SelectCommand.Parameters.AddWithValue("@Code", m_Pipe.Code);
-                OleDbDataAdapter ado2 = new OleDbDataAdapter("select * from TBLINE where Code=?", m_PipeConn);
-                ado2.SelectCommand.Parameters.AddWithValue("@Code", m_Pipe.Code);
+                DataTable pointRows = new DataTable();
+                DataTable lineRows = new DataTable();
+                OleDbDataAdapter pointAdapter = new OleDbDataAdapter("select NodeID,X,Y from tbPoint where Code=?", m_PipeConn);
+                pointAdapter.SelectCommand.Parameters.AddWithValue("@Code", m_Pipe.Code);
+                OleDbDataAdapter lineAdapter = new OleDbDataAdapter("select * from TBLINE where Code=?", m_PipeConn);
+                lineAdapter.SelectCommand.Parameters.AddWithValue("@Code", m_Pipe.Code);
 
-                ado1.Fill(dts1);
-                ado2.Fill(dts2);
+                pointAdapter.Fill(pointRows);
+                lineAdapter.Fill(lineRows);
 
-                for (int j = 0; j < dts1.Rows.Count; j++)
+                for (int j = 0; j < pointRows.Rows.Count; j++)
                 {
-                    string tempStr = dts1.Rows[j]["NodeID"].ToString();
+                    string tempStr = pointRows.Rows[j]["NodeID"].ToString();
                     // Each row whose NodeID occurs more than once reports on its own, so a number
                     // that appears three times produces three records. Single quotes are doubled
                     // so the DataTable filter expression stays valid.
-                    if (dts1.Select("NodeID='" + tempStr.Replace("'", "''") + "'").Length > 1)
+                    if (pointRows.Select("NodeID='" + tempStr.Replace("'", "''") + "'").Length > 1)
                     {
                         m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", tempStr, "", "管点编号重复", "", m_Rule.TypeValue, true);
                     }
                 }
 
-                for (int i = 0; i < dts2.Rows.Count; i++)
+                for (int i = 0; i < lineRows.Rows.Count; i++)
                 {
                     string tempStartStr = "";
                     string tempEndStr = "";
                    
-                    tempStartStr = dts2.Rows[i]["SnodeID"].ToString().Trim();
-                    tempEndStr = dts2.Rows[i]["EnodeID"].ToString().Trim();
+                    tempStartStr = lineRows.Rows[i]["SnodeID"].ToString().Trim();
+                    tempEndStr = lineRows.Rows[i]["EnodeID"].ToString().Trim();
                     // A line with an empty start or end ID is skipped completely. Two empty IDs
                     // would otherwise compare equal and be reported as the same point.
                     if (tempStartStr != "" && tempEndStr!="")
@@ -536,7 +536,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                             // goes on with the next one.
                             try
                             {
-                                DataRow[] drs = dts1.Select("NodeID='" + tempStartStr.Replace("'", "''") + "'");
+                                DataRow[] drs = pointRows.Select("NodeID='" + tempStartStr.Replace("'", "''") + "'");
                                 if (drs != null && drs.Length > 0)
                                 {
                                     // Columns 1 and 2 are X and Y because of the column order in
@@ -545,7 +545,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                     double x = Convert.ToDouble(drs[0][1].ToString().Trim());
                                     double y = Convert.ToDouble(drs[0][2].ToString().Trim());
                                    
-                                    drs = dts1.Select("NodeID='" + tempEndStr.Replace("'", "''") + "'");
+                                    drs = pointRows.Select("NodeID='" + tempEndStr.Replace("'", "''") + "'");
 
                                     if (drs != null && drs.Length > 0)
                                     {
@@ -587,8 +587,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             try
             {
                 OleDbDataAdapter odda = new OleDbDataAdapter("SELECT 管线代码,大类名称 from 新管线分类表", m_SysConn);
-                DataTable dt1 = new DataTable();
-                odda.Fill(dt1);
+                DataTable pipeClasses = new DataTable();
+                odda.Fill(pipeClasses);
 
                 PipePointColl p3colls = new PipePointColl();
                 PipePointColl pcolls = new PipePointColl();
@@ -598,20 +598,20 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 {
                     // Substring throws when ExpWt has fewer than three characters, and the empty
                     // catch then ends the whole check. The third character is read but never used.
-                    string na = pp.ExpWt.Substring(0, 2);
-                    string na2 = pp.ExpWt.Substring(2, 1);
+                    string pipeCode = pp.ExpWt.Substring(0, 2);
+                    string thirdCharacter = pp.ExpWt.Substring(2, 1);
 
                     // The first two characters of ExpWt must be a code in 新管线分类表. Its 大类名称 must
                     // also equal the table name with "管点" removed. For example, a table named
                     // "给水管点" must match a 大类名称 of "给水".
-                    DataRow[] drs3 = dt1.Select("管线代码='" + na.Replace("'", "''") + "'");
-                    if (drs3.Length == 0)
+                    DataRow[] matchingClasses = pipeClasses.Select("管线代码='" + pipeCode.Replace("'", "''") + "'");
+                    if (matchingClasses.Length == 0)
                     {
                         m_ErrInfo = "物探点号中的管线代码错误";
                         m_RecordSet.Add (m_Rule.ID , m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", pp.ExpNO, "", m_ErrInfo, "", m_Rule.TypeValue, true);
 
                     } 
-                    else if (drs3.Length > 0 && m_TableName.Replace("管点","").Trim() != drs3[0]["大类名称"].ToString().Trim())
+                    else if (matchingClasses.Length > 0 && m_TableName.Replace("管点","").Trim() != matchingClasses[0]["大类名称"].ToString().Trim())
                     {
                         m_ErrInfo = "物探点号中的管线代码错误";
                         m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", pp.ExpNO, "", m_ErrInfo, "", m_Rule.TypeValue, true);
@@ -639,9 +639,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             bool havaError = false;
             string expNo = "";
             string strExpno = "";//已经检查过的管点值除去
-            System.Collections.ArrayList tempal = null;
-            System.Collections.ArrayList tempals = null;
-            System.Collections.ArrayList tempals2 = null;
+            System.Collections.ArrayList startPoints = null;
+            System.Collections.ArrayList lineValues = null;
+            System.Collections.ArrayList endPoints = null;
 
             string valueChangeFieldName = m_Rule.Fields;
             string typeStr = "";
@@ -696,48 +696,48 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     // arrives. The rows of the last point are evaluated after the loop ends.
                     if (expNo != m_ExpNO)
                     {
-                        if (tempals != null)
+                        if (lineValues != null)
                         {
                             //开始进行判断
-                            string origantypes = tempal[0].ToString() + " " + tempals[0].ToString();
+                            string origantypes = startPoints[0].ToString() + " " + lineValues[0].ToString();
                             // A point with a single connected line has nothing to compare against,
                             // so it never reports.
-                            if (tempals.Count >= 2)
+                            if (lineValues.Count >= 2)
                             {
                                 havaError = false;
 
-                                for (int k = 1; k < tempals.Count; k++)
+                                for (int k = 1; k < lineValues.Count; k++)
                                 {
                                     // Comparing each value with the one before it makes the error
                                     // flag true if any two neighbours differ. For example, values
                                     // 0.4, 0.4, 1.6 give a difference at k = 2.
-                                    havaError = havaError | !tempals[k - 1].Equals(tempals[k]);
-                                    origantypes = origantypes + "," + tempal[k].ToString() + "  " + tempals2[k].ToString();
+                                    havaError = havaError | !lineValues[k - 1].Equals(lineValues[k]);
+                                    origantypes = origantypes + "," + startPoints[k].ToString() + "  " + endPoints[k].ToString();
                                 }
                                 if (havaError)
                                 {
                                     m_ErrInfo = "管线压力值变化";
                                 }
                             }
-                            tempals.Clear();
-                            tempal.Clear();
-                            tempals2.Clear();
+                            lineValues.Clear();
+                            startPoints.Clear();
+                            endPoints.Clear();
 
                         }
-                        tempal = new System.Collections.ArrayList();
-                        tempal.Add(pReader[m_Field_SPoint]);
+                        startPoints = new System.Collections.ArrayList();
+                        startPoints.Add(pReader[m_Field_SPoint]);
 
-                        tempals2 = new System.Collections.ArrayList();
-                        tempals2.Add(pReader[m_Field_EPoint]);
+                        endPoints = new System.Collections.ArrayList();
+                        endPoints.Add(pReader[m_Field_EPoint]);
 
-                        tempals = new System.Collections.ArrayList();
-                        tempals.Add(pReader[fieldName2]);
+                        lineValues = new System.Collections.ArrayList();
+                        lineValues.Add(pReader[fieldName2]);
                     }
                     else
                     {
-                        tempal.Add(pReader[m_Field_SPoint]);
-                        tempals2.Add(pReader[m_Field_EPoint]);
-                        tempals.Add(pReader[fieldName2]);
+                        startPoints.Add(pReader[m_Field_SPoint]);
+                        endPoints.Add(pReader[m_Field_EPoint]);
+                        lineValues.Add(pReader[fieldName2]);
                     }
                     // m_ErrInfo is reset for every row, so it is set only on the row that closes a
                     // group. The record is filed under the previous point number, expNo, not the
@@ -753,12 +753,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
 
                 }
-                if (tempals != null && tempals.Count >= 2)
+                if (lineValues != null && lineValues.Count >= 2)
                 {
                     havaError = false;
-                    for (int k = 1; k < tempals.Count; k++)
+                    for (int k = 1; k < lineValues.Count; k++)
                     {
-                        havaError = havaError | !tempals[k - 1].Equals(tempals[k]);
+                        havaError = havaError | !lineValues[k - 1].Equals(lineValues[k]);
                     }
                     if (havaError)
                     {
@@ -963,10 +963,10 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             string FieldValueCoding = "";
             string preExpNO = "";
             string preValue = "";
-            System.Collections.ArrayList arraylist1 = new System.Collections.ArrayList();
-            System.Collections.ArrayList arraylist2 = new System.Collections.ArrayList();
-            System.Collections.ArrayList arraylist4 = new System.Collections.ArrayList();
-            System.Collections.ArrayList arraylist5 = new System.Collections.ArrayList();
+            System.Collections.ArrayList startPoints = new System.Collections.ArrayList();
+            System.Collections.ArrayList endPoints = new System.Collections.ArrayList();
+            System.Collections.ArrayList startDepths = new System.Collections.ArrayList();
+            System.Collections.ArrayList endDepths = new System.Collections.ArrayList();
             bool werror = false;
             double wellDeep, lineDeep;
             try
@@ -1002,26 +1002,26 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     if (preExpNO != m_StartExpNO)
                     {
                         j = 0;
-                        for (j = 0; j < arraylist1.Count; j++)
+                        for (j = 0; j < startPoints.Count; j++)
                         {
                             // If the point is the line's start, S_Deep is compared, and otherwise
                             // E_Deep. When preExpNO is still empty on the first row, the lists are
                             // empty, so nothing is compared.
-                            if (arraylist1[j].ToString() == preExpNO)
+                            if (startPoints[j].ToString() == preExpNO)
                             {
                                 // Unlike the newer version, there is no tolerance here. A strictly
                                 // greater line depth is reported, and a non-numeric value is not
                                 // reported.
-                                werror = double.TryParse(preValue, out wellDeep) && double.TryParse(arraylist4[j].ToString(), out lineDeep) && wellDeep < lineDeep;
+                                werror = double.TryParse(preValue, out wellDeep) && double.TryParse(startDepths[j].ToString(), out lineDeep) && wellDeep < lineDeep;
                             }
                             else
                             {
-                                werror = double.TryParse(preValue, out wellDeep) && double.TryParse(arraylist5[j].ToString(), out lineDeep) && wellDeep < lineDeep;
+                                werror = double.TryParse(preValue, out wellDeep) && double.TryParse(endDepths[j].ToString(), out lineDeep) && wellDeep < lineDeep;
 
                             }
                             if (werror)
                             {
-                                m_ErrInfo = arraylist1[j].ToString() + "-" + arraylist2[j].ToString() + "：大于井底埋深";
+                                m_ErrInfo = startPoints[j].ToString() + "-" + endPoints[j].ToString() + "：大于井底埋深";
                                 m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", preExpNO, "", m_ErrInfo, "", m_Rule.TypeValue, true);
 
                             }
@@ -1030,41 +1030,41 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         preValue = pReader[WellBottomField].ToString();
 
 
-                        arraylist1.Clear();
-                        arraylist2.Clear();
-                        arraylist4.Clear();
-                        arraylist5.Clear();
-                        arraylist1.Add(pReader[m_Field_SPoint].ToString());
-                        arraylist2.Add(pReader[m_Field_EPoint].ToString());
-                        arraylist4.Add(pReader[S_DeepField].ToString());
-                        arraylist5.Add(pReader[E_DeepField].ToString());
+                        startPoints.Clear();
+                        endPoints.Clear();
+                        startDepths.Clear();
+                        endDepths.Clear();
+                        startPoints.Add(pReader[m_Field_SPoint].ToString());
+                        endPoints.Add(pReader[m_Field_EPoint].ToString());
+                        startDepths.Add(pReader[S_DeepField].ToString());
+                        endDepths.Add(pReader[E_DeepField].ToString());
 
 
                     }
                     else
                     {
-                        arraylist1.Add(pReader[m_Field_SPoint].ToString());
-                        arraylist2.Add(pReader[m_Field_EPoint].ToString());
-                        arraylist4.Add(pReader[S_DeepField].ToString());
-                        arraylist5.Add(pReader[E_DeepField].ToString());
+                        startPoints.Add(pReader[m_Field_SPoint].ToString());
+                        endPoints.Add(pReader[m_Field_EPoint].ToString());
+                        startDepths.Add(pReader[S_DeepField].ToString());
+                        endDepths.Add(pReader[E_DeepField].ToString());
 
                     }
 
 
                 }
-                for (j = 0; j < arraylist1.Count; j++)
+                for (j = 0; j < startPoints.Count; j++)
                 {
-                    if (arraylist1[j].ToString() == preExpNO)
+                    if (startPoints[j].ToString() == preExpNO)
                     {
-                        werror = double.TryParse(preValue, out wellDeep) && double.TryParse(arraylist4[j].ToString(), out lineDeep) && wellDeep < lineDeep;
+                        werror = double.TryParse(preValue, out wellDeep) && double.TryParse(startDepths[j].ToString(), out lineDeep) && wellDeep < lineDeep;
                     }
                     else
                     {
-                        werror = double.TryParse(preValue, out wellDeep) && double.TryParse(arraylist5[j].ToString(), out lineDeep) && wellDeep < lineDeep;
+                        werror = double.TryParse(preValue, out wellDeep) && double.TryParse(endDepths[j].ToString(), out lineDeep) && wellDeep < lineDeep;
                     }
                     if (werror)
                     {
-                        m_ErrInfo = arraylist1[j].ToString() + "-" + arraylist2[j].ToString() + "：大于井底埋深";
+                        m_ErrInfo = startPoints[j].ToString() + "-" + endPoints[j].ToString() + "：大于井底埋深";
                         m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", preExpNO, "", m_ErrInfo, "", m_Rule.TypeValue, true);
                     }
                 }
