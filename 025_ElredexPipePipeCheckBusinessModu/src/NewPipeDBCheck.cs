@@ -77,8 +77,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     else
                         tableName = catalog.Name.ToUpper();
                     string type = catalog.Type;
-                    NewRuleColl coll2 = Rules.SubSelectedRules(type);
-                    if (coll2.Count == 0)
+                    NewRuleColl selectedRules = Rules.SubSelectedRules(type);
+                    if (selectedRules.Count == 0)
                     {
                         continue;
                     }
@@ -289,11 +289,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             restrictions = new object[] { null, null, null, "TABLE" };
             standradmdb = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, restrictions);
 
-            OleDbConnection connection2 = new OleDbConnection
+            OleDbConnection checkConnection = new OleDbConnection
                 ("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + checkMdbName + ";");
-            connection2.Open();
+            checkConnection.Open();
             restrictions = new object[] { null, null, null, "TABLE" };
-            checkmdb = connection2.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, restrictions);
+            checkmdb = checkConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, restrictions);
 
             try
             {
@@ -312,7 +312,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     restrictions = new object[] { null, null, checkmdbrow["TABLE_NAME"].ToString() };
                     // This column list is fetched again after a name match, so this fetch is not
                     // what the comparison uses.
-                    checkmdbField = connection2.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
+                    checkmdbField = checkConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
                     foreach (DataRow standardmdbrow in standradmdb.Rows)
                     {
                         string StandardmdbNmae = standardmdbrow["TABLE_NAME"].ToString();
@@ -322,7 +322,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         if (StandardmdbNmae.Trim().ToUpper() == checkmdbName.Trim().ToUpper())
                         {
                             restrictions = new object[] { null, null, checkmdbName };
-                            checkmdbField = connection2.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
+                            checkmdbField = checkConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
                             restrictions = new object[] { null, null, StandardmdbNmae };
                             standradmdbField = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
                             ArrayList al = new ArrayList();
@@ -340,38 +340,38 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                         // template can report template fields that are missing.
                                         al.Add(checkField);
                                         restrictions = new object[] { null, null, checkmdbName, checkField };
-                                        CheckLen = connection2.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
+                                        CheckLen = checkConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
                                         foreach (DataRow checkdr in CheckLen.Rows)
                                         {
                                             string checkType = checkdr["DATA_TYPE"].ToString();
-                                            int isleexist1 = 0;
+                                            int sameTypeCount = 0;
                                             restrictions = new object[] { null, null, StandardmdbNmae, standardField };
                                             StandradLen = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
-                                            foreach (DataRow standardr1 in StandradLen.Rows)
+                                            foreach (DataRow standardColumn in StandradLen.Rows)
                                             {
-                                                string standardType = standardr1["DATA_TYPE"].ToString();
+                                                string standardType = standardColumn["DATA_TYPE"].ToString();
                                                 // DATA_TYPE holds OLE DB type codes, so the
                                                 // comparison is between numeric codes turned into
                                                 // strings.
                                                 if (checkType.ToUpper() == standardType.ToUpper())
                                                 {
-                                                    isleexist1 = isleexist1 + 1;
+                                                    sameTypeCount = sameTypeCount + 1;
                                                 }
                                             }
-                                            if (isleexist1 == 0)
+                                            if (sameTypeCount == 0)
                                             {
-                                                DataRow dr1;
-                                                dr1 = dtStruct.NewRow();
-                                                dr1[0] = checkMdbName;
-                                                dr1[1] = checkmdbName;
-                                                dr1[2] = checkField;
-                                                dr1[3] = "字段类型错误";
-                                                dtStruct.Rows.Add(dr1);
+                                                DataRow errorRow;
+                                                errorRow = dtStruct.NewRow();
+                                                errorRow[0] = checkMdbName;
+                                                errorRow[1] = checkmdbName;
+                                                errorRow[2] = checkField;
+                                                errorRow[3] = "字段类型错误";
+                                                dtStruct.Rows.Add(errorRow);
                                             }
                                         }
                                         m_progressWnd.StepIt("开始检查点线表字段长度...");
                                         restrictions = new object[] { null, null, checkmdbName, checkField };
-                                        Len = connection2.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
+                                        Len = checkConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
                                         foreach (DataRow checklenth in Len.Rows)
                                         {
                                             string checkLen = checklenth["CHARACTER_MAXIMUM_LENGTH"].ToString();
@@ -390,13 +390,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                             }
                                             if (isleexist == 0)
                                             {
-                                                DataRow dr1;
-                                                dr1 = dtStruct.NewRow();
-                                                dr1[0] = checkMdbName;
-                                                dr1[1] = checkmdbName;
-                                                dr1[2] = checkField;
-                                                dr1[3] = "字段长度错误";
-                                                dtStruct.Rows.Add(dr1);
+                                                DataRow errorRow;
+                                                errorRow = dtStruct.NewRow();
+                                                errorRow[0] = checkMdbName;
+                                                errorRow[1] = checkmdbName;
+                                                errorRow[2] = checkField;
+                                                errorRow[3] = "字段长度错误";
+                                                dtStruct.Rows.Add(errorRow);
                                             }
                                         }
                                         isfieldexist = isfieldexist + 1;
@@ -405,13 +405,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                 // A check field with no template counterpart is reported as extra.
                                 if (isfieldexist == 0)
                                 {
-                                    DataRow dr1;
-                                    dr1 = dtStruct.NewRow();
-                                    dr1[0] = checkMdbName;
-                                    dr1[1] = checkmdbName;
-                                    dr1[2] = checkField;
-                                    dr1[3] = "字段多余";
-                                    dtStruct.Rows.Add(dr1);
+                                    DataRow errorRow;
+                                    errorRow = dtStruct.NewRow();
+                                    errorRow[0] = checkMdbName;
+                                    errorRow[1] = checkmdbName;
+                                    errorRow[2] = checkField;
+                                    errorRow[3] = "字段多余";
+                                    dtStruct.Rows.Add(errorRow);
                                 }
                             }
                             foreach (DataRow standardr in standradmdbField.Rows)
@@ -428,13 +428,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                 }
                                 if (!isfind)
                                 {
-                                    DataRow dr1;
-                                    dr1 = dtStruct.NewRow();
-                                    dr1[0] = checkMdbName;
-                                    dr1[1] = checkmdbName;
-                                    dr1[2] = standardField;
-                                    dr1[3] = "缺少字段";
-                                    dtStruct.Rows.Add(dr1);
+                                    DataRow errorRow;
+                                    errorRow = dtStruct.NewRow();
+                                    errorRow[0] = checkMdbName;
+                                    errorRow[1] = checkmdbName;
+                                    errorRow[2] = standardField;
+                                    errorRow[3] = "缺少字段";
+                                    dtStruct.Rows.Add(errorRow);
                                 }
                             }
                             isexist = isexist + 1;
@@ -445,12 +445,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     // reported.
                     if (isexist == 0)
                     {
-                        DataRow dr1;
-                        dr1 = dtStruct.NewRow();
-                        dr1[0] = checkMdbName;
-                        dr1[1] = checkmdbName;
-                        dr1[3] = "表多余";
-                        dtStruct.Rows.Add(dr1);
+                        DataRow errorRow;
+                        errorRow = dtStruct.NewRow();
+                        errorRow[0] = checkMdbName;
+                        errorRow[1] = checkmdbName;
+                        errorRow[3] = "表多余";
+                        dtStruct.Rows.Add(errorRow);
                     }
                 }
                 return dtStruct;
@@ -461,7 +461,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             }
             finally
             {
-                connection2.Dispose();
+                checkConnection.Dispose();
                 connection.Dispose();
             }
         }
