@@ -815,9 +815,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             Boolean boolFlag = false;
             string strId = "";
             string pointFiiterString = "";
-            ArrayList ls1 = null;
-            ArrayList ls2 = null;
-            ArrayList ls3 = null;
+            ArrayList startPoints = null;
+            ArrayList endPoints = null;
+            ArrayList lineValues = null;
             //分析参数
             string strParameter = m_Rule.Fields;
             string intLinkType = "";
@@ -871,19 +871,19 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     if (strId != m_ExpNO)
                     {
                         //如果current集合对象>0,将三个集合中的数据取出检查
-                        if (ls3 != null)
+                        if (lineValues != null)
                         {
-                            string value = ls1[0].ToString() + " " + ls2[0].ToString();
-                            if (ls3.Count >= 2)
+                            string value = startPoints[0].ToString() + " " + endPoints[0].ToString();
+                            if (lineValues.Count >= 2)
                             {
                                 boolFlag = false;
-                                for (int i = 1; i < ls3.Count; i++)
+                                for (int i = 1; i < lineValues.Count; i++)
                                 {
                                     // Comparing each neighbour in turn is enough: any two
                                     // differing values make the flag true. For example, 0.4, 0.4,
                                     // 0.6 is reported, while 0.4, 0.4 is not.
-                                    boolFlag |= !(ls3[i-1].Equals(ls3[i]));
-                                    value = value + "," + ls1[i].ToString() + "  " + ls2[i].ToString();
+                                    boolFlag |= !(lineValues[i-1].Equals(lineValues[i]));
+                                    value = value + "," + startPoints[i].ToString() + "  " + endPoints[i].ToString();
                                 }
 
                                 if (boolFlag)
@@ -891,25 +891,25 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                                     m_ErrInfo = "管线压力值变化";
                                 }
                             }
-                            ls3.Clear();
-                            ls1.Clear();
-                            ls2.Clear();
+                            lineValues.Clear();
+                            startPoints.Clear();
+                            endPoints.Clear();
                         }
 
-                        ls1 = new ArrayList();
-                        ls1.Add(pReader[m_Field_SPoint]);
-                        ls2 = new ArrayList();
-                        ls2.Add(pReader[m_Field_EPoint]);
-                        ls3 = new ArrayList();
-                        ls3.Add(pReader[lineField]);
+                        startPoints = new ArrayList();
+                        startPoints.Add(pReader[m_Field_SPoint]);
+                        endPoints = new ArrayList();
+                        endPoints.Add(pReader[m_Field_EPoint]);
+                        lineValues = new ArrayList();
+                        lineValues.Add(pReader[lineField]);
 
 
                     }
                     else
                     {
-                        ls1.Add(pReader[m_Field_SPoint]);
-                        ls2.Add(pReader[m_Field_EPoint]);
-                        ls3.Add(pReader[lineField]);
+                        startPoints.Add(pReader[m_Field_SPoint]);
+                        endPoints.Add(pReader[m_Field_EPoint]);
+                        lineValues.Add(pReader[lineField]);
                     }
 
 
@@ -923,12 +923,12 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 
                 }
                 //最后一个管点的集合
-                if (ls3 != null && ls3.Count >= 2)
+                if (lineValues != null && lineValues.Count >= 2)
                 {
                     boolFlag = false;
-                    for (int i = 1; i < ls3.Count; i++)
+                    for (int i = 1; i < lineValues.Count; i++)
                     {
-                        boolFlag |= !(ls3[i - 1].Equals(ls3[i]));
+                        boolFlag |= !(lineValues[i - 1].Equals(lineValues[i]));
                     }
                     if (boolFlag)
                     {

@@ -463,14 +463,14 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             {
                 string fields = m_Rule.Fields;
                 string strField1 = "";
-                string f1 = "";
+                string firstFieldType = "";
                 string strField2 = "";
-                string f2 = "";
+                string secondFieldType = "";
                 string[] strFArr = fields.Split('/');
                 string parameters = m_Rule.Parameter;
                 string[] parameterArr = parameters.Split('/');
-                pDbUtil.ParseField(m_TableName, strFArr.GetValue(0).ToString(), m_SysConn, m_PipeConn, out strField1, out f1);
-                pDbUtil.ParseField(m_TableName, strFArr.GetValue(1).ToString(), m_SysConn, m_PipeConn, out strField2, out f2);
+                pDbUtil.ParseField(m_TableName, strFArr.GetValue(0).ToString(), m_SysConn, m_PipeConn, out strField1, out firstFieldType);
+                pDbUtil.ParseField(m_TableName, strFArr.GetValue(1).ToString(), m_SysConn, m_PipeConn, out strField2, out secondFieldType);
                 //1 获取分类字典
                 System.Collections.ArrayList colorFieldList = new System.Collections.ArrayList();
                 System.Collections.ArrayList useFieldList = new System.Collections.ArrayList();
@@ -542,9 +542,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 string field01 = Fields[0].Trim();
                 string field02 = Fields[1].Trim();
                 string strField1 = "";
-                string f1 = "";
+                string firstFieldType = "";
                 string strField2 = "";
-                string f2 = "";
+                string secondFieldType = "";
                 try
                 {
                     //1 获取字典
@@ -687,11 +687,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         {
             try
             {
-                string strField1, f1;
-                string strField2, f2;
+                string strField1, firstFieldType;
+                string strField2, secondFieldType;
                 string[] strFArr = m_Rule.Fields.Split('/');
-                pDbUtil.ParseField(m_TableName, strFArr.GetValue(0).ToString(), m_SysConn, m_PipeConn, out strField1, out f1);
-                pDbUtil.ParseField(m_TableName, strFArr.GetValue(1).ToString(), m_SysConn, m_PipeConn, out strField2, out f2);
+                pDbUtil.ParseField(m_TableName, strFArr.GetValue(0).ToString(), m_SysConn, m_PipeConn, out strField1, out firstFieldType);
+                pDbUtil.ParseField(m_TableName, strFArr.GetValue(1).ToString(), m_SysConn, m_PipeConn, out strField2, out secondFieldType);
                 // Parameter is the allowed absolute difference. For example, values of 5.3 and 5.0
                 // with a limit of 0.2 give a signed diff of 0.3, which is reported. If Parameter
                 // is not numeric, double.Parse throws before the query runs.
