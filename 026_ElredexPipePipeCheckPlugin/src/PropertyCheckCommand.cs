@@ -168,69 +168,69 @@ namespace Elredex.Pipe.PipeCheck.Plugin
                 // Clearing the binding first keeps the grid from showing the previous run's rows
                 // while the new query runs.
                 BusinessModules.SystemHandler.Instance.GridCheckPoint.DataSource = null;
-                DataSet ds = new DataSet("result");
+                DataSet pointResults = new DataSet("result");
                 // The column aliases give the grid the captions for this category; for points the
                 // start-point column holds the point number.
                 string sql = "Select 管线类型 as 管点类型,规则编码,检查项,起始点号 as 管点编号,错误信息,提示信息 from 检查结果表 WHERE 成果类型='1'";
-                OleDbDataAdapter oda = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
-                oda.Fill(ds, "管点结果表");
-                BusinessModules.SystemHandler.Instance.GridCheckPoint.DataSource = ds.Tables["管点结果表"];
+                OleDbDataAdapter pointAdapter = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
+                pointAdapter.Fill(pointResults, "管点结果表");
+                BusinessModules.SystemHandler.Instance.GridCheckPoint.DataSource = pointResults.Tables["管点结果表"];
                 BusinessModules.SystemHandler.Instance.GridCheckPoint.RefreshDataSource();
-                oda.Dispose();
+                pointAdapter.Dispose();
                 #endregion
                 #region 管线
                 BusinessModules.SystemHandler.Instance.GridCheckLine.DataSource = null;
-                DataSet ds2 = new DataSet("result2");
+                DataSet lineResults = new DataSet("result2");
                 // Lines keep both start and end point numbers, aliased as the from and to point
                 // columns.
                 sql = "Select 管线类型 ,规则编码,检查项,起始点号 as 起点点号,终止点号 as 终点点号,错误信息,提示信息 from 检查结果表  WHERE 成果类型='2'";
-                OleDbDataAdapter oda2 = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
-                oda2.Fill(ds2, "管线结果表");
-                BusinessModules.SystemHandler.Instance.GridCheckLine.DataSource = ds2.Tables["管线结果表"];
+                OleDbDataAdapter lineAdapter = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
+                lineAdapter.Fill(lineResults, "管线结果表");
+                BusinessModules.SystemHandler.Instance.GridCheckLine.DataSource = lineResults.Tables["管线结果表"];
                 BusinessModules.SystemHandler.Instance.GridCheckLine.RefreshDataSource();
-                oda2.Dispose();
+                lineAdapter.Dispose();
                 #endregion
                 #region 辅助点
                 BusinessModules.SystemHandler.Instance.GridCheckAssPoint.DataSource = null;
-                DataSet ds3 = new DataSet("result3");
+                DataSet assistPointResults = new DataSet("result3");
                 sql = "Select 管线类型 as 管点类型,规则编码,检查项,起始点号 as 管点编号,错误信息,提示信息 from 检查结果表 WHERE 成果类型='3'";
-                OleDbDataAdapter oda3 = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
-                oda3.Fill(ds3, "辅助点结果表");
-                BusinessModules.SystemHandler.Instance.GridCheckAssPoint.DataSource = ds3.Tables["辅助点结果表"];
+                OleDbDataAdapter assistPointAdapter = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
+                assistPointAdapter.Fill(assistPointResults, "辅助点结果表");
+                BusinessModules.SystemHandler.Instance.GridCheckAssPoint.DataSource = assistPointResults.Tables["辅助点结果表"];
                 BusinessModules.SystemHandler.Instance.GridCheckAssPoint.RefreshDataSource();
-                oda3.Dispose();
+                assistPointAdapter.Dispose();
                 #endregion
                 #region 辅助线
                 BusinessModules.SystemHandler.Instance.GridCheckAssLine.DataSource = null;
-                DataSet ds4 = new DataSet("result4");
+                DataSet assistLineResults = new DataSet("result4");
                 sql = "Select 管线类型 ,规则编码,检查项,起始点号 as 起点点号,终止点号 as 终点点号,错误信息,提示信息 from 检查结果表 WHERE 成果类型='4'";
-                OleDbDataAdapter oda4 = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
-                oda4.Fill(ds4, "辅助线结果表");
-                BusinessModules.SystemHandler.Instance.GridCheckAssLine.DataSource = ds4.Tables["辅助线结果表"];
+                OleDbDataAdapter assistLineAdapter = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
+                assistLineAdapter.Fill(assistLineResults, "辅助线结果表");
+                BusinessModules.SystemHandler.Instance.GridCheckAssLine.DataSource = assistLineResults.Tables["辅助线结果表"];
                 BusinessModules.SystemHandler.Instance.GridCheckAssLine.RefreshDataSource();
-                oda4.Dispose();
+                assistLineAdapter.Dispose();
                 #endregion
                 #region 点注记
                 BusinessModules.SystemHandler.Instance.GridCheckMark.DataSource = null;
-                DataSet ds5 = new DataSet("result5");
+                DataSet pointNoteResults = new DataSet("result5");
                 // For annotations the start-point column carries the annotation text, so it is
                 // aliased as the content column.
                 sql = "Select 管线类型 as 管点类型,规则编码,检查项,起始点号 as 注记内容,错误信息,提示信息 from 检查结果表 WHERE 成果类型='5'";
-                OleDbDataAdapter oda5 = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
-                oda5.Fill(ds5, "点注记结果表");
-                BusinessModules.SystemHandler.Instance.GridCheckMark.DataSource = ds5.Tables["点注记结果表"];
+                OleDbDataAdapter pointNoteAdapter = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
+                pointNoteAdapter.Fill(pointNoteResults, "点注记结果表");
+                BusinessModules.SystemHandler.Instance.GridCheckMark.DataSource = pointNoteResults.Tables["点注记结果表"];
                 BusinessModules.SystemHandler.Instance.GridCheckMark.RefreshDataSource();
-                oda5.Dispose();
+                pointNoteAdapter.Dispose();
                 #endregion
                 #region 线注记
                 BusinessModules.SystemHandler.Instance.GridCheckText.DataSource = null;
-                DataSet ds6 = new DataSet("result6");
+                DataSet lineNoteResults = new DataSet("result6");
                 sql = "Select 管线类型,规则编码,检查项,起始点号 as 注记内容,错误信息,提示信息 from 检查结果表 WHERE 成果类型='6'";
-                OleDbDataAdapter oda6 = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
-                oda6.Fill(ds6, "线注记结果表");
-                BusinessModules.SystemHandler.Instance.GridCheckText.DataSource = ds6.Tables["线注记结果表"];
+                OleDbDataAdapter lineNoteAdapter = new OleDbDataAdapter(sql, BusinessModules.SystemHandler.Instance.SysDB.Connection);
+                lineNoteAdapter.Fill(lineNoteResults, "线注记结果表");
+                BusinessModules.SystemHandler.Instance.GridCheckText.DataSource = lineNoteResults.Tables["线注记结果表"];
                 BusinessModules.SystemHandler.Instance.GridCheckText.RefreshDataSource();
-                oda6.Dispose();
+                lineNoteAdapter.Dispose();
                 #endregion
 
                 // Pumps pending messages so the rebound grids repaint before control returns.
