@@ -36,7 +36,7 @@ namespace Elredex.Pipe.BaseBusiness.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(DbFile));
             if (File.Exists(DbFile))
                 File.Delete(DbFile);
-            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "024_ElredexPipePipeCheck", "data", "oracle");
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Elredex.Pipe.PipeCheck", "data", "oracle");
             using (SqliteConnection conn = new SqliteConnection("Data Source=" + DbFile))
             {
                 conn.Open();

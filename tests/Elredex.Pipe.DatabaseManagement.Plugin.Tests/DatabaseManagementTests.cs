@@ -47,7 +47,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             s_dbOpen = true;
             Directory.CreateDirectory(Path.GetDirectoryName(DbFile));
             File.WriteAllBytes(DbFile, new byte[0]);
-            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "024_ElredexPipePipeCheck", "data", "oracle");
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Elredex.Pipe.PipeCheck", "data", "oracle");
             using (SqliteConnection conn = new SqliteConnection("Data Source=" + DbFile))
             {
                 conn.Open();

@@ -19,7 +19,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
 {
     /// <summary>
     /// The jobs of part 025 on the sample survey database (bin/sample/Survey.mdb, made by the build from
-    /// 024_ElredexPipePipeCheck/data/sample/Survey.sql) and the system database bin/sysdata/CheckSystem.mdb.
+    /// Elredex.Pipe.PipeCheck/data/sample/Survey.sql) and the system database bin/sysdata/CheckSystem.mdb.
     /// Planted faults: point J3 without 特征; point number J2 twice; line J2-J3 of material 木头; line J3-J4
     /// 200 m long; line J2-J1 repeating J1-J2; line J3-J4 without 管径 (its rule is switched off); line J1-J2 starting
     /// 0.3 m deep (rule 7, A07: 0.5-3). Its 燃气 tables (RQPOINT, RQLINE) are clean.

@@ -1,2 +1,2 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto.ICompositeLayer): declared in the program's own
-// 015_ZenroZo/src/ESRI/ArcGIS/Carto/AOLayerDefine.cs, which this project compiles; add members there.
+// ZenroZo.Utility/src/ESRI/ArcGIS/Carto/AOLayerDefine.cs, which this project compiles; add members there.

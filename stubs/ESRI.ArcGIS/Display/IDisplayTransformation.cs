@@ -1,2 +1,2 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.Display.IDisplayTransformation): declared in the program's own
-// 003_ESRI/src/ESRI/ArcGIS/Display/IDisplayTransformation.cs, which this project compiles; add members there.
+// ZenroZo.Pipe3D/src/ESRI/ArcGIS/Display/IDisplayTransformation.cs, which this project compiles; add members there.

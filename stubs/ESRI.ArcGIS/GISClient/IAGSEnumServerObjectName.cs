@@ -1,6 +1,6 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.GISClient.IAGSEnumServerObjectName): the services of a server
 // connection, one by one; Next gives null after the last. (The other GISClient interfaces are declared
-// in the program's own 011_ZenroZo/src/ESRI/ArcGIS/GISClient/ESRI.ArcGIS.GISClient.cs.)
+// in the program's own ZenroZo.RalveDex/src/ESRI/ArcGIS/GISClient/ESRI.ArcGIS.GISClient.cs.)
 using System.Runtime.InteropServices;
 
 namespace ESRI.ArcGIS.GISClient
