@@ -9,7 +9,7 @@ CREATE TABLE SYS_PERSON (ID VARCHAR2(40), ACCOUNT VARCHAR2(50), STATE NUMBER);
 INSERT INTO SYS_PERSON VALUES ('1', 'zhangsan', 0);
 INSERT INTO SYS_PERSON VALUES ('2', 'lisi', 1);
 
--- A system's ribbon document (XMLDOC: the ribbon XML text, see ../shared/gaps/024.md 0.3); rows go with that XML.
+-- A system's ribbon document (XMLDOC: the ribbon XML text); rows go with that XML.
 CREATE TABLE SYS_SYSTEM (ID VARCHAR2(40), XMLDOC CLOB);
 
 -- The functions (ribbon node 编号) a person may use in a system; rows go with the ribbon XML.
