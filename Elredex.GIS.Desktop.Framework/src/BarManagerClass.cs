@@ -220,16 +220,14 @@ namespace Elredex.GIS.Desktop.Framework
             m_pToolbarBuilder.RefreshToolBar();
         }
         /// <summary>
-        /// Each call returns a new enumerator over the toolbar list, which callers must Reset
-        /// before reading.
+        /// Each call returns a new enumerator over the toolbar builder's toolbar list, which
+        /// callers must Reset before reading.
         /// </summary>
         public IEnumToolBar ToolBars
         {
             get
             {
-                EnumToolBarClass aEnumToolBarReturn = new EnumToolBarClass();
-                aEnumToolBarReturn.Enumerator = m_pToolBarList.GetEnumerator();
-                return aEnumToolBarReturn;
+                return m_pToolbarBuilder.Toolbars;
             }
         }
         public IFramework Framework
@@ -456,6 +454,5 @@ namespace Elredex.GIS.Desktop.Framework
         private DevExpress.XtraBars.PopupMenu m_pCustomPopupMenu = null;
         private DevExpress.XtraBars.PopupMenu m_pDefaultPopupMenu = null;
         private IStatusBar m_pStatusBar = null;
-        private System.Collections.IList m_pToolBarList = new System.Collections.ArrayList();
     }
 }

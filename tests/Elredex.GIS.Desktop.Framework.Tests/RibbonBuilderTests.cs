@@ -95,5 +95,27 @@ namespace Elredex.GIS.Desktop.Framework.Tests
             Assert.DoesNotContain("E" + tag + ".dll", log);
             Assert.DoesNotContain("F" + tag + ".dll", log);
         }
+
+        // In the Xtra style the bars built from the XML are the toolbars whose state is recorded and
+        // restored: a bar hidden after recording is shown again by the restore.
+        [Fact]
+        public void RecordedToolbarStateIsRestoredToTheBuiltBar()
+        {
+            ToolbarFactories.CreateFactory(ToolbarStyle.Xtra);
+            BarManager barManager = new BarManager();
+            FrameworkClass fw = new FrameworkClass();
+            BarManagerClass bm = new BarManagerClass();
+            bm.ToolbarContainer = barManager;
+            fw.BarManager = bm;
+            bm.CreateToolBar(Xml("<界面><工具栏 名称=\"管线检查\" 标题=\"管线检查\" 显示=\"true\"></工具栏></界面>"));
+            string stateFile = Path.GetTempFileName();
+
+            bm.RecordToolBarsState(stateFile, null);
+            barManager.Bars["管线检查"].Visible = false;
+            bm.InitialToolBarsState(stateFile, null);
+
+            Assert.True(barManager.Bars["管线检查"].Visible);
+            File.Delete(stateFile);
+        }
     }
 }
