@@ -95,9 +95,9 @@ namespace Elredex.GIS.Desktop.Framework
         private void ProcessForm_Load(object sender, System.EventArgs e)
         {
             bool isCloseAfterDone = false;
-            // Read from HKLM; when the key or value is absent, the option starts unchecked.
+            // Read from HKCU; when the key or value is absent, the option starts unchecked.
             string m_strRegister = @"SOFTWARE\" + @"ElredexGIS\ProcessForm\Setting";
-            var keyIsCloseAfterDone = Registry.LocalMachine.OpenSubKey(m_strRegister, false);
+            var keyIsCloseAfterDone = Registry.CurrentUser.OpenSubKey(m_strRegister, false);
             if (keyIsCloseAfterDone != null)
             {
                 // Convert.ToBoolean turns a missing value (null) into false and parses the
@@ -238,12 +238,12 @@ namespace Elredex.GIS.Desktop.Framework
             //
             string m_strSettingRegisterPath = @"SOFTWARE\" + @"ElredexGIS\ProcessForm\Setting";
 
-            // Writing under HKLM needs write access to that hive; if opening or creating the key
-            // yields null, the setting is silently not saved.
-            var m_RegisterKey = Registry.LocalMachine.OpenSubKey(m_strSettingRegisterPath, true);
+            // The setting is the user's own, kept under HKCU, which every user may write; if
+            // opening or creating the key yields null, the setting is silently not saved.
+            var m_RegisterKey = Registry.CurrentUser.OpenSubKey(m_strSettingRegisterPath, true);
             if (m_RegisterKey == null)
             {
-                m_RegisterKey = Registry.LocalMachine.CreateSubKey(m_strSettingRegisterPath);
+                m_RegisterKey = Registry.CurrentUser.CreateSubKey(m_strSettingRegisterPath);
             }
             if (m_RegisterKey != null)
             {
