@@ -311,7 +311,7 @@ namespace Elredex.Pipe.PipeCheck
 
         private void LoadKey()
         {
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\DCIGX\\SysSetting", true);
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\DCIGX\\SysSetting", false);
             if (key == null)
             {
                 this.CSubKey();

@@ -160,7 +160,7 @@ namespace Elredex.Pipe.PipeCheck
 			bool connected = false;
 			while (!connected)
 			{
-				RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\DCIGX\\SysSetting", true);
+				RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\DCIGX\\SysSetting", false);
 				// When the registry key is missing, nothing is shown and the method returns false.
 				if (key != null)
 				{
