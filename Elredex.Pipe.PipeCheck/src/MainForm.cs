@@ -261,21 +261,30 @@ namespace Elredex.Pipe.PipeCheck
 
 		/// <summary>
 		/// Clears the check-result table before closing the system database, so results never carry
-		/// over to the next run. Any exception is swallowed, so a failure here stops the
-		/// application from exiting.
+		/// over to the next run. A failure to clear it is swallowed: the database is closed and the
+		/// application exits all the same.
 		/// </summary>
 		private void ExitApplication()
 		{
+			OleDbCommand comm = null;
 			try
 			{
 				string cmdText = "";
-				OleDbCommand comm = null;
 				// There is no table to clear if the system database was never opened.
 				if (SystemHandler.Instance.SysDB.Connection != null)
 				{
 					cmdText = "Delete * from 检查结果表";
 					comm = new OleDbCommand(cmdText, SystemHandler.Instance.SysDB.Connection);
 					comm.ExecuteNonQuery();
+				}
+			}
+			catch
+			{
+			}
+			finally
+			{
+				if (comm != null)
+				{
 					comm.Dispose();
 				}
                 SystemHandler.Instance.SysDB.Close();
@@ -283,9 +292,6 @@ namespace Elredex.Pipe.PipeCheck
 				// ArcObjects is shut down only after the database work is finished.
 				AOUninitialize.Shutdown();
 				System.Windows.Forms.Application.Exit();
-			}
-			catch
-			{
 			}
 		}
 
