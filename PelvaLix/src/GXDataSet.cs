@@ -484,7 +484,7 @@ namespace PelvaLix
 					dataid = ZenroZo.Utility.DbUtil.GetInstance.GetFieldValue("id", strSql2);
 					// The same query is run twice, once per column. The name list and the type
 					// list are paired by index, so both must come back in the same order.
-					string strSql3 = "select layerchnname,type from layerlist order by layerchnname";
+					string strSql3 = "select layerchnname,type from layerlist where datasetid='" + SqlStr(dataid[0]) + "' order by layerchnname";
 					ArrayList laychnname = new ArrayList();
 					laychnname = ZenroZo.Utility.DbUtil.GetInstance.GetFieldValue("layerchnname", strSql3);
 					ArrayList laytype = new ArrayList();

@@ -33,5 +33,24 @@ namespace PelvaLix.Tests
 
             Assert.Equal(new[] { "地下管线/给水", "地下管线/燃气", "地下管线/规划", "地下管线/排水" }, datasets);
         }
+
+        [Fact]
+        public void DataImport_ListsUnderEachDatasetItsOwnLayers()
+        {
+            user.Ribbon("打开默认地图");
+            string[] layers = null;
+            using (Dialogs dialogs = new Dialogs(null, f =>
+            {
+                TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
+                layers = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "燃气").Nodes.Cast<TreeNode>().Select(l => l.Text).ToArray();
+                f.DialogResult = DialogResult.Cancel;
+            }))
+            {
+                user.Ribbon("数据入库");
+                Assert.Empty(dialogs.Messages);
+            }
+
+            Assert.Equal(new[] { "燃气管点", "燃气管线" }, layers);
+        }
     }
 }
