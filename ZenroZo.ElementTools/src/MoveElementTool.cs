@@ -199,9 +199,9 @@ namespace ZenroZo.ElementTools
                         while (pEle1 != null)
                         {
                             IElementProperties pEleP = pEle1 as IElementProperties;
-                            // Deletes every element whose name contains the anchor name, such as
+                            // Deletes every element whose name ends with the anchor name, such as
                             // its leader line, but not the anchor itself.
-                            if (pEleP.Name != MarkKeyValue && pEleP.Name.Contains(MarkKeyValue))
+                            if (pEleP.Name != MarkKeyValue && pEleP.Name.EndsWith(MarkKeyValue))
                             {
                                 pDelElements.Add(pEle1);
                             }

@@ -89,7 +89,7 @@ namespace ZenroZo.ElementTools
                         else
                         {
                             // A selected element whose name contains "Group" also pulls in every
-                            // graphic whose name contains that name, excluding the group element
+                            // graphic whose name ends with that name, excluding the group element
                             // itself.
                             if (pElementProp.Name.Contains("Group")) // 如果是规划符号
                             {
@@ -102,9 +102,9 @@ namespace ZenroZo.ElementTools
                                 while (pSubElement != null)
                                 {
                                     pElementProp = pSubElement as IElementProperties;
-                                    // Matching is by substring, so a group key that is contained
-                                    // in another group's name also collects that group's members.
-                                    if (pElementProp.Name != sGroupKey && pElementProp.Name.Contains(sGroupKey))
+                                    // Members are named by a prefix before the group key, so
+                                    // another group whose key begins with this one is not collected.
+                                    if (pElementProp.Name != sGroupKey && pElementProp.Name.EndsWith(sGroupKey))
                                     {
                                         pObject = pSubElement;
                                         // Keys run key0, key1, ... in save order; the shared

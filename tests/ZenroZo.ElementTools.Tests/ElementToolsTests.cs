@@ -83,13 +83,21 @@ namespace ZenroZo.ElementTools.Tests
             return ((IElementProperties)e).Name;
         }
 
-        /// <summary>扯旗标注 across 解放路's water and gas mains at x 40050, the label put at (40070, 30130).</summary>
-        private void Flag()
+        /// <summary>扯旗标注 across 解放路's water and gas mains at x 40050, the label put at (40070, labelY).</summary>
+        private void Flag(double labelY = 30130)
         {
             user.Ribbon("扯旗标注");
             user.Click(40050, 30090);
             user.Click(40050, 30110);
-            user.Click(40070, 30130);
+            user.Click(40070, labelY);
+        }
+
+        /// <summary>Flags 1 to 10: the first as <see cref="Flag"/> puts it, the others with their labels further up.</summary>
+        private void TenFlags()
+        {
+            Flag();
+            for (int i = 2; i <= 10; i++)
+                Flag(30400);
         }
 
         [Fact]
@@ -216,6 +224,20 @@ namespace ZenroZo.ElementTools.Tests
             Assert.DoesNotContain(Elements(), e => Name(e).EndsWith("RefFlagLaberGroup_1"));
         }
 
+        [Fact]
+        public void MoveElementTool_DeleteOfFlag1_KeepsFlag10()
+        {
+            TenFlags();
+            IEnvelope first = Elements().Single(e => Name(e) == "RefFlagLaberGroup_1").Geometry.Envelope;
+
+            user.Ribbon("选择标注");
+            user.Click((first.XMin + first.XMax) / 2, (first.YMin + first.YMax) / 2);
+            Send("OnKeyDown", new KeyEventArgs(Keys.Delete));
+
+            Assert.DoesNotContain(Elements(), e => Name(e).EndsWith("RefFlagLaberGroup_1"));
+            Assert.Equal(new[] { "FixedRefFlagLaberGroup_10", "TowLineRefFlagLaberGroup_10", "RefFlagLaberGroup_10" }, Elements().Select(Name).Where(n => n.EndsWith("_10")).ToArray());
+        }
+
         private MouseEventArgs Mouse(double x, double y)
         {
             IPoint p = new PointClass();
@@ -245,6 +267,26 @@ namespace ZenroZo.ElementTools.Tests
             List<IElement> back = Elements();
             Assert.Equal(new[] { "FixedRefFlagLaberGroup_1", "TowLineRefFlagLaberGroup_1", "RefFlagLaberGroup_1" }, back.Select(Name).ToArray());
             Assert.Equal("燃气  160     PE", ((ITextElement)((IGroupElement)back[2]).get_Element(4)).Text.Trim());
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void SaveElements_OfFlag1_SavesNoneOfFlag10()
+        {
+            TenFlags();
+            ((IGraphicsContainerSelect)map.Map).SelectElement(Elements().Single(e => Name(e) == "RefFlagLaberGroup_1"));
+            string file = Path.Combine(Path.GetTempPath(), "marks" + Guid.NewGuid().ToString("N") + ".blb");
+            using (Dialogs dialogs = new Dialogs(file))
+            {
+                user.Ribbon("保存标注");
+                Assert.Contains("保存成功！", dialogs.Messages);
+            }
+            user.Ribbon("清除所有标注");
+
+            using (new Dialogs(file))
+                user.Ribbon("读取标注");
+
+            Assert.Equal(new[] { "FixedRefFlagLaberGroup_1", "TowLineRefFlagLaberGroup_1", "RefFlagLaberGroup_1" }, Elements().Select(Name).ToArray());
             File.Delete(file);
         }
     }
