@@ -247,9 +247,9 @@ namespace MarkerLib
                 dPixelOffsetY = Common.GetMapLength(displayTransform, m_YOffset);
 
 
-            // This moves the caller's point in place, so the geometry passed to QueryBoundary is
-            // shifted by the offsets.
-            point.PutCoords(point.X + dPixelOffsetX, point.Y + dPixelOffsetY);
+            // The offsets go to a new point, so the geometry passed to QueryBoundary is left
+            // where it is.
+            point = Common.CreatePoint(point.X + dPixelOffsetX, point.Y + dPixelOffsetY);
 
             IPointCollection colPoints;
             double halfheight;

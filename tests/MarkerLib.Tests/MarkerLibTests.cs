@@ -225,5 +225,21 @@ namespace MarkerLib.Tests
 
             Assert.Equal(new object[] { 5.0, LineStyle.Solid, 2.0, LineStyle.Dash }, new object[] { shown.Width, shown.Style, shown.OutLineWidth, shown.OutLineStyle });
         }
+
+        [Fact]
+        public void PointSymbolWithAnOffset_AskedTwiceForItsBoundary_LeavesThePointWhereItIs()
+        {
+            CustomPointSymbol sym = new CustomPointSymbol { Size = 8, XOffset = 4, YOffset = 4 };
+            ITransformation display = map.ActiveView.ScreenDisplay.DisplayTransformation;
+            IPoint at = Point(50, 50);
+            IPolygon first = new PolygonClass(), second = new PolygonClass();
+
+            sym.QueryBoundary(0, display, at, first);
+            sym.QueryBoundary(0, display, at, second);
+
+            Assert.Equal(new[] { 50.0, 50.0 }, new[] { at.X, at.Y });
+            Assert.Equal(first.Envelope.XMin, second.Envelope.XMin);
+            Assert.Equal(first.Envelope.YMin, second.Envelope.YMin);
+        }
     }
 }
