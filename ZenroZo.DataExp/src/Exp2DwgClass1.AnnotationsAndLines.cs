@@ -513,9 +513,8 @@ namespace ZenroZo.DataExp
                     // were circular arcs; other vertices keep the default zero bulge.
                     foreach (DictionaryEntry d in PHash)
                     {
-                        // The bulge stored per segment is divided by 4 before it is written to the
-                        // vertex; the value from GetBulge is not used as it stands.
-                        pLinePolyline.SetBulge(Convert.ToInt32(d.Key), Convert.ToDouble(d.Value) / 4);
+                        // The bulge stored per segment is written to the vertex as GetBulge gave it.
+                        pLinePolyline.SetBulge(Convert.ToInt32(d.Key), Convert.ToDouble(d.Value));
                         
                         pLinePolyline.Update();
                     }

@@ -99,9 +99,9 @@ namespace ZenroZo.DataExp
                     while (renum.MoveNext())
                     {
                         DictionaryEntry ent = (DictionaryEntry)renum.Current;
-                        // The key is the segment index j, passed to SetBulge unchanged. The angle
-                        // from GetBulge is divided by 4 before it is stored as the bulge.
-                        pHatching.SetBulge(Convert.ToInt32(ent.Key), Convert.ToDouble(ent.Value) / 4);
+                        // The key is the segment index j, passed to SetBulge unchanged, with the
+                        // bulge from GetBulge.
+                        pHatching.SetBulge(Convert.ToInt32(ent.Key), Convert.ToDouble(ent.Value));
                         pHatching.Update();
                     }
 

@@ -485,9 +485,9 @@ namespace ZenroZo.DataExp
 
                         foreach (DictionaryEntry de in pHashtable)
                         {
-                            // The value from GetBulge is divided by 4 before it is set. Bulges are
-                            // applied only after every vertex exists, so each index is valid.
-                            pAcadLineEsceap.SetBulge(Convert.ToInt32(de.Key), (Convert.ToDouble(de.Value) / 4));
+                            // The value from GetBulge is set as it stands. Bulges are applied only
+                            // after every vertex exists, so each index is valid.
+                            pAcadLineEsceap.SetBulge(Convert.ToInt32(de.Key), Convert.ToDouble(de.Value));
                             pAcadLineEsceap.Update();
                         }
 

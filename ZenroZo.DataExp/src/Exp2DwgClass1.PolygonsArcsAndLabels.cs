@@ -87,10 +87,10 @@ namespace ZenroZo.DataExp
                 while (iterator.MoveNext())
                 {
                     DictionaryEntry d = (DictionaryEntry)iterator.Current;
-                    // The value handed to SetBulge is the arc's central angle divided by four. For
-                    // example, a central angle of 0.4 rad gives 0.1. The key k is the vertex
-                    // index, which is also the start vertex of segment k.
-                    pAcadLWPolyline.SetBulge(Convert.ToInt32(d.Key), Convert.ToDouble(d.Value) / (double)4);
+                    // The value handed to SetBulge is the bulge from GetBulge. For example, a
+                    // counterclockwise semicircle gives 1. The key k is the vertex index, which is
+                    // also the start vertex of segment k.
+                    pAcadLWPolyline.SetBulge(Convert.ToInt32(d.Key), Convert.ToDouble(d.Value));
                     pAcadLWPolyline.Update();
                 }
 
@@ -229,7 +229,8 @@ namespace ZenroZo.DataExp
         {
             ICircularArc pCircularArc = pSegment as ICircularArc;
             double a = pCircularArc.CentralAngle;
-            return a;
+            // The bulge is tan(a / 4); a is signed, so a clockwise arc gives a negative bulge.
+            return Math.Tan(a / 4);
         }
         private void Do_E(IEllipticArc pEllipticArc, bool HasField, IFeature pFeature, bool NeedExpXdata, string[] fields)
         {
