@@ -297,9 +297,9 @@ namespace ZenroZo.DataExp
             double[] vertex = new double[3];
             AcadCircle mCircleObj = null;
             AcadArc mArcObj = null;
-            // A central angle within 0.001 of 2 × 3.141592 counts as a full turn and becomes a
-            // circle. Anything else becomes an arc.
-            if (Math.Abs(pCircularArc.CentralAngle - 2 * 3.141592) < 0.001)
+            // A central angle within 0.001 of 2 × 3.141592, in either direction, counts as a full
+            // turn and becomes a circle. Anything else becomes an arc.
+            if (Math.Abs(Math.Abs(pCircularArc.CentralAngle) - 2 * 3.141592) < 0.001)
             {
                 vertex[0] = pCircularArc.CenterPoint.X;
                 vertex[1] = pCircularArc.CenterPoint.Y;
@@ -311,10 +311,10 @@ namespace ZenroZo.DataExp
                 vertex[0] = pCircularArc.CenterPoint.X;
                 vertex[1] = pCircularArc.CenterPoint.Y;
                 double Radius = pCircularArc.Radius;
-                // FromAngle and ToAngle are multiplied by 3.141592 / 180, that is, treated as
-                // degrees and converted to radians. For example, 90 gives about 1.5708.
-                double StartAngle = pCircularArc.FromAngle * 3.141592 / (double)180;
-                double EndAngle = pCircularArc.ToAngle * 3.141592 / (double)180;
+                // FromAngle and ToAngle are in radians, as AddArc takes them. The arc is drawn
+                // counterclockwise, so a clockwise source arc is drawn from ToAngle to FromAngle.
+                double StartAngle = pCircularArc.IsCounterClockwise ? pCircularArc.FromAngle : pCircularArc.ToAngle;
+                double EndAngle = pCircularArc.IsCounterClockwise ? pCircularArc.ToAngle : pCircularArc.FromAngle;
                 mArcObj = m_tAcadDoc.ModelSpace.AddArc(vertex, Radius, StartAngle, EndAngle);
             }
             if (!(NeedExpXdata && HasField && pFeature != null))
