@@ -879,9 +879,9 @@ esriGeometryType inGeometryType, IFields pFields)
                             }
                             else
                             {
-                                // All other names keep at most their last 10 characters, the dBASE
-                                // field name limit.
-                                pfe.Name_2 = (Strings.Right(pFields.get_Field(l).Name.Trim(), 10));
+                                // All other names keep at most their first 10 characters, the dBASE
+                                // field name limit, as TrimFeatureClass looks them up.
+                                pfe.Name_2 = (Strings.Left(pFields.get_Field(l).Name.Trim(), 10));
                             }
                             pfe.Type_2 = pFields.get_Field(l).Type;
                             pfExits.AddField(pf);

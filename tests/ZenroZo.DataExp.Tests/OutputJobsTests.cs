@@ -188,6 +188,27 @@ namespace ZenroZo.DataExp.Tests
         }
 
         [Fact]
+        public void ShapeOutputKeepsTheValuesOfAFieldWithALongName()
+        {
+            // The water lines get a field whose name is longer than a shapefile's 10 characters, with a value on one line.
+            ESRI.ArcGIS.Geodatabase.IFeatureClass lines = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSLINE_QDGX");
+            lines.AddField(new ESRI.ArcGIS.Geodatabase.FieldClass { Name_2 = "MATERIALNAME", Type_2 = ESRI.ArcGIS.Geodatabase.esriFieldType.esriFieldTypeString });
+            ESRI.ArcGIS.Geodatabase.IFeature line = lines.GetFeature(1);
+            line.set_Value(lines.FindField("MATERIALNAME"), "球墨铸铁");
+            line.Store();
+            Run("SHAPE格式输出", f =>
+            {
+                CheckedListBox layers = Field<CheckedListBox>(f, "checkedListLayers");
+                for (int i = 0; i < layers.Items.Count; i++) layers.SetItemChecked(i, layers.Items[i].ToString() == "给水管线");
+                Field<DevExpress.XtraEditors.ButtonEdit>(f, "buttonEditPath").Text = dir;
+                Call(f, "btnExport_Click");
+            });
+            // The field keeps its first 10 characters, and the line its value.
+            Assert.Equal(new[] { "球墨铸铁" }, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(Path.Combine(dir, "SSLINE_QDGX.shp"))
+                .Select(l => l.Attributes.GetNames().Contains("MATERIALNA") ? l.Attributes["MATERIALNA"] as string : null).Where(v => !string.IsNullOrEmpty(v)));
+        }
+
+        [Fact]
         public void ShapeOutputOfTheDefaultMapsTickedLayersWritesEachOfThem()
         {
             List<string> messages = Run("SHAPE格式输出", f =>
