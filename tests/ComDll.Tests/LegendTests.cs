@@ -215,6 +215,22 @@ namespace ComDll.Tests
         }
 
         [Fact]
+        public void Legend_ANullValueInFrame_KeepsTheRowsOfTheOtherValues()
+        {
+            // One of the pipes in the frame has no 管线类型.
+            IFeatureLayer layer = Layer(workspace, "管线", esriGeometryType.esriGeometryPolyline, "GXLX", esriFieldType.esriFieldTypeString,
+                "给水", Line(10, 10, 40, 10), DBNull.Value, Line(10, 30, 40, 30), "雨水", Line(10, 50, 40, 50));
+            Render(layer, "GXLX", "给水", "雨水");
+            IEnvelope frame = new EnvelopeClass();
+            frame.PutCoords(0, 0, 100, 100);
+            ParamClass.pGeometry = frame;
+
+            ArrayList items = LegendPump.GetStandardLegendItems(page.PageLayout as IPageLayout3, layer);
+
+            Assert.Equal(new[] { "管线", "给水", "雨水" }, items.Cast<StandardLegendItem>().SelectMany(i => Texts(i.m_Element)).ToArray());
+        }
+
+        [Fact]
         public void Wizard_ShapefileLayerWithOnlyFirstFeatureInFrame_IsOffered()
         {
             string dir = Path.Combine(Path.GetTempPath(), "comdll" + Guid.NewGuid().ToString("N"));

@@ -440,9 +440,9 @@ namespace ComDll.Legend
             // Releases the cursor at once so it does not hold the feature class open until garbage
             // collection.
             ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(featureCursor);
-            // Sort needs comparable values of one type; a mix such as DBNull with strings can
-            // throw here.
-            aList.Sort();
+            // Sort needs comparable values of one type; a null (DBNull) compares with none of the
+            // field's values, so it is put first and the others keep their own order.
+            aList.Sort(System.Collections.Generic.Comparer<object>.Create((a, b) => a is DBNull || b is DBNull ? (b is DBNull).CompareTo(a is DBNull) : Comparer.Default.Compare(a, b)));
             return aList;
         }
     }
