@@ -237,6 +237,11 @@ namespace ZenroZo.AlveZa
             {
                 isAllLayers = true;
             }
+            else if (Global.g_SelectOption == dciSelectOption.CurrentLayerOnly)   //对当前图层进行操作
+            {
+                isAllLayers = false;
+                pLayer = Global.CurrentFeatureLayer;
+            }
 
             Global.CheckButtonName = "PipeLineBufferSearch";
         }
