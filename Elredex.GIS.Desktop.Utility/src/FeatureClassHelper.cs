@@ -117,10 +117,10 @@ namespace Elredex.GIS.Desktop.Utility
                 pField = pFeatureClass.Fields.get_Field(i);
                 if( pField.AliasName == aliasName.Trim())
                 {
-                    break;
+                    return pField;
                 }
             }
-            return pField;
+            return null;
         }
 
         /// <summary>

@@ -827,15 +827,14 @@ namespace Elredex.GIS.Desktop.Utility
             for (int i = 0; i < pFields.FieldCount; i++)
             {
                 pField = pFields.get_Field(i);
-                // Matches alias or name exactly; if nothing matches, the last field is returned,
-                // not null.
+                // Matches alias or name exactly; if nothing matches, null is returned.
                 if (pField.AliasName == fieldAliasName || pField.Name == fieldAliasName)
                 {
-                    break;
+                    return pField;
                 }
             }
 
-            return pField;
+            return null;
         }
 
         public static bool IsInList(IFeature pFeature, List<IFeature> pFeatureList)

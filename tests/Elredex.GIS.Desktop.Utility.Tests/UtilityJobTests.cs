@@ -93,6 +93,17 @@ namespace Elredex.GIS.Desktop.Utility.Tests
         }
 
         [Fact]
+        public void FieldByAlias_IsTheFieldOfThatAliasOrNone()
+        {
+            IFeatureClass fc = MakePointClass();
+
+            Assert.Equal("GDBH", FeatureClassHelper.GetFieldByAliasName(fc, "管点编号").Name);
+            Assert.Null(FeatureClassHelper.GetFieldByAliasName(fc, "埋深"));
+            Assert.Equal("GDBH", FeatureHelper.GetField(fc, "管点编号").Name);
+            Assert.Null(FeatureHelper.GetField(fc, "埋深"));
+        }
+
+        [Fact]
         public void ShapefileOpenedByPath_IsALayerWhoseFeaturesTheQueriesFind()
         {
             // A shapefile on disk, written by another program (here NetTopologySuite's writer).
