@@ -807,6 +807,7 @@ namespace Elredex.GIS.Desktop.Utility
             IFeatureIndex pNearestFeatureIndex = new FeatureIndexClass();
             pNearestFeatureIndex.FeatureClass = pLayer.FeatureClass;
             pNearestFeatureIndex.FeatureCursor = pfeatureCursor;
+            pNearestFeatureIndex.Index(null, (pLayer.FeatureClass as IGeoDataset).Extent);
 
             IIndexQuery2 pIndexQuery = pNearestFeatureIndex as IIndexQuery2;
             pIndexQuery.NearestFeature(pPoint, out pFeatureOID, out pFeatureDistance);
