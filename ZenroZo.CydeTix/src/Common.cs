@@ -176,11 +176,10 @@ namespace ZenroZo.CydeTix
                                 //找历史数据层
                                 pFeatureClass = pFeature.Class as IFeatureClass;
                                 // The history class is opened by the name "H_" plus the alias of
-                                // the feature's own class. It is opened even when the user
-                                // declined archiving, so a missing history class makes the whole
-                                // save fail. Features already deleted before that point stay
-                                // deleted.
-                                IFeatureClass pHisFeaClass = ((IFeatureWorkspace)(Global.SdeFeatureWorkspace)).OpenFeatureClass("H_" + pFeatureClass.AliasName);
+                                // the feature's own class, only when the user chose archiving: a
+                                // missing history class then makes the whole save fail. Features
+                                // already deleted before that point stay deleted.
+                                IFeatureClass pHisFeaClass = isYes ? ((IFeatureWorkspace)(Global.SdeFeatureWorkspace)).OpenFeatureClass("H_" + pFeatureClass.AliasName) : null;
                                 if (isYes)
                                 {
                                     DeleteFeatureAndUpdateHisLayer(pHisFeaClass, ref pFeature, sjlx);

@@ -78,6 +78,46 @@ namespace ZenroZo.CydeTix.Tests
             Assert.Equal(before, fc.FeatureCount(null));
         }
 
+        /// <summary>A water line added and saved in an edit session, then deleted in a new session a second later.</summary>
+        private IFeature SavedThenDeleted()
+        {
+            IFeatureClass fc = Enumerable.Range(0, user.Map.LayerCount).Select(i => user.Map.get_Layer(i)).OfType<IFeatureLayer>().Single(l => l.Name == "给水管线").FeatureClass;
+            Assert.True(Common.StartEdit((IMapControlDefault)user.Map.Object, Global.SdeFeatureWorkspace, false));
+            IFeature f = fc.CreateFeature();
+            IPolyline line = new PolylineClass();
+            IPoint a = new PointClass(); a.PutCoords(40010, 30070);
+            IPoint b = new PointClass(); b.PutCoords(40050, 30070);
+            line.FromPoint = a;
+            line.ToPoint = b;
+            f.Shape = line;
+            Common.AddFeature(f, true);
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                Click("保存编辑");
+                Assert.Contains("保存编辑操作成功！", dialogs.Messages);
+            }
+            System.Threading.Thread.Sleep(1000);
+            Assert.True(Common.StartEdit((IMapControlDefault)user.Map.Object, Global.SdeFeatureWorkspace, false));
+            Common.DeleteFeature(f, true);
+            return f;
+        }
+
+        [Fact]
+        public void SaveDecliningTheArchive_DeletesWithoutAHistoryClass()
+        {
+            IFeature f = SavedThenDeleted();
+            IFeatureClass fc = (IFeatureClass)f.Class;
+            int before = fc.FeatureCount(null);
+
+            // 否 to archiving: the layer has no history class (H_给水管线), which is then not needed.
+            using (Dialogs dialogs = new Dialogs(null, form => ((Button)form.Controls.Find("buttonNo", true)[0]).PerformClick()))
+            {
+                Click("保存编辑");
+                Assert.Contains("保存编辑操作成功！", dialogs.Messages);
+            }
+            Assert.Equal(before - 1, fc.FeatureCount(null));
+        }
+
         private static void Press(Form form, string button)
         {
             ((IButtonControl)form.Controls.Find(button, true)[0]).PerformClick();
