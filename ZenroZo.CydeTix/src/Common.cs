@@ -229,7 +229,9 @@ namespace ZenroZo.CydeTix
                         NotSaveEdit();
                         break;
                     case DialogResult.Yes:
-                        SaveEdit();
+                        // A failed save (reported by SaveEdit) returns false as Cancel does, and the session goes on.
+                        if (!SaveEdit())
+                            return false;
                         if (LinkEdition == true)
                         {
                             SelectEdition se = new SelectEdition(m_CurEditTimeStr);
@@ -260,7 +262,7 @@ namespace ZenroZo.CydeTix
             }
 
             m_pMapControl.ActiveView.Refresh();
-            // After Yes or No, the session always ends and both stacks are emptied.
+            // After No or a saved Yes, the session ends and both stacks are emptied.
             m_IsStartEdit = false;
             m_UndoStack.Clear();
             m_RedoStack.Clear();

@@ -118,6 +118,37 @@ namespace ZenroZo.CydeTix.Tests
             Assert.Equal(before - 1, fc.FeatureCount(null));
         }
 
+        [Fact]
+        public void StopEditSavingWhenTheSaveFails_KeepsTheSession()
+        {
+            IFeature f = SavedThenDeleted();
+            System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+            // 是 to saving and 是 to archiving: the layer has no history class (H_给水管线), so the save fails.
+            using (Timer answer = new Timer { Interval = 100 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(b => b.Modal).ToArray())
+                    {
+                        if (box.GetType().Name == "YESORNOFrm")
+                        {
+                            ((Button)box.Controls.Find("buttonYes", true)[0]).PerformClick();
+                            continue;
+                        }
+                        messages.Add(Convert.ToString(box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box)));
+                        box.DialogResult = messages[messages.Count - 1] == "数据经过编辑，是否保存修改？" ? DialogResult.Yes : DialogResult.OK;
+                    }
+                };
+                answer.Start();
+                Assert.False(Common.StopEdit(false));
+            }
+            Assert.Contains("保存编辑操作失败！", messages);
+            Assert.True(Common.IsStartEdit);
+
+            Assert.True(Common.StopEdit(false));
+            f.Delete();
+        }
+
         private static void Press(Form form, string button)
         {
             ((IButtonControl)form.Controls.Find(button, true)[0]).PerformClick();
