@@ -1076,9 +1076,9 @@ namespace Elredex.Pipe.BusinessModules
             ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeatureCursor);
             if (pFeature != null)
             {
-                // The result is true only when the object found is the same as the incoming row
-                // according to Equals. The where clause alone does not decide it.
-                if (pFeature.Equals(pFeaturemdb))
+                // The SDE row found is never the same object as the incoming row, so a row that
+                // the where clause matched on every compared attribute counts as unchanged.
+                if (pFeature.Equals(pFeaturemdb) == false)
                 {
                     returnBool = true;
                 }
