@@ -45,11 +45,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
         /// <param name="Pipes">管线集合</param>
         /// <param name="Rules">规则集合</param>
         /// <param name="pgbCheck">进度窗口</param>
-        public void Check(PipeCatalogColl Pipes, NewRuleColl Rules, frmProgressBar pgbCheck)
+        public void Check(PipeCatalogColl Pipes, RuleColl Rules, frmProgressBar pgbCheck)
         {
             int iRecord = 0;
             string strPipeName = "";
-            NewRuleColl rls = null;
+            RuleColl rls = null;
             RuleExecute ruleExe = null;
             // The result set is created lazily and set to null after saving, so each call to Check
             // writes its own batch.
