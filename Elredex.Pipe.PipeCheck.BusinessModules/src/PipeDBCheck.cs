@@ -76,7 +76,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     //先检查管点规则,再检查管线规则
 
                     //检查管点
-                    rls = Rules.SubSelectedRules(PipePolyType);
+                    rls = Rules.SubSelectedRules(PipePolyType, true);
                     if (rls.Count > 0)
                     {
                         this.m_ResultRecordSet.Add(-1, System.DateTime.Now.ToString(), "开始检查管点【" + aPipeCatalog.Description + "】", strPipeName, "", "", "", true, false);
@@ -93,7 +93,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
 
                     //检查管线
-                    rls = Rules.SubSelectedRules(PipePolyType );
+                    rls = Rules.SubSelectedRules(PipePolyType, false);
                     if (rls.Count > 0)
                     {
                         this.m_ResultRecordSet.Add(-1, System.DateTime.Now.ToString(), "开始检查管线【" + aPipeCatalog.Description + "】", strPipeName, "", "", "", false, false);

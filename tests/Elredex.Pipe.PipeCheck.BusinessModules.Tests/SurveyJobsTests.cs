@@ -134,6 +134,24 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         }
 
         [Fact]
+        public void OlderAttributeCheck_RunsAPointRuleOnlyInThePointPass()
+        {
+            // A point rule of the older check (PipeDBCheck) on 备注, which the sample's JSPOINT lacks: its check says so once.
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            RuleColl rules = new RuleColl();
+            rules.Add(new Rule(1, "给水管线", "备注", "A09", "", "", "", RuleExecuteType.Simple, true, true, "管点备注不能为空", "管点备注不能为空"));
+            rules.SelectAll();
+
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+                Assert.Single(dialogs.Messages);
+            }
+        }
+
+        [Fact]
         public void TableStructureCheck_ListsThePlantedDifferences()
         {
             SystemDB sys = OpenSystemDB();
