@@ -177,7 +177,7 @@ namespace ZenroZo.PipeTools
             // The search ring grows by 1000 map units each pass (1000, 2000, 3000...) until at
             // least the requested number of stations is found. A count of 0 skips the loop; without
             // the station layer (searchXFZ says so) it stops. If the layer holds fewer stations
-            // than requested, the loop never ends.
+            // than requested, it stops once the ring holds the layer's whole extent.
             // Each searchXFZ call replaces m_ListXFZPoint, so only the last ring counts.
             while (stationCount < numericUpDown_XFZ.Value)
             {
@@ -186,6 +186,7 @@ namespace ZenroZo.PipeTools
                 searchXFZ(searchArea);
                 if (m_XHZLayer == null) break;
                 stationCount = m_ListXFZPoint.Count;
+                if (((IRelationalOperator)searchArea).Contains(((IGeoDataset)m_XHZLayer.FeatureClass).Extent)) break;
             }
             // The last ring can hold more stations than requested. Filter keeps only the nearest
             // N.
@@ -211,6 +212,7 @@ namespace ZenroZo.PipeTools
                 m_Geometry = op.Buffer(100 * ring);
                 serchLocation(m_Geometry);
                 hydrantCount = m_ListPoint.Count;
+                if (((IRelationalOperator)m_Geometry).Contains(((IGeoDataset)m_JSPointClass).Extent)) break;
             }
             m_ListPoint = Filter(m_ListPoint, numericUpDown1.Value);
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
@@ -112,6 +113,29 @@ namespace ZenroZo.PipeTools.Tests
             Assert.Equal("0.9 米", text("TextBox_GB"));
             Assert.Equal("不符合规范", text("TextBox_Result"));
             shown.Close();
+        }
+
+        [Fact]
+        public void HydrantAnalysis_AskingForMoreThanTheSampleHolds_ListsThoseThereAre()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("消防栓分析");
+            Form xfs = Application.OpenForms.Cast<Form>().Last(f => f.Name == "frmXFS");
+            Func<string, Control> find = name => xfs.Controls.Find(name, true).Single();
+            // The fire picked on the map; two hydrants and three fire stations asked for, where the sample holds one
+            // hydrant (J6) and two stations.
+            ((IButtonControl)find("button_SelectFire")).PerformClick();
+            user.Click(40232.732, 30175.317);
+            ((NumericUpDown)find("numericUpDown1")).Value = 2;
+            ((NumericUpDown)find("numericUpDown_XFZ")).Value = 3;
+            // Each query runs beside the test, which waits for it a while, so one that never ends fails the test.
+            IButtonControl hydrants = (IButtonControl)find("btnPointQuery"), stations = (IButtonControl)find("button_QueryXFZ");
+            Assert.True(Task.Run(() => hydrants.PerformClick()).Wait(TimeSpan.FromSeconds(30)));
+            Assert.Equal(new[] { "J6" }, ((ListView)find("lstviewPassPoint")).Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.True(Task.Run(() => stations.PerformClick()).Wait(TimeSpan.FromSeconds(30)));
+            Assert.Equal(new[] { "城东消防站", "解放路消防站" }, ((ListView)find("listView1")).Items.Cast<ListViewItem>().Select(i => i.Text));
+            xfs.Close();
         }
 
         [Fact]
