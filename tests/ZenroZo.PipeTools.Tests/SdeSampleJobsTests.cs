@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
-using System.Threading.Tasks;
+using System.Threading;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
@@ -129,11 +129,21 @@ namespace ZenroZo.PipeTools.Tests
             user.Click(40232.732, 30175.317);
             ((NumericUpDown)find("numericUpDown1")).Value = 2;
             ((NumericUpDown)find("numericUpDown_XFZ")).Value = 3;
-            // Each query runs beside the test, which waits for it a while, so one that never ends fails the test.
-            IButtonControl hydrants = (IButtonControl)find("btnPointQuery"), stations = (IButtonControl)find("button_QueryXFZ");
-            Assert.True(Task.Run(() => hydrants.PerformClick()).Wait(TimeSpan.FromSeconds(30)));
+            // A query that has not ended after 30 s is stopped by aborting the test thread, and fails the test.
+            Func<string, bool> endsInTime = name =>
+            {
+                Thread test = Thread.CurrentThread;
+                bool ended = false;
+                using (new System.Threading.Timer(_ => { if (!ended) test.Abort(); }, null, 30000, Timeout.Infinite))
+                {
+                    try { ((IButtonControl)find(name)).PerformClick(); ended = true; }
+                    catch (ThreadAbortException) { Thread.ResetAbort(); }
+                }
+                return ended;
+            };
+            Assert.True(endsInTime("btnPointQuery"));
             Assert.Equal(new[] { "J6" }, ((ListView)find("lstviewPassPoint")).Items.Cast<ListViewItem>().Select(i => i.Text));
-            Assert.True(Task.Run(() => stations.PerformClick()).Wait(TimeSpan.FromSeconds(30)));
+            Assert.True(endsInTime("button_QueryXFZ"));
             Assert.Equal(new[] { "城东消防站", "解放路消防站" }, ((ListView)find("listView1")).Items.Cast<ListViewItem>().Select(i => i.Text));
             xfs.Close();
         }
