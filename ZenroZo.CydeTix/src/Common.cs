@@ -179,9 +179,9 @@ namespace ZenroZo.CydeTix
                                 // the feature's own class, only when the user chose archiving: a
                                 // missing history class then makes the whole save fail. Features
                                 // already deleted before that point stay deleted.
-                                IFeatureClass pHisFeaClass = isYes ? ((IFeatureWorkspace)(Global.SdeFeatureWorkspace)).OpenFeatureClass("H_" + pFeatureClass.AliasName) : null;
                                 if (isYes)
                                 {
+                                    IFeatureClass pHisFeaClass = ((IFeatureWorkspace)(Global.SdeFeatureWorkspace)).OpenFeatureClass("H_" + pFeatureClass.AliasName);
                                     DeleteFeatureAndUpdateHisLayer(pHisFeaClass, ref pFeature, sjlx);
                                 }
                                 pFeature.Delete();

@@ -47,6 +47,17 @@ namespace ZenroZo.CydeTix.Tests
             return Convert.ToString(f.get_Value(f.Fields.FindField(field)));
         }
 
+        /// <summary>A water line from (40010, y) to (40050, y).</summary>
+        private static IPolyline Line(double y)
+        {
+            IPolyline line = new PolylineClass();
+            IPoint a = new PointClass(); a.PutCoords(40010, y);
+            IPoint b = new PointClass(); b.PutCoords(40050, y);
+            line.FromPoint = a;
+            line.ToPoint = b;
+            return line;
+        }
+
         [Fact]
         public void UndoThenSave_DropsTheUndoneNewFeature()
         {
@@ -54,12 +65,7 @@ namespace ZenroZo.CydeTix.Tests
             int before = fc.FeatureCount(null);
             Assert.True(Common.StartEdit((IMapControlDefault)user.Map.Object, Global.SdeFeatureWorkspace, false));
             IFeature f = fc.CreateFeature();
-            IPolyline line = new PolylineClass();
-            IPoint a = new PointClass(); a.PutCoords(40010, 30050);
-            IPoint b = new PointClass(); b.PutCoords(40050, 30050);
-            line.FromPoint = a;
-            line.ToPoint = b;
-            f.Shape = line;
+            f.Shape = Line(30050);
             Common.AddFeature(f, true);
             Assert.Equal(Common.CurEditTimeStr, Value(f, "STARTTIME"));
             Assert.Equal(Current, Value(f, "ENDTIME"));
@@ -84,12 +90,7 @@ namespace ZenroZo.CydeTix.Tests
             IFeatureClass fc = Enumerable.Range(0, user.Map.LayerCount).Select(i => user.Map.get_Layer(i)).OfType<IFeatureLayer>().Single(l => l.Name == "给水管线").FeatureClass;
             Assert.True(Common.StartEdit((IMapControlDefault)user.Map.Object, Global.SdeFeatureWorkspace, false));
             IFeature f = fc.CreateFeature();
-            IPolyline line = new PolylineClass();
-            IPoint a = new PointClass(); a.PutCoords(40010, 30070);
-            IPoint b = new PointClass(); b.PutCoords(40050, 30070);
-            line.FromPoint = a;
-            line.ToPoint = b;
-            f.Shape = line;
+            f.Shape = Line(30070);
             Common.AddFeature(f, true);
             using (Dialogs dialogs = new Dialogs(null))
             {
