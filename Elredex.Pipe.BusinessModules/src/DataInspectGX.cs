@@ -914,8 +914,7 @@ namespace Elredex.Pipe.BusinessModules
                             }
                         }
                         #region 做排队处理
-                        // Flush is needed before release, or buffered new rows would be lost. The
-                        // history cursor is released without a final flush.
+                        // Flush is needed before release, or buffered new rows would be lost.
                         if (pInsertCursorSde != null)
                         {
                             pInsertCursorSde.Flush();
@@ -929,6 +928,7 @@ namespace Elredex.Pipe.BusinessModules
 
                         if (pInsertCursorHis != null)
                         {
+                            pInsertCursorHis.Flush();
                             ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pInsertCursorHis);
                         }
 
