@@ -202,6 +202,7 @@ namespace Elredex.Pipe.BusinessModules
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 AcadApplication acadApp = null;
+                bool acadStarted = false;
                 AcadDocument acadDoc = null;
                 ZenroZo.Utility.FormWait Wait = null;
                 try
@@ -221,6 +222,7 @@ namespace Elredex.Pipe.BusinessModules
                     catch
                     {
                         acadApp = new AcadApplication();//此句创建新的AutoCAD实例
+                        acadStarted = true;
                     }
                     acadDoc = (AcadDocument)acadApp.Documents.Open(dialog.FileName, true);
                     //**********过滤出CAD中的符合的实体对象
@@ -275,13 +277,14 @@ namespace Elredex.Pipe.BusinessModules
                 }
                 finally
                 {
-                    // 关闭AutoCAD的应用程序,这种方法会关闭所有AutoCAD应用程序的实例
+                    // 关闭AutoCAD的应用程序
                     // 注意：Quit()方法是AutoCAD程序的方法
                     if (acadApp != null)
                     {
-                        // Quit also ends an instance that was running before this dialog attached
-                        // to it.
-                        acadApp.Quit();
+                        // Only an instance that this dialog started is ended; one that was running
+                        // before it attached stays open.
+                        if (acadStarted)
+                            acadApp.Quit();
 
                         // 强制释放进程
                         int generation = System.GC.GetGeneration(acadApp);
