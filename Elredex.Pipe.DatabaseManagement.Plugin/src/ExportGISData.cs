@@ -96,7 +96,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     break;
             }
             // This later assignment wins, so the dialog never asks before reusing an existing
-            // name. The existing-directory check in the export methods handles that case instead.
+            // name. The existing-target check in the export methods handles that case instead.
             pSaveFileDialog.OverwritePrompt = false;
 
             if (pSaveFileDialog.ShowDialog() == DialogResult.OK)
@@ -725,9 +725,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 return;
             else
             {
-                // An .mdb is a file, not a folder, so Directory.Exists is false for it and this
-                // branch creates a new database from the directory and base name.
-                if (FileName != null && !System.IO.Directory.Exists(FileName))
+                // An .mdb is a file. If no file exists at the chosen path, a new database is
+                // created from the directory and base name; otherwise the existing one is
+                // addressed by name, and extraction writes into it.
+                if (FileName != null && !System.IO.File.Exists(FileName))
                 {
                     string pStudyAreaDir = System.IO.Path.GetDirectoryName(FileName);
                     string pDataName = System.IO.Path.GetFileNameWithoutExtension(FileName);
@@ -737,8 +738,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 else
                 {
                     pOutWorkspaceName = new WorkspaceNameClass();
-                    IWorkspaceFactory pWorkspaceFacctory = new FileGDBWorkspaceFactoryClass();
-                    pOutWorkspaceName.WorkspaceFactoryProgID = "esriDataSourcesGDB.FileGDBWorkspaceFactory";
+                    IWorkspaceFactory pWorkspaceFacctory = new AccessWorkspaceFactoryClass();
+                    pOutWorkspaceName.WorkspaceFactoryProgID = "esriDataSourcesGDB.AccessWorkspaceFactory";
                     pOutWorkspaceName.PathName = FileName;
                 }
 

@@ -150,6 +150,15 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             Assert.Empty(Table(mdb3, "select name from sqlite_master where name = 'XFZ_QDGX'"));
         }
 
+        [Fact]
+        public void GisOutputByProject_IntoAnExistingMdb_WritesIntoIt()
+        {
+            string mdb = Path.Combine(dir, "GC2020-001.mdb");
+            ByProject("按工程输出GIS", "GC2020-001", mdb);
+            Assert.Equal(new[] { "导出成功！" }, ByProject("按工程输出GIS", "GC2020-001", mdb));
+            Assert.Equal(6, Rows(mdb, "SSLINE_QDGX"));
+        }
+
         /// <summary>The rows of a query of a geodatabase file, each as "name=value|…" (a shape as its bytes), sorted.</summary>
         private static List<string> Table(string db, string sql)
         {
