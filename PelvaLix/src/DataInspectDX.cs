@@ -931,6 +931,7 @@ namespace PelvaLix
                         }
                         if (CursorHis != null)
                         {
+                            CursorHis.Flush();
                             ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(CursorHis);
                         }
                         //处理接边问题

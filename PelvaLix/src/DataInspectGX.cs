@@ -884,7 +884,7 @@ namespace PelvaLix
                             }
                         }
 
-                        // Final flush of the insert cursor. COM cursors are released explicitly to
+                        // Final flush of the insert cursors. COM cursors are released explicitly to
                         // free the database handles.
                         if (insertfetCursor != null)
                         {
@@ -897,6 +897,7 @@ namespace PelvaLix
                         }
                         if (insertfetCursorHis != null)
                         {
+                            insertfetCursorHis.Flush();
                             ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(insertfetCursorHis);
                         }
 
