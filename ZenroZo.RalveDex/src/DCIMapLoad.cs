@@ -423,11 +423,8 @@ namespace ZenroZo.RalveDex
                         // A minimum scale of 0 means no scale limit, so the range test is skipped.
                         // Otherwise the map must lie between MaximumScale and MinimumScale; with
                         // limits 1:5000 and 1:500, a scale of 1:10000 gives false.
-                        if (pFLayer.MinimumScale != 0)
+                        if (strName == pFLayer.Name && pFLayer.MinimumScale != 0)
                         {
-                            // This test runs on every top-level feature layer before the name is
-                            // compared, so the first out-of-range layer ends the search with false
-                            // even when it is not the layer asked for.
                             if (m_pMapControl.MapScale > pFLayer.MinimumScale || m_pMapControl.MapScale < pFLayer.MaximumScale)
                                 return false;
                         }
