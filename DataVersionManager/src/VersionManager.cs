@@ -1033,6 +1033,8 @@ namespace DataVersionManager
                     //对道路库、背景库、属性库不需要版本回溯操作
                     if (dataLy.Rows[i][0].ToString().Trim().Contains("背景") || dataLy.Rows[i][0].ToString().Trim().Contains("道路") || dataLy.Rows[i][0].ToString().Trim().ToUpper().Contains("POLY"))
                         continue;
+                    // The class name as stored (the background INDEX500 has no postfix); the updates and opens
+                    // below use it as well.
                     string chiname="";
                     //背景库
                     if (dataLy.Rows[i][0].ToString().ToUpper().Trim().Contains("INDEX500"))
@@ -1054,7 +1056,7 @@ namespace DataVersionManager
                         System.Windows.Forms.Application.DoEvents();
                         System.Windows.Forms.Application.DoEvents();
                         //回溯第i层(更新时间)
-                        sql = "update " + ComStructEnumLib.ComClass.SdeSeverPre + dataLy.Rows[i][0].ToString() + postfix +
+                        sql = "update " + ComStructEnumLib.ComClass.SdeSeverPre + chiname +
                             " set " + ComStructEnumLib.ComClass.p_endtime + "='99999999999999' where " + ComStructEnumLib.ComClass.p_endtime +
                             "!='99999999999999' and " + ComStructEnumLib.ComClass.p_endtime + ">'" + EscapeSqlLiteral(EndTime) + "'";
                         // The update runs through GetDBTable and is sent straight to the database,
@@ -1062,7 +1064,7 @@ namespace DataVersionManager
                         DbUtil.GetInstance.GetDBTable(sql);
 
                         //选择并删除第i层的数据
-                        pFeatureClass = Global.SdeFeatureWorkspace.OpenFeatureClass(ComStructEnumLib.ComClass.SdeSeverPre + dataLy.Rows[i][0].ToString() + postfix);
+                        pFeatureClass = Global.SdeFeatureWorkspace.OpenFeatureClass(ComStructEnumLib.ComClass.SdeSeverPre + chiname);
                         if (pFeatureClass != null)
                         {
                             ITable pTable = pFeatureClass as ITable;
@@ -1078,7 +1080,7 @@ namespace DataVersionManager
                             // Features that went to history after the cut-off are copied back,
                             // with their end time set to current.
                             pQueryFilter_His.WhereClause = ComStructEnumLib.ComClass.p_endtime + ">'" + EscapeSqlLiteral(EndTime) + "' and " + ComStructEnumLib.ComClass.p_endtime + "!='99999999999999'";
-                            pFeatureClass_His = pFtWsp_His.OpenFeatureClass(ComStructEnumLib.ComClass.SdeHisSeverPre + dataLy.Rows[i][0].ToString() + postfix);
+                            pFeatureClass_His = pFtWsp_His.OpenFeatureClass(ComStructEnumLib.ComClass.SdeHisSeverPre + chiname);
                             // The insert cursor is buffered, so features are written only at
                             // Flush.
                             IFeatureCursor pInsertCursor = pFeatureClass.Insert(true);
@@ -1123,7 +1125,7 @@ namespace DataVersionManager
                             }
                         }
                     }
-                    catch { DevExpress.XtraEditors.XtraMessageBox.Show("SDE不存在此层"+ComStructEnumLib.ComClass.SdeSeverPre+dataLy.Rows[i][0].ToString()+postfix+"", "注意"); }
+                    catch { DevExpress.XtraEditors.XtraMessageBox.Show("SDE不存在此层"+ComStructEnumLib.ComClass.SdeSeverPre+chiname+"", "注意"); }
                 }
 
                 // Version records are pruned only while the exception panel is closed.

@@ -57,6 +57,33 @@ namespace DataVersionManager.Tests
                 + Sql("oracle/PipeCheck.db", "SELECT time, p_id FROM version_time ORDER BY time;");
         }
 
+        private static readonly string[] Asked = { "版本回溯操作将数据回退到一个历史时刻版本（时刻标识取选定版本），并删除其中的冗余数据（不包括已迁移至历史库的数据）。此操作不可逆，是否继续进行？", "版本回溯操作已完成！" };
+
+        // 数据版本管理: the sub-database 地下管线, its time point 20210701000000 clicked, 时间点回溯 (the question answered
+        // OK); the messages shown.
+        private static List<string> RollBack(MainForm form)
+        {
+            UserInput user = new UserInput(form);
+            bool pressed = false;
+            Dialogs dialogs;
+            using (dialogs = new Dialogs(null, f =>
+            {
+                if (pressed) return;
+                pressed = true;
+                f.BeginInvoke((Action)delegate
+                {
+                    Func<string, object> field = name => f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    ((DevExpress.XtraEditors.ComboBoxEdit)field("comboBox_DataBase")).SelectedIndex = 0;
+                    TreeNode node = ((TreeView)field("treeView1")).Nodes[0].Nodes[0].Nodes[1].Nodes.Cast<TreeNode>().Single(n => n.Text == "20210701000000");
+                    f.GetType().GetMethod("treeView1_NodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { node.TreeView, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+                    ((DevExpress.XtraEditors.SimpleButton)field("button_Back")).PerformClick();
+                    f.Close();
+                });
+            }))
+                user.Ribbon("数据版本管理");
+            return dialogs.Messages;
+        }
+
         /// <summary>
         /// 数据版本管理's 时间点回溯 to GC2020-002's first time point (20210701000000) after a later one, 20211015093000, at
         /// which the gas line Q9-Q10 and the rain line Y4-Y2 were measured anew (their rows ended then, their new rows
@@ -83,30 +110,37 @@ namespace DataVersionManager.Tests
             MainForm form = ProgramStart.Start("admin", "admin", "1");
             try
             {
-                UserInput user = new UserInput(form);
-                bool pressed = false;
-                Dialogs dialogs;
-                using (dialogs = new Dialogs(null, f =>
-                {
-                    if (pressed) return;
-                    pressed = true;
-                    // The sub-database 地下管线, its time point 20210701000000 clicked, 时间点回溯 (the question answered OK).
-                    f.BeginInvoke((Action)delegate
-                    {
-                        Func<string, object> field = name => f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                        ((DevExpress.XtraEditors.ComboBoxEdit)field("comboBox_DataBase")).SelectedIndex = 0;
-                        TreeNode node = ((TreeView)field("treeView1")).Nodes[0].Nodes[0].Nodes[1].Nodes.Cast<TreeNode>().Single(n => n.Text == "20210701000000");
-                        f.GetType().GetMethod("treeView1_NodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { node.TreeView, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
-                        ((DevExpress.XtraEditors.SimpleButton)field("button_Back")).PerformClick();
-                        f.Close();
-                    });
-                }))
-                    user.Ribbon("数据版本管理");
+                List<string> messages = RollBack(form);
 
                 // The new rows of the gas and rain lines are gone, the ended ones of the water, gas and rain lines in force
                 // again, and the later time point is no more.
                 Assert.Equal(before, State());
-                Assert.Equal(new[] { "版本回溯操作将数据回退到一个历史时刻版本（时刻标识取选定版本），并删除其中的冗余数据（不包括已迁移至历史库的数据）。此操作不可逆，是否继续进行？", "版本回溯操作已完成！" }, dialogs.Messages);
+                Assert.Equal(Asked, messages);
+            }
+            finally
+            {
+                ProgramStart.Close(form);
+                ProgramStart.PutBack(kept);
+            }
+        }
+
+        /// <summary>
+        /// 时间点回溯 of 地下管线 when its layers include the background sheet index INDEX500 (named without the
+        /// sub-database's postfix _QDGX): a sheet added after the time point is taken back too.
+        /// </summary>
+        [Fact]
+        public void TimePointRollBack_TakesBackTheSheetIndexUnderItsOwnName()
+        {
+            Dictionary<string, byte[]> kept = ProgramStart.KeepDatabases();
+            Sql("oracle/PipeCheck.db", "INSERT INTO COMPARISON (SHPLAYERNAME, DATABASEID) VALUES ('INDEX500', '1');");
+            // A sheet added at a later time point.
+            Sql("sde/PipeSDE.db", "INSERT INTO \"SDE.INDEX500\" SELECT 5, SHAPE, TFH, TFMC, '20211015093000', ENDTIME FROM \"SDE.INDEX500\" WHERE OBJECTID = 1;");
+            Sql("oracle/PipeCheck.db", "INSERT INTO version_time VALUES ('20211015093000', '2', 'admin', 'localhost', '127.0.0.1', '否', '1');");
+            MainForm form = ProgramStart.Start("admin", "admin", "1");
+            try
+            {
+                Assert.Equal(Asked, RollBack(form));
+                Assert.Equal("4\n", Sql("sde/PipeSDE.db", "SELECT max(OBJECTID) FROM \"SDE.INDEX500\";"));
             }
             finally
             {
