@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using ZenroZo;
+using ZenroZo.FrameWork;
 using ZenroZo.Security;
 using ZenroZo.Utility;
 using DevExpress.XtraEditors;
@@ -48,7 +49,8 @@ namespace AlsaRel
 
         DataTable m_tb = null;
         List<string> m_namelist = null;
-        private string m_name = string.Empty;
+        // The user logged in, whose default project ticks the rights; none before a login.
+        private string m_name = Global.CurUser != null ? Global.CurUser.UserName : string.Empty;
 
         private void LoadRole()
         {

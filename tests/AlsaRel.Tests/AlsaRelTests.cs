@@ -187,6 +187,28 @@ namespace AlsaRel.Tests
         }
 
         [Fact]
+        public void RightManage_TicksTheRightsNamedInTheDefaultProjectOfTheUserLoggedIn()
+        {
+            Start("admin", "admin");
+            Exec("update SECURITY_USER set USER_DEFAULTPROJECT='OpenPipeDatabaseCommand;PropertyCheckCommand' where USER_ID=0");
+            string[] ticked = null;
+            try
+            {
+                using (new Dialogs(null, Once("FormRightManage", f =>
+                {
+                    ticked = ((FormRightManage)f).AllComRightlistView.Items.Cast<ListViewItem>().Where(i => i.Checked).Select(i => i.SubItems[1].Text).ToArray();
+                    f.Close();
+                })))
+                    Click("权限管理");
+                Assert.Equal(new[] { "OpenPipeDatabaseCommand", "PropertyCheckCommand" }, ticked);
+            }
+            finally
+            {
+                Exec("update SECURITY_USER set USER_DEFAULTPROJECT=NULL where USER_ID=0");
+            }
+        }
+
+        [Fact]
         public void DefineRegionRight_AddsARegionFromItsCornersShowsItOnTheMapAndDeletesIt()
         {
             Start("admin", "admin");
