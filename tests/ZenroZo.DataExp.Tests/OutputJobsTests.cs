@@ -209,6 +209,25 @@ namespace ZenroZo.DataExp.Tests
         }
 
         [Fact]
+        public void ShapeOutputOfTheSelectionIntoAFolderNamedWithAnUnderscoreWritesIntoThatFolder()
+        {
+            // Two water lines selected; their layer's selection (选择集) put out into a folder named with "_".
+            ESRI.ArcGIS.Carto.IEnumLayer all = user.Map.Map.get_Layers(null, true);
+            for (ESRI.ArcGIS.Carto.ILayer l = all.Next(); l != null; l = all.Next())
+                if (l.Name == "给水管线") ((ESRI.ArcGIS.Carto.IFeatureSelection)l).SelectFeatures(new ESRI.ArcGIS.Geodatabase.QueryFilterClass { WhereClause = "OBJECTID <= 2" }, ESRI.ArcGIS.Carto.esriSelectionResultEnum.esriSelectionResultNew, false);
+            Run("SHAPE格式输出", f =>
+            {
+                CheckedListBox layers = Field<CheckedListBox>(f, "checkedListLayers");
+                for (int i = 0; i < layers.Items.Count; i++) layers.SetItemChecked(i, layers.Items[i].ToString() == "给水管线");
+                Field<DevExpress.XtraEditors.RadioGroup>(f, "radioGroupRange").SelectedIndex = 2;
+                Field<DevExpress.XtraEditors.ButtonEdit>(f, "buttonEditPath").Text = Path.Combine(dir, "shp_out");
+                Call(f, "btnExport_Click");
+            });
+            // The layer's table name cut at its first "_" names the file, inside the folder.
+            Assert.Equal(2, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(Path.Combine(dir, "shp_out", "SSLINE.shp")).Length);
+        }
+
+        [Fact]
         public void ShapeOutputOfTheDefaultMapsTickedLayersWritesEachOfThem()
         {
             List<string> messages = Run("SHAPE格式输出", f =>
