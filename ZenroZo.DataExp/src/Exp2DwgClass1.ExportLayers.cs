@@ -193,10 +193,9 @@ namespace ZenroZo.DataExp
                         esriSelectionOption.esriSelectionOptionNormal, null);
                  
                    
-                      // Recycling cursors are used here, so pFeature must not be kept across
-                      // NextFeature calls. Annotation features stored in tTextList rely on the
-                      // cursor's behaviour for this reason.
-                      tSelect.Search(null, true, out tCursor);
+                      // Non-recycling cursors are used here, so that the annotation features
+                      // stored in tTextList stay distinct objects across NextFeature calls.
+                      tSelect.Search(null, false, out tCursor);
                       tFeatureCursor = tCursor as IFeatureCursor;
                       m_frmProgress.SetStatus2( "正在导出图层:" + templayer.Name) ;
                       m_frmProgress.SetProg2MaxValue(tSelect.Count);
@@ -207,7 +206,7 @@ namespace ZenroZo.DataExp
                       IFeatureSelection tF = (IFeatureSelection)templayer;
                       if (tF.SelectionSet.Count > 0)
                       {
-                          tF.SelectionSet.Search(null, true, out tCursor);
+                          tF.SelectionSet.Search(null, false, out tCursor);
                           tFeatureCursor = (IFeatureCursor)tCursor;
                       }
                       else
