@@ -211,19 +211,18 @@ namespace ZenroZo.DataExp
         /// <summary>
         /// Builds a short coordinate label from the digits at indices 0–3 of the number's string
         /// form: two digits, a dot, then two more digits. When the fourth digit is 5 or more, the
-        /// third digit is rounded up and the fourth is dropped. Example: "3125" gives "31.3", while
-        /// "3124" gives "31.24". The input must have at least four characters. A leading minus sign
-        /// or a dot within the first four characters would reach Convert.ToInt32 and throw a
-        /// FormatException.
+        /// first three digits are rounded up, with the carry, and the fourth is dropped. Example:
+        /// "3125" gives "31.3" and "3195" gives "32.0", while "3124" gives "31.24". The input must
+        /// have at least four characters. A leading minus sign or a dot within the first four
+        /// characters would reach Convert.ToInt32 and throw a FormatException.
         /// </summary>
         private string DoXY(string Value)
         {
             string label = Value.Substring(0, 2) + ".";
             if (Convert.ToInt32(Value.Substring(3, 1)) >= 5)
             {
-                // A third digit of 9 becomes "10" here, so the result gets one more character than
-                // usual. Example: "3195" gives "31.10".
-                return (label + Convert.ToString(Convert.ToInt32(Value.Substring(2, 1)) + 1));
+                int rounded = Convert.ToInt32(Value.Substring(0, 3)) + 1;
+                return (rounded / 10 + "." + rounded % 10);
             }
             return (label + Value.Substring(2, 2));
         }

@@ -20,6 +20,8 @@ namespace ZenroZo.DataExp.Tests
     {
         private readonly MainForm form = ProgramStart.Start("admin", "admin", "1");
         private readonly UserInput user;
+        // The databases as they were, when a test changes them.
+        private Dictionary<string, byte[]> databases;
 
         public SdeSampleJobsTests()
         {
@@ -31,6 +33,7 @@ namespace ZenroZo.DataExp.Tests
             foreach (Form autocad in Application.OpenForms.Cast<Form>().Where(f => f.Text.StartsWith("AutoCAD")).ToArray())
                 autocad.Close();
             ProgramStart.Close(form);
+            if (databases != null) ProgramStart.PutBack(databases);
             // The layers ticked in the layer dialog are kept for the process's next export: not for the other tests.
             ComExpClass.m_CheckLayer.Clear();
         }
@@ -128,6 +131,46 @@ namespace ZenroZo.DataExp.Tests
             Assert.Contains("|10|40000|20|30000|10|40000|20|30250|10|40250|20|30250|10|40250|20|30000|1001|TFH|1000|30.00-40.00|1001|TFMC|1000|解放路30.00-40.00", areas.Select(e => e.Substring(e.IndexOf("|10|"))));
             Assert.Equal(new[] { 40250.0, 30250 }, new[] { "10", "20" }.Select(c => areas.SelectMany(e => Regex.Matches(e, @"\|" + c + @"\|([\d.]+)").Cast<Match>()).Max(m => double.Parse(m.Groups[1].Value))));
             Assert.False(File.Exists(Path.Combine(dir, "30.00-40.00.txt")));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void SheetToDwg_WithDecorations_LabelsACornerRoundedUpAcrossItsDigits()
+        {
+            // A sheet 30.95-40.00 (x 40000-40250, y 30950-31200) in the sheet index; its lower corners are labelled 31.0.
+            databases = ProgramStart.KeepDatabases();
+            string dir = Path.Combine(Path.GetTempPath(), "sheetdwg" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            user.Ribbon("打开默认地图");
+            ESRI.ArcGIS.Geodatabase.IFeatureClass index = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.INDEX500");
+            ESRI.ArcGIS.Geodatabase.IFeature sheet = index.CreateFeature();
+            ESRI.ArcGIS.Geometry.IEnvelope box = new ESRI.ArcGIS.Geometry.EnvelopeClass();
+            box.PutCoords(40000, 30950, 40250, 31200);
+            ESRI.ArcGIS.Geometry.ISegmentCollection shape = new ESRI.ArcGIS.Geometry.PolygonClass();
+            shape.SetRectangle(box);
+            sheet.Shape = (ESRI.ArcGIS.Geometry.IGeometry)shape;
+            sheet.set_Value(index.FindField("TFH"), "30.95-40.00");
+            sheet.set_Value(index.FindField("ENDTIME"), "99999999999999");
+            sheet.Store();
+            using (Dialogs dialogs = new Dialogs(null, f =>
+            {
+                f.GetType().GetMethod("simpleButton1_Click").Invoke(f, new object[] { f, EventArgs.Empty });
+                f.DialogResult = DialogResult.OK;
+            }))
+            {
+                user.Ribbon("图幅输出CAD");
+                frmSelectTF picker = Application.OpenForms.OfType<frmSelectTF>().Single();
+                Func<string, object> field = name => typeof(frmSelectTF).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(picker);
+                ((TextBox)field("textBox_TF")).Text = "30.95-40.00";
+                ((RadioButton)field("radioButton_Write")).Checked = true;
+                ((RadioButton)field("radioButton_More")).Checked = true;
+                ((DevExpress.XtraEditors.CheckEdit)field("checkEdit_TS")).Checked = true;
+                ((DevExpress.XtraEditors.TextEdit)field("textEdit1")).Text = dir;
+                typeof(frmSelectTF).GetMethod("simpleButton_Exp_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker, new object[] { picker, EventArgs.Empty });
+                Assert.Empty(dialogs.Messages);
+            }
+            string[] dxf = File.ReadAllLines(Path.Combine(dir, "30.95-40.00.dwg"));
+            Assert.Equal(2, dxf.Count(l => l == "31.0"));
             Directory.Delete(dir, true);
         }
     }
