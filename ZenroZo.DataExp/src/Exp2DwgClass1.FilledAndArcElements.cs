@@ -120,19 +120,19 @@ namespace ZenroZo.DataExp
         //导出杂或园
         private void Do_EE(IEllipticArc pEllipticArc, IRgbColor pRgbColor)
         {
-            // GetAxes fills both radii and the rotation angle through these refs.
+            // GetAxes fills the major and minor radii and their ratio through these refs.
             double dRadius1 = 0;
             double dRadius2 = 0;
-            double dAngle = 0;
-            pEllipticArc.GetAxes(ref dRadius1, ref dRadius2, ref dAngle);
+            double dRatio = 0;
+            pEllipticArc.GetAxes(ref dRadius1, ref dRadius2, ref dRatio);
 
             AcadEllipse pCurve = null;
             AcadEllipse[] pCurves = new AcadEllipse[1];
             double[] LastPoint = new double[] { pEllipticArc.CenterPoint.X, pEllipticArc.CenterPoint.Y, 0 };
-            // The two radii are passed in reverse order from how GetAxes returned them.
-            double[] ellipseSize = new double[] { dRadius2, dRadius1, 0 };
-            // The ellipse is centred on the arc centre at Z = 0 and rotated by the axis angle.
-            pCurve = m_tAcadDoc.ModelSpace.AddEllipse(LastPoint, ellipseSize, dAngle);
+            // The major axis as a vector from the centre, turned by the arc's rotation.
+            double[] ellipseSize = new double[] { dRadius1 * Math.Cos(pEllipticArc.Rotation), dRadius1 * Math.Sin(pEllipticArc.Rotation), 0 };
+            // The ellipse is centred on the arc centre at Z = 0, its minor axis given by the ratio.
+            pCurve = m_tAcadDoc.ModelSpace.AddEllipse(LastPoint, ellipseSize, dRatio);
             AcadAcCmColor pColor = pCurve.TrueColor;
             pColor.SetRGB(pRgbColor.Red, pRgbColor.Green, pRgbColor.Blue);
             pCurve.TrueColor = pColor;

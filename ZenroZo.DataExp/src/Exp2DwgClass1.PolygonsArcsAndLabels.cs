@@ -236,19 +236,20 @@ namespace ZenroZo.DataExp
         {
             double dblSemeMinorAxisLength = 0;
             double dblSemiMajorAxisLength = 0;
-            double dblRotationAngle = 0;
-            // GetAxes fills minor, major and rotation in that order. Note the argument order when
+            double dblMinorMajorRatio = 0;
+            // GetAxes fills major, minor and their ratio in that order. Note the argument order when
             // reading the values back.
-            pEllipticArc.GetAxes(ref dblSemeMinorAxisLength, ref dblSemiMajorAxisLength, ref dblRotationAngle);
+            pEllipticArc.GetAxes(ref dblSemiMajorAxisLength, ref dblSemeMinorAxisLength, ref dblMinorMajorRatio);
             //绘组
             AcadEllipse mEllipseObj = null;
             double[] vertex = new double[3];
             double[] vertex2 = new double[3];
             vertex[0] = pEllipticArc.CenterPoint.X;
             vertex[1] = pEllipticArc.CenterPoint.Y;
-            vertex2[0] = dblSemiMajorAxisLength;
-            vertex2[1] = dblSemeMinorAxisLength;
-            mEllipseObj = m_tAcadDoc.ModelSpace.AddEllipse(vertex, vertex2, dblRotationAngle);
+            // The major axis as a vector from the centre, turned by the arc's rotation.
+            vertex2[0] = dblSemiMajorAxisLength * Math.Cos(pEllipticArc.Rotation);
+            vertex2[1] = dblSemiMajorAxisLength * Math.Sin(pEllipticArc.Rotation);
+            mEllipseObj = m_tAcadDoc.ModelSpace.AddEllipse(vertex, vertex2, dblMinorMajorRatio);
             // Attributes are attached only when export is requested, the layer has fields and a
             // feature is given. The ellipse itself is drawn in every case.
             if (!(NeedExpXdata && HasField && pFeature != null))
