@@ -199,6 +199,28 @@ namespace ZenroZo.PipeTools.Tests
         }
 
         [Fact]
+        public void DesignAid_DataMoveToADatabaseWithoutThePlannedKindsClass_SaysItFailed()
+        {
+            Ribbon<AssistDesignCommand>();
+            frmAssistDesign window = Application.OpenForms.OfType<frmAssistDesign>().Last();
+            Press(window, "画线(&D)");
+            user.Click(40050, 30130);
+            user.Click(40250, 30130);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(user.Map, new object[] { new KeyEventArgs(Keys.Enter) });
+            using (new Dialogs(null))
+                Ribbon<ZenroZo.CydeTix.SaveEditsCommand>();
+            // 数据迁移目标库: the SDE server zztarget (this project's App.config), which holds no class SSLINE_QDGX.
+            string[] target = { "zztarget", "5151", "sde", "sde" };
+            using (Dialogs dialogs = new Dialogs(null, f => { f.Controls.OfType<TextBox>().Select((box, i) => box.Text = target[i]).ToArray(); Press(f, "确定(&O)"); }))
+            {
+                Press(window, "数据迁移(&M)");
+                Assert.Equal(new[] { "SSLINE_QDGX", "SSPOINT_QDGX" }.Select(c => "数据迁移失败,The feature class " + c + " was not found."), dialogs.Messages);
+            }
+            Assert.Equal(1, Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.GHLINE_QDGX").FeatureCount(null));
+            window.Close();
+        }
+
+        [Fact]
         public void DesignAid_ClearanceAnalysis_CutsTheRainPipesBandByThePlannedDiameter()
         {
             Ribbon<AssistDesignCommand>();

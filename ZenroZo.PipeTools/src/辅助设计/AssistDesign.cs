@@ -305,10 +305,11 @@ namespace ZenroZo.PipeTools.辅助设计
                 }
 
                 // Lines are moved before points. Both use the same open target workspace.
-                GHDataMove(targetWorkspace, m_GHLineClass, ComClass.LineLayerLag);
-                GHDataMove(targetWorkspace, m_GHPointClass, ComClass.PointLayerLag);
+                bool linesMoved = GHDataMove(targetWorkspace, m_GHLineClass, ComClass.LineLayerLag);
+                bool pointsMoved = GHDataMove(targetWorkspace, m_GHPointClass, ComClass.PointLayerLag);
                 m_AxMapControl.ActiveView.Refresh();
-                ZenroZo.FrameWork.Global.OutputMessage(this, "数据迁移成功！"); 
+                if (linesMoved && pointsMoved)
+                    ZenroZo.FrameWork.Global.OutputMessage(this, "数据迁移成功！"); 
             }
         }
 
@@ -476,7 +477,7 @@ namespace ZenroZo.PipeTools.辅助设计
             }
         }
 
-        private void GHDataMove(IFeatureWorkspace tSdeWorkspace, IFeatureClass sFeatureClass,string LayerType)
+        private bool GHDataMove(IFeatureWorkspace tSdeWorkspace, IFeatureClass sFeatureClass,string LayerType)
         {
             try
             {
@@ -536,7 +537,12 @@ namespace ZenroZo.PipeTools.辅助设计
                     }
                 }
             }
-            catch { }
+            catch (Exception e1)
+            {
+                XtraMessageBox.Show("数据迁移失败," + e1.Message);
+                return false;
+            }
+            return true;
         }
 
         /// <summary>
