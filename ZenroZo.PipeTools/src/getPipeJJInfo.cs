@@ -252,11 +252,13 @@ namespace ZenroZo.PipeTools
                 pInfo.D_S = D_S;
                 pInfo.Pressure = Pressure;
             }
-            catch
-            {              
+            catch (Exception ex)
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show(ex.Source + " : " + ex.Message);
             }
 
-            // Never returns null; on failure the fields keep their constructor defaults.
+            // Never returns null; on failure the error is shown and the fields keep their
+            // constructor defaults.
             return pInfo;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -8,6 +9,7 @@ using System.Windows.Forms;
 using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
 using ComStructEnumLib;
+using ESRI.ArcGIS.Geodatabase;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
 
@@ -57,6 +59,35 @@ namespace ZenroZo.PipeTools.Tests
             Assert.Equal("5.65 米", shown.SPJJ);
             Assert.Equal("1.5 米", shown.SPGJGF);
             Assert.Equal("符合规范", shown.Result);
+        }
+
+        [Fact]
+        public void HorizontalClearance_OfAGasMainWhoseDiameterIsWrittenDN160_SaysItCouldNotReadIt()
+        {
+            string sde = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sde/PipeSDE.db");
+            byte[] before = File.ReadAllBytes(sde);
+            try
+            {
+                user.Ribbon("打开默认地图");
+                user.ShowMap();
+                // The gas main Q1-Q2's 管径 as a surveyor may write it.
+                IFeatureClass gas = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRLINE_QDGX");
+                IFeature q1q2 = gas.GetFeature(1);
+                q1q2.set_Value(gas.FindField("管径"), "DN160");
+                q1q2.Store();
+                user.Ribbon("水平净距分析");
+                double reach = user.Map.ActiveView.ScreenDisplay.DisplayTransformation.FromPoints(4);
+                using (Dialogs dialogs = new Dialogs(null, f => f.Close()))
+                {
+                    user.Click(40050, 30098);
+                    user.Click(40050, 30102 + Math.Max(0, reach - 2));
+                    Assert.Equal(new[] { "mscorlib : Input string was not in a correct format." }, dialogs.Messages);
+                }
+            }
+            finally
+            {
+                File.WriteAllBytes(sde, before);
+            }
         }
 
         [Fact]
