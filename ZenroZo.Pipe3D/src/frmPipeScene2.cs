@@ -791,8 +791,8 @@ namespace ZenroZo.Pipe3D
 						int startZIndex = pFeatureClass.FindField(Chi2EngConversion.GetInstance.GetS2UserDataFieldName("起点高程",strLayerEngName,sDatabaseId));
 						int endZIndex = pFeatureClass.FindField(Chi2EngConversion.GetInstance.GetS2UserDataFieldName("终点高程",strLayerEngName,sDatabaseId));
 						// Layers without start or end IDs, size, or start or end elevation fields
-						// are skipped. The material field is not checked, and a missing one fails
-						// inside the per-feature try.
+						// are skipped. The material field is not checked: a missing one reads as
+						// empty.
 						if( startNameIndex < 0 || endNameIndex < 0 || radiusIndex < 0 || startZIndex < 0 || endZIndex < 0 )
 						{
 						    pFeatureLayer = pEnumLayer.Next() as IFeatureLayer;  
@@ -811,7 +811,7 @@ namespace ZenroZo.Pipe3D
 								string startPoint = pFeature.get_Value(startNameIndex).ToString();
 								string endPoint = pFeature.get_Value(endNameIndex).ToString();
                                 string strDS=pFeature.get_Value(radiusIndex).ToString();
-								string strMaterial = pFeature.get_Value(strIndex).ToString();
+								string strMaterial = strIndex < 0 ? "" : pFeature.get_Value(strIndex).ToString();
 								string Strpipeid = pFeature.OID.ToString();
 
 								double dWidth=0.0;

@@ -1,8 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AxGaltaVia;
+using ESRI.ArcGIS.Geodatabase;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
 
@@ -41,6 +43,33 @@ namespace ZenroZo.Pipe3D.Tests
             Assert.Equal(7, pipes.Count(p => p.LayerName == "给水管线" && p.PointLayerName == "SSPOINT_QDGX"));
             Assert.Equal(8, pipes.Count(p => p.LayerName == "燃气管线" && p.PointLayerName == "TRPOINT_QDGX"));
             Assert.Contains(pipes, p => p.LayerName == "燃气管线" && p.StartPointID == "Q9" && p.EndPointID == "Q10" && p.Color.SequenceEqual(new float[] { 255, 0, 255 }));
+        }
+
+        [Fact]
+        public void Scene_OfAGasClassWithoutTheMaterialField_DrawsItsPipes()
+        {
+            string sde = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sde/PipeSDE.db");
+            byte[] before = File.ReadAllBytes(sde);
+            try
+            {
+                user.Ribbon("打开默认地图");
+                user.ShowMap();
+                // The gas lines kept without 材质, which the scene reads and never uses.
+                IFeatureClass gas = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRLINE_QDGX");
+                gas.DeleteField(gas.Fields.get_Field(gas.FindField("材质")));
+                user.Ribbon("三维场景分析");
+                using (Dialogs dialogs = new Dialogs(null))
+                {
+                    user.Drag(40000, 30400, 40400, 30000);
+                    Assert.Empty(dialogs.Messages);
+                }
+                AxDCIScene scene = (AxDCIScene)typeof(frmPipeScene2).GetField("axDCIScene1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Application.OpenForms.OfType<frmPipeScene2>().Single());
+                Assert.Equal(8, scene.Elements.Count(e => e.Kind == "Line" && e.LayerName == "燃气管线"));
+            }
+            finally
+            {
+                File.WriteAllBytes(sde, before);
+            }
         }
 
         [Fact]
