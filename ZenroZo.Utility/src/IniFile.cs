@@ -68,7 +68,7 @@ namespace ZenroZo.Utility
             // The buffer holds NUL-separated entries followed by an extra NUL, and the unused tail
             // stays zero-filled. Splitting on '\0' therefore yields the entries and then empty
             // strings.
-            stringResult = Encoding.ASCII.GetString(result);
+            stringResult = Encoding.Default.GetString(result);
             IList aList = new ArrayList();
             int i = 0;
             strSection = GetToken(stringResult, itemDelimiter, i);

@@ -46,5 +46,15 @@ namespace ZenroZo.Utility.Tests
             Assert.Equal("1", first.Value);
             Assert.Equal("two", ((IniFile.SectionCollection)items[1]).Value);
         }
+
+        [Fact]
+        public void ReadSectionKeepsChineseText()
+        {
+            IList items = new IniFile(WriteIni("[图层]\r\n名称=给水管线\r\n")).ReadSection("图层");
+
+            IniFile.SectionCollection first = (IniFile.SectionCollection)items[0];
+            Assert.Equal("名称", first.Name);
+            Assert.Equal("给水管线", first.Value);
+        }
     }
 }
