@@ -158,7 +158,7 @@ namespace Elredex.GIS.Desktop.Utility
                 {
                     string value = pFea.get_Value(i).ToString();
                     if (pFld.Type == esriFieldType.esriFieldTypeString || pFld.Type == esriFieldType.esriFieldTypeDate)
-                        value = "\"" + value + "\"";
+                        value = "\"" + value.Replace("\"", "\\\"") + "\"";
                     script.Replace(fieldValueString, value);
                 }
             }

@@ -984,11 +984,11 @@ namespace Elredex.GIS.Desktop.Utility
                 // inside literals.
                 string temp = string.Format("[{0}]", field.Name.ToUpper());
                 // The value is turned into culture-formatted text. String and date values get
-                // quotes so they survive the literal check and keep their spaces. A value that
-                // itself contains a quote breaks the literal.
+                // quotes so they survive the literal check and keep their spaces; a quote inside
+                // the value is escaped as \" so that it stays part of the literal.
                 string val = pFea.get_Value(i).ToString();
                 if (field.Type == esriFieldType.esriFieldTypeString || field.Type == esriFieldType.esriFieldTypeDate)
-                    val = "\"" + val + "\"";
+                    val = "\"" + val.Replace("\"", "\\\"") + "\"";
                 if (sbExpression.ToString().Contains(temp))
                 {
                     sbExpression.Replace(temp, val);

@@ -145,6 +145,24 @@ namespace Elredex.GIS.Desktop.Utility.Tests
         }
 
         [Fact]
+        public void FieldCalculation_TakesATextValueHoldingAQuote()
+        {
+            IFeatureClass fc = MakePointClass();
+            IFeature f = fc.GetFeature(2);
+            FeatureHelper.SetFieldValue(f, "GDBH", "P\"2");
+            f.Store();
+
+            Assert.Equal("P\"2-", Convert.ToString(new ExpressionCalc().CalculateExpression("[GDBH] & \"-\"", f)));
+            CalculateFieldExecutor calc = new CalculateFieldExecutor();
+            calc.Table = fc;
+            calc.Field = fc.Fields.get_Field(fc.FindField("GDBH"));
+            calc.Expression = "[GDBH] & \"-\"";
+            Assert.True(calc.Execute());
+            Assert.Equal("P\"2-", FeatureHelper.GetFieldValue(fc.GetFeature(2), "GDBH"));
+            Assert.Equal("P3-", FeatureHelper.GetFieldValue(fc.GetFeature(3), "GDBH"));
+        }
+
+        [Fact]
         public void GeometryConversion_PolygonWithTwoRingsBecomesTwoPathPolyline()
         {
             IPolygon polygon = new PolygonClass();
