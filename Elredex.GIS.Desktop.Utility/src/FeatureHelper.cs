@@ -26,6 +26,7 @@ namespace Elredex.GIS.Desktop.Utility
             // Takes the first feature from the map-wide selection enumerator; returns null when
             // nothing is selected.
             IEnumFeature pEnumFeature = pMap.FeatureSelection as IEnumFeature;
+            pEnumFeature.Reset();
             IFeature pFeature = pEnumFeature.Next();
             return pFeature;
         }
@@ -476,6 +477,7 @@ namespace Elredex.GIS.Desktop.Utility
             List<IFeature> ls = new List<IFeature>();
 
             IEnumFeature pEnumFeature = pMap.FeatureSelection as IEnumFeature;
+            pEnumFeature.Reset();
 
             for (IFeature pFeature = pEnumFeature.Next(); pFeature != null; pFeature = pEnumFeature.Next())
             {

@@ -163,6 +163,21 @@ namespace Elredex.GIS.Desktop.Utility.Tests
         }
 
         [Fact]
+        public void SelectedFeaturesOfTheMap_AreFoundAgainOnASecondCall()
+        {
+            IFeatureClass fc = MakePointClass();
+            IMap map = new MapClass();
+            IFeatureLayer layer = new FeatureLayerClass();
+            layer.FeatureClass = fc;
+            map.AddLayer(layer);
+            FeatureHelper.SelectFeatures(layer, new[] { fc.GetFeature(1), fc.GetFeature(3) });
+
+            Assert.Equal(2, FeatureHelper.GetSelectedFeatureList(map).Count);
+            Assert.Equal(2, FeatureHelper.GetSelectedFeatureList(map).Count);
+            Assert.Equal("P1", FeatureHelper.GetFieldValue(FeatureHelper.GetFirstSelectedFeature(map), "GDBH"));
+        }
+
+        [Fact]
         public void GeometryConversion_PolygonWithTwoRingsBecomesTwoPathPolyline()
         {
             IPolygon polygon = new PolygonClass();
