@@ -390,9 +390,25 @@ namespace Elredex.GIS.Desktop.Utility
             ILayer pLayer = GetLayerByName(pLayerName, pMap);
             if (pLayer != null)
             {                
-                // toIndex is a position among top-level layers; a layer found inside a group is
-                // passed to the map as is.
-                pMap.MoveLayer(pLayer, toIndex);
+                // toIndex is a position among the layer's siblings: inside its group for a layer
+                // found inside a group, among the top-level layers otherwise.
+                IGroupLayer pParent = null;
+                for (int i = 0; i < pMap.LayerCount && pParent == null; i++)
+                {
+                    if (pMap.get_Layer(i) is IGroupLayer)
+                    {
+                        pParent = GetParentGroup(pLayer, pMap.get_Layer(i) as ICompositeLayer);
+                    }
+                }
+                if (pParent != null)
+                {
+                    pParent.Delete(pLayer);
+                    (pMap as IMapLayers).InsertLayerInGroup(pParent, pLayer, false, toIndex);
+                }
+                else
+                {
+                    pMap.MoveLayer(pLayer, toIndex);
+                }
             }
         }
 

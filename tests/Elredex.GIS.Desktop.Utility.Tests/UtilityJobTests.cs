@@ -178,6 +178,23 @@ namespace Elredex.GIS.Desktop.Utility.Tests
         }
 
         [Fact]
+        public void MoveLayerByName_MovesALayerInsideItsGroup()
+        {
+            IFeatureClass fc = MakePointClass();
+            IMap map = new MapClass();
+            IGroupLayer group = new GroupLayerClass();
+            group.Name = "排水";
+            map.AddLayer(group);
+            LayerHelper.AddFeatureClassToGroupLayer(fc, group);
+            LayerHelper.AddFeatureClassToGroupLayer(fc, group).Name = "排水管点";
+
+            LayerHelper.MoveLayer("排水管点", 0, map);
+
+            Assert.Equal("排水管点", ((ICompositeLayer)group).get_Layer(0).Name);
+            Assert.Equal(2, ((ICompositeLayer)group).Count);
+        }
+
+        [Fact]
         public void GeometryConversion_PolygonWithTwoRingsBecomesTwoPathPolyline()
         {
             IPolygon polygon = new PolygonClass();
