@@ -102,10 +102,10 @@ namespace Elredex.GIS.Desktop.Utility
             ITable pTable = m_table as ITable;
             IField pField = m_field as IField;
             string fieldName = pField.Name;
-            IFeatureCursor pCursor = pTable.Search(null, false) as IFeatureCursor;
+            ICursor pCursor = pTable.Search(null, false);
             try
             {
-                IFeature pFeature = pCursor.NextFeature();
+                IRow pFeature = pCursor.NextRow();
                 while (pFeature != null)
                 {
                     // A new evaluator is built for each row so an error from one row is not
@@ -121,7 +121,7 @@ namespace Elredex.GIS.Desktop.Utility
                     {
                         return false;
                     }
-                    pFeature = pCursor.NextFeature();
+                    pFeature = pCursor.NextRow();
                 }
 
                 return true;
@@ -144,7 +144,7 @@ namespace Elredex.GIS.Desktop.Utility
         /// </summary>
         /// <param name="pFea"></param>
         /// <returns></returns>
-        private string GetExpressionForCalc(IFeature pFea)
+        private string GetExpressionForCalc(IRow pFea)
         {
             ITable pTable = m_table as ITable;
             StringBuilder script = new StringBuilder(m_expression);
