@@ -92,7 +92,8 @@ namespace ZenroZo.PipeTools
                 {
                     fSurEnd = Convert.ToDouble(pLineFeature.get_Value(pLineFeature.Fields.FindField(s_zxsur_h)));
                 }
-                // Start and end values are the ground height plus burial depth at each end.
+                // Start and end ground heights: the pipe elevation (起点高程, 终点高程) plus the
+                // burial depth at each end; they become Sur_H below.
                 fCenStart = fSurStart + fCenDeep1;
                 fCenEnd = fSurEnd + fCenDeep2;
                 if (pLineFeature.Fields.FindField(s_pressure) != -1)
