@@ -19,29 +19,12 @@ namespace PelvaLix.Tests
         public void DataImport_ListsTheTargetSubDatabasesDatasets()
         {
             user.Ribbon("打开默认地图");
-            string[] datasets = null;
+            string[] datasets = null, layers = null;
             using (Dialogs dialogs = new Dialogs(null, f =>
             {
                 TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
                 datasets = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Select(d => n.Text + "/" + d.Text)).ToArray();
-                f.DialogResult = DialogResult.Cancel;
-            }))
-            {
-                user.Ribbon("数据入库");
-                Assert.Empty(dialogs.Messages);
-            }
-
-            Assert.Equal(new[] { "地下管线/给水", "地下管线/燃气", "地下管线/规划", "地下管线/排水" }, datasets);
-        }
-
-        [Fact]
-        public void DataImport_ListsUnderEachDatasetItsOwnLayers()
-        {
-            user.Ribbon("打开默认地图");
-            string[] layers = null;
-            using (Dialogs dialogs = new Dialogs(null, f =>
-            {
-                TreeView tree = (TreeView)f.GetType().GetField("treeView1", Any).GetValue(f);
+                // Each dataset lists its own layers.
                 layers = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "燃气").Nodes.Cast<TreeNode>().Select(l => l.Text).ToArray();
                 f.DialogResult = DialogResult.Cancel;
             }))
@@ -50,6 +33,7 @@ namespace PelvaLix.Tests
                 Assert.Empty(dialogs.Messages);
             }
 
+            Assert.Equal(new[] { "地下管线/给水", "地下管线/燃气", "地下管线/规划", "地下管线/排水" }, datasets);
             Assert.Equal(new[] { "燃气管点", "燃气管线" }, layers);
         }
     }

@@ -250,7 +250,8 @@ namespace ZenroZo.ElementTools.Tests
         [Fact]
         public void SaveAndReadElements_RoundTripASelectedFlagThroughABlbFile()
         {
-            Flag();
+            // Flag 1 of ten: flag 10's graphics, whose names also hold flag 1's, stay out of the file.
+            TenFlags();
             ((IGraphicsContainerSelect)map.Map).SelectElement(Elements().Single(e => Name(e) == "RefFlagLaberGroup_1"));
             string file = Path.Combine(Path.GetTempPath(), "marks" + Guid.NewGuid().ToString("N") + ".blb");
             using (Dialogs dialogs = new Dialogs(file))
@@ -267,26 +268,6 @@ namespace ZenroZo.ElementTools.Tests
             List<IElement> back = Elements();
             Assert.Equal(new[] { "FixedRefFlagLaberGroup_1", "TowLineRefFlagLaberGroup_1", "RefFlagLaberGroup_1" }, back.Select(Name).ToArray());
             Assert.Equal("燃气  160     PE", ((ITextElement)((IGroupElement)back[2]).get_Element(4)).Text.Trim());
-            File.Delete(file);
-        }
-
-        [Fact]
-        public void SaveElements_OfFlag1_SavesNoneOfFlag10()
-        {
-            TenFlags();
-            ((IGraphicsContainerSelect)map.Map).SelectElement(Elements().Single(e => Name(e) == "RefFlagLaberGroup_1"));
-            string file = Path.Combine(Path.GetTempPath(), "marks" + Guid.NewGuid().ToString("N") + ".blb");
-            using (Dialogs dialogs = new Dialogs(file))
-            {
-                user.Ribbon("保存标注");
-                Assert.Contains("保存成功！", dialogs.Messages);
-            }
-            user.Ribbon("清除所有标注");
-
-            using (new Dialogs(file))
-                user.Ribbon("读取标注");
-
-            Assert.Equal(new[] { "FixedRefFlagLaberGroup_1", "TowLineRefFlagLaberGroup_1", "RefFlagLaberGroup_1" }, Elements().Select(Name).ToArray());
             File.Delete(file);
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -48,8 +47,7 @@ namespace ZenroZo.Pipe3D.Tests
         [Fact]
         public void Scene_OfAGasClassWithoutTheMaterialField_DrawsItsPipes()
         {
-            string sde = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sde/PipeSDE.db");
-            byte[] before = File.ReadAllBytes(sde);
+            var kept = ProgramStart.KeepDatabases();
             try
             {
                 user.Ribbon("打开默认地图");
@@ -68,7 +66,7 @@ namespace ZenroZo.Pipe3D.Tests
             }
             finally
             {
-                File.WriteAllBytes(sde, before);
+                ProgramStart.PutBack(kept);
             }
         }
 

@@ -64,8 +64,7 @@ namespace ZenroZo.PipeTools.Tests
         [Fact]
         public void HorizontalClearance_OfAGasMainWhoseDiameterIsWrittenDN160_SaysItCouldNotReadIt()
         {
-            string sde = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sde/PipeSDE.db");
-            byte[] before = File.ReadAllBytes(sde);
+            var kept = ProgramStart.KeepDatabases();
             try
             {
                 user.Ribbon("打开默认地图");
@@ -86,7 +85,7 @@ namespace ZenroZo.PipeTools.Tests
             }
             finally
             {
-                File.WriteAllBytes(sde, before);
+                ProgramStart.PutBack(kept);
             }
         }
 
