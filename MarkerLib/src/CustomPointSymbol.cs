@@ -56,11 +56,14 @@ namespace MarkerLib
         {
             if (src is CustomPointSymbol)
             {
-                // The cast to RgbColorClass throws if the source holds another color class. The
-                // color object is shared with the source, not duplicated.
-                m_Color = (RgbColorClass)((IMarkerSymbol)src).Color;
-                // Angle, offsets and ROP2 are not carried over, so a clone keeps their defaults.
+                // The color object is copied through its own IClone, whatever its color class, so
+                // the clone does not share it with the source.
+                m_Color = (IColor)((IClone)((IMarkerSymbol)src).Color)?.Clone();
                 m_Size = ((IMarkerSymbol)src).Size;
+                m_Angle = ((IMarkerSymbol)src).Angle;
+                m_XOffset = ((IMarkerSymbol)src).XOffset;
+                m_YOffset = ((IMarkerSymbol)src).YOffset;
+                m_ROP2 = ((ISymbol)src).ROP2;
             }
         }
 
@@ -69,8 +72,9 @@ namespace MarkerLib
             if (other is CustomPointSymbol)
             {
                 // Equality looks at color only, so two symbols of different size still compare
-                // equal.
-                if (m_Color.Equals(((IMarkerSymbol)other).Color))
+                // equal. The colors are compared by value, so a clone, which holds a copy of the
+                // color, equals its source.
+                if (((IClone)m_Color).IsEqual((IClone)((IMarkerSymbol)other).Color))
                 {
                     return true;
                 }
