@@ -756,13 +756,15 @@ namespace MarkerLib.Classes
                 pUniqueValueRenderer.set_Field(0, "SYMBOLTYPE");
 
                 // Each comma-separated code gets its own symbol. The value key is the style item
-                // name returned through SymbolName, so codes that resolve to the same name produce
-                // a duplicate value.
+                // name returned through name; a code that falls back to the built-in default symbol
+                // leaves name at the code itself, so it does not replace the symbol of the code
+                // before it. Codes that resolve to the same item give the same value and symbol.
                 string[] strValue = strCategory.Split(',');
                 for (int i = 0; i < strValue.Length; i++)
                 {
-                    ISymbol pSymbol = GetSymbolByCategory(strPath, SymbolType, strValue[i].ToString(), ref SymbolName);
-                    pUniqueValueRenderer.AddValue(SymbolName, "", pSymbol);
+                    string name = strValue[i];
+                    ISymbol pSymbol = GetSymbolByCategory(strPath, SymbolType, strValue[i].ToString(), ref name);
+                    pUniqueValueRenderer.AddValue(name, "", pSymbol);
                 }
 
                 //3.6设置要素图层的Renderer
