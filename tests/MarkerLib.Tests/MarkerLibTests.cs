@@ -1,7 +1,10 @@
 using System.Drawing;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using MarkerLib.Classes;
 using MarkerLib.MarkerProperties;
@@ -77,6 +80,13 @@ namespace MarkerLib.Tests
         private static bool Reddish(Color c)
         {
             return c.R > 200 && c.G < 80 && c.B < 80;
+        }
+
+        /// <summary>The program folder's Data (under dotnet test the program folder is the test host's, which gets bin/'s Data).</summary>
+        private static void LinkData()
+        {
+            System.Diagnostics.Process.Start("ln", "-sfn \"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Data") + "\" \""
+                + System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Data") + "\"").WaitForExit();
         }
 
         [Fact]
@@ -168,10 +178,8 @@ namespace MarkerLib.Tests
                 Assert.True(coloured > 0, "the arrow is drawn on the thumbnail");
             }
 
-            // The single arrow line: "Arrow at End" (category ArrowEnd) of the program folder's Data/ESRI.ServerStyle (under
-            // dotnet test the program folder is the test host's, which gets bin/'s Data), red and 1 wide.
-            System.Diagnostics.Process.Start("ln", "-sfn \"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Data") + "\" \""
-                + System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Data") + "\"").WaitForExit();
+            // The single arrow line: "Arrow at End" (category ArrowEnd) of the program folder's Data/ESRI.ServerStyle, red and 1 wide.
+            LinkData();
             using (Dialogs dialogs = new Dialogs(null))
             {
                 ILineSymbol arrow = SymbolService.CreateSingleSolidArrowSymbol();
@@ -240,6 +248,63 @@ namespace MarkerLib.Tests
             Assert.Equal(new[] { 50.0, 50.0 }, new[] { at.X, at.Y });
             Assert.Equal(first.Envelope.XMin, second.Envelope.XMin);
             Assert.Equal(first.Envelope.YMin, second.Envelope.YMin);
+        }
+
+        [Fact]
+        public void PointSymbolCloned_KeepsItsOwnColourWhenTheOriginalsColourIsChangedAfterwards()
+        {
+            CustomPointSymbol sym = new CustomPointSymbol { Size = 8 };
+
+            CustomPointSymbol copy = (CustomPointSymbol)sym.Clone();
+            ((IRgbColor)sym.Color).Blue = 255;
+
+            IRgbColor copied = (IRgbColor)copy.Color;
+            Assert.Equal(new[] { 255, 0, 0 }, new[] { copied.Red, copied.Green, copied.Blue });
+        }
+
+        [Fact]
+        public void PointSymbolWithAngleOffsetsAndRasterOp_IsClonedWithThem()
+        {
+            CustomPointSymbol sym = new CustomPointSymbol { Size = 8, Angle = 30, XOffset = 4, YOffset = -2, ROP2 = esriRasterOpCode.esriROPXOrPen };
+
+            CustomPointSymbol copy = (CustomPointSymbol)sym.Clone();
+
+            Assert.Equal(new object[] { 8.0, 30.0, 4.0, -2.0, esriRasterOpCode.esriROPXOrPen }, new object[] { copy.Size, copy.Angle, copy.XOffset, copy.YOffset, copy.ROP2 });
+        }
+
+        [Fact]
+        public void LayerSymbolisedByTwoCodes_TheSecondMissingFromTheStyle_KeepsTheFirstCodesSymbol()
+        {
+            LinkData();
+            IWorkspaceName name = new InMemoryWorkspaceFactoryClass().Create("", "marker" + System.Guid.NewGuid().ToString("N"), null, 0);
+            IFeatureWorkspace workspace = (IFeatureWorkspace)((IName)name).Open();
+            IFieldsEdit fields = new FieldsClass();
+            foreach (object[] f in new[] { new object[] { "OBJECTID", esriFieldType.esriFieldTypeOID }, new object[] { "SHAPE", esriFieldType.esriFieldTypeGeometry }, new object[] { "SYMBOLTYPE", esriFieldType.esriFieldTypeString } })
+            {
+                IFieldEdit e = new FieldClass();
+                e.Name_2 = (string)f[0];
+                e.Type_2 = (esriFieldType)f[1];
+                if (e.Type == esriFieldType.esriFieldTypeGeometry)
+                {
+                    IGeometryDefEdit def = new GeometryDefClass();
+                    def.GeometryType_2 = esriGeometryType.esriGeometryPolyline;
+                    e.GeometryDef_2 = def;
+                }
+                fields.AddField(e);
+            }
+            IFeatureLayer layer = new FeatureLayerClass();
+            layer.FeatureClass = workspace.CreateFeatureClass("LINES", fields, null, null, esriFeatureType.esriFTSimple, "SHAPE", "");
+
+            // ArrowEnd is the style's black "Arrow at End"; X999 is no category of it, nor is there a Default one.
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                new SymbolService().SymbolByCategory(layer, "Line Symbols", "ArrowEnd,X999", "ESRI.ServerStyle", "SYMBOLTYPE");
+                Assert.Empty(dialogs.Messages);
+            }
+
+            IUniqueValueRenderer renderer = (IUniqueValueRenderer)((IGeoFeatureLayer)layer).Renderer;
+            IRgbColor colour = (IRgbColor)((ILineSymbol)renderer.get_Symbol("Arrow at End")).Color;
+            Assert.Equal(new[] { 0, 0, 0 }, new[] { colour.Red, colour.Green, colour.Blue });
         }
     }
 }
