@@ -530,10 +530,10 @@ namespace ZenroZo.PipeTools.辅助设计
                             }
                         }
                         pFeatureD.Shape = pFeature.Shape;
-                        // Each copied source feature is deleted, so the planned data is moved
-                        // rather than duplicated.
-                        pFeature.Delete();
+                        // Each source feature is deleted once its copy is stored, so the planned
+                        // data is moved rather than duplicated, and kept when the store fails.
                         pFeatureD.Store();
+                        pFeature.Delete();
                     }
                 }
             }
