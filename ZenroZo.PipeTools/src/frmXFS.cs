@@ -196,9 +196,14 @@ namespace ZenroZo.PipeTools
 
         private void btnPointQuery_Click(object sender, EventArgs e)
         {
+            if (m_FirePoint == null)
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show("请先选择着火点位置！", "注意",
+                           MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             int hydrantCount = 0; 
             int ring = 0;
-            // m_FirePoint must already be set here. This handler does not check for it.
             ITopologicalOperator op = (ITopologicalOperator)m_FirePoint;
 
             // Same growing search as for stations, but in 100-unit steps: 100, 200, 300...

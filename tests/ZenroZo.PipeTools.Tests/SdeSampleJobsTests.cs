@@ -179,6 +179,22 @@ namespace ZenroZo.PipeTools.Tests
         }
 
         [Fact]
+        public void HydrantAnalysis_PointQueryBeforeAFireIsPicked_AsksForTheFire()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("消防栓分析");
+            Form xfs = Application.OpenForms.Cast<Form>().Last(f => f.Name == "frmXFS");
+            // 点查询 pressed before a fire is picked on the map or typed in.
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                ((IButtonControl)xfs.Controls.Find("btnPointQuery", true).Single()).PerformClick();
+                Assert.Equal(new[] { "请先选择着火点位置！" }, dialogs.Messages);
+            }
+            xfs.Close();
+        }
+
+        [Fact]
         public void NetworkSettings_ApplyKeepsEachValveKindOnce()
         {
             int chosen = -1;
