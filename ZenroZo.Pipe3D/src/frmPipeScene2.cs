@@ -181,11 +181,11 @@ namespace ZenroZo.Pipe3D
 		}
 
 		/// <summary>
-		/// The coordinate buffers hold 256 vertices, so a polygon with more points overruns them.
+		/// The coordinate buffers hold 256 vertices, or all of the polygon's points when it has more.
 		/// </summary>
 		private void AddBoxElement(string LayerName,int oid, IPointCollection ptColl,float baseH,float height,bool visible)
 		{
-			float[]X = new float[256],Y=new float[256];
+			float[]X = new float[Math.Max(256,ptColl.PointCount)],Y=new float[Math.Max(256,ptColl.PointCount)];
 			int nCount=ptColl.PointCount;
 			for(int i=0;i<nCount;i++)
 			{

@@ -3,7 +3,11 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AxGaltaVia;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.DataSourcesGDB;
+using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
 using Elredex.Pipe.PipeCheck;
 using Xunit;
 
@@ -68,6 +72,55 @@ namespace ZenroZo.Pipe3D.Tests
             {
                 ProgramStart.PutBack(kept);
             }
+        }
+
+        [Fact]
+        public void Scene_OfAResidentialBlockOfManyVertices_BuildsItsBoxAndThePipes()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            // A layer 居民地（面） added to the map: one block of 2 storeys, a round outline of 300 vertices inside the dragged area.
+            IWorkspaceName name = new InMemoryWorkspaceFactoryClass().Create("", "pipe3d" + Guid.NewGuid().ToString("N"), null, 0);
+            IFieldsEdit fields = new FieldsClass();
+            IFieldEdit shape = new FieldClass();
+            shape.Name_2 = "Shape";
+            shape.Type_2 = esriFieldType.esriFieldTypeGeometry;
+            IGeometryDefEdit def = new GeometryDefClass();
+            def.GeometryType_2 = esriGeometryType.esriGeometryPolygon;
+            shape.GeometryDef_2 = def;
+            fields.AddField(shape);
+            IFieldEdit storeys = new FieldClass();
+            storeys.Name_2 = "LAYER";
+            storeys.Type_2 = esriFieldType.esriFieldTypeString;
+            fields.AddField(storeys);
+            IFeatureClass blocks = ((IFeatureWorkspace)((IName)name).Open()).CreateFeatureClass("居民地（面）", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+            IPointCollection outline = new PolygonClass();
+            object missing = Type.Missing;
+            for (int i = 0; i < 300; i++)
+            {
+                IPoint p = new PointClass();
+                p.PutCoords(40300 + 20 * Math.Cos(i * Math.PI / 150), 30300 + 20 * Math.Sin(i * Math.PI / 150));
+                outline.AddPoint(p, ref missing, ref missing);
+            }
+            IFeature block = blocks.CreateFeature();
+            block.Shape = (IGeometry)outline;
+            block.set_Value(blocks.FindField("LAYER"), "2");
+            block.Store();
+            IFeatureLayer layer = new FeatureLayerClass();
+            layer.FeatureClass = blocks;
+            layer.Name = "居民地（面）";
+            user.Map.AddLayer(layer, 0);
+
+            user.Ribbon("三维场景分析");
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                user.Drag(40000, 30400, 40400, 30000);
+                Assert.Empty(dialogs.Messages);
+            }
+            AxDCIScene scene = (AxDCIScene)typeof(frmPipeScene2).GetField("axDCIScene1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Application.OpenForms.OfType<frmPipeScene2>().Single());
+            SceneElement box = scene.Elements.Single(e => e.Kind == "Box");
+            Assert.True(box.X.Length >= 300);
+            Assert.Equal(7, scene.Elements.Count(e => e.Kind == "Line" && e.LayerName == "给水管线"));
         }
 
         [Fact]
