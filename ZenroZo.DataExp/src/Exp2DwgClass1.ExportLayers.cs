@@ -295,9 +295,8 @@ namespace ZenroZo.DataExp
                                 }
                                 
                                 // DataRows is looked up again only when the code differs from the
-                                // previous feature's. m_CodeValue and DataRows carry over between
-                                // features and between layers, so the same code seen at the start
-                                // of a new layer reuses the rows found for the earlier layer.
+                                // previous feature's. m_CodeValue is reset to null for each layer,
+                                // so the first feature of a layer always looks its rows up.
                                 if (shpcode != m_CodeValue)
                                 {
                                     m_CodeValue = shpcode;
