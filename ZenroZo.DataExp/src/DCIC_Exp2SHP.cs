@@ -147,9 +147,9 @@ namespace ZenroZo.DataExp
                                                     strLayerName = strLayerName.Substring(ComClass.SdeSeverPre.Length);
                                                 string strFolderPath = m_LocalPath + strLayerName;
                                                 // The name is cut at its first underscore. A name
-                                                // without "_" makes Remove throw, and the outer
-                                                // catch then shows the message.
-                                                strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf("_", m_LocalPath.Length));
+                                                // without "_" keeps its full name.
+                                                if (strFolderPath.IndexOf("_", m_LocalPath.Length) != -1)
+                                                    strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf("_", m_LocalPath.Length));
                                                 if (FeatureLayer.FeatureClass.FeatureType != (esriFeatureType.esriFTAnnotation))
                                                 {
                                                     pTempSelection.SelectionSet.Search((null), false, out pCursor);

@@ -228,6 +228,25 @@ namespace ZenroZo.DataExp.Tests
         }
 
         [Fact]
+        public void ShapeOutputOfTheSelectionOfALayerWhoseTableNameHasNoUnderscoreWritesItUnderItsName()
+        {
+            // Two roads selected; the road layer's (LRCL) selection put out.
+            ESRI.ArcGIS.Carto.IEnumLayer all = user.Map.Map.get_Layers(null, true);
+            for (ESRI.ArcGIS.Carto.ILayer l = all.Next(); l != null; l = all.Next())
+                if (l.Name == "道路") ((ESRI.ArcGIS.Carto.IFeatureSelection)l).SelectFeatures(new ESRI.ArcGIS.Geodatabase.QueryFilterClass { WhereClause = "OBJECTID <= 2" }, ESRI.ArcGIS.Carto.esriSelectionResultEnum.esriSelectionResultNew, false);
+            List<string> messages = Run("SHAPE格式输出", f =>
+            {
+                CheckedListBox layers = Field<CheckedListBox>(f, "checkedListLayers");
+                for (int i = 0; i < layers.Items.Count; i++) layers.SetItemChecked(i, layers.Items[i].ToString() == "道路");
+                Field<DevExpress.XtraEditors.RadioGroup>(f, "radioGroupRange").SelectedIndex = 2;
+                Field<DevExpress.XtraEditors.ButtonEdit>(f, "buttonEditPath").Text = dir;
+                Call(f, "btnExport_Click");
+            });
+            Assert.Equal(new[] { "数据导出完成!" }, messages);
+            Assert.Equal(2, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(Path.Combine(dir, "LRCL.shp")).Length);
+        }
+
+        [Fact]
         public void ShapeOutputOfTheDefaultMapsTickedLayersWritesEachOfThem()
         {
             List<string> messages = Run("SHAPE格式输出", f =>
