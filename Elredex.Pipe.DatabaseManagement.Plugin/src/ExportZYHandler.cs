@@ -292,8 +292,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
             int n = 0;
             // A buffered insert cursor reuses one buffer for every feature. Every mapped field is
-            // rewritten for each feature, except where the computed value is null. A field whose
-            // value is null keeps the value from the previous feature.
+            // rewritten for each feature; a computed value of null is written as a database null,
+            // so that no field keeps the value from the previous feature.
             IFeatureCursor iFeatureCursor = pFeatureClass.Insert(true);
             IFeatureBuffer iFeatureBuffer = pFeatureClass.CreateFeatureBuffer();
 
@@ -361,10 +361,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             DateTime pDateResult=DateTime.Today;
                             // A date that DateTime cannot parse is treated as compact digits and
                             // rearranged. For example, "20150318" becomes "2015-03-18". Input
-                            // shorter than eight characters throws Substring errors.
+                            // shorter than eight characters, such as a bare year, leaves the value
+                            // null.
                             if (!DateTime.TryParse(pDateValue,out pDateResult))
                             {
-                                if (!string.IsNullOrEmpty(pDateValue))
+                                if (!string.IsNullOrEmpty(pDateValue) && pDateValue.Length >= 8)
                                 {
                                     pValue = pDateValue.Substring(0, 4) + "-" + pDateValue.Substring(4, 2)
                                         + "-" + pDateValue.Substring(6, 2);
@@ -401,6 +402,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             ErrorLog.WriteErrorLog(null, ex, "");
                         }
                     }
+                    else
+                        FeatureHelper.SetFieldValue(iFeatureBuffer, pFieldSetting.DESFIELDNAME, null);
 
                 }
                 iFeatureCursor.InsertFeature(iFeatureBuffer);
@@ -583,8 +586,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             {
                 // Template dataset names may carry an owner prefix. Only the part after the last
                 // dot is used; for example, "SDE.GX" becomes "GX". A new dataset takes the
-                // template's spatial reference.
-                string sDateSetName = pTmpFeatureClass.FeatureDataset.BrowseName;
+                // template's spatial reference. A template class outside any dataset is created at
+                // the workspace root.
+                string sDateSetName = pTmpFeatureClass.FeatureDataset == null ? "" : pTmpFeatureClass.FeatureDataset.BrowseName;
                 if (!string.IsNullOrEmpty(sDateSetName))
                 {
                     if (sDateSetName.Contains("."))

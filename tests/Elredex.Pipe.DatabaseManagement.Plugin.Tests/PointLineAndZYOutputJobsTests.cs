@@ -302,6 +302,78 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             finally { File.WriteAllBytes(settings, shipped); }
         }
 
+        /// <summary>Runs the SQL on the 专业 template (Project/专业管线数据模版.mdb), then the job, on the SDE sample as the job
+        /// leaves it; the shipped template and SDE sample are put back after.</summary>
+        private void WithTemplate(string sql, Action job)
+        {
+            string template = Path.Combine(Application.StartupPath, "Project", "专业管线数据模版.mdb");
+            byte[] shipped = File.ReadAllBytes(template);
+            Dictionary<string, byte[]> databases = ProgramStart.KeepDatabases();
+            try
+            {
+                DbConnectionStringBuilder b = new DbConnectionStringBuilder();
+                b["Data Source"] = template;
+                using (SqliteConnection c = new SqliteConnection(b.ConnectionString))
+                {
+                    c.Open();
+                    using (SqliteCommand cmd = new SqliteCommand(sql, c))
+                        cmd.ExecuteNonQuery();
+                }
+                job();
+            }
+            finally { File.WriteAllBytes(template, shipped); ProgramStart.PutBack(databases); }
+        }
+
+        /// <summary>The water pipe J2-J3's 建设日期 in the SDE sample, as a surveyor wrote it.</summary>
+        private static void BuiltOn(string date)
+        {
+            ESRI.ArcGIS.Geodatabase.IFeatureClass water = Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.SSLINE_QDGX");
+            ESRI.ArcGIS.Geodatabase.IFeature j2j3 = water.GetFeature(2);
+            j2j3.set_Value(water.FindField("建设日期"), date);
+            j2j3.Store();
+        }
+
+        // The template's water pipes 给水管线 (JS_LINE) with their 埋设日期 as a date.
+        private const string DatedTemplate = "DROP TABLE JS_LINE; CREATE TABLE JS_LINE (OBJECTID INTEGER PRIMARY KEY, SHAPE BLOB, 起点编号 TEXT(20), "
+            + "终点编号 TEXT(20), 管径 TEXT(20), 材质 TEXT(20), 埋设日期 DATE(10), 权属单位 TEXT(50), 管长 DOUBLE, 数据来源 TEXT(20));";
+
+        [Fact]
+        public void ZYOutputBySheet_OfATemplateClassOutsideAFeatureDataset_WritesItThere()
+        {
+            // The template's 给水管线 (JS_LINE) at its root, not in the feature dataset 给水.
+            WithTemplate("DELETE FROM GDB_FeatureDatasets WHERE TableName = 'JS_LINE'", () => Assert.Empty(Run("按图幅输出专业数据", () => Sheet("30.00-40.00"))));
+
+            Assert.Equal(new[] { "J1|J2", "J1|J2", "J2|J3", "J3|J4", "J3|J6", "J6|J7" }, Rows("select 起点编号, 终点编号 from JS_LINE order by 1, 2"));
+            Assert.Equal(new[] { "给水|JS_POINT" }, Rows("select DatasetName, TableName from GDB_FeatureDatasets where TableName like 'JS%'"));
+        }
+
+        [Fact]
+        public void ZYOutputBySheet_OfAPipeWithoutADate_LeavesItsDateEmpty()
+        {
+            // J2-J3 (after J1-J2, of 2020-05-01) without its 建设日期.
+            WithTemplate(DatedTemplate, () =>
+            {
+                BuiltOn("");
+                Assert.Empty(Run("按图幅输出专业数据", () => Sheet("30.00-40.00")));
+            });
+
+            Assert.Equal(new[] { "J2|J3" }, Rows("select 起点编号, 终点编号 from JS_LINE where 埋设日期 is null"));
+        }
+
+        [Fact]
+        public void ZYOutputBySheet_OfAPipeBuiltInAYear_WritesTheOtherPipes()
+        {
+            // J2-J3 built in 2015, its 建设日期 the year alone.
+            WithTemplate(DatedTemplate, () =>
+            {
+                BuiltOn("2015");
+                Assert.Empty(Run("按图幅输出专业数据", () => Sheet("30.00-40.00")));
+            });
+
+            Assert.Equal(new[] { "J2|J3" }, Rows("select 起点编号, 终点编号 from JS_LINE where 埋设日期 is null"));
+            Assert.Equal("6", Rows("select count(*) from JS_LINE")[0]);
+        }
+
         [Fact]
         public void ZYOutputByPolygon_WritesThePipesInIt()
         {
