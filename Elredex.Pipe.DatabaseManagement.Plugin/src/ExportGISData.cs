@@ -578,13 +578,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             pRepDesc.ReplicaModelType = esriReplicaModelType.esriModelTypeSimple;
             ISelectionSet pSelectionSet = null;
 
-            // The layer is looked up in the map by the class name with the SDE prefix removed. The
-            // layer's own selection set is used, cleared first so that it holds this export's rows
-            // only. OIDs added below stay selected on the layer afterwards.
+            // The layer is looked up in the map by the class name with the SDE prefix removed. An
+            // empty selection set of its own on the layer's class holds this export's rows only, so
+            // the layer's selection on the map stays as the user left it.
             IFeatureLayer pFLayer1 = LayerHelper.GetFeatureLayerFromMap((pInDataset as IDataset).Name.Replace(ComClass.SdeSeverPre, ""), m_pMapControl.Map);
-            IFeatureSelection pFeatureSelection = (pFLayer1 as IFeatureSelection);
-            pFeatureSelection.Clear();
-            pSelectionSet = (pFeatureSelection as IFeatureSelection).SelectionSet;
+            pSelectionSet = pFLayer1.FeatureClass.Select(null, esriSelectionType.esriSelectionTypeIDSet, esriSelectionOption.esriSelectionOptionEmpty, null);
 
             foreach (var item in pFeatureList)
             {

@@ -150,6 +150,33 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             Assert.Empty(Table(mdb3, "select name from sqlite_master where name = 'XFZ_QDGX'"));
         }
 
+        /// <summary>The OIDs the map's layer of the class holds selected, in order.</summary>
+        private int[] Selected(string layer)
+        {
+            ESRI.ArcGIS.Geodatabase.IEnumIDs ids = ((ESRI.ArcGIS.Carto.IFeatureSelection)Elredex.GIS.Desktop.Utility.LayerHelper
+                .GetFeatureLayerFromMap(layer, user.Map.Map)).SelectionSet.IDs;
+            List<int> oids = new List<int>();
+            ids.Reset();
+            for (int id = ids.Next(); id != -1; id = ids.Next())
+                oids.Add(id);
+            return oids.OrderBy(id => id).ToArray();
+        }
+
+        [Fact]
+        public void GisOutputByProject_LeavesTheMapsSelectionAsItWas()
+        {
+            // The water point J4 selected (OBJECTID 4), then the gas project along 人民路 (x 40190-40210) output: the water
+            // points J3, J6, J7 in it and the ends J2, J4 (entered twice) of the pipes that meet it.
+            SelectTheRepeatedPoint();
+            Assert.Equal(new[] { 4 }, Selected("SSPOINT_QDGX"));
+            string mdb = Path.Combine(dir, "GC2020-002.mdb");
+            Assert.Equal(new[] { "导出成功！" }, ByProject("按工程输出GIS", "GC2020-002", mdb));
+
+            Assert.Equal(6, Rows(mdb, "SSPOINT_QDGX"));
+            Assert.Equal(new[] { 4 }, Selected("SSPOINT_QDGX"));
+            Assert.Empty(Selected("SSLINE_QDGX"));
+        }
+
         [Fact]
         public void GisOutputByProject_IntoAnExistingMdb_WritesIntoIt()
         {
