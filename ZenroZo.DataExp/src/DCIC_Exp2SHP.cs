@@ -571,12 +571,11 @@ namespace ZenroZo.DataExp
             IDataset pDataset;
             pDataset = pFeatureList[0].Class as IDataset;
             ISelectionSet pSelectionSet=null;
-            // The map layer is found by class name without the server prefix. Its selection set is
-            // cleared and then has the listed OIDs added, which changes the map's selection.
+            // The map layer is found by class name without the server prefix. An empty selection set
+            // of its own on the layer's class has the listed OIDs added, so the map's selection stays
+            // as the user left it.
             IFeatureLayer pFeatureLayer = LayerHelper.GetFeatureLayerFromMap(pDataset.Name.Replace(ComClass.SdeSeverPre, ""), m_pMapControl.Map);
-            IFeatureSelection pFeatureSelection = (IFeatureSelection)pFeatureLayer;
-            pFeatureSelection.Clear();
-            pSelectionSet = pFeatureSelection.SelectionSet;
+            pSelectionSet = pFeatureLayer.FeatureClass.Select(null, esriSelectionType.esriSelectionTypeIDSet, esriSelectionOption.esriSelectionOptionEmpty, null);
             foreach (IFeature pFeature in pFeatureList)
             {
                 // An OID is added only when the row can be read from the selection's target class.

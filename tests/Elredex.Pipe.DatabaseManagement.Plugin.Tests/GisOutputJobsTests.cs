@@ -226,6 +226,18 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         }
 
         [Fact]
+        public void PublishOutputByProject_LeavesTheMapsSelectionAsItWas()
+        {
+            SelectTheRepeatedPoint();
+            string shp = Path.Combine(dir, "GC2020-002.shp");
+            Assert.Equal(new[] { "数据导出完成!" }, ByProject("发布数据输出", "GC2020-002", shp));
+
+            Assert.Equal(4, Features(Path.Combine(shp, "SSLINE.shp")));
+            Assert.Equal(new[] { 4 }, Selected("SSPOINT_QDGX"));
+            Assert.Empty(Selected("SSLINE_QDGX"));
+        }
+
+        [Fact]
         public void GisOutputOfADrawnArea_WritesThePipesItMeets()
         {
             string mdb = Path.Combine(dir, "area.mdb");
