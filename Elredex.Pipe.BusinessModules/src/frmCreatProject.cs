@@ -182,6 +182,13 @@ namespace Elredex.Pipe.BusinessModules
             }
             if(lstviewPassPoint.Items.Count>0)
                 lstviewPassPoint.Items[0].Selected = true;
+            else
+            {
+                // With every point removed no outline is left, as after 清除所有.
+                m_Geometry = null;
+                m_AxMapControl.Refresh(ESRI.ArcGIS.Carto.esriViewDrawPhase.esriViewForeground);
+                return;
+            }
             // Selecting the first remaining row lets the rebuild below pass its selection check.
             // The outline is then redrawn from the points still listed.
             simpleButton_Add_Click(null, null);
@@ -395,7 +402,8 @@ namespace Elredex.Pipe.BusinessModules
                 shpGeometry = (shpSegColl as ESRI.ArcGIS.Geometry.IGeometry);
             }
 
-            if (shpGeometry == null)
+            // Only a closed outline (its last vertex back at its first) is a polygon.
+            if (shpGeometry == null || !(shpGeometry as ESRI.ArcGIS.Geometry.ICurve).IsClosed)
                 return null;
             if (shpGeometry is ESRI.ArcGIS.Geometry.IPolygon)
             {

@@ -203,5 +203,25 @@ namespace Elredex.Pipe.BusinessModules.Tests
                 frm.Dispose();
             }
         }
+
+        [Fact]
+        public void CadOutline_OpenPolyline_IsNoProjectPolygon()
+        {
+            frmCreatProject frm = new frmCreatProject();
+            try
+            {
+                MethodInfo create = typeof(frmCreatProject).GetMethod("CreateShpFromCadEntity", Any);
+                // A simple two-point line, not closed: no area.
+                AcadLWPolyline line = new AcadLWPolyline { Coordinates = new double[] { 0, 0, 20, 0 } };
+                Assert.Null(create.Invoke(frm, new object[] { line }));
+                // Drawn back to its start (without the closed flag) it encloses an area.
+                AcadLWPolyline drawnClosed = new AcadLWPolyline { Coordinates = new double[] { 0, 0, 20, 0, 20, 10, 0, 0 } };
+                Assert.Equal(100, ((IArea)create.Invoke(frm, new object[] { drawnClosed })).Area, 6);
+            }
+            finally
+            {
+                frm.Dispose();
+            }
+        }
     }
 }

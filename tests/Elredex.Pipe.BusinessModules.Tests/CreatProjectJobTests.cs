@@ -88,6 +88,34 @@ namespace Elredex.Pipe.BusinessModules.Tests
             }
         }
 
+        [Fact]
+        public void CreateProjectArea_WithEveryPointRemoved_HoldsNoOutline()
+        {
+            UserInput user = new UserInput(form);
+            user.Ribbon("OpenDefaultMap");
+            user.ShowMap();
+            user.Ribbon("CreatProjectCommand");
+            frmCreatProject frm = Application.OpenForms.OfType<frmCreatProject>().Single();
+            typeof(frmCreatProject).GetMethod("simpleButton_SelectPoint_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { frm, EventArgs.Empty });
+            user.Polygon(40250, 30050, 40350, 30050, 40350, 30150, 40250, 30150);
+
+            // The four corners removed one by one (the list picks one row at a time): 移除 on the first row until none is left.
+            ListView points = (ListView)frm.Controls.Find("lstviewPassPoint", true)[0];
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                while (points.Items.Count > 0)
+                {
+                    points.Items[0].Selected = true;
+                    ((Button)frm.Controls.Find("simpleButton_Move", true)[0]).PerformClick();
+                }
+                Assert.Empty(dialogs.Messages);
+            }
+
+            // No outline is left to show or to create.
+            Assert.Null(typeof(frmCreatProject).GetField("m_Geometry", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm));
+            frm.Close();
+        }
+
         private static int RedPixels(UserInput user, double x1, double y1, double x2, double y2)
         {
             IPoint p = new PointClass();
