@@ -1191,9 +1191,9 @@ namespace Elredex.Pipe.BusinessModules
                         pDataset = pFeatClass as IDataset;
                         engLayerName = pDataset.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
                         DataRow[] drs = m_LayerListDT.Select("LayerFullName='" + engLayerName + "'");
-                        // This layer test is the reverse of the one in CheckStructAndImp. Here, a
-                        // layer named in m_Impsdelayer is skipped.
-                        if ((m_Impsdelayer == "" || !m_Impsdelayer.Contains(engLayerName))
+                        // The same layer test as in CheckStructAndImp: only the layers that are
+                        // imported have their old data retired.
+                        if ((m_Impsdelayer == "" || m_Impsdelayer.Contains(engLayerName))
                             && drs.Length > 0)//是layerlist表里的有效图层
                         {
                             type = drs[0]["Type"].ToString();
@@ -1271,17 +1271,17 @@ namespace Elredex.Pipe.BusinessModules
                             id = pIDs.Next();
                         }
                     }
-                    catch (Exception er)
+                    catch (Exception)
                     {
-                        XtraMessageBox.Show(er.Message);
+                        throw;
                     }
                 }
 
                 if (type == "P" && listTemp.Count > 0)
                 {
-                    // Dictionary.Add throws if the same layer name is processed twice in one run,
-                    // because m_HistoryExp_No is never cleared.
-                    m_HistoryExp_No.Add(SdeLayerName, listTemp);
+                    // m_HistoryExp_No is never cleared: a later file of the run replaces the
+                    // layer's numbers.
+                    m_HistoryExp_No[SdeLayerName] = listTemp;
                 }
 
                 // Lines that cross the boundary are also retired, because the incoming file will
@@ -1313,7 +1313,9 @@ namespace Elredex.Pipe.BusinessModules
             catch (Exception ex)
             {
                 XtraMessageBox.Show(ex.Message);
-
+                // Rethrown so that CheckStructAndImp rolls the file back instead of importing
+                // beside the old data.
+                throw;
             }
         }
 
@@ -2110,7 +2112,7 @@ namespace Elredex.Pipe.BusinessModules
 
         /// <summary>
         /// With history on, the feature is retired by setting its end time to this version.
-        /// Otherwise it is deleted outright. Errors are shown and not rethrown.
+        /// Otherwise it is deleted outright. Errors are shown and rethrown.
         /// </summary>
         private void DeleteFeatToHistoryDB(IFeature feat)
         {
@@ -2128,6 +2130,7 @@ namespace Elredex.Pipe.BusinessModules
                 catch (Exception ex)
                 {
                     XtraMessageBox.Show(ex.Message, "ssss");
+                    throw;
                 }
             }
         }
