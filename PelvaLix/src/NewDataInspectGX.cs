@@ -733,8 +733,9 @@ namespace PelvaLix
                     m_InspectResultList.Add(InspectResultItem);
                     return false;
                 } else {
-                    // Index 0 is the update-area class, so hollowing starts at 1. Layers named in
-                    // m_Impsdelayer, and layers without a layerlist row, are left out.
+                    // Index 0 is the update-area class, so hollowing starts at 1. As in the import
+                    // (GetGxGroupList), only the layers named in m_Impsdelayer (all when it is empty)
+                    // with a layerlist row are hollowed.
                     for (int i = 1; i < LayerList.Count; i++) {
 
                         //更改状态栏
@@ -744,7 +745,7 @@ namespace PelvaLix
                         pUpdateDatas = pTKMap as IDataset;
                         szLayername = pUpdateDatas.BrowseName.ToUpper().Replace(ComClass.SdeSeverPre, "");
                         DataRow[] ms2 = m_LayerListDT.Select("LayerFullName='" + szLayername + "'");
-                        if ((m_Impsdelayer == "" || !m_Impsdelayer.Contains(szLayername)) && ms2.Length > 0) {
+                        if ((m_Impsdelayer == "" || m_Impsdelayer.Contains(szLayername)) && ms2.Length > 0) {
                             //图层的类型
                             pUpdateKeyID = ms2[0]["Type"].ToString();
                             pSdeTkMapClass = Global.SdeFeatureWorkspace.OpenFeatureClass(szLayername);
@@ -799,15 +800,14 @@ namespace PelvaLix
 
                             id = enumIDs.Next();
                         }
-                    } catch (Exception ex) {
-                        XtraMessageBox.Show(ex.Message);
+                    } catch (Exception) {
+                        throw;
                     }
                 }
 
                 if (type == "P" && expList.Count > 0) {
-                    // Dictionary.Add throws if a layer already has an entry. The outer catch shows
-                    // that error, and the line pass below does not run.
-                    m_HistoryExp_No.Add(SdeLayerName, expList);
+                    // A later file of the run replaces the layer's numbers.
+                    m_HistoryExp_No[SdeLayerName] = expList;
                 }
 
                 // For lines the test is intersects, not contains, so lines that cross the area
@@ -834,6 +834,8 @@ namespace PelvaLix
                 }
             } catch (Exception ex) {
                 XtraMessageBox.Show(ex.Message);
+                // Rethrown so that the file is rolled back instead of imported beside the old data.
+                throw;
             }
         }
         private void TKMAP_Difference(IFeatureClass pFeatureClass, IFeatureClass mdbFeatureClass)
@@ -898,7 +900,7 @@ namespace PelvaLix
                 }
             } catch (Exception) {
 
-                // This rethrows, unlike the other overload, so the caller sees the failure.
+                // This rethrows, as the other overload does, so the caller sees the failure.
                 throw;
             }
         }
@@ -1347,6 +1349,7 @@ namespace PelvaLix
                         feat.Delete();
                 } catch (Exception ex) {
                     XtraMessageBox.Show(ex.Message, "ssss");
+                    throw;
                 }
             }
         }
