@@ -202,9 +202,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
  
             for (int i = 0; i < SCSZ.BZDXBLIST[0].BZDXBXX.Count; i++)
             {
-                // SelectedItem is null when no preset was marked SFXZ at load and the user chose
-                // none, and ToString then throws.
-                if (SCSZ.BZDXBLIST[0].BZDXBXX[i].GCM == comboBoxEdit1.SelectedItem.ToString().Trim())
+                // The combo's Text is empty when no preset was marked SFXZ at load and the user
+                // chose none; then no preset of that category is marked selected.
+                if (SCSZ.BZDXBLIST[0].BZDXBXX[i].GCM == comboBoxEdit1.Text.ToString().Trim())
                 {
                     SCSZ.BZDXBLIST[0].BZDXBXX[i].SFXZ = true;
                     if (n_Flag == 1)
@@ -221,7 +221,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
  
             for (int i = 0; i < SCSZ.CADLIST[0].CADXX.Count; i++)
             {
-                if (SCSZ.CADLIST[0].CADXX[i].GCM == comboBoxEdit2.SelectedItem.ToString().Trim())
+                if (SCSZ.CADLIST[0].CADXX[i].GCM == comboBoxEdit2.Text.ToString().Trim())
                 {
                     SCSZ.CADLIST[0].CADXX[i].SFXZ = true;
                     if (n_Flag == 2)
@@ -237,7 +237,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
  
             for (int i = 0; i < SCSZ.ZYSJLIST[0].ZYSJXX.Count; i++)
             {
-                if (SCSZ.ZYSJLIST[0].ZYSJXX[i].GCM == comboBoxEdit3.SelectedItem.ToString().Trim())
+                if (SCSZ.ZYSJLIST[0].ZYSJXX[i].GCM == comboBoxEdit3.Text.ToString().Trim())
                 {
                     SCSZ.ZYSJLIST[0].ZYSJXX[i].SFXZ = true;
                     if (n_Flag == 3)
@@ -253,7 +253,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
  
             for (int i = 0; i < SCSZ.FBSJLIST[0].FBSJXX.Count; i++)
             {
-                if (SCSZ.FBSJLIST[0].FBSJXX[i].GCM == comboBoxEdit4.SelectedItem.ToString().Trim())
+                if (SCSZ.FBSJLIST[0].FBSJXX[i].GCM == comboBoxEdit4.Text.ToString().Trim())
                 {
                     SCSZ.FBSJLIST[0].FBSJXX[i].SFXZ = true;
                     // Only published data and GIS also carry the data-type list LX, matching the
@@ -272,7 +272,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
  
             for (int i = 0; i < SCSZ.GISLIST[0].GISXX.Count; i++)
             {
-                if (SCSZ.GISLIST[0].GISXX[i].GCM == comboBoxEdit5.SelectedItem.ToString().Trim())
+                if (SCSZ.GISLIST[0].GISXX[i].GCM == comboBoxEdit5.Text.ToString().Trim())
                 {
                     SCSZ.GISLIST[0].GISXX[i].SFXZ = true;
                     if (n_Flag == 5)

@@ -190,10 +190,10 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             //设置选中的或最后一次选中的地方配置标准
             for (int i = 0; i < SCSZ.BZDXBLIST[0].BZDXBXX.Count; i++)
             {
-                // Every combo is expected to have a selected item here, because
-                // SelectedItem.ToString() runs on each pass. SFXZ marks the single chosen profile
-                // in each list.
-                if (SCSZ.BZDXBLIST[0].BZDXBXX[i].GCM == comboBoxEdit1.SelectedItem.ToString().Trim())
+                // A combo with no selected item (no profile of its list marked SFXZ at load) has
+                // an empty Text and matches none. SFXZ marks the single chosen profile in each
+                // list.
+                if (SCSZ.BZDXBLIST[0].BZDXBXX[i].GCM == comboBoxEdit1.Text.ToString().Trim())
                 {
                     SCSZ.BZDXBLIST[0].BZDXBXX[i].SFXZ = true;
 
@@ -213,7 +213,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
             for (int i = 0; i < SCSZ.CADLIST[0].CADXX.Count; i++)
             {
-                if (SCSZ.CADLIST[0].CADXX[i].GCM == comboBoxEdit2.SelectedItem.ToString().Trim())
+                if (SCSZ.CADLIST[0].CADXX[i].GCM == comboBoxEdit2.Text.ToString().Trim())
                 {
                     SCSZ.CADLIST[0].CADXX[i].SFXZ = true;
                     if (n_Flag == 2)
@@ -229,7 +229,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
             for (int i = 0; i < SCSZ.ZYSJLIST[0].ZYSJXX.Count; i++)
             {
-                if (SCSZ.ZYSJLIST[0].ZYSJXX[i].GCM == comboBoxEdit3.SelectedItem.ToString().Trim())
+                if (SCSZ.ZYSJLIST[0].ZYSJXX[i].GCM == comboBoxEdit3.Text.ToString().Trim())
                 {
                     SCSZ.ZYSJLIST[0].ZYSJXX[i].SFXZ = true;
                     if (n_Flag == 3)
@@ -245,7 +245,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
             for (int i = 0; i < SCSZ.FBSJLIST[0].FBSJXX.Count; i++)
             {
-                if (SCSZ.FBSJLIST[0].FBSJXX[i].GCM == comboBoxEdit4.SelectedItem.ToString().Trim())
+                if (SCSZ.FBSJLIST[0].FBSJXX[i].GCM == comboBoxEdit4.Text.ToString().Trim())
                 {
                     SCSZ.FBSJLIST[0].FBSJXX[i].SFXZ = true;
                     // The publish and GIS profiles also take the data-type flags (LX); the others
@@ -264,7 +264,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
 
             for (int i = 0; i < SCSZ.GISLIST[0].GISXX.Count; i++)
             {
-                if (SCSZ.GISLIST[0].GISXX[i].GCM == comboBoxEdit5.SelectedItem.ToString().Trim())
+                if (SCSZ.GISLIST[0].GISXX[i].GCM == comboBoxEdit5.Text.ToString().Trim())
                 {
                     SCSZ.GISLIST[0].GISXX[i].SFXZ = true;
                     if (n_Flag == 5)
@@ -1000,7 +1000,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             labelControl9.Text = "输出发布数据以及输出数据类型图层设置";
             for (int i = 0; i < SCSZ.FBSJLIST[0].FBSJXX.Count; i++)
             {
-                if (SCSZ.FBSJLIST[0].FBSJXX[i].GCM == comboBoxEdit4.SelectedItem.ToString().Trim())
+                if (SCSZ.FBSJLIST[0].FBSJXX[i].GCM == comboBoxEdit4.Text.ToString().Trim())
                 {
                     for (int j = 0; j < treeView1.Nodes.Count; j++)
                     {
@@ -1013,7 +1013,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
             // The data-type combo is enabled only for the publish and GIS profiles, the two that
             // carry LX flags. Its items are reloaded for the chosen profile.
             comboBoxEdit6.Enabled = true;
-            LoadCombocomboBoxEdit7(comboBoxEdit4.SelectedItem.ToString());
+            LoadCombocomboBoxEdit7(comboBoxEdit4.Text.ToString());
         }
 
         private void comboBoxEdit5_SelectedIndexChanged(object sender, EventArgs e)

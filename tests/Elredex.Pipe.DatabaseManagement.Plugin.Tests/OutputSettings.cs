@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DCIWindows;
 using Xunit;
+using ZenroZo.FrameWork;
 
 namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
 {
@@ -31,6 +33,73 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
                 Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
             }
             frm.Close();
+        }
+    }
+
+    /// <summary>
+    /// The output settings forms started on an SCSZ.xml in which no output has a preset chosen (每个 是否选中 false), as
+    /// the start reads it (the shipped file is put back after each test).
+    /// </summary>
+    public class OutputSettingsWithoutChosenPresetsTests : StartedProgram
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        // bin/'s file, to which the program folder's SCSZ.xml links: written before the start reads it.
+        private static readonly string Settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SCSZ.xml");
+        private readonly byte[] shipped = NoPresetChosen();
+
+        private static byte[] NoPresetChosen()
+        {
+            byte[] shipped = File.ReadAllBytes(Settings);
+            File.WriteAllText(Settings, File.ReadAllText(Settings).Replace("<是否选中>true</是否选中>", "<是否选中>false</是否选中>"));
+            return shipped;
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            File.WriteAllBytes(Settings, shipped);
+        }
+
+        private static void Save(Form frm)
+        {
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                try
+                {
+                    frm.GetType().GetMethod("simpleButton1_Click", Any).Invoke(frm, new object[] { frm, EventArgs.Empty });
+                    Application.DoEvents();
+                }
+                finally { frm.Close(); }
+                Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
+            }
+        }
+
+        /// <summary>The 点线表 preset 工程 picked, the other outputs left without one: 保存 saves it, the others stay unchosen.</summary>
+        [Fact]
+        public void OutputSettings_SaveWithOnlyOnePresetPicked_SavesIt()
+        {
+            user.Ribbon("数据库管理输出设置");
+            SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
+            DevExpress.XtraEditors.ComboBoxEdit combo = (DevExpress.XtraEditors.ComboBoxEdit)typeof(SCSZFrm).GetField("comboBoxEdit1", Any).GetValue(frm);
+            combo.SelectedItem = combo.Properties.Items.Cast<object>().Single(i => i.ToString() == "工程");
+            Save(frm);
+
+            SCSZClass saved = Elredex.Framework.ObjectXMLSerializer<SCSZClass>.Load(Settings);
+            Assert.Equal("工程", saved.BZDXBLIST[0].BZDXBXX.Single(p => p.SFXZ).GCM);
+            Assert.DoesNotContain(saved.CADLIST[0].CADXX, p => p.SFXZ);
+            Assert.DoesNotContain(saved.GISLIST[0].GISXX, p => p.SFXZ);
+        }
+
+        /// <summary>发布数据输出设置 opened with no 发布 preset chosen: 保存 saves, choosing none.</summary>
+        [Fact]
+        public void PublishOutputSettings_Save_SavesWithNoPresetChosen()
+        {
+            user.Ribbon("发布数据输出设置");
+            Save(Application.OpenForms.OfType<SCSZFrm1>().Single());
+
+            SCSZClass saved = Elredex.Framework.ObjectXMLSerializer<SCSZClass>.Load(Settings);
+            Assert.Equal(300, saved.SCFBL);
+            Assert.DoesNotContain(saved.FBSJLIST[0].FBSJXX, p => p.SFXZ);
         }
     }
 }
