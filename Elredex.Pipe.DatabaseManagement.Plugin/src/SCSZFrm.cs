@@ -127,8 +127,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
  
         /// <summary>
         /// Returns true only for text that int.Parse accepts as an Int32, so "300" passes while
-        /// "3.5", "" or "99999999999" fail. It only toggles the warning label and never blocks
-        /// saving.
+        /// "3.5", "" or "99999999999" fail. It toggles the warning label and, on save, keeps
+        /// invalid text from being saved.
         /// </summary>
         private bool CheckFBL(string s)
         {
@@ -145,8 +145,12 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
  
         private void simpleButton1_Click(object sender, EventArgs e)
         {
-            // int.Parse throws here if the resolution box holds invalid text, even while the red
-            // warning is shown, so nothing below runs and nothing is saved.
+            // Invalid text in the resolution box shows the red warning and saves nothing.
+            if (!CheckFBL(textEdit1.Text.ToString().Trim()))
+            {
+                labelControl2.Visible = true;
+                return;
+            }
             SCSZ.SCFBL = int.Parse(textEdit1.Text.ToString());
  
             // tplist and lxlist are new lists, filled below from the tree and the type combo and

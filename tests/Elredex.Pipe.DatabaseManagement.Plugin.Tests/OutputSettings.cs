@@ -37,6 +37,45 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
     }
 
     /// <summary>
+    /// 数据库管理输出设置 (023 SCSZFrm) from the program's start (admin admin 1), with the shipped output settings (SCSZ.xml:
+    /// 图片分辨率 300).
+    /// </summary>
+    public class OutputSettingsTests : StartedProgram
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        /// <summary>A resolution that is not a whole number typed and 保存 pressed: the red 请输入正确的数字！ shows, no message
+        /// box comes and SCSZ.xml stays as it was.</summary>
+        [Fact]
+        public void OutputSettings_SaveWithANonIntegerResolution_WarnsAndSavesNothing()
+        {
+            string settings = Path.Combine(Application.StartupPath, "SCSZ.xml");
+            byte[] shipped = File.ReadAllBytes(settings);
+            try
+            {
+                user.Ribbon("数据库管理输出设置");
+                SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
+                ((DevExpress.XtraEditors.TextEdit)typeof(SCSZFrm).GetField("textEdit1", Any).GetValue(frm)).Text = "3.5";
+                bool warned;
+                using (Dialogs dialogs = new Dialogs(null))
+                {
+                    try
+                    {
+                        typeof(SCSZFrm).GetMethod("simpleButton1_Click", Any).Invoke(frm, new object[] { frm, EventArgs.Empty });
+                        Application.DoEvents();
+                        warned = ((DevExpress.XtraEditors.LabelControl)typeof(SCSZFrm).GetField("labelControl2", Any).GetValue(frm)).Visible;
+                    }
+                    finally { frm.Close(); }
+                    Assert.Empty(dialogs.Messages);
+                }
+                Assert.True(warned);
+                Assert.Equal(shipped, File.ReadAllBytes(settings));
+            }
+            finally { File.WriteAllBytes(settings, shipped); }
+        }
+    }
+
+    /// <summary>
     /// The output settings forms started on an SCSZ.xml in which no output has a preset chosen (每个 是否选中 false), as
     /// the start reads it (the shipped file is put back after each test).
     /// </summary>
