@@ -68,7 +68,8 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 IMap pMap = m_pMapControl.ActiveView.FocusMap;
 
                 // The map is pointed at the temporary data.mdb before extraction. It is pointed
-                // back with Global.setDataSource(ref pMap), but only after a successful restore.
+                // back with Global.setDataSource(ref pMap) after the restore, and also when the
+                // workspace cannot be opened or the extraction fails.
                 Global.setDataSource(Application.StartupPath + "\\Project\\temp\\data.mdb", ref pMap);
                 IWorkspaceName pWSName = new WorkspaceNameClass();
                 IDataset pDataset = Global.SdeFeatureWorkspace as IDataset;
@@ -90,6 +91,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                 catch (Exception eError)
                 {
                     DevExpress.XtraEditors.XtraMessageBox.Show(eError.ToString());
+                    Global.setDataSource(ref pMap);
                 }
                 if (pGDBwsp != null)
                 {
@@ -151,9 +153,9 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         }
                         catch (Exception eError)
                         {
-                            // On failure the dialog stays open and the map keeps pointing at the
-                            // temporary data source.
+                            // On failure the dialog stays open and the map is pointed back.
                             XtraMessageBox.Show(eError.Message, "提示信息");
+                            Global.setDataSource(ref pMap);
                             return;
                         }
                     }
@@ -190,7 +192,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                             Flag = true;
                             pSDEwspEdit.StopEditing(false);
                         }
-                        else Flag = false;
+                        else
+                        {
+                            Flag = false;
+                            Global.setDataSource(ref pMap);
+                        }
                     }
                     if (Flag)
                     {
@@ -217,6 +223,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                         catch (Exception eError)
                         {
                             DevExpress.XtraEditors.XtraMessageBox.Show(eError.ToString());
+                            Global.setDataSource(ref pMap);
                         }
                         if (pMDBwsp != null)
                         {
@@ -272,6 +279,7 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                                 catch (Exception eError)
                                 {
                                     XtraMessageBox.Show(eError.Message, "提示信息");
+                                    Global.setDataSource(ref pMap);
                                 }
                             }
                         }
