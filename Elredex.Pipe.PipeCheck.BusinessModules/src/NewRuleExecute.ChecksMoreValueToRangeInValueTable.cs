@@ -178,8 +178,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
 				pReader = null;
 				pCmd.Dispose();
 			}
-			catch (System.Exception)
+			catch (System.Exception ex)
 			{
+				XtraMessageBox.Show(ex.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

@@ -62,9 +62,17 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         // the results are in the system database's 检查结果表.
         private static SystemDB AttributeCheck(params NewRule[] added)
         {
+            return AttributeCheck(new string[0], added);
+        }
+
+        // The same, after the given statements have been run on the copy of the sample.
+        private static SystemDB AttributeCheck(string[] survey, params NewRule[] added)
+        {
             SystemDB sys = OpenSystemDB();
             PipeCatalogColl catalogs;
             PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            foreach (string sql in survey)
+                new OleDbCommand(sql, db.Connection).ExecuteNonQuery();
             NewRuleColl rules = new NewRuleColl();
             rules.Fill(sys.Connection);
             foreach (NewRule rule in added)
@@ -134,6 +142,33 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         }
 
         [Fact]
+        public void AttributeCheck_SaysSoWhenTheBranchPointDepthCheckStopsAtALineWithoutD_S()
+        {
+            // The branch point rule D07: the pipes at a 三通 or 四通 point have centre depths within 0.1 of each other.
+            NewRule rule = new NewRule(8, "JS", "", "D07", "0.1", "1", true, "多通点管线中心埋深一致");
+
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                AttributeCheck(BranchPointSurvey, rule);
+                Assert.Single(dialogs.Messages);
+            }
+        }
+
+        // The fields the branch point rule D07 reads (Feature, D_S, S_Deep, E_Deep): J2 is a 三通 and J3 a 四通, line J2-J3
+        // has no D_S.
+        private static readonly string[] BranchPointSurvey =
+        {
+            "ALTER TABLE JSPOINT ADD COLUMN Feature TEXT(20)",
+            "UPDATE JSPOINT SET Feature = 特征",
+            "UPDATE JSPOINT SET Feature = '四通' WHERE 物探点号 = 'J3'",
+            "ALTER TABLE JSLINE ADD COLUMN D_S DOUBLE",
+            "ALTER TABLE JSLINE ADD COLUMN S_Deep DOUBLE",
+            "ALTER TABLE JSLINE ADD COLUMN E_Deep DOUBLE",
+            "UPDATE JSLINE SET D_S = 200, S_Deep = 起点埋深, E_Deep = 终点埋深",
+            "UPDATE JSLINE SET D_S = NULL WHERE 起始点号 = 'J2' AND 终止点号 = 'J3'",
+        };
+
+        [Fact]
         public void OlderAttributeCheck_RunsAPointRuleOnlyInThePointPass()
         {
             // A point rule of the older check (PipeDBCheck) on 备注, which the sample's JSPOINT lacks: its check says so once.
@@ -142,6 +177,25 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
             RuleColl rules = new RuleColl();
             rules.Add(new Rule(1, "给水管线", "备注", "A09", "", "", "", RuleExecuteType.Simple, true, true, "管点备注不能为空", "管点备注不能为空"));
+            rules.SelectAll();
+
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+                Assert.Single(dialogs.Messages);
+            }
+        }
+
+        [Fact]
+        public void OlderAttributeCheck_SaysSoWhenTheBranchPointDepthCheckStopsAtALineWithoutD_S()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            foreach (string sql in BranchPointSurvey)
+                new OleDbCommand(sql, db.Connection).ExecuteNonQuery();
+            RuleColl rules = new RuleColl();
+            rules.Add(new Rule(1, "给水管线", "", "D07", "0.1", "", "", RuleExecuteType.Simple, true, true, "", "多通点管线中心埋深一致"));
             rules.SelectAll();
 
             using (Dialogs dialogs = new Dialogs(null))
