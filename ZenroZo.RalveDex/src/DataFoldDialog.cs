@@ -215,7 +215,6 @@ namespace ZenroZo.RalveDex
             this.imageComboBoxEdit1.Properties.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.imageComboBoxEdit1_Properties_ButtonClick);
             this.imageComboBoxEdit1.Size = new System.Drawing.Size(192, 21);
             this.imageComboBoxEdit1.TabIndex = 2;
-            this.imageComboBoxEdit1.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.imageComboBoxEdit1_ButtonClick);
             this.imageComboBoxEdit1.Click += new System.EventHandler(this.imageComboBoxEdit1_Click);
             // 
             // simpleButton1
@@ -1202,8 +1201,8 @@ namespace ZenroZo.RalveDex
         #endregion
         #region 显示树
         /// <summary>
-        /// The tree drop-down is toggled from three events, so a click that raises more than one of
-        /// them can open and close it again.
+        /// The tree drop-down is toggled from two events, so a click that raises both of them can
+        /// open and close it again.
         /// </summary>
         private void imageComboBoxEdit1_Properties_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {

@@ -134,6 +134,36 @@ namespace ZenroZo.RalveDex.Tests
             Assert.Equal(2 * 190 * 90 + 190 * 290, ((ESRI.ArcGIS.Geometry.IArea)Global.MapControl.Map.ClipGeometry).Area, 6);
         }
 
+        [Fact]
+        public void GdbRestore_TheDropDownOfTheFolderBoxOpensTheFolderTree()
+        {
+            // 图形数据还原(GDB): the user presses the path box's button (DataFoldDialog), then the drop-down of its folder box.
+            System.Collections.Generic.HashSet<Form> answered = new System.Collections.Generic.HashSet<Form>();
+            bool treeShown = false;
+            using (new Dialogs(null, f =>
+            {
+                if (!answered.Add(f)) return;
+                f.BeginInvoke((Action)(() =>
+                {
+                    if (f.GetType().Name == "DataFoldDialog")
+                    {
+                        ComboBox folders = Field<ComboBox>(f, "imageComboBoxEdit1");
+                        folders.DroppedDown = true;
+                        treeShown = Field<TreeView>(f, "treeView1").Visible;
+                        folders.DroppedDown = false;
+                    }
+                    else
+                    {
+                        DevExpress.XtraEditors.ButtonEdit path = Field<DevExpress.XtraEditors.ButtonEdit>(f, "buttonEditPGB");
+                        path.PerformClick(path.Properties.Buttons[0]);
+                    }
+                    f.Close();
+                }));
+            }))
+                Click("图形数据还原(GDB)");
+            Assert.True(treeShown);
+        }
+
         private Action<Form> ServiceForm(string alias, string name, string url)
         {
             return Once("AddNewMapServerForm", f =>
