@@ -99,29 +99,11 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
             File.WriteAllBytes(Settings, shipped);
         }
 
-        private static void Save(Form frm)
-        {
-            using (Dialogs dialogs = new Dialogs(null))
-            {
-                try
-                {
-                    frm.GetType().GetMethod("simpleButton1_Click", Any).Invoke(frm, new object[] { frm, EventArgs.Empty });
-                    Application.DoEvents();
-                }
-                finally { frm.Close(); }
-                Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
-            }
-        }
-
         /// <summary>The 点线表 preset 工程 picked, the other outputs left without one: 保存 saves it, the others stay unchosen.</summary>
         [Fact]
         public void OutputSettings_SaveWithOnlyOnePresetPicked_SavesIt()
         {
-            user.Ribbon("数据库管理输出设置");
-            SCSZFrm frm = Application.OpenForms.OfType<SCSZFrm>().Single();
-            DevExpress.XtraEditors.ComboBoxEdit combo = (DevExpress.XtraEditors.ComboBoxEdit)typeof(SCSZFrm).GetField("comboBoxEdit1", Any).GetValue(frm);
-            combo.SelectedItem = combo.Properties.Items.Cast<object>().Single(i => i.ToString() == "工程");
-            Save(frm);
+            OutputSettings.Save(user, "comboBoxEdit1", new[] { "工程" });
 
             SCSZClass saved = Elredex.Framework.ObjectXMLSerializer<SCSZClass>.Load(Settings);
             Assert.Equal("工程", saved.BZDXBLIST[0].BZDXBXX.Single(p => p.SFXZ).GCM);
@@ -134,7 +116,17 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         public void PublishOutputSettings_Save_SavesWithNoPresetChosen()
         {
             user.Ribbon("发布数据输出设置");
-            Save(Application.OpenForms.OfType<SCSZFrm1>().Single());
+            SCSZFrm1 frm = Application.OpenForms.OfType<SCSZFrm1>().Single();
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                try
+                {
+                    typeof(SCSZFrm1).GetMethod("simpleButton1_Click", Any).Invoke(frm, new object[] { frm, EventArgs.Empty });
+                    Application.DoEvents();
+                }
+                finally { frm.Close(); }
+                Assert.Equal(new[] { "保存成功！" }, dialogs.Messages);
+            }
 
             SCSZClass saved = Elredex.Framework.ObjectXMLSerializer<SCSZClass>.Load(Settings);
             Assert.Equal(300, saved.SCFBL);
