@@ -72,9 +72,9 @@ namespace Elredex.Pipe.BaseBusiness
                     }
                     sheetIndex++;
                 }
-                // xlExcel5 writes the legacy binary format, so the file name should carry a
-                // matching extension.
-                excelDoc.SaveAs(filename, XlFileFormat.xlExcel5, objMissing, objMissing, objMissing, objMissing, XlSaveAsAccessMode.xlNoChange, objMissing, objMissing, objMissing, objMissing, objMissing);
+                // xlExcel8 writes the Excel 97-2003 binary format (65536 rows a sheet), so the file
+                // name should carry a matching extension.
+                excelDoc.SaveAs(filename, XlFileFormat.xlExcel8, objMissing, objMissing, objMissing, objMissing, XlSaveAsAccessMode.xlNoChange, objMissing, objMissing, objMissing, objMissing, objMissing);
             }
             catch (Exception e)
             {
@@ -140,7 +140,7 @@ namespace Elredex.Pipe.BaseBusiness
                     }
                 }
                 sheetIndex++;
-                excelDoc.SaveAs(filename, XlFileFormat.xlExcel5, objMissing, objMissing, objMissing, objMissing, XlSaveAsAccessMode.xlNoChange, objMissing, objMissing, objMissing, objMissing, objMissing);
+                excelDoc.SaveAs(filename, XlFileFormat.xlExcel8, objMissing, objMissing, objMissing, objMissing, XlSaveAsAccessMode.xlNoChange, objMissing, objMissing, objMissing, objMissing, objMissing);
             }
             catch (Exception e)
             {

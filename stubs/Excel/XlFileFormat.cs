@@ -3,6 +3,6 @@ namespace Microsoft.Office.Interop.Excel
 {
     public enum XlFileFormat
     {
-        xlExcel5 = 39
+        xlExcel8 = 56
     }
 }
