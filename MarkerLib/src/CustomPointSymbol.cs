@@ -198,11 +198,17 @@ namespace MarkerLib
                 Matrix m = new Matrix();
                 m.Rotate(15);
 
-                // Draw uses the device context stored by SetupDC, so it must be called between
-                // SetupDC and ResetDC. The geometry argument is not used.
+                // Draw uses the device context and transformation stored by SetupDC, so it must be
+                // called between SetupDC and ResetDC. The marker is drawn at the point's device
+                // position.
                 m_Paint.Graph = DeviceContexts.Get(m_hDC);
                 if (m_Paint.Graph != null)
+                {
                     m_Paint.Graph.PageUnit = GraphicsUnit.Pixel;
+                    int x, y;
+                    ((IDisplayTransformation)m_DisplayTrans).FromMapPoint((IPoint)Geometry, out x, out y);
+                    m_Paint.Graph.TranslateTransform(x, y);
+                }
                 m_Paint.DrawSymbol();
                 // The Graphics wrapper is created per draw and disposed here. The device context
                 // itself belongs to the caller.

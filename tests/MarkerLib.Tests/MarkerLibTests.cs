@@ -273,6 +273,28 @@ namespace MarkerLib.Tests
         }
 
         [Fact]
+        public void PointSymbolOfAMarkerElementAtTheMapsMiddle_IsDrawnThere()
+        {
+            // The marker's shape: a red line 3 wide from 5 pixels left of its point to 5 pixels right of it.
+            CustomPointSymbol sym = new CustomPointSymbol();
+            System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
+            path.AddLine(-5, 0, 5, 0);
+            sym.Paint.GraphParts = new GraphPartCollections { new GraphPart { GPath = path, GType = enumGraphType.Line } };
+            sym.Paint.LineProperty = new BaseLineProperty();
+
+            IMarkerElement element = new MarkerElementClass();
+            element.Symbol = sym;
+            AddToMap((IElement)element, Point(50, 50));
+
+            using (Bitmap bmp = DrawMap())
+            {
+                int px, py;
+                Pixel(50, 50, out px, out py);
+                Assert.True(Reddish(bmp.GetPixel(px, py)), "the marker is drawn at its point");
+            }
+        }
+
+        [Fact]
         public void LayerSymbolisedByTwoCodes_TheSecondMissingFromTheStyle_KeepsTheFirstCodesSymbol()
         {
             LinkData();
