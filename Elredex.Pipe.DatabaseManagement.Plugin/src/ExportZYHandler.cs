@@ -219,12 +219,12 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin
                     pLineDatas = GetLineDataList(pGroup.LineExportSetting.SourFeatureClass, pSpatialFilter);
                 }
                 //检查关联
-                if (pPointDatas.Count > 0 && pLineDatas.Count > 0)
+                if (pGroup.PointExportSetting != null && pLineDatas.Count > 0)
                 {
                     // Endpoint numbers on lines that are not already among the exported points are
                     // collected here, so that lines crossing the filter boundary keep both of
-                    // their end points in the output. If the group has lines but no exported
-                    // points, this block does not run.
+                    // their end points in the output, also when the area or selection holds none
+                    // of the group's points. A group without a point layer has none to fetch.
                     List<string> pptNames = pPointDatas.Select(f => f.GDBH).ToList<string>();
                     List<string> ldNames = pLineDatas.Select(f => f.QDDH).ToList<string>().
                         Union(pLineDatas.Select(p => p.ZDDH).ToList<string>()).ToList();

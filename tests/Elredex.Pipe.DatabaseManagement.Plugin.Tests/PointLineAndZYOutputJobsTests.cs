@@ -181,13 +181,13 @@ namespace Elredex.Pipe.DatabaseManagement.Plugin.Tests
         }
 
         [Fact]
-        public void ZYOutputOfTheSelection_WritesTheSelectedPipeOnly()
+        public void ZYOutputOfTheSelection_WritesTheSelectedPipeAndItsEnds()
         {
-            // 纵断面分析 picks (selects) the water pipe J4-J5; the chosen 专业 preset is 工程.
+            // 纵断面分析 picks (selects) the water pipe J4-J5, no point; the chosen 专业 preset is 工程.
             Assert.Empty(Run("纵断面分析", () => { user.Click(40345, 30098); user.Ribbon("选择集输出专业数据"); }));
 
             Assert.Equal(new[] { "J4|J5" }, Rows("select 起点编号, 终点编号 from JS_LINE"));
-            Assert.Empty(Rows("select 管点编号 from JS_POINT where 管点编号 not in ('J4', 'J5')"));
+            Assert.Equal(new[] { "J4", "J4", "J5" }, Rows("select 管点编号 from JS_POINT order by 1"));
             Assert.Equal(new[] { "0", "0" }, new[] { "RQ_LINE", "RQ_POINT" }.Select(t => Rows("select count(*) from " + t)[0]));
         }
 
