@@ -427,6 +427,7 @@ namespace ZenroZo.DataExp
                     // layers are taken.
                     ISelection selection = pMapControlDefault.Map.FeatureSelection;
                     IEnumFeature pEnmFeature = selection as IEnumFeature;
+                    ((IEnumFeatureSetup)pEnmFeature).AllFields = true;
                     pEnmFeature.Reset();
                     IFeature pFeature = pEnmFeature.Next();
 

@@ -115,6 +115,7 @@ namespace ZenroZo.DataExp
             if (ExpLaber) getLaberInfo();
             pFeatureSelection = pMapControlDefault.Map.FeatureSelection;
             IEnumFeature pEu_Feature = (IEnumFeature)pFeatureSelection;
+            ((IEnumFeatureSetup)pEu_Feature).AllFields = true;
 
             pEu_Feature.Reset();
             IFeature pFeature = pEu_Feature.Next();
