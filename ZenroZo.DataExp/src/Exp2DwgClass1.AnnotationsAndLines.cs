@@ -276,7 +276,7 @@ namespace ZenroZo.DataExp
                    
                     idx = pFeature.Fields.FindField("CHARACTERWIDTH");
                     if (idx >= 0 && pFeature.get_Value(idx).ToString() != "")
-                        text.ScaleFactor = System.Convert.ToDouble(pFeature.get_Value(idx));
+                        text.ScaleFactor = System.Convert.ToDouble(pFeature.get_Value(idx)) / 100;
 
                     idx = pFeature.Fields.FindField("Italic");
                     if (idx >= 0 && pFeature.get_Value(idx).ToString() != "")
@@ -345,7 +345,7 @@ namespace ZenroZo.DataExp
 
                             idx = pFeature.Fields.FindField("CHARACTERWIDTH");
                             if (idx >= 0 && pFeature.get_Value(idx).ToString() != "")
-                                text.ScaleFactor = System.Convert.ToDouble(pFeature.get_Value(idx));
+                                text.ScaleFactor = System.Convert.ToDouble(pFeature.get_Value(idx)) / 100;
 
                             idx = pFeature.Fields.FindField("Italic");
                             if (idx >= 0 && pFeature.get_Value(idx).ToString() != "")

@@ -378,8 +378,7 @@ namespace ZenroZo.DataExp
                             if ((Index >= 0) && (pFeature.get_Value(Index).ToString() != ""))
                             {
                                 // CHARACTERWIDTH is treated as a percentage here, for example 80
-                                // gives a width factor of 0.8. The BLOCK branch uses the value
-                                // unscaled.
+                                // gives a width factor of 0.8, as in the BLOCK branch.
                                 pAcadText.ScaleFactor = Convert.ToDouble(pFeature.get_Value(Index)) / 100;
                             }
                             // Every path in this branch ends up with the Standard text style.
@@ -549,7 +548,7 @@ namespace ZenroZo.DataExp
                             Index = pFeature.Fields.FindField("CHARACTERWIDTH");
                             if ((Index >= 0) && (pFeature.get_Value(Index).ToString() != ""))
                             {
-                                pAcadText.ScaleFactor = Convert.ToDouble(pFeature.get_Value(Index));
+                                pAcadText.ScaleFactor = Convert.ToDouble(pFeature.get_Value(Index)) / 100;
                             }
                             Index = pFeature.Fields.FindField("Italic");
                             if ((Index >= 0) && (pFeature.get_Value(Index).ToString() != ""))
@@ -612,7 +611,7 @@ namespace ZenroZo.DataExp
                                     Index = pFeature.Fields.FindField("CHARACTERWIDTH");
                                     if ((Index >= 0) && (pFeature.get_Value(Index).ToString() != ""))
                                     {
-                                        pAcadText.ScaleFactor = Convert.ToDouble(pFeature.get_Value(Index));
+                                        pAcadText.ScaleFactor = Convert.ToDouble(pFeature.get_Value(Index)) / 100;
                                     }
                                     Index = pFeature.Fields.FindField("Italic");
                                     if ((Index >= 0) && (pFeature.get_Value(Index).ToString() != ""))
