@@ -98,7 +98,7 @@ namespace ZenroZo.PipeTools
                         searchXFZ(geometry);
                         // Filter sorts by distance to m_FirePoint and keeps only the requested
                         // count, so the fire point has to be set first. button_SelectXHZ_Click
-                        // checks for that through the coordinate boxes.
+                        // checks for that.
                         m_ListXFZPoint = Filter(m_ListXFZPoint, numericUpDown_XFZ.Value);
                         FillListXFZView();
                     }                    
@@ -240,6 +240,12 @@ namespace ZenroZo.PipeTools
 
         private void btnPolygonQuery_Click(object sender, EventArgs e)
         {
+            if (m_FirePoint == null)
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show("请先选择着火点位置！", "注意",
+                           MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             Global.OutputMessage(this, "消防栓分析：鼠标左键画多边形，选择消防栓范围");
             m_ShapeType = ShapeType.Polygon;
             m_AxMapControl.CurrentTool = null;
@@ -247,7 +253,7 @@ namespace ZenroZo.PipeTools
 
         private void button_SelectXHZ_Click(object sender, EventArgs e)
         {
-            if (textBox_X.Text.Trim() == "" || textBox_Y.Text.Trim() == "")
+            if (m_FirePoint == null || textBox_X.Text.Trim() == "" || textBox_Y.Text.Trim() == "")
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show("请先选择着火点位置！", "注意",
                            MessageBoxButtons.OK, MessageBoxIcon.Information);

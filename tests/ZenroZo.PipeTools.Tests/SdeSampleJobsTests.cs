@@ -195,6 +195,31 @@ namespace ZenroZo.PipeTools.Tests
         }
 
         [Fact]
+        public void HydrantAnalysis_PolygonQueriesBeforeAFireIsPicked_AskForTheFire()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("消防栓分析");
+            Form xfs = Application.OpenForms.Cast<Form>().Last(f => f.Name == "frmXFS");
+            Func<string, Control> find = name => xfs.Controls.Find(name, true).Single();
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                // 多边形查询 around the hydrant J6 (40197, 30200) before a fire is picked.
+                ((IButtonControl)find("btnPolygonQuery")).PerformClick();
+                user.Polygon(40180, 30180, 40220, 30180, 40220, 30220, 40180, 30220);
+                // The fire's coordinates typed in without Enter, then 选择消防站 around 解放路消防站 (40050, 30020).
+                find("textBox_X").Text = "40232.732";
+                find("textBox_Y").Text = "30175.317";
+                ((IButtonControl)find("button_SelectXHZ")).PerformClick();
+                user.Polygon(40030, 30000, 40070, 30000, 40070, 30040, 40030, 30040);
+                Assert.Equal(new[] { "请先选择着火点位置！", "请先选择着火点位置！" }, dialogs.Messages);
+            }
+            Assert.Empty(((ListView)find("lstviewPassPoint")).Items);
+            Assert.Empty(((ListView)find("listView1")).Items);
+            xfs.Close();
+        }
+
+        [Fact]
         public void NetworkSettings_ApplyKeepsEachValveKindOnce()
         {
             int chosen = -1;
