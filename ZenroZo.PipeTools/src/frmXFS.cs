@@ -161,15 +161,16 @@ namespace ZenroZo.PipeTools
         {
             // The fire point is rebuilt from the text boxes, so coordinates typed without pressing
             // Enter are still used.
-            if(textBox_X.Text.Trim()=="" ||textBox_Y.Text.Trim()=="")
+            double x, y;
+            if(!double.TryParse(textBox_X.Text, out x) || !double.TryParse(textBox_Y.Text, out y))
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show("请先选择着火点位置！", "注意",
                            MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
             m_FirePoint = new PointClass();
-            m_FirePoint.X  = double.Parse(textBox_X.Text);
-            m_FirePoint.Y = double.Parse(textBox_Y.Text);
+            m_FirePoint.X  = x;
+            m_FirePoint.Y = y;
 
             int stationCount = 0;
             int ring = 0;
@@ -546,11 +547,12 @@ namespace ZenroZo.PipeTools
             // Only on Enter is the typed coordinate applied, centred on and marked.
             if (e.KeyValue == (int)Keys.Enter)
             {
-                if (textBox_X.Text.Trim() != "" && textBox_Y.Text.Trim() != "")
+                double x, y;
+                if (double.TryParse(textBox_X.Text, out x) && double.TryParse(textBox_Y.Text, out y))
                 {
                     IPoint pPoint = new PointClass();
-                    pPoint.X = double.Parse(textBox_X.Text);
-                    pPoint.Y = double.Parse(textBox_Y.Text);
+                    pPoint.X = x;
+                    pPoint.Y = y;
                     m_FirePoint = pPoint;
                     m_AxMapControl.CenterAt(m_FirePoint);
                     DrawAccident(pPoint);
@@ -567,11 +569,12 @@ namespace ZenroZo.PipeTools
         {
             if (e.KeyValue == (int)Keys.Enter)
             {
-                if (textBox_X.Text.Trim() != "" && textBox_Y.Text.Trim() != "")
+                double x, y;
+                if (double.TryParse(textBox_X.Text, out x) && double.TryParse(textBox_Y.Text, out y))
                 {
                     IPoint pPoint = new PointClass();
-                    pPoint.X = double.Parse(textBox_X.Text);
-                    pPoint.Y = double.Parse(textBox_Y.Text);
+                    pPoint.X = x;
+                    pPoint.Y = y;
                     m_FirePoint = pPoint;
                     m_AxMapControl.CenterAt(m_FirePoint);
                     DrawAccident(pPoint);

@@ -220,6 +220,28 @@ namespace ZenroZo.PipeTools.Tests
         }
 
         [Fact]
+        public void HydrantAnalysis_FireCoordinatesThatAreNotNumbers_AskForTheFire()
+        {
+            user.Ribbon("打开默认地图");
+            user.ShowMap();
+            user.Ribbon("消防栓分析");
+            Form xfs = Application.OpenForms.Cast<Form>().Last(f => f.Name == "frmXFS");
+            Func<string, Control> find = name => xfs.Controls.Find(name, true).Single();
+            find("textBox_X").Text = "40232.7x";
+            find("textBox_Y").Text = "30175.317";
+            // Enter in either box applies nothing; 查询 of the stations asks for the fire.
+            foreach (string box in new[] { "textBox_X", "textBox_Y" })
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(find(box), new object[] { new KeyEventArgs(Keys.Enter) });
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                ((IButtonControl)find("button_QueryXFZ")).PerformClick();
+                Assert.Equal(new[] { "请先选择着火点位置！" }, dialogs.Messages);
+            }
+            Assert.Empty(((ListView)find("listView1")).Items);
+            xfs.Close();
+        }
+
+        [Fact]
         public void NetworkSettings_ApplyKeepsEachValveKindOnce()
         {
             int chosen = -1;
