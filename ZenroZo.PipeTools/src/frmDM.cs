@@ -409,10 +409,9 @@ namespace ZenroZo.PipeTools
                 IPolyline pPolyLine = pElement.Geometry as IPolyline;
                 ISegmentCollection pSegment = new PolylineClass();
                 pSegment = pPolyLine as ISegmentCollection;
-                // Only the first segment is tested, so a polyline whose first segment is an
-                // elliptic or circular arc is exported as that single arc or ellipse, and its
-                // other segments are not drawn.
-                ISegment pSeg = pSegment.get_Segment(0);
+                // Only a polyline of one segment that is an elliptic or circular arc is exported
+                // as that arc or ellipse; any longer polyline is drawn part by part below.
+                ISegment pSeg = pSegment.SegmentCount == 1 ? pSegment.get_Segment(0) : null;
                 IEllipticArc pEllipticArc = pSeg as IEllipticArc;
                 ICircularArc pCircularArc = pSeg as ICircularArc;
                 // The elliptic test comes first, so an arc that matches both interfaces is drawn
