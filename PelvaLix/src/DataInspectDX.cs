@@ -1331,6 +1331,7 @@ namespace PelvaLix
                 }
                 catch
                 {
+                    throw;
                 }
             }
 
@@ -1494,7 +1495,7 @@ namespace PelvaLix
                             
                         }
                     }
-                    catch { }
+                    catch { throw; }
                 }
             }
             if (pFeature_sde != null) ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pFeature_sde);
@@ -1913,9 +1914,10 @@ namespace PelvaLix
                     else feat.Delete();
                 }
                 catch ( Exception ex) {
-                    // A failure to retire one feature is shown to the user but does not stop the
-                    // import.
+                    // A failure to retire one feature is shown and rethrown, so that the sheet is
+                    // rolled back instead of imported beside the old data.
                     XtraMessageBox.Show(ex.Message, "ssss");
+                    throw;
                 }
             }
         }//数据删除

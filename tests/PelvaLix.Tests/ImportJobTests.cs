@@ -258,6 +258,24 @@ namespace PelvaLix.Tests
             Assert.Equal(0, Rows("SDE.H_TRPOINT_QDGX"));
         }
 
+        // The 地形 import (DataInspectDX, history kept) retiring an old feature whose row was deleted meanwhile: the failure
+        // is shown and reaches the import, so that the sheet is rolled back instead of imported beside the old data.
+        [Fact]
+        public void TerrainImportRetire_OfAFeatureDeletedMeanwhile_FailsTheImport()
+        {
+            IFeatureClass points = ZenroZo.FrameWork.Global.SdeFeatureWorkspace.OpenFeatureClass("SDE.TRPOINT_QDGX");
+            IFeature old = points.Search(null, false).NextFeature();
+            points.GetFeature(old.OID).Delete();
+            DataInspectDX import = new DataInspectDX();
+            import.SetOldData2History(true);
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                MethodInfo retire = typeof(DataInspectDX).GetMethod("DeleteFeatToHistoryDB", Any, null, new[] { typeof(IFeature) }, null);
+                TargetInvocationException e = Assert.Throws<TargetInvocationException>(() => retire.Invoke(import, new object[] { old }));
+                Assert.Equal(new[] { e.InnerException.Message }, dialogs.Messages);
+            }
+        }
+
         [Fact]
         public void SamePointDelete_OfAPointEnteredTwiceOnNoPipe_KeepsOneCopy()
         {
