@@ -1105,6 +1105,7 @@ namespace Elredex.Pipe.BusinessModules
                 catch (Exception er)
                 {
                     XtraMessageBox.Show(er.Message, "ssss");
+                    throw;
                 }
             }
         }
