@@ -687,9 +687,9 @@ namespace Elredex.Pipe.BusinessModules
                                         }
                                     }
                                 }
-                                // A match is on start and end point numbers for lines, or on the
-                                // point number for points. Only the first matching SDE row is
-                                // used, and type "A" builds an empty where clause.
+                                // A match is a current SDE row with the same start and end point
+                                // numbers for lines, or point number for points. Only the first
+                                // matching row is used, and type "A" matches none.
                                 IFeature pfeature = isExist(pFeatureMdb, pFeatureClassThis, type);
                                 IFeatureBuffer pBufferHis = pFeatureClassHis.CreateFeatureBuffer();
                                 IFeatureBuffer pBufferThis = pFeatureClassThis.CreateFeatureBuffer();
@@ -1024,6 +1024,8 @@ namespace Elredex.Pipe.BusinessModules
                 string guanDian = (pFeaturemdb.get_Value(pFeaturemdb.Fields.FindField("管点编号"))).ToString();
                 whereParam = "管点编号='" + EscapeSql(guanDian) + "'";
             }
+            if (whereParam == "") return null;
+            whereParam = whereParam + " and " + ComClass.p_endtime + "='99999999999999'";
             IQueryFilter pQueryFilter = new QueryFilterClass();
             pQueryFilter.WhereClause = whereParam;
             IFeatureCursor pFeatureCursor = pFeatureClasssde.Search(pQueryFilter, false);
