@@ -14,7 +14,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
     {
         /// <summary>
         /// Flags points or lines whose start or end depth is zero, except at points excluded by the
-        /// Parameter filters. Any error ends the check silently, and later rows are not reported.
+        /// Parameter filters. Any error ends the check with its message, and later rows are not reported.
         /// </summary>
         public void CheckDeepZeroByOtherValues()
         {
@@ -40,8 +40,8 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                 }
                 // Cuts off the final "and", leaving a trailing space. Each part of Parameter must
-                // be "field/value": a part with no "/" makes pairParts[1] throw, and the empty
-                // catch below then drops the whole rule without a message.
+                // be "field/value": a part with no "/" makes pairParts[1] throw, and the catch
+                // below then shows the error as a configuration error.
                 exclusionFilter = exclusionFilter.Substring(0, exclusionFilter.Length - 3);
                 // Joins points to every line that starts or ends at them with zero depth at that
                 // end. A point on two such lines comes back once per line, so type "1" removes
@@ -82,8 +82,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 reportedPoints.Clear();
                 reportedPoints = null;
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                XtraMessageBox.Show(exception.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 

@@ -636,7 +636,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                 }
                 // Removes the trailing "and". An empty Parameter has no second part, so the index
-                // throws and the catch below ends the check without a message.
+                // throws and the catch below shows the error.
                 linkSql = linkSql.Substring(0, linkSql.Length - 3);
                 // Joins points to lines where a line starts at the point with start depth 0, or
                 // ends at it with end depth 0. The results are ordered by point number.
@@ -675,9 +675,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 existPoints.Clear();
                 existPoints = null;
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
-
+                XtraMessageBox.Show(ex.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         /// <summary>

@@ -154,6 +154,19 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             }
         }
 
+        [Fact]
+        public void AttributeCheck_SaysSoWhenTheZeroDepthCheckStopsAtAParameterWithoutValue()
+        {
+            // The zero depth rule D15 with an exclusion "特征" that lacks its "/value".
+            NewRule rule = new NewRule(8, "JS", "", "D15", "特征", "1", true, "管线起止点埋深不为零");
+
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                AttributeCheck(rule);
+                Assert.Single(dialogs.Messages);
+            }
+        }
+
         // The fields the branch point rule D07 reads (Feature, D_S, S_Deep, E_Deep): J2 is a 三通 and J3 a 四通, line J2-J3
         // has no D_S.
         private static readonly string[] BranchPointSurvey =
@@ -196,6 +209,23 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
                 new OleDbCommand(sql, db.Connection).ExecuteNonQuery();
             RuleColl rules = new RuleColl();
             rules.Add(new Rule(1, "给水管线", "", "D07", "0.1", "", "", RuleExecuteType.Simple, true, true, "", "多通点管线中心埋深一致"));
+            rules.SelectAll();
+
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+                Assert.Single(dialogs.Messages);
+            }
+        }
+
+        [Fact]
+        public void OlderAttributeCheck_SaysSoWhenTheZeroDepthCheckStopsAtAParameterWithoutValue()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            RuleColl rules = new RuleColl();
+            rules.Add(new Rule(1, "给水管线", "", "D15", "特征", "", "", RuleExecuteType.Simple, true, true, "", "管线起止点埋深不为零"));
             rules.SelectAll();
 
             using (Dialogs dialogs = new Dialogs(null))
