@@ -149,7 +149,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 string startDepthField = "起点埋深";
                 string endDepthField = "终点埋深";
                 // Tolerance in the same units as elevation and depth. A parse failure ends the
-                // whole check silently.
+                // whole check with its message.
                 double e = double.Parse(this.m_Rule.Parameter);
 
                 PipePointColl pp = new PipePointColl();
@@ -213,8 +213,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     this.pCmd.Dispose();
                 }
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                XtraMessageBox.Show(exception.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 

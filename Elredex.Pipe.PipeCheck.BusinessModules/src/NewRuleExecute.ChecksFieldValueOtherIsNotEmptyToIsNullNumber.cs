@@ -670,8 +670,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ee)
             {
+                XtraMessageBox.Show(ee.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -738,8 +739,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 pReader = null;
                 pCmd.Dispose();
             }
-            catch (Exception)
+            catch (Exception ee)
             {
+                XtraMessageBox.Show(ee.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -54,7 +54,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
             }
             catch (Exception Err)
             {
-
+                XtraMessageBox.Show(Err.Message, "配置表配置错误", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
 

@@ -736,7 +736,7 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 string startDeep = "起点埋深";
                 string endDeep = "终点埋深";
                 // Tolerance for the bottom-elevation comparison. If it is not numeric, the check
-                // ends through the catch without a message.
+                // ends through the catch, which shows the error.
                 double diff = double.Parse(m_Rule.Parameter);
                 //获取所有管线点
                 PipePointColl pipePoins = new PipePointColl();
@@ -803,8 +803,9 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                 pReader = null;
                 pCmd.Dispose();
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                XtraMessageBox.Show(ex.Message, "配置表配置错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         /// <summary>

@@ -167,6 +167,21 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             }
         }
 
+        [Fact]
+        public void AttributeCheck_SaysSoWhenALineCheckStopsAtATableOrFieldTheSurveyLacks()
+        {
+            // The sample has no 流向 (B09), no 总孔数 (D08) and no JSLINE_GX管点/管线 tables (D04): each check says so.
+            NewRule flow = new NewRule(8, "JS", "", "B09", "0.2", "2", true, "管线流向与管底高程一致");
+            NewRule holes = new NewRule(9, "JS", "", "D08", "", "2", true, "管径孔数与总孔数一致");
+            NewRule straight = new NewRule(10, "JS", "材质", "D04", "", "1", true, "直通点两侧管线属性一致");
+
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                AttributeCheck(flow, holes, straight);
+                Assert.Equal(3, dialogs.Messages.Count);
+            }
+        }
+
         // The fields the branch point rule D07 reads (Feature, D_S, S_Deep, E_Deep): J2 is a 三通 and J3 a 四通, line J2-J3
         // has no D_S.
         private static readonly string[] BranchPointSurvey =
@@ -232,6 +247,24 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             {
                 new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
                 Assert.Single(dialogs.Messages);
+            }
+        }
+
+        [Fact]
+        public void OlderAttributeCheck_SaysSoWhenALineCheckStopsAtAFieldTheSurveyLacks()
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            RuleColl rules = new RuleColl();
+            rules.Add(new Rule(1, "给水管线", "", "B09", "0.2", "", "", RuleExecuteType.Simple, false, true, "", "管线流向与管底高程一致"));
+            rules.Add(new Rule(2, "给水管线", "", "D08", "", "", "", RuleExecuteType.Simple, false, true, "", "管径孔数与总孔数一致"));
+            rules.SelectAll();
+
+            using (Dialogs dialogs = new Dialogs(null))
+            {
+                new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+                Assert.Equal(2, dialogs.Messages.Count);
             }
         }
 
