@@ -45,6 +45,16 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules
                         && (Convert.ToInt16(holecount) != totalholecount))
                     {                        
                         m_ErrInfo = "管径φ前为总孔数,与总孔数数据不对应!";
+                        if (m_Rule.IsPoint == true)
+                        {
+                            m_StartExpNO = pReader[m_Field_ExpNO].ToString();
+                            m_EndExpNO = "";
+                        }
+                        else
+                        {
+                            m_StartExpNO = pReader[m_Field_SPoint].ToString();
+                            m_EndExpNO = pReader[m_Field_EPoint].ToString();
+                        }
                         m_RecordSet.Add(m_Rule.ID, m_Rule.Description, m_Pipe.Description + "(" + m_Pipe.Code + ")", m_StartExpNO, m_EndExpNO, m_ErrInfo, "", m_Rule.IsPoint, true);
                     }
                 }

@@ -269,6 +269,25 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         }
 
         [Fact]
+        public void OlderAttributeCheck_ReportsAHoleCountMismatchAtItsLine()
+        {
+            // The older check's results don't fit the shipped 检查结果表 (no 管点 column), so its rule runner is called as
+            // PipeDBCheck calls it, on a line whose 管径 gives 2 + 3 holes against 总孔数 6.
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            new OleDbCommand("ALTER TABLE JSLINE ADD COLUMN 总孔数 TEXT(5)", db.Connection).ExecuteNonQuery();
+            new OleDbCommand("UPDATE JSLINE SET 管径 = '2φ100/3φ50', 总孔数 = '6' WHERE 起始点号 = 'J2' AND 终止点号 = 'J3'", db.Connection).ExecuteNonQuery();
+            Rule rule = new Rule(1, "给水管线", "", "D08", "", "", "", RuleExecuteType.Simple, false, true, "", "管径孔数与总孔数一致");
+            rule.Selected = true;
+            ResultRecordSet results = new ResultRecordSet(sys.Connection);
+
+            new RuleExecute(sys.Connection, db.Connection).Execute(catalogs[0].Name, catalogs[0], rule, ref results);
+
+            Assert.Equal(new[] { "J2|J3" }, results.Cast<ResultRecord>().Select(r => r.StartExpNO + "|" + r.EndExpNO).ToArray());
+        }
+
+        [Fact]
         public void TableStructureCheck_ListsThePlantedDifferences()
         {
             SystemDB sys = OpenSystemDB();
