@@ -155,30 +155,19 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         }
 
         [Fact]
-        public void AttributeCheck_SaysSoWhenTheZeroDepthCheckStopsAtAParameterWithoutValue()
+        public void AttributeCheck_SaysSoWhenACheckStopsAtAParameterWithoutValueOrATableOrFieldTheSurveyLacks()
         {
-            // The zero depth rule D15 with an exclusion "特征" that lacks its "/value".
-            NewRule rule = new NewRule(8, "JS", "", "D15", "特征", "1", true, "管线起止点埋深不为零");
+            // The zero depth rule D15 with an exclusion "特征" that lacks its "/value"; the sample has no 流向 (B09), no
+            // 总孔数 (D08) and no JSLINE_GX管点/管线 tables (D04): each check says so.
+            NewRule zeroDepth = new NewRule(8, "JS", "", "D15", "特征", "1", true, "管线起止点埋深不为零");
+            NewRule flow = new NewRule(9, "JS", "", "B09", "0.2", "2", true, "管线流向与管底高程一致");
+            NewRule holes = new NewRule(10, "JS", "", "D08", "", "2", true, "管径孔数与总孔数一致");
+            NewRule straight = new NewRule(11, "JS", "材质", "D04", "", "1", true, "直通点两侧管线属性一致");
 
             using (Dialogs dialogs = new Dialogs(null))
             {
-                AttributeCheck(rule);
-                Assert.Single(dialogs.Messages);
-            }
-        }
-
-        [Fact]
-        public void AttributeCheck_SaysSoWhenALineCheckStopsAtATableOrFieldTheSurveyLacks()
-        {
-            // The sample has no 流向 (B09), no 总孔数 (D08) and no JSLINE_GX管点/管线 tables (D04): each check says so.
-            NewRule flow = new NewRule(8, "JS", "", "B09", "0.2", "2", true, "管线流向与管底高程一致");
-            NewRule holes = new NewRule(9, "JS", "", "D08", "", "2", true, "管径孔数与总孔数一致");
-            NewRule straight = new NewRule(10, "JS", "材质", "D04", "", "1", true, "直通点两侧管线属性一致");
-
-            using (Dialogs dialogs = new Dialogs(null))
-            {
-                AttributeCheck(flow, holes, straight);
-                Assert.Equal(3, dialogs.Messages.Count);
+                AttributeCheck(zeroDepth, flow, holes, straight);
+                Assert.Equal(4, dialogs.Messages.Count);
             }
         }
 
@@ -234,37 +223,21 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         }
 
         [Fact]
-        public void OlderAttributeCheck_SaysSoWhenTheZeroDepthCheckStopsAtAParameterWithoutValue()
+        public void OlderAttributeCheck_SaysSoWhenACheckStopsAtAParameterWithoutValueOrAFieldTheSurveyLacks()
         {
             SystemDB sys = OpenSystemDB();
             PipeCatalogColl catalogs;
             PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
             RuleColl rules = new RuleColl();
             rules.Add(new Rule(1, "给水管线", "", "D15", "特征", "", "", RuleExecuteType.Simple, true, true, "", "管线起止点埋深不为零"));
+            rules.Add(new Rule(2, "给水管线", "", "B09", "0.2", "", "", RuleExecuteType.Simple, false, true, "", "管线流向与管底高程一致"));
+            rules.Add(new Rule(3, "给水管线", "", "D08", "", "", "", RuleExecuteType.Simple, false, true, "", "管径孔数与总孔数一致"));
             rules.SelectAll();
 
             using (Dialogs dialogs = new Dialogs(null))
             {
                 new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
-                Assert.Single(dialogs.Messages);
-            }
-        }
-
-        [Fact]
-        public void OlderAttributeCheck_SaysSoWhenALineCheckStopsAtAFieldTheSurveyLacks()
-        {
-            SystemDB sys = OpenSystemDB();
-            PipeCatalogColl catalogs;
-            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
-            RuleColl rules = new RuleColl();
-            rules.Add(new Rule(1, "给水管线", "", "B09", "0.2", "", "", RuleExecuteType.Simple, false, true, "", "管线流向与管底高程一致"));
-            rules.Add(new Rule(2, "给水管线", "", "D08", "", "", "", RuleExecuteType.Simple, false, true, "", "管径孔数与总孔数一致"));
-            rules.SelectAll();
-
-            using (Dialogs dialogs = new Dialogs(null))
-            {
-                new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
-                Assert.Equal(2, dialogs.Messages.Count);
+                Assert.Equal(3, dialogs.Messages.Count);
             }
         }
 
