@@ -81,6 +81,21 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
             return sys;
         }
 
+        // The older 属性检查 (PipeDBCheck) of the given rules on a fresh copy of the sample, after the given statements.
+        private static void OlderAttributeCheck(string[] survey, params Rule[] added)
+        {
+            SystemDB sys = OpenSystemDB();
+            PipeCatalogColl catalogs;
+            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
+            foreach (string sql in survey)
+                new OleDbCommand(sql, db.Connection).ExecuteNonQuery();
+            RuleColl rules = new RuleColl();
+            foreach (Rule rule in added)
+                rules.Add(rule);
+            rules.SelectAll();
+            new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+        }
+
         // The rows of a query on the system database (the check results), each as its trimmed values joined by "|".
         private static string[] Rows(SystemDB sys, string select)
         {
@@ -189,16 +204,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         public void OlderAttributeCheck_RunsAPointRuleOnlyInThePointPass()
         {
             // A point rule of the older check (PipeDBCheck) on 备注, which the sample's JSPOINT lacks: its check says so once.
-            SystemDB sys = OpenSystemDB();
-            PipeCatalogColl catalogs;
-            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
-            RuleColl rules = new RuleColl();
-            rules.Add(new Rule(1, "给水管线", "备注", "A09", "", "", "", RuleExecuteType.Simple, true, true, "管点备注不能为空", "管点备注不能为空"));
-            rules.SelectAll();
+            Rule rule = new Rule(1, "给水管线", "备注", "A09", "", "", "", RuleExecuteType.Simple, true, true, "管点备注不能为空", "管点备注不能为空");
 
             using (Dialogs dialogs = new Dialogs(null))
             {
-                new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+                OlderAttributeCheck(new string[0], rule);
                 Assert.Single(dialogs.Messages);
             }
         }
@@ -206,18 +216,11 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         [Fact]
         public void OlderAttributeCheck_SaysSoWhenTheBranchPointDepthCheckStopsAtALineWithoutD_S()
         {
-            SystemDB sys = OpenSystemDB();
-            PipeCatalogColl catalogs;
-            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
-            foreach (string sql in BranchPointSurvey)
-                new OleDbCommand(sql, db.Connection).ExecuteNonQuery();
-            RuleColl rules = new RuleColl();
-            rules.Add(new Rule(1, "给水管线", "", "D07", "0.1", "", "", RuleExecuteType.Simple, true, true, "", "多通点管线中心埋深一致"));
-            rules.SelectAll();
+            Rule rule = new Rule(1, "给水管线", "", "D07", "0.1", "", "", RuleExecuteType.Simple, true, true, "", "多通点管线中心埋深一致");
 
             using (Dialogs dialogs = new Dialogs(null))
             {
-                new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+                OlderAttributeCheck(BranchPointSurvey, rule);
                 Assert.Single(dialogs.Messages);
             }
         }
@@ -225,18 +228,13 @@ namespace Elredex.Pipe.PipeCheck.BusinessModules.Tests
         [Fact]
         public void OlderAttributeCheck_SaysSoWhenACheckStopsAtAParameterWithoutValueOrAFieldTheSurveyLacks()
         {
-            SystemDB sys = OpenSystemDB();
-            PipeCatalogColl catalogs;
-            PipeDB db = OpenSurvey(new GridControl(), sys, out catalogs);
-            RuleColl rules = new RuleColl();
-            rules.Add(new Rule(1, "给水管线", "", "D15", "特征", "", "", RuleExecuteType.Simple, true, true, "", "管线起止点埋深不为零"));
-            rules.Add(new Rule(2, "给水管线", "", "B09", "0.2", "", "", RuleExecuteType.Simple, false, true, "", "管线流向与管底高程一致"));
-            rules.Add(new Rule(3, "给水管线", "", "D08", "", "", "", RuleExecuteType.Simple, false, true, "", "管径孔数与总孔数一致"));
-            rules.SelectAll();
+            Rule zeroDepth = new Rule(1, "给水管线", "", "D15", "特征", "", "", RuleExecuteType.Simple, true, true, "", "管线起止点埋深不为零");
+            Rule flow = new Rule(2, "给水管线", "", "B09", "0.2", "", "", RuleExecuteType.Simple, false, true, "", "管线流向与管底高程一致");
+            Rule holes = new Rule(3, "给水管线", "", "D08", "", "", "", RuleExecuteType.Simple, false, true, "", "管径孔数与总孔数一致");
 
             using (Dialogs dialogs = new Dialogs(null))
             {
-                new PipeDBCheck(sys.Connection, db.Connection).Check(catalogs, rules, new frmProgressBar());
+                OlderAttributeCheck(new string[0], zeroDepth, flow, holes);
                 Assert.Equal(3, dialogs.Messages.Count);
             }
         }

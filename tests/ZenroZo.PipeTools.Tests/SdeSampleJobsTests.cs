@@ -145,13 +145,19 @@ namespace ZenroZo.PipeTools.Tests
             shown.Close();
         }
 
-        [Fact]
-        public void HydrantAnalysis_AskingForMoreThanTheSampleHolds_ListsThoseThereAre()
+        // 消防栓分析 on the default map, as a user opens it; its form.
+        private Form OpenHydrantAnalysis()
         {
             user.Ribbon("打开默认地图");
             user.ShowMap();
             user.Ribbon("消防栓分析");
-            Form xfs = Application.OpenForms.Cast<Form>().Last(f => f.Name == "frmXFS");
+            return Application.OpenForms.Cast<Form>().Last(f => f.Name == "frmXFS");
+        }
+
+        [Fact]
+        public void HydrantAnalysis_AskingForMoreThanTheSampleHolds_ListsThoseThereAre()
+        {
+            Form xfs = OpenHydrantAnalysis();
             Func<string, Control> find = name => xfs.Controls.Find(name, true).Single();
             // The fire picked on the map; two hydrants and three fire stations asked for, where the sample holds one
             // hydrant (J6) and two stations.
@@ -181,10 +187,7 @@ namespace ZenroZo.PipeTools.Tests
         [Fact]
         public void HydrantAnalysis_PointQueryBeforeAFireIsPicked_AsksForTheFire()
         {
-            user.Ribbon("打开默认地图");
-            user.ShowMap();
-            user.Ribbon("消防栓分析");
-            Form xfs = Application.OpenForms.Cast<Form>().Last(f => f.Name == "frmXFS");
+            Form xfs = OpenHydrantAnalysis();
             // 点查询 pressed before a fire is picked on the map or typed in.
             using (Dialogs dialogs = new Dialogs(null))
             {
@@ -197,10 +200,7 @@ namespace ZenroZo.PipeTools.Tests
         [Fact]
         public void HydrantAnalysis_PolygonQueriesBeforeAFireIsPicked_AskForTheFire()
         {
-            user.Ribbon("打开默认地图");
-            user.ShowMap();
-            user.Ribbon("消防栓分析");
-            Form xfs = Application.OpenForms.Cast<Form>().Last(f => f.Name == "frmXFS");
+            Form xfs = OpenHydrantAnalysis();
             Func<string, Control> find = name => xfs.Controls.Find(name, true).Single();
             using (Dialogs dialogs = new Dialogs(null))
             {
@@ -222,10 +222,7 @@ namespace ZenroZo.PipeTools.Tests
         [Fact]
         public void HydrantAnalysis_FireCoordinatesThatAreNotNumbers_AskForTheFire()
         {
-            user.Ribbon("打开默认地图");
-            user.ShowMap();
-            user.Ribbon("消防栓分析");
-            Form xfs = Application.OpenForms.Cast<Form>().Last(f => f.Name == "frmXFS");
+            Form xfs = OpenHydrantAnalysis();
             Func<string, Control> find = name => xfs.Controls.Find(name, true).Single();
             find("textBox_X").Text = "40232.7x";
             find("textBox_Y").Text = "30175.317";
